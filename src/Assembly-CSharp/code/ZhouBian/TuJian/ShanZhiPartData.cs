@@ -1,0 +1,6 @@
+public class ShanZhiPartData : IPartData<ShanZhiPartConfig>
+{
+    public ShanZhiPartData(ShanZhiPartConfig config) : base(config)
+    {
+    }
+}

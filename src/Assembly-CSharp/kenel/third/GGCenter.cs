@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+namespace kenel.third
+{
+    public class GGCenter :GameCenter
+    {
+        protected override void OnInit()
+        {
+        }
+
+
+        protected override void OnSignOut()
+        {
+        }
+    }
+}

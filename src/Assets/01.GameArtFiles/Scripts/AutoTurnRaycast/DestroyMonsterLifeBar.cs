@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DestroyMonsterLifeBar : MonoBehaviour {
+    private Player playerScript;
+
+    [HideInInspector]
+    public GameObject monster;
+}

@@ -1,0 +1,12 @@
+using BrireRel;
+using UnityEngine;
+
+public class ResultNewWeiLaiHeZiUIView : ViewBase
+{
+    [SerializeField] private UILabel HuoBiCount;
+
+    public void SetHuoBiCount(string text)
+    {
+        HuoBiCount.SetTextEx(text);
+    }
+}

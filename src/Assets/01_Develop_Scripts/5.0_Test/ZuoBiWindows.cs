@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ZuoBiWindows : ZuoBiWindowBase
+{
+    public void ShowZuobiWindows(string Reason)
+    {
+        SetZuoBiWindowState(true);
+    }
+
+    public void HideZuoBiWindows()
+    {
+        SetZuoBiWindowState(false);
+    }
+}

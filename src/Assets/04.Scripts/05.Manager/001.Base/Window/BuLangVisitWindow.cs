@@ -1,0 +1,9 @@
+using BrireRel;
+using UnityEngine;
+
+public class BuLangVisitWindow : WindowManagerBase
+{
+    public BuLangVisitWindow() : base()
+    {
+    }
+}

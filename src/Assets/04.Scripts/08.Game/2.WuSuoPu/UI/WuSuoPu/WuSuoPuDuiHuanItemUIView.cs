@@ -1,0 +1,8 @@
+using UnityEngine;
+using BrireRel;
+
+public class WuSuoPuDuiHuanItemUIView : HuoDongDuiHuanItemUIView
+{
+
+
+}

@@ -1,0 +1,5 @@
+public class SongData
+{
+    public HeiDongSSSongType curSongType;
+    public int NeedChouTimes;
+}

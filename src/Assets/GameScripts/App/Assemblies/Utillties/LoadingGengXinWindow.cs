@@ -1,0 +1,16 @@
+using Main.Runtime;
+using SceneSystem;
+using UnityEngine;
+
+public class LoadingGengXinWindow : MonoBehaviour
+{
+    private void DownNewPackage()
+    {
+        DownLoadAssetUiManager.DownNewPackageForAll();
+    }
+
+    public void DownNewPackageForGuoNei()
+    {
+        DownLoadAssetUiManager.DownNewPackageForAll();
+    }
+}

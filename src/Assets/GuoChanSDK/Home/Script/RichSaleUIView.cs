@@ -1,0 +1,7 @@
+using BrireRel;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RichSaleUIView : SaleItemUIViewBase
+{
+}

@@ -1,0 +1,9 @@
+using BrireRel;
+using UnityEngine;
+
+public class
+    HeiDongGoodsInfoManager : GoodsInfoManager<HeiDongRewardConfigBase, HeiDongZuoLuoGoodsInfo, HeiDongShanZhiGoodsInfo,
+        HeiDongTouXiangGoodsInfo, HeiDongMakeUpGoodsInfo, HeiDongZiTaiGoodsInfo, HeiDongLeaderboardCardGoodsInfo,
+        HeiDongNormalGoodsInfo>
+{
+}

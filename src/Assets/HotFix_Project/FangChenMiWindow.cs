@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FangChenMiWindow : MonoBehaviour
+{
+    void QuitGame()
+    {
+        Application.Quit();
+    }
+}

@@ -1,0 +1,8 @@
+public class FenChenDuiHuanRewardData
+{
+    public string RewardType;
+
+    public string RewardCount;
+
+    public string DuiHuanCost;
+}

@@ -1,0 +1,3 @@
+public class HeiDongRewardPinJieTagList : HeiDongRewardTagListBase<ItemPinJie, HeiDongRewardPinJieTag>
+{
+}

@@ -1,0 +1,5 @@
+public class BundleVersion
+{
+    public string bundleVersion;
+    public string updateTime;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DownLoadInfo
+{
+    public string path;
+    public int versionInfo;
+}

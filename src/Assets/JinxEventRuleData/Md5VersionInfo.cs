@@ -1,0 +1,6 @@
+public class Md5VersionInfo
+{
+    public string resourceName;
+    public string md5;
+    public int downLoadType;
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[RequireComponent(typeof(WSPJiNengItemUIView))]
+public class WSPCangKuJiNengUIViewModel : WSPJiNengItemUIViewModel
+{
+    protected override WuSuoPuJiNengType curJiNengType => WuSuoPuJiNengType.CangKu;
+
+
+    protected override void SetCurValue(WuSuoPuJiNengConfig config)
+    {
+        mUIView.SetLabCurValue(config.NowLevelValue.JieFaLaoZheng().GetUnitString(1, 4));
+    }
+
+    protected override void SetNextValue(WuSuoPuJiNengConfig config)
+    {
+        mUIView.SetLabNextValue(config.NowLevelValue.JieFaLaoZheng().GetUnitString(1, 4));
+
+    }
+
+    protected override WuSuoPuEventGuideState mTargetFinishGuideState
+    {
+        get { return WuSuoPuEventGuideState.GuideChanLiangJiNeng; }
+    }
+}

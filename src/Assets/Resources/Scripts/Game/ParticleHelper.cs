@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ParticleHelper
+{   
+    public static void ResetAllParticles(GameObject obj)
+    {
+        foreach (var ps in obj.GetComponentsInChildren<ParticleSystem>())
+        {
+            ps.Stop();
+            ps.Play();
+        }
+
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+[Serializable]
+public class Triangle
+{
+	public int onePiont;
+	public int secondePoint;
+	public int threePoint;
+    public Triangle()
+    {
+
+    }
+
+}

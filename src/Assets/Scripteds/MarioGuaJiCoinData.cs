@@ -1,0 +1,5 @@
+public class MarioGuaJiCoinData
+{
+    public bool IsDouble;
+    public int BaseCount;
+}

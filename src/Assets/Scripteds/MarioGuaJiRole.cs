@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MarioGuaJiRole : MonoBehaviour
+{
+    public void OnGetCoint(MarioGuaJiCoinData coinData)
+    {
+
+    }
+
+}

@@ -1,0 +1,4 @@
+public class WuSuoPuCuXiaoConfig : WuSuoPuCuXiaoConfigBase
+{
+    public string MaxSongTimes;
+}

@@ -1,0 +1,4 @@
+public class WuSuoPuCuXiaoConfigBase : SaleDataBase
+{
+    public int HuoBiCount;
+}

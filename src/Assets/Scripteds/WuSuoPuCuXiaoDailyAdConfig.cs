@@ -1,0 +1,5 @@
+public class WuSuoPuCuXiaoDailyAdConfig : WuSuoPuCuXiaoConfigBase
+{
+    public int HuoBiCount2;
+    public string DailyAdTimes;
+}

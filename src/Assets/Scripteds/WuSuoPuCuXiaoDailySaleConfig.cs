@@ -1,0 +1,5 @@
+public class WuSuoPuCuXiaoDailySaleConfig : WuSuoPuCuXiaoConfigBase
+{
+    public int HuoBiCount2;
+    public string DailyBuyTimes;
+}

@@ -1,0 +1,5 @@
+public class WuSuoPuCuXiaoLimitSaleConfig : WuSuoPuCuXiaoConfigBase
+{
+    public int HuoBiCount2;
+    public string BuyTimes;
+}

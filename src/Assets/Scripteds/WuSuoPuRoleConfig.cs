@@ -1,0 +1,8 @@
+using BrireRel;
+
+public class WuSuoPuRoleConfig : HuoDongRoleConfigBase
+{
+    public WuSuoPuRoleConfig() : base("WuSuoPuRoleConfig")
+    {
+    }
+}

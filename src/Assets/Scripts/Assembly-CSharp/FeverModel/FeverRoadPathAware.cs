@@ -1,0 +1,7 @@
+public class FeverRoadPathAware : PathAwareObject
+{
+	public override void ResetDatas()
+	{
+		base.transform.GetChild(1).gameObject.SetActive(true);
+	}
+}

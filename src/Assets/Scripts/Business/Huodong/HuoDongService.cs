@@ -1,0 +1,207 @@
+using System;
+using PreviewLabs;
+
+public class HuoDongService  {
+
+    public HuoDongService(IHuoDongService curHuoDong, IHuoDongService lastHuoDong)
+    {
+        mCurHuoDong= curHuoDong;
+        mLastHuoDong = lastHuoDong;
+
+        mCurHuoDong.UpdateHuoDongConfig(ObjectHolder.Holder.HuoDongConfig.CurConfig);
+        mLastHuoDong.UpdateHuoDongConfig(ObjectHolder.Holder.HuoDongConfig.LastConfig);
+
+        string key = "K_HB_CET";
+        string key0 = "K_HB_RSS";
+        string curEventName = "";
+        if (SunnyPlayerPrefs.HasKey(key))
+        {
+            curEventName = SunnyPlayerPrefs.GetString(key);
+        }
+
+        string name = curHuoDong.GetEventName();
+        if (!name.Equals(curEventName))
+        {
+            curHuoDong.ClearEvent();
+            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, name, true);
+            SunnyPlayerPrefs.HaiMianBaoBaoBool(key0, true, true);
+            RestartHeiDongMarketSignDayIndex();
+        }
+
+        bool flag = true;
+        if (SunnyPlayerPrefs.HasKey(key0))
+        {
+            flag = SunnyPlayerPrefs.GetBool(key0);
+        }
+
+        if (flag)
+        {
+            CheckNeedRestartCuXiao();
+            RestartAlphaSale();
+            RestartHuGanSale();
+            RestartHolidaySale();
+            RefreshHeiDongLimitFishCanStartTime();
+            RestartMakeUpSale();
+            SunnyPlayerPrefs.HaiMianBaoBaoBool(key0, false, true);
+        }
+    }
+
+    public void CheckNeedRestartCuXiao()
+    {
+        JinxServiceFactory.SharedJinxServiceFactory().GetJinxLiBaoSaveDataService().CheckNeedRestartCuXiao();
+    }
+
+    public void RestartAlphaSale()
+    {
+        JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().RestartAlphaSale();
+    }
+
+    public void RestartHuGanSale()
+    {
+        JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().RestartHuGanSale();
+    }
+
+
+    public void RestartHolidaySale()
+    {
+        JinxServiceFactory.SharedJinxServiceFactory().GetHolidaySaleDataService().CheckNeedRestartCuXiao();
+    }
+
+    public void RefreshHeiDongLimitFishCanStartTime()
+    {
+        JinxServiceFactory.SharedJinxServiceFactory().GetHeiDongDataManager().RefreshLimitFishCanStartTime();
+    }
+
+    public void RestartHeiDongMarketSignDayIndex()
+    {
+        JinxServiceFactory.SharedJinxServiceFactory().GetHeiDongDataManager().RestartHeiDongMarketSignDayIndex();
+    }
+    public void RestartMakeUpSale()
+    {
+        JinxServiceFactory.SharedJinxServiceFactory().GetMakeUpSaleDataManager().DeleteSaleStartTime();
+    }
+
+
+    public void ClearEvent(bool isLast)
+    {
+        if (isLast)
+        {
+            mLastHuoDong.ClearEvent();
+        }
+        else
+        {
+            mCurHuoDong.ClearEvent();
+        }
+    }
+
+
+    public DateTime EndActiveTime(bool isLast)
+    {
+        if (isLast)
+        {
+            return mLastHuoDong.EndActiveTime();
+        }
+        else
+        {
+            return mCurHuoDong.EndActiveTime();
+        }
+    }
+
+    public DateTime StartActiveTime(bool isLast)
+    {
+        if (isLast)
+        {
+            return mLastHuoDong.StartActiveTime();
+        }
+        else
+        {
+            return mCurHuoDong.StartActiveTime();
+        }
+    }
+
+    public bool IsUnlock(bool isLast)
+    {
+        if (isLast)
+        {
+            return mLastHuoDong.IsUnlock();
+        }
+        else
+        {
+            return mCurHuoDong.IsUnlock();
+        }
+    }
+
+    public bool IsRealEnd(bool isLast)
+    {
+        if (isLast)
+        {
+            return mLastHuoDong.IsRealEnd();
+        }
+        else
+        {
+            return mCurHuoDong.IsRealEnd();
+        }
+    }
+
+    public bool CanActiveEvent(bool isLast)
+    {
+        if (isLast)
+        {
+            return mLastHuoDong.CanActiveEvent();
+        }
+        else
+        {
+            return mCurHuoDong.CanActiveEvent();
+        }
+    }
+
+
+    public bool IsActiveEvent(bool isLast)
+    {
+        if (isLast)
+        {
+            return mLastHuoDong.IsActiveEvent();
+        }
+        else
+        {
+            return mCurHuoDong.IsActiveEvent();
+        }
+    }
+
+    public bool IsNotStartActiveEvent(bool isLast)
+    {
+        if (isLast)
+        {
+            return mLastHuoDong.IsNotStartActiveEvent();
+        }
+        else
+        {
+            return mCurHuoDong.IsNotStartActiveEvent();
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<string, int> PoolItemRules(bool isLast)
+    {
+        if (!isLast)
+        {
+            return mCurHuoDong.PoolItemRules();
+        }
+        else
+        {
+            return mLastHuoDong.PoolItemRules();
+        }
+    }
+
+    public HuoDongXiongType GetHuoDongXiongType(bool isLast) {
+        if (!isLast)
+        {
+            return mCurHuoDong.GetHuoDongXiongType();
+        }
+        else {
+            return mLastHuoDong.GetHuoDongXiongType();
+        }
+    }
+
+    private IHuoDongService mCurHuoDong;
+    private IHuoDongService mLastHuoDong;
+}

@@ -1,0 +1,12 @@
+using BrireRel;
+
+public class SSQDConfig
+{
+    public int TianShu;
+
+    public JinxReward PuTongJiangLi;
+
+    public JinxReward ChongZhiJiangLi;
+
+    public bool IsBig;
+}

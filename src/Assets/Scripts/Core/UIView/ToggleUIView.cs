@@ -1,0 +1,16 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class ToggleUIView : BrireRel.ViewBase
+{
+    [SerializeField]
+    GameObject objActivate;
+    [SerializeField]
+    GameObject objDeactivate;
+
+    public void Toggle(bool toggle)
+    {
+        objActivate.SetActiveEx(toggle);
+        objDeactivate.SetActiveEx(!toggle);
+    }
+}

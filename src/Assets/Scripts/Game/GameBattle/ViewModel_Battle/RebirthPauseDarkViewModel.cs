@@ -1,0 +1,20 @@
+using DG.Tweening;
+using Newtonsoft.Json;
+using UnityEngine;
+using UnityEngine.UI;
+using static UIEventListener;
+
+public class RebirthPauseDarkViewModel : RebirthPauseBaseViewModel {
+    [SerializeField]
+    RebirthPauseLevelJinDuNoramlViewModel _VMCurLevelJinDu;
+
+    public override void AutoRefreshData()
+    {
+        base.AutoRefreshData();
+        _VMCurLevelJinDu.AutoRefreshData();
+    }
+    protected override void OnInite() {
+        base.OnInite();
+        _VMCurLevelJinDu.gameObject.SetActive(true);
+    }
+}

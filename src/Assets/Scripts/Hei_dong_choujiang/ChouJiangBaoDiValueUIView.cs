@@ -1,0 +1,12 @@
+using UnityEngine;
+using BrireRel;
+
+public class ChouJiangBaoDiValueUIView : BaoDiValueUIView
+{
+    [SerializeField] GameObject gobjGuide;
+
+    public void ShowGobjGuide(bool show)
+    {
+        gobjGuide.SetActiveEx(show);
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class GuideTriggerTask : MonoBehaviour
+{
+    public Player curPlay
+    {
+        get
+        {
+            return Player.sharedPlayer();
+        }
+    }
+
+    void OnEnable()
+    {
+        transform.GetComponent<BoxCollider>().enabled = true;
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.name == "PlayerNoumenon")
+        {
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BombToolLifeBar : MonsterLifeBar
+{
+
+    public override void AfterUpdate()
+    {
+    }
+}

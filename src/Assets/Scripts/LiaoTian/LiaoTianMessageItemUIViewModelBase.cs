@@ -1,0 +1,13 @@
+using BrireRel;
+using UnityEngine;
+
+public abstract class LiaoTianMessageItemUIViewModelBase<T, TMsg> : ViewModeBase<T> where T : ViewBase, ILiaoTianTextMessageItemUIView
+    where TMsg : LiaoTianMessage
+{
+    public abstract void SetMessageItem(TMsg msg, bool isSelf);
+
+    public virtual void SetUIWidgetAnchors(Transform target, int offset)
+    {
+        ((ILiaoTianTextMessageItemUIView) mUIView).SetUIWidgetAnchors(target, offset);
+    }
+}

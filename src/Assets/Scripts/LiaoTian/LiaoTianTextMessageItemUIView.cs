@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LiaoTianTextMessageItemUIView : LiaoTianTextMessageItemUIViewBase<UILabel>
+{
+    public void SetMessage(string context, Color32 color)
+    {
+        showMessage.SetTextEx(context, color);
+    }
+}

@@ -1,0 +1,6 @@
+using BrireRel;
+using UnityEngine;
+
+public  class LeaderboardCardWrapContent : ListWrapContentBase<LeaderboardCardItemUIViewModel>
+{
+}

@@ -1,0 +1,538 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LevelManagerImpl : LevelManager
+{
+	public LevelMapSelector levelMapSelector;
+
+	public LevelMapConfiguration levelMapConfiguration;
+
+	public LevelMapDataService levelDataService;
+
+	private bool isSpecialLevel;
+
+	private IList<IList<IList<string>>> levelMap;
+
+	private IDictionary<string, IList<string>> levelGroupToLevels;
+
+	private IDictionary<string, IList<string>> level_DetailRoadCount;
+
+	private IDictionary<string, float> levelNameToLength;
+
+	private IDictionary<int, int> lastBigGroupRandomIdx = new Dictionary<int, int>();
+
+	private IDictionary<string, int> lastSmallGroupRandomIdx = new Dictionary<string, int>();
+
+	private IDictionary<string, int> levelLastTimestampDict = new Dictionary<string, int>();
+
+	private IDictionary<string, int> levelGroupLastTimestampDict = new Dictionary<string, int>();
+
+	private string lastLevel;
+
+	private string currentLevel;
+
+	private int levelGroupIdx;
+
+	private int bigGroupIdx;
+
+	private int currentLevelGroupRandomIdx;
+
+	private int levelTimestamp;
+
+	private const float roadLength = 116.63365f;
+
+	private bool firstLevelLoad;
+
+	private bool isEventLevel;
+
+	private int startGroupIndex = 1;
+
+	private int PatartCurLevelIndex = -1;
+
+	private JinxEventService CurEventService => JinxServiceFactory.SharedJinxServiceFactory().GetJinxEventService();
+
+	private GAMEPLAYMODE CurPlayMode => gameStatisticsService.GetStartGameMode();
+
+	private GameStatisticsService gameStatisticsService => JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
+
+	public void IniteLevelManager()
+	{
+		if (levelMapSelector == null)
+		{
+			levelMapSelector = JinxServiceFactory.SharedJinxServiceFactory().GetLevelMapSelector();
+		}
+		if (levelMapConfiguration == null)
+		{
+			levelMapConfiguration = JinxServiceFactory.SharedJinxServiceFactory().GetLevelMapConfiguration();
+		}
+		if (levelDataService == null)
+		{
+			levelDataService = JinxServiceFactory.SharedJinxServiceFactory().GetLevelMapDataService();
+		}
+		LoadLevelData();
+	}
+
+	private void LoadLevelData()
+	{
+		LoadLevelDataFromLevelMapConfigDatas(levelMapSelector.GetLevelMapDataByPlayMode(CurPlayMode));
+		currentLevel = JinxServiceFactory.SharedJinxServiceFactory().GetFunctionOpenService().GetNextNeedLoadLevel();
+		if (currentLevel == JinxServiceFactory.SharedJinxServiceFactory().feverlevelName || currentLevel.StartsWith("lv_preLevel") || currentLevel == "lv_NHTutorial_01" || currentLevel == "lv_FYZBNFTutorial_01" || currentLevel == "lv_AOETutorial_01")
+		{
+			if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY || CurPlayMode == GAMEPLAYMODE.CHUNJIE || CurPlayMode == GAMEPLAYMODE.CHUNJIE_LAST)
+			{
+				currentLevel = "";
+			}
+			else
+			{
+				bool flag = false;
+				if (currentLevel.StartsWith("lv_preLevel") && (JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(8) || JinxServiceFactory.SharedJinxServiceFactory().testNeedHaveFeverGuideLevel == "0"))
+				{
+					currentLevel = "";
+					flag = true;
+				}
+				if (!flag)
+				{
+					currentLevelGroupRandomIdx = 0;
+					lastBigGroupRandomIdx[0] = currentLevelGroupRandomIdx;
+					bigGroupIdx = 1;
+					levelLastTimestampDict[currentLevel] = levelTimestamp;
+					firstLevelLoad = true;
+				}
+			}
+		}
+		if (currentLevel == "lv_NHTutorial_01")
+		{
+			if (!JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(24))
+			{
+				gameStatisticsService.AddPlayHugeGuideTimes();
+			}
+			JinxServiceFactory.SharedJinxServiceFactory().GetFunctionOpenService().RemovePreloadLevel(UnlockFunctionImpl.UNLOCK_HUGEMONSTER_GUIDE);
+		}
+		else if (currentLevel == "lv_FYZBNFTutorial_01")
+		{
+			if (!JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(27))
+			{
+				gameStatisticsService.AddPlayFMFYZBGuideTimes();
+			}
+			JinxServiceFactory.SharedJinxServiceFactory().GetFunctionOpenService().RemovePreloadLevel(UnlockFunctionImpl.UNLOCK_FLYMONSTER_AND_FYZB_GUIDE);
+		}
+		else if (currentLevel == "lv_AOETutorial_01")
+		{
+			if (!JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(36))
+			{
+				gameStatisticsService.AddPlayAoeGuideTime();
+			}
+			JinxServiceFactory.SharedJinxServiceFactory().GetFunctionOpenService().RemovePreloadLevel(UnlockFunctionImpl.UNLOCK_AOEMONSTER_GUIDE);
+		}
+		if (currentLevel == "")
+		{
+			FirstLevelLoad();
+		}
+	}
+
+	public int GetStartGroupindex()
+	{
+		return startGroupIndex;
+	}
+
+	private void LoadLevelDataFromLevelMapConfigDatas(string lvMap)
+	{
+		levelMap = new List<IList<IList<string>>>();
+		string[] array = lvMap.Split('\n');
+		for (int i = 0; i < array.Length; i++)
+		{
+			if (array[i].Trim().Length == 0)
+			{
+				break;
+			}
+			string[] array2 = array[i].Split('\t', ' ');
+			int num = int.Parse(array2[0]);
+			if (levelMap.Count <= num)
+			{
+				levelMap.Add(new List<IList<string>>());
+			}
+			int num2 = int.Parse(array2[1]);
+			if (levelMap[num].Count <= num2)
+			{
+				levelMap[num].Add(new List<string>());
+			}
+			levelMap[num][num2].Add(array2[2].Trim());
+		}
+		levelGroupToLevels = new Dictionary<string, IList<string>>();
+		string text = "level_groups";
+		int isOpenSpecialLevelMapNomber = gameStatisticsService.GetIsOpenSpecialLevelMapNomber();
+		switch (isOpenSpecialLevelMapNomber)
+		{
+		case 1:
+			text = "level_groups_special1";
+			break;
+		case 2:
+			text = "level_groups_special2";
+			break;
+		case 3:
+			text = "level_groups_special3";
+			break;
+		}
+		array = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load(text, true).Split('\n');
+		for (int j = 0; j < array.Length; j++)
+		{
+			if (array[j].Trim().Length == 0)
+			{
+				break;
+			}
+			string[] array3 = array[j].Split('\t', ' ');
+			array3 = DeleteStringBlank.DeleteBlank(array3);
+			string key = array3[0].Trim();
+			if (!levelGroupToLevels.TryGetValue(key, out IList<string> value))
+			{
+				value = new List<string>();
+				levelGroupToLevels.Add(key, value);
+			}
+			for (int k = 1; k < array3.Length; k++)
+			{
+				if (array3[k].Trim().Length > 0)
+				{
+					value.Add(array3[k].Trim());
+				}
+			}
+		}
+		level_DetailRoadCount = new Dictionary<string, IList<string>>();
+		levelNameToLength = new Dictionary<string, float>();
+		array = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("level_details", true).Split('\n');
+		for (int l = 0; l < array.Length; l++)
+		{
+			if (array[l].Trim().Length == 0)
+			{
+				break;
+			}
+			string[] array4 = array[l].Split('\t', ' ');
+			array4 = DeleteStringBlank.DeleteBlank(array4);
+			string key2 = array4[0].Trim();
+			if (!level_DetailRoadCount.TryGetValue(key2, out IList<string> value2))
+			{
+				value2 = new List<string>();
+				level_DetailRoadCount.Add(key2, value2);
+			}
+			if (!levelNameToLength.ContainsKey(key2))
+			{
+				levelNameToLength[key2] = (float)(array4.Length - 1) * roadLength;
+			}
+			for (int m = 1; m < array4.Length; m++)
+			{
+				if (array4[m].Trim().Length > 0)
+				{
+					value2.Add(array4[m].Trim());
+				}
+			}
+		}
+		levelDataService.CreateLevelMapData(levelMapSelector.GetCurrentGameLevelMapName());
+	}
+
+	private bool CanFindLevelInTheGroup(string LevelName, string _LevelGroupName)
+	{
+		IList<string> list = levelGroupToLevels[_LevelGroupName];
+		for (int i = 0; i < list.Count; i++)
+		{
+			if (list[i] == LevelName)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	private void FirstLevelLoad()
+	{
+		isEventLevel = CurEventService.GetEventModeStatus();
+		bool flag = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0);
+		if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY)
+		{
+			PatartCurLevelIndex = 0;
+			currentLevel = GetCurPaTaModeLevelGroup()[PatartCurLevelIndex];
+			firstLevelLoad = true;
+		}
+		else if (!flag && !isEventLevel)
+		{
+			bigGroupIdx = 0;
+			currentLevelGroupRandomIdx = Random.Range(0, levelMap[0].Count);
+			lastBigGroupRandomIdx[0] = currentLevelGroupRandomIdx;
+			string text = levelMap[0][currentLevelGroupRandomIdx][0];
+			int num = Random.Range(0, levelGroupToLevels[text].Count);
+			lastSmallGroupRandomIdx[text] = num;
+			currentLevel = levelGroupToLevels[text][num];
+			levelLastTimestampDict[currentLevel] = levelTimestamp;
+		}
+		else
+		{
+			if (CurPlayMode == GAMEPLAYMODE.TRAVEL || CurPlayMode == GAMEPLAYMODE.EASYTTRAVEL || CurPlayMode == GAMEPLAYMODE.HELLTTRAVEL || CurPlayMode == GAMEPLAYMODE.JINBI_EVENT)
+			{
+				bigGroupIdx = 1;
+				currentLevel = BrireRel.SingleTon<LevelGroupService>.ShareSingleTon.GetCurLevelName(CurPlayMode, bigGroupIdx);
+				firstLevelLoad = true;
+				return;
+			}
+			currentLevelGroupRandomIdx = Random.Range(0, levelMap[1].Count);
+			lastBigGroupRandomIdx[0] = currentLevelGroupRandomIdx;
+			bigGroupIdx = 1;
+			if (isEventLevel)
+			{
+				JinxEventInfo newStartEventInfo = CurEventService.GetNewStartEventInfo();
+				if (newStartEventInfo.startGroupIndex < 1)
+				{
+					bigGroupIdx = 1;
+				}
+				else
+				{
+					bigGroupIdx = newStartEventInfo.startGroupIndex;
+				}
+				startGroupIndex = bigGroupIdx;
+			}
+			string text2 = levelMap[bigGroupIdx][currentLevelGroupRandomIdx][0];
+			int num2 = Random.Range(0, levelGroupToLevels[text2].Count);
+			lastSmallGroupRandomIdx[text2] = num2;
+			if (GetCurrentDieLevel() == null)
+			{
+				currentLevel = levelGroupToLevels[text2][num2];
+			}
+			else
+			{
+				currentLevel = GetCurrentDieLevel();
+				gameStatisticsService.saveDieLevel(0);
+				gameStatisticsService.saveDieLevelName("");
+			}
+			levelLastTimestampDict[currentLevel] = levelTimestamp;
+		}
+		firstLevelLoad = true;
+	}
+
+	public void GotoNextLevel()
+	{
+		if (!firstLevelLoad)
+		{
+			FirstLevelLoad();
+			return;
+		}
+		int loopBackGroundIdx;
+		string text;
+		if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY)
+		{
+			List<string> curPaTaModeLevelGroup = GetCurPaTaModeLevelGroup();
+			PatartCurLevelIndex++;
+			if (PatartCurLevelIndex >= curPaTaModeLevelGroup.Count)
+			{
+				PatartCurLevelIndex = 0;
+			}
+			currentLevel = curPaTaModeLevelGroup[PatartCurLevelIndex];
+			return;
+		}
+		else
+		{
+			if ((CurPlayMode == GAMEPLAYMODE.TRAVEL || CurPlayMode == GAMEPLAYMODE.EASYTTRAVEL || CurPlayMode == GAMEPLAYMODE.HELLTTRAVEL || CurPlayMode == GAMEPLAYMODE.JINBI_EVENT) && JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0))
+			{
+				bigGroupIdx++;
+				currentLevel = BrireRel.SingleTon<LevelGroupService>.ShareSingleTon.GetCurLevelName(CurPlayMode, bigGroupIdx);
+				firstLevelLoad = true;
+				return;
+			}
+			lastLevel = currentLevel;
+			loopBackGroundIdx = levelMapConfiguration.GetLoopBackGroundIdx();
+			levelTimestamp++;
+			levelGroupIdx++;
+			if (levelGroupIdx == levelMap[bigGroupIdx][currentLevelGroupRandomIdx].Count)
+			{
+				bigGroupIdx++;
+				levelGroupIdx = 0;
+				if (bigGroupIdx >= levelMap.Count)
+				{
+					if (levelMap.Count >= loopBackGroundIdx)
+					{
+						bigGroupIdx = loopBackGroundIdx;
+						levelGroupIdx = 0;
+					}
+					else
+					{
+						bigGroupIdx = 1;
+						levelGroupIdx = 0;
+					}
+				}
+				else if (currentLevel == JinxServiceFactory.SharedJinxServiceFactory().feverlevelName || currentLevel.StartsWith("lv_preLevel"))
+				{
+					bigGroupIdx = 1;
+					levelGroupIdx = 0;
+				}
+				if (!lastBigGroupRandomIdx.ContainsKey(bigGroupIdx))
+				{
+					lastBigGroupRandomIdx[bigGroupIdx] = -1;
+				}
+				for (int i = 0; i < 10; i++)
+				{
+					currentLevelGroupRandomIdx = Random.Range(0, levelMap[bigGroupIdx].Count);
+					if (levelMap[bigGroupIdx][currentLevelGroupRandomIdx].Count < 2)
+					{
+						levelGroupIdx = 0;
+					}
+					string key = levelMap[bigGroupIdx][currentLevelGroupRandomIdx][levelGroupIdx];
+					if (!levelGroupLastTimestampDict.ContainsKey(key) || Mathf.Abs(levelGroupLastTimestampDict[key] - levelTimestamp) > 10)
+					{
+						break;
+					}
+				}
+				lastBigGroupRandomIdx[bigGroupIdx] = currentLevelGroupRandomIdx;
+			}
+			text = levelMap[bigGroupIdx][currentLevelGroupRandomIdx][levelGroupIdx];
+			levelGroupLastTimestampDict[text] = levelTimestamp;
+		}
+		int num = 0;
+		if (!lastSmallGroupRandomIdx.ContainsKey(text))
+		{
+			lastSmallGroupRandomIdx[text] = -1;
+		}
+		if (currentLevel == JinxServiceFactory.SharedJinxServiceFactory().feverlevelName || currentLevel.StartsWith("lv_preLevel"))
+		{
+			string key2 = levelMap[0][currentLevelGroupRandomIdx][0];
+			currentLevel = levelGroupToLevels[key2][num];
+		}
+		for (int j = 0; j < 500; j++)
+		{
+			num = Random.Range(0, levelGroupToLevels[text].Count);
+			string text2 = levelGroupToLevels[text][num];
+			bool flag = false;
+			if (JinxServiceFactory.SharedJinxServiceFactory().useNewLevelMapRule)
+			{
+				if (currentLevel != text2)
+				{
+					flag = true;
+				}
+			}
+			else
+			{
+				flag = (!levelLastTimestampDict.ContainsKey(text2) || Mathf.Abs(levelLastTimestampDict[text2] - levelTimestamp) > 2);
+			}
+			if (lastSmallGroupRandomIdx[text] != num && flag)
+			{
+				break;
+			}
+		}
+		lastSmallGroupRandomIdx[text] = num;
+		if (GetCurrentDieLevel() != null && JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0))
+		{
+			if (currentLevel == GetCurrentDieLevel() && JinxServiceFactory.SharedJinxServiceFactory().useNewLevelMapRule)
+			{
+				currentLevel = levelGroupToLevels[text][num];
+			}
+			else
+			{
+				currentLevel = GetCurrentDieLevel();
+				gameStatisticsService.saveDieLevel(0);
+				gameStatisticsService.saveDieLevelName("");
+				if (!CanFindLevelInTheGroup(currentLevel, text))
+				{
+					currentLevel = levelGroupToLevels[text][num];
+				}
+			}
+		}
+		else
+		{
+			currentLevel = levelGroupToLevels[text][num];
+		}
+		levelLastTimestampDict[currentLevel] = levelTimestamp;
+		isSpecialLevel = false;
+	}
+
+	private List<string> GetCurPaTaModeLevelGroup()
+	{
+		if (CurPlayMode == GAMEPLAYMODE.DARK)
+		{
+			return JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetCurJinxLevelModeData()
+				.LevelName;
+		}
+		if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
+		{
+			return JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetCurGoldCityJinxLevelModeData()
+				.LevelName;
+		}
+		return JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetCurJinxLevelModeData()
+			.LevelName;
+	}
+
+	public void SwitchToLevel(string levelName)
+	{
+		currentLevel = levelName;
+		isSpecialLevel = true;
+	}
+
+	public string GetCurrentLevel()
+	{
+		return currentLevel;
+	}
+
+	public int GetbigGroupIdx()
+	{
+		return bigGroupIdx;
+	}
+
+	public float GetCurrentLevelLength()
+	{
+		return levelNameToLength[GetCurrentLevel()];
+	}
+
+	public float GetCurrentLevelLengthForLevelModel()
+	{
+		float num = 0f;
+		List<string> curPaTaModeLevelGroup = GetCurPaTaModeLevelGroup();
+		for (int i = 0; i < curPaTaModeLevelGroup.Count; i++)
+		{
+			num += levelNameToLength[curPaTaModeLevelGroup[i]];
+		}
+		return num;
+	}
+
+	public string GetLastLevel()
+	{
+		return lastLevel;
+	}
+
+	public LevelData GetCurrentLevelData(string suffix)
+	{
+		return levelDataService.GetLevelData(currentLevel + suffix);
+	}
+
+	public LevelData GetCurrentLevelDataForOtherMode(string levelName)
+	{
+		return levelDataService.GetLevelData(levelName);
+	}
+
+	public LevelData GetLastLevelData()
+	{
+		return levelDataService.GetLevelData(lastLevel);
+	}
+
+	public List<int> GetChildindices(string levelName)
+	{
+		return levelDataService.GetChildinDices(levelName);
+	}
+
+	public bool GetIsSpecialLevel()
+	{
+		return isSpecialLevel;
+	}
+
+	public IDictionary<string, IList<string>> GetLevel_DetailRoadCountByLevelName()
+	{
+		return level_DetailRoadCount;
+	}
+
+	public LevelMapDataService GetLevelDataService()
+	{
+		return levelDataService;
+	}
+
+	public string GetCurrentDieLevel()
+	{
+		if (gameStatisticsService.GetDieLevel() > 0 && gameStatisticsService.GetDieLevelName() != null && bigGroupIdx == gameStatisticsService.GetDieLevel())
+		{
+			return gameStatisticsService.GetDieLevelName();
+		}
+		return null;
+	}
+}

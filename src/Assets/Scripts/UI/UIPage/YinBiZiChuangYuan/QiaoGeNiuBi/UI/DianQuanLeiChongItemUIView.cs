@@ -1,0 +1,12 @@
+using BrireRel;
+using UnityEngine;
+
+public class DianQuanLeiChongItemUIView : UIJinDuTiaoView
+{
+    [SerializeField] private UILabel jinDuRewardCount;
+    
+    public void SetJinDuRewardCount(string count)
+    {
+        jinDuRewardCount.SetTextEx(count);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AutomaticNavigation : MonoBehaviour
+{
+    void LaunchRay()
+    {
+     
+    }
+}

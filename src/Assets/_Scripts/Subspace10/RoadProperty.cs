@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RoadProperty : MonoBehaviour
+{
+    
+    
+    public float roadLength; 
+}

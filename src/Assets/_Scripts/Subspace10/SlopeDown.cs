@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class SlopeDown : MonoBehaviour
+{
+    private SlopeResetter resetter;
+    public float slopeUpRatio = 1.0f;
+    public bool shouldFallUponLeftRightTurn = true;
+
+
+    private void Awake()
+    {
+        resetter = transform.parent.gameObject.GetComponent<SlopeResetter>();
+
+    }
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.name == "PlayerNoumenon")
+        {
+            if (resetter.hasEntered)
+            {
+                resetter.hasEntered = false;
+            }
+        }
+
+        if (other.gameObject.name == "PlayerNoumenon")
+        {
+            if (!resetter.hasEntered)
+            {
+                resetter.hasEntered = true;
+                this.GetComponentInParent<LocalYRecorder>().GetLocalY();
+
+                Player.sharedPlayer().gravity = 0;
+                Player.sharedPlayer().velocityY = 0;
+            }
+            
+        }
+    }
+}

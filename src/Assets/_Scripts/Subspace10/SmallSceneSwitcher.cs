@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SmallSceneSwitcher : MonoBehaviour
+{
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.name == "PlayerNoumenon")
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+public struct JinxRewardData
+{
+	public JinxRewardData(JinxReward reward)
+	{
+		this.rewardType = reward.rewardType;
+		this.rewardCount = reward.rewardCount;
+	}
+
+	public string rewardType;
+
+	public int rewardCount;
+}

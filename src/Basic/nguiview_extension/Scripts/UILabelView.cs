@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+public class UILabelView : UIWidgetViewBase<UILabel>
+{
+    public void SetText(string text) {
+        uiView.SetTextEx(text);
+    }
+
+    public String GetText() {
+        return uiView.text;
+    }
+}

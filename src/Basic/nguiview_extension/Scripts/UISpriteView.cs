@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+public class UISpriteView : UIWidgetViewBase<UISprite>
+{
+    public void SetSpriteName(string spriteName) {
+        uiView.SetSpriteNameEx(spriteName);
+    }
+
+    public String GetSpriteName() {
+        return uiView.spriteName;
+    }
+}

@@ -1,0 +1,10 @@
+using Core.Manager;
+using Main.Runtime.GameBridge;
+using UnityEngine;
+
+public class GameRoleRollState : GameRoleBaseState
+{
+    public float PlayerRollData = 55;
+
+    public float RollAddSpeed = 20;
+}

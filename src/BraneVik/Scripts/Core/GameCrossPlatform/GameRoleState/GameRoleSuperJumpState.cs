@@ -1,0 +1,10 @@
+/// <summary>
+/// 角色上飞接状态, 在飞行状态下, 且玩家按下上,
+/// </summary>
+public class GameRoleSuperJumpState : GameRoleBaseState
+{
+    public override void BindData()
+    {
+        
+    }
+}

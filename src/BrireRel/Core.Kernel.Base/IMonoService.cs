@@ -1,0 +1,7 @@
+namespace BrireRel
+{
+	public interface IMonoService
+	{
+		void InitService();
+	}
+}

@@ -1,0 +1,9 @@
+namespace BrireRel
+{
+	public interface IService
+	{
+		void InitService();
+
+		void ResetService();
+	}
+}

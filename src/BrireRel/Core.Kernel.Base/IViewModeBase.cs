@@ -1,0 +1,9 @@
+namespace BrireRel
+{
+	public interface IViewModeBase
+	{
+		void ShowView(bool isRefreshData = true);
+
+		void HideView();
+	}
+}

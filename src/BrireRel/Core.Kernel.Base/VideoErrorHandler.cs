@@ -1,0 +1,4 @@
+namespace BrireRel
+{
+	public delegate void VideoErrorHandler(string msg);
+}

@@ -1,0 +1,9 @@
+namespace BrireRel.GameCenter
+{
+	public interface IReporter
+	{
+		void Report();
+
+		bool StartReport();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using PlayerDefine;
+
+public class GMKeysOld
+{
+
+}

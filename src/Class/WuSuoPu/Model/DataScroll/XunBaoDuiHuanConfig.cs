@@ -1,0 +1,5 @@
+using BelmeRen.HuoDong.XunBaoWIndow;
+
+public class XunBaoDuiHuanConfig : HuoDongDuiHuanData
+{
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using BelmeRen.HuoDong.XunBaoWIndow;
+using UnityEngine;
+
+
+public class XunBaoChestConfig
+{
+    public XunBaoChestType ChestType;
+    public string ChestName;
+
+    public string PrefabPath;
+
+    public string OpenTime;
+    
+    public List<JinxReward> RewardPool;
+}

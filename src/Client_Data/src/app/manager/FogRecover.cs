@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class FogRecover : MonoBehaviour
+{
+    ParticleSystem tianguang;
+    void OnTriggerEnter(Collider other)
+    {
+
+    }
+}

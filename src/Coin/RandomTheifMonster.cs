@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RandomTheifMonster : MonoBehaviour
+{
+
+    public float coinMonsterRadom = 0.5f;
+   
+}

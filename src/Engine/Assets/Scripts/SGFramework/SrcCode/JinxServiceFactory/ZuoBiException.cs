@@ -1,0 +1,9 @@
+using System;
+
+public class ZuoBiException : Exception
+{
+    public ZuoBiException(string msg) : base(msg)
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+
+public interface JinxMarketYRSaleItemModelBase 
+{
+
+    void SetItemInfo(JinxYuRenSaleData _TempSaleData, Action getRewardCallBack, Action setBackBtnToCloseShop);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum KeZhiStatus
+{
+    None,
+    KeZhi,
+    BeiKeZhi
+}

@@ -1,0 +1,4 @@
+public class JXDGBossBthDaoJiShiViewModel :DaoJiShiBaseViewModel<DaoJiShiBaseView>
+{
+
+}

@@ -1,0 +1,10 @@
+public class LeiLiBattleNormalRenWuLieBiao : LeiLiBattleRenWuLieBiaoBase<LeiLiBattleRenWuItemUIViewModel>
+{
+    protected override string ItemModelPathName
+    {
+        get
+        {
+            return "UI/LeiLi/~~LeiliBattleRenwuNormal";
+        }
+    }
+}

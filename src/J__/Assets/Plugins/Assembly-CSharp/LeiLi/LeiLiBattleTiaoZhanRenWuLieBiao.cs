@@ -1,0 +1,10 @@
+public class LeiLiBattleTiaoZhanRenWuLieBiao : LeiLiBattleRenWuLieBiaoBase<LeiLiBattleRenWuItemUIViewModel>
+{
+    protected override string ItemModelPathName
+    {
+        get
+        {
+            return "UI/LeiLi/~~LeiliBattleRenwuSpe";
+        }
+    }
+}

@@ -1,0 +1,4 @@
+public enum LiBaoBigRewardType
+{
+    Weapon, Equip, Hair,Icon
+}

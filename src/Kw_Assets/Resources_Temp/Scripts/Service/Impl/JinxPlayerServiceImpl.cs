@@ -1,0 +1,26 @@
+using MiniJSON;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Orientation;
+using UnityEngine;
+using Newtonsoft.Json.Serialization;
+using PreviewLabs;
+using System.IO.Compression;
+using AOTScripts.Data;
+using AppsFlyerSDK;
+using System.Security;
+using Common.Utility;
+
+public class JinxPlayerServiceImpl : JinxPlayerService
+{
+    public int GetDefaultCharacterID()
+    {
+        return int.Parse(JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetdefaultCharacterId().Substring(2, 2));
+    }
+    private static string CHARACTER_ID_KEY = "C_ID";
+
+    public void SetDefaultCharacterID(int id)
+    {
+        SunnyPlayerPrefs.HaiMianBaoBaoZShu(CHARACTER_ID_KEY, id, true);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class FeverFudaoEnd : MonoBehaviour
+{
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.name == "PlayerNoumenon")
+        {
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace LitJson
+{
+	public delegate void ExporterFunc<T>(T obj, JsonWriter writer);
+}

@@ -1,0 +1,4 @@
+namespace LitJson
+{
+	internal delegate object ImporterFunc(object input);
+}

@@ -1,0 +1,12 @@
+namespace BrireRel.GameCenter
+{
+	public enum AchievementType
+	{
+		OwnWeapon,
+		OwnEquipment,
+		OwnHair,
+		CompleteHuiZhang,
+		ScoreMultiplier,
+		CompleteDarkLevel
+	}
+}

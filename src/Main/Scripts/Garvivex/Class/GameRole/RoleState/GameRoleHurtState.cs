@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class GameRoleHurtState : GameRoleBaseState
+{
+    bool isHurt;
+
+    public override void BindData()
+    {
+    }
+
+    public override void InStatLateUpDateDo()
+    {
+    }
+
+    public override void PauseAnimation(bool isPause)
+    {
+    }
+
+    public override void ZhuangTaiEnd()
+    {
+    }
+
+    public override void ZhuanTaiStart()
+    {
+    }
+}

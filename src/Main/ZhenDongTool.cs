@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ZhenDongTool : MonoBehaviour
+{
+    [SerializeField]
+    private ZhengDongType curZhengDongType;
+    private void OnEnable()
+    {
+        JavaZhengDong.ZhengDong(curZhengDongType);
+    }
+}

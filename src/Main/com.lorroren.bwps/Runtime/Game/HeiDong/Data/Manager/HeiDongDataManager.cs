@@ -1,0 +1,5 @@
+public partial class HeiDongDataManager
+{
+    private bool mNeedShowRuKouRedPoint;
+    private JinxBlaBlaBla.ModelInfo blablablaModelInfo;
+}

@@ -1,0 +1,259 @@
+using System.Collections;
+using UnityEngine;
+
+public class MonsterAttackTrigger : MonoBehaviour
+{
+    private string gameobjectname;
+
+    private Monster _monster;
+
+    private Player playerScript => Player.sharedPlayer();
+
+    private AudioService mAudioService => JinxServiceFactory.SharedJinxServiceFactory().GetAudioService();
+
+    private Monster monster
+    {
+        get
+        {
+            if (_monster == null)
+            {
+                _monster = base.transform.parent.parent.GetComponent<Monster>();
+            }
+            return _monster;
+        }
+    }
+
+    private void Start()
+    {
+        gameobjectname = monster.gameObject.name;
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (string.IsNullOrEmpty(gameobjectname))
+        {
+            gameobjectname = monster.gameObject.name;
+        }
+        if (gameobjectname == "Enemy" || !(other.gameObject.name == "PlayerNoumenon"))
+        {
+            return;
+        }
+        bool num = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
+        bool boll = FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
+        bool boll2 = FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
+        bool boll3 = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+        if (boll || !playerScript.alive || playerScript.fallDie || playerScript.crashDie || playerScript.rebirthManager.isRebirthing || playerScript.basicMovement.isDiveDown || playerScript.rayCastManager.beCrashObj_1 == base.transform.parent.parent.gameObject || playerScript.rayCastManager.beCrashObj_2 == base.transform.parent.parent.gameObject || boll2 || boll3 || ToolManager.sharedToolManager.inShield)
+        {
+            return;
+        }
+        if (monster.isSpecialMonster && (monster.GetMonsterXingxiang() == MonsterXingXiangType.GoodSnowMan || monster.GetMonsterXingxiang() == MonsterXingXiangType.Xiong) && !num)
+        {
+            return;
+        }
+        if (!playerScript.isRealLive())
+        {
+            return;
+        }
+        if (!playerScript.isFever)
+        {
+            bool num2 = FaLaoHuHang.JieFaLaoZheng(playerScript.JinShenDuiGuai) == 925;
+            if (playerScript.feverModeManager.isPlayInCameraAnimation || !monster.canAttackedByPlayer || num2 || (playerScript.rayCastManager.beCrashObj_1 != null && playerScript.rayCastManager.beCrashObj_1.name.StartsWith("E_F")) || (playerScript.rayCastManager.beCrashObj_2 != null && playerScript.rayCastManager.beCrashObj_2.name.StartsWith("E_F")))
+            {
+                return;
+            }
+            if (FaLaoHuHang.JieFaLaoZheng(Player.sharedPlayer().GuaiDBSi) == 824)
+            {
+                SetMonsterByWuDiAttack();
+                return;
+            }
+            if (monster.GetComponent<ShieldMonster>() != null && !monster.GetComponent<ShieldMonster>().isBreakShield && !num)
+            {
+                PlayerBeShildMonsterAttacked();
+            }
+            SetMonsterStartAttackNeedDo();
+            CantrolPlayerBlood();
+        }
+        else
+        {
+            playerScript.ingamedatamanager.SetFeverScoreMultiplier(1);
+            NotificationCenter.DefaultCenter.PostNotification(this, JinXNotificationConstant.REDUCE_ENERGY_PERATTACTED);
+            monster.FeverMontserAttackPlayer();
+            GameBattleManager.instance.ShowHurtCover();
+        }
+    }
+
+    private void CantrolPlayerBlood()
+    {
+        bool flag = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
+        if (monster.GetType().ToString() == "SpecialMonster" || monster.GetType().ToString() == "ThiefMonster")
+        {
+            if (flag)
+            {
+                SubPlayerBlood();
+            }
+        }
+        else if (monster.GetType().ToString() == "HugeMonster")
+        {
+            playerScript.ingamedatamanager.SubBloodToDeath(shieldYuanZuan: false, DIEWAY.MonsterKill);
+            if (!JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(24))
+            {
+                JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().addPlayerDieByHMTimes(1);
+            }
+        }
+        else
+        {
+            SubPlayerBlood();
+        }
+    }
+
+    private void SetMonsterByWuDiAttack()
+    {
+        if (!(monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex()))
+        {
+            return;
+        }
+        if (monster.GetType().ToString() == "MagicMonster")
+        {
+            monster.GetComponent<MagicMonster>().SetMonsterBlood(isAttack: false);
+        }
+        else if (monster.GetType().ToString() == "ShieldMonster")
+        {
+            monster.GetComponent<ShieldMonster>().SetMonsterBlood(isAttack: false);
+        }
+        else if (monster.GetType().ToString() == "SpecialMonster")
+        {
+            monster.MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: false, showFlyText: true, showBlood: false, playerBreakItSelf: false, byAttack: true, closeCollider: true);
+        }
+        else if (monster.GetType().ToString() == "HugeMonster")
+        {
+            monster.GetComponent<HugeMonster>().SetMonsterBlood(isAttack: false);
+        }
+        else if (monster.GetType().ToString() == "FlyMonster")
+        {
+            monster.MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: false, showFlyText: false, showBlood: false, playerBreakItSelf: false, byAttack: false, closeCollider: false);
+            return;
+        }
+        else
+        {
+            monster.SetMonsterBlood(isAttack: false);
+        }
+        if (monster.GetType().ToString() != "SpecialMonster")
+        {
+            bool flag = monster.GetType().ToString() == "ThiefMonster";
+            if (monster.monsterBlood > 0f)
+            {
+                monster.MonsterBackMove(byPlayer: true, MonsterState.BEATTACKBACK, playDamageSound: true, showFlyText: true, showBlood: false, flag, byAttack: true, closeCollider: false);
+            }
+            else
+            {
+                monster.MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: true, showFlyText: true, showBlood: false, flag, byAttack: true, closeCollider: false);
+            }
+        }
+    }
+
+    private void SubPlayerBlood()
+    {
+        if (!playerScript.feverModeManager.isInFever)
+        {
+            playerScript.jinxSpeedManager.OnRollAcceleratorEndImmediately();
+            if (playerScript.ingamedatamanager.getBlood() == 1)
+            {
+                if (!playerScript.diePost)
+                {
+                    playerScript.diePost = true;
+                }
+                mAudioService.PlaytAudio("KnockToDeath");
+            }
+            if (monster.GetType().ToString() != "SpecialMonster")
+            {
+                playerScript.ingamedatamanager.BeiDaLePe(jiShouYin: true, FaLaoHuHang.JiaFaLao(-monster.GetMonsterATK()));
+            }
+            else
+            {
+                playerScript.ingamedatamanager.BeiDaLePe(jiShouYin: false, FaLaoHuHang.JiaFaLao(-monster.GetMonsterATK()));
+            }
+            monster.ClearPerfectAttackMutiple(addEffect: true);
+        }
+    }
+
+    private void OnTriggerExit(Collider other)
+    {
+        monster.ResetIdelState();
+    }
+
+    private IEnumerator WaitSetBeAttack()
+    {
+        yield return new WaitForSeconds(0.1f);
+        playerScript.beAttacking = false;
+    }
+
+    private void SetMonsterStartAttackNeedDo()
+    {
+        monster.PlayAttackSound();
+        if (!(monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex()) || monster.GetType().ToString() == "FlyMonster")
+        {
+            return;
+        }
+        monster.SetBackDirection(Vector3.zero, flyBack: false, AttackType.NONE);
+        if (monster.GetType().ToString() == "MagicMonster")
+        {
+            monster.GetComponent<MagicMonster>().SetMonsterBlood(isAttack: false);
+        }
+        else if (monster.GetType().ToString() == "ShieldMonster")
+        {
+            monster.GetComponent<ShieldMonster>().SetMonsterBlood(isAttack: false);
+        }
+        else if (monster.GetType().ToString() != "ThiefMonster")
+        {
+            monster.SetMonsterBlood(isAttack: false);
+        }
+        if (monster.GetType().ToString() == "SpecialMonster")
+        {
+            monster.MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: false, showFlyText: true, showBlood: false, playerBreakItSelf: false, byAttack: true, closeCollider: true);
+        }
+        else if (monster.GetComponent<BombToolMonster>() != null)
+        {
+            monster.MonsterBackMove(byPlayer: true, MonsterState.BEHITBACK, playDamageSound: false, showFlyText: true, showBlood: false, playerBreakItSelf: false, byAttack: false, closeCollider: false);
+        }
+        else if (monster.monsterBlood > 0f)
+        {
+            monster.MonsterBackMove(byPlayer: true, MonsterState.BEATTACKBACK, playDamageSound: true, showFlyText: true, showBlood: false, playerBreakItSelf: false, byAttack: true, closeCollider: false);
+        }
+        else
+        {
+            monster.MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: true, showFlyText: true, showBlood: false, playerBreakItSelf: false, byAttack: true, closeCollider: false);
+        }
+    }
+
+    private void PlayerBeShildMonsterAttacked()
+    {
+        if (!playerScript.beAttacking)
+        {
+            if (playerScript.GetComponent<BasicLeftRigthMovement>().GetNowRoadIndex() <= monster.basicLeftRigthMovement.GetNowRoadIndex())
+            {
+                if (playerScript.basicLeftRigthMovement.isTurnning)
+                {
+                    playerScript.PublicSetRecoverLastOperateIndex(0);
+                }
+                else
+                {
+                    playerScript.UserInput(OpreationFlag.LEFT);
+                }
+            }
+            else
+            {
+                if (playerScript.basicLeftRigthMovement.isTurnning)
+                {
+                    playerScript.PublicSetRecoverLastOperateIndex(1);
+                }
+                else
+                {
+                    playerScript.UserInput(OpreationFlag.RIGHT);
+                }
+            }
+            playerScript.beAttacking = true;
+            playerScript.beMonsterAttackToClimb = true;
+            StartCoroutine(WaitSetBeAttack());
+        }
+    }
+}

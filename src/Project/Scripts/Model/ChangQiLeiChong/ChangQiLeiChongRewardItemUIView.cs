@@ -1,0 +1,16 @@
+using BrireRel;
+using UnityEngine;
+using UnityEngine.Assertions;
+
+
+public class ChangQiLeiChongRewardItemUIView : ViewBase
+{
+    [SerializeField] private GameObject NormalBg;
+    [SerializeField] private GameObject DoneBg;
+    
+    public void SetItemState(bool isDone)
+    {
+        NormalBg.SetActive(!isDone);
+        DoneBg.SetActive(isDone);
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class GuideTriggerFlashComplete : MonoBehaviour
+{
+    private void OnEnable()
+    {
+		transform.GetComponent<BoxCollider> ().enabled = true;
+    }
+
+	void OnTriggerEnter(Collider other) {
+		
+        if (other.gameObject.name == "PlayerNoumenon"){
+			transform.GetComponent<BoxCollider>().enabled = false;
+			
+		}
+	}
+}

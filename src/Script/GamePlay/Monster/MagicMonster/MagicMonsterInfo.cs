@@ -1,0 +1,7 @@
+public class MagicMonsterInfo
+{
+    public string callType;
+    public string enermyType;
+    public string offSetZ;
+    public string offSetX;
+}

@@ -1,0 +1,7 @@
+public class HeiDongBothYuLanConfig : HeiDongShanZhiYuLanConfig
+{
+    public int WeaponId;
+    public string UserIcon;
+    public bool OnlyWeapon;
+
+}

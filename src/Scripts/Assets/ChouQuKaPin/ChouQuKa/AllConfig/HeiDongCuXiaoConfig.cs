@@ -1,0 +1,8 @@
+using Newtonsoft.Json;
+public class HeiDongCuXiaoConfig : HeiDongCuXiaoConfigBase
+{
+    public string SongTimes;
+    public string SongCount;
+
+
+}

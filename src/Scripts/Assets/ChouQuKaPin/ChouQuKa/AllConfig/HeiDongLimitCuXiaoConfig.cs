@@ -1,0 +1,6 @@
+using Newtonsoft.Json;
+
+public class HeiDongLimitCuXiaoConfig : HeiDongCuXiaoConfigBase
+{
+    public string LimitTimes;
+}

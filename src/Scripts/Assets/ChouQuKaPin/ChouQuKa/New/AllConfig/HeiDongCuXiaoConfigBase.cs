@@ -1,0 +1,4 @@
+public class HeiDongCuXiaoConfigBase: SaleDataBase
+{
+    public int HuoBiCount;
+}

@@ -1,0 +1,7 @@
+public class XunBaoRoleConfig : HuoDongRoleConfigBase
+{
+    public XunBaoRoleConfig() : base("XunBaoRoleConfig")
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+public class XunBaoYuConfig
+{
+    public int UnlockLevel;
+    public string YuId;
+    public string MaiJiaGe;
+    public string YuBiaoShi;
+}

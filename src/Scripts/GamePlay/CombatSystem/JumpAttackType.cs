@@ -1,0 +1,6 @@
+public enum JumpAttackType
+{
+    UP = 0,
+    MIDDLE,
+    Down
+}

@@ -1,0 +1,6 @@
+public enum JXDGDaoGuangType
+{
+    Normal = 0,
+    Lucky,
+    Miss
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum JianZhuButtState
+{
+    Max,
+    LevelUping,
+    CanLevelUp,
+    CompelteLvUp
+}

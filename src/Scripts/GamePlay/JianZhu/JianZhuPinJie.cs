@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum JianZhuPinJie
+{
+    LV,
+    Zi,
+    Cheng,
+    RainBow
+}

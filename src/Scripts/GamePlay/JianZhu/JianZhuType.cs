@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum JianZhuType
+{
+    Battle,
+    ShengChan,
+    JianZhuDianChang,
+    Pool
+}

@@ -1,0 +1,4 @@
+public enum LocalScoreType
+{
+	Score=0, //总分
+}

@@ -1,0 +1,6 @@
+public interface JinxCharacterService
+{
+    void InitCharacterData();
+
+    JinxCharacterData GetCharacterData(string characterId);
+}

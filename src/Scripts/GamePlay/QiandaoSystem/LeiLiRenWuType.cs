@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public enum LeiLiRenWuJiShuType
+{
+    Max,
+    Total,
+    AllMax,
+    AllTotal,
+    AllTimeOnece,
+    ARoudLeiJi,
+    ARoundMax,
+}
+
+public enum LeiLiRenWuType
+{
+    Daily,
+    Normal,
+    TiaoZhan,
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum JXDGSaleType
+{
+    ShuXingBi =0,
+    DuiHuan,
+    Daily,
+    Limit,
+}

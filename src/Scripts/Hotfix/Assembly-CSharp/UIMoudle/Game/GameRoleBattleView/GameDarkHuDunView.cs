@@ -1,0 +1,14 @@
+using BrireRel;
+
+using UnityEngine;
+
+public class GameDarkHuDunView : UISliderView
+{
+    [SerializeField]
+    protected UILabel LabText;
+
+    public virtual void SeLabValue(string lab)
+    {
+        LabText.SetTextEx(lab);
+    }
+}

@@ -1,0 +1,17 @@
+using JinxRichEnd;
+using JinxSteal;
+using UnityEngine;
+using WXB;
+
+public interface ILimitHuoBiBattleRuKouService : IHuoDongBattleRuKouService
+{
+    bool CanUpgradeCangKu();
+    string TodayCanGetBattleCoinByZC();
+    string GetGongChangBattleBiMeiTianJiLuNoExtra();
+    string GetGongChangBattleBiExtra();
+    string GetMeiRiZuiDaHuoBiCount();
+    string GetMeiRiMaxExtraBattleCount();
+    void SetToDayEtraBCState(string ShiFoKai);
+    string GetToDayEtraBCState();
+    GoodsInfo GetHuoBiGoodsInfo();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IRewardConfig 
+{
+    string rewardType { get; set; }
+    int rewardCount { get; set; }
+}

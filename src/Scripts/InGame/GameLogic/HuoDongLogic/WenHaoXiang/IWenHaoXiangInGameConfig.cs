@@ -1,0 +1,13 @@
+using UnityEngine;
+using WXB;
+using JinxRichEnd;
+
+public interface IWenHaoXiangZiInGameConfig :IHuoDongInGameConfig
+{
+    int GetCheckPointAddTimes(int currecTravelcount);
+    int GetHuoWenCanAddShijianCishu();
+    int GetHuoWenBattleAddShijianWhenRebirth();
+    int GetHuoWenBattlePreToolAddTimes();
+    long GetHuoWenZhanBSJForMil();
+    string GetSuiJiHeZiPrefabName();
+}

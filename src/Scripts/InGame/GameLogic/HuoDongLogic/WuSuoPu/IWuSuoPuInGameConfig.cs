@@ -1,0 +1,13 @@
+using UnityEngine;
+using WXB;
+using JinxRichEnd;
+
+public interface IWuSuoPuInGameConfig : IHuoDongInGameConfig
+{
+    int GetCheckPointAddTimes(int currecTravelcount);
+    int GetHuoWenCanAddShijianCishu();
+    int GetHuoWenBattleAddShijianWhenRebirth();
+    int GetHuoWenBattlePreToolAddTimes();
+    long GetHuoWenZhanBSJForMil();
+    string GetWuSuoPuMonsterPrefabName();
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public interface IMyButtonStrategyService
+{
+    bool GuideCheckIsTrue(GameObject obj);
+    bool GuideSpecialCheckisFail(GameObject obj);
+
+    void PostGotoNextGuidStep();
+    void ShowClicleEffect(Vector3 postion);
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IObjectDecorateStrategy
+{
+    GameObject DecorateObject(GameObject obj,string origanalame,float bornZ);
+    GameObject SetDecorateObjectName(GameObject obj);
+}

@@ -1,0 +1,4 @@
+public interface IObjectEnableStrategy
+{
+    bool GetIsNeedEnable(string objName);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+public interface ISwitchAnimationPlayer
+{
+    Animator objAnimator { get; }
+    void ResetRuntimeAnimator();
+}

@@ -1,0 +1,7 @@
+using BrireRel;
+using UnityEngine;
+
+[RequireComponent(typeof(ShanZhiYuSheItemListUIView))]
+public class ShanZhiYuSheItemListUIViewModel : ShanZhiYuSheItemListUIViewModelBase<ShanZhiYuSheItemListUIView>
+{
+}

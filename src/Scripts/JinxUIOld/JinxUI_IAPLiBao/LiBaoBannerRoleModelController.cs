@@ -1,0 +1,4 @@
+//角色模型控制器
+public class LiBaoBannerRoleModelController : RoleModelControllerBase
+{
+}

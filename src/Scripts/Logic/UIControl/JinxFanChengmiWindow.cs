@@ -1,0 +1,7 @@
+public class JinxFanchengmiWindow : WindowBase
+{
+    public JinxFanchengmiWindow()
+    {
+
+    }
+}

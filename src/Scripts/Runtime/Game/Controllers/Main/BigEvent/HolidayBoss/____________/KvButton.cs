@@ -1,0 +1,9 @@
+using UMP;
+using UnityEngine;
+
+public class KvButton : MonoBehaviour
+{
+    private void Awake()
+    {
+    }
+}

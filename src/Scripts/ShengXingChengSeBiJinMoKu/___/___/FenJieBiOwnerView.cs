@@ -1,0 +1,7 @@
+public class FenJieBiOwnerView : UISprLabView
+{
+    public override void SetUILabel(int Value)
+    {
+        base.SetUILabel(Value);
+    }
+}

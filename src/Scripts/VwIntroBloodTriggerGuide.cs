@@ -1,0 +1,23 @@
+using System.Collections;
+using UnityEngine;
+public class VwIntroBloodTriggerGuide : MonoBehaviour
+{
+
+    void OnEnable()
+    {
+        
+        gameObject.transform.GetComponent<BoxCollider>().enabled = true;
+    }
+
+    
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.name == "PlayerNoumenon")
+        {
+            string introKey = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("Guide_Game_HP");
+            Hashtable ht = new Hashtable();
+            ht["intro"] = introKey;
+            NotificationCenter.DefaultCenter.PostNotification(this, JinXNotificationConstant.SHOW_INTRO_AND_GUANG, ht);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using JinxRichEnd;
+using UnityEngine;
+using WXB;
+
+public interface ILimitTimesBattleRuKouService : IHuoDongBattleRuKouService
+{
+    string ChongCiStartTime();
+    int GetCJCS();
+    void AddCJJDTOneTimes();
+    int GetWatchADAddCJJoinTimes();
+    void AddWatchADAddCJJoinTimes();
+    double GetStartChongCiLessDays();
+    bool CanWatchADAddJoinTimes();
+    int WatchADAddCJJoinTimesMax();
+    int GetMaxCJCS();
+    bool IsInChongCiQi();
+}

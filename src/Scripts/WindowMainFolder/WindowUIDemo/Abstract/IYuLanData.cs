@@ -1,0 +1,6 @@
+using System;
+
+public interface IYuLanData
+{
+    void ShowYuLan(Action onCloseYuLanWindow);
+}

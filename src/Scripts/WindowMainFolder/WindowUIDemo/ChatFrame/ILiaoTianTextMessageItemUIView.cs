@@ -1,0 +1,8 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+public interface ILiaoTianTextMessageItemUIView
+{
+    void SetUIWidgetAnchors(Transform target, int offset);
+}

@@ -1,0 +1,6 @@
+using System;
+
+public interface IHeiDongRewardItemUIViewModel
+{
+    void InitRewardItem(Action<ItemPinJie> onCloseDetailWindow);
+}

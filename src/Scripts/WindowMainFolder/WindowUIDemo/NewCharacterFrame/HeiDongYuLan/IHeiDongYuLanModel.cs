@@ -1,0 +1,19 @@
+using System;
+using DG.Tweening;
+using UnityEngine;
+using WXB;
+using Zenject;
+
+public interface IHeiDongYuLanModel
+{
+    void RefreshData(ItemPinJie pinJie,bool isGaiLvUp);
+    bool TryOpenGaiLvUpYuLan(out ItemPinJie pinJie);
+    bool CheckHaveGaiLvUpDataByPinJie(ItemPinJie pinJie,bool isGaiLvUp);
+    void CloseYuLan();
+    void ChangeToNext(Action<ItemPinJie> onDataChanged);
+    void ChangeToPrevious(Action<ItemPinJie> onDataChanged);
+    void ShowYuLan();
+    void ShowNotPinJieTips(bool isGaiLvUp);
+    void ShowNotGaiLvUpTips();
+
+}

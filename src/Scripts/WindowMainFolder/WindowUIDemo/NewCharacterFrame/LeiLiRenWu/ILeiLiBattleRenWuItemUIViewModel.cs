@@ -1,0 +1,6 @@
+using System;
+
+public interface ILeiLiBattleRenWuItemUIViewModel:ILeiLiRenWuItemUIViewModel
+{
+    void SetClickFun(Action callback);
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public interface ILeiLiRenWuItemUIViewModel 
+{
+    void SetRenWuConfig(LeiLiRenWuConfigData renWuConfig);
+    void ShowView(bool isRefreshData = true);
+    void RefreshRenWuUi();
+}

@@ -1,0 +1,13 @@
+using System;
+using JinxSteal;
+
+public interface IMarketSaleBannerUIViewModel
+{
+    void SetSaleData(JinxMarketLiBaoData data);
+    void SetOnClickBuyButton(Action<JinxMarketLiBaoData> onOnClickBuyButton);
+    void ShowView(bool isRefreshData = true);
+    void RefreshBannerInfo(string curPushId);
+    void SetOnPushTimeOut(Action onPushTimeOut);
+
+   
+}

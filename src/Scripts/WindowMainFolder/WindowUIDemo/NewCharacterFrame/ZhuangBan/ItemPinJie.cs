@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public enum InputType
+{
+    CLICK,
+    SLICE,
+    SHAKE,
+    TILT,
+    HOLD,
+}
+
+public enum InputTypeEnum
+{
+    Up,
+    Left,
+    Right,
+    Down,
+    None,
+
+
+}
+
+public enum ItemPinJie {  C,B,A,S,SS,SSS }
+public enum IosSubscriptionType
+{
+    month,
+    week
+}

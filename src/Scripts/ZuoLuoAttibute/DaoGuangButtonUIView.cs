@@ -1,0 +1,6 @@
+using UnityEngine;
+using BrireRel;
+
+public class DaoGuangButtonUIView : ZBChooseButtonUIView
+{
+}

@@ -1,0 +1,5 @@
+public interface JinxPlayerService
+{
+    int GetDefaultCharacterID();
+    void SetDefaultCharacterID(int id);
+}

@@ -1,0 +1,5 @@
+public class BreakThroughProb
+{
+    public int value;
+    public float prob;
+};

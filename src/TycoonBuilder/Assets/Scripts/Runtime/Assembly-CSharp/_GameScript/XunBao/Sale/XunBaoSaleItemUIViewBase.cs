@@ -1,0 +1,13 @@
+using BrireRel;
+using UnityEngine;
+
+public class XunBaoSaleItemUIViewBase : HuoDongSaleWithRMBUIView
+{
+    [SerializeField]
+    private UILabel labHuoBiCount;
+
+    public void SetLabHuoBiCount(int count)
+    {
+        labHuoBiCount.SetTextEx(count);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HolidaySaleHomeBtn_MaoMao : HolidaySaleHomeBtn
+{
+
+}

@@ -1,0 +1,13 @@
+using BrireRel;
+using UnityEngine;
+
+public class ZBScoreMultipleUIView : ViewBase
+{
+    [SerializeField]
+    protected UILabel totalEquipmentMultiple;
+
+    public void SetTotalEquipmentMultiple(int value)
+    {
+        totalEquipmentMultiple.SetTextEx(string.Format("+{0}%", value));
+    }
+}

@@ -1,0 +1,8 @@
+public enum ZBPartType
+{
+	YiFu,
+	ShouTao,
+	KuZi,
+	XieZi,
+	FaXing
+}

@@ -1,0 +1,5 @@
+using BrireRel;
+
+public class HeiDongKaiJiangItemRewardUIViewBase : ViewBase
+{
+}

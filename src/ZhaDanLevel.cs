@@ -1,0 +1,6 @@
+public enum ZhaDanLevel
+{
+	A,
+	B,
+	C
+}

@@ -1,0 +1,12 @@
+public enum ZhanLiPinType
+{
+	Coin,
+	Diamond,
+	FeverChest,
+	YuRenCoin,
+	HuShiChest,
+	HuoDongCoin,
+	HuoDongCoin2,
+	HuoDongChest,
+	DuiHuanEventChest
+}

@@ -1,0 +1,6 @@
+public enum ZhengDongType
+{
+	Low = 1,
+	Middle,
+	High = 3
+}

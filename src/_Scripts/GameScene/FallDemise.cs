@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class FallDemise : MonoBehaviour
+{
+
+	void Start ()
+	{
+		gameObject.layer = 20;
+	}
+	
+	void OnTriggerEnter (Collider other)
+	{
+		
+	}
+
+
+   
+}

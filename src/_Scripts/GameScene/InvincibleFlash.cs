@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class InvincibleFlash : MonoBehaviour
+{
+
+	void Start ()
+	{
+		
+	}
+	
+	void Update ()
+	{
+		
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+public class LittleCameXiePo : MonoBehaviour
+{
+	[SerializeField] AnimationCurve CameInChange;
+	[SerializeField] AnimationCurve CameOutChange;
+	[SerializeField] bool isDown = false;
+
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+[RequireComponent(typeof(XunBaoJiNengItemUIView))]
+public class XunBaoTiLiJiNengUIViewModel : XunBaoJiNengItemUIViewModel {
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[RequireComponent(typeof(XunBaoJiNengItemUIView))]
+public class XunBaoYuPuJiNengUIViewModel : XunBaoJiNengItemUIViewModel {
+
+}

@@ -1,0 +1,7 @@
+using BelmeRen.HuoDong.XunBaoWIndow;
+
+
+public class XunBaoCuXiaoConfig : XunBaoCuXiaoConfigBase
+{
+    public string MaxSongTimes;
+}

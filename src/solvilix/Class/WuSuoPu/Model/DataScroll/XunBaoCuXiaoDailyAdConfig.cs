@@ -1,0 +1,7 @@
+using BelmeRen.HuoDong.XunBaoWIndow;
+
+public class XunBaoCuXiaoDailyAdConfig : XunBaoCuXiaoConfigBase
+{
+    public int HuoBiCount2;
+    public string DailyAdTimes;
+}

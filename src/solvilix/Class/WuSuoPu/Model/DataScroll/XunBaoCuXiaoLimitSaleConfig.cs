@@ -1,0 +1,7 @@
+using BelmeRen.HuoDong.XunBaoWIndow;
+
+public class XunBaoCuXiaoLimitSaleConfig : XunBaoCuXiaoConfigBase
+{
+    public int HuoBiCount2;
+    public string BuyTimes;
+}

@@ -1,0 +1,4 @@
+public class XunBaoCuXiaoConfigBase : SaleDataBase
+{
+    public int HuoBiCount;
+}

@@ -1,0 +1,14 @@
+using BelmeRen.HuoDong.XunBaoWIndow;
+
+public class XunBaoJiNengConfig
+{
+    public XunBaoJiNengType JiNengType;
+
+    public string Level;
+    
+    public string LevelUpCost;
+    
+    public string NowLevelValue;
+    
+    public XunBaoJiNengConfig NextLevelData;
+}
