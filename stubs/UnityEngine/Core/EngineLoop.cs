@@ -6,6 +6,9 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
+// The tests drive the stand-ins' internal hooks (touches, a store's answer) as a device or a player would.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Game.Tests")]
+
 namespace UnityEngine
 {
     public static class EngineLoop
