@@ -1,4 +1,3 @@
-using SimpleJson;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Threading.Tasks;
 using DG.Tweening;
 using I2.Loc;
-using Purchasing.Common;
 using Series;
 using BrireRel;
 using System;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using BrireRel;
 using System;
-using Purchasing.Common;
 using UnityEngine.SceneManagement;
 
 [RequireComponent(typeof(HeiDongLimitCuXiaoItemUIView))]

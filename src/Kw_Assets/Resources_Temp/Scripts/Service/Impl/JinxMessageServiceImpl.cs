@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MiniJSON;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;

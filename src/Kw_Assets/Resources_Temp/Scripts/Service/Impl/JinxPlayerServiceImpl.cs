@@ -1,4 +1,3 @@
-using MiniJSON;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Orientation;

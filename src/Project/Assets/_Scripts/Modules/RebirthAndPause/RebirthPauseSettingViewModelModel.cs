@@ -2,7 +2,6 @@ using BrireRel;
 using Jinx.Json;
 using UnityEngine;
 using System;
-using SimpleJson;
 using DG.Tweening;
 
 [RequireComponent(typeof(RebirthPauseSettingView))]

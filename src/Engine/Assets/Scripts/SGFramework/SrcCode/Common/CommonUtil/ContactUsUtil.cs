@@ -1,6 +1,5 @@
 using UnityEngine;
 using Bridge;
-using Purchasing.Common;
 using BrireRel;
 
 public static class ContactUsUtil

@@ -7,7 +7,6 @@ using UnityEngine;
 using Main;
 using UnityEngine.Purchasing;
 using System.Globalization;
-using Purchasing.Common;
 using Random = System.Random;
 using Server.Inferface;
 
