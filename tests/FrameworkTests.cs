@@ -1,0 +1,59 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The game's own UI and service framework (BrireRel): a view model shown and hidden over its view,
+// and a service singleton (issue 10).
+public class FrameworkTests
+{
+    [Fact]
+    public void PreGameBuffPanelHidesItselfOnInitThenShowsAChosenBuff()
+    {
+        EngineLoop.Reset();
+        var go = new GameObject("SaiQianBuff");
+        go.SetActive(false);
+        var model = go.AddComponent<GameSaiQianBuffViewModel>();
+        var view = go.GetComponent<GameSaiQianBuffView>();
+        var sprites = new UISprite[5];
+        string[] fields = { "SprScoreUp", "SprPerfectUp", "SprhealthUp", "SprCoinUp", "SprATKUp" };
+        for (int i = 0; i < fields.Length; i++)
+        {
+            sprites[i] = new GameObject(fields[i]).AddComponent<UISprite>();
+            sprites[i].transform.SetParent(go.transform);
+            Wire(view, fields[i], sprites[i]);
+        }
+
+        // The battle UI switches the panel on; its OnInite greys every buff out and hides the panel.
+        go.SetActive(true);
+        Assert.False(go.activeSelf);
+        Assert.All(sprites, s => Assert.False(s.gameObject.activeSelf));
+        Assert.All(sprites, s => Assert.Equal(0.49803922f, s.alpha));
+
+        model.SetPreToolBuffState(JINX_TOOL_TYPE.ATK_UP, true);
+        model.ShowView();
+        Assert.True(go.activeSelf);
+        Assert.True(sprites[4].gameObject.activeSelf);
+        Assert.Equal(1f, sprites[4].alpha);
+        Assert.False(sprites[0].gameObject.activeSelf);
+
+        model.HideView();
+        Assert.False(go.activeSelf);
+    }
+
+    [Fact]
+    public void ServiceSingletonIsMadeOnceAndInitialisedOnce()
+    {
+        var service = UserReturnEventConfigService.ShareSingleTon;
+        Assert.Same(service, BrireRel.SingleTon<UserReturnEventConfigService>.ShareSingleTon);
+        var shanZhiIds = service.GetSignShanZhiIdConfigs();
+        Assert.Equal(new[] { 82, 67, 72 }, shanZhiIds);
+        Assert.Equal(1800, service.GetSignRewardCount(7));
+
+        // A second InitService (as JinxServiceFactory calls it) does not build the configs again.
+        service.InitService();
+        Assert.Same(shanZhiIds, service.GetSignShanZhiIdConfigs());
+    }
+
+    static void Wire(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+}
