@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using GameLogic;
 using BrireRel;
 
 public class MyTweenScale : MonoBehaviour {

@@ -1,4 +1,3 @@
-using JinxAttribute;
 using System;
 using UnityEngine;
 using BrireRel;

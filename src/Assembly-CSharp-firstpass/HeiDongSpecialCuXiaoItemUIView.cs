@@ -1,4 +1,3 @@
-using JinxAttribute;
 using BrireRel;
 using System;
 using UnityEngine;

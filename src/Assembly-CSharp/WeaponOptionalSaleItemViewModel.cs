@@ -25,7 +25,7 @@ public class WeaponOptionalSaleItemViewModel : ZBItemUIViewModelBase<WeaponOptio
             mUIView.ChangeBgColorN(curData.PinJie);
         }
 
-        needShowBuffTag.Value = curData.YouQianRenType != ZuoLuoRedType_15.No;
+        needShowBuffTag.Value = curData.YouQianRenType != NewBuffType.NOTYPE;
         SetIsTry(false);
         RefreshPartModelColor();
     }

@@ -1,6 +1,4 @@
 using Bridge.InstagramApi;
-using Bridge.FacebookApi;
-using JalraLio;
 using BrireRel;
 using PreviewLabs;
 using System.Collections.Generic;

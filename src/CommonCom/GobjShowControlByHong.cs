@@ -1,3 +1,4 @@
+using BrireRel;
 using UnityEngine;
 
 /// <summary>

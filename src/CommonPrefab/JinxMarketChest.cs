@@ -1,4 +1,3 @@
-using HsJson;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

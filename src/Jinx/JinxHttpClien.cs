@@ -8,9 +8,7 @@ using UnityEngine.Networking;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Globalization;
-using Mm.Quest;
 using PreviewLabs;
-using Dev.ZenneVel.Events;
 using System.Threading.Tasks;
 
 public class JinxHttpClien : ViewBase

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class DeleteStringBlank {
+public static class DeleteStringBlank {
 
 
-    public static string[] DeleteBlank(string[] array)
+    public static string[] DeleteBlank(this string[] array)
     {
         List<string> arrayList = new List<string>();
         for (int i = 0; i < array.Length; ++i)

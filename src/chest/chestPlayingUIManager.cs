@@ -5,7 +5,6 @@ using DG.Tweening;
 using System;
 using System.Linq;
 using DG.Tweening.Core;
-using Jinx_Game_Folk;
 using Newtonsoft.Json;
 using BrireRel;
 using UnityEngine.iOS;

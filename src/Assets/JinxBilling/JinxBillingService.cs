@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using ProtoDefinition;
-using LocalModels.Bean;
 using Newtonsoft.Json.Linq;
 using SDKPurchase;
 using Core.Kernel;

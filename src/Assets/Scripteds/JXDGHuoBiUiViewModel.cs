@@ -1,6 +1,5 @@
 using UnityEngine;
 using BrireRel;
-using JinxCommon;
 using DG.Tweening;
 
 public class JXDGHuoBiUiViewModel : ViewModeBase<JXDGHuoBiUiView>

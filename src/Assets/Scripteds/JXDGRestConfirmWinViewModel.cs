@@ -1,7 +1,6 @@
 using UnityEngine;
 using BrireRel;
 using System;
-using JinxCommon;
 
 [RequireComponent(typeof(JXDGRestConfirmWinView))]
 public class JXDGRestConfirmWinViewModel : ViewModeBase<JXDGRestConfirmWinView>

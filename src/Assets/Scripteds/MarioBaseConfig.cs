@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
-using JinxCommon;
-using SasukeGame;
+using BrireRel;
 public class MarioBaseConfig 
 {
     public string EventName { get; }

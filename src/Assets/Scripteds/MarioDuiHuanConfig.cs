@@ -1,4 +1,3 @@
-using SasukeGame;
 public class MarioDuiHuanConfig
 {
     public int DuiHuanID;

@@ -1,5 +1,4 @@
 using System;
-using SasukeGame;
 public class WuSuoPuGuaJiConfig
 {
     public string JianGeTime { get; }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using JinxCommon;
-using SasukeGame;
 public class WuSuoPuHJXBConfig
 {
     public List<XunBaoChestType> KeyPool { get; }

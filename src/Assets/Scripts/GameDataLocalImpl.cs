@@ -540,7 +540,7 @@ public class GameDataLocalImpl : MonoBehaviour, GameDataLocal
         long lastTicks = 0;
         if (PlayerPrefs.HasKey(K_CSHDSSP))
         {
-            lastTicks = PlayerPrefs.GetString(K_CSHDSSP).Parse();
+            lastTicks = PlayerPrefs.GetString(K_CSHDSSP).ParseToLong();
         }
         return (DateTime.Now.Date).Ticks - lastTicks >= 864000000000L;
     }
@@ -576,7 +576,7 @@ public class GameDataLocalImpl : MonoBehaviour, GameDataLocal
         long lastTicks = 0;
         if (PlayerPrefs.HasKey(key))
         {
-            lastTicks = PlayerPrefs.GetString(key).Parse();
+            lastTicks = PlayerPrefs.GetString(key).ParseToLong();
         }
         return (DateTime.Now.Date).Ticks - lastTicks >= 864000000000L;
     }
@@ -592,7 +592,7 @@ public class GameDataLocalImpl : MonoBehaviour, GameDataLocal
         long lastTicks = 0;
         if (PlayerPrefs.HasKey(K_BS_RP))
         {
-            lastTicks = PlayerPrefs.GetString(K_BS_RP).Parse();
+            lastTicks = PlayerPrefs.GetString(K_BS_RP).ParseToLong();
         }
         return (DateTime.Now.Date).Ticks - lastTicks >= 864000000000L;
     }
@@ -607,7 +607,7 @@ public class GameDataLocalImpl : MonoBehaviour, GameDataLocal
         long lastTicks = 0;
         if (PlayerPrefs.HasKey(K_BS_BSRP))
         {
-            lastTicks = PlayerPrefs.GetString(K_BS_BSRP).Parse();
+            lastTicks = PlayerPrefs.GetString(K_BS_BSRP).ParseToLong();
         }
         return (DateTime.Now.Date).Ticks - lastTicks >= 864000000000L;
     }

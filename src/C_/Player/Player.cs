@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using EvlaTec;
 
 public class Player : MonoBehaviour
 {

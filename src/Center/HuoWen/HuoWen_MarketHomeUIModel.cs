@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using GameLog;
 using BrireRel;
 using Core.Kernel.Cipher;
 

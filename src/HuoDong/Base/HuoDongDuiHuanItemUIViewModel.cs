@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Service;
 using BrireRel;
 
 public enum DuiHuanStateType

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Service;
 using BrireRel;
 
 public abstract class HuoDongSaleItemUIViewModel<TSaleData, TView> : ViewModeBase<TView>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Service;
 
 public abstract class HuoDongSaleWithRMBUIViewModel<TSaleData, TView> : HuoDongSaleItemUIViewModel<TSaleData, TView>
     where TSaleData : SaleDataBase

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HsJson;
 using System.Collections.Generic;
 using System;
 

@@ -4,13 +4,9 @@ using System.Collections.Generic;
 using System.Globalization;
 
 using Bridge;
-using Bridge.Platforms.MiNi;
 using Core.Kernel;
 
-using FenvoVan;
-using DuloGames.UI;
 
-using Google.Play.AppUpdate;
 using Google.Play.Common;
 
 

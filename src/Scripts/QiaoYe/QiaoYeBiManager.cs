@@ -2,9 +2,7 @@ using Bridge;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using JinxService.BackPack;
 using PreviewLabs;
-using JinxService;
 
 public class QiaoYeBiManager
 {

@@ -1,10 +1,5 @@
-using cfg;
-using Cysharp.Threading.Tasks;
 using DG.Tweening;
 using Newtonsoft.Json.Linq;
-using PrefabAsset;
-using SaveData;
-using SbAnimation;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -5,10 +5,6 @@ using Logging = JinxLoggerService.JinxLogger;
 using Stopwatch = System.Diagnostics.Stopwatch;
 using UnityEngine;
 using Newtonsoft.Json;
-using JinxDebugHelp;
-using JinxTimeHelperService;
-using JinxLoggerService;
-using JinxServerTimeServices;
 
 
 public class HeiDongLimitFishCuXiaoManager : MonoBehaviour

@@ -1,11 +1,6 @@
 using UnityEngine;
 using System;
-using JinxServerTimeServices;
-using JinxDebugHelp;
-using com.adjust.sdk;
-using JinxBillingService;
 using System.Collections.Generic;
-using PlayerInfoService;
 
 [RequireComponent(typeof(HeiDongLimitCuXiaoItemUIView))]
 public class HeiDongMeiZhouCuXiaoItemUIViewModel : HeiDongCuXiaoItemUIViewModelBase<HeiDongLimitCuXiaoConfig, HeiDongLimitCuXiaoItemUIView>

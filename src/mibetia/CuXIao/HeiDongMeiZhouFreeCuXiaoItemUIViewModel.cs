@@ -1,11 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using JinxServerTimeServices;
-using JinxDebugHelp;
-using com.adjust.sdk;
-using JinxBillingService;
-using PlayerInfoService;
 
 
 [RequireComponent(typeof(HeiDongMeiZhouFreeCuXiaoItemUIView))]

@@ -1,5 +1,4 @@
 using System;
-using JinxDebugHelp;
 using UnityEngine;
 
 public class HeiDongNanacoCuXiaoBtn : MonoBehaviour

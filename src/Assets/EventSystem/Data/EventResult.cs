@@ -1,5 +1,4 @@
 using Core.Kernel.Cipher;
-using Filter;
 using Newtonsoft.Json.Linq;
 using System;
 using UnityEngine;

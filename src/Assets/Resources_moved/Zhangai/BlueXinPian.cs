@@ -1,4 +1,3 @@
-using Plugin.GameLibrary.Trigger;
 using System;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Plugin.GameLibrary.Trigger;
 public class DongTaiZhangAiManagerBase : PathAwareObject
 {
     [SerializeField]

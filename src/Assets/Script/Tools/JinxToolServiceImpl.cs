@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using Core.Kernel.Cipher;
 using Core.SDK.Math;
-using MyLib;
 using PreviewLabs;
 using UnityEngine;
 

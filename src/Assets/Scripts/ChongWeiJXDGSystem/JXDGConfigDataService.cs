@@ -1,7 +1,6 @@
-using CobraForUnity;
 using System;
 using System.Collections.Generic;
-using JinxBlaBlaBla;
+using static JinxBlaBlaBla;
 using BrireRel;
 using UnityEngine;
 public class JXDGConfigDataService : SingleTon<JXDGConfigDataService>

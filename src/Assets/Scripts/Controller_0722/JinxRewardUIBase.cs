@@ -1,9 +1,6 @@
-using Framework.SDK.UnityExtension;
 using BrireRel;
 using UnityEngine;
 using System;
-using cn;
-using Assets.Scripts.PureMVC.Patterns;
 public class JinxRewardUIBase : MonoBehaviour
 {
     #region User

@@ -1,5 +1,3 @@
-using JetBrains.Annotations;
-using Sunny;
 using BrireRel;
 using System;
 using System.Collections.Generic;

@@ -3,11 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using Core.Kernel.IO;
 using DG.Tweening;
-using PoolObjectsEx;
 using BrireRel.Asset;
 using BrireRel;
 using UnityEngine.SceneManagement;
-using FrameMock.Audio;
 public class GameStarter : MonoBehaviour{
 
     private static GameStarter _sharedInstance=null;

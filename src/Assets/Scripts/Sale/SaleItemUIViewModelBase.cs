@@ -1,6 +1,5 @@
 using BrireRel;
 using System;
-using FlurrySDK;
 
 public abstract class SaleItemUIViewModelBase<T> : ViewModeBase<T> where T : SaleItemUIViewBase
 {

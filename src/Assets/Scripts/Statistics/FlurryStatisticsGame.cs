@@ -5,8 +5,6 @@ using BrireRel;
 using PreviewLabs;
 using System.Text;
 using UnityEngine.Networking;
-using GameSettingsOperation;
-using AppsFlyerSDK;
 using Core.Kernel;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;

@@ -4,8 +4,6 @@ using System;
 using PreviewLabs;
 using BrireRel;
 using DG.Tweening;
-using GameSettingsOperation;
-using AppsFlyerSDK;
 using Core.Kernel;
 using UnityEngine.Networking;
 using Newtonsoft.Json;

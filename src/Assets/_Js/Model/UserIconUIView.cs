@@ -1,5 +1,3 @@
-using BridgeCore;
-using JinxSystem.ConfigDataSystem;
 using BrireRel;
 using UnityEngine;
 

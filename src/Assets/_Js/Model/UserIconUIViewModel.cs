@@ -1,4 +1,3 @@
-using JinxSystem.ConfigDataSystem;
 using BrireRel;
 using UnityEngine;
 

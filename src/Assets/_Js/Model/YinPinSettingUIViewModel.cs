@@ -1,5 +1,4 @@
 using System;
-using JinxSystem.ConfigDataSystem;
 using BrireRel;
 using UnityEngine;
 

@@ -4,6 +4,7 @@ using Core;
 using DG.Tweening;
 using System;
 using System.Linq;
+namespace BrireRel;
 
 
 public class AnimationEventControl : MonoBehaviour

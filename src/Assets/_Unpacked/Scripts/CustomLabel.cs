@@ -1,4 +1,5 @@
 using UnityEngine;
+namespace BrireRel;
 
 [System.AttributeUsage(System.AttributeTargets.Field)]
 public class CustomLabelAttribute : PropertyAttribute

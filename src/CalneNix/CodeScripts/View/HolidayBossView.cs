@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using BrireRel;
-using ElmeTixTools;
 
 public class HolidayBossView : ViewBase {
 

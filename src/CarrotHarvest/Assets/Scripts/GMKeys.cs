@@ -1,5 +1,4 @@
 using UnityEngine;
-using PlayerDefine;
 
 public class GMKeysOld
 {

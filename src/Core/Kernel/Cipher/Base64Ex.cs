@@ -28,7 +28,7 @@ namespace Core.Kernel.Cipher
             return retVal;
         }
 
-        public static string Encode(string source)
+        public static string Encode(this string source)
         {
             return Encode(System.Text.Encoding.UTF8, source);
         }
@@ -58,7 +58,7 @@ namespace Core.Kernel.Cipher
             return retVal;
         }
 
-        public static string Decode(string source)
+        public static string Decode(this string source)
         {
             return Decode(System.Text.Encoding.UTF8, source);
         }

@@ -38,7 +38,7 @@ namespace Core.Kernel.Cipher
         /// </summary>
         /// <param name="val">object.ToString()</param>
         /// <returns></returns>
-        public static string encrypt(object val)
+        public static string encrypt(this object val)
         {
             if (val == null) return "";
             return encrypt(System.Text.Encoding.UTF8.GetBytes(val.ToString()));

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using BrireRel;
-using GameCore.JinXService;
 
 public class GongChangSaleManager : ViewBase
 {

@@ -1,4 +1,3 @@
-using GameCore.JinXService;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

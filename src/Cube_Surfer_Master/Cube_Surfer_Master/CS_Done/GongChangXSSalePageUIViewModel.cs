@@ -1,4 +1,3 @@
-using GameCore.JinXService;
 using BrireRel;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,7 @@
 using BrireRel;
+using DG.Tweening;
 using UnityEngine;
+namespace BrireRel;
 
 public class UIJinDuTiaoView : ViewBase
 {

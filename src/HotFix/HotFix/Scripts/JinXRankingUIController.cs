@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using BrireRel;
-using MiviRelAd;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using BrireRel;
-using MiviRelAd;
 using UnityEngine;
 
 public class JinxRankShowPlayerInfo : MonoBehaviour
@@ -168,7 +167,7 @@ public class JinxRankShowPlayerInfo : MonoBehaviour
         {
             if (ziTaiConfig.ZiTaiId == "Pose_e66")
             {
-                List<ShanZhiYuSheConfig> yushedatas = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetYuSheDatas();
+                List<ShanZhiYuSheData> yushedatas = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetYuSheDatas();
                 ziTaiConfig = new ShanZhiZiTaiConfig_HenShin(ziTaiConfig, yushedatas[0]);
             }
             else if (ziTaiConfig.ZiTaiId == "Pose_e84")

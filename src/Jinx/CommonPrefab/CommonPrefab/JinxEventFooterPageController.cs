@@ -1,4 +1,3 @@
-using HsJson;
 using System;
 using System.Collections;
 using System.Collections.Generic;

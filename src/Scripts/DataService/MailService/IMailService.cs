@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using WXB;
-using Facebook.Unity;
 using System.Collections;
 using Newtonsoft.Json;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using JinxSteal;
-using WXB;
 
 
 public interface ITaskService

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Coffee.LineEffectUGUI;
 using DG.Tweening;
-using MagicBook;
 using System;
 using System.Collections;
 using System.Globalization;

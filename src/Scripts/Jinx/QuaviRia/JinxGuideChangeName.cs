@@ -3,7 +3,6 @@ using System;
 using BrireRel;
 using Core.Kernel;
 using Core.Kernel.Cipher;
-using ApolloCoreSdk.GameAuth;
 using Newtonsoft.Json.Linq;
 
 public class JinxGuideChangeName : MonoBehaviour

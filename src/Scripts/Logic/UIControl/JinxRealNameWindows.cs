@@ -1,7 +1,5 @@
 using UnityEngine;
 using BrireRel;
-using SideTool;
-using cn.sharesdk.unity3d;
 
 public class JinxRealNameWindows : ViewBase
 {

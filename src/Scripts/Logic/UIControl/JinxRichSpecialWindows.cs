@@ -1,7 +1,6 @@
 using UnityEngine;
 using BrireRel;
 using System;
-using SideTool;
 using UnityEngine.UI;
 
 //付费豪华身份

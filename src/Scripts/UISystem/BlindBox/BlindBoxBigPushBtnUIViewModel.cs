@@ -1,4 +1,3 @@
-using functions;
 using BrireRel;
 using System;
 using UnityEngine;

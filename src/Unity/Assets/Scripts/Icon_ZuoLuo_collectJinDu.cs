@@ -1,13 +1,7 @@
 using Main;
-using MythCard.Core.Combat.Data;
-using AutoData;
-using OurGame.GamingStates;
 using BrireRel;
 using BrireRel.Analytics;
 using Newtonsoft.Json;
-using CardGame.NonCombat;
-using GLib.NewUI;
-using NewUI;
 using UnityEngine;
 
 public class IconZuoLuoCollectJinDu : ViewBase

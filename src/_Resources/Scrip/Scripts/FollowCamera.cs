@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using GameLogic.Un.Native;
 
 public class FollowCamera : MonoBehaviour {
 	public float distance = 7;

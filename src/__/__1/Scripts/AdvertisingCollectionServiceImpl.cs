@@ -1,10 +1,5 @@
 using System;
-using HumanLanguageLib;
-using JinXLib;
-using JunChengSuiYue;
 using PreviewLabs;
-using ShiQu;
-using XinShouYinDao;
 
 public class AdvertisingCollectionServiceImpl
 {

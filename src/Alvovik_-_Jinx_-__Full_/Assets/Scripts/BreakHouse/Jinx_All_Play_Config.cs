@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Core.Kernel.Cipher;
-using mele.Exchange;
 
 public class JinxStrengthData
 {

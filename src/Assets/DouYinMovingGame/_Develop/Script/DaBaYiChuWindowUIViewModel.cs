@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using MELVIRA.C8;
 using BrireRel;
 using UnityEngine;
 

@@ -2,7 +2,6 @@
  * 抖音小游戏福利管理器
  */
  
-using MELVIRA.C8;
 using PreviewLabs;
 using BrireRel;
 

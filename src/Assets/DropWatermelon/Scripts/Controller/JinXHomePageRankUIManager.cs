@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using DoOnMainThread;
 using LitJson;
 using PreviewLabs;
-using UI.YueKa;
 using UnityEngine;
 
 

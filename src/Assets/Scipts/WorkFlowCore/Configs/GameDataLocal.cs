@@ -3,7 +3,6 @@ using System;
 using Newtonsoft.Json.Linq;
 using UnityEngine.SceneManagement;
 using Newtonsoft.Json;
-using Purchasing;
 #if UNITY_EDITOR
 using UnityEditor;
 #endif

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JinxUtilityMethod;
 using UnityEngine;
 using UnityEngine.Serialization;
 

@@ -1,4 +1,3 @@
-using JinxUtilityMethod;
 using UnityEngine;
 using BrireRel;
 

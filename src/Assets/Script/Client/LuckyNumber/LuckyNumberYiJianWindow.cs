@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using JinxUtilityMethod;
 using UnityEngine;
-using MassiveBossCore;
 
 public class LuckyNumberYiJianWindow : MonoBehaviour
 {

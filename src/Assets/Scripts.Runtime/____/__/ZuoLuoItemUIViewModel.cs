@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using BrireRel;
-using CodeStage.AntiCheat.ObscuredTypes;
-using Framework;
 using DG.Tweening;
 
 [RequireComponent(typeof(ZuoLuoItemUIView))]
@@ -38,7 +36,7 @@ public class ZuoLuoItemUIViewModel : ZBItemUIViewModelBase<ZuoLuoItemUIViewModel
         }
 
         //Buff
-        needShowBuffTag.Value = curData.YouQianRenType != YouQianRenType.无;
+        needShowBuffTag.Value = curData.YouQianRenType != NewBuffType.NOTYPE;
         //光效
         needShowEffcetTag.Value = curData.DaoGuangConfig.IsSpecial;
         needShowBrokenTag.Value = curData.SuoLong;

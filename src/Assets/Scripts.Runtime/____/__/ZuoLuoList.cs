@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using BrireRel;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class ZuoLuoList : ZBListBase<int, ZuoLuoItemUIViewModel, ZuoLuoRow>
 {

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Object = UnityEngine.Object;
 using DG.Tweening;
-using Hotfix_LT.Data;
-using principle;
 using BrireRel;
 using BrireRel.Data;
 

@@ -1,4 +1,3 @@
-using Sunny;
 using BrireRel;
 using System;
 using UnityEngine;

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using DG.Tweening;
-using GR2;
-using JxSerialization;
 using BrireRel;
 
 //人浪特效

@@ -1,7 +1,5 @@
 using UnityEngine;
 using BrireRel;
-using DarkTonic.MasterAudio;
-using Kingdee.FaceTwinDots.Plot;
 public class JianTouBoxMonster : Monster {
     string BoomAnimationName = "BaZiLieKai";
 

@@ -1,5 +1,4 @@
 using System;
-using FlurrySDK;
 using BrireRel;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using BrireRel;
 using System;
-using FlurrySDK;
 using UnityEngine;
 
 [RequireComponent(typeof(HuGanSaleUIView))]

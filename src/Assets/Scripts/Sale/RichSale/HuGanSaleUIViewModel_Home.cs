@@ -1,7 +1,6 @@
 using BrireRel;
 using System;
 using System.Runtime.CompilerServices;
-using FlurrySDK;
 using UnityEngine;
 
 public class HuGanSaleUIViewModel_Home : HuGanSaleUIViewModel

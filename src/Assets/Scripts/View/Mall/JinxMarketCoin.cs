@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using Core.Kernel;
 using System;
 using Core.Kernel.Cipher;
-using PyProto;
-using User;
 using BrireRel;
 
 public class JinxMarketCoin : MonoBehaviour {

@@ -1,5 +1,4 @@
 using PreviewLabs;
-using Spine.Unity;
 using System.Collections.Generic;
 using UnityEngine;
 

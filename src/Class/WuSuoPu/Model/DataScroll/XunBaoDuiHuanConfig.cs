@@ -1,4 +1,3 @@
-using BelmeRen.HuoDong.XunBaoWIndow;
 
 public class XunBaoDuiHuanConfig : HuoDongDuiHuanData
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BelmeRen.HuoDong.XunBaoWIndow;
 using UnityEngine;
 
 

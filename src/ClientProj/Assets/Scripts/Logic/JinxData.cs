@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Core;
 using Core.Kernel;
 using Core.Kernel.Cipher;
-using Framework;
 using UnityEngine;
 
 public class JinxCharacterData

@@ -1,8 +1,6 @@
 using UnityEngine;
-using PinkPlusFrameWork.BindableData;
 using UnityEngine.UI;
 using PreviewLabs;
-using HaiMian.Runtime;
 
 
 public class HuoBiDataService

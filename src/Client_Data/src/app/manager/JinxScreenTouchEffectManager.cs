@@ -1,4 +1,3 @@
-using JinxService;
 using UnityEngine;
 
 public class JinxScreenTouchEffectManager : MonoBehaviour {

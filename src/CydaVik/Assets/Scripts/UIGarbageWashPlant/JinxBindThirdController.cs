@@ -1,5 +1,4 @@
 using System;
-using JinxZYW20230805;
 using BrireRel;
 using BrireRel.GameCenter;
 using UnityEngine;

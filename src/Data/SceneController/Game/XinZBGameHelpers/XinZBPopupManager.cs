@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using I2.Loc;
 using DG.Tweening;
 
 public class XinZBPopupManager : MonoBehaviour

@@ -2,7 +2,6 @@ using UnityEngine;
 using Core.Kernel.IO;
 using Core.Kernel.Cipher;
 using System;
-using PoolObjectsEx;
 
 public class HuoDongCoinCollider : PathAwareObject
 {

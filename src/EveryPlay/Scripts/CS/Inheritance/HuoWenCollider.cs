@@ -1,5 +1,4 @@
 using UnityEngine;
-using PoolObjectsEx;
 
 public class HuoWenCollider : PathAwareObject
 {

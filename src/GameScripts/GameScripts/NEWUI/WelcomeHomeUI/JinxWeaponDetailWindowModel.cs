@@ -1,7 +1,5 @@
 using Core.Kernel.Cipher;
-using HaiTun;
 using BrireRel;
-using ZHX;
 public class JinxWeaponDetailWindowModel : ViewModeBase<JinxWeaponDetailWindow>
 {
     [UnityEngine.SerializeField]

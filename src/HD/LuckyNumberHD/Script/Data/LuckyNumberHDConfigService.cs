@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using BrireRel;
-using Algorithm;
 using UnityEngine;
 
 public class LuckyNumberHDConfigService : SingleTon<LuckyNumberHDConfigService>

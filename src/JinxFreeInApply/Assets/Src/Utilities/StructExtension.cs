@@ -1,5 +1,4 @@
 using System.Collections;
-using DataModule;
 using UnityEngine;
 using NotificationCenterSystem;
 using UnityEngine.PlayerLoop;

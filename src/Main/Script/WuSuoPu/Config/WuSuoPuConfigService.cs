@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using JinxBlaBlaBla;
+using static JinxBlaBlaBla;
 using BrireRel;
 using UnityEngine;
 

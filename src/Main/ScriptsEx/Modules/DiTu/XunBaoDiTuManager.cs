@@ -1,6 +1,5 @@
 #region S1
 using System;
-using franlib.Framework;
 using UnityEngine;
 
 public abstract class XunBaoDiTuManager<T> : MonoBehaviour, IXunBaoDiTuManager where T:MaoMaoStateMachie

@@ -1,5 +1,4 @@
 using System;
-using DIContainerLocator;
 using UnityEngine;
 
 public class XunBaoNormalDiTuManager : XunBaoDiTuManager<MaoMaoNormalStateMachie>

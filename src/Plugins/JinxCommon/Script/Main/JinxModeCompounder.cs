@@ -5,10 +5,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 using DG;
-using CallaRix.ConfigTable;
 using System.Linq;
 using BrireRel;
-using CallaRix.Common;
 
 /// <summary>
 /// 换皮肤

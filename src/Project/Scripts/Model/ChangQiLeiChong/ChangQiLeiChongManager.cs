@@ -1,6 +1,4 @@
-using DarkTonic.MasterAudio;
 using BrireRel;
-using SunnyHMMProject;
 using UnityEngine;
 using UnityEngine.Events;
 

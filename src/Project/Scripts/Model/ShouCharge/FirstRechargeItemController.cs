@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using BrireRel;
 using System;
-using DarkTonic.MasterAudio;
 
 public sealed class FirstRechargeItemController : MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Threading.Tasks;
 using DG.Tweening;
-using I2.Loc;
-using Series;
 using BrireRel;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using JinxCore;
 using BrireRel;
 using UnityEngine;
 

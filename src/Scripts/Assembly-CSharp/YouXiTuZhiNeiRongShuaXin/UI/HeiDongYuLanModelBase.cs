@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using DG.Tweening;
-using JinxCore;
-using JinxCore.TrackEvents;
 using BrireRel;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -479,7 +479,7 @@ public class ZBDetailUIViewModel : ZBDetailUIViewModelBase<ZBDetailUIView, IPart
                 case ItemUnlockType.HeiDong:
                     string str = curData.UnlockConfig.TypeSpriteName;
                     AtlasTypes types = curData.UnlockConfig.AtlasType;
-                    bool showbtn = curData.UnlockConfig.JumpWay != JumpType.ShouYe;
+                    bool showbtn = curData.UnlockConfig.JumpWay != JumpWay.None;
 
                     var reward = JinxServiceFactory.SharedJinxServiceFactory().GetHeiDongDataManager()
                         .GetHaveTimeLimitReward(curData.UnlockConfig.UIUnlockCost);
@@ -523,7 +523,7 @@ public class ZBDetailUIViewModel : ZBDetailUIViewModelBase<ZBDetailUIView, IPart
                     NormalGetWayButton.DoShow();
                     LeiLiGetWayButton.HideView();
 
-                    mUIView.ShowGetWayButton(curData.UnlockConfig.JumpWay != JumpType.ShouYe);
+                    mUIView.ShowGetWayButton(curData.UnlockConfig.JumpWay != JumpWay.None);
                     break;
             }
 

@@ -1,5 +1,3 @@
-using cfg;
-using KeJiUtil.CommonClasses;
 using BrireRel;
 using BrireRel.JinxServices;
 using UnityEngine;

@@ -1,10 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using GameInit;
-using KeJiUtil.CommonClasses;
 using Newtonsoft.Json.Linq;
-using SuperScrollView;
 using BrireRel;
 using BrireRel.JinxServices;
 using BrireRel.JinxServices.Audio;

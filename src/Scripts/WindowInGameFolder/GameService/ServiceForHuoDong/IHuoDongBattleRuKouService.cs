@@ -1,7 +1,5 @@
 using System;
-using JinxRichEnd;
 using UnityEngine;
-using WXB;
 
 public interface IHuoDongBattleRuKouService
 {

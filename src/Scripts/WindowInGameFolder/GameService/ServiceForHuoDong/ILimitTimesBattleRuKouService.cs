@@ -1,6 +1,4 @@
-using JinxRichEnd;
 using UnityEngine;
-using WXB;
 
 public interface ILimitTimesBattleRuKouService : IHuoDongBattleRuKouService
 {

@@ -207,7 +207,7 @@ public class JinxBlindBoxShopModelPage : MonoBehaviour
     {
         if (ID.StartsWith("e"))//衣服
         {
-            IShanZhiData shanzhi = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetShanZhiDataByPartId(ID);
+            ShanZhiData shanzhi = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetShanZhiDataByPartId(ID);
             return shanzhi.IsGetALL;
         }
         else if (ID.StartsWith("h"))//发型

@@ -1,5 +1,4 @@
 using UnityEngine;
-using I2.Loc;
 using System;
 using PreviewLabs;
 using System.Text;

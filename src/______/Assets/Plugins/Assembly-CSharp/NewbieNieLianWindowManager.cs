@@ -1,7 +1,5 @@
 using System;
 using DG.Tweening;
-using I2.Loc;
-using MTSharedModel;
 using Newtonsoft.Json;
 using PreviewLabs;
 using BrireRel;

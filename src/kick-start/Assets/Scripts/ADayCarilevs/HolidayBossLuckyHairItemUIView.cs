@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Data;
 using BrireRel;
 
 public class HolidayBossLuckyHairItemUIView : HolidayBossLuckyGiftItem

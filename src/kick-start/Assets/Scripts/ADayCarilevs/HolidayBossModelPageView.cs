@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts.Data;
 using DG.Tweening;
 using BrireRel;
 

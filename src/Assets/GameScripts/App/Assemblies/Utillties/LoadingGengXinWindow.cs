@@ -1,5 +1,4 @@
 using Main.Runtime;
-using SceneSystem;
 using UnityEngine;
 
 public class LoadingGengXinWindow : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using DG.Tweening;
-using JinxServiceEnum;
 
 public class GameBattleManager : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using JinxBlaBlaBla;
+using static JinxBlaBlaBla;
 
 public class JinxNursePage_ElmeTia : MonoBehaviour
 {

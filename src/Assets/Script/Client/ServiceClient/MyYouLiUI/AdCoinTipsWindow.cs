@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using JinxUtilityMethod;
 using NGUI.Meow;
 using UnityEngine;
 using UnityEngine.UI;

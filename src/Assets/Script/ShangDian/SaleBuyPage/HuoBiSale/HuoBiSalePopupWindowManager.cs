@@ -1,8 +1,4 @@
 using DG.Tweening;
-using GameStatistics;
-using I2.Loc;
-using JinxSetting;
-using JinxSetting.Activity;
 using BrireRel;
 using System;
 using UnityEngine;

@@ -1,6 +1,3 @@
-using GameStatistics;
-using ThinkingAnalytics;
-using JinxSetting;
 using BrireRel;
 using System;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System;
-using JinxService.NewbieGuideModel;
 using BrireRel;
 using UnityEngine;
 

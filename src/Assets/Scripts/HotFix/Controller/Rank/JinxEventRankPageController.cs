@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using HotFix_Project.Expand;
 using LitJson;
 using BrireRel;
 using UnityEngine;

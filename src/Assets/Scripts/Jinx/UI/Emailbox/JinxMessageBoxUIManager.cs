@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using ArabicSupport;
-using com.adjust.sdk;
-using MoreMountains.NiceVibrations;
 using BrireRel;
 using UnityEngine;
-using SPCDLL;
-using Jinx;
 
 public class JinxMessageBoxUIManager : MonoBehaviour
 {

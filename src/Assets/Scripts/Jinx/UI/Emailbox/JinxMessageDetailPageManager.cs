@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ArabicSupport;
-using MoreMountains.NiceVibrations;
 using Newtonsoft.Json;
 using BrireRel;
 using UnityEngine;

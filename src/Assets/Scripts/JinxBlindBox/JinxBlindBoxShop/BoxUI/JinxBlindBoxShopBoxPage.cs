@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
-using Apex;
 using Newtonsoft.Json.Linq;
 using BrireRel;
 using BrireRel.MaxSdk;

@@ -1,7 +1,6 @@
 using Newtonsoft.Json.Linq;
 using BrireRel;
 using UnityEngine;
-using ZHX;
 public class JinxWeaponDetailWindow : ViewBase
 {
     [SerializeField]

@@ -1,6 +1,4 @@
 using UnityEngine;
-using User;
-using PyProto;
 using System;
 
 public class JinxMarKetCoinSaleBth : MonoBehaviour {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using User;
 using System;
-using PyProto;
 
 public class JinxMarketCoinSale : ViewBase
 {

@@ -67,7 +67,7 @@ public class ZuoLuoDetailUIViewModel : ZBDetailUIViewModelBase<ZuoLuoDetailUIVie
         mUIView.ShowTryButton(true);
         mUIView.ShowIntroButton(true);
         mUIView.ShowGuideCloseButton(false);
-        bool havebuff = zuoLuo.YouQianRenType != YouQianRenType.None;
+        bool havebuff = zuoLuo.YouQianRenType != NewBuffType.NOTYPE;
         mUIView.SetHaveBuffStatus(havebuff);
         mUIView.SetBuffIntorLab(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(zuoLuo.YouQianRenDes));
         RefreshCurPartStatus(isGuideBuyWeapon || isGuideSJWeapon);
@@ -413,7 +413,7 @@ public class ZuoLuoDetailUIViewModel : ZBDetailUIViewModelBase<ZuoLuoDetailUIVie
                     string languagestr = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(curData.UnlockConfig.JumpButtonName);
                     string spriteName = curData.UnlockConfig.TypeSpriteName;
                     AtlasTypes atlasTypes = curData.UnlockConfig.AtlasType;
-                    bool isGo = curData.UnlockConfig.JumpWay != default(GCHUDJumpWay);
+                    bool isGo = curData.UnlockConfig.JumpWay != default(JumpWay);
 
                     //有时间限制无法显示
                     HeiDongRewardConfig heiDongConfigData = JinxServiceFactory.SharedJinxServiceFactory().GetHeiDongDataManager().GetHaveTimeLimitReward(curData.UnlockConfig.UIUnlockCost);

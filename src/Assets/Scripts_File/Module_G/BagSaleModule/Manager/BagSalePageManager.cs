@@ -1,5 +1,4 @@
 using UnityEngine;
-using Spine.Unity;
 using DG.Tweening;
 using System;
 using PreviewLabs;

@@ -1,5 +1,4 @@
 using Core.Helper;
-using Excel;
 using UnityEngine;
 
 public class GameRoleIdelState : GameRoleBaseState

@@ -6,13 +6,9 @@ using Newtonsoft.Json.Linq;
 using DG.Tweening;
 using BrireRel;
 using UnityEngine;
-using com.color.data;
-using com.callera.sdk;
-using MSDKEx;
 using PreviewLabs;
 using Core.Kernel.Cipher;
 using SunnyFramework;
-using Unity.Services.RemoteConfig;
 
 public class JinXHomeUiController : MonoBehaviour
 {

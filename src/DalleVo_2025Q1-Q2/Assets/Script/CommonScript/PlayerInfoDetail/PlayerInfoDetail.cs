@@ -1,5 +1,4 @@
 using JinxServices;
-using SA;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,3 @@
-using NSLuFei;
 using BrireRel;
 using UnityEngine;
 

@@ -5,14 +5,9 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-using Orientation;
-using Common.Language;
 
 using System.Collections;
-using PayStatistics;
 using PreviewLabs;
-using ProTable;
-using StudioFAHZ;
 using BrireRel;
 
 public class MsgInfoTimeComparer : IComparer<MsgInfo>

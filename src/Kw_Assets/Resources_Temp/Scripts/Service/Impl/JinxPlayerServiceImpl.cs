@@ -1,14 +1,10 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Orientation;
 using UnityEngine;
 using Newtonsoft.Json.Serialization;
 using PreviewLabs;
 using System.IO.Compression;
-using AOTScripts.Data;
-using AppsFlyerSDK;
 using System.Security;
-using Common.Utility;
 
 public class JinxPlayerServiceImpl : JinxPlayerService
 {

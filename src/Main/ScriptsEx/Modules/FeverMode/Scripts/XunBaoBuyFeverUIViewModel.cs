@@ -126,7 +126,7 @@ public class XunBaoBuyFeverUIViewModel : BrireRel.ViewModeBase<XunBaoBuyFeverUIV
         SDKADTotalManager.sharedInstance.ShowAd(()=>
         {
             AdCoinSuccess(false);
-        }, null, SDKGameADDataManager.ADWeiZhi.HuoDongXiTongSpecail, 0, OnStartPlayAd);
+        }, null, ADWeiZhi.HuoDongXiTongSpecail, 0, OnStartPlayAd);
     }
 
     private void OnStartPlayAd()

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Core.Kernel.Log;
-using DIContainerLocator;
 using UnityEngine;
 
 [RequireComponent(typeof(XunBaoFeverTenButtonUIView))]
@@ -90,7 +89,7 @@ public class XunBaoFeverTenButtonUIViewModel : BrireRel.ViewModeBase<XunBaoFever
         yield return new WaitForSeconds(SDKADTotalManager.ADwaitTime);
         JinxCommonPopup.jinxCommonPopupInstance.JuhuaHide();
         MyButton.isFreeze = false;
-        SDKADTotalManager.sharedInstance.ShowAd(WatchADSuccess, WatchADFailed, SDKGameADDataManager.ADWeiZhi.HuoDongXiTongSpecail, 0, () =>
+        SDKADTotalManager.sharedInstance.ShowAd(WatchADSuccess, WatchADFailed, ADWeiZhi.HuoDongXiTongSpecail, 0, () =>
         {
             FlurryWatchAd(0, false);
         });

@@ -1,7 +1,5 @@
-using DIContainerLocator;
 using UnityEngine;
 using UnityEngine.UI;
-using LocalAudioData;
 using BrireRel;
 
 public class XunBaoJiNengItemUIView : BrireRel.ViewBase

@@ -1,5 +1,4 @@
 using BrireRel;
-using Jinx.Json;
 using UnityEngine;
 using System;
 using DG.Tweening;

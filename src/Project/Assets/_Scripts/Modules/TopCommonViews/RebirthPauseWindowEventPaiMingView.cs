@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Jinx.Json;
 using BrireRel;
 using DG.Tweening;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using strange.extensions.mediation.impl;
 using DG.Tweening;
 using BrireRel;
 

@@ -91,7 +91,7 @@ public class DianQuanXianShiLeiChongManager : MonoBehaviour
         bool has = false;
         for (int i = 0; i < ItemList.Count; i++)
         {
-            if (ItemList[i].mCanGetState.Value == CanRecharge.CanRecharge)
+            if (ItemList[i].mCanGetState.Value == CanGetState.CanGet)
             {
                 has = true;
                 break;

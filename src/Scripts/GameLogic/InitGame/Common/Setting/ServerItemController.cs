@@ -1,4 +1,3 @@
-using IndiaChapter021;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

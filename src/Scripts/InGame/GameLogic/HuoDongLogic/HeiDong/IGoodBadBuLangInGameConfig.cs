@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using WXB;
 
 
 public interface IGoodBadBuLangInGameConfig : IHuoDongInGameConfig

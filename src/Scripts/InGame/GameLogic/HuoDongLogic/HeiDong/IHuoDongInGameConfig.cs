@@ -1,7 +1,5 @@
 using UnityEngine;
-using WXB;
-using JinxRichEnd;
-using JinxBlaBlaBla;
+using static JinxBlaBlaBla;
 
 
 public interface IHuoDongInGameConfig

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using JinxSteal;
 using Newtonsoft.Json;
-using Zenject;
 using Newtonsoft.Json.Linq;
 
 public interface IHuoDongManager

@@ -1,7 +1,4 @@
-using JinxRichEnd;
-using JinxSteal;
 using UnityEngine;
-using WXB;
 
 public interface ILimitHuoBiBattleRuKouService : IHuoDongBattleRuKouService
 {

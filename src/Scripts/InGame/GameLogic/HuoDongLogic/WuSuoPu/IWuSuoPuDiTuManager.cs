@@ -1,8 +1,5 @@
-using JinxRichEnd;
 using UnityEngine;
-using Slate;
 using DG.Tweening;
-using WXB;
 
 public interface IWuSuoPuDiTuManager
 {

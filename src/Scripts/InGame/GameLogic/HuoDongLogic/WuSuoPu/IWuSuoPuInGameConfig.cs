@@ -1,6 +1,4 @@
 using UnityEngine;
-using WXB;
-using JinxRichEnd;
 
 public interface IWuSuoPuInGameConfig : IHuoDongInGameConfig
 {

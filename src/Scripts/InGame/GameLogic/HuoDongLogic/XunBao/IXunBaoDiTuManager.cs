@@ -1,5 +1,4 @@
 using DG.Tweening;
-using JinxRichEnd;
 using System;
 
 using UnityEngine;

@@ -1,8 +1,6 @@
 using System;
 using DG.Tweening;
 using UnityEngine;
-using WXB;
-using Zenject;
 
 public interface IHeiDongYuLanModel
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WXB;
 
 public interface ILuFeiDetailData :ILuFeiBaseData
 {

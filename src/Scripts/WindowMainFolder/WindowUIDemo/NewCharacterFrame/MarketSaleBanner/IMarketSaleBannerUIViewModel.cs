@@ -1,5 +1,4 @@
 using System;
-using JinxSteal;
 
 public interface IMarketSaleBannerUIViewModel
 {

@@ -20,7 +20,7 @@ public enum InputTypeEnum
 
 }
 
-public enum ItemPinJie {  C,B,A,S,SS,SSS }
+public enum ItemPinJie {  HuiSe = -1,C,B,A,S,SS,SSS }
 public enum IosSubscriptionType
 {
     month,

@@ -1,7 +1,6 @@
 using BrireRel;
 using UnityEngine;
 using System.Collections;
-using UIScroll;
 
 
 public class GameEventPaiMingItemView : ViewBase

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using BrireRel;
 using UnityEngine;
-using SA.Foundation.Templates;
 using ArabicSupport;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SA.Foundation.Templates;
 using BrireRel;
 using UnityEngine;
 using UnityEngine.Rendering;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using BrireRel;
 using DG.Tweening;
-using Bridge.NativeApi;
 
 public class GameSelfInfoView : ViewBase
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using BrireRel;
-using BoardDesigner;
-using Space_Jam.UI;
-using Space_Jam;
 
 [RequireComponent(typeof(GameBlooodLowTipsView))]
 public class GameBlooodLowTipsViewModel : ViewModeBase<GameBlooodLowTipsView> {

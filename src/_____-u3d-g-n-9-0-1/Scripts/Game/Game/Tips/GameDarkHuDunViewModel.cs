@@ -1,7 +1,6 @@
 using UnityEngine;
 using BrireRel;
 
-using Space_Jam;
 
 [RequireComponent(typeof(GameDarkHuDunView))]
 public class GameDarkHuDunViewModel : ViewModeBase<GameDarkHuDunView> {

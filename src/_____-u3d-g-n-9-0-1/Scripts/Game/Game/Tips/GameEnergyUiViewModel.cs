@@ -1,6 +1,5 @@
 using UnityEngine;
 using BrireRel;
-using Space_Jam;
 
 [RequireComponent(typeof(GameEnergyUiView))]
 public class GameEnergyUiViewModel : ViewModeBase<GameEnergyUiView> {

@@ -3,8 +3,6 @@ using BrireRel;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
-using Space_Jam.UI;
-using Space_Jam;
 
 public class GameGetRewardTipsView : UISprLabView{
 

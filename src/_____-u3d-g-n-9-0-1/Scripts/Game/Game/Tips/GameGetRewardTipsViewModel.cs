@@ -1,6 +1,5 @@
 using UnityEngine;
 using BrireRel;
-using BoardDesigner;
 
 [RequireComponent(typeof(GameGetRewardTipsView))]
 public class GameGetRewardTipsViewModel : ViewModeBase<GameGetRewardTipsView> {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using BrireRel;
-using Space_Jam.UI;
-using Space_Jam;
 
 [RequireComponent(typeof(GameJiaSuTipsUIView))]
 public class GameJiaSuTipsUIViewModel : ViewModeBase<GameJiaSuTipsUIView>

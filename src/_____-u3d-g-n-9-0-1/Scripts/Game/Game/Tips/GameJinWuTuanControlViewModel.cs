@@ -1,6 +1,5 @@
 using UnityEngine;
 using BrireRel;
-using Space_Jam;
 
 [RequireComponent(typeof(GameJinWuTuanControlView))]
 public class GameJinWuTuanControlViewModel : ViewModeBase<GameJinWuTuanControlView> {

@@ -1,4 +1,3 @@
-using BelmeRen.HuoDong.XunBaoWIndow;
 
 public class XunBaoCuXiaoLimitSaleConfig : XunBaoCuXiaoConfigBase
 {

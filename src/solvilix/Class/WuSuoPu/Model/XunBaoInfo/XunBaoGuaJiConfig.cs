@@ -1,5 +1,4 @@
 using System;
-using BelmeRen.HuoDong.XunBaoWIndow;
 
 public class XunBaoGuaJiConfig
 {

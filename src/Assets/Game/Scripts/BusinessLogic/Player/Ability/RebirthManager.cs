@@ -1,7 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Game;
-using Role;
 
 public class RebirthManager : MonoBehaviour
 {

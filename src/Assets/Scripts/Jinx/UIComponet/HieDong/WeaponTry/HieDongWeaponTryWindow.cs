@@ -1,4 +1,3 @@
-using Bridge.Service;
 using BrireRel;
 using System.Collections;
 using System.Collections.Generic;

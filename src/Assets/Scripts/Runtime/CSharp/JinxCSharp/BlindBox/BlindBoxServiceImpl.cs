@@ -1,7 +1,6 @@
 using System.Text;
 using System.Collections.Generic;
 using System;
-using GameShop;
 using UnityEngine;
 using System.Linq;
 using System.Globalization;

@@ -8,7 +8,6 @@ using UnityEngine;
 using BrireRel.AdjustSdk;
 using Random = UnityEngine.Random;
 using DarkEnum = DarkLightTool.DarkLightEnum;
-using DarkLightTool;
 
 public class ResultNewPageManager : MonoBehaviour
 {

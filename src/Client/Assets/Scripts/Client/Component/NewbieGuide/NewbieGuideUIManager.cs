@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using JinXNotificationConstant = NotificationConstant;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 

@@ -1,10 +1,5 @@
-using GameStatistics;
-using I2.Loc;
-using JinxSetting;
-using JinxSetting.Activity;
 using BrireRel;
 using System;
-using ThinkingAnalytics;
 using UnityEngine;
 
 public class DianQuanSaleListManager : DianQuanSaleManagerBase

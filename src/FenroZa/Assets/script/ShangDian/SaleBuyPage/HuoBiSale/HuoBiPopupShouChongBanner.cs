@@ -1,5 +1,3 @@
-using GameStatistics;
-using JinxSetting;
 using BrireRel;
 using System;
 using UnityEngine;

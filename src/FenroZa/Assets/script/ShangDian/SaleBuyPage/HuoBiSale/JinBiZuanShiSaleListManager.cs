@@ -1,4 +1,3 @@
-using JinxSetting;
 using System;
 using UnityEngine;
 

@@ -1,7 +1,4 @@
-using GameStatistics;
-using JinxSetting;
 using System.Collections.Generic;
-using ThinkingAnalytics;
 using UnityEngine;
 
 public class PopupCoinSale : CurrencySalePopupBase

@@ -1,6 +1,4 @@
 using System;
-using Buff;
-using com.mellemex.gta.alienattack.external;
 using DG.Tweening;
 using LitJson;
 using Newtonsoft.Json;

@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using BrireRel;
 using DG.Tweening;
-using FancyScrollView;
 using UnityEngine.UI;
-using Jinx.Inteface;
 
 public interface IZhuangTai
 {

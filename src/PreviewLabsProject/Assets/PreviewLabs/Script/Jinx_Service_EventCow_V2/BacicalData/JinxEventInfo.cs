@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Introspective.Utilities;
 using Core.Kernel.Cipher;
 
 namespace Introspective

@@ -1,5 +1,3 @@
-using JinxSDK;
-using LuaFramework;
 using System;
 using BrireRel;
 using UnityEngine;

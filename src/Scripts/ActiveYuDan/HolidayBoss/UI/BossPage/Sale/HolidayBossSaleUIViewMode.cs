@@ -1,4 +1,3 @@
-using JinxLogService;
 using System.Collections;
 using System.Collections.Generic;
 using BrireRel;

@@ -40,7 +40,7 @@ public class GameAddScroeListViewModel : ViewModeBase<GameAddScroeListView>
 
     public void GameAddScroeListUIAddScoreUIShow(GameAddScroeData gameAddScroeData)
     {
-        if(gameAddScroeData.CurScroeType==AddScroeType.Monster)
+        if(gameAddScroeData.CurScroeType==ScoreType.Score)
         {
             ShowView();
             string AddScoreEndText = "";

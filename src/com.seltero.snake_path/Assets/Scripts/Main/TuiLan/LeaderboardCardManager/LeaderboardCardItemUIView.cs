@@ -1,4 +1,3 @@
-using BindableProperty;
 using BrireRel;
 using UnityEngine;
 

@@ -1,5 +1,3 @@
-using BindableProperty;
-using JinxCommon;
 using BrireRel;
 using UnityEngine;
 

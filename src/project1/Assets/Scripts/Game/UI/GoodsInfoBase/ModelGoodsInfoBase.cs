@@ -1,4 +1,3 @@
-using Cysharp.Threading.Tasks;
 using BrireRel;
 using UnityEngine;
 using Task = System.Threading.Tasks.Task;

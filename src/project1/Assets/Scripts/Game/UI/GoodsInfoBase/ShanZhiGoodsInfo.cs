@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using JetBrains.Annotations;
-using MiniPinYin;
 using BrireRel;
 using UnityEngine;
 

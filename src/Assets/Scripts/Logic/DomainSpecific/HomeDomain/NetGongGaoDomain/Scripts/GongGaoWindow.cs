@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 
-public class GongGaoWindow : WindowBase
+public class GongGaoWindow : WindowManagerBase
 {
 	[SerializeField] private List<GongGaoConfig> banners;
 	[SerializeField] private GameObject ChangeCrow;

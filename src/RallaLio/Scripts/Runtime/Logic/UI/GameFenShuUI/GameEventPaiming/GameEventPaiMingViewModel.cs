@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LuaFramework;
 using BrireRel;
 using UnityEngine;
 [RequireComponent(typeof(GameEventPaiMingView))]

@@ -1,6 +1,4 @@
 using System;
-using JinxSDK;
-using LuaFramework;
 using BrireRel;
 using UnityEngine;
 

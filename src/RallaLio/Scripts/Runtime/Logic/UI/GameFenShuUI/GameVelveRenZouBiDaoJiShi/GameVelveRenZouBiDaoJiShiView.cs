@@ -1,4 +1,3 @@
-using JinxSDK;
 using BrireRel;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using BrireRel;
 using PreviewLabs;
-using LanneLia;
 
 public class CodeTQianDaoManager : MonoBehaviour
 {

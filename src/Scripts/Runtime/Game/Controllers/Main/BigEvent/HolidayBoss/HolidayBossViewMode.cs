@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using Sunny;
 using BrireRel;
 using UnityEngine;
 using Random = UnityEngine.Random;

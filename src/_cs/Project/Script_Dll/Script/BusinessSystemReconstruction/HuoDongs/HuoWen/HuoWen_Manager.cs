@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using BSR;
-using TELVAZA.Flurry.Business;
 
 public class HuoWen_Manager : IHuoDongService, IHuoDongHomeRuKou, ILimitTimesBattleRuKouService, IHuoDongBattleRuKouService, IHuoDongRewardService, IWenHaoXiangZiInGameConfig, IHuoDongInGameConfig
 {

@@ -1,4 +1,3 @@
-using BindableProperty;
 using BrireRel;
 using System.Collections.Generic;
 using UnityEngine;

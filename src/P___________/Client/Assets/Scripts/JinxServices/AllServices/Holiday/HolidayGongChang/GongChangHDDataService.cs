@@ -1,4 +1,3 @@
-using HuoDongConfig;
 using JinxBlaBlaBla;
 using PreviewLabs;
 using System;

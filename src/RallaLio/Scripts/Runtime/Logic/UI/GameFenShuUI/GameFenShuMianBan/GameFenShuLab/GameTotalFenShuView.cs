@@ -1,7 +1,5 @@
 using System.Collections;
 using DG.Tweening;
-using JinxSDK;
-using LuaFramework;
 using BrireRel;
 using UnityEngine;
 

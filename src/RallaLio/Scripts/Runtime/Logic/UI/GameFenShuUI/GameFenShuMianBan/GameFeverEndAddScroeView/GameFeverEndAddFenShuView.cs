@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using LuaFramework;
 using BrireRel;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

@@ -1,4 +1,3 @@
-using Logging;
 using BrireRel;
 using System;
 using System.Collections.Generic;

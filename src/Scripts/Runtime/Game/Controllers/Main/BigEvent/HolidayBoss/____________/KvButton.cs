@@ -1,4 +1,3 @@
-using UMP;
 using UnityEngine;
 
 public class KvButton : MonoBehaviour

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Core.Kernel.Cipher;
-using EventSystems;
 using LitJson;
 using Newtonsoft.Json;
 using BrireRel;

@@ -1,5 +1,4 @@
 using System;
-using EventSystems;
 using BrireRel;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using EventSystems;
 using LitJson;
 using BrireRel;
 using UnityEngine;

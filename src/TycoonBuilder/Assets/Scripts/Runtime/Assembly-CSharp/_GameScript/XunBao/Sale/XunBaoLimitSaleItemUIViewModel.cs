@@ -1,5 +1,4 @@
 using DG.Tweening;
-using JinxHttp;
 using System;
 using UnityEngine;
 

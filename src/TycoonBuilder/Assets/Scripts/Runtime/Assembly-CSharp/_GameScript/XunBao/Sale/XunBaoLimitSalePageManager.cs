@@ -1,4 +1,3 @@
-using JinxHttp;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

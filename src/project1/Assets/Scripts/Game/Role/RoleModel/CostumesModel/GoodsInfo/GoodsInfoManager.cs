@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using UIExpand;
 using BrireRel;
-using Cysharp.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Serialization;
 using Task = System.Threading.Tasks.Task;

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Server.Utils;
 using BrireRel;
 using UnityEngine;
 using Main;
 using UnityEngine.Purchasing;
 using System.Globalization;
 using Random = System.Random;
-using Server.Inferface;
 
 /// <summary>
 /// 小节日刷新需求

@@ -1,0 +1,5 @@
+// 货币的奖励类型（JinxReward.rewardType）
+public static class CurrencyType
+{
+    public const string Coin = "GameCoin";
+}

@@ -1,0 +1,23 @@
+/// <summary>
+/// 开始游戏的方式（GameStarter.StartGame 传入，GameStatisticsService 记录；名字用于统计和每日次数的存档键）
+/// </summary>
+public enum GAMEPLAYMODE
+{
+    NORMAL,
+    NORMALE,
+    ENDLESS,
+    FEVER,
+    POPUPEVENT,
+    TRAVEL,
+    EASYTTRAVEL,
+    HELLTTRAVEL,
+    DARK,
+    LIGHT,
+    GOLDCITY,
+    JINXEVENT,
+    JINBI_EVENT,
+    RouGe,
+    CHUNJIE,
+    CHUNJIE_NORMAL,
+    CHUNJIE_LAST,
+}

@@ -1,0 +1,124 @@
+using UnityEngine;
+
+namespace BrireRel
+{
+    /// <summary>
+    /// 界面/物件的 View 基类：挂着序列化的控件，负责显示、隐藏和一次性的初始化
+    /// </summary>
+    public class ViewBase : MonoBehaviour
+    {
+        private const string NmGobjMgr = "MgrCtrls";
+
+        private static GameObject _gobjMgr;
+
+        /// <summary>常驻的管理节点，管理类组件都挂在它上面</summary>
+        public static GameObject gobjMgr
+        {
+            get
+            {
+                if (_gobjMgr == null)
+                {
+                    _gobjMgr = GameObject.Find(NmGobjMgr);
+                    if (_gobjMgr == null)
+                    {
+                        _gobjMgr = new GameObject(NmGobjMgr);
+                        DontDestroyOnLoad(_gobjMgr);
+                    }
+                }
+                return _gobjMgr;
+            }
+        }
+
+        //确保初始化只执行一次
+        private bool mIsInit = false;
+
+        protected string nmGobj
+        {
+            get { return gameObject.name; }
+        }
+
+        protected GameObject gobjSelf
+        {
+            get { return this ? gameObject : null; }
+        }
+
+        private void Awake()
+        {
+            OnAwake();
+        }
+
+        protected virtual void OnAwake()
+        {
+        }
+
+        protected virtual void OnEnable()
+        {
+            Initialize();
+            Call4Show();
+        }
+
+        private void OnTriggerEnter(Collider other)
+        {
+            Call4TriggerEnter(other.gameObject);
+        }
+
+        public void Initialize()
+        {
+            if (mIsInit)
+            {
+                return;
+            }
+            mIsInit = true;
+            DoInitialize();
+            Call4Init();
+        }
+
+        protected virtual void DoInitialize()
+        {
+        }
+
+        public virtual void Call4Init()
+        {
+        }
+
+        public virtual void Call4Show()
+        {
+        }
+
+        public virtual void Call4Hide()
+        {
+            StopAllCoroutines();
+        }
+
+        public virtual void Call4TriggerEnter(GameObject gobjCollider)
+        {
+        }
+
+        public virtual void DoShow()
+        {
+            gameObject.SetActive(true);
+        }
+
+        public virtual void DoHide()
+        {
+            Call4Hide();
+            gameObject.SetActive(false);
+        }
+
+        protected GameObject FindGobj(string path)
+        {
+            Transform child = transform.Find(path);
+            return child != null ? child.gameObject : null;
+        }
+
+        protected T FindComponent<T>(string path) where T : Component
+        {
+            Transform child = transform.Find(path);
+            return child != null ? child.GetComponent<T>() : null;
+        }
+
+        protected void Log(string msg)
+        {
+        }
+    }
+}

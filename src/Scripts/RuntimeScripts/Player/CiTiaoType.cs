@@ -1,0 +1,5 @@
+// 装备词条的种类（EquipmentCiTiaoConfig 表里按名字填写，CiTiaoJiaCheng 按它和 CiTiaoJiaChengType 累计加成）
+// 代码里没有写到其中的成员。
+public enum CiTiaoType
+{
+}
