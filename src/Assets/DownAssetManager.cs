@@ -8,7 +8,6 @@ using UnityEngine.SceneManagement;
 using System.Collections;
 using UnityEngine.Purchasing.Extension;
 #if Main_Assets
-using Main.Runtime.BaseAppLication;
 #endif
 
 public class DownAssetManager : MonoBehaviour

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using BrireRel;
 /// <summary>
 /// 战斗规则提示二级规则
 /// </summary>

@@ -1,4 +1,5 @@
 using System;
+using BrireRel;
 
 public sealed class ElmeTiaNewbieBattleGuide : ViewBase
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using UnityEngine;
-using UnityEngine.Assertions;
-using UnityEngine.UIElements;
 
 public class ShanZhiObjectPool : BrireRel.MonoSingleton<ShanZhiObjectPool>
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Core.Foundation;
 using Core.Kernel;
 using Core.Kernel.Cipher;
 using PreviewLabs;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
-using JinxBlaBlaBla;
+using static JinxBlaBlaBla;
 using Core.Kernel;
 using BrireRel;
 using UnityEngine;

@@ -10,6 +10,7 @@ using Newtonsoft.Json.Linq;
 using System.Globalization;
 using PreviewLabs;
 using System.Threading.Tasks;
+using BrireRel;
 
 public class JinxHttpClien : ViewBase
 {

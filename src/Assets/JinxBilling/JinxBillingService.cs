@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using SDKPurchase;
 using Core.Kernel;
-using Core.ScriptObj.Model;
 using Core.Kernel.Cipher;
 
 public class JinxBillingService : MonoBehaviour

@@ -3,7 +3,6 @@ using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Main.Runtime;
 using Newtonsoft.Json;
 
 public class LoadingWeiHuWindow : MonoBehaviour

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Core.Kernel.TimeNode;
 using BrireRel;
 using UnityEngine;
-using static BrireRel.Debuger;
 
 /// <summary>
 /// 背包里的道具控制器

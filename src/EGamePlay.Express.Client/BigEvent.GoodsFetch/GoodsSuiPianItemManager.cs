@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
-using Core.Kernel.TimeNode;
 using BrireRel;
 using UnityEngine;
-using static BrireRel.Debuger;
 
 /// <summary>
 /// 碎片控制器，

@@ -2,6 +2,7 @@ using System;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Serialization;
+using BrireRel;
 
 /// <summary>
 /// 开启页面道具类

@@ -17,10 +17,6 @@ using Newtonsoft.Json.Linq;
 using PreviewLabs;
 
 using BrireRel;
-using BrireRel.Cfg;
-using BrireRel.Crypto;
-using BrireRel.PresBase;
-using BrireRel.Statistics.Flurry;
 
 using UnityEngine;
 using UnityEngine.Networking;

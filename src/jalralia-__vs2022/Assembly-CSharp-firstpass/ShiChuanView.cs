@@ -2,7 +2,6 @@ using System.Collections;
 using DG.Tweening;
 using UnityEngine;
 using BrireRel;
-using NotificationCenterSystem;
 
 public class ShiChuanViewModel : ViewModeBase<ShiChuanView>
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using Main.Runtime;
-using NetWorkSystem;
 using UnityEngine;
 
 public class LoadingTipsUIManager : MonoBehaviour

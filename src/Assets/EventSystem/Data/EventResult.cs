@@ -2,7 +2,6 @@ using Core.Kernel.Cipher;
 using Newtonsoft.Json.Linq;
 using System;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 public class EventResultBase
 {

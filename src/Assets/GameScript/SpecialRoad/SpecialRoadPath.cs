@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 #if Main_Assets
-using Main.Runtime.BaseAppLication;
 #endif
 using BrireRel;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Core.Kernel.Cipher;
-using Core.SDK.Math;
 using PreviewLabs;
 using UnityEngine;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using BrireRel;
 
 //疯狂暴走时 屏幕后处理效果类
 public class PostEffectFever : ViewBase

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 using System.Collections.Generic;
+using BrireRel;
 
 [RequireComponent(typeof(Camera))]
 public class PostEffectNormal : ViewBase

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Core.Kernel.IO;
 using DG.Tweening;
-using BrireRel.Asset;
 using BrireRel;
 using UnityEngine.SceneManagement;
 public class GameStarter : MonoBehaviour{

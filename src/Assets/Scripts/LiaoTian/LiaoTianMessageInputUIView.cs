@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using BrireRel;
 
 public class LiaoTianMessageInputUIView : BrireRel.ViewBase
 {

@@ -242,9 +242,9 @@ public class MgrSceneColor : ViewBase
 	private InGameDataManager ingamedatamanager => curPlay.ingamedatamanager;
 
 	private GAMEPLAYMODE CurPlayMode => m_GameStatistics.GetStartGameMode();
-	private GameStatisticsService m_GameStatistics => BrireRel.JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
-	private UnlockFunctionService unlockFunction => BrireRel.JinxServiceFactory.SharedJinxServiceFactory().GetFunctionOpenService();
-	private bool guideOccured0 => BrireRel.JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0);
+	private GameStatisticsService m_GameStatistics => JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
+	private UnlockFunctionService unlockFunction => JinxServiceFactory.SharedJinxServiceFactory().GetFunctionOpenService();
+	private bool guideOccured0 => JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0);
 
 	private bool isTestGoldeCity => JinxServiceFactory.SharedJinxServiceFactory().isTestGoldCity;
 

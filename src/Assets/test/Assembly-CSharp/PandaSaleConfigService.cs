@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BrireRel;
-using BrireRel.Debug;
 
 public class BagLimitSaleData
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Bridge;
 using DG.Tweening;
 using BrireRel;
-using BrireRel.Debug;
 using UnityEngine;
 
 public class WeaponOptionalSaleWindow : MonoBehaviour

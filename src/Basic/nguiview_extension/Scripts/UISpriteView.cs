@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using BrireRel;
 
 public class UISpriteView : UIWidgetViewBase<UISprite>
 {

@@ -1,9 +1,4 @@
 using System.Collections.Generic;
-using Core.Extensions;
-using Core.Extensions.SimpleMessageFramework;
-using Core.FunapiSDK.LocalNotification;
-using Core.Kernel.Behaviour;
-using Core.Kernel.DataStructure;
 using Cysharp.Text;
 using BrireRel;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System;
-using Core.Extensions.SimpleMessageFramework;
 using Core.Kernel;
 using BrireRel;
 using UnityEngine;

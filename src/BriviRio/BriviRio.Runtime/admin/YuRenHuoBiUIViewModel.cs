@@ -1,4 +1,3 @@
-using Core.Kernel.Behaviour;
 using BrireRel;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Core.Kernel.Serialization;
 using PreviewLabs;
 using System;
 using System.Text;

@@ -1,5 +1,4 @@
 using System;
-using BrireRel.GameData;
 using UnityEngine;
 
 [RequireComponent(typeof(HolidayLeiChongBannerUIView_Ice))]

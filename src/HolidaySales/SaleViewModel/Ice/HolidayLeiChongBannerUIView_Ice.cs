@@ -1,5 +1,4 @@
 using BrireRel;
-using BrireRel.GameData;
 using UnityEngine;
 
 public class HolidayLeiChongBannerUIView_Ice : HolidayLeiChongBannerUIViewBase

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BrireRel;
-using BrireRel.AssetHotfix;
-using BrireRel.GameData;
 using UnityEngine;
 
 public abstract class AbsHolidaySaleBannerUIViewModel_Equipment<T> : HolidaySaleBannerUIViewModelBase<T> where T : HolidaySaleBannerUIViewBase

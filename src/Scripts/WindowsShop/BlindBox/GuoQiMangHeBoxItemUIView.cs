@@ -1,8 +1,6 @@
 using UnityEngine;
 using BrireRel;
 using Newtonsoft.Json;
-using Core.DragonAPIInternal;
-using Core.Kernel.Serializer;
 
 public class GuoQiMangHeBoxItemUIView : ViewBase
 {

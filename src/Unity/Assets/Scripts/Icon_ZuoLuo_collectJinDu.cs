@@ -1,6 +1,4 @@
-using Main;
 using BrireRel;
-using BrireRel.Analytics;
 using Newtonsoft.Json;
 using UnityEngine;
 

@@ -4,6 +4,7 @@ using UnityEngine;
 using System.Collections;
 using Core.Kernel;
 using System;
+using BrireRel;
 
 /* 用于匿名登录的检测玩家账号的http请求类 */
 public class JinxVisitorHttpClien : ViewBase

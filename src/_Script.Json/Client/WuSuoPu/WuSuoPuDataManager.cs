@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using JinxBlaBlaBla;
+using static JinxBlaBlaBla;
 using BrireRel;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using BrireRel.GameData;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,6 +1,4 @@
-using Core.Kernel.Additional;
 using Core.Kernel.Cipher;
-using Core.Kernel.Log;
 using Newtonsoft.Json;
 using BrireRel;
 using System;

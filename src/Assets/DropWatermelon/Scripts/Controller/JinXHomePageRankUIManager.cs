@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DoOnMainThread;
+using static DoOnMainThread;
 using LitJson;
 using PreviewLabs;
 using UnityEngine;

@@ -4,7 +4,6 @@ using Newtonsoft.Json.Linq;
 using UnityEngine.SceneManagement;
 using Newtonsoft.Json;
 #if UNITY_EDITOR
-using UnityEditor;
 #endif
 public enum UIColorType
 {

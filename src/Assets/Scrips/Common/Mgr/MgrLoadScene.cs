@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.SceneManagement;
 using System;
+using BrireRel;
 
 public class MgrLoadScene : ViewBase
 {

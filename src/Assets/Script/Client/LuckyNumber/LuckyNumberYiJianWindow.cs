@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using BrireRel;
 
 public class LuckyNumberYiJianWindow : MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using NGUI;
 using BrireRel;
-using BrireRel.Res;
 using UnityEngine;
 
 public class JXDGManager : MonoBehaviour, IHuoDongManager

@@ -1,5 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
+using BrireRel;
 
 public class ToggleUIView : BrireRel.ViewBase
 {

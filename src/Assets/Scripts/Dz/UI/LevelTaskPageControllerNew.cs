@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Object = UnityEngine.Object;
 using DG.Tweening;
 using BrireRel;
-using BrireRel.Data;
 
 public class LevelTaskPageControllerNew : MonoBehaviour
 {

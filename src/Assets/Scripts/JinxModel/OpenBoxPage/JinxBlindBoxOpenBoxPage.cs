@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Security.Policy;
 using UnityEngine;
+using BrireRel;
 
 public class JinxBlindBoxOpenBoxPage : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System;
 using BrireRel;
-using BrireRel.AssetBundles;
 using UnityEngine;
 
 [RequireComponent(typeof(HuoBiSaleItemUIView))]

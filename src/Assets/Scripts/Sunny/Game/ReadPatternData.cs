@@ -4,6 +4,7 @@ using System.IO;
 using LitJson;
 using BrireRel;
 using UnityEngine;
+using System;
 public class ReadPatternData : MonoBehaviour
 {
     private IList<LevelDataForBytes> LevelDataForBytesList;

@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using BrireRel;
 
 public class GongChangChiZiModelManager : MonoBehaviour
 {

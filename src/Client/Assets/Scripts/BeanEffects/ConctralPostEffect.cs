@@ -1,5 +1,6 @@
 using UnityEngine;
 using Colorful;
+using BrireRel;
 
 [RequireComponent(typeof(Camera))]
 public class ContralPostEffect : ViewBase

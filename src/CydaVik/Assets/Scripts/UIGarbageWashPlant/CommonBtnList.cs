@@ -1,7 +1,6 @@
 using System;
 using Google.Play.Common;
 using BrireRel;
-using BrireRel.Android;
 using BrireRel.GameCenter;
 using UnityEngine;
 

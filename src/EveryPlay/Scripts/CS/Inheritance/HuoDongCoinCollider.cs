@@ -1,5 +1,4 @@
 using UnityEngine;
-using Core.Kernel.IO;
 using Core.Kernel.Cipher;
 using System;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NotificationCenterSystem;
 public struct InGameTryEquipment
 {
     public string e0;

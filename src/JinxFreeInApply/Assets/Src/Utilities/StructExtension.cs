@@ -1,7 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using NotificationCenterSystem;
-using UnityEngine.PlayerLoop;
 
 public static class StructExtension
 {

@@ -1,6 +1,5 @@
 using BrireRel;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 
 public class ChangQiLeiChongRewardItemUIView : ViewBase

@@ -1,5 +1,4 @@
 using BrireRel;
-using BrireRel.Android;
 using System;
 using UnityEngine;
 

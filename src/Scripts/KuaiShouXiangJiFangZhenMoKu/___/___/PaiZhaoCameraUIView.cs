@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using BrireRel;
 
 public class PaiZhaoCameraUIView : BrireRel.ViewBase
 {

@@ -1,5 +1,4 @@
 using BrireRel;
-using BrireRel.JinxServices;
 using UnityEngine;
 
 public class SettingUIManager : MonoBehaviour

@@ -3,13 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Newtonsoft.Json.Linq;
 using BrireRel;
-using BrireRel.JinxServices;
-using BrireRel.JinxServices.Audio;
-using BrireRel.JinxServices.Config;
-using BrireRel.JinxServices.ConfigGenerated;
-using BrireRel.JinxServices.GameData;
-using BrireRel.JinxServices.GameOperation;
-using BrireRel.JinxServices.UserInfo;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using Core.Kernel.Cipher;
-using Core.Kernel.Utils;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PreviewLabs;

@@ -1,4 +1,3 @@
-using Main.Runtime;
 using UnityEngine;
 
 public class LoadingGengXinWindow : MonoBehaviour

@@ -1,4 +1,5 @@
 using UnityEngine;
+using BrireRel;
 
 [RequireComponent(typeof(WSPJiNengItemUIView))]
 public class WSPCangKuJiNengUIViewModel : WSPJiNengItemUIViewModel

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Core.Kernel.Cipher;
 using DG.Tweening;
-using Core.Kernel.Storage;
 
 public class InGameDataManager : MonoBehaviour {
 

@@ -1,9 +1,9 @@
 using System;
 using DG.Tweening;
-using NGUI.Meow;
 using UnityEngine;
 using UnityEngine.UI;
 using YooAsset;
+using BrireRel;
 
 public class AdCoinTipsWindow : WindowManagerBase
 {

@@ -8,7 +8,6 @@ using DG.Tweening;
 using UnityEngine;
 using Newtonsoft.Json.Linq;
 using BrireRel;
-using BrireRel.MaxSdk;
 
 public class JinxBlindBoxShopBoxPage : MonoBehaviour {
     [SerializeField]

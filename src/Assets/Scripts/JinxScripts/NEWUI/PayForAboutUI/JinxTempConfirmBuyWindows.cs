@@ -126,7 +126,7 @@ public class JinxTempConfirmBuyWindows : MonoBehaviour
                                                                  {
                                                                      if (msg != ItemPurchaseID)
                                                                      {
-                                                                         BrireRel.GameGate.sharedInstance.ShowYouCHEATme("DianQuanChengGongHuiDiao===" + this.ItemPurchaseID + "===" + msg);
+                                                                         GameGate.sharedInstance.ShowYouCHEATme("DianQuanChengGongHuiDiao===" + this.ItemPurchaseID + "===" + msg);
                                                                          return;
                                                                      }
                                                                      FlurryStatisticsGame.DianQuan_DianQuanZhiFu(ItemPurchaseID, "JinxTempConfirmBuyWindows", "BuyItem");
@@ -140,7 +140,7 @@ public class JinxTempConfirmBuyWindows : MonoBehaviour
                                                                                                                                      var fee = LocDBFeeChargingOpt.instance.getFee(ItemPurchaseID);
                                                                                                                                      if (fee == null || !fee.goodsCode.Equals(msg))
                                                                                                                                      {
-                                                                                                                                         BrireRel.GameGate.sharedInstance.ShowYouCHEATme("ChengGongHuiDiao===" + this.ItemPurchaseID + "===" + msg);
+                                                                                                                                         GameGate.sharedInstance.ShowYouCHEATme("ChengGongHuiDiao===" + this.ItemPurchaseID + "===" + msg);
                                                                                                                                          return;
                                                                                                                                      }
                                                                                                                                      FlurryStatisticsGame.GaoChengGGetReward(msg, "JinxTempConfirmBuyWindows", "BuyItem");

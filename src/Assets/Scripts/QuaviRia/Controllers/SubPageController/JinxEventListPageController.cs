@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using Bridge.Qixunad.Runtime;
 using static JinxFootballPook;
 using System.Linq;
 public class JinxEventListPageController : MonoBehaviour

@@ -1,4 +1,3 @@
-using Core.Helper;
 using UnityEngine;
 
 public class GameRoleIdelState : GameRoleBaseState

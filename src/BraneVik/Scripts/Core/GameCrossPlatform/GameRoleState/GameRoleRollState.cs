@@ -1,5 +1,3 @@
-using Core.Manager;
-using Main.Runtime.GameBridge;
 using UnityEngine;
 
 public class GameRoleRollState : GameRoleBaseState

@@ -1,4 +1,3 @@
-using Core.Manager;
 using UnityEngine;
 
 /// <summary>

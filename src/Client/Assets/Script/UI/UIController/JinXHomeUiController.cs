@@ -8,7 +8,6 @@ using BrireRel;
 using UnityEngine;
 using PreviewLabs;
 using Core.Kernel.Cipher;
-using SunnyFramework;
 
 public class JinXHomeUiController : MonoBehaviour
 {
@@ -339,12 +338,12 @@ public class JinXHomeUiController : MonoBehaviour
         NotificationCenter.DefaultCenter.AddObserver(this, JinXNotificationConstant.HomeToSetting);
         NotificationCenter.DefaultCenter.AddObserver(this, JinXNotificationConstant.ShowHeiDongShop);
         NotificationCenter.DefaultCenter.AddObserver(this, JinXNotificationConstant.JINX_HOME_TO_LEVELMODE);
-        SunnyFramework.DeepLinkManager.RgisterOnDeepLinkActivated(HomeJumpDeepLink);
+        DeepLinkManager.RgisterOnDeepLinkActivated(HomeJumpDeepLink);
     }
 
     private void OnDestroy()
     {
-        SunnyFramework.DeepLinkManager.UnrgisterOnDeepLinkActivated(HomeJumpDeepLink);
+        DeepLinkManager.UnrgisterOnDeepLinkActivated(HomeJumpDeepLink);
 
         UIListenerData.ShareSingleTon.RemoveAllListeningByObject(this);
     }

@@ -2,7 +2,7 @@ public class LiaoTianPlayerInfoDetail : PlayerInfoDetail
 {
     public static LiaoTianPlayerInfoDetail BuildLiaoTianUserData()
     {
-        return new LiaoTianPlayerInfoDetail(JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter());
+        return new LiaoTianPlayerInfoDetail(JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter());
     }
     public static LiaoTianPlayerInfoDetail ExtraDataToObj(string userId, string extraData)
     {
@@ -12,7 +12,7 @@ public class LiaoTianPlayerInfoDetail : PlayerInfoDetail
 
     private LiaoTianPlayerInfoDetail(RoleDetailData mgrCharacter) : base(mgrCharacter)
     {
-        UserId = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
+        UserId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
     }
     private LiaoTianPlayerInfoDetail(int index, string[] columns, string userId) :base(index, columns)
     {

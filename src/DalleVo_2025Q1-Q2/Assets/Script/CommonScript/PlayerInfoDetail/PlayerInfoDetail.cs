@@ -1,4 +1,3 @@
-using JinxServices;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -32,13 +31,13 @@ public class PlayerInfoDetail
         BuildYueKaId();
 
         PlayerLevel = int.Parse(mgrCharacter.level.ToString());
-        PlayerTravel = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetMaxTravel();
-        PlayerHighScore = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetHistoryMaxScore();
-        HuiZhangLevel = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetLeiLiDataManager().GetCurLeiLiData().Level;
-        UserGender = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetPlayerGender();
-        IsSexyMode = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetUseSexyMode();
-        TuiType = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetTuiType();
-        MeiMaoIndex = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetMeiMaoTypeIndex();
+        PlayerTravel = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetMaxTravel();
+        PlayerHighScore = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetHistoryMaxScore();
+        HuiZhangLevel = JinxServiceFactory.SharedJinxServiceFactory().GetLeiLiDataManager().GetCurLeiLiData().Level;
+        UserGender = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetPlayerGender();
+        IsSexyMode = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetUseSexyMode();
+        TuiType = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetTuiType();
+        MeiMaoIndex = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetMeiMaoTypeIndex();
         BuildZiTaiId();
         BuildYueSheDatas();
 
@@ -47,7 +46,7 @@ public class PlayerInfoDetail
     }
     private void BuildZiTaiId()
     {
-        string userId = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
+        string userId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
         if (string.IsNullOrEmpty(userId) || "-1".Equals(userId))
         {
             ZiTaiConfigId = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetShanZhiMoRenZiTaiConfig().ZiTaiId;
@@ -146,8 +145,8 @@ public class PlayerInfoDetail
     {
         try
         {
-            YueKaId = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetYueKaDataManager().GetCurYiGouMaiYueKaIdWhitoutTimesTiaoJian();
-                string curYiGouMaiYueKaIdMiYao = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetYueKaDataManager().GetCurYiGouMaiYueKaIdMiYao();
+            YueKaId = JinxServiceFactory.SharedJinxServiceFactory().GetYueKaDataManager().GetCurYiGouMaiYueKaIdWhitoutTimesTiaoJian();
+                string curYiGouMaiYueKaIdMiYao = JinxServiceFactory.SharedJinxServiceFactory().GetYueKaDataManager().GetCurYiGouMaiYueKaIdMiYao();
             if(!string.IsNullOrEmpty(YueKaId))
             {
                 YueKaId = QiaoGeNiuBi.LianHuaQingWenstr(YueKaId).Replace(curYiGouMaiYueKaIdMiYao, "");

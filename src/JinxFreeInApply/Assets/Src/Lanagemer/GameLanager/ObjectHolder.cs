@@ -1,4 +1,3 @@
-using NotificationCenterSystem;
 using UnityEngine;
 
 public class ObjectHolder : MonoBehaviour

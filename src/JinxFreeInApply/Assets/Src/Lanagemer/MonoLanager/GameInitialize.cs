@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using DG.Tweening;
 using Google.Play.Review;
 using HybridCLR;
-using NotificationCenterSystem;
 using BrireRel;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Core.Kernel.Log;
 using UnityEngine;
 
 public class XunBaoFeverTenButtonUIView : BrireRel.ViewBase

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Core.Kernel.Log;
 using UnityEngine;
 
 [RequireComponent(typeof(XunBaoFeverTenButtonUIView))]

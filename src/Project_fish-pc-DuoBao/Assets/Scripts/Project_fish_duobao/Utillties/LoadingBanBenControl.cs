@@ -1,5 +1,4 @@
 using System;
-using NetWorkSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

@@ -1,3 +1,4 @@
+using System;
 [System.Serializable]
 /// <summary>
 /// 活动奖励

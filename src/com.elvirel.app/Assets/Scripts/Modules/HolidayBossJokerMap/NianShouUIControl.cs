@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using BrireRel;
 
 #if UNITY_EDITOR
-using UnityEditor;
 #endif
 
 public class NianShouUIControl : ViewBase

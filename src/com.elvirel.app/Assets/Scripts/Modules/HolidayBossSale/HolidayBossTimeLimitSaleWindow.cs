@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using BrireRel;
 
 #if UNITY_EDITOR
-using UnityEditor;
 #endif
 
 /// <summary>

@@ -5,7 +5,6 @@ using DG.Tweening;
 using LitJson;
 using BrireRel;
 using UnityEngine;
-using BrireRel.AdjustSdk;
 using Random = UnityEngine.Random;
 using DarkEnum = DarkLightTool.DarkLightEnum;
 

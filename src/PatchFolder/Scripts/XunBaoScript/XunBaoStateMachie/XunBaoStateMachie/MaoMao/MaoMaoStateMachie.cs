@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using BrireRel;
 
 public abstract class MaoMaoStateMachie : StateMachieManagerBase
 {

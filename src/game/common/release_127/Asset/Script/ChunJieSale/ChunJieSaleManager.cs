@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using DG.Tweening;
 using BrireRel;
-using BrireRel.Extensions;
-using BrireRel.GameData;
-using BrireRel.GameMode;
-using BrireRel.UI;
 using UnityEngine;
-using static BrireRel.Const;
 
 public class ChunJieSaleManager : WindowManagerBase
 {

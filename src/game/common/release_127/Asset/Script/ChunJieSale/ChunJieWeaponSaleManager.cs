@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BrireRel;
-using BrireRel.GameData;
-using BrireRel.UI;
 using UnityEngine;
-using static BrireRel.Const;
 
 public class ChunJieWeaponSaleManager : ViewModeBase<LiBaoBannerUIView_Weapon>
 {

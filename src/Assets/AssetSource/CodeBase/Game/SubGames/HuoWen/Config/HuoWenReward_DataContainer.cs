@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Core.Kernel.Cipher;
-using Core.Logger;
-using Core.Utility;
 using UnityEngine;
 
 

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Core.ApplicationCenter;
 using Core.Kernel.Cipher;
-using Core.Logger;
-using Core.Utility;
 using BrireRel;
 using UnityEngine;
 using static Core.Kernel.Serialization.TypeUtility;

@@ -1,9 +1,7 @@
 using System;
 using DG.Tweening;
-using Main.Runtime;
 using Newtonsoft.Json;
 using UnityEngine;
-using NetWorkSystem;
 
 public class DownLoadAssetUiManager : MonoBehaviour
 {

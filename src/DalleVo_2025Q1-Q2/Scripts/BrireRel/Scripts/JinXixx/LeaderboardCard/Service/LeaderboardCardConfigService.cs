@@ -23,7 +23,7 @@ public class LeaderboardCardConfigService : SingleTon<LeaderboardCardConfigServi
     {
         LeaderboardCardConfigs = new List<LeaderboardCardConfig>();
 
-        string strContent = JinxServices.JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("LeaderboardCardConfig");
+        string strContent = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("LeaderboardCardConfig");
         string[] Contents = strContent.Split('\n');
         for (int i = 1; i < Contents.Length; i++)
         {

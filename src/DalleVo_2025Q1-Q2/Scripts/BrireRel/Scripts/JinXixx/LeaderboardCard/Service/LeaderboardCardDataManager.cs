@@ -1,4 +1,3 @@
-using JinxServices;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-using JinxBlaBlaBla;
+using static JinxBlaBlaBla;
 using PreviewLabs;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BrireRel;
 using UnityEngine;
-using Main;
 using UnityEngine.Purchasing;
 using System.Globalization;
 using Random = System.Random;
