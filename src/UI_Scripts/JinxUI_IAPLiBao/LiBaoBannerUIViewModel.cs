@@ -3,11 +3,6 @@ using DG.Tweening;
 using UnityEngine;
 
 //礼包UI
-public interface ILiBaoBannerUIViewModel
-{
-    void AutoRefreshData();
-    void Destroy();
-}
 public class LiBaoBannerUIViewModel<TView> : LiBaoBannerUIViewModelBase<TView, JinxMarketSaleDataBase>, ILiBaoBannerUIViewModel
     where TView : LiBaoBannerUIView
 {

@@ -4,12 +4,6 @@ using System.Collections.Generic;
 using System;
 using System.Threading.Tasks;
 
-public interface IObjectDecorateStrategy
-{
-    GameObject DecorateObject(GameObject obj, string name, float bornZ);
-    
-    void SetDecorateObjectName(GameObject obj);
-}
 
 public class ObjectPool : MonoBehaviour
 {
@@ -1526,6 +1520,7 @@ public class ObjectPool : MonoBehaviour
         
     }
 
+    [System.Runtime.CompilerServices.OverloadResolutionPriority(1)] // GetObjectFromPool(name, null, ...) 的调用方都 await 这个
     public async Task<GameObject> GetObjectFromPool(string objectName, Transform bornTransform = null,
         Transform localTransform = null, bool isChange = true, bool isNeedIniteNew = false)
     {

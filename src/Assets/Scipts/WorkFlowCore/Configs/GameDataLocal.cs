@@ -5,11 +5,6 @@ using UnityEngine.SceneManagement;
 using Newtonsoft.Json;
 #if UNITY_EDITOR
 #endif
-public enum UIColorType
-{
-    Light,
-    Dark,
-}
 
 public enum GuideChooseType//教学关选择类型 
 {
@@ -30,11 +25,6 @@ public enum HomePopupType
     HuiZhangGuideToHome,//从游戏进入会掌引导关再进入的主界面
 }
 
-public enum TuiType
-{
-    Default,
-    Setting,
-}
 
 [Flags]
 public enum GongGaoChannel

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-public interface ISwitchAnimationPlayer
-{
-    Animator objAnimator { get; }
-}
 
 public class SwitchAnimationPlayerInUI : MonoBehaviour, ISwitchAnimationPlayer
 {

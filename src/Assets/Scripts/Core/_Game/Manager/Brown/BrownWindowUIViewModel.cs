@@ -220,9 +220,3 @@ public class BrownWindowUIViewModel : ViewModeBase<BrownWindowUIView>
 
 }
 
-public enum OpenChestMode
-{
-    OpenOnce,
-    OpenTen,
-    OpenAll
-}

@@ -4,23 +4,6 @@ using BrireRel;
 using DG.Tweening;
 using UnityEngine.UI;
 
-public interface IZhuangTai
-{
-    void InitZhuangTai(Action<GuaJiState> onStateChange);
-    void ZhuanTaiStart();
-    void ZhuangTaiEnd();
-    void ZhuangTaiRestart();
-    /// <summary>
-    /// 在对应状态下执行FixedUpdate函数里的内容
-    /// </summary>
-    void InStateUpdateDo();
-    /// <summary>
-    /// 在对应状态下执行LateUpdate函数里的内容
-    /// </summary>
-    void InStatLateUpDateDo();
-    /// <param name="isPause">是否是暂停</param>
-    void PauseAnimation(bool isPause);
-}
 public abstract class MaoMaoZhuangTaiBase : MonoBehaviour,IZhuangTai
 {
     [SerializeField]
