@@ -15,7 +15,7 @@ public class MonsterAttackMonster : MonoBehaviour
         {
             if (other.gameObject.name == "sideWallTrriger" && base.transform.parent.parent.GetComponent<HugeMonster>() != null)
             {
-                other.transform.parent.parent.GetComponent<Monster>().MonsterDie(withJuQing: false);
+                other.transform.parent.parent.GetComponent<Monster>().MonsterDie(false);
             }
             return;
         }
@@ -29,7 +29,7 @@ public class MonsterAttackMonster : MonoBehaviour
         }
         if (other.transform.parent.parent.GetComponent<SpecialMonster>() != null)
         {
-            other.transform.parent.parent.GetComponent<SpecialMonster>().MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: true, showFlyText: false, showBlood: false, playerBreakItSelf: false, byAttack: false, closeCollider: true);
+            other.transform.parent.parent.GetComponent<SpecialMonster>().MonsterBackMove(true, MonsterState.DIEBACK, true, false, false, false, false, true);
             return;
         }
         if (other.transform.parent.parent.GetComponent<FerverFlyMonster>() != null)
@@ -42,8 +42,8 @@ public class MonsterAttackMonster : MonoBehaviour
         }
         if (other.transform.parent.parent.name == "bomb" && base.transform.parent.parent.name == "bomb")
         {
-            other.transform.parent.parent.GetComponent<BombToolMonster>().MonsterDie(withJuQing: false);
-            base.transform.parent.parent.GetComponent<BombToolMonster>().MonsterDie(withJuQing: false);
+            other.transform.parent.parent.GetComponent<BombToolMonster>().MonsterDie(false);
+            base.transform.parent.parent.GetComponent<BombToolMonster>().MonsterDie(false);
             return;
         }
         if (base.transform.parent.parent.name == "bomb")
@@ -55,7 +55,7 @@ public class MonsterAttackMonster : MonoBehaviour
         Vector3 vector = component.transform.InverseTransformPoint(moster.transform.position);
         if (base.transform.parent.parent.GetComponent<HugeMonster>() != null)
         {
-            component.MonsterDie(withJuQing: false);
+            component.MonsterDie(false);
             return;
         }
         if (vector.z < 0f)
@@ -77,16 +77,16 @@ public class MonsterAttackMonster : MonoBehaviour
         }
         if (component.mosterState != MonsterState.BEATTACKBACK && component.mosterState != MonsterState.BEHITBACK && component.mosterState != MonsterState.ATTACKGETUP && component.mosterState != MonsterState.HITGETUP)
         {
-            if ((component.mosterState == MonsterState.APPEAR || component.mosterState == MonsterState.ADVANCE || component.mosterState == MonsterState.WARNING || component.mosterState == MonsterState.ATTACKING) && !(moster.transform.GetComponent<FlyMonster>() != null))
+            if ((component.mosterState == MonsterState.IDEL || component.mosterState == MonsterState.ADVANCE || component.mosterState == MonsterState.WARNING || component.mosterState == MonsterState.ATTACKING) && !(moster.transform.GetComponent<FlyMonster>() != null))
             {
-                component.MonsterBackMove(byPlayer: true, MonsterState.BEHITBACK, playDamageSound: true, showFlyText: false, showBlood: false, playerBreakItSelf: false, byAttack: false, closeCollider: false);
+                component.MonsterBackMove(true, MonsterState.BEHITBACK, true, false, false, false, false, false);
                 moster.CloseColliderWithDelay(MonsterState.BEHITBACK);
             }
         }
         else if (!(moster.transform.GetComponent<FlyMonster>() != null))
         {
             component.CloseColliderWithDelay(MonsterState.BEHITBACK);
-            moster.MonsterBackMove(byPlayer: true, MonsterState.BEHITBACK, playDamageSound: true, showFlyText: false, showBlood: false, playerBreakItSelf: false, byAttack: false, closeCollider: false);
+            moster.MonsterBackMove(true, MonsterState.BEHITBACK, true, false, false, false, false, false);
         }
     }
 }

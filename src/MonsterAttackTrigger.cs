@@ -94,7 +94,7 @@ public class MonsterAttackTrigger : MonoBehaviour
         }
         else if (monster.GetType().ToString() == "HugeMonster")
         {
-            playerScript.ingamedatamanager.SubBloodToDeath(shieldYuanZuan: false, DIEWAY.MonsterKill);
+            playerScript.ingamedatamanager.SubBloodToDeath(false, DIEWAY.MonsterKill);
             if (!JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(24))
             {
                 JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().addPlayerDieByHMTimes(1);
@@ -122,7 +122,7 @@ public class MonsterAttackTrigger : MonoBehaviour
         }
         else if (monster.GetType().ToString() == "SpecialMonster")
         {
-            monster.MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: false, showFlyText: true, showBlood: false, playerBreakItSelf: false, byAttack: true, closeCollider: true);
+            monster.MonsterBackMove(true, MonsterState.DIEBACK, false, true, false, false, true, true);
         }
         else if (monster.GetType().ToString() == "HugeMonster")
         {
@@ -130,7 +130,7 @@ public class MonsterAttackTrigger : MonoBehaviour
         }
         else if (monster.GetType().ToString() == "FlyMonster")
         {
-            monster.MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: false, showFlyText: false, showBlood: false, playerBreakItSelf: false, byAttack: false, closeCollider: false);
+            monster.MonsterBackMove(true, MonsterState.DIEBACK, false, false, false, false, false, false);
             return;
         }
         else
@@ -142,11 +142,11 @@ public class MonsterAttackTrigger : MonoBehaviour
             bool flag = monster.GetType().ToString() == "ThiefMonster";
             if (monster.monsterBlood > 0f)
             {
-                monster.MonsterBackMove(byPlayer: true, MonsterState.BEATTACKBACK, playDamageSound: true, showFlyText: true, showBlood: false, flag, byAttack: true, closeCollider: false);
+                monster.MonsterBackMove(true, MonsterState.BEATTACKBACK, true, true, false, flag, true, false);
             }
             else
             {
-                monster.MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: true, showFlyText: true, showBlood: false, flag, byAttack: true, closeCollider: false);
+                monster.MonsterBackMove(true, MonsterState.DIEBACK, true, true, false, flag, true, false);
             }
         }
     }
@@ -166,13 +166,13 @@ public class MonsterAttackTrigger : MonoBehaviour
             }
             if (monster.GetType().ToString() != "SpecialMonster")
             {
-                playerScript.ingamedatamanager.BeiDaLePe(jiShouYin: true, FaLaoHuHang.JiaFaLao(-monster.GetMonsterATK()));
+                playerScript.ingamedatamanager.BeiDaLePe(true, FaLaoHuHang.JiaFaLao(-monster.GetMonsterATK()));
             }
             else
             {
-                playerScript.ingamedatamanager.BeiDaLePe(jiShouYin: false, FaLaoHuHang.JiaFaLao(-monster.GetMonsterATK()));
+                playerScript.ingamedatamanager.BeiDaLePe(false, FaLaoHuHang.JiaFaLao(-monster.GetMonsterATK()));
             }
-            monster.ClearPerfectAttackMutiple(addEffect: true);
+            monster.ClearPerfectAttackMutiple(true);
         }
     }
 
@@ -194,7 +194,7 @@ public class MonsterAttackTrigger : MonoBehaviour
         {
             return;
         }
-        monster.SetBackDirection(Vector3.zero, flyBack: false, AttackType.NONE);
+        monster.SetBackDirection(Vector3.zero, false, AttackType.NONE);
         if (monster.GetType().ToString() == "MagicMonster")
         {
             monster.GetComponent<MagicMonster>().SetMonsterBlood(isAttack: false);
@@ -209,19 +209,19 @@ public class MonsterAttackTrigger : MonoBehaviour
         }
         if (monster.GetType().ToString() == "SpecialMonster")
         {
-            monster.MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: false, showFlyText: true, showBlood: false, playerBreakItSelf: false, byAttack: true, closeCollider: true);
+            monster.MonsterBackMove(true, MonsterState.DIEBACK, false, true, false, false, true, true);
         }
         else if (monster.GetComponent<BombToolMonster>() != null)
         {
-            monster.MonsterBackMove(byPlayer: true, MonsterState.BEHITBACK, playDamageSound: false, showFlyText: true, showBlood: false, playerBreakItSelf: false, byAttack: false, closeCollider: false);
+            monster.MonsterBackMove(true, MonsterState.BEHITBACK, false, true, false, false, false, false);
         }
         else if (monster.monsterBlood > 0f)
         {
-            monster.MonsterBackMove(byPlayer: true, MonsterState.BEATTACKBACK, playDamageSound: true, showFlyText: true, showBlood: false, playerBreakItSelf: false, byAttack: true, closeCollider: false);
+            monster.MonsterBackMove(true, MonsterState.BEATTACKBACK, true, true, false, false, true, false);
         }
         else
         {
-            monster.MonsterBackMove(byPlayer: true, MonsterState.DIEBACK, playDamageSound: true, showFlyText: true, showBlood: false, playerBreakItSelf: false, byAttack: true, closeCollider: false);
+            monster.MonsterBackMove(true, MonsterState.DIEBACK, true, true, false, false, true, false);
         }
     }
 

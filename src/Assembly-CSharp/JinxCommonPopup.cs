@@ -910,7 +910,7 @@ public class JinxCommonPopup : MonoBehaviour
 	
 
 	public async void ShowGuangGaoJuanWindows(Action PWatchADFun, Action PUseGuangGaoJuanCallBack,
-		Action<string> CloseWindowCallBack, bool needShowNoAdGift = false, System.Action buyNoAdSuccess = null)
+		Action<string> CloseWindowCallBack = null, bool needShowNoAdGift = false, System.Action buyNoAdSuccess = null)
 	{
 		if (JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetOwnGuangGaoBiCount() > 0)
 		{
@@ -997,7 +997,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		var window = await PopParentLoadWindow<JinxMarketNoAdGiftUIViewModel>("UI/Market/NoAdGift",
 			new Vector3(0, 0, -3000));
-		window.SetIsWindow(isParentThis:true);
+		window.SetIsWindow(_isWindow: true);
 		window.SetOnCloseWindowCallBack(onCloseWindow);
 		window.SetOnBuySuccessCallBack(onBuySuccess);
 		window.ShowView();
@@ -1041,7 +1041,7 @@ public class JinxCommonPopup : MonoBehaviour
 			});
 	}
 
-	public void ShowWeaponDetailWindow(int zuoLuoId, Action onCloswWindow)
+	public void ShowWeaponDetailWindow(int zuoLuoId, Action onCloswWindow = null)
 	{
 		ShowWeaponDetailWindow(JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetZuoLuoData(zuoLuoId),
 			onCloswWindow);
@@ -1068,7 +1068,7 @@ public class JinxCommonPopup : MonoBehaviour
 	    huoBiSaleWindow.ShowHuoBiSalePopup(HuoBiType.JinBi, onCloseChestUiCallBack, closeWindowCallBack);
     }
     
-    public async void ShowZuanShiSaleWindow(Action onCloseChestUiCallBack, Action closeWindowCallBack)
+    public async void ShowZuanShiSaleWindow(Action onCloseChestUiCallBack, Action closeWindowCallBack = null)
     {
         if (huoBiSaleWindow==null)
         {
@@ -1078,7 +1078,7 @@ public class JinxCommonPopup : MonoBehaviour
         huoBiSaleWindow.ShowHuoBiSalePopup(HuoBiType.ZuanShi, onCloseChestUiCallBack,closeWindowCallBack);
     }
 
-    public async void ShowDianQuanSaleWindow(Action onCloseChestUiCallBack,Action closeWindowCallBack, bool needShowBuZuTips)
+    public async void ShowDianQuanSaleWindow(Action onCloseChestUiCallBack,Action closeWindowCallBack, bool needShowBuZuTips = false)
     {
 	    if (huoBiSaleWindow == null)
 	    {
@@ -1310,7 +1310,7 @@ public class JinxCommonPopup : MonoBehaviour
 		window.ShowView();
 	}
 
-	public async void ShowMakeUpShopWindow(System.Action onCloseWindow)
+	public async void ShowMakeUpShopWindow(System.Action onCloseWindow = null)
 	{
 		var window = await PopParentLoadWindow<MakeUpShopManager>("UI/MakeUpSale/MakeUpShop");
 		window.ShowWindow(onCloseWindow);

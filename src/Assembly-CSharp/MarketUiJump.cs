@@ -231,7 +231,7 @@ public class MarketUiJump : MonoBehaviour
         GoSalePage(false);
     }
 
-    public void GoSalePage(bool IsClickFreeChestHomeTips)
+    public void GoSalePage(bool goFreeChestPage = false)
     {
         if (NOINSTLlAD != null)
         {

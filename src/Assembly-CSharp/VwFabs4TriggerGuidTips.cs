@@ -78,7 +78,7 @@ public class VwFabs4TriggerGuidTips : MonoBehaviour
 			InputManager.isInContralTips = false;
 			NotificationCenter.DefaultCenter.PostNotification(this, JinXNotificationConstant.CLOSE_ALLHINT_ARROW);
 			GameBattleManager.instance.ShowPauseBth();
-			ScreenshotTool.SetCanAutoPopupShareWindow(canAutoPopupShareWindow: true);
+			ScreenshotTool.SetCanAutoPopupShareWindow(can: true);
 		}
 	}
 

@@ -110,12 +110,12 @@ public class DownAssetBundle : MonoBehaviour
 		}
 		try
 		{
-			string baseFull = Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder);
-			if (!baseFull.EndsWith(Path.DirectorySeparatorChar.ToString()))
+			string baseFull = System.IO.Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder);
+			if (!baseFull.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
 			{
-				baseFull += Path.DirectorySeparatorChar;
+				baseFull += System.IO.Path.DirectorySeparatorChar;
 			}
-			string targetFull = Path.GetFullPath(Path.Combine(baseFull, name.Replace("\\", "/")));
+			string targetFull = System.IO.Path.GetFullPath(System.IO.Path.Combine(baseFull, name.Replace("\\", "/")));
 			return targetFull.StartsWith(baseFull, System.StringComparison.Ordinal);
 		}
 		catch (System.Exception)

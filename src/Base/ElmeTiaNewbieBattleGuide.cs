@@ -47,7 +47,7 @@ public sealed class ElmeTiaNewbieBattleGuide : ViewBase
                 GuideStepInvoker.StartGuide(guideM, 1, null, () => {
                     curPlay.basicMovement.ReStartMove();
                     UnityEngine.Time.timeScale = 1f;
-                }, isGuideFirst: true);
+                }, isNeedXiong: true);
                 curPlay.basicMovement.PauseMove();
                 UnityEngine.Time.timeScale = 0.00001f;
             }

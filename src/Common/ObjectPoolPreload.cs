@@ -37,7 +37,7 @@ public abstract class ObjectPoolPreload : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 	}
 
-	protected void AddPrePrefabInfo(string name, int count)
+	protected void AddPrePrefabInfo(string name, int count = 1)
 	{
 		DicJiaZaiPrefaNameCount.TryAdd(name, count);
 	}

@@ -11,7 +11,7 @@ public class JXDGDiaoLuoCoinUIManager : MonoBehaviour
     {
         get
         {
-            int ReturnLeft = curJXDGDataLoginManager.GetCurShuXingLevelDataByType(FaLaoHuHang.JiaFaLao(ShuXingType.BaoZouDiaoLuo.ToString())).NowLevelValue;
+            string ReturnLeft = curJXDGDataLoginManager.GetCurShuXingLevelDataByType(FaLaoHuHang.JiaFaLao(ShuXingType.BaoZouDiaoLuo.ToString())).NowLevelValue;
             return FaLaoHuHang.JieFaLaoZheng(ReturnLeft);
         }
     }

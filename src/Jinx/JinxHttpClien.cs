@@ -186,7 +186,7 @@ public class JinxHttpClien : ViewBase
             JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopupCheckNetwork();
         });
     }
-    public void SaveUserData(bool islogOut, bool isShowTip, System.Action logout = null)
+    public void SaveUserData(bool islogOut = false, bool isShowTip = false, System.Action logout = null, bool fNoMerge = false)
     {
         var userId = m_mgrUserInfo.GetJinxUserId();
         var userInfoJson = m_mgrUserInfo.GetJinxUserInfo();
@@ -570,7 +570,7 @@ public class JinxHttpClien : ViewBase
         }
     }
 
-    public async void LoginData(JinxUser user, Action onSuccess, Action<string> onFailed)
+    public async void LoginData(JinxUser user, Action onSuccess, Action<string> onFailed = null)
     {
         if (EncryptServiceImpl.sharedInstance.UrlGameServer.Contains("127.0.0.1"))
         {
@@ -986,7 +986,7 @@ SunnyPlayerPrefs.DeEscapeNonSeperators(strItem[1], cStr)));
     /// <param name="user"></param>
     /// <param name="onSuccess"></param>
     /// <param name="onFailed"></param>
-    public async void CheckUser(JinxUser user, Action onSuccess, Action<string> onFailed)
+    public async void CheckUser(JinxUser user, Action onSuccess, Action<string> onFailed = null)
     {
         if (EncryptServiceImpl.sharedInstance.UrlGameServer.Contains("127.0.0.1"))
 

@@ -121,7 +121,7 @@ public class HomePreLoader : ObjectPoolPreload
 	{
 		try
 		{
-			ShanZhiDataService shanZhiDataService = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService();
+			ShanZhiManager shanZhiDataService = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService();
 			foreach (ShanZhiZiTaiConfig value in shanZhiDataService.GetShanZhiZiTaiConfigs().Values)
 			{
 				if (value.QianZhiAnimatorPath != "0")

@@ -13,6 +13,7 @@ public abstract class UITweener : MonoBehaviour
     public bool ignoreTimeScale = true;
     public float delay;
     public float duration = 1f;
+    public float timeScale = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     bool mStarted;
     float mStartTime, mDuration, mAmountPerDelta = 1000f, mFactor;
@@ -43,7 +44,7 @@ public abstract class UITweener : MonoBehaviour
         float time = ignoreTimeScale ? Time.realtimeSinceStartup : Time.time;
         if (!mStarted) { delta = 0f; mStarted = true; mStartTime = time + delay; }
         if (time < mStartTime) return;
-        mFactor += duration == 0f ? 1f : amountPerDelta * delta;
+        mFactor += duration == 0f ? 1f : amountPerDelta * delta * timeScale;
         if (style == Style.Loop) { if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor); }
         else if (style == Style.PingPong)
         {

@@ -138,7 +138,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 	{
 		if (LevelNumb == GetDarkLevelModeMaxLevel() && !GetDarkModeLevelisCompelet(LevelNumb))
 		{
-			ElmeTiaDSer.SetNeedShowFinishDarkAnimation(needshow: true);
+			ElmeTiaDSer.SetNeedShowFinishDarkAnimation(needShow: true);
 		}
 		SetDarkModeUnlockIndex(LevelNumb + 1);
 		SunnyPlayerPrefs.HaiMianBaoBaoBool(DarkMode_Level_isComplete + LevelNumb, pTrue: true, IsSave: true);
@@ -324,7 +324,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 	{
 		if (LevelNumb == GetGoldCityLevelModeMaxLevel() && !GetGoldCityModeLevelisCompelet(LevelNumb))
 		{
-			ElmeTiaDSer.SetNeedShowFinishGoldCityAnimation(needshow: true);
+			ElmeTiaDSer.SetNeedShowFinishGoldCityAnimation(needShow: true);
 		}
 		SetGoldCityModeUnlockIndex(LevelNumb + 1);
 		SunnyPlayerPrefs.HaiMianBaoBaoBool(GoldCityMode_Level_isComplete_ + LevelNumb, pTrue: true, IsSave: true);

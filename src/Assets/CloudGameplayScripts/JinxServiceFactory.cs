@@ -1,5 +1,6 @@
 using BrireRel;
 using System.Collections.Generic;
+using JinxServiceImpl;
 using UnityEngine;
 
 public class JinxServiceFactory : MonoBehaviour
@@ -457,6 +458,14 @@ public class JinxServiceFactory : MonoBehaviour
             blindBoxService.InitBlindBoxService();
         }
         return blindBoxService;
+    }
+
+    public JinxCommonPopup GetCommonPopup() {
+        return JinxCommonPopup.jinxCommonPopupInstance;
+    }
+
+    public chestPlayingUIManager GetChestPlayingUIManager() {
+        return chestPlayingUIManager.chestPlayingUIManagerInstance;
     }
 
     HeiDongDataManager heiDongDataManager;

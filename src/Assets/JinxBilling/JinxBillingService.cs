@@ -590,7 +590,7 @@ public class JinxBillingService : MonoBehaviour
     #endregion
     #region IAP
 
-    public void YouDianDonXiRMB(string JiFeiDianHao, Action<string> _FuChengG, Action<string> _FuShiB)
+    public void YouDianDonXiRMB(string JiFeiDianHao, Action<string> _FuChengG, Action<string> _FuShiB = null)
     {
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BrireRel;
 using System;
 using UnityEngine;
 public class WuSuoPuHJXBConfig

@@ -7,7 +7,7 @@ public class RoadSelectResult {
     public int roadPosX;
     public int roadPosY;
 
-    public RoadSelectResult(string _roadName, int _roadPosX, int _roadPosY) {
+    public RoadSelectResult(string _roadName, int _roadPosX = 0, int _roadPosY = 0) {
         this.roadName = _roadName;
         this.roadPosX = _roadPosX;
         this.roadPosY = _roadPosY;

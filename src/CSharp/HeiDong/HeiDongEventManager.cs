@@ -99,7 +99,7 @@ public class HeiDongEventManager : MonoBehaviour
 
     private bool mCanAutoPopupLimitYu = true;
 
-    private BindableProperty<HeiDongEventPageType> mPageType = new BindableProperty<HeiDongEventPageType>(autoNotify: true, HeiDongEventPageType.HeiDong);
+    private BindableProperty<HeiDongEventPageType> mPageType = new BindableProperty<HeiDongEventPageType>(skipSameValue: true, HeiDongEventPageType.HeiDong);
 
     private static event Action mOnDestroyEvent;
 
@@ -126,7 +126,7 @@ public class HeiDongEventManager : MonoBehaviour
         }
         if (dataManager.CanAutoPopupLimitSaleWindow())
         {
-            dataManager.SetCanAutoPopupLimitSaleWindow(isCanAutoPopup: true);
+            dataManager.SetCanAutoPopupLimitSaleWindow(flushNow: true);
             string methodName = "DelayShowMeiZhouLimitSalePopupWindow";
             StopCoroutine(methodName);
             StartCoroutine(methodName);
@@ -350,7 +350,7 @@ public class HeiDongEventManager : MonoBehaviour
             }
             else
             {
-                dataManager.SetLimitFishSaleStart(isStart: true);
+                dataManager.SetLimitFishSaleStart(flushNow: true);
                 if (dataManager.CanBuyLimitFishCuXiao())
                 {
                     mCanAutoPopupLimitYu = false;
@@ -367,7 +367,7 @@ public class HeiDongEventManager : MonoBehaviour
             ShowSpecialCuXiao();
             return;
         }
-        dataManager.SetLimitFishSaleStart(isStart: true);
+        dataManager.SetLimitFishSaleStart(flushNow: true);
         if (dataManager.CanBuyLimitFishCuXiao())
         {
             ShowLimitFishCuXiao();
@@ -396,7 +396,7 @@ public class HeiDongEventManager : MonoBehaviour
     private void InitNanacoCuXiaoManager()
     {
         nanacoCuXiaoManager.InitMeiZhouCuXiao(SetAndroidBackBtn);
-        nanacoCuXiaoManager.ShowPage(isShow: false);
+        nanacoCuXiaoManager.ShowPage(show: false);
     }
 
     private void OnNanacoCuXiaoTimeOut()
@@ -429,7 +429,7 @@ public class HeiDongEventManager : MonoBehaviour
     private void InitLimitFishCuXiaoManager()
     {
         limitFishCuXiaoManager.InitLimitFishCuXiao();
-        limitFishCuXiaoManager.ShowPage(isShow: false);
+        limitFishCuXiaoManager.ShowPage(show: false);
     }
 
     private void ShowLimitFishCuXiao()
@@ -552,7 +552,7 @@ public class HeiDongEventManager : MonoBehaviour
             }
             JinxPushNotificationService.SharedJinxPushNotificationService.CheckCanSendGradePopups("HeiDongEndGuide");
             ChouJiangManager.ShowNanacoCuXiaoBtn(isShow: true);
-            dataManager.SetHeiDongCanShowEquipGuide(isCanShow: true);
+            dataManager.SetHeiDongCanShowEquipGuide(canShow: true);
         }
     }
 

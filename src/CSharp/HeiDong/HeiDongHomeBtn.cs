@@ -19,7 +19,7 @@ public class HeiDongHomeBtn : MonoBehaviour
     [SerializeField]
     private Transform trafsBtn;
 
-    private BindableProperty<bool> isInGuide = new BindableProperty<bool>(autoNotify: true, false);
+    private BindableProperty<bool> isInGuide = new BindableProperty<bool>(skipSameValue: true, false);
 
 
     private Action mOnClickBtn;
@@ -47,7 +47,7 @@ public class HeiDongHomeBtn : MonoBehaviour
         HeiDongDataManager.UnregisterHeiDongHaveSSPointEvent(ShowSSPoint);
     }
 
-    public void SetIsInGuide(bool inGuide)
+    public void SetIsInGuide(bool inGuide = true)
     {
         isInGuide.Value = inGuide;
     }

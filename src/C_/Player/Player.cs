@@ -3499,9 +3499,9 @@ public class Player : MonoBehaviour
     /// <summary>
     /// 是否暂停Combo计时工具
     /// </summary>
-    public void SetisPuaseCombTime(bool isPause)
+    public void SetisPuaseCombTime(bool isPuase)
     {
-        if (isPause)
+        if (isPuase)
             ingamedatamanager.PauseComboEndTiming();
         else
             ingamedatamanager.UnPauseComboEndTiming();

@@ -1345,7 +1345,7 @@ public class HuoWen_MarketHomeUIModel : ViewModeBase<HuoWen_MarketHomeUI>, IHuoD
         if (randomIndex >= 0)//奖池里有部件
         {
             HuoWenReward_DataContainer.HuoWenReward_Item inventoryReward = list_HuoWenItem[randomIndex].huoWenReward_Item;
-            int key = inventoryReward.keyInventory;
+            string key = inventoryReward.keyInventory;
             int nowInventory = mHuoWenManager.Get_Inventory(key);
             //部件又没抽满
             if (nowInventory < inventoryReward.goodInventory)

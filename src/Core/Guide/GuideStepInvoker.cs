@@ -46,7 +46,7 @@ public static class GuideStepInvoker
 
         ElmeTiaNeiHan.SetXiaoBaiSte(GuideModule, step);
 
-        if (temXiaoBaiInfo.StepType== XiaoBaiStepType.dialog)
+        if (temXiaoBaiInfo.StepType== XiaoBaiStepType.balabal)
         {
             JinxBlaBlaBla.finishPage = finishPage;
             JinxBlaBlaBla.onFinish = onFinish;

@@ -36,7 +36,7 @@ public class BunnySongItemUIViewModel : SongItemUIViewModelBase
         {
             string jiFen = dataManager.GetCurBunnyJiFen().LianHuaQingWenstr();
             string jiFenMiYao = dataManager.GetCurBunnyJiFenMiYao();
-            songStatus = IntTool.Parse(jiFen.Replace(jiFenMiYao, "")) >= uiDangQianMuBiaoJiFen ? XiongMaoSongStatus.NotGet : XiongMaoSongStatus.NotCompleted;
+            songStatus = IntTool.Parse(jiFen.Replace(jiFenMiYao, "")) >= uiDangQianMuBiaoJiFen ? XiongMaoSongStatus.CanGet : XiongMaoSongStatus.NotGet;
         }
         SetPandaSongStatus(songStatus);
         return songStatus == XiongMaoSongStatus.NotGet || songStatus == XiongMaoSongStatus.Done;

@@ -91,7 +91,7 @@ public class UserReturnSignWindow : WindowManagerBase
 			BuildRoleModelInfo modelInfo = new BuildRoleModelInfo(data);
 			await mRoleModelDisplayController.InitModelDisplay();
 			mRoleModelDisplayController.SetRoleModelInfo(modelInfo);
-			mRoleModelDisplayController.ShowGetButton(show: false);
+			mRoleModelDisplayController.ShowGetButton(NeedShow: false);
 			mRoleModelDisplayController.SetSuitName(data.EquipmentName);
 			mRoleModelDisplayController.SetIcon("");
 			mRoleModelDisplayController.SetIntro("");

@@ -32,7 +32,7 @@ public abstract class HuoDongDuiHuanItemUIViewModel<TView, TData> : ViewModeBase
     protected override void OnInite()
     {
         base.OnInite();
-        curDuiHuanState.AddEvent(mUIView.SetDuiHuanState, comparer: true);
+        curDuiHuanState.AddEvent(mUIView.SetDuiHuanState, invokeOnAdded: true);
     }
 
     public virtual void IniteDuiHuanItem(TData curDuiHuanData, DuiHuanStateType curType, Action onCloseGoodsDetailWindow)

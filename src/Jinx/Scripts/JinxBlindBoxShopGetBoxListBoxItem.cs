@@ -19,7 +19,7 @@ public class JinxBlindBoxShopGetBoxListBoxItem : MonoBehaviour
     private TurnBoxItemUIView mBoxItem;
     private AudioService mAudioService => JinxServiceFactory.SharedJinxServiceFactory().GetAudioService();
     
-    public void InitItem(string BoxName, Action OpenBoxCallBack, bool IsSpecialBox)//初始化物品
+    public void InitItem(string BoxName, Action OpenBoxCallBack, bool IsSpecialBox = false)//初始化物品
     {
         if (mBoxItem == null) //若还未初始化 则创建宝箱模型
         {

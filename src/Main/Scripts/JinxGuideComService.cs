@@ -26,7 +26,7 @@ public static class JinxGuideComService
         {
             DicGuideChooseStepInfo = new Dictionary<int, GuideChooseStepInfo>();
             int jishu = -1;
-            DownLoadedManager download = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer();
+            DownLoadServer download = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer();
             string xulie = download.Load("GuideChooseStepInfo", true);
             string[] Config = xulie.Split('\n');
             // 循环读取

@@ -421,7 +421,7 @@ public class GameGate : ViewBase
         }
     }
 
-    public bool _ParseByStr(string strJson, bool isSave)
+    public bool _ParseByStr(string strJson, bool isSave = false)
     {
         _svdata = null;
         if (string.IsNullOrEmpty(strJson))

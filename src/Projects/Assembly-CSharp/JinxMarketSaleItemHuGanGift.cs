@@ -65,13 +65,13 @@ public sealed class JinxMarketSaleItemHuGanGift : JinxMarketSaleItem
         if (DaoJishi != null)
         {
             ItemPurchaseID = saleMoneytype;
-            SetBuyInfo(ItemPurchaseID, normalMoneyType, _isSpecialPrice: true);
+            SetBuyInfo(ItemPurchaseID, normalMoneyType, isSpecialPrice: true);
             gobjDaoJiShi.SetActiveEx(active: true);
             DaoJishi.enabled = true;
             DaoJishi.StartRefreshDaoJiShi(JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetHuGanSaleEndTime(), delegate
             {
                 ItemPurchaseID = normalMoneyType;
-                SetBuyInfo(ItemPurchaseID, normalMoneyType, _isSpecialPrice: false);
+                SetBuyInfo(ItemPurchaseID, normalMoneyType, isSpecialPrice: false);
                 gobjDaoJiShi.SetActiveEx(active: false);
             });
             DaoJishi.SetActiveEx(true);
@@ -79,7 +79,7 @@ public sealed class JinxMarketSaleItemHuGanGift : JinxMarketSaleItem
         else
         {
             ItemPurchaseID = normalMoneyType;
-            SetBuyInfo(ItemPurchaseID, normalMoneyType, _isSpecialPrice: false);
+            SetBuyInfo(ItemPurchaseID, normalMoneyType, isSpecialPrice: false);
         }
     }
 

@@ -356,7 +356,7 @@ public class LeiLiHuiZhangRenWuDataManagerBase
                 {
                     switch (CurRenWuList[i].BattleShowType)
                     {
-                        case HZTaskBattleShowType.All:
+                        case HZTaskBattleShowType.AllBattle:
                             CurBattleRenWuEasyModel.Add(CurRenWuList[i]);
                             CurBattleRenWuNorMalModel.Add(CurRenWuList[i]);
                             CurBattleRenWuHardModel.Add(CurRenWuList[i]);

@@ -1066,7 +1066,7 @@ public class HolidayBossEventPageManager : BrireRel.ViewBase,IHuoDongManager
         {
             MoveBackWindow();
             CloseChestPlayingUICallBack?.Invoke();
-        },productCategory:GetRewardWay.HolidayBoss);
+        },way: GetRewardWay.HolidayBoss);
     }
     
     public void OpenChestPlayingUI(JinxReward reward, Action CloseChestPlayingUICallBack,string WoDeMingZi,string NiDeMingzi)
@@ -1079,7 +1079,7 @@ public class HolidayBossEventPageManager : BrireRel.ViewBase,IHuoDongManager
             {
                 MoveBackWindow();
                 CloseChestPlayingUICallBack?.Invoke();
-            },productCategory:GetRewardWay.HolidayBoss);
+            },RewardGetWay: GetRewardWay.HolidayBoss);
     }
 
     void MoveOutWindow()

@@ -887,9 +887,9 @@ public class QiaoYeBiManager
         mDianQuanCount.Value = currentDianQua;
     }
 
-    public static void RegisterUI2DianJuanCount(BindablePropertyValueChangeDelegate<int>.CallBack callBack, bool invokeOnAdded)
+    public static void RegisterUI2DianJuanCount(BindablePropertyValueChangeDelegate<int>.CallBack callBack, bool defalutCall = true)
     {
-        mDianQuanCount.AddEvent(callBack,-1,invokeOnAdded);
+        mDianQuanCount.AddEvent(callBack,-1,defalutCall);
     }
     public static void UnregisterUI2DianJuanCount(BindablePropertyValueChangeDelegate<int>.CallBack callBack)
     {
@@ -903,7 +903,7 @@ public class QiaoYeBiManager
         mCurXianShiLeiChongJinDu.Value = currentDianQua;
     }
 
-    public static void RegisterCurXianShiLeiChongJinDuEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, bool invokeOnAdded)
+    public static void RegisterCurXianShiLeiChongJinDuEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, bool invokeOnAdded = true)
     {
         mCurXianShiLeiChongJinDu.AddEvent(callBack, -1, invokeOnAdded);
     }

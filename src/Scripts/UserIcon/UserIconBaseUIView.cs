@@ -18,7 +18,7 @@ namespace BrireRel
             iconPrePaPa.transform.localPosition = pos;
         }
 
-        public async void LoadIconPrefab(string PrePath, bool needControlLayer, LayerEnum needControlLayerType)
+        public async void LoadIconPrefab(string PrePath, bool needControlLayer = false, LayerEnum needControlLayerType = LayerEnum.Default)
         {
             #region 隐藏已有的子对象
             if(iconPrePaPa.childCount>0)

@@ -21,7 +21,7 @@ public class ZBShaderDataManager : MonoBehaviour
     private Dictionary<string, MaterialPropertyBlock> mskinmeshrenderPropertyBlock = new Dictionary<string, MaterialPropertyBlock>();
     private Dictionary<string, MaterialPropertyBlock> meshrendersPropertyBlock = new Dictionary<string, MaterialPropertyBlock>();
 
-    public void IniteData(bool isList)
+    public void IniteData(bool isList = false)
     {
         skinmeshrenders = gameObject.GetComponentsInChildren<SkinnedMeshRenderer>(true);
         meshrenders = gameObject.GetComponentsInChildren<MeshRenderer>(true);

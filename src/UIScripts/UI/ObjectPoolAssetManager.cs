@@ -33,7 +33,7 @@ public class ObjectPoolAssetManager : SingleTon<ObjectPoolAssetManager>
 	/// <summary>
     /// 游戏最开始初始化必要资源的Key配置表
     /// </summary>
-    public void IniteMustAsset(Action<int> reloadConfigCallBack, Action initeCallBack)
+    public void IniteMustAsset(Action<int> reloadConfigCallBack = null, Action initeCallBack = null)
     {
 		reloadConfigCallBack?.Invoke(0);
         initeCallBack?.Invoke();
@@ -55,7 +55,7 @@ public class ObjectPoolAssetManager : SingleTon<ObjectPoolAssetManager>
     /// </summary>
     /// <param name="reloadConfigCallBack"></param>
     /// <param name="initeCallBack"></param>
-    public void IniteHomeAsset(Action<int> reloadConfigCallBack, Action initeCallBack)
+    public void IniteHomeAsset(Action<int> reloadConfigCallBack = null, Action initeCallBack = null)
     {
         reloadConfigCallBack?.Invoke(0);
         initeCallBack?.Invoke();
@@ -125,7 +125,7 @@ public class ObjectPoolAssetManager : SingleTon<ObjectPoolAssetManager>
 	/// <param name="prefabName">预制件名称</param>
 	/// <param name="CallBack">加载预制件</param>
 	/// <param name="needCache">是否缓存</param>
-	public async void IniteZiYuanLuJin(string prefabName, Action<GameObject> CallBack, bool needCache)
+	public async void IniteZiYuanLuJin(string prefabName, Action<GameObject> CallBack, bool needCache = false)
 	{
 		string Key = GetLuJin(prefabName);
 		if (TryGetYuanShiZiYuan(Key, out GameObject obj))
@@ -143,7 +143,7 @@ public class ObjectPoolAssetManager : SingleTon<ObjectPoolAssetManager>
 		}
 	}
 
-	public async Task<GameObject> IniteZiYuanLuJin(string prefabName, bool needCache)
+	public async Task<GameObject> IniteZiYuanLuJin(string prefabName, bool needCache = false)
 	{
 		string Key = GetLuJin(prefabName);
 		if (TryGetYuanShiZiYuan(Key, out GameObject obj))
@@ -235,7 +235,7 @@ public class ObjectPoolAssetManager : SingleTon<ObjectPoolAssetManager>
 	private bool TryGetYuanShiZiYuan(string key, out GameObject obj)
 	{
 		//获取名称跟路径
-		if (Path.HasExtension(key))
+		if (System.IO.Path.HasExtension(key))
 		{
 			StringTool.RemoveExtension(key);
 		}
@@ -264,7 +264,7 @@ public class ObjectPoolAssetManager : SingleTon<ObjectPoolAssetManager>
 	/// <returns></returns>
 	private bool TryAddYuanShiZiYuan(string key, GameObject obj)
 	{
-		if (Path.HasExtension(key))
+		if (System.IO.Path.HasExtension(key))
 		{
 			StringTool.RemoveExtension(key);
 		}

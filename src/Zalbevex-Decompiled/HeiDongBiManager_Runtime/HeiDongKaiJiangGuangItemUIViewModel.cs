@@ -15,7 +15,7 @@ public class HeiDongKaiJiangGuangItemUIViewModel : ViewModeBase<HeiDongKaiJiangG
 
 	private Action mOnPlayDaJiang;
 
-	public static BindableProperty<bool> needStopAnima = new BindableProperty<bool>(defalutValue: true);
+	public static BindableProperty<bool> needStopAnima = new BindableProperty<bool>(defult: true);
 
 	protected override void OnReadyHideView()
 	{
@@ -29,7 +29,7 @@ public class HeiDongKaiJiangGuangItemUIViewModel : ViewModeBase<HeiDongKaiJiangG
 	{
 		mOnShowReward = onShowReward;
 		mOnPlayDaJiang = onPlayDaJiang;
-		needStopAnima.AddEvent(OnChangeNeedStopAnima, -1, defalutCall: false);
+		needStopAnima.AddEvent(OnChangeNeedStopAnima, -1, invokeOnAdded: false);
 		anima.Play(animaName);
 	}
 

@@ -73,7 +73,7 @@ public class HeiDongNormalKaiJiangManager : MonoBehaviour
 	private void OnClickTenOneMore()
 	{
 		JinxCommonPopup.JuhuaShow();
-		StartCoroutine(dataManager.RandomReward(HeiDongOpenType.Ten, isRankUp: false, delegate(List<HeiDongKaiJiangRewardData> rewards, HeiDongRewardLevel maxPinJie)
+		StartCoroutine(dataManager.RandomReward(HeiDongOpenType.Ten, isGuide: false, delegate(List<HeiDongKaiJiangRewardData> rewards, HeiDongRewardLevel maxPinJie)
 		{
 			if (rewards == null)
 			{
@@ -105,7 +105,7 @@ public class HeiDongNormalKaiJiangManager : MonoBehaviour
 	private void OnClickOneMore()
 	{
 		JinxCommonPopup.JuhuaShow();
-		StartCoroutine(dataManager.RandomReward(HeiDongOpenType.One, isRankUp: false, delegate(List<HeiDongKaiJiangRewardData> rewards, HeiDongRewardLevel _)
+		StartCoroutine(dataManager.RandomReward(HeiDongOpenType.One, isGuide: false, delegate(List<HeiDongKaiJiangRewardData> rewards, HeiDongRewardLevel _)
 		{
 			if (rewards == null)
 			{

@@ -46,7 +46,7 @@ public abstract class HeiDongShowJiangLiManagerBase : MonoBehaviour
 		}
 		else
 		{
-			GuideStepInvoker.StartGuide(ElmeTiaXiaoBaiModule.HeiDongChouJiang, 1, null, InGuideShowReturnBtn, null, ignoreFinish: false);
+			GuideStepInvoker.StartGuide(ElmeTiaXiaoBaiModule.HeiDongChouJiang, 1, null, InGuideShowReturnBtn, null, isNeedXiong: false);
 		}
 	}
 

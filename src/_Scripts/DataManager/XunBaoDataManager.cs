@@ -430,7 +430,7 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
     }
 
     private BindableProperty<int> ZhanChangBiCount = new BindableProperty<int>(true, 0);
-    public void RegisterZhanChangBiCountEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public void RegisterZhanChangBiCountEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         ZhanChangBiCount.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -444,7 +444,7 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
     }
 
     private BindableProperty<long> HeiMaoBiCount = new BindableProperty<long>(true, 0L);
-    public void RegisterHeiMaoBiCountEvent(BindablePropertyValueChangeDelegate<long>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public void RegisterHeiMaoBiCountEvent(BindablePropertyValueChangeDelegate<long>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         HeiMaoBiCount.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -491,9 +491,9 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
     }
 
     private BindableProperty<long> BaiMaoBiCount = new BindableProperty<long>(true, 0L);
-    public void RegisterBaiMaoBiCountEvent(BindablePropertyValueChangeDelegate<long>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public void RegisterBaiMaoBiCountEvent(BindablePropertyValueChangeDelegate<long>.CallBack callBack, int invokeTimes = -1, bool InvokeAfterRegisting = true)
     {
-        BaiMaoBiCount.AddEvent(callBack, invokeTimes, invokeOnAdded);
+        BaiMaoBiCount.AddEvent(callBack, invokeTimes, InvokeAfterRegisting);
     }
     public void UnregisterBaiMaoBiCountEvent(BindablePropertyValueChangeDelegate<long>.CallBack callBack)
     {
@@ -508,11 +508,11 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
 
     #region 技能类，刷新主面板和技能面板显示
     private Dictionary<XunBaoJiNengType, BindableProperty<XunBaoJiNengConfig>> JiNengLevelBind = new Dictionary<XunBaoJiNengType, BindableProperty<XunBaoJiNengConfig>>();
-    public void RegisterJiNengLevelEvent(XunBaoJiNengType jiNengType, BindablePropertyValueChangeDelegate<XunBaoJiNengConfig>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public void RegisterJiNengLevelEvent(XunBaoJiNengType jiNengType, BindablePropertyValueChangeDelegate<XunBaoJiNengConfig>.CallBack callBack, int invokeTimes = -1, bool isCallRightNow = true)
     {
         if (TryGetJiNengLevelBind(jiNengType, out var bind))
         {
-            bind.AddEvent(callBack, invokeTimes, invokeOnAdded);
+            bind.AddEvent(callBack, invokeTimes, isCallRightNow);
         }
         else
         {
@@ -520,6 +520,7 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
         }
 
     }
+    public void RegisterJiNengLevelEvent(XunBaoJiNengType jiNengType, BindablePropertyValueChangeDelegate<XunBaoJiNengConfig>.CallBack callBack, bool InvokeAfterRegisting) => RegisterJiNengLevelEvent(jiNengType, callBack, -1, InvokeAfterRegisting);
     public void UnregisterJiNengLevelEvent(XunBaoJiNengType jiNengType, BindablePropertyValueChangeDelegate<XunBaoJiNengConfig>.CallBack callBack)
     {
         if (TryGetJiNengLevelBind(jiNengType, out var bind))
@@ -599,9 +600,9 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
 
     #region 体力 绑定数据
     private BindablePropertyUseOldValue<int> TiLiLess = new BindablePropertyUseOldValue<int>(true, 0);
-    public void RegisterTiLiLessEvent(BindablePropertyValueChangeDelegate<int, int>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public void RegisterTiLiLessEvent(BindablePropertyValueChangeDelegate<int, int>.CallBack callBack, int invokeTimes = -1, bool isCallRightNow = true)
     {
-        TiLiLess.AddEvent(callBack, invokeTimes, invokeOnAdded);
+        TiLiLess.AddEvent(callBack, invokeTimes, isCallRightNow);
     }
     public void UnregisterTiLiLessEvent(BindablePropertyValueChangeDelegate<int, int>.CallBack callBack)
     {
@@ -646,7 +647,7 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
 
     //地图类绑定数据
     private BindableProperty<XunBaoMapState> MapState = new BindableProperty<XunBaoMapState>(true, XunBaoMapState.BaiTian);
-    public void RegisterMapStateEvent(BindablePropertyValueChangeDelegate<XunBaoMapState>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public void RegisterMapStateEvent(BindablePropertyValueChangeDelegate<XunBaoMapState>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         MapState.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -663,9 +664,9 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
     #region 背包绑定区
     //背包满绑定
     private BindableProperty<bool> BeiBaoIsMax = new BindableProperty<bool>(true, false);
-    public void RegisterBeiBaoIsMaxEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public void RegisterBeiBaoIsMaxEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack, int invokeTimes = -1, bool InvokeAfterRegisting = true)
     {
-        BeiBaoIsMax.AddEvent(callBack, invokeTimes, invokeOnAdded);
+        BeiBaoIsMax.AddEvent(callBack, invokeTimes, InvokeAfterRegisting);
     }
     public void UnregisterBeiBaoIsMaxEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack)
     {
@@ -678,9 +679,9 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
 
     //背包数量绑定
     private BindablePropertyTwoValue<int, int> BeiBaoValue = new BindablePropertyTwoValue<int, int>(true, 0, 0);
-    public void RegisterBeiBaoValueEvent(BindablePropertyValueChangeDelegate<int, int>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public void RegisterBeiBaoValueEvent(BindablePropertyValueChangeDelegate<int, int>.CallBack callBack, int invokeTimes = -1, bool isCallRightNow = true)
     {
-        BeiBaoValue.AddEvent(callBack, invokeTimes, invokeOnAdded);
+        BeiBaoValue.AddEvent(callBack, invokeTimes, isCallRightNow);
     }
     public void UnregisterBeiBaoValueEvent(BindablePropertyValueChangeDelegate<int, int>.CallBack callBack)
     {
@@ -707,7 +708,7 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
 
     //fever购买次数绑定
     private BindablePropertyTwoValue<int, int> BuyFeverTimes = new BindablePropertyTwoValue<int, int>(true, 0, 0);
-    public void RegisterBuyFeverTimesEvent(BindablePropertyValueChangeDelegate<int, int>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public void RegisterBuyFeverTimesEvent(BindablePropertyValueChangeDelegate<int, int>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         BuyFeverTimes.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }

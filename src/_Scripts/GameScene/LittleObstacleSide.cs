@@ -32,7 +32,7 @@ public class LittleObstacleSide : MonoBehaviour
         {
             Monster monster = other.transform.parent.parent.GetComponent<Monster>();
             if (monster.mosterState == MonsterState.BEHITBACK || monster.mosterState == MonsterState.BEATTACKBACK || monster.mosterState == MonsterState.DIEBACK ||
-                monster.mosterState == MonsterState.WARNING || monster.mosterState == MonsterState.STAND || monster.mosterState == MonsterState.HITGETUP ||
+                monster.mosterState == MonsterState.WARNING || monster.mosterState == MonsterState.IDEL || monster.mosterState == MonsterState.HITGETUP ||
                 monster.mosterState == MonsterState.TREADDIEBACK || monster.mosterState == MonsterState.ATTACKGETUP ||
                 monster.mosterState == MonsterState.ATTACKING || monster.mosterState == MonsterState.SCAREBACK || monster.mosterState == MonsterState.SCARERUN
                 || monster.mosterState == MonsterState.RUN || monster.mosterState == MonsterState.RUNCALLUP)

@@ -54,14 +54,14 @@ public class HuoWen_MarketHomeUIItem : MonoBehaviour
 	{
 		huoWenReward_Item = huoWenRewardItem;
 		index = listIndex;
-		CurChouDaoCiShu = new BindableProperty<int>(0);
+		CurChouDaoCiShu = new BindableProperty<int>(true, 0);
 		CurChouDaoCiShu.AddEvent(OnChangeChouJiangCiShu);
 		IsSuiPian = new BindableProperty<bool>(false);
 		IsSuiPian.AddEvent(PingTu.SetActive);
 		IsSuiPian.Value = huoWenRewardItem.IsSuiPian;
 		IsDone = new BindableProperty<bool>(false);
 		IsDone.AddEvent(OnChangeIsDone);
-		YiChouQu = new BindableProperty<int>(0);
+		YiChouQu = new BindableProperty<int>(true, 0);
 		YiChouQu.AddEvent(OnChangeYiChouQuCount);
 		Animation = GetComponent<Animation>();
 		rewardUI.SetRewardInfo(new JinxReward

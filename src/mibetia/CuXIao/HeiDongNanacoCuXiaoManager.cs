@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Logger = JinxLoggerService.JinxLogger;
-using Logging = JinxLoggerService.JinxLogger;
 using Stopwatch = System.Diagnostics.Stopwatch;
 using UnityEngine;
 using Newtonsoft.Json;

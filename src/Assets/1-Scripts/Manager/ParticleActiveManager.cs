@@ -1684,7 +1684,7 @@ public class ParticleActiveManager : MonoBehaviour
         });
     }
 
-    public void CreateForwardAttack(Transform trs, float time)
+    public void CreateForwardAttack(Transform trs, float time = 2f)
     {
         string partical;
         if (Player.sharedPlayer().isFever)

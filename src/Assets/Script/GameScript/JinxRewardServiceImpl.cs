@@ -559,14 +559,14 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
         return PreviewLabs.SunnyPlayerPrefs.GetString(ERROR_MODEL_NAME_KEY);
     }
 
-    public JinxReward GetRealRewardFromReward(Reward _Reward, bool NeedChange) {
+    public JinxReward GetRealRewardFromReward(Reward _Reward, bool NeedChange = true) {
         JinxReward jinxReward = new JinxReward();
         jinxReward.rewardType = _Reward.rewardType;
         jinxReward.rewardCount = _Reward.rewardCount;
         return this.GetRealReward(jinxReward, NeedChange, false);
     }
 
-    public JinxReward GetRealReward(JinxReward _JinxReward, bool NeedChange, bool RewardFromManghe = false) {
+    public JinxReward GetRealReward(JinxReward _JinxReward, bool NeedChange = true, bool RewardFromManghe = false) {
         JinxReward jinxReward = new JinxReward();
         // 船舶
         if (_JinxReward.rewardType.Substring(0, 1).Equals("e") ||

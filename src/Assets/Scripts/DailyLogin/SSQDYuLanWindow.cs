@@ -42,10 +42,10 @@ public class SSQDYuLanWindow : WindowManagerBase
             int chanaracterId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxPlayerService().GetDefaultCharacterID();
             bool isFromRankPlayinfo = true;
 
-            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)PartIndexType.HatDisplay, "e51_0", isFromRankPlayinfo);
-            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)PartIndexType.WrapHead, "e51_1", isFromRankPlayinfo);
-            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)PartIndexType.RightWeapon, "e51_2", isFromRankPlayinfo);
-            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)PartIndexType.LeftWeapon, "e51_3", isFromRankPlayinfo);
+            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)PartIndexType.Top, "e51_0", isFromRankPlayinfo);
+            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)PartIndexType.Gloves, "e51_1", isFromRankPlayinfo);
+            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)PartIndexType.Bottom, "e51_2", isFromRankPlayinfo);
+            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)PartIndexType.Boots, "e51_3", isFromRankPlayinfo);
             hairData = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId("h00_84");
             await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)PartIndexType.Hair, hairData.RoleModelEquipPrefabId, isFromRankPlayinfo);
 

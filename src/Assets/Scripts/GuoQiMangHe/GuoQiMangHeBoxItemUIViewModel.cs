@@ -6,7 +6,7 @@ using UnityEngine;
 [RequireComponent(typeof(GuoQiMangHeBoxItemUIView))]
 public class GuoQiMangHeBoxItemUIViewModel : ViewModeBase<GuoQiMangHeBoxItemUIView>
 {
-    private BindableProperty<int> mBoxCount = new BindableProperty<int>(isDirty: true, 0);
+    private BindableProperty<int> mBoxCount = new BindableProperty<int>(skipSameValue: true, 0);
     private BlindBoxChestData CurBoxData;
     private Action<QuickOpenData> mOpenAllCallback;
     private BlindBoxServiceImpl mBlindBoxService => JinxServiceFactory.SharedJinxServiceFactory().GetBlindBoxService();

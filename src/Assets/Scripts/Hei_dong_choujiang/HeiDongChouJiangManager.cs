@@ -151,9 +151,9 @@ public class HeiDongChouJiangManager : MonoBehaviour
 
     bool mNeedPlayEnterDongHuaByEnter = true;
 
-    public void ShowNanacoCuXiaoBtn(bool show)
+    public void ShowNanacoCuXiaoBtn(bool isShow)
     {
-        nanacoCuXiaoBtn.ShowBtn(show);
+        nanacoCuXiaoBtn.ShowBtn(isShow);
     }
 
     public void RefreshNanacoCuXiaoCanBuyState()

@@ -793,7 +793,7 @@ public class ObjectPool : MonoBehaviour
     }
 
     //return object to the pool with a delay
-    public void returnObjectToPoolWithDelay(GameObject obj, float delay)
+    public void returnObjectToPoolWithDelay(GameObject obj, float delay = 0f)
     {
         StartCoroutine(returnObjectToPoolWithDelayPrivate(obj, delay));
     }

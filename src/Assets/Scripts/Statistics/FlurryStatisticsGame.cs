@@ -1280,7 +1280,7 @@ public partial class FlurryStatisticsGame
     /// <param name="LogOutTimes"></param>
     /// <param name="LoginTimes"></param>
     /// <param name="siguptimes"></param>
-    public static void Setting_Btn_Signup_info(int showTimes, int ChooseUserIconTimes, int LogOutTimes = 0, int LoginTimes = 0, int siguptimes = 0)
+    public static void Setting_Btn_Signup_info(int showTimes = 0, int ChooseUserIconTimes = 0, int LogOutTimes = 0, int LoginTimes = 0, int siguptimes = 0)
     {
         if (NeedRecFlurry)
         {
@@ -1486,7 +1486,7 @@ public partial class FlurryStatisticsGame
     }
 
 
-    public static void ShopClickItmeBuyInfo(string billingid, int times, bool _issuccess)
+    public static void ShopClickItmeBuyInfo(string billingid, int times = 1, bool _issuccess = false)
     {
         if (NeedRecFlurry)
         {
@@ -2220,7 +2220,7 @@ public partial class FlurryStatisticsGame
 
 
     //获得愿力币输  GetDiamondItemByRMB  ,BuySalePackGetDiamond
-    public static void Diamond_Get_Way_RMB(int SUM, bool isafterAdd)
+    public static void Diamond_Get_Way_RMB(int SUM, bool isafterAdd = true)
     {
         if (NeedRecFlurry)
         {
@@ -4552,7 +4552,7 @@ public partial class FlurryStatisticsGame
         {
             SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_PUSH + type.ToString(), GetUserTotalPushTimes(type) + 1, true);
             string pushWay = "push_3";
-            if (type == OpenBoxType.Push15)
+            if (type == OpenBoxType.Big)
             {
                 pushWay = "push_15";
             }
@@ -4569,6 +4569,14 @@ public partial class FlurryStatisticsGame
             SuperBox_GetWay(pushWay, BlindBoxLevel.A, Abox);
             SuperBox_GetWay(pushWay, BlindBoxLevel.B, Bbox);
             SuperBox_GetWay(pushWay, BlindBoxLevel.C, Cbox);
+        }
+    }
+
+    public static void SuperBoxUseCount(int count)
+    {
+        if (NeedRecFlurry)
+        {
+            LogEvent("SuperBoxUseCount", count);
         }
     }
 
@@ -4617,7 +4625,7 @@ public partial class FlurryStatisticsGame
         }
     }
 
-    public static void SuperCoin_UseWay_SuperBox(int SUM, string Way)
+    public static void SuperCoin_UseWay_SuperBox(int SUM, string Way = "")
     {
         if (NeedRecFlurry)
         {
@@ -4785,6 +4793,12 @@ public partial class FlurryStatisticsGame
     public static void Guide_NewbieTravel_ClickResultNext(int Complete)
     {
         LogEvent("NEWGuide_FirstBattle_ClickResultNext", Complete, m_roleDate.level);
+    }
+
+    //Guide_NewbieTravel_ClickResultNext 的参数：0 按引导回主页
+    public static class Guide_NewbieTravel_ClickResultNextStep
+    {
+        public const int GiveUpNewbieTravel = 1;
     }
 
     public static void Guide_CompleteBuyWeapon(int step)
@@ -5018,6 +5032,13 @@ public partial class FlurryStatisticsGame
         LogEvent("NEWGuideUnlockTravel", start);
     }
 
+    //GuideUnlockTravel 在结算页的步骤（1~4 见 GuideUnlockIntoBattle）
+    public static class GuideUnlockTravelStep
+    {
+        public const int UItravel2Differenceanimation = 5;
+        public const int BtnNext = 6;
+    }
+
     public static void Guide_CompleteLevelTask()
     {
         LogEvent("Guide_CompleteLevelTask");
@@ -5060,6 +5081,10 @@ public partial class FlurryStatisticsGame
     {
         LogEvent("Guide_CompleteEvent", iscompelete);
     }
+
+    //赛季引导（Guide_CompleteEvent）的步骤：先显示加成标题，最后完成加成道具
+    public const int Event_Detail_Guide_AddtionTitle = 0;
+    public const int Event_Detail_Guide_AddtionItem = 1;
 
     public static void Guide_isStartDarkMode()
     {
@@ -5606,7 +5631,7 @@ public partial class FlurryStatisticsGame
             points.ToString(),
             exchangepoints.ToString(Formatting.None)
             );
-        _LogUserLotteryRecord(string.Format("HeiDong_{0}",shanZhiId),openType == HeiDongOpenType.OpenOne?1:10);
+        _LogUserLotteryRecord(string.Format("HeiDong_{0}",shanZhiId),openType == HeiDongOpenType.One?1:10);
     }
     /// <summary>
     /// 新手引导中的抽奖

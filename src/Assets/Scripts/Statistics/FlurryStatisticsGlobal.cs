@@ -117,7 +117,7 @@ public partial class FlurryStatisticsGame
     {
     }
 
-    public static void FlurryWatchAd(int step, string adPosition, bool ifAdCoin, bool ifNoAdPack)
+    public static void FlurryWatchAd(int step, string adPosition, bool ifAdCoin, bool ifNoAdPack = false)
     {
     }
     #endregion

@@ -104,6 +104,7 @@ public class ModelNodeAttrs : MatAttr
     /// <param name="EyeBalls1"> 左眼珠ID </param>
     /// <param name="Mouth2"> 嘴ID </param>
     /// <param name="EyeShadow0"> 眼睛ID </param>
+    [System.Runtime.CompilerServices.OverloadResolutionPriority(1)] // 四个 null 时走这里（两个重载此时结果相同）
     public static void changeCharacterSkin(GameObject model, LuFeiData dbskin, string EyeBalls1 ,string Mouth2 ,string EyeShadow0 ,string EyeBalls3)
     {
         ChangeGameObjectSkinMatertials(model, dbskin.GoodListID, () =>
@@ -494,7 +495,7 @@ public class ModelNodeAttrs : MatAttr
     ///  在进入场景、操作姿态栏、进入攻击领域、移动到指定坐标后 等情况 
     /// 来检查是否需要播放山治姿态的动画
     /// </summary>
-    public void CheckNeedPlayShanZhiAnimator(Action<bool> onFinishChangeZiTai, bool needPlayQianZhi, IList<IPartData> curPartList)
+    public void CheckNeedPlayShanZhiAnimator(Action<bool> onFinishChangeZiTai, bool needPlayQianZhi, IList<IPartData> curPartList = null)
     {
         string curZiTaiId = mShanZhiManager.GetCurEquipPose();
         string jinxUserId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
@@ -536,7 +537,7 @@ public class ModelNodeAttrs : MatAttr
     /// <param name="weaponId">武器id</param>
     /// <param name="onFinishChangeZiTai">播放之后执行某些方法，委托、回调</param>
     /// <param name="needPlayQianZhi">需要播放部分部位切换 的 动画  这个效果是要在 山治新姿态播完之后 叠加播放的</param>
-    public void PlayShanZhiAnimator(ShanZhiZiTaiConfig data, int weaponId, Action<bool> onFinishChangeZiTai, bool needPlayQianZhi, IList<IPartData> curPartList)
+    public void PlayShanZhiAnimator(ShanZhiZiTaiConfig data, int weaponId, Action<bool> onFinishChangeZiTai, bool needPlayQianZhi = false, IList<IPartData> curPartList = null)
     {
         FinishQianZhiDongHua();
         RuntimeAnimatorController runtimeAnimatorController = null;

@@ -25,7 +25,7 @@ public class JinxGoldCityTiaoZhanNormalItem:JinxTiaoZhanNormalItem
 
 		int UnlcokIndex = m_GameLevelModeStatisticsService.GetGoldCityModeUnlcokIndex ();
 
-		if (m_GameLevelModeStatisticsService.GetGoldCityTiaoZhanZhuangTai (UnlcokIndex) == TiaoZhanZhuangTai.COMPLETED || m_GameLevelModeStatisticsService.GetGoldCityTiaoZhanZhuangTai (UnlcokIndex) == TiaoZhanZhuangTai.LOCK) {
+		if (m_GameLevelModeStatisticsService.GetGoldCityTiaoZhanZhuangTai (UnlcokIndex) == TiaoZhanZhuangTai.COMPLETED || m_GameLevelModeStatisticsService.GetGoldCityTiaoZhanZhuangTai (UnlcokIndex) == TiaoZhanZhuangTai.PASS) {
 			UnlcokIndex++;
 			m_GameLevelModeStatisticsService.SetGoldCityModeUnlockIndex (UnlcokIndex);
 		}

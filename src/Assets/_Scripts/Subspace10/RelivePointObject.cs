@@ -86,7 +86,7 @@ public class RelivePointObject : PathAwareObject
         {
             player.pastPaths.AddLast(player.pathScript);
         }
-        player.Reset(changeProportion: false);
+        player.Reset(clearPathRoadTriggerSet: false);
         player.enabled = true;
         player.pathScript = path;
         player.setCurrentProportion(zProportion);
@@ -132,7 +132,7 @@ public class RelivePointObject : PathAwareObject
             {
                 player.pastPaths.AddLast(player.pathScript);
             }
-            player.Reset(changeProportion: false);
+            player.Reset(clearPathRoadTriggerSet: false);
             player.enabled = activeAtStart;
             player.setPath(path);
             player.setCurrentProportion(zProportion);

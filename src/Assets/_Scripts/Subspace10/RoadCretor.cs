@@ -32,7 +32,7 @@ public class RoadCretor : MonoBehaviour
         }
         // For safety. Seems a good idea to define all the logics in wayslot, but hard to debug.
         if (leftRightStatus == RoadLeftRightStatus.TBD) {
-            leftRightStatus = Player.sharedPlayer().isOnLeftLane() ? RoadLeftRightStatus.LEFT : RoadLeftRightStatus.RIGHT;
+            leftRightStatus = Player.sharedPlayer().isOnLeftLane() ? RoadLeftRightStatus.LEFT1 : RoadLeftRightStatus.RIGHT1;
         }
 
         // Logic for create normal road
@@ -94,7 +94,7 @@ public class RoadCretor : MonoBehaviour
             {
                 leftRightStatus = RoadLeftRightStatus.NORMAL;
             }
-            ObjectPool.DefaultObjectPool.GetObjectFromPool(nextRoadName: nextRoadName, cb: (GameObject gameobject) => {
+            ObjectPool.DefaultObjectPool.GetObjectFromPool(objectName: nextRoadName, CallBack: (GameObject gameobject) => {
                 nextRoad = gameobject;
                 nextRoadPath = nextRoad.transform.GetChild(0).gameObject.GetComponent<Path>();
                 nextRoad.transform.rotation = rotation2;
@@ -115,7 +115,7 @@ public class RoadCretor : MonoBehaviour
             leftRightStatus = RoadLeftRightStatus.TBD;
      
 
-            ObjectPool.DefaultObjectPool.GetObjectFromPool(nextRoadName: "pipestraightleftStart", cb: (GameObject goleft) => {
+            ObjectPool.DefaultObjectPool.GetObjectFromPool(objectName: "pipestraightleftStart", CallBack: (GameObject goleft) => {
                 GameObject piper = goleft;
                 Path tempPath = piper.transform.GetChild(0).gameObject.GetComponent<Path>();
                 leftStartSection = tempPath;
@@ -126,7 +126,7 @@ public class RoadCretor : MonoBehaviour
             });
 
 
-            ObjectPool.DefaultObjectPool.GetObjectFromPool(nextRoadName: "pipestraightright", cb: (GameObject goright) => {
+            ObjectPool.DefaultObjectPool.GetObjectFromPool(objectName: "pipestraightright", CallBack: (GameObject goright) => {
                 GameObject piper = goright;
               // for  right  start road
                 Path tempPath = piper.transform.GetChild(0).gameObject.GetComponent<Path>();
@@ -140,7 +140,7 @@ public class RoadCretor : MonoBehaviour
             });
 
 
-            ObjectPool.DefaultObjectPool.GetObjectFromPool(nextRoadName: "LeftRightFreezer", cb: (GameObject go) => {
+            ObjectPool.DefaultObjectPool.GetObjectFromPool(objectName: "LeftRightFreezer", CallBack: (GameObject go) => {
                         GameObject freeziner = go;
                         freeziner.transform.rotation = rotation2;
                         freeziner.transform.position = currentRoadEnd;

@@ -80,11 +80,11 @@ public class GongChangSaleManager : ViewBase
             mRefreshHuoBiCount?.Invoke();
         });
         HeZiVM.SetRefreshDianQuanCount(null);
-        HeZiVM.SetHeZiRewardGetWay(nameof(GongChangSalePageUIViewModel));
+        HeZiVM.SetHeZiRewardGetWay(nameof(GongChangSaleManager));
         HeZiVM.ShowView(true);
 
         TouZiVM.SetTouZiService(dataService);
-        TouZiVM.SetLaiYuan(nameof(GongChangSalePageUIViewModel));
+        TouZiVM.SetLaiYuan(nameof(GongChangSaleManager));
         TouZiVM.SetOnGetRewardSuccess(() => {
             mRefreshHuoBiCount?.Invoke();
         });
@@ -149,7 +149,7 @@ public class GongChangSaleManager : ViewBase
 
             item.AutoRefreshData();
 
-            FlurryStatisticsGame.GongChang_BuySale(nameof(GongChangSalePageUIViewModel),"OnClickHuoBiSaleItem",saleData.SaleID ,saleData.PurchaseID);
+            FlurryStatisticsGame.GongChang_BuySale(nameof(GongChangSaleManager),"OnClickHuoBiSaleItem",saleData.SaleID ,saleData.PurchaseID);
 
             if (gouMaiCiShu < saleData.MaxSongTimes) {
                 List<JinxReward> rewardList = new List<JinxReward>();
@@ -163,13 +163,13 @@ public class GongChangSaleManager : ViewBase
                 {
                     mRefreshHuoBiCount?.Invoke();
                     mOnMaiCGHuoBiSale?.Invoke();
-                }, nameof(GongChangSalePageUIViewModel), "OnClickHuoBiSaleItem");
+                }, nameof(GongChangSaleManager), "OnClickHuoBiSaleItem");
 
             } else {
                 mOnFaJiang?.Invoke(saleData.NormalReward, () => {
                     mRefreshHuoBiCount?.Invoke();
                     mOnMaiCGHuoBiSale?.Invoke();
-                }, nameof(GongChangSalePageUIViewModel), "OnClickHuoBiSaleItem");
+                }, nameof(GongChangSaleManager), "OnClickHuoBiSaleItem");
             }
         }
     }
@@ -214,7 +214,7 @@ public class GongChangSaleManager : ViewBase
 
             item.AutoRefreshData();
 
-            FlurryStatisticsGame.GongChang_BuySale(nameof(GongChangSalePageUIViewModel),"OnClickJiaSuSaleItem", saleData.SaleID, saleData.PurchaseID);
+            FlurryStatisticsGame.GongChang_BuySale(nameof(GongChangSaleManager),"OnClickJiaSuSaleItem", saleData.SaleID, saleData.PurchaseID);
 
             if (gouMaiCiShu < saleData.MaxSongTimes) {
                 List<JinxReward> rewardList = new List<JinxReward>();
@@ -227,12 +227,12 @@ public class GongChangSaleManager : ViewBase
                 mOnFaJiang?.Invoke(rewardList, () => {
                     mRefreshHuoBiCount?.Invoke();
                     mOnMaiCGHuoBiSale?.Invoke();
-                }, nameof(GongChangSalePageUIViewModel), "OnClickHuoBiSaleItem");
+                }, nameof(GongChangSaleManager), "OnClickHuoBiSaleItem");
 
             } else {
                 mOnFaJiang?.Invoke(saleData.NormalReward, () => {
                     mRefreshHuoBiCount?.Invoke();
-                }, nameof(GongChangSalePageUIViewModel), "OnClickJiaSuSaleItem");
+                }, nameof(GongChangSaleManager), "OnClickJiaSuSaleItem");
             }
         }
     }
@@ -283,11 +283,11 @@ public class GongChangSaleManager : ViewBase
 
             item.AutoRefreshData();
 
-            FlurryStatisticsGame.GongChang_BuySale(nameof(GongChangSalePageUIViewModel),nameof(OnClickMeiRiSaleItem),saleData.SaleID ,saleData.PurchaseID);
+            FlurryStatisticsGame.GongChang_BuySale(nameof(GongChangSaleManager),nameof(OnClickMeiRiSaleItem),saleData.SaleID ,saleData.PurchaseID);
 
             mOnFaJiang?.Invoke(saleData.NormalReward, () => {
                 mRefreshHuoBiCount?.Invoke();
-            }, nameof(GongChangSalePageUIViewModel), nameof(OnClickMeiRiSaleItem));
+            }, nameof(GongChangSaleManager), nameof(OnClickMeiRiSaleItem));
         }
     }
 

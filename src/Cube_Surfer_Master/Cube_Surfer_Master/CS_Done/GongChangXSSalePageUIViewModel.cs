@@ -94,7 +94,7 @@ public class GongChangXSSalePageUIViewModel : ViewModeBase<GongChangXSSalePageUI
                 }
                 else
                 {
-                    FlurryStatisticsGame.DianQuan_DianQuanZhiFu(saleData.PurchaseID, nameof(GongChangSalePageUIViewModel), nameof(OnClickXianShiSaleItem));
+                    FlurryStatisticsGame.DianQuan_DianQuanZhiFu(saleData.PurchaseID, nameof(GongChangSaleManager), nameof(OnClickXianShiSaleItem));
                     _fun();
                 }
             }, (msg) =>
@@ -108,12 +108,12 @@ public class GongChangXSSalePageUIViewModel : ViewModeBase<GongChangXSSalePageUI
                         GameGate.sharedInstance.ShowYouCHEATme("ChengGongHuiDiao===" + saleData.PurchaseID + "===" + _msg);
                     } else
                     {
-                        FlurryStatisticsGame.GaoChengGGetReward(_msg, nameof(GongChangSalePageUIViewModel), nameof(OnClickXianShiSaleItem));
+                        FlurryStatisticsGame.GaoChengGGetReward(_msg, nameof(GongChangSaleManager), nameof(OnClickXianShiSaleItem));
                         _fun();
                     }
                 }, null);
 
-                FlurryStatisticsGame.PurchaseInfo(saleData.PurchaseID, nameof(GongChangSalePageUIViewModel), nameof(OnClickXianShiSaleItem));
+                FlurryStatisticsGame.PurchaseInfo(saleData.PurchaseID, nameof(GongChangSaleManager), nameof(OnClickXianShiSaleItem));
             });
         }
 
@@ -123,9 +123,9 @@ public class GongChangXSSalePageUIViewModel : ViewModeBase<GongChangXSSalePageUI
 
             item.AutoRefreshData();
 
-            FlurryStatisticsGame.GongChang_BuySale(nameof(GongChangSalePageUIViewModel),nameof(OnClickXianShiSaleItem),saleData.SaleID ,saleData.PurchaseID);
+            FlurryStatisticsGame.GongChang_BuySale(nameof(GongChangSaleManager),nameof(OnClickXianShiSaleItem),saleData.SaleID ,saleData.PurchaseID);
 
-            mOnFaJiang?.Invoke(saleData.NormalReward, OnFinishFaJiang, nameof(GongChangSalePageUIViewModel), nameof(OnClickXianShiSaleItem));
+            mOnFaJiang?.Invoke(saleData.NormalReward, OnFinishFaJiang, nameof(GongChangSaleManager), nameof(OnClickXianShiSaleItem));
         }
     }
 

@@ -134,7 +134,7 @@ public class JinxEventPanelController : MonoBehaviour
 
     private void SetEventNameLabAndColor(string EventName, Color32 namecolor)
     {
-        this.LabEventname.SetTextEx(EventName, color:namecolor);
+        this.LabEventname.SetTextEx(EventName, effectColor: namecolor);
     }
 
     public void SetPrizzeLabColor(Color32 namecolor)
@@ -322,7 +322,7 @@ public class JinxEventPanelController : MonoBehaviour
 
     private void SetRewardATKLab(ZuoLuoData RewardWeapon, Color32 IconColor)
     {
-        LabAtk.SetTextEx(RewardWeapon.UIChuShiMeiLi.ToString()+" / "+RewardWeapon.UITopMeiLi.ToString(), color:IconColor);
+        LabAtk.SetTextEx(RewardWeapon.UIChuShiMeiLi.ToString()+" / "+RewardWeapon.UITopMeiLi.ToString(), effectColor: IconColor);
     }
     private bool CheckEventIsUnlock(JinxEventInfo _curjinxEventInfo)
     {

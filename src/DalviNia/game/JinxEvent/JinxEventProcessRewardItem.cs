@@ -89,7 +89,7 @@ public class JinxEventProcessRewardItem : ItemBar
 
                     NGUITools.SetLayer(weaponPart, 29);
                     weaponPart.SetActive(true);
-                },needColor:true);
+                },isShareMater: false);
         }
         
         else if (_RewardID.Substring(0, 1) == "e")
@@ -112,7 +112,7 @@ public class JinxEventProcessRewardItem : ItemBar
                }
                NGUITools.SetLayer(equipPart, 29);
                equipPart.SetActive(true);
-           },needColor: true);
+           },isNeedIniteNew: true);
         }
         else if (_RewardID.Substring(0, 1) == "h"|| _RewardID.Substring(0, 1) == "H")
         {
@@ -127,7 +127,7 @@ public class JinxEventProcessRewardItem : ItemBar
                 Heads.transform.localScale =Vector3.one*2;
                 NGUITools.SetLayer(Heads, 29);
                 Heads.SetActive(true);
-            },needColor: true);
+            },isNeedIniteNew: true);
         }
         else if ( _RewardID.Substring(0, 1) == "b")
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Newtonsoft.Json;
 using BrireRel;
+using JinXInferface;
 using UnityEngine;
 
 public class FreeCoinWindowViewModel : ViewModeBase<FreeCoinWindowView>

@@ -108,7 +108,7 @@ public class JinxRankShowPlayerInfo : MonoBehaviour
     {
         if (roleModel == null)
         {
-            roleModel = await ObjectPool.DefaultObjectPool.GetObjectFromPool(characterData.characterPrefabName, transform: null, parent: null, true, false);
+            roleModel = await ObjectPool.DefaultObjectPool.GetObjectFromPool(characterData.characterPrefabName, bornTransform: null, localTransform: null, true, false);
             roleModel.transform.parent = modelContainer.transform;
             roleModel.transform.localPosition = new Vector3(0, -332, 0);
             roleModel.transform.localEulerAngles = new Vector3(0, 0, 0);
@@ -186,7 +186,7 @@ public class JinxRankShowPlayerInfo : MonoBehaviour
             infoDetailVM.ShowWeaponModel(!canShowWeapon);
 
         }, 
-        needChangePlayerSkin: true, partList: partList);
+        needPlayQianZhi: true, curPartList: partList);
         //尾巴居中层
         NGUITools.SetChildLayer(MNA.trsfRootTuowei, 8);
     }

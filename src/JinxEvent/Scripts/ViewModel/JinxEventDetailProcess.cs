@@ -123,7 +123,7 @@ public class JinxEventDetailProcess : MonoBehaviour
 
                 //确定是否 刷新红点 一定要在最后 更新UI 之前
                 int taskid = _jinxEventService.GetEventTaskIdByEventId(_jinxEventInfo.id, i);
-                TaskService.SharedTaskService.SetTaskIsComplete(taskid, isComplete, notifyListener: true);
+                TaskService.SharedTaskService.SetTaskIsComplete(taskid, isComplete, _flash: true);
                 TaskService.SharedTaskService.SetTaskProgressCurrentCount(taskid, CurSelfProcessTypeCount);
 
                 //确定进度条  大红色进度条

@@ -139,7 +139,7 @@ public class JinxEventDetailRanKRewardItem : ItemBar
                     NGUITools.SetLayer(equipPart, 29);
                     equipPart.SetActive(true);
 
-                }, useLRU: true);
+                }, isNeedIniteNew: true);
 
             }
             else if (rewardType.StartsWith("h") || rewardType.StartsWith("H"))
@@ -156,7 +156,7 @@ public class JinxEventDetailRanKRewardItem : ItemBar
                     equipPart.transform.localScale = Vector3.one * 2f;
                     NGUITools.SetLayer(equipPart, 29);
                     equipPart.SetActive(true);
-                }, useLRU: true);
+                }, isNeedIniteNew: true);
             }
             else if (rewardType.Substring(0, 1) == "b")
             {
@@ -172,7 +172,7 @@ public class JinxEventDetailRanKRewardItem : ItemBar
                     chest.SetActive(true);
                     chest.transform.GetChild(0).GetComponent<Animator>().Play("baoxiang_UI", 0, 0);
                     chest.transform.GetChild(1).gameObject.SetActive(false);
-                }, useLRU: true);
+                }, isNeedIniteNew: true);
             }
             else if (rewardType.Substring(0, 1) == "q" || rewardType.Substring(0, 1) == "t")
             {

@@ -186,7 +186,7 @@ public class JinxMarketItemBar : MonoBehaviour
 		this.DouZuanBuyBtn.ShowGobjYuanJia(show);
 	}
 
-	public void SetBuyzhuangtai(bool zhuangtai, bool canUseDianQuan, bool canUseDouZuan)
+	public void SetBuyzhuangtai(bool zhuangtai, bool canUseDianQuan, bool canUseDouZuan = false)
 	{
 		this.Buy.SetActiveEx(zhuangtai);
 		if (canUseDianQuan)

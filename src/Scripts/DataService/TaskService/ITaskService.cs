@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public interface ITaskService
 {
-    void OnKPIChanged(string targetType, int amount);
+    void OnKPIChanged(string targetType, int amount = 1);
 
     //添加任务
     void AddActiveTask(IList<int> AddTasksIdList);

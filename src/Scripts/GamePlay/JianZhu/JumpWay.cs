@@ -44,4 +44,7 @@ public enum JumpWay
     HeiDong,
 
     ElephontEvent,
+
+    /// <summary>累力任务：不跳转，弹出获取途径说明</summary>
+    GetFuLi,
 }

@@ -48,7 +48,7 @@ public class HomeMomentEntrance : MonoBehaviour
 		momentSDK.AddOnMomentAutoCloseCallback(OnMomentAutoCloseCallback);
 		momentSDK.AddOnMomentLoggedCallback(OnMomentLoggedCallback);
 		momentSDK.AddOnMomentSceneEventCallback(OnMomentSceneEventCallback);
-		mNewMomentCount.AddEvent(OnChangeNewMomentCount, -1, isCall: true);
+		mNewMomentCount.AddEvent(OnChangeNewMomentCount, -1, invokeOnAdded: true);
 		momentSDK.FetchNotification();
 	}
 

@@ -43,7 +43,7 @@ public class LiBaoBannerTryWeaponWindow : MonoBehaviour
         {
             await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, chanaracterId, shanZhiParts[i]);
         }
-        await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, chanaracterId, ZBPartType.WEAPON, zuoLuo.UniqueIdInt.ToString(), true);
+        await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, chanaracterId, 6, zuoLuo.UniqueIdInt.ToString(), true);
         ModelNodeAttrs.changeCharacterSkin(mModel, mRoleService.GetCharacterDefaultLuFei(), null, null, null, null);
 
         CurZuoLuoData = zuoLuo;

@@ -33,7 +33,7 @@ public class JinxBlaBlaBla : MonoBehaviour
     [SerializeField]GameObject CODEVXingXiang;
     private float duration = 20;
     private string[] BlaBlaAnimaStateRandom = new string[] { "BlaBla","BlaBla2","Tpose 0" };
-    private BindableProperty<String> mDuiHuaName = new BindableProperty<String>(isNeedEqualCheck : true);
+    private BindableProperty<String> mDuiHuaName = new BindableProperty<String>(skipSameValue: true);
 
     public static int prefabCount = 1;
 

@@ -109,7 +109,7 @@ public interface JinxEventService
     void UpLoadEventProcess(EventResult _jinxEventUserResultinfo, System.Action<bool> _Checkcallback = null);
 
 
-    string GetPlayerInfo(int eventid, bool isGetReward = false);
+    string GetPlayerInfo(int eventid = -1, bool isGetReward = false);
 
     List<EventReward> GetEventFinRankRewardListFromRewardStr(string _FinRankReward);
 

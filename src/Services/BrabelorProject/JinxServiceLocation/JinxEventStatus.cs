@@ -8,5 +8,6 @@ public enum JinxEventStatus
     CLOSED = 1,
     NOT_IN_WINDOW = 2,
     OPEN = 3,
-    DELETE = 4
+    DELETE = 4,
+    NONE = 5
 }

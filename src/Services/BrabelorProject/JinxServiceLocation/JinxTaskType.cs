@@ -10,5 +10,7 @@ public enum JinxTaskType
     BADGE_TASK = 4,
     EVENT_PROCESS_TASK = 5,
     SKILL_TASK = 6,
-    TOLLGATE_TASK = 7
+    TOLLGATE_TASK = 7,
+    //未归类的任务
+    DEFAULT = 8
 }

@@ -18,7 +18,7 @@ public class ZBScoreMultipleUIViewModel : ViewModeBase<ZBScoreMultipleUIView>
 
     protected override void OnInite()
     {
-        mMultiple.AddEvent(mUIView.SetTotalEquipmentMultiple, immediately: true);
+        mMultiple.AddEvent(mUIView.SetTotalEquipmentMultiple, invokeOnAdded: true);
     }
 
     public void SetScoreMultiple(int multiplier)

@@ -138,7 +138,7 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
     }
 
     public void RegisterZhanChangBiCountEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack,
-        int invokeTimes, bool invokeOnAdded)
+        int invokeTimes = -1, bool invokeOnAdded = true)
     {
         ZhanChangBiCount.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -245,7 +245,7 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
     }
 
     public void RegisterJiNengLevelEvent(WuSuoPuJiNengType jiNengType,
-        BindablePropertyValueChangeDelegate<WuSuoPuJiNengConfig>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+        BindablePropertyValueChangeDelegate<WuSuoPuJiNengConfig>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         if (TryGetJiNengLevelBind(jiNengType, out BindableProperty<WuSuoPuJiNengConfig> bind))
         {
@@ -276,7 +276,7 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
     }
 
     public void RegisterGuaJiStateTypeEvent(BindablePropertyValueChangeDelegate<WuSuoPuGuaJiState>.CallBack callBack,
-        int invokeTimes, bool invokeOnAdded)
+        int invokeTimes = -1, bool invokeOnAdded = true)
     {
         GuaJiStateType.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -355,7 +355,7 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
         return WuSuoPuDataService.GetIsFinishDuiHuan();
     }
 
-    public void SetIsFinishDuiHuan(bool isFinish, bool needSaveData)
+    public void SetIsFinishDuiHuan(bool isFinish, bool needSaveData = false)
     {
         WuSuoPuDataService.SetIsFinishDuiHuan(isFinish, needSaveData);
     }
@@ -735,7 +735,7 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
         foreach (WuSuoPuRoleType curFangKuai in Enum.GetValues(typeof(WuSuoPuRoleType)))
         {
             WuSuoPuXinPianType xinPianType =
-                RandomEx.ForLoopNext(0, totalWeight) < meHaveWeight ? WuSuoPuXinPianType.Gold : WuSuoPuXinPianType.Blue;
+                RandomEx.ForLoopNext(0, totalWeight) < meHaveWeight ? WuSuoPuXinPianType.Double : WuSuoPuXinPianType.Normal;
             guaJiReward.Add(curFangKuai, xinPianType);
         }
 
@@ -757,8 +757,8 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
             foreach (WuSuoPuRoleType curFangKuai in Enum.GetValues(typeof(WuSuoPuRoleType)))
             {
                 WuSuoPuXinPianType xinPianType = RandomEx.ForLoopNext(0, totalWeight) < meHaveWeight
-                    ? WuSuoPuXinPianType.Gold
-                    : WuSuoPuXinPianType.Blue;
+                    ? WuSuoPuXinPianType.Double
+                    : WuSuoPuXinPianType.Normal;
                 guaJiReward.Add(curFangKuai, xinPianType);
             }
 
@@ -783,8 +783,8 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
             foreach (WuSuoPuRoleType curFangKuai in Enum.GetValues(typeof(WuSuoPuRoleType)))
             {
                 WuSuoPuXinPianType xinPianType = RandomEx.ForLoopNext(0, totalWeight) < meHaveWeight
-                    ? WuSuoPuXinPianType.Gold
-                    : WuSuoPuXinPianType.Blue;
+                    ? WuSuoPuXinPianType.Double
+                    : WuSuoPuXinPianType.Normal;
                 guaJiReward.Add(curFangKuai, xinPianType);
             }
 
@@ -1314,7 +1314,7 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
                     cur = 1;
                 }
 
-                mCurGuideSet = BrireRel.EnumGetter<WuSuoPuEventGuideState>.GetEnum(cur, WuSuoPuEventGuideState.None);
+                mCurGuideSet = BrireRel.EnumGetter<WuSuoPuEventGuideState>.GetEnum(cur, (int)WuSuoPuEventGuideState.None);
             }
 
             return mCurGuideSet;
@@ -2314,7 +2314,7 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
         return configService.GetDailyAdConfig();
     }
 
-    public string GetGouMaiCiShu(int id, bool needSave)
+    public string GetGouMaiCiShu(int id, bool needSave = false)
     {
         return WuSuoPuDataService.GetGouMaiCiShu(id, needSave);
     }

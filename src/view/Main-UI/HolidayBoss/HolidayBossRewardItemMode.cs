@@ -11,7 +11,7 @@ public abstract class HolidayBossRewardItemMode<T> : ViewModeBase<T> where T : H
 
 	protected HolidayBossRewardConfig mTempConfig;
 
-	private BindableProperty<Status> status = new BindableProperty<Status>(isLog: true, Status.NotCanGet);
+	private BindableProperty<Status> status = new BindableProperty<Status>(skipSameValue: true, Status.NotCanGet);
 
 	public HolidayBossRewardConfig Config => mTempConfig;
 

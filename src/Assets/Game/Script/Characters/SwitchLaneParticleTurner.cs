@@ -95,7 +95,7 @@ public class SwitchLaneParticleTurner : MonoBehaviour
     void turnBack()
     {
         // 变身、死亡动画或者在下落的时候不执行这个
-        if (Player.sharedPlayer().GetComponent<SpeedManager>().isInAccelerator() 
+        if (Player.sharedPlayer().jinxSpeedManager.isAccelerator 
             || Player.sharedPlayer().inDieAnimation 
             || Player.sharedPlayer().GetComponent<TunnelSideGameManager>().GetIsInTunnel())
             return;

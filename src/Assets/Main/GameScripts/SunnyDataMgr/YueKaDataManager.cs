@@ -393,7 +393,7 @@ public class YueKaDataManager
     }
 
     public static void RegisterOwnYueKaIdEvent(BindablePropertyValueChangeDelegate<string>.CallBack callBack,
-        int invokeTimes, bool invokeOnAdded)
+        int invokeTimes = -1, bool invokeOnAdded = true)
     {
         OwnYueKaId.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }

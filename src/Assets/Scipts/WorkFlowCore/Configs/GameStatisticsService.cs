@@ -311,7 +311,7 @@ public interface GameStatisticsService
 
     bool GetCanStartParty();
 
-    void SetCanStartParty(bool _isCompelete);
+    void SetCanStartParty(bool canstart);
 
     void DeletCanStartPartyKey();
 

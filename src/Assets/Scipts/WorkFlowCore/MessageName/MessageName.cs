@@ -111,7 +111,8 @@ public enum HeiDongSSSongType
 	A,
 	B,
 	C,
-	D
+	D,
+	Null
 }
 
 

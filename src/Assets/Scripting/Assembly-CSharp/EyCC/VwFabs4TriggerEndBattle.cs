@@ -123,7 +123,7 @@ public class VwFabs4TriggerEndBattle : VwFabs4TriggerGuide
 	private void LevelModeGuideEndDataDo()
 	{
 		GameBattleManager.instance.HidePauseBth();
-		ScreenshotTool.SetCanAutoPopupShareWindow(canAutoPopupShareWindow: false);
+		ScreenshotTool.SetCanAutoPopupShareWindow(can: false);
 		int darkModeIndex = m_GameLevelModeStatisticsService.GetDarkModeIndex();
 		if (!m_GameLevelModeStatisticsService.GetDarkModeLevelisCompelet(darkModeIndex))
 		{
@@ -135,7 +135,7 @@ public class VwFabs4TriggerEndBattle : VwFabs4TriggerGuide
 	private void GoldCityGuideEndDataDo()
 	{
 		GameBattleManager.instance.HidePauseBth();
-		ScreenshotTool.SetCanAutoPopupShareWindow(canAutoPopupShareWindow: false);
+		ScreenshotTool.SetCanAutoPopupShareWindow(can: false);
 		int goldCityModeIndex = m_GameLevelModeStatisticsService.GetGoldCityModeIndex();
 		if (!m_GameLevelModeStatisticsService.GetGoldCityModeLevelisCompelet(goldCityModeIndex))
 		{
@@ -206,7 +206,7 @@ public class VwFabs4TriggerEndBattle : VwFabs4TriggerGuide
 	private void completeSlowly()
 	{
 		curPlay.basicMovement.PauseMove();
-		curPlay.animationPlayer.setIsPause(pause: true);
+		curPlay.animationPlayer.setIsPause(isPause: true);
 	}
 
 	private void showEndUI()

@@ -52,7 +52,7 @@ public class ZuoLuoItemUIViewModel : ZBItemUIViewModelBase<ZuoLuoItemUIViewModel
         if (!ownState) {
             var upModeType = curData.UnlockConfig.UnlockType;
 
-            if ((upModeType == ItemUnlockType.PJ太阳 || upModeType == ItemUnlockType.PJ月亮) ||//抽卡
+            if ((upModeType == ItemUnlockType.Light || upModeType == ItemUnlockType.Dark) ||//抽卡
                 upModeType == ItemUnlockType.FollowUs)//免费
             {
                 var topMeiLi = dataService.GetOwnMaxLevelZuoLuoMeiLi();

@@ -95,7 +95,7 @@ public class HuoDongService  {
     }
 
 
-    public DateTime EndActiveTime(bool isLast)
+    public DateTime EndActiveTime(bool isLast = false)
     {
         if (isLast)
         {
@@ -131,7 +131,7 @@ public class HuoDongService  {
         }
     }
 
-    public bool IsRealEnd(bool isLast)
+    public bool IsRealEnd(bool isLast = false)
     {
         if (isLast)
         {

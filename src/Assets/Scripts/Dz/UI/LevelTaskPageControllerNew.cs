@@ -224,9 +224,9 @@ public class LevelTaskPageControllerNew : MonoBehaviour
             {
                 SprTaskInfoRewardTypeICON.enabled = true;
                 LabTaskInfoRewardCount.gameObject.SetActive(true);
-                _currentLevelJinxTask.rewards[0].rewardType.spriteName_UIAtlas(SprTaskInfoRewardTypeICON);
+                SprTaskInfoRewardTypeICON.spriteName_UIAtlas(_currentLevelJinxTask.rewards[0].rewardType);
                 SprSuccessRewardTypeICON.enabled=true;
-                _currentLevelJinxTask.rewards[0].rewardType.spriteName_UIAtlas(SprSuccessRewardTypeICON);
+                SprSuccessRewardTypeICON.spriteName_UIAtlas(_currentLevelJinxTask.rewards[0].rewardType);
                 LabTaskInfoRewardCount.text = _currentLevelJinxTask.rewards[0].rewardCount.ToString();
                 if (!_currentLevelJinxTask.rewards[0].ToString().StartsWith("a"))
                 {

@@ -1314,7 +1314,7 @@ public class TaskService : MonoBehaviour, ITaskService
      * @param targetType KPI list string
      * @param amount KPI time
      */
-    public void OnKPIChanged(string targetType, int amount)
+    public void OnKPIChanged(string targetType, int amount = 1)
     {
         IList<JinxTask> taskList;
         if (!currentActiveTasks.TryGetValue(targetType, out taskList))

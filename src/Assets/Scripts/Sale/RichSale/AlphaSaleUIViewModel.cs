@@ -55,7 +55,7 @@ public sealed class AlphaSaleUIViewModel : SaleItemUIViewModelBase<AlphaSaleUIVi
         }
     }
 
-    public static void ShowAlphaSalePopup(Transform parent, Action onShowWindow, Action<bool> onCloseWindow, Action onPaySuccess)
+    public static void ShowAlphaSalePopup(Transform parent, Action onShowWindow, Action<bool> onCloseWindow, Action onPaySuccess = null)
     {
         JinxCommonPopup.JuhuaShow();
         var saleData = JinxServiceFactory.SharedJinxServiceFactory().GetJinxLiBaoService().FindLiBaoDataByID(saleId);

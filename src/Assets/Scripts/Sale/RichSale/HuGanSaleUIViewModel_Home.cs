@@ -143,7 +143,7 @@ public class HuGanSaleUIViewModel_Home : HuGanSaleUIViewModel
 
     }
     
-    public static void ShowHuGanSalePopup(Transform parent, Action onShowWindow, Action<bool> onCloseWindow, Action onPaySuccess)
+    public static void ShowHuGanSalePopup(Transform parent, Action onShowWindow, Action<bool> onCloseWindow, Action onPaySuccess = null)
     {
         JinxCommonPopup.JuhuaShow();
         var saleData = JinxServiceFactory.SharedJinxServiceFactory().GetJinxLiBaoService().FindLiBaoDataByID(saleId);

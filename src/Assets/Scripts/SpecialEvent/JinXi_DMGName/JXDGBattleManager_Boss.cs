@@ -116,7 +116,7 @@ public class JXDGBattleManager_Boss : MonoBehaviour
             }
         }
         JXDGDaoGuangType curDaoGuangType = JXDGDaoGuangType.Normal;
-        if (curAttack == JXDGAttackType.BaoJi)
+        if (curAttack == JXDGAttackType.LuckyAttack)
         {
             curDaoGuangType = JXDGDaoGuangType.Lucky;
         }

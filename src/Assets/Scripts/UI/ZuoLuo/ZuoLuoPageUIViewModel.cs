@@ -876,7 +876,7 @@ public class ZuoLuoPageUIViewModel : ZBPageUIViewModelBase<ZuoLuoPageUIView>
         void ClickGetItDestroy()
         {
             ItemPinJie Pinjie = BrireRel.EnumGetter<ItemPinJie>.GetEnum(data.UnlockConfig.Desc, ItemPinJie.B);
-            int curownCount = dataService.GetOwnWeaponCount(Pinjie);
+            string curownCount = dataService.GetOwnWeaponCount(Pinjie);
             int destroycount = int.Parse(cost);
             if (FaLaoHuHang.JieFaLaoZheng(curownCount) >= destroycount)
             {

@@ -592,7 +592,7 @@ public class JinxPushNotificationService : MonoBehaviour {
 	/// <summary>
 	/// 检测评分弹窗
 	/// </summary>
-	public void CheckCanSendGradePopups(string openWay, bool canShowWuQiHaoPing, Action onOpenHaoPing, Action _backBtnCallBack) {
+	public void CheckCanSendGradePopups(string openWay, bool canShowWuQiHaoPing = false, Action onOpenHaoPing = null, Action _backBtnCallBack = null) {
 		if (CanShowGrade == false || GetGradeIsPushed() == true || GameGate.sharedInstance.getCfgValBool("IsCloseReview"))
 		{
 			return;

@@ -10,7 +10,7 @@ public class XunBaoBeiBaoUIViewModel : ViewModeBase<XunBaoBeiBaoUIView> {
 	protected override void OnInite() {
 		base.OnInite();
 		mUIView.ShowGuide(false);
-		mIsMax.AddEvent(OnBeiBaoIsMax,isCallRightNow:true);
+		mIsMax.AddEvent(OnBeiBaoIsMax,invokeOnAdded: true);
 		dataManager.RegisterJiNengLevelEvent(XunBaoJiNengType.CangKu,OnBeiBaoJiNengLevelUp);
 		dataManager.RegisterBeiBaoValueEvent(RefreshValue,isCallRightNow: true);
 	}

@@ -28,7 +28,7 @@ namespace BrireRel
                 }
                 DoDrawLine(i);
             }
-            mParent.SetChildLayer(mParent.gameObject.layer);
+            NGUITools.SetChildLayer(mParent, mParent.gameObject.layer);
         }
 
         protected virtual void DoDrawLine(int index)

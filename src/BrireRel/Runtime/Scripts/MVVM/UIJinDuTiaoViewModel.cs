@@ -13,6 +13,12 @@ namespace BrireRel
         public void SetCurValue(int cur, int max)
         {
             mCurValue = cur;
+            OnChangeCurJinDu(cur, max);
+        }
+
+        /// <summary>当前值变化时刷新进度条（子类可改显示方式）</summary>
+        protected virtual void OnChangeCurJinDu(int cur, int max)
+        {
             mUIView.SetSlider(max > 0 ? cur / (float)max : 0f);
             mUIView.SetSliderLab(string.Format("{0} / {1}", cur, max));
             mUIView.ShowMaxRedPoint(cur >= max);

@@ -23,6 +23,11 @@ public class UISprLabView : ViewBase
         Sprite.spriteName_UIAtlas(sprName, atlasType);
     }
 
+    public virtual void SetSprite(GoodsInfo goodsInfo)
+    {
+        Sprite.spriteName_UIAtlas(goodsInfo);
+    }
+
     public virtual void SetUILabel(string text)
     {
         Lable.SetTextEx(text);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using BrireRel;
 using UnityEngine;
@@ -34,5 +35,47 @@ public static class ViewBaseEx
         T target = gobj.GetComponent<T>();
         callBack?.Invoke(target);
         return target;
+    }
+
+    /// <param name="pos">挂上后的本地坐标（null 不改）</param>
+    public static async Task<GameObject> AddChildEx(this Transform parent, string path, Vector3? pos)
+    {
+        GameObject gobj = await AddChildEx(parent, path, null, true);
+        if (gobj != null && pos.HasValue)
+        {
+            gobj.transform.localPosition = pos.Value;
+        }
+        return gobj;
+    }
+
+    public static async Task<T> AddChildEx<T>(this Transform parent, string path, Vector3? pos) where T : Component
+    {
+        GameObject gobj = await AddChildEx(parent, path, pos);
+        return gobj == null ? null : gobj.GetComponent<T>();
+    }
+
+    /// <summary>挂 count 个同一预制体（count 不大于 0 时不挂），回调收到新挂的这些</summary>
+    public static async Task<List<GameObject>> AddChildEx(this Transform parent, string path, int count, Action<List<GameObject>> callBack = null, bool isPersist = true)
+    {
+        List<GameObject> list = new List<GameObject>();
+        for (int i = 0; i < count; i++)
+        {
+            GameObject gobj = await AddChildEx(parent, path, null, isPersist);
+            if (gobj == null)
+            {
+                break;
+            }
+            list.Add(gobj);
+        }
+        callBack?.Invoke(list);
+        return list;
+    }
+
+    public static async Task<List<T>> AddChildEx<T>(this Transform parent, string path, int count, Action<List<T>> callBack = null, bool isPersist = true) where T : Component
+    {
+        List<GameObject> gobjs = await AddChildEx(parent, path, count, null, isPersist);
+        List<T> list = gobjs.ConvertAll(gobj => gobj.GetComponent<T>());
+        callBack?.Invoke(list);
+        return list;
     }
 }

@@ -556,7 +556,7 @@ namespace BrireRel
         /// 查询子集中所有同名组件
         /// </summary>
         /// <returns>The component in child.</returns>
-        public static List<T> FindComponentsInChild<T>(this GameObject gobj, bool includeSelf, bool includeInactive)
+        public static List<T> FindComponentsInChild<T>(this GameObject gobj, bool includeSelf = false, bool includeInactive = false)
         {
             var comList = gobj.GetComponentsInChildren<T>(includeInactive).ToList(x => x);
             var curCom = gobj.GetComponent<T>();
@@ -570,7 +570,7 @@ namespace BrireRel
         /// <summary>
         /// 查询子集中所有同名组件
         /// </summary>
-        public static List<T> FindComponentsInChild<T>(this Transform trans, bool includeSelf, bool includeInactive)
+        public static List<T> FindComponentsInChild<T>(this Transform trans, bool includeSelf = false, bool includeInactive = false)
         {
             return trans.gameObject.FindComponentsInChild<T>(includeSelf, includeInactive);
         }

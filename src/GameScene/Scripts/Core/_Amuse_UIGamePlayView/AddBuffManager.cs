@@ -399,9 +399,9 @@ public class BuffManager : SingleTon<BuffManager>
     {
         return BuffisPause;
     }
-    public void SetBuffisPause(bool PisPause)
+    public void SetBuffisPause(bool isPause)
     {
-        BuffisPause = PisPause;
+        BuffisPause = isPause;
     }
     public int GetMonsterAddBlood()
     {

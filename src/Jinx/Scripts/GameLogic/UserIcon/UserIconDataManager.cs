@@ -197,7 +197,7 @@ public class UserIconDataManager
 		return GetUserIconList()[index];
 	}
 
-	public static void RegisterCurEquipedUserIconIdEvent(BindablePropertyValueChangeDelegate<string>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+	public static void RegisterCurEquipedUserIconIdEvent(BindablePropertyValueChangeDelegate<string>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
 	{
 		CurEquipedUserIconId.AddEvent(callBack, invokeTimes, invokeOnAdded);
 	}

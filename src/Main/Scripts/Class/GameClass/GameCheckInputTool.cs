@@ -83,7 +83,7 @@ public class GameCheckInputTool : MonoBehaviour
                     }
                     else
                     {
-                        res = pos.y > 0 ? InputTypeEnum.up : InputTypeEnum.down;
+                        res = pos.y > 0 ? InputTypeEnum.Up : InputTypeEnum.Down;
                     }
                 }
             }

@@ -23,7 +23,7 @@ public class XunBaoCangKuItemUIViewModel : XunBaoYuItemUIViewModel<XunBaoCangKuI
 
         //初始化
         mUIView.ShowGuide(false);
-        curYuCount.AddEvent(OnChangeYuCount, InvokeAfterRegisting: true);
+        curYuCount.AddEvent(OnChangeYuCount, invokeOnAdded: true);
         dataManager.RegisterBeiBaoIsMaxEvent(mUIView.ShowMaxBeiBaoRedPoint, InvokeAfterRegisting: true);
     }
 

@@ -14,7 +14,7 @@ public class XunBaoDuiHuanItemUIViewModel : HuoDongDuiHuanItemUIViewModel<XunBao
     protected override void OnInite()
     {
         base.OnInite();
-        canDuiHuan.AddEvent(mUIView.ShowRedPoint, InvokeAfterRegisting: true);
+        canDuiHuan.AddEvent(mUIView.ShowRedPoint, invokeOnAdded: true);
     }
 
     public void SetCallback(System.Action<bool> setYeQianRedPoint, System.Action<int> onHuoBiBuZu)

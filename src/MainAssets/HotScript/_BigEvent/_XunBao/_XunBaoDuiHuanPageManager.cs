@@ -79,7 +79,7 @@ public class XunBaoDuiHuanPageManager : MonoBehaviour
             }
             else
             {
-                state = FaLaoHuHang.JieFaLaoZheng(dataManager.YiDuiHuanJiangLi(curDuiHuan.Previous.Value.DuiHuanID)) == 6666 ? DuiHuanStateType.Now : DuiHuanStateType.Wait;
+                state = FaLaoHuHang.JieFaLaoZheng(dataManager.YiDuiHuanJiangLi(curDuiHuan.Previous.Value.DuiHuanID)) == 6666 ? DuiHuanStateType.Now : DuiHuanStateType.WeiLai;
             }
         }
 

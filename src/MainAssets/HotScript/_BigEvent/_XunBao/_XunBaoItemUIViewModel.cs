@@ -9,6 +9,6 @@ public class XunBaoYuItemUIViewModel<TView> : ViewModeBase<TView> where TView : 
     protected override void OnInite()
     {
         base.OnInite();
-        isUnlcok.AddEvent(mUIView.SetUnlockState, InvokeAfterRegisting: true);
+        isUnlcok.AddEvent(mUIView.SetUnlockState, invokeOnAdded: true);
     }
 }

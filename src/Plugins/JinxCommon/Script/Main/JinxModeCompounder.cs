@@ -118,7 +118,7 @@ public class JinxModeCompounder : MonoBehaviour {
 	/// <summary>
 	/// 选择性化
 	/// </summary>
-	public async void ChangeSexyMode(Transform roleMod, bool isSexyMode, bool needChangeSave, bool isTryCloth)
+	public async void ChangeSexyMode(Transform roleMod, bool isSexyMode, bool needChangeSave, bool isTryCloth = false)
 	{
         var mna = roleMod.GetComponent<ModelNodeAttrs>();
         string equipmentId = mna.trsfRootSMR.GetChild(0).name;

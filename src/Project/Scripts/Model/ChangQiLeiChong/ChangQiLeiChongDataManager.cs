@@ -5,7 +5,7 @@ using UnityEngine;
 using BrireRel;
 public class ChangQiLeiChongDataManager
 {
-    private static BindableProperty<int> mCurLeiChongJinDu = new BindableProperty<int>(isCompareValue: true, 0);
+    private static BindableProperty<int> mCurLeiChongJinDu = new BindableProperty<int>(skipSameValue: true, 0);
     private JinxUserInfoService userInfoService
     {
         get
@@ -60,7 +60,7 @@ public class ChangQiLeiChongDataManager
         return curLeiChongJinDu;
     }
 
-    public void AddCurLeiChongJinDu(string addMi, bool flushNow)
+    public void AddCurLeiChongJinDu(string addMi, bool flushNow = false)
     {
         string userId = userInfoService.GetJinxUserId();
         if (string.IsNullOrEmpty(userId) || "-1".Equals(userId))

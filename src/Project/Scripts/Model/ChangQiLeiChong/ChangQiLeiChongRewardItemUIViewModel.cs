@@ -7,7 +7,7 @@ using UnityEngine.Events;
 public class ChangQiLeiChongRewardItemUIViewModel : ViewModeBase<ChangQiLeiChongRewardItemUIView>
 {
     [SerializeField] private GoodsInfoItemManager rewardUI;
-    private BindableProperty<bool> mIsDone = new BindableProperty<bool>(isCompareValue: true, false);
+    private BindableProperty<bool> mIsDone = new BindableProperty<bool>(skipSameValue: true, false);
 
 
 

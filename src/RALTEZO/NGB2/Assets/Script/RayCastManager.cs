@@ -425,7 +425,7 @@ public class RayCastManager : MonoBehaviour
 
         if (isAttacked1 || isAttacked2)
         {
-            playerScript.SetIsSuperJump(isFlyingAttack: false, isJump: false);
+            playerScript.SetIsSuperJump(isSuperJumpState: false, isSetSpeed: false);
             if (playerScript.leftRightStateIndex == 0)
             {
                 AttackEffect(0);
@@ -514,7 +514,7 @@ public class RayCastManager : MonoBehaviour
             Monster component = beCrashObj_1.GetComponent<Monster>();
             if (isRoll)
             {
-                playerScript.particleActiveManager.CreateAttackSpark(beCrashObj_1.transform.GetChild(0).position, 0.35f, isTreadMonster: true);
+                playerScript.particleActiveManager.CreateAttackSpark(beCrashObj_1.transform.GetChild(0).position, 0.35f, isChangeTimeScaleToSlow: true);
             }
             else
             {
@@ -1274,7 +1274,7 @@ public class RayCastManager : MonoBehaviour
 
     private IEnumerator JumpCrash(float time)
     {
-        playerScript.SetIsSuperJump(isFlyingAttack: false, isJump: true);
+        playerScript.SetIsSuperJump(isSuperJumpState: false, isSetSpeed: true);
         yield return new WaitForSeconds(time * 0.5f);
         string text = "";
         if (beCrashObj_1 != null && playerScript.isRealLive())
@@ -1324,7 +1324,7 @@ public class RayCastManager : MonoBehaviour
                     }
 
                     playerScript.particleActiveManager.CreateAttackSpark(beCrashObj_1.transform.GetChild(0).position,
-                        0.35f, isTreadMonster: true);
+                        0.35f, isChangeTimeScaleToSlow: true);
                 }
             }
             else if (GetMonsterIsInGround() && (jumpAttackType == JumpAttackType.MIDDLE ||

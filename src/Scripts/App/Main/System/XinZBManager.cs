@@ -1121,7 +1121,7 @@ public class XinZBManager : MonoBehaviour
     }
 
     //获取皮肤类弹窗
-    public bool PopupWindow(ItemUnlockConfig UnlockConfig, Action<string> callBack, Action onPopupWindow, Action onCloseWindow, bool justPopupSale)
+    public bool PopupWindow(ItemUnlockConfig UnlockConfig, Action<string> callBack, Action onPopupWindow, Action onCloseWindow, bool justPopupSale = false)
     {
         bool haveHandle = true;
         switch (UnlockConfig.UnlockType)
@@ -1334,7 +1334,7 @@ public class XinZBManager : MonoBehaviour
     #endregion
 
     #region 换色界面相关
-    public static void RefreshZuoLuoModelColor(ZuoLuoData currentZuoLuo, GameObject ZuoLuoNew, bool bforce, string[] colorNames)//bforce 强制刷新
+    public static void RefreshZuoLuoModelColor(ZuoLuoData currentZuoLuo, GameObject ZuoLuoNew, bool bforce = false, params string[] colorNames)//bforce 强制刷新
     {
         if (ZuoLuoNew == null)
             return;

@@ -40,9 +40,9 @@ public interface JinxRewardService
     /// <param name="_JinxReward">传入的JinxReward是从服务器上传来的数据，项目中没有，因此不能直接调用使用GetChestProbability中的JinxReward，传入的JinxReward不包含wrongModelType</param>
     /// <param name="NeedChange">需要根据wrongModelType替换为另外一个物品</param>
     /// <returns></returns>
-    JinxReward GetRealReward(JinxReward _JinxReward, bool NeedChange,bool RewardFromManghe=false);
+    JinxReward GetRealReward(JinxReward _JinxReward, bool NeedChange = true,bool RewardFromManghe=false);
 
-    JinxReward GetRealRewardFromReward(Reward _Reward, bool NeedChange);
+    JinxReward GetRealRewardFromReward(Reward _Reward, bool NeedChange = true);
 
     void NewCollectRewardPure(string CollectrewardId, string haoDuo, bool flushNow, bool SaveDataNow, string className, string funName);
 

@@ -85,7 +85,7 @@ public class JinxMarketWeaponSaleItem:ItemBase
         get { return JinxServiceFactory.SharedJinxServiceFactory().GetAudioService(); }
     }
 
-    public void ShowWindows(bool NeedSFX)
+    public void ShowWindows(bool NeedSFX = true)
     {
         iSWindwosMode = NeedSFX;
         GobjWindows.SetActive(true);

@@ -91,7 +91,7 @@ public class ZBDetailUIViewModel : ZBDetailUIViewModelBase<ZBDetailUIView, IPart
 
     public void SetBuffStatus(NewBuffType buffType, string desc)
     {
-        mUIView.SetHaveBuffStatus(buffType != NewBuffType.NONE);
+        mUIView.SetHaveBuffStatus(buffType != NewBuffType.NOTYPE);
         mUIView.SetBuffIntorLab(desc);
     }
 

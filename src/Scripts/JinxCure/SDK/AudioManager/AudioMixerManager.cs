@@ -108,9 +108,9 @@ public class AudioMixerManager : MonoBehaviour
     /// 静音主音量
     /// </summary>
     /// <param name="ratio"></param>
-    public void MuteMasterVolume(bool mute)
+    public void MuteMasterVolume(bool isMute)
     {
-        SetMasterVolume(mute ? 0 : 1);
+        SetMasterVolume(isMute ? 0 : 1);
     }
     /// <summary>
     /// 获取主音量组

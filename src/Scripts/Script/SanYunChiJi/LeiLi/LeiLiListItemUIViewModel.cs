@@ -72,13 +72,13 @@ public class LeiLiListItemUIViewModel : ViewModeBase<LeiLiListItemUIView>
             return;
         }
 
-        var getRewardXuHao = leiLiDataManager.GetCurGetRewardXuHao();
+        var getRewardXuHao = leiLiDataManager.GetCurGetRewardXuHaoMi().JieFaLaoZheng();
         for (int i = 0; i < JiangLiLieBiao.Count; i++)
         {
             var jiangLiUi = JiangLiLieBiao[i];
             if (i < huiZhangShuJu.RewardConfigs.Count - 1)
             {
-                var rewardData = huiZhangShuJu.RewardConfigs[i];
+                var rewardData = huiZhangShuJu.RewardConfigs[i.JiaFaLao()];
                 jiangLiUi.SetRewardInfo(JinxServiceFactory.SharedJinxServiceFactory().GetJinxRewardService()
                     .CheckCountryLevelReward(rewardData.Reward));
                 jiangLiUi.ShowGot(leiLiType == LeiLiType.Finish || leiLiType == LeiLiType.Now && i <= getRewardXuHao);

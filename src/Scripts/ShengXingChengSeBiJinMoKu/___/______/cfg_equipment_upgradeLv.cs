@@ -1,7 +1,5 @@
 using HmacSha256Generator = Core.Kernel.Cipher.HmacSha256Generator;
 using MD5Ex = Core.Kernel.Cipher.MD5Ex;
-using BaseX64 = Core.Kernel.Cipher.BaseX64;
-using BaseX32 = Core.Kernel.Cipher.BaseX32;
 using System;
 using System.Collections.Generic;
 

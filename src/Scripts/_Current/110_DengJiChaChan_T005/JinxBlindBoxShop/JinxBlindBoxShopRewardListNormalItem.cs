@@ -87,7 +87,7 @@ public class JinxBlindBoxShopRewardListNormalItem : JinxBlindBoxShopRewardItemBa
                 labSuoYouPinJie.SetActiveEx(true);
             });
         }
-        else if (reward.rewardModelType == RewardModelType.IconPrefab)
+        else if (reward.rewardModelType == RewardModelType.Icon)
         {
             UserIcon usericondata = JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().GetUserIconBySpriteName(reward.RewardModelName, true);
             if (objRewardModel != null)

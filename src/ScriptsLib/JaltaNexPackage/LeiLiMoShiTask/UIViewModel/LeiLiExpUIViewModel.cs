@@ -55,7 +55,7 @@ public class LeiLiExpUIViewModel : ViewModeBase<LeiLiExpUIView>
         return tTime;
     }
 
-    public void KillTweener(bool needSetValue)
+    public void KillTweener(bool needSetValue = true)
     {
         if (expTweener.IsActive() && expTweener.IsPlaying())
         {

@@ -68,7 +68,7 @@ public abstract class LeiLiHomeRenWuItemUIViewModelBase<T> : LeiLiRenWuItemUIVie
     {
         if (dataManager.GetRenWuJinDu(CurConfig, renWuType).JieFaLaoZheng() >= CurConfig.TargetCount.JieFaLaoZheng())
         {
-            if (dataManager.GetRenWuState(CurConfig, renWuType) == RenWuState.KeLingQuExp)
+            if (dataManager.GetRenWuState(CurConfig, renWuType) == RenWuState.Complete)
             {
                 int exp = CurConfig.Exp.JieFaLaoZheng();
                 if (renWuType == LeiLiRenWuType.Daily)

@@ -114,7 +114,7 @@ public class LeiLiJinDuRewardUIViewModel : ViewModeBase<LeiLiJinDuRewardUIView>
             });
     }
 
-    public void KillTweener(bool needSetValue)
+    public void KillTweener(bool needSetValue = true)
     {
         if (expTweener.IsActive() && expTweener.IsPlaying())
         {

@@ -116,12 +116,12 @@ public class ScreenshotAndShareBtn : MonoBehaviour
     /// </summary>
     private void RefreshRedPoint()
     {
-        long lastSeeShareWindowDateMs = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetLastSeeShareWindowDate();
+        string lastSeeShareWindowDateMs = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetLastSeeShareWindowDate();
         long lastSeeShareWindowDateTicks = FaLaoHuHang.JieFaLaoChang(lastSeeShareWindowDateMs);
         DateTime lastSeeShareWindowDate = new DateTime(lastSeeShareWindowDateTicks);
         long nextSeeShareWindowDateTicks = lastSeeShareWindowDate.AddDays(1).Ticks;
         
-        long nowDateMs = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime();
+        string nowDateMs = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime();
         long nowDateTicks = FaLaoHuHang.JieFaLaoChang(nowDateMs);
         ShowRedPoint(nowDateTicks >= nextSeeShareWindowDateTicks);
     }

@@ -81,7 +81,7 @@ public static class ShareManager
         List<string> result = new List<string>();
         foreach (var pair in cacheDatas)
         {
-            string path = Path.Combine(cachePath, pair.Key);
+            string path = System.IO.Path.Combine(cachePath, pair.Key);
             result.Add(path);
             if (File.Exists(path))
             {
@@ -96,7 +96,7 @@ public static class ShareManager
 
     static string CheckSharePhotosTemporaryCacheDir()
     {
-        string path = Path.Combine(Application.temporaryCachePath, SharePhotosTemporaryCacheDirName);
+        string path = System.IO.Path.Combine(Application.temporaryCachePath, SharePhotosTemporaryCacheDirName);
         if (!Directory.Exists(path))
         {
             Directory.CreateDirectory(path);

@@ -107,7 +107,7 @@ public class ShareWindowManager : MonoBehaviour
 		System.DateTime lastShareGiftDate = new System.DateTime(lastShareGiftTicks);
 		long nextShareGiftTicks = lastShareGiftDate.AddDays(1).Ticks;
 		
-		long nowDateMs = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime();
+		string nowDateMs = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime();
 		long nowDateTicks = FaLaoHuHang.JieFaLaoChang(nowDateMs);
 		if (nowDateTicks >= nextShareGiftTicks)
 		{

@@ -35,8 +35,8 @@ public class MooncakeChangeAccountWindow : MonoBehaviour
 	{
 		mOnClickSignUp = onClickSignUp;
 		mShowSimplePopup = showSimplePopup;
-		gobjDouble.SetActiveEx(_bool: true);
-		gobjSingle.SetActiveEx(_bool: false);
+		gobjDouble.SetActiveEx(active: true);
+		gobjSingle.SetActiveEx(active: false);
 	}
 
 	private void ClickSignUp()

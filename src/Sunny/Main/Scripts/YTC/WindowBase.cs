@@ -80,7 +80,7 @@ public class WindowBase : MonoBehaviour
 		}
 		else
 		{
-			SprInfo.SetActiveEx(_bool: false);
+			SprInfo.SetActiveEx(active: false);
 		}
 	}
 

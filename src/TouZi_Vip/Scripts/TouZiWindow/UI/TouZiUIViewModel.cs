@@ -15,7 +15,7 @@ public class TouZiUIViewModel : ViewModeBase<TouZiUIView>
 
     protected override void OnInite()
     {
-        mTouZiState.AddEvent(OnChangeTouZiState, comparer: true);
+        mTouZiState.AddEvent(OnChangeTouZiState, invokeOnAdded: true);
     }
     
     private void OnChangeTouZiState(TouZiState state)

@@ -26,7 +26,7 @@ public class ZiTaiButtonUIViewModel : ZBChooseButtonUIViewModel<ZiTaiButtonUIVie
     protected override void OnInite()
 	{
 		base.OnInite();
-		mIsOwn.AddEvent(mUIView.SetOwnState, immediately: true);
+		mIsOwn.AddEvent(mUIView.SetOwnState, invokeOnAdded: true);
 	}
 
 	public  override void AutoRefreshData()

@@ -128,7 +128,7 @@ public class ZiTaiWindowRoleModelController : MonoBehaviour
 		modelNodeAttm.TSMGWorldJoint.GetChild(0).SetActiveEx(true);
 
 		ZuoLuoData data = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetDefaultZuoLuo();
-		JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)ZBPartType.Weapon, data.RoleModelEquipPrefabId, false, false);
+		JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, 6, data.RoleModelEquipPrefabId, false, false);
 	}
 
 }

@@ -19,8 +19,8 @@ public abstract class WSPJiNengItemUIViewModelBase<T> : ViewModeBase<T> where T 
     {
         base.OnInite();
 
-        isMaxLevel.AddEvent(mUIView.SetMaxStatus, destroyCancel: false);
-        showGuide.AddEvent(mUIView.ShowGobjGuideQuanQuan, destroyCancel: false);
+        isMaxLevel.AddEvent(mUIView.SetMaxStatus, invokeOnAdded: false);
+        showGuide.AddEvent(mUIView.ShowGobjGuideQuanQuan, invokeOnAdded: false);
         shengJiCost.AddEvent(OnChangeShengJiCost);
         dataManager.RegisterZhanChangBiCountEvent(OnChangeOwnZhanChangBi);
         dataManager.RegisterJiNengLevelEvent(curJiNengType, OnChangeJiNengLevel);

@@ -41,7 +41,7 @@ public class LevelModeMiddleCheckPoint : MonoBehaviour
             if ((monster.mosterState == MonsterState.BEATTACKBACK || monster.mosterState == MonsterState.BEHITBACK ||
                 monster.mosterState == MonsterState.RUN || monster.mosterState == MonsterState.RUNCALLUP ||
                 monster.mosterState == MonsterState.HITGETUP || monster.mosterState == MonsterState.ATTACKGETUP
-                || monster.mosterState == MonsterState.WARNING || monster.mosterState == MonsterState.NORMAL ||
+                || monster.mosterState == MonsterState.WARNING || monster.mosterState == MonsterState.IDEL ||
                 monster.mosterState == MonsterState.TREADDIEBACK || monster.mosterState == MonsterState.ATTACKING ||
                 monster.mosterState == MonsterState.SCAREBACK))
             {

@@ -1249,7 +1249,7 @@ public class BasicMovement : MonoBehaviour
         onlyMoveOnZAxis = permitted;
     }
 
-    public void SetOriginalCurrentGroundLevel(float groundLevel)
+    public void SetOriginalCurrentGroundLevel(float groundLevel = 1f)
     {
         currentGroundLevelOrigin = groundLevel;
     }

@@ -261,7 +261,7 @@ public class GameBattleManager : MonoBehaviour
         IniteLeiLiRenWuCompleteJianTing();
         GameBattleSetUIState(false);
         BattleUiHide();
-        isUnlockFever = CurUnlockFunService.GetFunctionIsOpen(UnlockFunctionImpl.UNLOCK_FEVER_MODE_GUIDE);
+        isUnlockFever = CurUnlockFunService.GetFunctionIsOpen("s000");
         if(JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter().level<JinxServiceFactory.SharedJinxServiceFactory().LevelGuideFeverLevel && 
             JinxServiceFactory.SharedJinxServiceFactory().isTestLaterFever)
         {
@@ -929,13 +929,13 @@ public class GameBattleManager : MonoBehaviour
     /// </summary>
     /// <param name="CurSaiQianBuffType"></param>
     /// <param name="isUseing"></param>
-    public void SetSaiQianBuff(JINX_TOOL_TYPE CurSaiQianBuffType, bool isUseing)
+    public void SetSaiQianBuff(JINX_TOOL_TYPE CurSaiQianBuffType, bool isActive)
     {
         if (IsHideUI)
         {
             return;
         }
-        SaiQianBuffVM.SetPreToolBuffState(CurSaiQianBuffType, isUseing);
+        SaiQianBuffVM.SetPreToolBuffState(CurSaiQianBuffType, isActive);
         if (ingamedatamanager.IsUIHide)
         {
             SaiQianBuffVM.HideView();

@@ -9,12 +9,12 @@ public class WSPCangKuJiNengUIViewModel : WSPJiNengItemUIViewModel
 
     protected override void SetCurValue(WuSuoPuJiNengConfig config)
     {
-        mUIView.SetLabCurValue(config.NowLevelValue.JieFaLaoZheng().GetUnitString(1, 4));
+        mUIView.SetLabCurValue(NumberUtil.GetUnitString(config.NowLevelValue.JieFaLaoZheng(), 1, 4));
     }
 
     protected override void SetNextValue(WuSuoPuJiNengConfig config)
     {
-        mUIView.SetLabNextValue(config.NowLevelValue.JieFaLaoZheng().GetUnitString(1, 4));
+        mUIView.SetLabNextValue(NumberUtil.GetUnitString(config.NowLevelValue.JieFaLaoZheng(), 1, 4));
 
     }
 

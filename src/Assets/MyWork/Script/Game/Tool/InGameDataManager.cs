@@ -1757,7 +1757,7 @@ public class InGameDataManager : MonoBehaviour {
 
 	}
 
-	public void GetHuodongBi(int addCount, bool isNeedShowGetReward)
+	public void GetHuodongBi(int addCount, bool isNeedShowGetReward = false)
 	{
 		int temIntCont = temporarySavePointDataManager.GainHuoDongCoin(addCount);
 		
@@ -1809,7 +1809,7 @@ public class InGameDataManager : MonoBehaviour {
 		GameBattleManager.instance.ShowGetRewardTips(temIntCont,HuodongBiiConName,MyAtlasTypes);
 	}
 
-	public void GetHuodongBi2(int addCount,bool isNeedShowGetReward){
+	public void GetHuodongBi2(int addCount,bool isNeedShowGetReward = false){
 		temporarySavePointDataManager.GainHuoDongCoin2(addCount);
 		mAudioService.PlayYinXiao("SFX_GetBag", 1f);
 		//闯魂斗罗里边换成钱袋
@@ -2761,7 +2761,7 @@ public class InGameDataManager : MonoBehaviour {
 		temporarySavePointDataManager.GetFeverJiangli();
 	}
 
-	public void RealAddScore(int AddScor,bool isPefect)
+	public void RealAddScore(int AddScor,bool isPefect = false)
 	{
 		if (isPefect) {
 			AddScor*=2;

@@ -34,7 +34,7 @@ public class HuoBiSalePopupWindowManager : MonoBehaviour
         Window.SetActive(false);
     }
 
-    public void ShowHuoBiSalePopup(HuoBiType targetType, Action onCloseChestUiCallBack, Action closeWindowCallBack, bool needShowBuZuTips)
+    public void ShowHuoBiSalePopup(HuoBiType targetType, Action onCloseChestUiCallBack, Action closeWindowCallBack, bool needShowBuZuTips = false)
     {
         InitPage();
 

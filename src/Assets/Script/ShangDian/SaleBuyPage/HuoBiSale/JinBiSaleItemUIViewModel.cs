@@ -76,8 +76,8 @@ public class JinBiSaleItemUIViewModel : HuoBiSaleItemUIViewModel
     private void SuccDoing(string UserID)
     {
         OnBuySuccess();
-        int coinCount = ("" + mSaleData.CuXiaoShuLiang.LianHuaQingWenstr().Replace(UserID, "")).ToInt();
-        JinxReward reward = JinxReward.Create<JinxReward>();
+        int coinCount = ("" + mSaleData.CuXiaoShuLiang.LianHuaQingWenstr().Replace(UserID, "")).Parse();
+        JinxReward reward = new JinxReward();
         reward.rewardType = CurrencyType.Coin;
         reward.rewardCount = coinCount;
         FlurryStatisticsGame.Coin_Get_Way_BUYRMBSAL(coinCount);

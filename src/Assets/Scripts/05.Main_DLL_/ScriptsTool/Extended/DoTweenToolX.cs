@@ -167,7 +167,7 @@ public static class DoTweenTool
     /// <param name="DoTweenType"></param>
     /// <param name="No_TimeScale">是否受TimeScale影响</param>
     /// <returns></returns>
-    public static Tweener DoTweenLocalScale(Transform DuiXiang, Vector3? startValue, Vector3 EndValue, float Times, Ease DoTweenType = Ease.Linear, bool No_TimeScale = false)
+    public static Tweener DoTweenLocalScale(this Transform DuiXiang, Vector3? startValue, Vector3 EndValue, float Times, Ease DoTweenType = Ease.Linear, bool No_TimeScale = false)
     {
         if (startValue != null)
             DuiXiang.localScale = startValue.Value;

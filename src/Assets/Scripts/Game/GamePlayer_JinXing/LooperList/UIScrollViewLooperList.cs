@@ -88,7 +88,7 @@ public class UIScrollViewLooperList : MonoBehaviour
             {
                 if (i == maxItemCount)
                     break;
-                var mItem = NGUITools.AddChild(listParent, prefab);
+                var mItem = NGUITools.AddChild(listParent.gameObject, prefab);
                 if (_onAddLooperItem != null)
                 {
                     _onAddLooperItem(mItem);
@@ -168,7 +168,7 @@ public class UIScrollViewLooperList : MonoBehaviour
             }
             else
             {
-                var mItem = NGUITools.AddChild(listParent, prefab);
+                var mItem = NGUITools.AddChild(listParent.gameObject, prefab);
                 if (onAddLooperItem != null)
                 {
                     onAddLooperItem(mItem);

@@ -142,7 +142,7 @@ public abstract class HuoDongYuLanUIViewModelBase<TView> : ViewModeBase<TView> w
         if (mHaveWeapon)
         {
             CurZuoLuoData = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetZuoLuoData(HuoDongRoleConfig.weapon);
-            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, (int)ZBPartType.Weapon, HuoDongRoleConfig.weapon.ToString());
+            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, 6, HuoDongRoleConfig.weapon.ToString());
         }
        
     }

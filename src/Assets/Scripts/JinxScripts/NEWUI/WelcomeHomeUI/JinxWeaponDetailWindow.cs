@@ -42,7 +42,7 @@ public class JinxWeaponDetailWindow : ViewBase
     }
     public void SetWeaponBuff(NewBuffType buffType, string intro)
     {
-        bool b = buffType != NewBuffType.None;
+        bool b = buffType != NewBuffType.NOTYPE;
         button_Buff.gameObject.SetActive(b);
         WINDOWS_BUFF.gameObject.SetActive(b);
         if (b)

@@ -78,7 +78,7 @@ public class JinxMarKetCoinSaleBth : MonoBehaviour {
                 FlurryStatisticsGame.DianQuan_DianQuanZhiFu(CurSaleCoinData.realmoneytype, "JinxMarKetCoinSaleBth", "ClickBuyButton");
                 BuySuccess4UI();
             }
-        }, (dianQuanMsg = "") =>
+        }, (string dianQuanMsg = "") =>
          {
              JinxBillingService.SharedJinxBillingService.YouDianDonXiRMB(CurSaleCoinData.realmoneytype, (msg) =>
              {

@@ -1,10 +1,9 @@
-#if UNITY_EDITOR || SUPPORT_PLATFORM_ANDROID
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using static JinxFootballPook;
+using Introspective;
 using System.Linq;
 public class JinxEventListPageController : MonoBehaviour
 {
@@ -596,9 +595,9 @@ public class JinxEventListPageController : MonoBehaviour
         isClosed = false;
         while (!isClosed && M_IsShowToday)
         {
-            DateTime serverTime = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime();
+            string serverTimeMi = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime();
 
-            serverTime = new DateTime(FaLaoHuHang.JieFaLaoChang(serverTime));
+            DateTime serverTime = new DateTime(FaLaoHuHang.JieFaLaoChang(serverTimeMi));
 
             int leftTime = 0;
             timeinfo.transform.GetChild(0).gameObject.SetActive(true);
@@ -803,4 +802,3 @@ public class JinxEventListPageController : MonoBehaviour
 
  
 }
-#endif

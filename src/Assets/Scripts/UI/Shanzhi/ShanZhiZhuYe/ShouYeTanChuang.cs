@@ -15,7 +15,7 @@ public class ShouYeTanChuang : MonoBehaviour
         instance = this.gameObject.GetComponent<ShouYeTanChuang>();
     }
 
-    public void ShowNewQianDao(System.Action onShowWindow ,  System.Action onCloseWindow,System.Action qianDaoCG)
+    public void ShowNewQianDao(System.Action onShowWindow ,  System.Action onCloseWindow,System.Action qianDaoCG = null)
     {
         ViewBaseEx.AddChildEx<SSQDWindowUIViewMode>(transform, "UI/EN_CN/EN/##FengMoQianDao",
         (window) =>
@@ -27,7 +27,7 @@ public class ShouYeTanChuang : MonoBehaviour
         }, false);
     }
     
-    public void ShowEquipQianDao(System.Action onShowWindow ,  System.Action onCloseWindow,System.Action qianDaoCG)
+    public void ShowEquipQianDao(System.Action onShowWindow ,  System.Action onCloseWindow,System.Action qianDaoCG = null)
     {
         var manager = JinxServiceFactory.SharedJinxServiceFactory().GetEquipSignManager();
         if(!manager.IsEquipSignAvailable())

@@ -38,7 +38,7 @@ public class SingleRechargeWindowUIViewModel : ViewModeBase<SingleRechargeWindow
         mUIView.ShowGobjGot(mIsGot);
     }
 
-    private BindableProperty<int> mTotalRecharge = new BindableProperty<int>(isInvokeWithRegister: true);
+    private BindableProperty<int> mTotalRecharge = new BindableProperty<int>(skipSameValue: true);
 
     protected override void OnInite()
     {

@@ -389,7 +389,7 @@ public class HolidaySaleDataManager
         return HolidaySaleDataService.GetHolidayLeiChongIsGot(id);
     }
 
-    public void AddLeiChong(string addCount, bool needFlush)
+    public void AddLeiChong(string addCount, bool needFlush = false)
     {
         var now = FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime());
         foreach (var value in SingleTon<HolidaySaleConfigService>.ShareSingleTon.GetLeiChongDatas().Values)

@@ -5,6 +5,7 @@ using Bridge;
 using Newtonsoft.Json.Linq;
 using DG.Tweening;
 using BrireRel;
+using JinXInferface;
 using UnityEngine;
 using PreviewLabs;
 using Core.Kernel.Cipher;
@@ -2092,7 +2093,7 @@ public class JinXHomeUiController : MonoBehaviour
                     .GetYueKaDataManager().GetCurYiGouMaiYueKaIdMiYao();
                 var yueKaIdTmp = yueKaId.LianHuaQingWenstr().Replace(yueKaMiYao, "")
                     .Split("_");
-                if (yueKaIdTmp[yueKaIdTmp.Length - 1].IntParse() == 753)
+                if (yueKaIdTmp[yueKaIdTmp.Length - 1].Parse() == 753)
                 {
                     var configMiYao = JinxServiceFactory.SharedJinxServiceFactory()
                         .GetYueKaDataManager().GetConfigMiYao();
@@ -3295,7 +3296,7 @@ public class JinXHomeUiController : MonoBehaviour
         if (Query.IndexOfEx("jumpway=") >= 0)
         {
             var jump = Query.Split("=")[1];
-            var jumpway = jump.GetEnum(JumpWay.No);
+            var jumpway = jump.GetEnum(JumpWay.None);
             return StructExtension.TryJump(jumpway, this, (callback) =>
             {
                 callback?.Invoke();

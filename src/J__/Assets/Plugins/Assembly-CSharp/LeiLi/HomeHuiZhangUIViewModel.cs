@@ -17,7 +17,7 @@ public class HomeHuiZhangUIViewModel : AbsHuiZhangUIViewModel<HomeHuiZhangUIView
         isInGuide.AddEvent(mUIView.SetIsGuide, -1, true);
     }
 
-    public void SetIsInGuide(bool inGuide)
+    public void SetIsInGuide(bool inGuide = true)
     {
         isInGuide.Value = inGuide;
     }

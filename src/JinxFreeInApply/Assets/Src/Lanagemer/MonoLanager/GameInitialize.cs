@@ -13,7 +13,7 @@ public class GameInitialize : MonoBehaviour
 {
     public static float MaxSlider = 0.6f;
     static string ScenceLuJin = "Assets/Src/Scenes/SC_Load.unity";
-    static ResourcesLoadType curResouceLoadType = ResourcesLoadType.Normal;
+    static ResourcesLoadType curResouceLoadType = ResourcesLoadType.Yooasset;
 
     static System.Action<string> SetLoadingTips;
     static EPlayMode PlayMode;

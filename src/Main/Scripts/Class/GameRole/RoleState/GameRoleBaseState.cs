@@ -32,14 +32,14 @@ public abstract class GameRoleBaseState : IZhuangTai
     /// 具体子类基础
     /// </summary>
 
-    public abstract void InStatLateUpDateDo();
+    public virtual void InStatLateUpDateDo() { }
 
 
-    public abstract void ZhuangTaiEnd();
+    public virtual void ZhuangTaiEnd() { }
 
-    public abstract void ZhuanTaiStart();
+    public virtual void ZhuanTaiStart() { }
 
-    public abstract void PauseAnimation(bool isPause);
+    public virtual void PauseAnimation(bool isPause) { }
 
-    public abstract void BindData();
+    public virtual void BindData() { }
 }

@@ -78,7 +78,7 @@ public class RoleModelControllerBase : MonoBehaviour
     }
     //skipHair，true时，不要去修改角色身上的发型。一般情况为true。因为存在衣服和发型合在一起的情况。因此，尽量不要去动发型
     //另外衣服目前是有模型拆合+工艺拆合，都需要侦测穿衣前的衣服是啥样的，再去根据情况拆卸，而头发目前是非工艺的形式，暂时没有穿衣前的取值相关的处理、
-    public async Task SetRoleShanZhi(List<IPartData> mShanZhiPartDatas, int characterId, bool notHairUseDef)
+    public async Task SetRoleShanZhi(List<IPartData> mShanZhiPartDatas, int characterId, bool notHairUseDef = true)
     {
         bool isSetHair = false;
         for (int i = 0; i < mShanZhiPartDatas.Count; i++)

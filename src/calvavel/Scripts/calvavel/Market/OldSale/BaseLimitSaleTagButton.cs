@@ -1,4 +1,5 @@
 using System;
+using BrireRel;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -5,7 +5,7 @@ using UnityEngine;
 [RequireComponent(typeof(WuSuoPuCangKuUIView))]
 public class WuSuoPuCangKuViewModel : ViewModeBase<WuSuoPuCangKuUIView>
 {
-    private BindablePropertyTwoValue<int, int> CurJinDu = new BindablePropertyTwoValue<int, int>(valueIsAllChangedSame:true);
+    private BindablePropertyTwoValue<int, int> CurJinDu = new BindablePropertyTwoValue<int, int>(skipSameValue: true);
 
     private DG.Tweening.Tweener tweenCoinCount;
 

@@ -6,7 +6,7 @@ using UnityEngine;
 [RequireComponent(typeof(WuSuoPuDuiHuanItemUIView))]
 public class WuSuoPuDuiHuanItemUIViewModel : HuoDongDuiHuanItemUIViewModel<WuSuoPuDuiHuanItemUIView, WuSuoPuDuiHuanConfig>
 {
-    private BindableProperty<bool> canDuiHuan = new BindableProperty<bool>(value: true);
+    private BindableProperty<bool> canDuiHuan = new BindableProperty<bool>(defult: true);
 
     public WuSuoPuDuiHuanItemUIViewModel Next;
 

@@ -55,7 +55,7 @@ public class WuSuoPuDuiHuanPageManager : MonoBehaviour
             else
                 curStatus = dataManager.YiDuiHuanJiangLi(curDuiHuan.Previous.Value.DuiHuanID, true).JieFaLaoZheng() == 6666
                     ? DuiHuanStateType.Now
-                    : DuiHuanStateType.Lock;
+                    : DuiHuanStateType.WeiLai;
         }
         return curStatus;
     }

@@ -6,7 +6,7 @@ using UnityEngine;
 [RequireComponent(typeof(WuSuoPuXinNengUIView))]
 public class WuSuoPuXinNengViewModel : ViewModeBase<WuSuoPuXinNengUIView>
 {
-    private BindablePropertyTwoValue<int, int> CurJinDu = new BindablePropertyTwoValue<int, int>(valueIsAllChangedSame:true);
+    private BindablePropertyTwoValue<int, int> CurJinDu = new BindablePropertyTwoValue<int, int>(skipSameValue: true);
 
     private DG.Tweening.Tweener tweenCoinCount;
 

@@ -41,7 +41,7 @@ public class HieDongWeaponTryWindow : MonoBehaviour
         {
             await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, chanaracterId, part, false, false);
         }
-        await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, chanaracterId, (int)ZBPartType.ZUOLUO, zuoLuo.UniqueIdInt.ToString(), true, false);
+        await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, chanaracterId, 6, zuoLuo.UniqueIdInt.ToString(), true, false);
 
         ModelNodeAttrs.changeCharacterSkin(mModel, mRoleService.GetCharacterDefaultLuFei(""));
 

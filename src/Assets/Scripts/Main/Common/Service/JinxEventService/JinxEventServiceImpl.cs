@@ -6,6 +6,7 @@ using PreviewLabs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Core.Kernel;
+using Introspective;
 
 public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
 {
@@ -83,7 +84,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
     }
 
     // 获取玩家信息
-    public string GetPlayerInfo(int EventID,bool _isGetReward = false)
+    public string GetPlayerInfo(int EventID = -1,bool _isGetReward = false)
     {
         EventPlayerInfoDetail info = EventPlayerInfoDetail.BuildSelfEventPlayerInfoDetail(EventID, _isGetReward);
         return info.ToExtraDataString();

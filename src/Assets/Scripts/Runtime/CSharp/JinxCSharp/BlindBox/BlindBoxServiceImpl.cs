@@ -1071,7 +1071,7 @@ public class BlindBoxServiceImpl
         return count;
     }
 
-    public void ZengJiBieHeMaoTai(string wokfeefj, string GaoDianHuo, string WoDeMingZi, string NiDeMingzi, bool needSaveData = true)
+    public void ZengJiBieHeMaoTai(string wokfeefj, string GaoDianHuo, string WoDeMingZi, string NiDeMingzi, bool fUserData = true)
     {
         string BlindBoxLevel = FaLaoHuHang.JieFaLaoZi(wokfeefj);
         string UserID = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
@@ -1087,7 +1087,7 @@ public class BlindBoxServiceImpl
             int haveNum = IntTool.Parse(FaLaoHuHang.JieFaLaoZi(NaJiBieHeMaoTai(BlindBoxLevel)).Replace(UserID, ""));
             string HaveCount = FaLaoHuHang.JiaFaLao($"{haveNum + numGetOrUse}{UserID}");
             SunnyPlayerPrefs.SetString(OwerBlindBOXCountKey, HaveCount, false);
-            if (needSaveData)
+            if (fUserData)
             {
                 JinxHttpClien.SharedJinxHttpClien().SaveUserData(false);
             }
@@ -1194,7 +1194,7 @@ public class BlindBoxServiceImpl
         return m_boxProbabilityGruopNoSBox;
     }
 
-    public string GetBlindBoxName(string BoxName, bool ShiSanChou)
+    public string GetBlindBoxName(string BoxName, bool ShiSanChou = false)
     {
         string RandomBoxReturnTureBoxName()
         {
@@ -1655,7 +1655,7 @@ public class BlindBoxServiceImpl
     }
 
     public static void RegisterGameCoinCountEvent(
-        BindablePropertyValueChangeDelegate<int>.CallBack callback, bool invokeOnAdded)
+        BindablePropertyValueChangeDelegate<int>.CallBack callback, bool invokeOnAdded = true)
     {
         mGameCoinCount.AddEvent(callback, -1, invokeOnAdded);
     }

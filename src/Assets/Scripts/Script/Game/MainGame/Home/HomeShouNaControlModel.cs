@@ -109,7 +109,7 @@ public class HomeShouNaControlModel : ViewModeBase<HomeShouNaControl>
         var roleData = JinxServiceFactory
             .SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter();
         var LvCount =
-            gmData.GetCurrGiveLvl(roleData.level, roleData.lastLvfGift, out isLvUp);
+            gmData.GetCurrGiveLvl(roleData.level, roleData.lastLvfGift, ref isLvUp);
         if (LvCount < 0)
         {
             mUIView.ShowLvGiftBtn(false);

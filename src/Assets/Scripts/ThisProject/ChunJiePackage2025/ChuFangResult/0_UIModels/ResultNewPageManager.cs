@@ -6,7 +6,7 @@ using LitJson;
 using BrireRel;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using DarkEnum = DarkLightTool.DarkLightEnum;
+using DarkEnum = UIColorType;
 
 public class ResultNewPageManager : MonoBehaviour
 {
@@ -73,7 +73,7 @@ public class ResultNewPageManager : MonoBehaviour
     {
         get
         {
-            if (DarkLightTool.mColorType.Value != DarkEnum.white)
+            if (DarkLightTool.mColorType.Value != DarkEnum.Light)
             {
                 return true;
             }

@@ -122,7 +122,7 @@ public class JinxMarketSaleItem : WindowBase
     System.Action _PayFail ;
     System.Action CloseWindowCallBack;
 
-    public virtual void IniteSaleItem(JinxMarketLiBaoData _curjinxmarketsaledata,bool isWindow,System.Action _paysuccess = null, System.Action _payfail = null,bool isTanTan = true,bool isSale = false)
+    public virtual void IniteSaleItem(JinxMarketLiBaoData _curjinxmarketsaledata,bool isWindow = false,System.Action _paysuccess = null, System.Action _payfail = null,bool isTanTan = true,bool isSale = false)
     {
         CurMarketLibaoData = _curjinxmarketsaledata;
         ItemPurchaseID = "";

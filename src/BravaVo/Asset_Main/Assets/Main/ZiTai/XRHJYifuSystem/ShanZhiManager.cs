@@ -144,7 +144,7 @@ public class ShanZhiManager {
             for (int j = 0; j < partDatas.Count; j++) {
                 partData = partDatas[j];
                 partData.SortIndex = data.SortIndex;
-                partData.ShanZhiHaveBuff = data.ShanZhiBuffType != NewBuffType.None;
+                partData.ShanZhiHaveBuff = data.ShanZhiBuffType != NewBuffType.NOTYPE;
                 data.PartDataList.Add(partData);
                 if (partData.UnlockConfig.UnlockType != ItemUnlockType.ObsoleteHoliday &&
                     (!lastEnd || partData.UnlockConfig.UnlockType != ItemUnlockType.LastHoliday)) {
@@ -164,7 +164,7 @@ public class ShanZhiManager {
             // 加个发型
             partData = GetFXPartDataByEquipId(data.ShanZhiId);
             if (partData != null) {
-                partData.ShanZhiHaveBuff = data.ShanZhiBuffType != NewBuffType.None;
+                partData.ShanZhiHaveBuff = data.ShanZhiBuffType != NewBuffType.NOTYPE;
                 bool IsTryO = JieFaLaoZi(partData.IsTry).Equals(partData.UniqueId + "_7777");
                 if (JieFaLaoZi(partData.IsOwn).Equals(partData.UniqueId + "_8888") || IsTryO) {
                     needShowEquip = true;
@@ -373,7 +373,7 @@ public class ShanZhiManager {
                     if (!partData.UniqueId.Equals("h00_83")) {
                         AddUiList(partData);
                     }
-                    partData.ShanZhiHaveBuff = partData.BuffType != NewBuffType.None;
+                    partData.ShanZhiHaveBuff = partData.BuffType != NewBuffType.NOTYPE;
                 }
 
                 if (IsOwnO) {
@@ -1502,7 +1502,7 @@ public class ShanZhiManager {
 
     // 注册part数量改变的监听
     public static void RegisterTotalPartCountEvent(
-        BindablePropertyValueChangeDelegate<int, int>.CallBack callback, int invokeTimes, bool invokeOnAdded) {
+        BindablePropertyValueChangeDelegate<int, int>.CallBack callback, int invokeTimes = -1, bool invokeOnAdded = true) {
         mTotalPartCount.AddEvent(callback, invokeTimes, invokeOnAdded);
     }
 

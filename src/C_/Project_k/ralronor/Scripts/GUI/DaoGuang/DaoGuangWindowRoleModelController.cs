@@ -156,7 +156,7 @@ public class DaoGuangWindowRoleModelController : MonoBehaviour
 
             roleModel = obj;
             callBack?.Invoke();
-        }, destroyTimer: false);
+        }, isNeedIniteNew: false);
     }
 
     #endregion

@@ -157,7 +157,7 @@ public class UserReturnEventManager : SingleTon<UserReturnEventManager>
         return true;
     }
 
-    public void RegisterSign7DayRewardIndexEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public void RegisterSign7DayRewardIndexEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         Sign7DayRewardIndex.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }

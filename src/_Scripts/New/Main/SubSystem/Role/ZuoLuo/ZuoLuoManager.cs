@@ -997,7 +997,7 @@ public class ZuoLuoManager
             ZuoLuoDatasByZuoLuoId.Add(config.UniqueIdInt, data);
 
             //应该比第一次从预设中读取的值要高，方便版本更新时候的显示
-            dataService.SetWQJiInPfs(data.UniqueIdInt, data.MeiLi, isFlush: false);
+            dataService.SetWQJiInPfs(data.UniqueIdInt, data.MeiLi, canflush: false);
 
             //ZuoLuo Info 中的YouQianren会投射成为掉落物
             //如果本地存储和预设不一致的话是会出错的。
@@ -1096,7 +1096,7 @@ public class ZuoLuoManager
         mTotalZuoLuoCount.Value2 = 0;
     }
 
-    public static void RegisterTotalZuoLuoCountEvent(BindablePropertyValueChangeDelegate<int, int>.CallBack callback, int invokeTimes, bool invokeOnAdded)
+    public static void RegisterTotalZuoLuoCountEvent(BindablePropertyValueChangeDelegate<int, int>.CallBack callback, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         mTotalZuoLuoCount.AddEvent(callback, invokeTimes, invokeOnAdded);
     }

@@ -19,8 +19,8 @@ public class SettingPageUserIconListItemUIViewModel : UserIconBaseUIViewModel<Se
     private JinxCommonPopup mCommonPopup => JinxCommonPopup.jinxCommonPopupInstance;
 
 
-    private BindableProperty<bool> mIsNew = new BindableProperty<bool>(defaultValue: true);
-    private BindableProperty<bool> mIsNotOwn = new BindableProperty<bool>(defaultValue: true);
+    private BindableProperty<bool> mIsNew = new BindableProperty<bool>(defult: true);
+    private BindableProperty<bool> mIsNotOwn = new BindableProperty<bool>(defult: true);
 
 
     private Action MoveOutSettingPage;

@@ -28,7 +28,7 @@ public class ChunJieSaleManager : WindowManagerBase
         string zhiFuId = "CHUNJIE2025SALE";
         ZhiGouBuyBtn.SetLabPrice(JinxBillingService.SharedJinxBillingService.GetLocalizedRMBPriceString(zhiFuId, "0"));
         ZhiGouBuyBtn.ShowGobjYuanJia(false);
-        JinxHuoDongService huoDongSvr = JinxServiceFactory.SharedJinxServiceFactory().GetHuoDongService();
+        HuoDongService huoDongSvr = JinxServiceFactory.SharedJinxServiceFactory().GetHuoDongService();
         DateTime serTime = huoDongSvr.EndActiveTime(false).AddSeconds(1);
         daoJiShi.enabled = true;
         daoJiShi.StartRefreshDaoJiShi(serTime, CloseWindow);

@@ -29,7 +29,7 @@ public class ChunJieWeaponSaleManager : ViewModeBase<LiBaoBannerUIView_Weapon>
         mWeapon = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetZuoLuoData(367);
         mUIView.SetLabName(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(mWeapon.PartName));
         itemInfo.SetItemInfo(mWeapon);
-        JinxHuoDongService huoDongSvr = JinxServiceFactory.SharedJinxServiceFactory().GetHuoDongService();
+        HuoDongService huoDongSvr = JinxServiceFactory.SharedJinxServiceFactory().GetHuoDongService();
         DateTime serTime = huoDongSvr.EndActiveTime(false).AddSeconds(1);
         mUIView.SetDaoJiShi(serTime, CloseWindow);
         SetAndroidBackBtn();
@@ -90,7 +90,7 @@ public class ChunJieWeaponSaleManager : ViewModeBase<LiBaoBannerUIView_Weapon>
             FlurryStatisticsGame.DianQuan_DianQuanZhiFu(zhiFuId, "ChunJieWeaponSaleManager", "ClickBuyButton");
             SaleBuySuccessFun(false);
         }
-            , (dianQuanMsg = "") =>
+            , (string dianQuanMsg = "") =>
             {
                 JinxBillingService.SharedJinxBillingService.YouDianDonXiRMB(zhiFuId,
                     (msg) =>

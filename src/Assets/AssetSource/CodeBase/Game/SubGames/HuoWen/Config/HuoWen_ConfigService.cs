@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Core.Kernel.Cipher;
 using BrireRel;
 using UnityEngine;
-using static Core.Kernel.Serialization.TypeUtility;
 
 /// <summary>
 /// 售卖配置数据

@@ -10,10 +10,10 @@ public class HomeCurrencyContorlModel : ViewModeBase<HomeCurrencyContorl>
         base.OnInite();
 
         //get diamond count information
-        mHuoBiDataService.RegisterUI2DiamondCount(mUIView.SetLabDiamonCount, true);
+        HuoBiDataService.RegisterUI2DiamondCount(mUIView.SetLabDiamonCount, true);
 
         //get Coin information
-        mHuoBiDataService.RegisterUI2CoinCount(mUIView.SetLabCoinCount, true);
+        HuoBiDataService.RegisterUI2CoinCount(mUIView.SetLabCoinCount, true);
 
         QiaoYeBiManager.RegisterUI2DianJuanCount(mUIView.SetLabDianQuanCount, true);
 
@@ -21,9 +21,9 @@ public class HomeCurrencyContorlModel : ViewModeBase<HomeCurrencyContorl>
 
     void OnDestroy()
     {
-        mHuoBiDataService.UnregisterUI2DiamondCount(mUIView.SetLabDiamonCount);
+        HuoBiDataService.UnregisterUI2DiamondCount(mUIView.SetLabDiamonCount);
 
-        mHuoBiDataService.UnregisterUI2CoinCount(mUIView.SetLabCoinCount);
+        HuoBiDataService.UnregisterUI2CoinCount(mUIView.SetLabCoinCount);
 
         QiaoYeBiManager.UnregisterUI2DianJuanCount(mUIView.SetLabDianQuanCount);
     }

@@ -153,7 +153,7 @@ public abstract class ZBListBase<TKEY, TMode, TRow> : BrireRel.ViewBase, IZBList
         this.IsShowing = IsShowing;
     }
 
-    public void ResetPanel(int index, Action onFinished = null)
+    public void ResetPanel(int index = 0, Action onFinished = null)
     {
         if (springPanel == null)
         {

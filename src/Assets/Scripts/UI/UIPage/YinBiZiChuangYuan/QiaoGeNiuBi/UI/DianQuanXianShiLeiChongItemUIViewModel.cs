@@ -104,7 +104,7 @@ public class DianQuanXianShiLeiChongItemUIViewModel : ViewModeBase<DianQuanXianS
             //已经领取过
             return;
         }
-        mCanGetState.Value = jinDu >= mTargetCache ? CanGetState.CanGet : CanGetState.NotMeet;
+        mCanGetState.Value = jinDu >= mTargetCache ? CanGetState.CanGet : CanGetState.NotCanGet;
     }
 
     private void OnClickGetReward()

@@ -40,6 +40,10 @@ public sealed class BindableProperty<T> : BindablePropertyBase<T>
         BindablePropertyValueChangeDelegate<T> onChangeDelegate = new BindablePropertyValueChangeDelegate<T>(method, invokeTimes);
         return AddEvent(onChangeDelegate, invokeOnAdded);
     }
+    public BindableProperty<T> AddEvent(BindablePropertyValueChangeDelegate<T>.CallBack method, bool invokeOnAdded)
+    {
+        return AddEvent(method, -1, invokeOnAdded);
+    }
     /// <summary>
     /// <para>添加回调到gameobject上面,必须需要[回调所在的本地localScript],[回调方法名],[是否立即调用一次回调]三个参数</para>
     /// <para>目前不支持c#层的委托以字符串方式调用</para>

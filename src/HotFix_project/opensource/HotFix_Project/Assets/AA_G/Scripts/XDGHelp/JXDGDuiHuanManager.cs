@@ -62,7 +62,7 @@ public class JXDGDuiHuanPageManager : MonoBehaviour
                 {
                     state = FaLaoHuHang.JieFaLaoZheng(curJXDGDataLoginManager.
                         YiDuiHuanJiangLi(curDuiHuanData.Previous.Value.DuiHuanID)) == 6666 ?
-                    DuiHuanStateType.Now : DuiHuanStateType.NotDone;
+                    DuiHuanStateType.Now : DuiHuanStateType.WeiLai;
                 }
             }
             item.IniteDuiHuanItem(curDuiHuanData.Value, state, onCloseGoodsDetailWindow);

@@ -483,7 +483,7 @@ public partial class HeiDongDataManager
 
     #region 黑洞币
     private static BindableProperty<int> mHeiDongCoinCount = new BindableProperty<int>();
-    public static void RegisterHeiDongCoinCountEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public static void RegisterHeiDongCoinCountEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         mHeiDongCoinCount.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -495,7 +495,7 @@ public partial class HeiDongDataManager
 
     #region 兑换币
     private static BindableProperty<int> mHeiDongExchangeCoinCount = new BindableProperty<int>();
-    public static void RegisterHeiDongExchangeCoinCountEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public static void RegisterHeiDongExchangeCoinCountEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         mHeiDongExchangeCoinCount.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -507,7 +507,7 @@ public partial class HeiDongDataManager
 
     #region 兑换次数
     private static BindableProperty<int> mCurRefreshTimes = new BindableProperty<int>();
-    public static void RegisterCurRefreshTimesEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public static void RegisterCurRefreshTimesEvent(BindablePropertyValueChangeDelegate<int>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         mCurRefreshTimes.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -544,7 +544,7 @@ public partial class HeiDongDataManager
 
     #region 概率Up结束时间
     private static BindableProperty<DateTime?> mHeiDongGaiLvUpEndTime = new BindableProperty<DateTime?>();
-    public static void RegisterHeiDongGaiLvUpEndTimeEvent(BindablePropertyValueChangeDelegate<DateTime?>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public static void RegisterHeiDongGaiLvUpEndTimeEvent(BindablePropertyValueChangeDelegate<DateTime?>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         mHeiDongGaiLvUpEndTime.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -627,7 +627,7 @@ public partial class HeiDongDataManager
 
     private static BindableProperty<bool> mHeiDongHaveRedPoint = new BindableProperty<bool>();
 
-    public static void RegisterHeiDongHaveRedPointEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public static void RegisterHeiDongHaveRedPointEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         mHeiDongHaveRedPoint.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -641,7 +641,7 @@ public partial class HeiDongDataManager
     #region SS奖池
     private static BindableProperty<bool> mHeiDongHaveSSPoint = new BindableProperty<bool>();
 
-    public static void RegisterHeiDongHaveSSPointEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public static void RegisterHeiDongHaveSSPointEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         mHeiDongHaveSSPoint.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -672,7 +672,7 @@ public partial class HeiDongDataManager
         mHeiDongHaveRedPoint.Value = mHeiDongExchangeRedPoint.Value || mHeiDongSaleRedPoint.Value;
     }
 
-    public static void RegisterHeiDongSaleRedPointEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public static void RegisterHeiDongSaleRedPointEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         mHeiDongSaleRedPoint.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -692,7 +692,7 @@ public partial class HeiDongDataManager
         mHeiDongHaveRedPoint.Value = mHeiDongExchangeRedPoint.Value || mHeiDongSaleRedPoint.Value;
     }
 
-    public static void RegisterHeiDongExchangeRedPointEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack, int invokeTimes, bool invokeOnAdded)
+    public static void RegisterHeiDongExchangeRedPointEvent(BindablePropertyValueChangeDelegate<bool>.CallBack callBack, int invokeTimes = -1, bool invokeOnAdded = true)
     {
         mHeiDongExchangeRedPoint.AddEvent(callBack, invokeTimes, invokeOnAdded);
     }
@@ -1353,7 +1353,7 @@ public partial class HeiDongDataManager
         return HeiDongDataService.GetCuXiaoNewGouMaiCiShu(saleID);
     }
 
-    public void AddCuXiaoGouMaiCiShu(int saleID, string className, string funName, bool flushNow)
+    public void AddCuXiaoGouMaiCiShu(int saleID, string className, string funName, bool flushNow = false)
     {
         string userId = userInfoService.GetJinxUserId();
         if (string.IsNullOrEmpty(userId) || "-1".Equals(userId))
@@ -1919,14 +1919,14 @@ public partial class HeiDongDataManager
         get
         {
 
-            if (mCurGuideStep == HeiDongGuideStep.Null)
+            if (mCurGuideStep == HeiDongGuideStep.None)
             {
                 int getNumber = ElmeTiaNeiHan.GetXiaoBaiSte(module);
                 if (getNumber < 1)
                 {
                     getNumber = 1;
                 }
-                mCurGuideStep = EnumGetter<HeiDongGuideStep>.GetEnum(getNumber, HeiDongGuideStep.Null);
+                mCurGuideStep = EnumGetter<HeiDongGuideStep>.GetEnum(getNumber, (int)HeiDongGuideStep.None);
             }
             return mCurGuideStep;
         }
@@ -1981,7 +1981,7 @@ public partial class HeiDongDataManager
     /// <returns></returns>
     public bool CanShowHomeGuide()
     {
-        if (CurGuideStep > HeiDongGuideStep.Step1)
+        if (CurGuideStep > HeiDongGuideStep.StartGuide)
         {
             return false;
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using BrireRel;
 
 public class OldLimitSaleTagButton : UserIconBaseUIView
 {   

@@ -149,8 +149,8 @@ public class XunBaoEventManager : HuoDongManagerBase
         audioService.StopBGM(mEventBgmNamefever);
         switch (mapState)
         {
-            case XunBaoMapState.Map1:
-            case XunBaoMapState.Map2:
+            case XunBaoMapState.BaiTian:
+            case XunBaoMapState.YeWan:
                 audioService.PlayBGM(mEventBgmName, 1f, true, true);
                 break;
             case XunBaoMapState.Fever:

@@ -85,12 +85,12 @@ public class HolidayBossViewMode: HolidayBossPageViewModeBase<HolidayBossView>
         }
         mUIView.SetBossPropertyUIView(mCurrentProperty);
         SetBossName(mCurrentProperty);
-        mIsKillAllBoss.AddEvent(OnKillAllBoss, after: true);
-		mBloodStatus.AddEvent(OnBloodStatusChange, after: true);
-		mQuickAttack.AddEvent(mUIView.ShowQuickAttackToggle, after: true);
-		mCanShowQuickButton.AddEvent(mUIView.ShowQuickAttackToggleButton, after: true);
-		mCanShowQuickButtonRedPoint.AddEvent(mUIView.ShowQuickAttackToggleRedPoint, after: true);
-		mNeedShowChangeButton.AddEvent(mUIView.ShowChangeButton, after: true);
+        mIsKillAllBoss.AddEvent(OnKillAllBoss, invokeOnAdded: true);
+		mBloodStatus.AddEvent(OnBloodStatusChange, invokeOnAdded: true);
+		mQuickAttack.AddEvent(mUIView.ShowQuickAttackToggle, invokeOnAdded: true);
+		mCanShowQuickButton.AddEvent(mUIView.ShowQuickAttackToggleButton, invokeOnAdded: true);
+		mCanShowQuickButtonRedPoint.AddEvent(mUIView.ShowQuickAttackToggleRedPoint, invokeOnAdded: true);
+		mNeedShowChangeButton.AddEvent(mUIView.ShowChangeButton, invokeOnAdded: true);
 	
 		RefreshBossHpUI(FaLaoHuHang.JieFaLaoZheng(mCurrentConfig.BossMaxHp) - FaLaoHuHang.JieFaLaoZheng(mDataService.NaHai()));
 		SetBgColor(mCurrentProperty);

@@ -211,7 +211,7 @@ public class RankItemUIViewModel : ViewModeBase<RankItemUIView>
         }
     }
 
-    public void LoadRankCard(LeaderboardCardData cardData, bool isSelf, bool isWatchDog)
+    public void LoadRankCard(LeaderboardCardData cardData, bool isSelf, bool isWatchDog = false)
     {
         mUIView.ShowSelfBg(false);
         mUIView.ShowWatchDogBg(false);

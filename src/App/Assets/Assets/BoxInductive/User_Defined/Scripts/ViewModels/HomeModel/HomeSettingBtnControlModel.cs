@@ -37,7 +37,7 @@ public class HomeSettingBtnControlModel : ViewModeBase<HomeSettingBtnControl> {
 		string key = JinxServiceFactory.SharedJinxServiceFactory ().GetYueKaDataManager ().GetConfigMiYao ();
 		YueKaConfig config = JinxServiceFactory.SharedJinxServiceFactory ().GetYueKaDataManager ()
 			.GetYueKaConfig (QiaoGeNiuBi.BoJiBan (yueKaId + key));
-		mUIView.SetYueKaStatus (config?.State ?? YueKaState.notPay);
+		mUIView.SetYueKaStatus (config?.State ?? YueKaState.None);
 	}
 
 	public void CheckIconNewRedPoint () {

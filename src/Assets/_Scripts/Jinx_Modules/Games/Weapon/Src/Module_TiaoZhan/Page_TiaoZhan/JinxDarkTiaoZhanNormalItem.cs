@@ -41,7 +41,7 @@ public class JinxDarkTiaoZhanNormalItem : JinxTiaoZhanNormalItem
         int unlockDarkLevel = m_GameLevelModeStatisticsService.GetDarkModeUnlcokIndex();
         if (m_GameLevelModeStatisticsService.GetTiaoZhanZhuangTai(unlockDarkLevel) ==
             TiaoZhanZhuangTai.COMPLETED || m_GameLevelModeStatisticsService.GetTiaoZhanZhuangTai(unlockDarkLevel) ==
-            TiaoZhanZhuangTai.UN_UNLOCK)
+            TiaoZhanZhuangTai.PASS)
         {
             unlockDarkLevel++;
             m_GameLevelModeStatisticsService.SetDarkModeUnlockIndex(unlockDarkLevel);

@@ -1626,7 +1626,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
         return FaLaoHuHang.JiaFaLao(0);
     }
 
-    public void SetGouMaiCiShu(int id, string ciShu, bool needFlush)
+    public void SetGouMaiCiShu(int id, string ciShu, bool needFlush = false)
     {
         string SalesKey = Key_SaleGouMaiCiShu + id.ToString();
         SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(SalesKey, ciShu, needFlush);
@@ -2440,13 +2440,13 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     }
     //增加可兑换货币
-    public void AddGongChangDuiHuanCoin(string ADB, string LM, string FFM, bool needFlush)
+    public void AddGongChangDuiHuanCoin(string ADB, string LM, string FFM, bool needFlush = false)
     {
         AddHuoDongBi(DuiHuanB, ADB, needFlush);
         FlurryStatisticsGame.GongChang_AddDuiHuanBi(LM, FFM, ADB);
     }
     //增加已兑换货币
-    public void AddGongChangLingQuDuiHuanCoin(string ADB, bool needFlush)
+    public void AddGongChangLingQuDuiHuanCoin(string ADB, bool needFlush = false)
     {
         AddHuoDongBi(YiLingQuDuiHuanB, ADB, needFlush);
     }

@@ -216,6 +216,6 @@ public class SettingUserInfoManager : MonoBehaviour
 
 
         NickNameVM.SetYueKaStatus(yueKaState);
-        userIconUi.SetYueKaStatus(yueKaState, fxLayer:LayerEnum.NGUI);
+        userIconUi.SetYueKaStatus(yueKaState, layerEnum: LayerEnum.NGUI);
     }
 }

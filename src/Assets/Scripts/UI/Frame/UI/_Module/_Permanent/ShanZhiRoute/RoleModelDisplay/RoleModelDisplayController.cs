@@ -214,7 +214,7 @@ public class RoleModelDisplayController : ViewModeBase<RoleModelDisplayUIView>
             weaponPointChanger = _roleMode.transform.GetChild(0).GetComponent<WeaponPointChanger>();
             CurZuoLuoData = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetZuoLuoData(int.Parse(_roleInfo.weapon));
             modelNodeAttm.TSMGWorldJoint.GetChild(0).gameObject.SetActive(true);
-            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(_roleMode, chanaracterId, (int) ZBPartType.Weapon, _roleInfo.weapon ,isFromRankPlayinfo);
+            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(_roleMode, chanaracterId, 6, _roleInfo.weapon ,isFromRankPlayinfo);
 
             if (PlayWeaponTryInShow)
             {
