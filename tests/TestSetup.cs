@@ -12,7 +12,7 @@ static class TestSetup
     [ModuleInitializer]
     internal static void UseTemporaryDataFolder()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "jinx-tests-" + Guid.NewGuid().ToString("N"));
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "jinx-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
     }
