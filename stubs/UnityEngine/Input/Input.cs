@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         None = 0, Backspace = 8,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+        JoystickButton0 = 330, JoystickButton1 = 331, JoystickButton2 = 332, JoystickButton3 = 333,
     }
 
     public struct Touch
@@ -29,6 +30,11 @@ namespace UnityEngine
         static readonly HashSet<int> mouseHeld = new HashSet<int>(), mouseDown = new HashSet<int>(), mouseUp = new HashSet<int>();
         static readonly HashSet<KeyCode> keyHeld = new HashSet<KeyCode>(), keyDown = new HashSet<KeyCode>(), keyUp = new HashSet<KeyCode>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        static string[] joystickNames = new string[0];
+
+        // No game controller is connected unless a test says so.
+        public static string[] GetJoystickNames() => (string[])joystickNames.Clone();
+        internal static void SetJoystickNames(params string[] names) => joystickNames = names ?? new string[0];
 
         public static int touchCount => touchList.Length;
         public static Touch GetTouch(int index) => touchList[index];
