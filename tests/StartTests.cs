@@ -1,0 +1,74 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The program's start: the launcher, the loading scene, the scene switcher, the service locator and the assets.
+public class StartTests
+{
+    // The game's launcher in the first scene, on the frame loop until the loading scene is in place.
+    static void Launch()
+    {
+        EngineLoop.Reset();
+        new GameObject("StartLoadAssetResource", typeof(StartLoadAssetResource));
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Load", 600));
+    }
+
+    // Job 1: GameInitialize reads the config tables into the text pool, loads the font holder, starts the services
+    // and opens the loading scene.
+    [Fact]
+    public void TheLauncherReadsTheTablesAndOpensTheLoadingScene()
+    {
+        Launch();
+        Assert.StartsWith("goodListID", AssetBundelPool.GetTxtFileWithName("goodsList"));
+        Assert.Equal(8, AssetBundelPool.GetBytesWithName("plevel_map").Length);
+        Assert.NotNull(ObjectHolder.Holder);
+        Assert.Single(Object.FindObjectsOfType<JinxServiceFactory>());
+    }
+
+    // Job 3: the scene switcher goes home and to the game: the old scene's objects go, then the unloading callback runs.
+    [Fact]
+    public void MgrLoadSceneSwitchesHomeThenToTheGameAndUnloadsTheOldScene()
+    {
+        Launch();
+        var loadPage = new GameObject("LoadPage");
+        bool homeLoaded = false, gameLoaded = false;
+        MgrLoadScene.instance.GoHomeScene(() => homeLoaded = true);
+        Assert.True(EngineLoop.RunUntil(() => homeLoaded, 120));
+        Assert.True(MgrLoadScene.instance.IsHome);
+        Assert.False(loadPage);
+        MgrLoadScene.instance.GoGameScene(() => gameLoaded = true);
+        Assert.True(EngineLoop.RunUntil(() => gameLoaded, 120));
+        Assert.True(MgrLoadScene.instance.IsGame);
+    }
+
+    // Job 4: one service locator, one instance of each service, filled from the shipped tables (the default
+    // character's default skin is owned as LuFeiConfig says).
+    [Fact]
+    public void TheServiceFactoryHandsOutTheSameServicesInitialisedFromTheTables()
+    {
+        Launch();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        Assert.Same(factory, JinxServiceFactory.SharedJinxServiceFactory());
+        Assert.Same(factory.GetQuaviRiaDataService(), factory.GetQuaviRiaDataService());
+        Assert.Same(factory.GetJinxRoleService(), factory.GetJinxRoleService());
+        Assert.Equal("JXDG", JXDGConfigDataService.ShareSingleTon.GetJXDGBaseData().EventName);
+        var skin = factory.GetJinxRoleService().GetLuFeiDatas("c000").Single();
+        Assert.Equal("k000", skin.GoodListID);
+        Assert.True(skin.IsOwn);
+    }
+
+    // Job 5: a table and a prefab come through ResourceManager's YooAsset loader; the prefab's references are in place.
+    [Fact]
+    public void ATableAndAPrefabLoadThroughResourceManagerAndTheObjectPool()
+    {
+        Launch();
+        string table = null;
+        ResourceManager.LoadText("Assets/Src/TxtConfigs/ShouGanConfig.txt", asset => table = asset.text);
+        Assert.StartsWith("Level", table);
+        var load = BrireRel.SingleTon<ObjectPoolAssetManager>.ShareSingleTon.InstantiateZiYuanLuJin("UI/loading/FontHolder", false);
+        var holder = load.Result.GetComponent<ObjectHolder>();
+        Assert.NotNull(holder.MasterMixer);
+        Assert.Equal("GongChang", holder.HuoDongConfig.CurConfig.GameRuKouNameKey);
+    }
+}
