@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Issue 9: the game's jobs that run through an SDK stand-in reach their result on the stand-in's answer.
+public class SdkTests
+{
+    [Fact]
+    public void RewardedAdWithNoAdFromAnyNetworkRunsTheFailureCallbackAndNeverTheReward()
+    {
+        TestGame.LoadTables();
+        NewCommonPopup();
+        // The gate server's answer: try GroMore first, then MAX.
+        GameGate.sharedInstance._ParseByStr("{\"adsrwdorder\":\"GroMore;Max\",\"adsinstlorder\":\"Max\"}", false);
+        SDKADTotalManager.sharedInstance.Init();
+        EngineLoop.RunFor(1f);   // MAX initialises; its first rewarded ad fails to load (no fill)
+
+        int rewards = 0;
+        var failures = new List<string>();
+        SDKADTotalManager.sharedInstance.ShowAd(() => rewards++, failures.Add, ADWeiZhi.FreeCoin);
+        EngineLoop.RunFor(10f);   // MAX waits 5 s for an ad, then hands on; no ad network is left
+
+        Assert.Single(failures);
+        Assert.Equal(0, rewards);
+        Assert.False(MyButton.isFreeze);
+    }
+
+    [Fact]
+    public void ReviewPromptWithoutPlayStoreFallsBackToTheNetworkTip()
+    {
+        TestGame.LoadTables();
+        UILabel tip = NewCommonPopup();
+        JinxPushNotificationService.SharedJinxPushNotificationService.ShowGoogleGradePopups();
+        EngineLoop.Frames(5);   // no Play Store: the review request fails with PlayStoreNotFound
+        Assert.True(tip.transform.parent.gameObject.activeSelf);
+        Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
+            .GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.text);
+    }
+
+    // The scene's common popup with its simple-tip box and its loading spinner.
+    static UILabel NewCommonPopup()
+    {
+        var go = new GameObject("JinxCommonPopup");
+        var popup = go.AddComponent<JinxCommonPopup>();
+        var simple = new GameObject("simplePopup");
+        simple.transform.SetParent(go.transform);
+        simple.SetActive(false);
+        var label = new GameObject("label").AddComponent<UILabel>();
+        label.transform.SetParent(simple.transform);
+        var juhua = new GameObject("juhua");
+        juhua.transform.SetParent(go.transform);
+        Wire(popup, "simplePopupContiner", simple);
+        Wire(popup, "juhuaPanel", juhua);
+        return label;
+    }
+
+
+    static void Wire(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using Xunit;
+
+// What the game's start does before any service runs: the config tables shipped in data/ go into the text pool.
+static class TestGame
+{
+    public static void LoadTables()
+    {
+        EngineLoop.Reset();
+        StartLoadAssetResource._package = YooAsset.YooAssets.GetPackage(StartLoadAssetResource.PackageName);   // as the launcher
+        ResourceManager.SetResourceLoadType(ResourcesLoadType.Yooasset);   // and GameInitialize.Awake
+        bool loaded = false;
+        AssetBundelPool.IniteTextConfigs(_ => loaded = true);
+        Assert.True(EngineLoop.RunUntil(() => loaded, 120));
+    }
+}
