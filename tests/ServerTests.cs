@@ -1,0 +1,131 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using JinxServer;
+using PreviewLabs;
+using UnityEngine;
+using Xunit;
+
+// Jobs 2, 6, 57 and 75: the game's own HTTP clients against the stand-in of its servers (stubs/JinxServer).
+public class ServerTests
+{
+    static void StartServer()
+    {
+        TestGame.LoadTables();
+        SunnyPlayerPrefs.DeleteAll();   // a device on which the game never ran
+        PlayerPrefs.DeleteAll();
+        JinxServerStandIn.Start();
+        EncryptServiceImpl.mGameServer = GameLanguageIP.GameServer.Host;   // as the program starts: no game server known yet
+        EncryptServiceImpl.mPort = GameLanguageIP.GameServer.Port.ToString();
+    }
+
+    // the answers arrive on other threads and are handed over at the end of a frame
+    static bool Wait(Func<bool> done) => EngineLoop.RunUntil(() => { Thread.Sleep(1); return done(); }, 5000);
+
+    // the gate gives this device a guest account, as at the game's first start
+    static void GuestAccount()
+    {
+        bool done = false;
+        JinxHttpClien.SharedJinxHttpClien().GetTheRealUserID(false, () => done = true, null);
+        Assert.True(Wait(() => done));
+    }
+
+    // the home scene's popup layer (the spinner and the one-line message), which the clients report through
+    static GameObject CommonPopup()
+    {
+        var popup = new GameObject("JinxCommonPopup").AddComponent<JinxCommonPopup>();
+        var message = new GameObject("SimplePopup");
+        new GameObject("Label").AddComponent<UILabel>().transform.SetParent(message.transform);
+        message.SetActive(false);
+        Wire(popup, "juhuaPanel", new GameObject("Juhua"));
+        Wire(popup, "simplePopupContiner", message);
+        return message;
+    }
+
+    [Fact]
+    public void GateHandshakeFindsNoMaintenanceThenSignsTheNewUserInWithTheServerConfig()
+    {
+        StartServer();
+        bool entered = false, failed = false;
+        string notice = null;
+        GameGate.sharedInstance.Entrance(() => entered = true, () => failed = true, text => notice = text);   // as DownAssetManager
+        Assert.True(Wait(() => entered || failed || notice != null));
+        Assert.True(entered);
+
+        GameGate.sharedInstance.StartRequ();   // a first start: no user id yet
+        Assert.True(Wait(() => GameGate.sharedInstance.isgettime));
+        Assert.Equal("3.3.3", GameGate.sharedInstance.getCfgValStr("OpenCDKeyVersion"));
+        Assert.False(GameGate.IsReviewVersion);
+        Assert.Equal("1", JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId());
+        Assert.StartsWith("http://localhost:", EncryptServiceImpl.sharedInstance.UrlGameServer);
+        JinxServerStandIn.Stop();
+    }
+
+    [Fact]
+    public void SignedUpAccountsSaveIsUploadedAndDownloadedOnAnotherDevice()
+    {
+        StartServer();
+        CommonPopup();
+        JinxHttpClien client = JinxHttpClien.SharedJinxHttpClien();
+        var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
+        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan("SERVER_TEST_KEY", "saved progress", true);
+        bool signedUp = false;
+        client.CheckUser(new JinxUser { userName = "player", passWord = "secret", nickName = "Player" }, () => signedUp = true);
+        Assert.True(Wait(() => signedUp));   // the gate gave an id, the account took the name, its save was inserted
+        string accountId = userInfo.GetJinxUserId();
+
+        SunnyPlayerPrefs.DeleteAll();   // another device, which has its own guest account
+        GuestAccount();
+        Assert.NotEqual(accountId, userInfo.GetJinxUserId());
+        Assert.False(SunnyPlayerPrefs.HasKey("SERVER_TEST_KEY"));
+
+        bool loggedIn = false;
+        client.LoginData(new JinxUser { userName = "player", passWord = "secret" }, () => loggedIn = true);
+        Assert.True(Wait(() => loggedIn));
+        client.LoadGameSave(false);   // as the log-in window does
+        Assert.Equal(accountId, userInfo.GetJinxUserId());
+        Assert.Equal("saved progress", SunnyPlayerPrefs.GetString("SERVER_TEST_KEY"));
+        JinxServerStandIn.Stop();
+    }
+
+    [Fact]
+    public void ServerTimeServiceTakesTheServersClock()
+    {
+        StartServer();
+        JinxServerStandIn.ClockOffset = TimeSpan.FromDays(1);   // the server's clock a day ahead of this device's
+        JinxServerTimeService time = JinxServerTimeServiceImpl.SharedJinxServerTimeService;
+        bool? answered = null;
+        time.GetServerNowTime(ok => answered = ok);
+        Assert.True(Wait(() => answered != null));
+        Assert.True(answered);
+        long expected = DateTimeOffset.UtcNow.AddDays(1).ToUnixTimeMilliseconds();
+        Assert.InRange(time.GetCurSvTimebyms(), expected - 10000, expected + 1000);
+        JinxServerStandIn.Stop();
+    }
+
+    // (A registered code's reward goes on to chestPlayingUIManager's reward page, whose prefab
+    // UI/chestPlayingController is not in the tree: that part of job 75 can't run yet.)
+    [Fact]
+    public void CdKeyWindowRefusesAnUnknownCode()
+    {
+        StartServer();
+        GameObject message = CommonPopup();
+        GuestAccount();
+        bool closed = false;
+        var window = new GameObject("CDKEYWindow").AddComponent<JinxCheckCDKEY>();
+        Wire(window, "CDKEYNum", new GameObject("Input").AddComponent<UIInput>());
+        window.ShowWindow(() => closed = true, "NOSUCHCODE");
+        Confirm(window);
+        Assert.True(Wait(() => message.activeSelf));
+        Assert.Equal("QxDuiHuanMaTips2", message.GetComponentInChildren<UILabel>().text);   // the refusal (no language row: its key)
+        Assert.False(closed);
+        JinxServerStandIn.Stop();
+    }
+
+    // the window's confirm button calls its private CheckCDKey (an NGUI event set in the prefab)
+    static void Confirm(JinxCheckCDKEY window) =>
+        typeof(JinxCheckCDKEY).GetMethod("CheckCDKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, null);
+
+    static void Wire(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+}
