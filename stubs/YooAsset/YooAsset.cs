@@ -40,8 +40,12 @@ namespace YooAsset
 
         public string PackageName { get; }
 
+        // The game's art is not in this tree: an art location is valid, and loads as Resources' blank placeholder.
         public bool CheckLocationValid(string location) =>
-            IsScene(location) || ResourcesPath(location) is string path && Resources.Load(path) != null;
+            IsScene(location) || ResourcesPath(location) is string path
+                && (Resources.Load(path) != null || ArtExtensions.Contains(System.IO.Path.GetExtension(location).ToLowerInvariant()));
+
+        static readonly string[] ArtExtensions = { ".wav", ".mp3", ".ogg", ".png", ".jpg", ".tga" };
 
         public AssetHandle LoadAssetSync<T>(string location) where T : Object => Finish(new AssetHandle(), h => h.Set(Load<T>(location), location));
 

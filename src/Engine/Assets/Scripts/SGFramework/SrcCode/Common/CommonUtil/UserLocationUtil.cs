@@ -8,7 +8,8 @@ using Debug = UnityEngine.Debug;
 
 public static class UserLocationUtil
 {
-    private const string ipAddressApi = "http://checkip.amazonaws.com/";
+    private static string ipAddressApi => GameLanguageIP.Setting("JINX_CHECKIP_URL", "http://checkip.amazonaws.com/");
+    private static string countryApi => GameLanguageIP.Setting("JINX_IPINFO_URL", "https://ipinfo.io/");
 
     public static IEnumerator GetUserIP(Action<JObject> callSuccess, Action<string> callFail)
     {
@@ -55,7 +56,7 @@ public static class UserLocationUtil
 
     private static IEnumerator GetCountryInfo(string ipAddress, Action<JObject> callSuccess, Action<string> callFail)
     {
-        var api = $"https://ipinfo.io/{ipAddress}/json";
+        var api = $"{countryApi}{ipAddress}/json";
         UnityWebRequest countryRequest = UnityWebRequest.Get(api);
         yield return countryRequest.SendWebRequest();
 

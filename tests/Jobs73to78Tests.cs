@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using BrireRel;
+using UnityEngine;
+using Xunit;
+
+// Job 77: notch-safe layouts on tall screens, the player's own offset, the dark / light / colour UI theme.
+public class ScreenAdaptationTests
+{
+    [Fact]
+    public void OnATallScreenThePagesMoveTheirEdgesInAndKeepThePlayersOffset()
+    {
+        EngineLoop.Reset();
+        Screen.height = 2340;   // a 19.5:9 phone
+        PlayerPrefs.DeleteKey("K_SP_GDO");
+        try
+        {
+            Transform top, bottom;
+            IpxShiPeiBase Page()
+            {
+                var go = new GameObject("Page");
+                go.SetActive(false);
+                var page = go.AddComponent<IpxShiPeiBase>();
+                top = new GameObject("Top").transform;
+                bottom = new GameObject("Bottom").transform;
+                top.SetParent(go.transform, false);
+                bottom.SetParent(go.transform, false);
+                PageWiring.Set(page, "JiaHighShiPeiList", new List<IpxShiPeiData> { new IpxShiPeiData { ShiPeiZhuJian = top } });
+                PageWiring.Set(page, "JianHighShiPeiList", new List<IpxShiPeiData> { new IpxShiPeiData { ShiPeiZhuJian = bottom } });
+                PageWiring.Fill(page);
+                go.SetActive(true);
+                EngineLoop.Frame();
+                return page;
+            }
+            IpxShiPeiBase first = Page();
+            // 640/1080*2340 = 1386.7 units high for the 1136 laid out: half the difference, less the notch's 45
+            Assert.Equal(80.33f, top.localPosition.y, 2);
+            Assert.Equal(-80.33f, bottom.localPosition.y, 2);
+
+            var window = new GameObject("ShiPeiSetting").AddComponent<ShiPeiControlWindow>();
+            PageWiring.Set(window, "ShiPeiBase", first);
+            PageWiring.Fill(window);
+            window.ShowShiPeiWindow(null);
+            PageWiring.Get<UISlider>(window, "SliderGaoDuShiPei").value = 0.5f;   // the player drags the slider half way
+            window.OnGaoDuSliderValueChange();
+            Assert.Equal(97.83f, top.localPosition.y, 2);
+            PageWiring.Tap(window, "ComfirmShiPei");
+
+            Page();   // a page opened later takes the kept offset
+            Assert.Equal(97.83f, top.localPosition.y, 2);
+            Assert.Equal(-97.83f, bottom.localPosition.y, 2);
+        }
+        finally
+        {
+            Screen.height = 1920;
+            PlayerPrefs.DeleteKey("K_SP_GDO");
+        }
+    }
+
+    [Fact]
+    public void TheThemeButtonCyclesTheThemeItsWidgetsFollowAndTheChoiceIsKept()
+    {
+        TestGame.LoadTables();
+        DarkLightTool.SetDarkOrLight(UIColorType.Dark);
+        var widget = new GameObject("Widget");
+        widget.SetActive(false);
+        var tool = PageWiring.Fill(widget.AddComponent<GameObjectDarkLightTool>());
+        widget.SetActive(true);
+        var buttons = PageWiring.Fill(new GameObject("CommonBtnList").AddComponent<CommonBtnList>());
+        buttons.InitBtnList();
+        buttons.SetBtnFun(null, null, null, null, null, null, null, null, null, null);
+        var themeButton = PageWiring.Get<SettingButtonItemBase>(buttons, "DarkLightBtn");
+        var language = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService();
+        Assert.True(PageWiring.Get<GameObject>(tool, "darkMode").activeSelf);
+
+        PageWiring.Tap(themeButton, "OnClickBtn");
+        Assert.True(PageWiring.Get<GameObject>(tool, "lightMode").activeSelf);
+        Assert.False(PageWiring.Get<GameObject>(tool, "darkMode").activeSelf);
+        Assert.Equal(language.GetLanguage("LightModeName"), PageWiring.Get<UILabel>(themeButton, "ButtonName").text);
+        Assert.True(JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().TryGetDarkOrLightMode(out UIColorType kept));
+        Assert.Equal(UIColorType.Light, kept);   // what the gate applies on the way home at the next start
+
+        PageWiring.Tap(themeButton, "OnClickBtn");   // colour: shown with the light widgets
+        Assert.True(PageWiring.Get<GameObject>(tool, "lightMode").activeSelf);
+        PageWiring.Tap(themeButton, "OnClickBtn");   // and round to dark
+        Assert.True(PageWiring.Get<GameObject>(tool, "darkMode").activeSelf);
+        Assert.Equal(language.GetLanguage("DarkModeName"), PageWiring.Get<UILabel>(themeButton, "ButtonName").text);
+    }
+}
+
+// Job 78: a link that opens the game takes the home to the page it names; the player's country looked up by IP.
+public class DeepLinkAndLocationTests
+{
+    // The device hands the app a link it was opened with.
+    static void OpenLink(string url) =>
+        ((Action<string>)typeof(Application).GetField("deepLinkActivated", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))?.Invoke(url);
+
+    [Fact]
+    public void ALinkTakesTheHomeToThePageItNamesOrSaysThePageIsLocked()
+    {
+        PageWiring.Launch();
+        DeepLinkManager.InitDeepLinkManager();   // as the loading scene does
+        UILabel tip = PageWiring.CommonPopup();
+        new GameObject("JinXHomeUiController", typeof(JinXHomeUiController));   // the home scene's controller
+        EngineLoop.Frame();
+        bool battle = false;
+        ulong observer = NotificationCenter.DefaultCenter.AddObserver(JinXNotificationConstant.JINX_CHOOSEGAME_BTH, () => battle = true);
+        try
+        {
+            OpenLink("jinx://open?jumpway=Battle");
+            Assert.True(battle);   // the mode choice opens
+
+            OpenLink("jinx://open?jumpway=HeiDong");   // the role page is not unlocked yet
+            Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("HuoDongLocked"), tip.text);
+        }
+        finally { NotificationCenter.DefaultCenter.RemoveObserver(observer); }
+    }
+
+    [Fact]
+    public void TheCountryLookedUpByIpSetsThePlayersMarketAndAFailedLookupLeavesItUnknown()
+    {
+        EngineLoop.Reset();
+        using var outside = new OutsideService((path, form) =>
+            path == "/checkip/" ? "203.0.113.9\n" : path == "/ipinfo/203.0.113.9/json" ? "{\"country\":\"JP\"}" : null);
+        Environment.SetEnvironmentVariable("JINX_IPINFO_URL", outside.Url + "ipinfo/");
+        try
+        {
+            Environment.SetEnvironmentVariable("JINX_CHECKIP_URL", outside.Url + "nothing/");   // the lookup fails
+            UserLocation.CheckLocation();
+            EngineLoop.RunUntil(() => { Thread.Sleep(1); return false; }, 120);
+            Assert.Equal(CountryLevel.Unknown, UserLocation.CountryLevel);
+
+            Environment.SetEnvironmentVariable("JINX_CHECKIP_URL", outside.Url + "checkip/");
+            UserLocation.CheckLocation();
+            Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return UserLocation.CountryLevel != CountryLevel.Unknown; }, 3000));
+            Assert.Equal(CountryLevel.A, UserLocation.CountryLevel);   // Japan: a main market
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("JINX_CHECKIP_URL", null);
+            Environment.SetEnvironmentVariable("JINX_IPINFO_URL", null);
+        }
+    }
+}
