@@ -34,7 +34,8 @@ public static class GameLanguageIP
             {
                 return language;
             }
-            return Application.systemLanguage;
+            //游戏的语言表里简体中文叫 Chinese（繁体是 ChineseTraditional）
+            return Application.systemLanguage == SystemLanguage.ChineseSimplified ? SystemLanguage.Chinese : Application.systemLanguage;
         }
     }
 
