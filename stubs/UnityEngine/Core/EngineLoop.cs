@@ -83,8 +83,16 @@ namespace UnityEngine
         // invokes, and sets the scenes and Time back to their start.
         public static void Reset()
         {
+            // an OnDestroy may make new objects (a new coin, a tween's driver): they go too, the last without callbacks
+            for (int pass = 0; pass < 3; pass++)
+                foreach (GameObject go in allGameObjects.ToArray())
+                    if (!go.destroyed && go.sceneData != null && go.transform.parent == null) DestroyNow(go);
             foreach (GameObject go in allGameObjects.ToArray())
-                if (!go.destroyed && go.sceneData != null && go.transform.parent == null) DestroyNow(go);
+                if (!go.destroyed && go.sceneData != null)
+                {
+                    foreach (Component c in go.components) c.destroyed = true;
+                    go.destroyed = true;
+                }
             pendingStart.Clear();
             coroutines.Clear();
             pendingDestroys.Clear();

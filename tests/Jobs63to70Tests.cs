@@ -1,0 +1,332 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using PreviewLabs;
+using UnityEngine;
+using Xunit;
+
+// Jobs 63-70: the timed events (Elephont, HuoWen, Holiday Boss, lucky number), the holiday sales, the YuRen market,
+// the FenChen exchange and the Mario idle map. The events' shipped dates lie in 2000; a test sets the server's
+// clock inside them as the gate's answer does (JinxServerTimeService.SetSvTime).
+static class EventTest
+{
+    // The start, a signed-in player who has run far enough to unlock the events, and the server's time.
+    public static JinxServiceFactory Start(string serverTime)
+    {
+        TestGame.LoadTables();
+        SunnyPlayerPrefs.DeleteAll();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        factory.GetJinxUserInfoService().SetJinxUserId("1");
+        factory.GetGameStatisticsService().SetMaxTravel(FaLaoHuHang.JiaFaLao(4), "NORMALTRAVEL");
+        ServerTime(serverTime);
+        return factory;
+    }
+
+    public static void ServerTime(string ymdHms) => JinxServerTimeServiceImpl.SharedJinxServerTimeService.SetSvTime(ymdHms, 8);
+
+    // The game saves the player's data to its server after some changes; with no server here the request fails.
+    // xunit waits for the game's async saves, so the frames run until they have ended.
+    public static void LetSavesEnd()
+    {
+        for (int i = 0; i < 100; i++)
+        {
+            Thread.Sleep(2);
+            EngineLoop.Frame();
+        }
+    }
+
+    // The scene's reward keeper: a prize won is kept in it until it is handed out.
+    public static void RewardKeeper()
+    {
+        new GameObject("Chests").AddComponent<chestPlayingUIManager>();
+        EngineLoop.Frame();
+    }
+
+    // The scene's common popup with its simple-tip box and its loading spinner; the tip's label.
+    public static UILabel CommonPopup()
+    {
+        var popup = new GameObject("JinxCommonPopup").AddComponent<JinxCommonPopup>();
+        var simple = new GameObject("simplePopup");
+        simple.transform.SetParent(popup.transform);
+        simple.SetActive(false);
+        var label = new GameObject("label").AddComponent<UILabel>();
+        label.transform.SetParent(simple.transform);
+        Wire(popup, "simplePopupContiner", simple);
+        Wire(popup, "juhuaPanel", new GameObject("juhua"));
+        return label;
+    }
+
+    public static void Wire(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+
+    // A button's NGUI event calls its private handler, as the prefab sets it.
+    public static void Press(object target, string handler) =>
+        target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
+}
+
+// Job 63: the Elephont event: daily free hammers open the numbers of the bingo card.
+public class ElephontEventTests
+{
+    [Fact]
+    public void DailyFreeHammersOpenTheBingoRewardsUntilTheyRunOut()
+    {
+        var elephont = EventTest.Start("2000-01-02 10:00:00").GetElephontDataManager();
+        int hammers = -1;
+        elephont.RegisterChuiZiCountEvent(count => hammers = count, -1, true);
+        Assert.True(elephont.IsActiveEvent());
+        Assert.Equal(new DateTime(2000, 1, 9), elephont.GetEndTime());   // the player's own 7 days from today
+
+        Assert.True(elephont.TodayGetFree(true));
+        Assert.Equal(2, hammers);
+        Assert.False(elephont.TodayGetFree(true));   // once a day
+
+        int coinIndex = FaLaoHuHang.JieFaLaoZheng(elephont.GetKaiJiangRewardIndex("a592"));
+        Assert.True(elephont.KaiJiang(coinIndex, out JinxReward reward));
+        Assert.Equal("a592", reward.rewardType);
+        Assert.Equal(1, hammers);
+        Assert.True(elephont.KaiJiang(FaLaoHuHang.JieFaLaoZheng(elephont.GetKaiJiangRewardIndex("e81_1")), out reward));
+        Assert.Equal("e81_1", reward.rewardType);
+        Assert.False(elephont.KaiJiang(coinIndex, out reward));   // no hammer left
+        Assert.Null(reward);
+
+        EventTest.ServerTime("2000-01-03 08:00:00");
+        Assert.True(elephont.TodayGetFree(true));
+        Assert.Equal(2, hammers);
+    }
+
+    // The donation (JuanZeng) offer pops up on the first visit, again three days later, then never.
+    [Fact]
+    public void DonationOfferPopsFirstThenAfterThreeDaysThenNever()
+    {
+        var elephont = EventTest.Start("2000-01-01 10:00:00").GetElephontDataManager();
+        Assert.True(elephont.CanPopupJuanZengWindow());
+        elephont.PopupJuanZengWindow();
+        EventTest.ServerTime("2000-01-03 23:00:00");
+        Assert.False(elephont.CanPopupJuanZengWindow());
+        EventTest.ServerTime("2000-01-04 00:30:00");
+        Assert.True(elephont.CanPopupJuanZengWindow());
+        elephont.PopupJuanZengWindow();
+        EventTest.ServerTime("2000-01-07 10:00:00");
+        Assert.False(elephont.CanPopupJuanZengWindow());
+    }
+}
+
+// Job 64: the HuoWen event's battle entry on home (HomePageHuoDongButton): a few runs a day, more by watching ads,
+// more again in the sprint days, until the player's battle days end.
+public class HuoWenEventTests
+{
+    [Fact]
+    public void BattleEntryAllowsTheDailyRunsThenAdRunsAndRefillsEachDay()
+    {
+        ILimitTimesBattleRuKouService huoWen = EventTest.Start("2000-01-01 10:00:00").GetCurLimitTimesBattleRuKou();
+        Assert.True(huoWen.IsActiveEvent());
+        Assert.False(huoWen.IsEndBattle());
+        Assert.Equal(3, huoWen.GetMaxCJCS());
+        for (int i = 0; i < 3; i++)
+            huoWen.AddCJJDTOneTimes();   // each run started from the entry
+        Assert.Equal(huoWen.GetMaxCJCS(), huoWen.GetCJCS());
+        Assert.True(huoWen.CanWatchADAddJoinTimes());
+        huoWen.AddWatchADAddCJJoinTimes();   // a run after an ad
+        Assert.False(huoWen.CanWatchADAddJoinTimes());
+
+        EventTest.ServerTime("2000-01-02 00:10:00");
+        Assert.Equal(0, huoWen.GetCJCS());
+        Assert.True(huoWen.CanWatchADAddJoinTimes());
+
+        EventTest.ServerTime("2000-01-06 10:00:00");   // the sprint from the player's fifth day
+        Assert.True(huoWen.IsInChongCiQi());
+        Assert.Equal(6, huoWen.GetMaxCJCS());
+        Assert.Equal(2, huoWen.WatchADAddCJJoinTimesMax());
+
+        EventTest.ServerTime("2000-01-08 00:00:00");   // seven days after the player's start
+        Assert.True(huoWen.IsEndBattle());
+        EventTest.LetSavesEnd();
+    }
+}
+
+// Job 65: the Holiday Boss event (HolidayBossServiceManager, as the boss page's HolidayBossViewMode uses it).
+public class HolidayBossEventTests
+{
+    [Fact]
+    public void KillingABossClearsItsDamageAndBringsTheNextBossInTurn()
+    {
+        HolidayBossServiceManager boss = EventTest.Start("2000-01-01 10:00:00").GetHolidayBossService();
+        Assert.True(boss.IsActiveEvent());
+        Assert.Equal(1, boss.GetCurrentBossConfig().Index);
+        boss.ZengHai(FaLaoHuHang.JiaFaLao(600));   // bombs hit the boss
+        boss.ZengHai(FaLaoHuHang.JiaFaLao(400));
+        Assert.Equal(1000, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
+
+        boss.ShanHai();   // the boss is down: ChangeToNextBoss
+        boss.ZengSha();
+        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
+        Assert.Equal(2, boss.GetCurrentBossConfig().Index);
+        Assert.Equal(2000, FaLaoHuHang.JieFaLaoZheng(boss.GetCurrentBossConfig().BossMaxHp));
+        boss.ZengSha();
+        Assert.Equal(1, boss.GetCurrentBossConfig().Index);   // after the last boss they come round again
+        Assert.Equal(2, FaLaoHuHang.JieFaLaoZheng(boss.NaSha()));
+    }
+
+    [Fact]
+    public void AdsFreeChestAndDailySaleComeBackTheNextDay()
+    {
+        HolidayBossServiceManager boss = EventTest.Start("2000-01-02 10:00:00").GetHolidayBossService();
+        Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
+        boss.AddJinRiShengYuAdTimes();   // an ad watched
+        boss.AddJinRiShengYuAdTimes();
+        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
+        Assert.True(boss.GetHaveFreeChest());
+        boss.SetIsOpenedDailyChest();
+        Assert.False(boss.HaveRedPoint());
+        Assert.True(boss.GetTodayDailySaleCanBuy(1));
+        boss.SetTodayDailySaleIsBuy(1);
+        Assert.False(boss.GetTodayDailySaleCanBuy(1));
+
+        EventTest.ServerTime("2000-01-03 00:05:00");
+        Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
+        Assert.True(boss.GetHaveFreeChest());
+        Assert.True(boss.GetTodayDailySaleCanBuy(1));
+    }
+}
+
+// Job 66: the lucky-number event: three draws a day.
+public class LuckyNumberEventTests
+{
+    [Fact]
+    public void ThreeDrawsADayThenNoneUntilTomorrow()
+    {
+        var lucky = EventTest.Start("2000-01-01 10:00:00").GetLuckyNumberHDDataManager();
+        EventTest.RewardKeeper();
+        for (int i = 0; i < 3; i++)
+            Assert.InRange(lucky.ChouQuYiCi(), 1, 39);
+        Assert.Equal(-1, lucky.ChouQuYiCi());
+        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(lucky.GetJinRiChouQuShengYuTimes()));
+
+        EventTest.ServerTime("2000-01-02 00:01:00");
+        Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(lucky.GetJinRiChouQuShengYuTimes()));
+        Assert.InRange(lucky.ChouQuYiCi(), 1, 39);
+    }
+}
+
+// Job 67: the Spring-Festival sale and the holiday cumulative recharge.
+public class HolidaySaleTests
+{
+    [Fact]
+    public void SpringFestivalSaleUnpaidGivesNothing()
+    {
+        EventTest.Start("2000-01-02 10:00:00");
+        EventTest.CommonPopup();
+        Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("CHUNJIE2025SALE") != null));
+        var sale = new GameObject("ChunJieSale").AddComponent<ChunJieSaleManager>();
+        EventTest.Press(sale, "ClickBuyButton");
+        EngineLoop.Frames(10);   // the store answers: not paid
+        Assert.False(HolidaySaleDataService.HolidaySaleIsBuyHasKey("2026NYS"));
+        Assert.True(sale.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void HolidayRechargeCountsOnlyInItsDaysAndItsRewardIsClaimedOnce()
+    {
+        var factory = EventTest.Start("1999-12-31 10:00:00");
+        EventTest.RewardKeeper();
+        HolidaySaleDataManager holiday = factory.GetHolidaySaleDataService();
+        HolidayLeiChongData leiChong = holiday.GetLeiChongDataByID("HolidayLeiChong");
+        holiday.AddLeiChong(FaLaoHuHang.JiaFaLao(30));   // a purchase before the holiday
+        Assert.Equal(CanGetState.NotCanGet, holiday.LingQuLeiChong(leiChong));
+
+        EventTest.ServerTime("2000-01-02 10:00:00");
+        holiday.AddLeiChong(FaLaoHuHang.JiaFaLao(20));
+        Assert.Equal(CanGetState.NotCanGet, holiday.LingQuLeiChong(leiChong));
+        holiday.AddLeiChong(FaLaoHuHang.JiaFaLao(10));
+        Assert.Equal(30, FaLaoHuHang.JieFaLaoZheng(holiday.GetHolidayLeiChongJinDu("HolidayLeiChong")));
+        Assert.Equal(CanGetState.CanGet, holiday.LingQuLeiChong(leiChong));
+        Assert.Equal(CanGetState.Done, holiday.LingQuLeiChong(leiChong));
+    }
+}
+
+// Job 68: the YuRen market's exchange (YuRenDuiHuanButton) is paid with YuRen coins.
+public class YuRenMarketTests
+{
+    [Fact]
+    public void ExchangeWithTooFewYuRenCoinsIsRefusedAndSpendsNothing()
+    {
+        var factory = EventTest.Start("2000-01-02 10:00:00");
+        UILabel tip = EventTest.CommonPopup();
+        var shop = BrireRel.SingleTon<YuRenShopService>.ShareSingleTon;
+        shop.AddYuRenCoinCount(FaLaoHuHang.JiaFaLao(5), "test", "test", false, false, false);   // coins won in runs
+        YuRenDuiHuanData normal = shop.GetNeedMarketDuiHuanDataByRewardType(DuiHuanRewardType.NormalReward)[1];
+        Assert.Equal(10, FaLaoHuHang.JieFaLaoZheng(normal.price));
+
+        var button = new GameObject("DuiHuan").AddComponent<YuRenDuiHuanButton>();
+        EventTest.Wire(button, "LabRewardPrice", new GameObject("price").AddComponent<UILabel>());
+        button.SetDuiHuanData(normal);
+        EventTest.Press(button, "ClickGetButton");
+
+        Assert.True(tip.transform.parent.gameObject.activeSelf);
+        Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("JinxCommonPopup_NeedMoreeYuRen_Tips"), tip.text);
+        Assert.Equal(5, FaLaoHuHang.JieFaLaoZheng(shop.GetYuRenCoinCount()));
+        Assert.False(shop.GetOwnMarketDuiHuanInfoInPrefs(normal.DuiHuanID));
+    }
+}
+
+// Job 69: the FenChen (dust) exchange list changes with its dates; a new list forgets what was exchanged.
+public class FenChenExchangeTests
+{
+    [Fact]
+    public void ExchangeListIsTheOneOfTodayAndANewListForgetsTheLastExchanges()
+    {
+        FenChenDataManager fenChen = EventTest.Start("2000-01-02 10:00:00").GetFenChenDataManager();
+        Assert.Equal(0, fenChen.GetLoadErrorCode());
+        Assert.Equal(new DateTime(2000, 1, 8), new DateTime(FaLaoHuHang.JieFaLaoChang(fenChen.GetEndTime())));
+        FenChenDuiHuanData item = Assert.Single(fenChen.GetFenChenDuiHuanDatas());
+        string key = fenChen.GetCurDuiHuanConfigMiYao();
+        Assert.Equal("10", QiaoGeNiuBi.LianHuaQingWenstr(item.DuiHuanCost).Replace(key, ""));
+        fenChen.SetYiDuiHuan(FaLaoHuHang.JiaFaLao(item.DuiHuanId + ","));   // as FenChenDuiHuanManager after an exchange
+
+        EventTest.ServerTime("2000-01-09 10:00:00");
+        bool reloaded = false;
+        fenChen.ReloadDuiHuanDatas(() => reloaded = true);   // the window's countdown to the list's end
+        Assert.True(reloaded);
+        Assert.Equal(new DateTime(2000, 1, 15), new DateTime(FaLaoHuHang.JieFaLaoChang(fenChen.GetEndTime())));
+        Assert.True(string.IsNullOrEmpty(fenChen.GetYiDuiHuanList()));
+
+        EventTest.ServerTime("2000-01-20 10:00:00");   // no list after the last one
+        fenChen.ReloadDuiHuanDatas(null);
+        Assert.Equal(1, fenChen.GetLoadErrorCode());
+        Assert.Empty(fenChen.GetFenChenDuiHuanDatas());
+    }
+}
+
+// Job 70: the Mario idle map: coins run past the role; a tap speeds the map and its coins up for a moment.
+public class MarioIdleMapTests
+{
+    [Fact]
+    public void TapSpeedsTheMapAndCoinsUpThenTheyCalmDownAndCoinsKeepComing()
+    {
+        EngineLoop.Reset();
+        var coinPrefab = Resources.Load<GameObject>("MarioCoin");   // the prefab's references to its own children
+        var coinScript = coinPrefab.GetComponent<MarioGuaJiCoin>();
+        foreach (var (field, child) in new[] { ("coin", 0), ("normal", 1), ("_double", 2) })
+            EventTest.Wire(coinScript, field, coinPrefab.transform.GetChild(child).gameObject);
+
+        var map = new GameObject("MarioMap").AddComponent<MarioGuaJiMap>();
+        var coins = new GameObject("Coins").transform;
+        coins.SetParent(map.transform);
+        var uv = new GameObject("Map").AddComponent<TweenTextureUV>();
+        EventTest.Wire(map, "coinParent", coins);
+        EventTest.Wire(map, "Map", uv);
+        EngineLoop.Frame();
+        Assert.Equal(1, coins.childCount);
+        Transform firstCoin = coins.GetChild(0);
+
+        Input.SetTouches(new Touch { phase = TouchPhase.Began });
+        EngineLoop.Frame();
+        Assert.InRange(uv.timeScale, 1.4f, 1.5f);
+        EngineLoop.RunFor(0.6f);
+        Assert.Equal(1f, uv.timeScale);
+
+        EngineLoop.RunFor(1.2f);   // 1.5 s at normal speed, less with the speed-up
+        Assert.False(firstCoin);
+        Assert.Equal(1, coins.childCount);   // the next coin
+    }
+}
