@@ -9,6 +9,9 @@ public class WindowManagerBase : MonoBehaviour
 {
     protected Action mOnCloseWindow;
 
+    // the window's visible part; the component's own object when the prefab names none
+    [SerializeField] private GameObject gobjWindow;
+
     public virtual void ShowWindow(Action onCloseWindow, params object[] args)
     {
         mOnCloseWindow = onCloseWindow;
@@ -24,7 +27,7 @@ public class WindowManagerBase : MonoBehaviour
 
     public void ShowGobjWindow(bool isShow)
     {
-        gameObject.SetActiveEx(isShow);
+        (gobjWindow != null ? gobjWindow : gameObject).SetActiveEx(isShow);
     }
 
     protected void SetBackBtn2CloseWindow()

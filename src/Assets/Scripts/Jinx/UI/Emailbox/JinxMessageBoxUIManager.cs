@@ -210,7 +210,7 @@ public class JinxMessageBoxUIManager : MonoBehaviour
                 }
                 else if (currentMsg.listRwds[i].rewardType.Equals("paytimes"))
                 {
-                    var paytimesreward = _jinxMessageService.GetUseMoneyCount(currentMsg.listRwds[i]); 
+                    var paytimesreward = currentMsg.listRwds[i].rewardCount; 
                     JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService()
                         .AddUserPayTimes(paytimesreward);
                 }

@@ -1,0 +1,358 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using JinxServer;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Job 29: the online ranked event (JinxEvent) against the stand-in of the game server: the event list page.
+public class JinxEventTests
+{
+    [Fact]
+    public void EventListFromTheServerShowsTheOpenEventAsJoinableAndTheNextAsComing()
+    {
+        SocialJobs.StartServer();
+        SocialJobs.SignIn();
+        JinxServerStandIn.AddEvent(SocialJobs.Event(201, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(2)));
+        JinxServerStandIn.AddEvent(SocialJobs.Event(202, DateTime.Now.AddDays(1), DateTime.Now.AddDays(3)));   // shown, opens tomorrow
+        JinxEventService events = JinxEventServiceImpl.SharedJinxEventService;
+
+        events.GetAllEventList();   // the event list page
+        Assert.True(SocialJobs.Wait(() => events.GetDownLoadingEventListSuccessStatus()));
+        Assert.Equal(JinxEventStatus.PRE_OPEN, events.GetEventStatus(events.GetJinxEventInfoById(202)));
+        JinxEventInfo open = Assert.Single(events.GetCanJoinEventInfoList());
+        Assert.Equal(201, open.id);
+        JinxServerStandIn.Stop();
+    }
+}
+
+// Job 31: leaderboard cards: a card owned (as a reward grants it) is picked on the card page as the one shown on the leaderboard.
+public class LeaderboardCardTests
+{
+    [Fact]
+    public void AWonCardIsPickedAndDroppedAndACardNotOwnedOnlyTellsHowToGetIt()
+    {
+        TestGame.LoadTables();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        factory.GetJinxUserInfoService().SetJinxUserId("1001");
+        UILabel tip = EventTest.CommonPopup();
+        LeaderboardCardDataManager cards = factory.GetLeaderboardCardDataManager();
+        LeaderboardCardData won = cards.GetLeaderboardCardData("LC_001");
+        cards.SetLeaderboardCardIsOwn(won, FaLaoHuHang.JiaFaLao(won.UniqueId + "_8888"), false);   // as the reward service's "LC_" branch grants it
+        cards.SetIsNewCard(won, true, true);
+
+        var page = new GameObject("XuanZeZhuangShiWin").AddComponent<LeaderboardCardManager>();
+        var content = new GameObject("WrapContent").transform;
+        var items = new List<LeaderboardCardItemUIViewModel>();
+        for (int i = 0; i < 2; i++)
+        {
+            var item = new GameObject("Card" + i, typeof(LeaderboardCardItemUIView)).AddComponent<LeaderboardCardItemUIViewModel>();
+            item.transform.SetParent(content);
+            items.Add(item);
+        }
+        EventTest.Wire(page, "WrapContent", content);
+        page.InitLeaderboardCardManager();   // as JinxCommonPopup.ShowLeaderboardCardPage
+        LeaderboardCardData shown = null;
+        page.ShowLeaderboardCardPage(null, card => shown = card);
+        Assert.True(cards.GetIsNewCard(won));
+
+        EventTest.Press(items[1], "ClickItem");   // not owned: the way to get it, nothing picked
+        Assert.True(tip.transform.parent.gameObject.activeSelf);
+        Assert.Null(cards.GetDefaultLeaderboardCardData());
+
+        EventTest.Press(items[0], "ClickItem");
+        Assert.Same(won, shown);
+        Assert.Same(won, cards.GetDefaultLeaderboardCardData());
+        Assert.False(cards.GetIsNewCard(won));
+        EventTest.Press(items[0], "ClickItem");   // picked again: dropped
+        Assert.Null(shown);
+        Assert.Null(cards.GetDefaultLeaderboardCardData());
+    }
+}
+
+// Job 32: the platform game center. There is no Game Center / Play Games account here: the sign-in fails and the
+// game goes on with the player a guest (reports wait for a signed-in player).
+public class GameCenterTests
+{
+    [Fact]
+    public void PlatformSignInWithNoAccountLeavesThePlayerAGuestAndTheGameGoesOn()
+    {
+        TestGame.LoadTables();
+        bool entered = false;
+        SingtonBasics<SDKGameCenter>.sharedInstance.SignIn(() => entered = true);   // DownAssetManager's Play Games login
+        Assert.True(EngineLoop.RunUntil(() => entered, 10));
+        Assert.False(SDKGameCenter.sharedInstance.m_isThird);
+        Assert.False(JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetUserIsLogIn());
+    }
+}
+
+// Job 33: system mail from the game server, read and its attached rewards claimed in the mailbox.
+public class MailboxTests
+{
+    [Fact]
+    public void MailArrivesWithTheLoginAndItsRewardsAreClaimedOnce()
+    {
+        SocialJobs.StartServer();
+        JinxServerStandIn.AddMessage(new JObject
+        {
+            ["id"] = 7, ["show_time"] = "2024-01-01 00:00:00", ["close_time"] = "2099-01-01 00:00:00", ["prompt_type"] = 0,
+            ["title"] = "Gift", ["msg_text"] = "For you", ["msg_type"] = 7, ["user_id"] = "0", ["rewards"] = "paytimes,2",
+        });
+        JinxServerStandIn.AddMessage(new JObject
+        {
+            ["id"] = 8, ["show_time"] = "2024-01-01 00:00:00", ["close_time"] = "2099-01-01 00:00:00", ["prompt_type"] = 1,
+            ["title"] = "Other", ["msg_text"] = "Not yours", ["msg_type"] = 8, ["user_id"] = "99", ["rewards"] = "",
+        });
+        SocialJobs.SignIn();   // the login answer carries the mail
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        MsgInfo mail = Assert.Single(factory.GetJinxMessageService().LoadAllMessage());
+        Assert.Equal(7, mail.id);
+        Assert.False(mail._IsGotReward);
+
+        EventTest.CommonPopup();
+        var box = new GameObject("EmailBox").AddComponent<JinxMessageBoxUIManager>();
+        EventTest.Wire(box, "Detailpanel", new GameObject("Detail").AddComponent<JinxMessageDetailPageManager>());
+        EventTest.Wire(box, "MessageListScro", new GameObject("List").AddComponent<UIScrollView>());
+        int payTimes = factory.GetJinxUserInfoService().GetUserPayTimes();
+        ClaimAll(box, mail);   // the detail page's claim button
+        ClaimAll(box, mail);
+        Assert.True(mail._IsGotReward);
+        Assert.Equal(payTimes + 2, factory.GetJinxUserInfoService().GetUserPayTimes());
+        JinxServerStandIn.Stop();
+    }
+
+    static void ClaimAll(JinxMessageBoxUIManager box, MsgInfo mail) =>
+        typeof(JinxMessageBoxUIManager).GetMethod("GetAllMessageRewardDo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { mail });
+}
+
+// Job 34: the chat room. No chat service is joined to it (LiaoTianManager's client is null): a text goes to the
+// room's own list, and the send button waits out its 10-second countdown.
+public class ChatRoomTests
+{
+    [Fact]
+    public void SentTextJoinsTheRoomNewestFirstAndTheNextWaitsForTheCountdown()
+    {
+        TestGame.LoadTables();
+        var room = new GameObject("LiaoTian").AddComponent<LiaoTianManager>();
+        var inputGo = new GameObject("Input");
+        inputGo.SetActive(false);
+        var view = inputGo.AddComponent<LiaoTianMessageInputUIView>();
+        var sendButton = new GameObject("Send");
+        var text = new GameObject("Text").AddComponent<UIInput>();
+        EventTest.Wire(view, "gobjSendBtn", sendButton);
+        EventTest.Wire(view, "inputChat", text);
+        EventTest.Wire(view, "daoJiShi", new GameObject("DaoJiShi").AddComponent<BrireRel.DaoJiShiBaseViewModel>());
+        var input = inputGo.AddComponent<LiaoTianMessageInputUIViewModel>();
+        inputGo.SetActive(true);
+        EventTest.Wire(room, "windwo", new GameObject("Window").transform);
+        EventTest.Wire(room, "inputChat", input);
+        room.InitLiaoTianManager();   // as the home would
+        LiaoTianDataManager chat = JinxServiceFactory.SharedJinxServiceFactory().GetChatRoomDataManager();
+        int before = chat.GetMsgs().Count;
+
+        text.value = "hello";
+        EventTest.Press(input, "ClickSendMessage");
+        text.value = "again";
+        EventTest.Press(input, "ClickSendMessage");   // within the countdown: not sent
+
+        Assert.Equal(before + 1, chat.GetMsgs().Count);
+        var sent = Assert.IsType<LiaoTianTextMessage>(chat.GetMsgs()[0]);
+        Assert.Equal("hello", sent.GetContext());
+        Assert.True(sent.IsSelf);
+        Assert.False(sendButton.activeSelf);
+    }
+}
+
+// Job 35: the announcements (GongGao) of the home: the running ones count on the home button, new until read.
+public class AnnouncementTests
+{
+    [Fact]
+    public void RunningAnnouncementsShowOnTheHomeButtonAndStayReadAfterARestart()
+    {
+        TestGame.LoadTables();
+        var button = new GameObject("GongGaoButton");
+        button.SetActive(false);
+        var newMark = new GameObject("New");
+        newMark.SetActive(false);
+        EventTest.Wire(button.AddComponent<GongGaoHomeButton>(), "newGo", newMark);
+        button.SetActive(true);
+        button.SetActive(false);
+        GameObject arrows = NewWindow();
+        EngineLoop.Frames(3);
+        Assert.True(button.activeSelf);   // one announcement still running: no arrows to page through them
+        Assert.True(newMark.activeSelf);
+        Assert.False(arrows.activeSelf);
+
+        EventTest.Press(button.GetComponent<GongGaoHomeButton>(), "OnClicked");
+        EngineLoop.Frames(3);
+        Assert.False(newMark.activeSelf);   // read
+
+        Object.Destroy(GameObject.Find("GongGaoWindow"));   // the next start
+        NewWindow();
+        EngineLoop.Frames(3);
+        Assert.True(button.activeSelf);
+        Assert.False(newMark.activeSelf);
+    }
+
+    // the home's announcement window with its banners: one until 2099, one that ended in 2020
+    static GameObject NewWindow()
+    {
+        var go = new GameObject("GongGaoWindow");
+        go.SetActive(false);
+        var shown = new GameObject("Window");
+        shown.transform.SetParent(go.transform);
+        var banners = new List<GongGaoConfig>();
+        foreach (int year in new[] { 2099, 2020 })
+        {
+            var banner = new GameObject("Banner" + year).AddComponent<GongGaoConfig>();
+            banner.transform.SetParent(shown.transform);
+            EventTest.Wire(banner, "m_Id", "gonggao" + year);
+            EventTest.Wire(banner, "m_Year", year);
+            banners.Add(banner);
+        }
+        var window = go.AddComponent<GongGaoWindow>();
+        typeof(WindowManagerBase).GetField("gobjWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(window, shown);
+        EventTest.Wire(window, "banners", banners);
+        var arrows = new GameObject("ChangeCrow");
+        EventTest.Wire(window, "ChangeCrow", arrows);
+        go.SetActive(true);
+        return arrows;
+    }
+}
+
+// Job 71: a screenshot asks for the share window; with no Instagram app the share fails with Instagram's answer.
+public class ShareTests
+{
+    [Fact]
+    public void AnAllowedScreenshotOpensTheShareWindowAndSharingWithoutInstagramFails()
+    {
+        TestGame.LoadTables();
+        new GameObject("BrireRelThreadController", typeof(BrireRelThreadController));   // as GameInitialize
+        BaseSDKManager<InstagramSDKManager>.ShareInstance.InitInstagramSDKManager();   // as DownAssetManager
+        EngineLoop.Frames(3);
+        var tool = new GameObject("ScreenshotTool").AddComponent<ScreenshotTool>();
+        Texture2D shot = null;
+        Action<string, Texture2D, bool, Action> popup = (path, texture, showSave, onClose) => shot = texture;
+        ScreenshotTool.AutoPopupShareWindow += popup;   // the common popup opens the share window
+        try
+        {
+            ScreenshotTool.SetCanAutoPopupShareWindow(false);
+            tool.StartCaptureScreenshot(true);
+            EngineLoop.Frames(2);
+            Assert.Null(shot);
+            ScreenshotTool.SetCanAutoPopupShareWindow(true);
+            tool.StartCaptureScreenshot(true);
+            EngineLoop.Frames(2);
+            Assert.Equal(Screen.width, shot.width);
+        }
+        finally { ScreenshotTool.AutoPopupShareWindow -= popup; }
+
+        bool started = false;
+        (bool ok, string message)? shared = null;
+        ShareManager.ShareTexture(ShareWay.ins, "shot.png", shot.EncodeToPNG(), () => started = true, (ok, message) => shared = (ok, message));   // the share button
+        Assert.True(SocialJobs.Wait(() => shared != null));
+        Assert.True(started);
+        Assert.False(shared.Value.ok);
+        Assert.Equal("Instagram is not installed", shared.Value.message);
+    }
+}
+
+// Job 76: the mini-game platforms. This build runs on no WeChat or Douyin: the welfare window offers only the
+// desktop-shortcut page; a third-party (WeChat) id is bound through the gate, once per id.
+public class MiniGamePlatformTests
+{
+    [Fact]
+    public void WelfareWindowWithoutDouyinOffersOnlyTheDesktopShortcutPage()
+    {
+        TestGame.LoadTables();
+        var go = new GameObject("DouYinFuLiWin");
+        go.SetActive(false);
+        var window = go.AddComponent<DouYinFuLiWindowManager>();
+        foreach (var (field, type) in new[] { ("gobjZhuoMianWin", typeof(DouYinFuLi_ZhuoMian)), ("gobjLuPingWin", typeof(DouYinFuLi_LuPing)), ("gobjSanBuWin", typeof(DouYinFuLi_SanBu)) })
+        {
+            var page = new GameObject(field);
+            page.transform.SetParent(go.transform);
+            EventTest.Wire(window, field, page.AddComponent(type));
+        }
+        var tabs = new Dictionary<string, GameObject>();
+        foreach (string field in new[] { "gobjZhuoMianBtn", "gobjLuPingBtn", "gobjSanBuBtn" })
+        {
+            var tab = new GameObject(field);
+            EventTest.Wire(window, field, tab.AddComponent<DouYinFuLiYeQian>());
+            tabs[field] = tab;
+        }
+        EventTest.Wire(window, "gobjYeQianPa", new GameObject("YeQian").AddComponent<UIGrid>());
+        go.SetActive(true);
+
+        window.ShowWindow(null);   // from the home's activity entries
+        Assert.True(go.activeSelf);
+        Assert.True(tabs["gobjZhuoMianBtn"].activeSelf);
+        Assert.False(tabs["gobjLuPingBtn"].activeSelf);   // no screen recording
+        Assert.False(tabs["gobjSanBuBtn"].activeSelf);   // no Douyin side bar
+    }
+
+    [Fact]
+    public void ThirdPartyIdIsBoundToOnePlayerAndRefusedToAnother()
+    {
+        SocialJobs.StartServer();
+        UILabel tip = EventTest.CommonPopup();
+        SocialJobs.SignIn();
+        bool bound = false;
+        HttpClient.ShareSingleTon.BindThirdID("wx-openid-1", "wx", () => bound = true);   // as the settings page
+        Assert.True(SocialJobs.Wait(() => bound));
+        Assert.Equal("wx-openid-1", JinxUser.GetJinxUserByJson(true).third_id);
+
+        PreviewLabs.SunnyPlayerPrefs.DeleteAll();   // another device, another player
+        bool guest = false;
+        JinxHttpClien.SharedJinxHttpClien().GetTheRealUserID(false, () => guest = true, null);
+        Assert.True(SocialJobs.Wait(() => guest));
+        bound = false;
+        HttpClient.ShareSingleTon.BindThirdID("wx-openid-1", "wx", () => bound = true);
+        Assert.True(SocialJobs.Wait(() => tip.transform.parent.gameObject.activeSelf));
+        Assert.False(bound);
+        Assert.True(string.IsNullOrEmpty(JinxUser.GetJinxUserByJson(true).third_id));
+        JinxServerStandIn.Stop();
+    }
+}
+
+static class SocialJobs
+{
+    // the game's tables and the server stand-in, no game server known yet (as the start)
+    public static void StartServer()
+    {
+        TestGame.LoadTables();
+        JinxServerStandIn.Start();
+        EncryptServiceImpl.mGameServer = GameLanguageIP.GameServer.Host;
+        EncryptServiceImpl.mPort = GameLanguageIP.GameServer.Port.ToString();
+    }
+
+    // a new player on a fresh device signed in through the gate
+    public static string SignIn()
+    {
+        PreviewLabs.SunnyPlayerPrefs.DeleteAll();
+        GameGate.sharedInstance.isgettime = false;
+        GameGate.sharedInstance.StartRequ();
+        Assert.True(Wait(() => GameGate.sharedInstance.isgettime));
+        return JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
+    }
+
+    // the answers arrive on other threads and are handed over at the end of a frame
+    public static bool Wait(Func<bool> done) => EngineLoop.RunUntil(() => { Thread.Sleep(1); return done(); }, 5000);
+
+    // an event row as the game server keeps it (gm_gameevent_info)
+    public static JObject Event(int id, DateTime start, DateTime end)
+    {
+        const string format = "yyyy-MM-dd HH:mm:ss";
+        return new JObject
+        {
+            ["id"] = id, ["event_type"] = 0, ["event_type_count"] = 0, ["event_name"] = "e" + id, ["target_id"] = "k000",
+            ["dogs"] = "", ["land_rank_des"] = "", ["final_rank_des"] = "",
+            ["show_time"] = start.AddDays(-2).ToString(format), ["start_time"] = start.ToString(format),
+            ["end_time"] = end.ToString(format), ["delet_time"] = end.AddDays(3).ToString(format),
+            ["eventFinalRankRewardList"] = new JArray(), ["eventLandRankRewardList"] = new JArray(), ["eventAdditonInfoList"] = new JArray(),
+        };
+    }
+}
