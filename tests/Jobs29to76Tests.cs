@@ -192,7 +192,7 @@ public class AnnouncementTests
 
         Object.Destroy(GameObject.Find("GongGaoWindow"));   // the next start
         NewWindow();
-        EngineLoop.Frames(3);
+        EventTest.LetSavesEnd();   // the window reads the read ids from their file first
         Assert.True(button.activeSelf);
         Assert.False(newMark.activeSelf);
     }

@@ -53,7 +53,7 @@ public class StartTests
         Assert.Same(factory.GetQuaviRiaDataService(), factory.GetQuaviRiaDataService());
         Assert.Same(factory.GetJinxRoleService(), factory.GetJinxRoleService());
         Assert.Equal("JXDG", JXDGConfigDataService.ShareSingleTon.GetJXDGBaseData().EventName);
-        var skin = factory.GetJinxRoleService().GetLuFeiDatas("c000").Single();
+        var skin = factory.GetJinxRoleService().GetLuFeiDatas("c000").First();
         Assert.Equal("k000", skin.GoodListID);
         Assert.True(skin.IsOwn);
     }

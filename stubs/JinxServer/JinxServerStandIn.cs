@@ -43,8 +43,8 @@ namespace JinxServer
                 listener6.Start();
             }
             catch (SocketException) { listener6 = null; }
-            Accept(listener);
-            if (listener6 != null) Accept(listener6);
+            _ = Accept(listener);
+            if (listener6 != null) _ = Accept(listener6);
 
             BaseUrl = "http://127.0.0.1:" + JinxServerStandIn.port;
             Environment.SetEnvironmentVariable("JINX_GATE_URL", BaseUrl + "/Jinx/gateSv");
@@ -61,7 +61,7 @@ namespace JinxServer
             listener = listener6 = null;
         }
 
-        static async void Accept(TcpListener on)
+        static async Task Accept(TcpListener on)
         {
             while (true)
             {

@@ -37,6 +37,7 @@ namespace UnityEngine
 
         public static void Frame(float deltaTime = DefaultDeltaTime)
         {
+            UnitySynchronizationContext.Install();
             Time.Advance(deltaTime);
             SceneManager.ProcessLoads();
             RunPendingStarts();
@@ -50,6 +51,7 @@ namespace UnityEngine
                 Time.inFixedStep = false;
             }
             CallAll("Update");
+            UnitySynchronizationContext.Main.Run();
             ResumeCoroutines(Coroutine.Wait.NextFrame);
             RunInvokes();
             CallAll("LateUpdate");
@@ -80,7 +82,7 @@ namespace UnityEngine
         }
 
         // Destroys every object of the scenes (DontDestroyOnLoad ones too; assets stay), stops all coroutines and
-        // invokes, and sets the scenes and Time back to their start.
+        // invokes and pending awaits, and sets the scenes and Time back to their start.
         public static void Reset()
         {
             // an OnDestroy may make new objects (a new coin, a tween's driver): they go too, the last without callbacks
@@ -95,6 +97,8 @@ namespace UnityEngine
                 }
             pendingStart.Clear();
             coroutines.Clear();
+            UnitySynchronizationContext.Main.Clear();
+            UnitySynchronizationContext.Install();
             pendingDestroys.Clear();
             invokes.Clear();
             Compact();
