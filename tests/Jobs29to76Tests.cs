@@ -187,7 +187,7 @@ public class AnnouncementTests
         Assert.False(arrows.activeSelf);
 
         EventTest.Press(button.GetComponent<GongGaoHomeButton>(), "OnClicked");
-        EngineLoop.Frames(3);
+        EventTest.LetSavesEnd();   // the read ids are written to their file
         Assert.False(newMark.activeSelf);   // read
 
         Object.Destroy(GameObject.Find("GongGaoWindow"));   // the next start
