@@ -127,21 +127,6 @@ static class RunScene
         }
         throw new System.MissingFieldException(owner.GetType().Name, field);
     }
-
-    // A player's tap on a button: the method the button's event names.
-    public static void Tap(object target, string method) => target.GetType().GetMethod(method, Members).Invoke(target, null);
-
-    // The scene's common popup with its simple-tip box; the box's label is returned.
-    public static UILabel CommonPopup()
-    {
-        var popup = new GameObject("JinxCommonPopup").AddComponent<JinxCommonPopup>();
-        GameObject simple = Child(popup, "simplePopupContiner");
-        simple.SetActive(false);
-        Child(popup, "juhuaPanel");
-        var label = new GameObject("label").AddComponent<UILabel>();
-        label.transform.SetParent(simple.transform, false);
-        return label;
-    }
 }
 
 // Job 18: a run starts from home in a mode and opens the game scene.
@@ -196,7 +181,7 @@ public class RunModeTests
     {
         TestGame.LoadTables();
         SunnyPlayerPrefs.DeleteAll();   // a new player
-        UILabel tip = RunScene.CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         var go = new GameObject("NormalTravel");
         go.SetActive(false);
         var button = go.AddComponent<NormalTravelModeButton>();
@@ -205,7 +190,7 @@ public class RunModeTests
 
         GameObject locked = go.transform.Find("gobjLock").gameObject;
         Assert.True(locked.activeSelf);
-        RunScene.Tap(button, "ClickBtn");
+        PageWiring.Tap(button, "ClickBtn");
         EngineLoop.Frames(2);
         Assert.True(tip.transform.parent.gameObject.activeSelf);
         Assert.Equal(RunScene.Factory.GetQuaviRiaDataService().GetLanguage("EasyUnlock_Tip"), tip.text);
@@ -216,7 +201,7 @@ public class RunModeTests
         go.SetActive(false);
         go.SetActive(true);
         Assert.False(locked.activeSelf);
-        RunScene.Start(() => RunScene.Tap(button, "ClickBtn"));
+        RunScene.Start(() => PageWiring.Tap(button, "ClickBtn"));
         Assert.Equal(GAMEPLAYMODE.TRAVEL, stats.GetStartGameMode());
     }
 }
@@ -335,7 +320,7 @@ public class PreGameToolTests
     public void TheAttackBoostCostsItsPriceInDiamondsAndRaisesTheRunnersAttackAndWithoutEnoughDiamondsAsksForGems()
     {
         Player player = RunScene.Player(() => GameStarter.SharedGameStarter.StartJinxNormalGame());
-        UILabel tip = RunScene.CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         var page = RunScene.GetField<VwDialogs4ToolActivePage>(GameBattleManager.instance, "dialogActivePage");
         var list = RunScene.GetField<Transform>(page, "PreGameToolListParent");
         VwCells4PreUseBuff cell = AttackBoostCell(page, list);
