@@ -1,0 +1,41 @@
+using JinxServer;
+using UnityEngine;
+using Xunit;
+
+// Job 30: the leaderboard against the stand-in of the game server: the run's score is uploaded and the player comes
+// back ranked on the weekly list of the home page.
+public class LeaderboardTests
+{
+    [Fact]
+    public void TheRunsScoreIsUploadedAndThePlayerComesBackRankedOnTheWeeklyList()
+    {
+        SocialJobs.StartServer();
+        bool held = false;
+        ResourceManager.LoadPrefab("UI/loading/FontHolder", _ => held = true);   // as GameInitialize.StartInitGame
+        Assert.True(EngineLoop.RunUntil(() => held, 60));
+        string user = SocialJobs.SignIn();
+        EventTest.CommonPopup();
+        var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
+        statistics.SetNeedUpScoreInLocal(FaLaoHuHang.JiaFaLao(1500));   // as the result page after a run
+        JinXHomePageRankUIManager.globalPlayerCurrentRank = -1;
+
+        var page = new GameObject("HomePageRank").AddComponent<JinXHomePageRankUIManager>();
+        var view = new GameObject("HomePageRankUI").AddComponent<JinXRankingUIController>();
+        foreach (string field in new[] { "rankingListGameObject", "rankWrapContent", "GobjNeedNetWorkTips", "topUserRankInfoDisplay", "downUserRankInfoDisplay", "GobjBtnHome", "GobjBtnCard" })
+            EventTest.Wire(view, field, new GameObject(field));
+        EventTest.Wire(view, "ScroV", new GameObject("ScroV").AddComponent<UIScrollView>());
+        EventTest.Wire(view, "LabDuanwei", new GameObject("LabDuanwei").AddComponent<UILabel>());
+        EventTest.Wire(view, "Time", new GameObject("Time").AddComponent<UILabel>());
+        EventTest.Wire(page, "homePageRankUI", view);   // the page's prefab UI/HomePageRankUI, loaded
+        EngineLoop.Frame();
+
+        NotificationCenter.DefaultCenter.PostNotification(view, JinXNotificationConstant.JINX_GET_RANK_LIST);   // the page's refresh
+        Assert.True(SocialJobs.Wait(() => JinXHomePageRankUIManager.globalPlayerCurrentRank == 1));
+        JINXRankItemInfo first = JinXHomePageRankUIManager.globalPlayerRankItemInfoList[0];
+        Assert.Equal(user, first.player_id);
+        Assert.Equal(1500, first.highest_score);
+        Assert.Equal(-1, FaLaoHuHang.JieFaLaoZheng(statistics.GetNeedUpScoreInLocal()));   // the kept score is cleared: none left to upload
+        EventTest.LetSavesEnd();
+        JinxServerStandIn.Stop();
+    }
+}
