@@ -65,7 +65,7 @@ public class EquipmentTests : JobHomeTest
     }
 
     [Fact]
-    public void ADuplicateWeaponBreaksDownIntoCoinsAndFragmentsCombineIntoThePart()
+    public void DuplicatesBreakDownIntoCoinsOrDustAndFragmentsCombineIntoThePart()
     {
         var factory = JobHome.Start();
         ShanZhiManager wardrobe = factory.GetShanZhiDataService();
@@ -82,6 +82,12 @@ public class EquipmentTests : JobHomeTest
         JinxReward whole = JobHome.Grant("e01_2_SuiPian", 6);   // 4 + 6 reach the part's 10 fragments
         Assert.Equal("e01_2", whole.rewardType);
         Assert.True(JobHome.Owns(wardrobe.GetPartDataByPartId("e01_2")));
+
+        FenChenDataManager dust = factory.GetFenChenDataManager();
+        int Dust() => IntTool.Parse(QiaoGeNiuBi.LianHuaQingWenstr(dust.GetShanZhiFenChenCount()).Replace(dust.GetShanZhiFenChenCountMiYao(), ""));
+        int before = Dust();
+        Assert.Equal("ShanZhiFenChen", JobHome.Grant("e01_2").rewardType);   // a duplicate part: its HeChengSuiPianCost in dust
+        Assert.Equal(before + 10, Dust());
     }
 }
 

@@ -229,11 +229,11 @@ public class MonthCardTests
     }
 }
 
-// Job 50: the nurse shop: leftover pills are exchanged for coins only when the player has them.
+// Job 50: the nurse shop: a chest opens (a free one each day) and leftover pills are exchanged for coins only when the player has them.
 public class NurseShopTests
 {
     [Fact]
-    public void NurseShopShowsWhatPillsAreWorthAndRefusesToExchangeNone()
+    public void NurseShopShowsWhatPillsAreWorthAndRefusesToOpenOrExchangeWithNothing()
     {
         var factory = Shop.NewPlayer();
         UILabel tip = EventTest.CommonPopup();
@@ -248,6 +248,12 @@ public class NurseShopTests
 
         PageWiring.Tap(exchange, "ClickDuiHuanAll");
         Assert.Equal(Shop.Language("HuShi_DuiHuanBuZu"), tip.text);
+        var chests = new GameObject("OpenChest").AddComponent<JinxNurseOpenChestPage>();
+        PageWiring.Fill(chests);
+        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(nurse.GetFreeNurseChestCount()));   // the day's free chest
+        nurse.SetFreeNurseChestCount(FaLaoHuHang.JiaFaLao(0));   // opened, as the page saves it
+        PageWiring.Tap(chests, "ClickOpenNurseChest");
+        Assert.Equal(Shop.Language("JinxCommonPopup_SimplePopup_NurseChestNotEnough_NeiGou"), tip.text);
         Assert.Equal(0, factory.GetHuoBiDataService().GetCoinCount());
         EventTest.LetSavesEnd();
     }
