@@ -3,19 +3,24 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
 using JinxServer;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Job 29: the online ranked event (JinxEvent) against the stand-in of the game server: the event list page.
+// Job 29: the online ranked event (JinxEvent) against the stand-in of the game server: the event list page, the event's
+// page that joins the player, and the run's result that ranks them.
 public class JinxEventTests
 {
     [Fact]
-    public void EventListFromTheServerShowsTheOpenEventAsJoinableAndTheNextAsComing()
+    public void OpenEventIsListedJoinedFromItsPageAndTheRunsResultRanksThePlayer()
     {
         SocialJobs.StartServer();
-        SocialJobs.SignIn();
+        bool held = false;
+        ResourceManager.LoadPrefab("UI/loading/FontHolder", _ => held = true);   // as GameInitialize.StartInitGame
+        Assert.True(EngineLoop.RunUntil(() => held, 60));
+        string user = SocialJobs.SignIn();
         JinxServerStandIn.AddEvent(SocialJobs.Event(201, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(2)));
         JinxServerStandIn.AddEvent(SocialJobs.Event(202, DateTime.Now.AddDays(1), DateTime.Now.AddDays(3)));   // shown, opens tomorrow
         JinxEventService events = JinxEventServiceImpl.SharedJinxEventService;
@@ -25,6 +30,28 @@ public class JinxEventTests
         Assert.Equal(JinxEventStatus.PRE_OPEN, events.GetEventStatus(events.GetJinxEventInfoById(202)));
         JinxEventInfo open = Assert.Single(events.GetCanJoinEventInfoList());
         Assert.Equal(201, open.id);
+
+        bool ranked = false;
+        string query = JsonConvert.SerializeObject(new EventResult { event_id = 201, user_id = user });
+        events.GetUserEventRankList(query, () => ranked = true);   // the event's page, first time: the player joins with 0
+        Assert.True(SocialJobs.Wait(() => ranked));
+        Assert.Equal(0, events.GetPlayerEventUserRankInfoById(201).result);
+        Assert.Equal(1, events.GeEventRank(201));
+
+        EventResult result = events.GetPlayerEventUserRankInfoById(201);
+        result.result = 120;   // the run's result
+        bool? saved = null;
+        events.UpLoadEventProcess(result, ok => saved = ok);
+        Assert.True(SocialJobs.Wait(() => saved != null));
+        Assert.True(saved);
+        ranked = false;
+        events.GetUserEventRankList(query, () => ranked = true);   // the event's rank page
+        Assert.True(SocialJobs.Wait(() => ranked));
+        EventResult first = Assert.Single(events.GetEventUserRankInfoById(201));
+        Assert.Equal(user, first.user_id);
+        Assert.Equal(120, first.result);
+        Assert.Equal(1, events.GeEventRank(201));
+        EventTest.LetSavesEnd();
         JinxServerStandIn.Stop();
     }
 }
