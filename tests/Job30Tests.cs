@@ -10,9 +10,7 @@ public class LeaderboardTests
     public void TheRunsScoreIsUploadedAndThePlayerComesBackRankedOnTheWeeklyList()
     {
         SocialJobs.StartServer();
-        bool held = false;
-        ResourceManager.LoadPrefab("UI/loading/FontHolder", _ => held = true);   // as GameInitialize.StartInitGame
-        Assert.True(EngineLoop.RunUntil(() => held, 60));
+        TestGame.LoadFontHolder();
         string user = SocialJobs.SignIn();
         EventTest.CommonPopup();
         var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();

@@ -26,7 +26,7 @@ static class RunScene
         TestGame.LoadTables();
         SunnyPlayerPrefs.DeleteAll();   // a new player
         Factory.GetJinxUserInfoService().SetJinxUserId("1001");
-        ResourceManager.LoadPrefab("UI/loading/FontHolder", _ => { });   // the start's font and atlas holder
+        TestGame.LoadFontHolder();
         Start(start);
         var camera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
         new GameObject("CameraEffects").transform.SetParent(camera.transform);

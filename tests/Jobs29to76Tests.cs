@@ -17,9 +17,7 @@ public class JinxEventTests
     public void OpenEventIsListedJoinedFromItsPageAndTheRunsResultRanksThePlayer()
     {
         SocialJobs.StartServer();
-        bool held = false;
-        ResourceManager.LoadPrefab("UI/loading/FontHolder", _ => held = true);   // as GameInitialize.StartInitGame
-        Assert.True(EngineLoop.RunUntil(() => held, 60));
+        TestGame.LoadFontHolder();
         string user = SocialJobs.SignIn();
         JinxServerStandIn.AddEvent(SocialJobs.Event(201, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(2)));
         JinxServerStandIn.AddEvent(SocialJobs.Event(202, DateTime.Now.AddDays(1), DateTime.Now.AddDays(3)));   // shown, opens tomorrow

@@ -12,9 +12,7 @@ static class JobHome
     {
         TestGame.LoadTables();
         SunnyPlayerPrefs.DeleteAll();
-        GameObject holder = null;
-        ResourceManager.LoadPrefab("UI/loading/FontHolder", go => holder = go);   // as GameInitialize.StartInitGame
-        Assert.True(EngineLoop.RunUntil(() => holder != null, 60));
+        TestGame.LoadFontHolder();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         factory.GetJinxUserInfoService().SetJinxUserId("10001");   // the gate's sign-in answer
         return factory;

@@ -268,9 +268,7 @@ static class Shop
     public static JinxServiceFactory NewPlayer()
     {
         TestGame.LoadTables();
-        GameObject holder = null;   // the start's next step: the font holder, which also holds the events' config
-        ResourceManager.LoadPrefab("UI/loading/FontHolder", obj => holder = obj);
-        Assert.True(EngineLoop.RunUntil(() => holder != null));
+        TestGame.LoadFontHolder();
         SunnyPlayerPrefs.DeleteAll();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         factory.GetJinxUserInfoService().SetJinxUserId(PlayerId);

@@ -6,17 +6,6 @@ using Xunit;
 
 // Jobs 49 to 62: the HeiDong gacha, the sign-ins, free coins, the activity framework and its timed events.
 
-static class EventHome
-{
-    // The events' home config (ObjectHolder.Holder), as GameInitialize loads it at the start.
-    public static void Load()
-    {
-        bool held = false;
-        ResourceManager.LoadPrefab("UI/loading/FontHolder", _ => held = true);
-        Assert.True(EngineLoop.RunUntil(() => held, 120));
-    }
-}
-
 // Job 49: the HeiDong gacha: a draw costs 180 HeiDong coins, a ten-draw holds an S or better, and no fifty draws
 // in a row go without an SS (the pity counter); what is drawn goes to the player, an item already owned as
 // exchange coins.
@@ -43,7 +32,7 @@ public class HeiDongGachaTests
     public void TenDrawsCostTheirCoinsHoldAnSOrBetterAndFiftyDrawsHoldAnSS()
     {
         var factory = EventTest.Start("2000-01-01 12:00:00");
-        EventHome.Load();
+        TestGame.LoadFontHolder();
         factory.GetJinxUserInfoService().SetJinxUserId(UserId);   // a count is kept as its digits followed by the id
         HeiDongDataManager heiDong = factory.GetHeiDongDataManager();
         int gold = factory.GetHuoBiDataService().GetCoinCount();
@@ -151,7 +140,7 @@ public class HuoDongFrameworkTests
     public void TheCurrentEventStartsForThePlayerInsideItsDatesAndEndsAfterItsDays()
     {
         var factory = EventTest.Start("2000-01-01 12:00:00");
-        EventHome.Load();
+        TestGame.LoadFontHolder();
         HuoDongService huoDong = factory.GetHuoDongService();
         IHuoDongHomeRuKou entry = factory.GetCurHuoDongRuKouService();
         Assert.True(huoDong.CanActiveEvent(false));

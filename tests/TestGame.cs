@@ -13,4 +13,12 @@ static class TestGame
         AssetBundelPool.IniteTextConfigs(_ => loaded = true);
         Assert.True(EngineLoop.RunUntil(() => loaded, 120));
     }
+
+    // The start's next step (GameInitialize.StartInitGame): the font holder, whose ObjectHolder also holds the events' config.
+    public static void LoadFontHolder()
+    {
+        bool held = false;
+        ResourceManager.LoadPrefab("UI/loading/FontHolder", _ => held = true);
+        Assert.True(EngineLoop.RunUntil(() => held, 60));
+    }
 }
