@@ -12,7 +12,7 @@ public class LeaderboardTests
         SocialJobs.StartServer();
         TestGame.LoadFontHolder();
         string user = SocialJobs.SignIn();
-        EventTest.CommonPopup();
+        PageWiring.CommonPopup();
         var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
         statistics.SetNeedUpScoreInLocal(FaLaoHuHang.JiaFaLao(1500));   // as the result page after a run
         JinXHomePageRankUIManager.globalPlayerCurrentRank = -1;
@@ -20,11 +20,11 @@ public class LeaderboardTests
         var page = new GameObject("HomePageRank").AddComponent<JinXHomePageRankUIManager>();
         var view = new GameObject("HomePageRankUI").AddComponent<JinXRankingUIController>();
         foreach (string field in new[] { "rankingListGameObject", "rankWrapContent", "GobjNeedNetWorkTips", "topUserRankInfoDisplay", "downUserRankInfoDisplay", "GobjBtnHome", "GobjBtnCard" })
-            EventTest.Wire(view, field, new GameObject(field));
-        EventTest.Wire(view, "ScroV", new GameObject("ScroV").AddComponent<UIScrollView>());
-        EventTest.Wire(view, "LabDuanwei", new GameObject("LabDuanwei").AddComponent<UILabel>());
-        EventTest.Wire(view, "Time", new GameObject("Time").AddComponent<UILabel>());
-        EventTest.Wire(page, "homePageRankUI", view);   // the page's prefab UI/HomePageRankUI, loaded
+            PageWiring.Set(view, field, new GameObject(field));
+        PageWiring.Set(view, "ScroV", new GameObject("ScroV").AddComponent<UIScrollView>());
+        PageWiring.Set(view, "LabDuanwei", new GameObject("LabDuanwei").AddComponent<UILabel>());
+        PageWiring.Set(view, "Time", new GameObject("Time").AddComponent<UILabel>());
+        PageWiring.Set(page, "homePageRankUI", view);   // the page's prefab UI/HomePageRankUI, loaded
         EngineLoop.Frame();
 
         NotificationCenter.DefaultCenter.PostNotification(view, JinXNotificationConstant.JINX_GET_RANK_LIST);   // the page's refresh

@@ -63,7 +63,7 @@ public class LeaderboardCardTests
         TestGame.LoadTables();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         factory.GetJinxUserInfoService().SetJinxUserId("1001");
-        UILabel tip = EventTest.CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         LeaderboardCardDataManager cards = factory.GetLeaderboardCardDataManager();
         LeaderboardCardData won = cards.GetLeaderboardCardData("LC_001");
         cards.SetLeaderboardCardIsOwn(won, FaLaoHuHang.JiaFaLao(won.UniqueId + "_8888"), false);   // as the reward service's "LC_" branch grants it
@@ -78,21 +78,21 @@ public class LeaderboardCardTests
             item.transform.SetParent(content);
             items.Add(item);
         }
-        EventTest.Wire(page, "WrapContent", content);
+        PageWiring.Set(page, "WrapContent", content);
         page.InitLeaderboardCardManager();   // as JinxCommonPopup.ShowLeaderboardCardPage
         LeaderboardCardData shown = null;
         page.ShowLeaderboardCardPage(null, card => shown = card);
         Assert.True(cards.GetIsNewCard(won));
 
-        EventTest.Press(items[1], "ClickItem");   // not owned: the way to get it, nothing picked
+        PageWiring.Tap(items[1], "ClickItem");   // not owned: the way to get it, nothing picked
         Assert.True(tip.transform.parent.gameObject.activeSelf);
         Assert.Null(cards.GetDefaultLeaderboardCardData());
 
-        EventTest.Press(items[0], "ClickItem");
+        PageWiring.Tap(items[0], "ClickItem");
         Assert.Same(won, shown);
         Assert.Same(won, cards.GetDefaultLeaderboardCardData());
         Assert.False(cards.GetIsNewCard(won));
-        EventTest.Press(items[0], "ClickItem");   // picked again: dropped
+        PageWiring.Tap(items[0], "ClickItem");   // picked again: dropped
         Assert.Null(shown);
         Assert.Null(cards.GetDefaultLeaderboardCardData());
     }
@@ -137,10 +137,10 @@ public class MailboxTests
         Assert.Equal(7, mail.id);
         Assert.False(mail._IsGotReward);
 
-        EventTest.CommonPopup();
+        PageWiring.CommonPopup();
         var box = new GameObject("EmailBox").AddComponent<JinxMessageBoxUIManager>();
-        EventTest.Wire(box, "Detailpanel", new GameObject("Detail").AddComponent<JinxMessageDetailPageManager>());
-        EventTest.Wire(box, "MessageListScro", new GameObject("List").AddComponent<UIScrollView>());
+        PageWiring.Set(box, "Detailpanel", new GameObject("Detail").AddComponent<JinxMessageDetailPageManager>());
+        PageWiring.Set(box, "MessageListScro", new GameObject("List").AddComponent<UIScrollView>());
         int payTimes = factory.GetJinxUserInfoService().GetUserPayTimes();
         ClaimAll(box, mail);   // the detail page's claim button
         ClaimAll(box, mail);
@@ -167,21 +167,21 @@ public class ChatRoomTests
         var view = inputGo.AddComponent<LiaoTianMessageInputUIView>();
         var sendButton = new GameObject("Send");
         var text = new GameObject("Text").AddComponent<UIInput>();
-        EventTest.Wire(view, "gobjSendBtn", sendButton);
-        EventTest.Wire(view, "inputChat", text);
-        EventTest.Wire(view, "daoJiShi", new GameObject("DaoJiShi").AddComponent<BrireRel.DaoJiShiBaseViewModel>());
+        PageWiring.Set(view, "gobjSendBtn", sendButton);
+        PageWiring.Set(view, "inputChat", text);
+        PageWiring.Set(view, "daoJiShi", new GameObject("DaoJiShi").AddComponent<BrireRel.DaoJiShiBaseViewModel>());
         var input = inputGo.AddComponent<LiaoTianMessageInputUIViewModel>();
         inputGo.SetActive(true);
-        EventTest.Wire(room, "windwo", new GameObject("Window").transform);
-        EventTest.Wire(room, "inputChat", input);
+        PageWiring.Set(room, "windwo", new GameObject("Window").transform);
+        PageWiring.Set(room, "inputChat", input);
         room.InitLiaoTianManager();   // as the home would
         LiaoTianDataManager chat = JinxServiceFactory.SharedJinxServiceFactory().GetChatRoomDataManager();
         int before = chat.GetMsgs().Count;
 
         text.value = "hello";
-        EventTest.Press(input, "ClickSendMessage");
+        PageWiring.Tap(input, "ClickSendMessage");
         text.value = "again";
-        EventTest.Press(input, "ClickSendMessage");   // within the countdown: not sent
+        PageWiring.Tap(input, "ClickSendMessage");   // within the countdown: not sent
 
         Assert.Equal(before + 1, chat.GetMsgs().Count);
         var sent = Assert.IsType<LiaoTianTextMessage>(chat.GetMsgs()[0]);
@@ -202,7 +202,7 @@ public class AnnouncementTests
         button.SetActive(false);
         var newMark = new GameObject("New");
         newMark.SetActive(false);
-        EventTest.Wire(button.AddComponent<GongGaoHomeButton>(), "newGo", newMark);
+        PageWiring.Set(button.AddComponent<GongGaoHomeButton>(), "newGo", newMark);
         button.SetActive(true);
         button.SetActive(false);
         GameObject arrows = NewWindow();
@@ -211,7 +211,7 @@ public class AnnouncementTests
         Assert.True(newMark.activeSelf);
         Assert.False(arrows.activeSelf);
 
-        EventTest.Press(button.GetComponent<GongGaoHomeButton>(), "OnClicked");
+        PageWiring.Tap(button.GetComponent<GongGaoHomeButton>(), "OnClicked");
         EventTest.LetSavesEnd();   // the read ids are written to their file
         Assert.False(newMark.activeSelf);   // read
 
@@ -234,15 +234,15 @@ public class AnnouncementTests
         {
             var banner = new GameObject("Banner" + year).AddComponent<GongGaoConfig>();
             banner.transform.SetParent(shown.transform);
-            EventTest.Wire(banner, "m_Id", "gonggao" + year);
-            EventTest.Wire(banner, "m_Year", year);
+            PageWiring.Set(banner, "m_Id", "gonggao" + year);
+            PageWiring.Set(banner, "m_Year", year);
             banners.Add(banner);
         }
         var window = go.AddComponent<GongGaoWindow>();
         typeof(WindowManagerBase).GetField("gobjWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(window, shown);
-        EventTest.Wire(window, "banners", banners);
+        PageWiring.Set(window, "banners", banners);
         var arrows = new GameObject("ChangeCrow");
-        EventTest.Wire(window, "ChangeCrow", arrows);
+        PageWiring.Set(window, "ChangeCrow", arrows);
         go.SetActive(true);
         return arrows;
     }
@@ -300,16 +300,16 @@ public class MiniGamePlatformTests
         {
             var page = new GameObject(field);
             page.transform.SetParent(go.transform);
-            EventTest.Wire(window, field, page.AddComponent(type));
+            PageWiring.Set(window, field, page.AddComponent(type));
         }
         var tabs = new Dictionary<string, GameObject>();
         foreach (string field in new[] { "gobjZhuoMianBtn", "gobjLuPingBtn", "gobjSanBuBtn" })
         {
             var tab = new GameObject(field);
-            EventTest.Wire(window, field, tab.AddComponent<DouYinFuLiYeQian>());
+            PageWiring.Set(window, field, tab.AddComponent<DouYinFuLiYeQian>());
             tabs[field] = tab;
         }
-        EventTest.Wire(window, "gobjYeQianPa", new GameObject("YeQian").AddComponent<UIGrid>());
+        PageWiring.Set(window, "gobjYeQianPa", new GameObject("YeQian").AddComponent<UIGrid>());
         go.SetActive(true);
 
         window.ShowWindow(null);   // from the home's activity entries
@@ -323,7 +323,7 @@ public class MiniGamePlatformTests
     public void ThirdPartyIdIsBoundToOnePlayerAndRefusedToAnother()
     {
         SocialJobs.StartServer();
-        UILabel tip = EventTest.CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         SocialJobs.SignIn();
         bool bound = false;
         HttpClient.ShareSingleTon.BindThirdID("wx-openid-1", "wx", () => bound = true);   // as the settings page

@@ -207,13 +207,13 @@ public class DailyTaskTests : JobHomeTest
         Assert.Equal(RenWuTargetType.JoinNormalTravel, task.DailyTaskType);
         int perfects = listener.GetAllChengJiuCount(RenWuTargetType.LeiJiPerfect).JieFaLaoZheng();
 
-        UILabel tipLabel = EventTest.CommonPopup();
+        UILabel tipLabel = PageWiring.CommonPopup();
         var bar = new GameObject("DailyMissionItemBar").AddComponent<DailyMissionItemBar>();
         var getButton = new GameObject("GetBtn");
         var gotButton = new GameObject("GotBtn");
-        EventTest.Wire(bar, "GetBtn", getButton);
-        EventTest.Wire(bar, "GotBtn", gotButton);
-        EventTest.Wire(bar, "CurMissionGetCoffeeCount", new GameObject("count").AddComponent<UILabel>());
+        PageWiring.Set(bar, "GetBtn", getButton);
+        PageWiring.Set(bar, "GotBtn", gotButton);
+        PageWiring.Set(bar, "CurMissionGetCoffeeCount", new GameObject("count").AddComponent<UILabel>());
         int coffee = 0;
         bar.SetGetCoffeeCallBack(count => coffee += count);
         bar.SetTodayDailyTask(task);
@@ -221,7 +221,7 @@ public class DailyTaskTests : JobHomeTest
 
         listener.AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());   // GameStarter, at a run's start
         listener.AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());
-        EventTest.Press(bar, "GetCoffee");   // the Get button, before the task is done
+        PageWiring.Tap(bar, "GetCoffee");   // the Get button, before the task is done
         Assert.Equal(0, coffee);
         Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("DailyCoffee_Tips_MissionNotComplete"), tipLabel.text);
 
@@ -230,7 +230,7 @@ public class DailyTaskTests : JobHomeTest
         listener.AddPerfect(12.JiaFaLao());   // the run's perfect hits: today's fun task and the achievement counter
         Assert.Equal(12, daily.GetCurQuWeiJindu());
         Assert.Equal(perfects + 12, listener.GetAllChengJiuCount(RenWuTargetType.LeiJiPerfect).JieFaLaoZheng());
-        EventTest.Press(bar, "GetCoffee");
+        PageWiring.Tap(bar, "GetCoffee");
         Assert.Equal(10, coffee);
         Assert.True(daily.ISGetToadyPingGanReward());
         Assert.True(gotButton.activeSelf);

@@ -14,7 +14,7 @@ public class MarketTests
     public void MarketItemThePlayerCannotPayForShowsItsTipAndTakesNothing()
     {
         var factory = Shop.NewPlayer();
-        UILabel tip = EventTest.CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         var huoBi = factory.GetHuoBiDataService();
         huoBi.JiaJinB(FaLaoHuHang.JiaFaLao(500), "Test", "Start");
         huoBi.JiaZuanB1Zheng(FaLaoHuHang.JiaFaLao(50), "Test", "Start");
@@ -66,7 +66,7 @@ public class CurrencyTopUpTests
     public void CoinPackWithoutEnoughPointsGoesToTheStoreAndUnpaidGivesNoCoins()
     {
         var factory = Shop.NewPlayer();
-        UILabel tip = EventTest.CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         var item = Shop.View<JinBiSaleItemUIViewModel>();
         HuoBiSaleData coins = factory.GetHuoBiSaleConfigService().GetJinBiSaleDatas()[0];
         bool failed = false;
@@ -130,11 +130,11 @@ public class GiftPackTests
             view.transform.SetParent(button.transform);
             var countdown = new GameObject("DaoJiShi", typeof(UILabel));   // the countdown sits on its own label
             countdown.transform.SetParent(view.transform);
-            EventTest.Wire(view, "DaoJiShi", countdown.AddComponent<DaoJishiTool>());
+            PageWiring.Set(view, "DaoJiShi", countdown.AddComponent<DaoJishiTool>());
             PageWiring.Fill(view);
             views.Add(view);
         }
-        EventTest.Wire(button, "BtnViews", views);
+        PageWiring.Set(button, "BtnViews", views);
         button.SetLiBaoData(first);
         EngineLoop.Frames(3);
 
@@ -156,7 +156,7 @@ public class BagSaleTests
     public void LimitedBagOfferRunsFiveMinutesOnceInFourDaysAndUnpaidGivesNoBags()
     {
         var factory = Shop.NewPlayer();
-        EventTest.CommonPopup();
+        PageWiring.CommonPopup();
         PandaSaleDataManager bags = factory.GetPandaSaleDataManager();
         long now = FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime());
         Assert.True(bags.StartBagLimitSale());
@@ -185,7 +185,7 @@ public class FirstRechargeTests
     public void FirstRechargeRewardCannotBeClaimedBeforeAnyPayment()
     {
         var factory = Shop.NewPlayer();
-        UILabel tip = EventTest.CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         var reward = new GameObject("FirstRecharge").AddComponent<FirstRechargeItemController>();
         PageWiring.Fill(reward);
         reward.rewardDatas = new[] { "q001,100" };   // set in the prefab
@@ -208,7 +208,7 @@ public class MonthCardTests
     public void UnpaidMonthCardStaysUnownedAndHasNoDailyRewardToClaim()
     {
         var factory = Shop.NewPlayer();
-        UILabel tip = EventTest.CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         var window = new GameObject("YueKaWindow").AddComponent<YueKaWindowManager>();
         PageWiring.Fill(window);
         window.ShowWindow(null, "", null, null);
@@ -236,7 +236,7 @@ public class NurseShopTests
     public void NurseShopShowsWhatPillsAreWorthAndRefusesToOpenOrExchangeWithNothing()
     {
         var factory = Shop.NewPlayer();
-        UILabel tip = EventTest.CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         NurseShopDataService nurse = factory.GetNurseShopDataService();
         nurse.AddNurseHongYaoCount(FaLaoHuHang.JiaFaLao(3));
         var exchange = new GameObject("YiChuDuiHuan").AddComponent<JinxNurseYiChuDuiHuan>();

@@ -25,7 +25,7 @@ static class EventTest
     public static void ServerTime(string ymdHms) => JinxServerTimeServiceImpl.SharedJinxServerTimeService.SetSvTime(ymdHms, 8);
 
     // The game saves the player's data to its server after some changes; with no server here the request fails.
-    // xunit waits for the game's async saves, so the frames run until they have ended.
+    // A save (and any other request or file write) ends over frames and real time: the frames run until it has ended.
     public static void LetSavesEnd()
     {
         for (int i = 0; i < 100; i++)
@@ -41,27 +41,6 @@ static class EventTest
         new GameObject("Chests").AddComponent<chestPlayingUIManager>();
         EngineLoop.Frame();
     }
-
-    // The scene's common popup with its simple-tip box and its loading spinner; the tip's label.
-    public static UILabel CommonPopup()
-    {
-        var popup = new GameObject("JinxCommonPopup").AddComponent<JinxCommonPopup>();
-        var simple = new GameObject("simplePopup");
-        simple.transform.SetParent(popup.transform);
-        simple.SetActive(false);
-        var label = new GameObject("label").AddComponent<UILabel>();
-        label.transform.SetParent(simple.transform);
-        Wire(popup, "simplePopupContiner", simple);
-        Wire(popup, "juhuaPanel", new GameObject("juhua"));
-        return label;
-    }
-
-    public static void Wire(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-
-    // A button's NGUI event calls its private handler, as the prefab sets it.
-    public static void Press(object target, string handler) =>
-        target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
 }
 
 // Job 63: the Elephont event: daily free hammers open the numbers of the bingo card.
@@ -215,10 +194,10 @@ public class HolidaySaleTests
     public void SpringFestivalSaleUnpaidGivesNothing()
     {
         EventTest.Start("2000-01-02 10:00:00");
-        EventTest.CommonPopup();
+        PageWiring.CommonPopup();
         Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("CHUNJIE2025SALE") != null));
         var sale = new GameObject("ChunJieSale").AddComponent<ChunJieSaleManager>();
-        EventTest.Press(sale, "ClickBuyButton");
+        PageWiring.Tap(sale, "ClickBuyButton");
         EngineLoop.Frames(10);   // the store answers: not paid
         Assert.False(HolidaySaleDataService.HolidaySaleIsBuyHasKey("2026NYS"));
         Assert.True(sale.gameObject.activeSelf);
@@ -251,16 +230,16 @@ public class YuRenMarketTests
     public void ExchangeWithTooFewYuRenCoinsIsRefusedAndSpendsNothing()
     {
         var factory = EventTest.Start("2000-01-02 10:00:00");
-        UILabel tip = EventTest.CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         var shop = BrireRel.SingleTon<YuRenShopService>.ShareSingleTon;
         shop.AddYuRenCoinCount(FaLaoHuHang.JiaFaLao(5), "test", "test", false, false, false);   // coins won in runs
         YuRenDuiHuanData normal = shop.GetNeedMarketDuiHuanDataByRewardType(DuiHuanRewardType.NormalReward)[1];
         Assert.Equal(10, FaLaoHuHang.JieFaLaoZheng(normal.price));
 
         var button = new GameObject("DuiHuan").AddComponent<YuRenDuiHuanButton>();
-        EventTest.Wire(button, "LabRewardPrice", new GameObject("price").AddComponent<UILabel>());
+        PageWiring.Set(button, "LabRewardPrice", new GameObject("price").AddComponent<UILabel>());
         button.SetDuiHuanData(normal);
-        EventTest.Press(button, "ClickGetButton");
+        PageWiring.Tap(button, "ClickGetButton");
 
         Assert.True(tip.transform.parent.gameObject.activeSelf);
         Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("JinxCommonPopup_NeedMoreeYuRen_Tips"), tip.text);
@@ -307,14 +286,14 @@ public class MarioIdleMapTests
         var coinPrefab = Resources.Load<GameObject>("MarioCoin");   // the prefab's references to its own children
         var coinScript = coinPrefab.GetComponent<MarioGuaJiCoin>();
         foreach (var (field, child) in new[] { ("coin", 0), ("normal", 1), ("_double", 2) })
-            EventTest.Wire(coinScript, field, coinPrefab.transform.GetChild(child).gameObject);
+            PageWiring.Set(coinScript, field, coinPrefab.transform.GetChild(child).gameObject);
 
         var map = new GameObject("MarioMap").AddComponent<MarioGuaJiMap>();
         var coins = new GameObject("Coins").transform;
         coins.SetParent(map.transform);
         var uv = new GameObject("Map").AddComponent<TweenTextureUV>();
-        EventTest.Wire(map, "coinParent", coins);
-        EventTest.Wire(map, "Map", uv);
+        PageWiring.Set(map, "coinParent", coins);
+        PageWiring.Set(map, "Map", uv);
         EngineLoop.Frame();
         Assert.Equal(1, coins.childCount);
         Transform firstCoin = coins.GetChild(0);
