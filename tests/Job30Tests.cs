@@ -28,7 +28,7 @@ public class LeaderboardTests
         EngineLoop.Frame();
 
         NotificationCenter.DefaultCenter.PostNotification(view, JinXNotificationConstant.JINX_GET_RANK_LIST);   // the page's refresh
-        Assert.True(SocialJobs.Wait(() => JinXHomePageRankUIManager.globalPlayerCurrentRank == 1));
+        Assert.True(TestGame.Wait(() => JinXHomePageRankUIManager.globalPlayerCurrentRank == 1));
         JINXRankItemInfo first = JinXHomePageRankUIManager.globalPlayerRankItemInfoList[0];
         Assert.Equal(user, first.player_id);
         Assert.Equal(1500, first.highest_score);

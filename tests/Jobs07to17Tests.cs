@@ -377,8 +377,6 @@ public class NewbieGuideTests
 // Job 7: the account windows of the settings: the sign-up form, the account control window.
 public class AccountWindowTests
 {
-    static bool Wait(Func<bool> done) => EngineLoop.RunUntil(() => { Thread.Sleep(1); return done(); }, 5000);
-
     [Fact]
     public void TheSignUpFormRefusesAShortNameThenSignsTheGuestUpOnTheServer()
     {
@@ -389,7 +387,7 @@ public class AccountWindowTests
             EncryptServiceImpl.mGameServer = GameLanguageIP.GameServer.Host;   // no game server known yet: the gate names it
             EncryptServiceImpl.mPort = GameLanguageIP.GameServer.Port.ToString();
             GameGate.sharedInstance.StartRequ();   // a guest's first start
-            Assert.True(Wait(() => GameGate.sharedInstance.isgettime));
+            Assert.True(TestGame.Wait(() => GameGate.sharedInstance.isgettime));
             var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
             Assert.False(userInfo.GetUserIsLogIn());
 
@@ -404,7 +402,7 @@ public class AccountWindowTests
 
             PageWiring.Get<UIInput>(form, "usernameLabel").value = "player01";
             PageWiring.Tap(form, "SignUp");
-            Assert.True(Wait(() => userInfo.GetUserIsLogIn()));
+            Assert.True(TestGame.Wait(() => userInfo.GetUserIsLogIn()));
             Assert.Contains("\"userName\":\"player01\"", userInfo.GetJinxUserInfo());
         }
         finally

@@ -24,7 +24,7 @@ public class JinxEventTests
         JinxEventService events = JinxEventServiceImpl.SharedJinxEventService;
 
         events.GetAllEventList();   // the event list page
-        Assert.True(SocialJobs.Wait(() => events.GetDownLoadingEventListSuccessStatus()));
+        Assert.True(TestGame.Wait(() => events.GetDownLoadingEventListSuccessStatus()));
         Assert.Equal(JinxEventStatus.PRE_OPEN, events.GetEventStatus(events.GetJinxEventInfoById(202)));
         JinxEventInfo open = Assert.Single(events.GetCanJoinEventInfoList());
         Assert.Equal(201, open.id);
@@ -32,7 +32,7 @@ public class JinxEventTests
         bool ranked = false;
         string query = JsonConvert.SerializeObject(new EventResult { event_id = 201, user_id = user });
         events.GetUserEventRankList(query, () => ranked = true);   // the event's page, first time: the player joins with 0
-        Assert.True(SocialJobs.Wait(() => ranked));
+        Assert.True(TestGame.Wait(() => ranked));
         Assert.Equal(0, events.GetPlayerEventUserRankInfoById(201).result);
         Assert.Equal(1, events.GeEventRank(201));
 
@@ -40,11 +40,11 @@ public class JinxEventTests
         result.result = 120;   // the run's result
         bool? saved = null;
         events.UpLoadEventProcess(result, ok => saved = ok);
-        Assert.True(SocialJobs.Wait(() => saved != null));
+        Assert.True(TestGame.Wait(() => saved != null));
         Assert.True(saved);
         ranked = false;
         events.GetUserEventRankList(query, () => ranked = true);   // the event's rank page
-        Assert.True(SocialJobs.Wait(() => ranked));
+        Assert.True(TestGame.Wait(() => ranked));
         EventResult first = Assert.Single(events.GetEventUserRankInfoById(201));
         Assert.Equal(user, first.user_id);
         Assert.Equal(120, first.result);
@@ -278,7 +278,7 @@ public class ShareTests
         bool started = false;
         (bool ok, string message)? shared = null;
         ShareManager.ShareTexture(ShareWay.ins, "shot.png", shot.EncodeToPNG(), () => started = true, (ok, message) => shared = (ok, message));   // the share button
-        Assert.True(SocialJobs.Wait(() => shared != null));
+        Assert.True(TestGame.Wait(() => shared != null));
         Assert.True(started);
         Assert.False(shared.Value.ok);
         Assert.Equal("Instagram is not installed", shared.Value.message);
@@ -327,16 +327,16 @@ public class MiniGamePlatformTests
         SocialJobs.SignIn();
         bool bound = false;
         HttpClient.ShareSingleTon.BindThirdID("wx-openid-1", "wx", () => bound = true);   // as the settings page
-        Assert.True(SocialJobs.Wait(() => bound));
+        Assert.True(TestGame.Wait(() => bound));
         Assert.Equal("wx-openid-1", JinxUser.GetJinxUserByJson(true).third_id);
 
         PreviewLabs.SunnyPlayerPrefs.DeleteAll();   // another device, another player
         bool guest = false;
         JinxHttpClien.SharedJinxHttpClien().GetTheRealUserID(false, () => guest = true, null);
-        Assert.True(SocialJobs.Wait(() => guest));
+        Assert.True(TestGame.Wait(() => guest));
         bound = false;
         HttpClient.ShareSingleTon.BindThirdID("wx-openid-1", "wx", () => bound = true);
-        Assert.True(SocialJobs.Wait(() => tip.transform.parent.gameObject.activeSelf));
+        Assert.True(TestGame.Wait(() => tip.transform.parent.gameObject.activeSelf));
         Assert.False(bound);
         Assert.True(string.IsNullOrEmpty(JinxUser.GetJinxUserByJson(true).third_id));
         JinxServerStandIn.Stop();
@@ -360,12 +360,10 @@ static class SocialJobs
         PreviewLabs.SunnyPlayerPrefs.DeleteAll();
         GameGate.sharedInstance.isgettime = false;
         GameGate.sharedInstance.StartRequ();
-        Assert.True(Wait(() => GameGate.sharedInstance.isgettime));
+        Assert.True(TestGame.Wait(() => GameGate.sharedInstance.isgettime));
         return JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
     }
 
-    // the answers arrive on other threads and are handed over at the end of a frame
-    public static bool Wait(Func<bool> done) => EngineLoop.RunUntil(() => { Thread.Sleep(1); return done(); }, 5000);
 
     // an event row as the game server keeps it (gm_gameevent_info)
     public static JObject Event(int id, DateTime start, DateTime end)

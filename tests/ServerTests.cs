@@ -19,15 +19,13 @@ public class ServerTests
         EncryptServiceImpl.mPort = GameLanguageIP.GameServer.Port.ToString();
     }
 
-    // the answers arrive on other threads and are handed over at the end of a frame
-    static bool Wait(Func<bool> done) => EngineLoop.RunUntil(() => { Thread.Sleep(1); return done(); }, 5000);
 
     // the gate gives this device a guest account, as at the game's first start
     static void GuestAccount()
     {
         bool done = false;
         JinxHttpClien.SharedJinxHttpClien().GetTheRealUserID(false, () => done = true, null);
-        Assert.True(Wait(() => done));
+        Assert.True(TestGame.Wait(() => done));
     }
 
     // the home scene's popup layer (the spinner and the one-line message), which the clients report through
@@ -49,11 +47,11 @@ public class ServerTests
         bool entered = false, failed = false;
         string notice = null;
         GameGate.sharedInstance.Entrance(() => entered = true, () => failed = true, text => notice = text);   // as DownAssetManager
-        Assert.True(Wait(() => entered || failed || notice != null));
+        Assert.True(TestGame.Wait(() => entered || failed || notice != null));
         Assert.True(entered);
 
         GameGate.sharedInstance.StartRequ();   // a first start: no user id yet
-        Assert.True(Wait(() => GameGate.sharedInstance.isgettime));
+        Assert.True(TestGame.Wait(() => GameGate.sharedInstance.isgettime));
         Assert.Equal("3.3.3", GameGate.sharedInstance.getCfgValStr("OpenCDKeyVersion"));
         Assert.False(GameGate.IsReviewVersion);
         Assert.Equal("1", JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId());
@@ -71,7 +69,7 @@ public class ServerTests
         SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan("SERVER_TEST_KEY", "saved progress", true);
         bool signedUp = false;
         client.CheckUser(new JinxUser { userName = "player", passWord = "secret", nickName = "Player" }, () => signedUp = true);
-        Assert.True(Wait(() => signedUp));   // the gate gave an id, the account took the name, its save was inserted
+        Assert.True(TestGame.Wait(() => signedUp));   // the gate gave an id, the account took the name, its save was inserted
         string accountId = userInfo.GetJinxUserId();
 
         SunnyPlayerPrefs.DeleteAll();   // another device, which has its own guest account
@@ -81,7 +79,7 @@ public class ServerTests
 
         bool loggedIn = false;
         client.LoginData(new JinxUser { userName = "player", passWord = "secret" }, () => loggedIn = true);
-        Assert.True(Wait(() => loggedIn));
+        Assert.True(TestGame.Wait(() => loggedIn));
         client.LoadGameSave(false);   // as the log-in window does
         Assert.Equal(accountId, userInfo.GetJinxUserId());
         Assert.Equal("saved progress", SunnyPlayerPrefs.GetString("SERVER_TEST_KEY"));
@@ -96,7 +94,7 @@ public class ServerTests
         JinxServerTimeService time = JinxServerTimeServiceImpl.SharedJinxServerTimeService;
         bool? answered = null;
         time.GetServerNowTime(ok => answered = ok);
-        Assert.True(Wait(() => answered != null));
+        Assert.True(TestGame.Wait(() => answered != null));
         Assert.True(answered);
         long expected = DateTimeOffset.UtcNow.AddDays(1).ToUnixTimeMilliseconds();
         Assert.InRange(time.GetCurSvTimebyms(), expected - 10000, expected + 1000);
@@ -116,7 +114,7 @@ public class ServerTests
         Wire(window, "CDKEYNum", new GameObject("Input").AddComponent<UIInput>());
         window.ShowWindow(() => closed = true, "NOSUCHCODE");
         Confirm(window);
-        Assert.True(Wait(() => message.activeSelf));
+        Assert.True(TestGame.Wait(() => message.activeSelf));
         Assert.Equal("QxDuiHuanMaTips2", message.GetComponentInChildren<UILabel>().text);   // the refusal (no language row: its key)
         Assert.False(closed);
         JinxServerStandIn.Stop();

@@ -1,3 +1,5 @@
+using System;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -21,4 +23,7 @@ static class TestGame
         ResourceManager.LoadPrefab("UI/loading/FontHolder", _ => held = true);
         Assert.True(EngineLoop.RunUntil(() => held, 60));
     }
+
+    // A server's answer arrives on another thread and is handed over at the end of a frame: frames run until it is in.
+    public static bool Wait(Func<bool> done) => EngineLoop.RunUntil(() => { Thread.Sleep(1); return done(); }, 5000);
 }
