@@ -28,18 +28,6 @@ public class ServerTests
         Assert.True(TestGame.Wait(() => done));
     }
 
-    // the home scene's popup layer (the spinner and the one-line message), which the clients report through
-    static GameObject CommonPopup()
-    {
-        var popup = new GameObject("JinxCommonPopup").AddComponent<JinxCommonPopup>();
-        var message = new GameObject("SimplePopup");
-        new GameObject("Label").AddComponent<UILabel>().transform.SetParent(message.transform);
-        message.SetActive(false);
-        Wire(popup, "juhuaPanel", new GameObject("Juhua"));
-        Wire(popup, "simplePopupContiner", message);
-        return message;
-    }
-
     [Fact]
     public void GateHandshakeFindsNoMaintenanceThenSignsTheNewUserInWithTheServerConfig()
     {
@@ -63,7 +51,7 @@ public class ServerTests
     public void SignedUpAccountsSaveIsUploadedAndDownloadedOnAnotherDevice()
     {
         StartServer();
-        CommonPopup();
+        PageWiring.CommonPopup();   // the home scene's popup layer, which the clients report through
         JinxHttpClien client = JinxHttpClien.SharedJinxHttpClien();
         var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
         SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan("SERVER_TEST_KEY", "saved progress", true);
@@ -107,23 +95,17 @@ public class ServerTests
     public void CdKeyWindowRefusesAnUnknownCode()
     {
         StartServer();
-        GameObject message = CommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
+        GameObject message = tip.transform.parent.gameObject;   // the one-line message box
         GuestAccount();
         bool closed = false;
         var window = new GameObject("CDKEYWindow").AddComponent<JinxCheckCDKEY>();
-        Wire(window, "CDKEYNum", new GameObject("Input").AddComponent<UIInput>());
+        PageWiring.Set(window, "CDKEYNum", new GameObject("Input").AddComponent<UIInput>());
         window.ShowWindow(() => closed = true, "NOSUCHCODE");
-        Confirm(window);
+        PageWiring.Tap(window, "CheckCDKey");   // the window's confirm button (an NGUI event set in the prefab)
         Assert.True(TestGame.Wait(() => message.activeSelf));
-        Assert.Equal("QxDuiHuanMaTips2", message.GetComponentInChildren<UILabel>().text);   // the refusal (no language row: its key)
+        Assert.Equal("QxDuiHuanMaTips2", tip.text);   // the refusal (no language row: its key)
         Assert.False(closed);
         JinxServerStandIn.Stop();
     }
-
-    // the window's confirm button calls its private CheckCDKey (an NGUI event set in the prefab)
-    static void Confirm(JinxCheckCDKEY window) =>
-        typeof(JinxCheckCDKEY).GetMethod("CheckCDKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, null);
-
-    static void Wire(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 }
