@@ -20,7 +20,7 @@ public class FrameworkTests
         {
             sprites[i] = new GameObject(fields[i]).AddComponent<UISprite>();
             sprites[i].transform.SetParent(go.transform);
-            Wire(view, fields[i], sprites[i]);
+            PageWiring.Set(view, fields[i], sprites[i]);
         }
 
         // The battle UI switches the panel on; its OnInite greys every buff out and hides the panel.
@@ -53,7 +53,4 @@ public class FrameworkTests
         service.InitService();
         Assert.Same(shanZhiIds, service.GetSignShanZhiIdConfigs());
     }
-
-    static void Wire(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 }

@@ -20,9 +20,9 @@ public class NguiViewTests
         tips.transform.SetParent(go.transform);
         label.transform.SetParent(tips.transform);
         // The prefab's references.
-        Wire(window, "autoTips", autoTips);
-        Wire(window, "gobjTips", tips);
-        Wire(window, "labTips", label);
+        PageWiring.Set(window, "autoTips", autoTips);
+        PageWiring.Set(window, "gobjTips", tips);
+        PageWiring.Set(window, "labTips", label);
 
         var handedBack = new List<string>();
         window.ShowChongZhiTips("Recharge limit reached today", handedBack.Add);
@@ -38,7 +38,4 @@ public class NguiViewTests
         Assert.False(go.activeSelf);
         Assert.Equal(new[] { "Recharge limit reached today" }, handedBack);
     }
-
-    static void Wire(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 }

@@ -10,11 +10,7 @@ public class PurchaseTests
     public void BuyingAProductWithoutPaymentRunsTheFailureCallbackAndGrantsNothing()
     {
         TestGame.LoadTables();
-        var popup = new GameObject("JinxCommonPopup").AddComponent<JinxCommonPopup>();
-        var message = new GameObject("SimplePopup");
-        new GameObject("Label").AddComponent<UILabel>().transform.SetParent(message.transform);
-        Wire(popup, "juhuaPanel", new GameObject("Juhua"));
-        Wire(popup, "simplePopupContiner", message);
+        PageWiring.CommonPopup();   // the scene's common popup, which the purchase flow reports through
 
         JinxBillingService billing = JinxBillingService.SharedJinxBillingService;
         Assert.True(EngineLoop.RunUntil(() => SDKUnityIAP.shareInstance.GetProduct("NoAdHeJi") != null));   // the store lists the catalog
@@ -30,7 +26,4 @@ public class PurchaseTests
         Assert.Equal(payTimes, user.GetUserPayTimes());
         Assert.False(JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetPlayerIsPayRealMoney());
     }
-
-    static void Wire(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 }

@@ -10,7 +10,7 @@ public class SdkTests
     public void RewardedAdWithNoAdFromAnyNetworkRunsTheFailureCallbackAndNeverTheReward()
     {
         TestGame.LoadTables();
-        NewCommonPopup();
+        PageWiring.CommonPopup();
         // The gate server's answer: try GroMore first, then MAX.
         GameGate.sharedInstance._ParseByStr("{\"adsrwdorder\":\"GroMore;Max\",\"adsinstlorder\":\"Max\"}", false);
         SDKADTotalManager.sharedInstance.Init();
@@ -30,32 +30,11 @@ public class SdkTests
     public void ReviewPromptWithoutPlayStoreFallsBackToTheNetworkTip()
     {
         TestGame.LoadTables();
-        UILabel tip = NewCommonPopup();
+        UILabel tip = PageWiring.CommonPopup();
         JinxPushNotificationService.SharedJinxPushNotificationService.ShowGoogleGradePopups();
         EngineLoop.Frames(5);   // no Play Store: the review request fails with PlayStoreNotFound
         Assert.True(tip.transform.parent.gameObject.activeSelf);
         Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
             .GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.text);
     }
-
-    // The scene's common popup with its simple-tip box and its loading spinner.
-    static UILabel NewCommonPopup()
-    {
-        var go = new GameObject("JinxCommonPopup");
-        var popup = go.AddComponent<JinxCommonPopup>();
-        var simple = new GameObject("simplePopup");
-        simple.transform.SetParent(go.transform);
-        simple.SetActive(false);
-        var label = new GameObject("label").AddComponent<UILabel>();
-        label.transform.SetParent(simple.transform);
-        var juhua = new GameObject("juhua");
-        juhua.transform.SetParent(go.transform);
-        Wire(popup, "simplePopupContiner", simple);
-        Wire(popup, "juhuaPanel", juhua);
-        return label;
-    }
-
-
-    static void Wire(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 }

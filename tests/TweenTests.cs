@@ -7,9 +7,6 @@ using Xunit;
 // onFinished delegates once all three have completed.
 public class TweenTests
 {
-    static void Inspector(object script, string field, object value) =>
-        script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, value);
-
     [Fact]
     public void TweenLocalPosToolMovesItsObjectToTheTargetThenRunsOnFinishedOnce()
     {
@@ -20,12 +17,12 @@ public class TweenTests
         var item = new GameObject("Item");
         item.SetActive(false);
         var tool = item.AddComponent<TweenLocalPosTool>();
-        Inspector(tool, "StartTransform", start);
-        Inspector(tool, "TagetTransform", target);
-        Inspector(tool, "DelayTimes", 0.5f);
-        Inspector(tool, "TargetXTran", new TweenTransFromData { TweenTimes = 1f });
-        Inspector(tool, "TargetYTran", new TweenTransFromData { TweenTimes = 0.25f });
-        Inspector(tool, "TargetZTran", new TweenTransFromData { TweenTimes = 1f });
+        PageWiring.Set(tool, "StartTransform", start);
+        PageWiring.Set(tool, "TagetTransform", target);
+        PageWiring.Set(tool, "DelayTimes", 0.5f);
+        PageWiring.Set(tool, "TargetXTran", new TweenTransFromData { TweenTimes = 1f });
+        PageWiring.Set(tool, "TargetYTran", new TweenTransFromData { TweenTimes = 0.25f });
+        PageWiring.Set(tool, "TargetZTran", new TweenTransFromData { TweenTimes = 1f });
         int finished = 0;
         tool.onFinished.Add(new EventDelegate(() => finished++));
 
