@@ -35,7 +35,8 @@ public abstract class JobHomeTest : System.IDisposable
     public void Dispose() => EventTest.LetSavesEnd();
 }
 
-// Job 36: weapons are owned, equipped and upgraded; their attack-score bonus grows; duplicates break down into currency.
+// Job 36: weapons are owned, equipped and upgraded; their attack-score bonus grows; duplicates break down
+// into currency; star-up fragments are kept for breakdown and star-up.
 public class EquipmentTests : JobHomeTest
 {
     [Fact]
@@ -86,6 +87,27 @@ public class EquipmentTests : JobHomeTest
         int before = Dust();
         Assert.Equal("ShanZhiFenChen", JobHome.Grant("e01_2").rewardType);   // a duplicate part: its HeChengSuiPianCost in dust
         Assert.Equal(before + 10, Dust());
+    }
+
+    [Fact]
+    public void StarUpFragmentsWonAreListedForBreakdownAndTheStarUpAsksTheTablesFragments()
+    {
+        var factory = JobHome.Start();
+        ShengXingSJService starUp = factory.GetShengXingService();
+        FenJieSJService breakdown = factory.GetFenJieSJService();
+        Assert.Empty(breakdown.GetOwerFenJieList());
+
+        starUp.JiwaShengXCLShu("e01_2", FaLaoHuHang.JiaFaLao(3));   // fragments won
+        GoodsBaseData owned = Assert.Single(breakdown.GetOwerFenJieList());
+        Assert.Equal(("e01_2", 3), (owned.GoodsID, owned.GoodsCount.JieFaLaoZheng()));
+        Assert.Equal(10, breakdown.GetZBFenJieData("e01_2").FenJieGetCJBiCount.JieFaLaoZheng());   // SXSuiPianConfig
+
+        ShengXingPeiZhiData star = factory.GetShanZhiDataService().GetShengXingPeiZhiData("e01_2", "1");   // ShengXingConfig
+        ShengXingNeedCaiLiaoData need = Assert.Single(star.ShengXingNeedCL);
+        Assert.Equal(("e01_2", 10), (need.SXSuiPianGoodListID, need.Count.JieFaLaoZheng()));
+        Assert.Null(starUp.GetShengXingData("e01_2", "2"));   // no second star
+        starUp.JiwaShengXCLShu("e01_2", FaLaoHuHang.JiaFaLao(-3));   // spent
+        Assert.Empty(breakdown.GetOwerFenJieList());
     }
 }
 

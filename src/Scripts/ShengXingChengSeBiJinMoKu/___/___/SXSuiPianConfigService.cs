@@ -1,3 +1,4 @@
+using BrireRel;
 using System.Collections.Generic;
 
 /// <summary>
@@ -14,7 +15,18 @@ public static class SXSuiPianConfigService
 
     static void InitSXSuiPianConfigData()
 	{
-
+        DicSXSuiPianData = new Dictionary<string, SXSuiPianConfigData>();
+        ConfigTool.LoadConfig("SXSuiPianConfig", (string[] columns) =>
+        {
+            int index = 0;
+            SXSuiPianConfigData data = new SXSuiPianConfigData();
+            data.SXSuiPianID = columns[index++];
+            data.PinJie = EnumGetter<ItemPinJie>.GetEnum(columns[index++]);
+            data.FenJieGetCJBiCount = FaLaoHuHang.JiaFaLao(columns[index++]);
+            data.FenJieCostType = columns[index++];
+            data.FenJieCostCount = FaLaoHuHang.JiaFaLao(columns[index++]);
+            DicSXSuiPianData[data.SXSuiPianID] = data;
+        });
     }
 
     public static Dictionary<string, SXSuiPianConfigData> GetSXSuiPianConfigAllDatas()
@@ -25,7 +37,7 @@ public static class SXSuiPianConfigService
 
     public static SXSuiPianConfigData GetZBFenJieData(string sxSuiPianGoodID)
     {
-
-        return default;
+        DicSXSuiPianData.TryGetValue(sxSuiPianGoodID, out var data);
+        return data;
     }
 }
