@@ -35,7 +35,7 @@ public abstract class JobHomeTest : System.IDisposable
     public void Dispose() => EventTest.LetSavesEnd();
 }
 
-// Job 36: weapons are owned, equipped and upgraded; their attack-score bonus grows; duplicates break down
+// Job 36: weapons are owned, equipped and upgraded (in coins or diamonds); their attack-score bonus grows; duplicates break down
 // into currency; star-up fragments are kept for breakdown and star-up.
 public class EquipmentTests : JobHomeTest
 {
@@ -108,6 +108,23 @@ public class EquipmentTests : JobHomeTest
         Assert.Null(starUp.GetShengXingData("e01_2", "2"));   // no second star
         starUp.JiwaShengXCLShu("e01_2", FaLaoHuHang.JiaFaLao(-3));   // spent
         Assert.Empty(breakdown.GetOwerFenJieList());
+    }
+
+    [Fact]
+    public void AWeaponUpgradePaidInDiamondsTakesThemOnlyWhenThereAreEnough()
+    {
+        JobHome.Start();
+        PageWiring.CommonPopup();
+        HuoBiDataService money = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService();
+        JobHome.Grant("q001", 1000 - money.GetDiamondCount());
+        string paid = null, refused = null;
+        JinxBillingService.SharedJinxBillingService.YouDianDonxiZuanShi(1200, msg => paid = msg, msg => refused = msg, 7);   // as the weapon page, short of diamonds
+        Assert.Equal(("Fails", null), (refused, paid));
+        Assert.Equal(1000, money.GetDiamondCount());
+
+        JinxBillingService.SharedJinxBillingService.YouDianDonxiZuanShi(100, msg => paid = msg, msg => refused = msg, 7);
+        Assert.NotNull(paid);
+        Assert.Equal(900, money.GetDiamondCount());
     }
 }
 

@@ -680,6 +680,13 @@ public class JinxBillingService : MonoBehaviour
     }
     public void YouDianDonxiZuanShi(int cost, Action<string> _FuChengG, Action<string> _FuShiB, int _sourceIndexCode = 0)
     {
+        HuoBiDataService huoBiDataService = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService();
+        if (huoBiDataService.GetDiamondCount() >= cost)
+        {
+            huoBiDataService.JiaZuanB1Zheng(FaLaoHuHang.JiaFaLao(-cost), "JinxBillingService", "YouDianDonxiZuanShi");
+            _FuChengG?.Invoke(cost.ToString());
+            return;
+        }
         ShowNotEnoughDiamond(_FuShiB, _sourceIndexCode);
     }
     #endregion
