@@ -99,7 +99,7 @@ public class LeaderboardCardTests
 }
 
 // Job 32: the platform game center. There is no Game Center / Play Games account here: the sign-in fails and the
-// game goes on with the player a guest (reports wait for a signed-in player).
+// game goes on with the player a guest (reports wait for a signed-in player); a signed-in player's progress is reported.
 public class GameCenterTests
 {
     [Fact]
@@ -111,6 +111,29 @@ public class GameCenterTests
         Assert.True(EngineLoop.RunUntil(() => entered, 10));
         Assert.False(SDKGameCenter.sharedInstance.m_isThird);
         Assert.False(JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetUserIsLogIn());
+    }
+
+    [Fact]
+    public void ASignedInPlayersWeaponsAndRunScoreAreReportedToThePlatform()
+    {
+        var factory = JobHome.Start();
+        Social.SignIn("g-player-1", "Player");   // the player signed in to Play Games
+        try
+        {
+            JobHome.Grant("w332");   // the weapon page's new weapon: ZuoLuoManager reports OwnWeapon
+            int owned = factory.GetZuoLuoDataService().GetOwnAllWeaponCount().JieFaLaoZheng();
+            Assert.Equal(new KeyValuePair<string, double>("OwnWeapon", owned * 10), Assert.Single(Social.Progress));   // of SGAchievementConfig's 10
+            BrireRel.GameCenter.SGGameCenter.ShareSingleTon.ReportProgress(BrireRel.GameCenter.AchievementType.OwnHair);   // none owned: nothing to report
+            Assert.Single(Social.Progress);
+
+            factory.GetGameStatisticsService().RefreshHistoryMaxScore(FaLaoHuHang.JiaFaLao(1234));   // the run's result page
+            Assert.Equal(new KeyValuePair<string, long>("Score", 1234), Assert.Single(Social.Scores));
+        }
+        finally
+        {
+            Social.SignIn(null);
+            EventTest.LetSavesEnd();
+        }
     }
 }
 

@@ -16,7 +16,12 @@ namespace BrireRel.GameCenter
 
         public virtual bool StartReport()
         {
-            return false;
+            if (this.reportState != ReportState.Waiting)
+            {
+                return false;
+            }
+            this.reportState = ReportState.OnQueue;
+            return true;
         }
         void OnReported(bool success)
         {
