@@ -75,6 +75,34 @@ public class ServerTests
     }
 
     [Fact]
+    public void TheSignedInPlatformAccountIsBoundToThePlayerAndWithNoneSignedInNothingIsBound()
+    {
+        StartServer();
+        UILabel tip = PageWiring.CommonPopup();
+        GuestAccount();
+        bool bound = false;
+        Action<string, string> settingsPage = (thirdId, authType) => HttpClient.ShareSingleTon.BindThirdID(thirdId, authType, () => bound = true);
+        JinxBindThirdController.BindThird(settingsPage);   // nobody signed in to Play Games
+        Assert.True(TestGame.Wait(() => tip.transform.parent.gameObject.activeSelf));
+        Assert.Equal("平台账号未登录", tip.text);
+
+        Social.SignIn("g-player-1", "Player");   // the player signs in to Play Games
+        try
+        {
+            JinxBindThirdController.BindThird(settingsPage);
+            Assert.True(TestGame.Wait(() => bound));
+            JinxUser user = JinxUser.GetJinxUserByJson(true);
+            Assert.Equal(("qx_and_gg" + "g-player-1", "ggplay"), (user.third_id, user.third_auth_type));
+            Assert.True(user.IsBindThirdIdBy(AppConstant.GetThirdChannelNameByPlatformName(PlatformName.gg)));   // the settings page's "bound"
+        }
+        finally
+        {
+            Social.SignIn(null);
+            JinxServerStandIn.Stop();
+        }
+    }
+
+    [Fact]
     public void ServerTimeServiceTakesTheServersClock()
     {
         StartServer();

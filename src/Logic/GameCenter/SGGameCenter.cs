@@ -91,6 +91,12 @@ namespace BrireRel.GameCenter
             });
         }
 
+        // 平台账号登录，成功时回调平台账号 id
+        public void Authenticate(Action<bool, string> callback)
+        {
+            mCenter.Authenticate(callback);
+        }
+
         // 平台账号没登录就不上报
         private bool CanReport(string report)
         {
