@@ -100,7 +100,7 @@ public class CharacterTests : JobHomeTest
         UnlockFunctionService functions = factory.GetFunctionOpenService();
         RoleDetailData role = roles.GetDefaultCharacter();
         Assert.Equal("c000", role.characterId);
-        Assert.Equal(3, factory.GetJinxCharacterData().GetCharacterData("c000").topLevel);
+        Assert.Equal(11, factory.GetJinxCharacterData().GetCharacterData("c000").topLevel);
         Assert.Equal(1, role.level);
         Assert.False(functions.GetFunctionIsOpen("s001"));
 
@@ -109,10 +109,10 @@ public class CharacterTests : JobHomeTest
         roles.SetCharacterExpNew("c000", 90);
         Assert.Equal((2, 50), (role.level, role.exp));   // 100 to level 2, the rest kept
         Assert.True(functions.GetFunctionIsOpen("s001"));
+        roles.SetCharacterExpNew("c000", 10000);
+        Assert.Equal((11, 0), (role.level, role.exp));   // the top level keeps no experience
         roles.SetCharacterExpNew("c000", 500);
-        Assert.Equal((3, 0), (role.level, role.exp));   // the top level keeps no experience
-        roles.SetCharacterExpNew("c000", 500);
-        Assert.Equal(3, roles.GetDefaultCharacter().level);
+        Assert.Equal(11, roles.GetDefaultCharacter().level);
     }
 }
 
