@@ -171,6 +171,23 @@ public class LevelSelectionTests
         Assert.Equal(new[] { "lv_Travel_02", "lv_Travel_03", "lv_Travel_04", "lv_Travel_05", "lv_Travel_06", "lv_Travel_07",
             "lv_Travel_08", "lv_Travel_07" }, next);
     }
+
+    [Fact]
+    public void EasyAndHellTravelRunsTakeTheirLevelsFromTheirModesGroups()
+    {
+        foreach (System.Action start in new System.Action[] { () => GameStarter.SharedGameStarter.StatEasyTravel(), () => GameStarter.SharedGameStarter.StartHellTravel() })
+        {
+            TestGame.LoadTables();
+            SunnyPlayerPrefs.DeleteAll();
+            RunScene.Factory.GetNewbieGuideService().BanGuideOccurrence(0);   // past the tutorial
+            RunScene.Start(start);
+            LevelManager levels = RunScene.Factory.GetLevelManager();
+            levels.IniteLevelManager();
+            Assert.Equal("lv_Travel_01", levels.GetCurrentLevel());   // level_groups_easymode / _hellmode, level 1
+            levels.GotoNextLevel();
+            Assert.Equal("lv_Travel_02", levels.GetCurrentLevel());
+        }
+    }
 }
 
 // Job 27: the run modes on the home screen: normal travel opens once easy travel has been completed.
@@ -203,6 +220,60 @@ public class RunModeTests
         Assert.False(locked.activeSelf);
         RunScene.Start(() => PageWiring.Tap(button, "ClickBtn"));
         Assert.Equal(GAMEPLAYMODE.TRAVEL, stats.GetStartGameMode());
+    }
+
+    // The dark page's start (JinxDarkPageContral.RealStartDarkMode): the level's maps in turn; a won level makes the next current.
+    [Fact]
+    public void ADarkLevelRunsItsMapsInTurnAndAWonLevelMakesTheNextOneCurrent()
+    {
+        TestGame.LoadTables();
+        SunnyPlayerPrefs.DeleteAll();
+        RunScene.Factory.GetJinxUserInfoService().SetJinxUserId("1001");   // signed in
+        RunScene.Factory.GetNewbieGuideService().BanGuideOccurrence(0);
+        GameLevelModeStatisticsService modes = GameLevelModeStatisticsServiceImpl.SharedGameStatisticsService();
+        Assert.Equal(1, modes.GetcurDarkModeLevel());   // the home page's dark list
+        modes.SetisDarkMode(true);
+        modes.SetDarkModeIndex(1);
+        try
+        {
+            RunScene.Start(GameStarter.SharedGameStarter.StartJinxNormalGame);
+            Assert.Equal(GAMEPLAYMODE.DARK, RunScene.Factory.GetGameStatisticsService().GetStartGameMode());
+            LevelManager levels = RunScene.Factory.GetLevelManager();
+            levels.IniteLevelManager();
+            var maps = new[] { levels.GetCurrentLevel() }.Concat(Enumerable.Range(0, 2).Select(_ => { levels.GotoNextLevel(); return levels.GetCurrentLevel(); }));
+            Assert.Equal(new[] { "lv_Travel_01", "lv_Travel_02", "lv_Travel_01" }, maps);   // JinxLevelModeDataList, level 1
+
+            JobHome.Grant("w332");   // a weapon at level 1, below level 2's unlock (7, as the dark mode's own)
+            modes.SetDarkModeLevelisCompelet(1);   // as the run's end saves a won level (VwFabs4TriggerEndBattle)
+            Assert.Equal(2, modes.GetcurDarkModeLevel());
+            Assert.Equal(TiaoZhanZhuangTai.FEATURE, modes.GetTiaoZhanZhuangTai(2));
+        }
+        finally
+        {
+            modes.SetisDarkMode(false);
+            EventTest.LetSavesEnd();
+        }
+    }
+
+    // Gold City levels open at their travel record (JinxGoldCityRewardData: level 0 at 2, level 1 at 3).
+    [Fact]
+    public void AGoldCityLevelOpensOnlyOnceTheTravelRecordReachesItsUnlockTravel()
+    {
+        TestGame.LoadTables();
+        SunnyPlayerPrefs.DeleteAll();
+        var stats = RunScene.Factory.GetGameStatisticsService();
+        GameLevelModeStatisticsService modes = GameLevelModeStatisticsServiceImpl.SharedGameStatisticsService();
+        stats.SetMaxTravel(FaLaoHuHang.JiaFaLao(2), "NORMALTRAVEL");
+        Assert.True(modes.isUnlockGoldCityMode());
+        Assert.Equal(0, modes.GetcurGoldCityModeLevel());
+        Assert.True(modes.GetGoldCityModeLevelTraveliSUnlock(0));
+
+        modes.SetGoldCityModeLevelisCompelet(0);   // won, as the run's end saves it
+        Assert.Equal(1, modes.GetcurGoldCityModeLevel());
+        Assert.Equal(TiaoZhanZhuangTai.FEATURE, modes.GetGoldCityTiaoZhanZhuangTai(1));   // still locked at travel 2
+        stats.SetMaxTravel(FaLaoHuHang.JiaFaLao(3), "NORMALTRAVEL");
+        modes.SetGoldCityModeUnlockIndex(1);   // as the level list does for a won level (JinxGoldCityTiaoZhanNormalItem)
+        Assert.Equal(TiaoZhanZhuangTai.NOW, modes.GetGoldCityTiaoZhanZhuangTai(1));
     }
 }
 

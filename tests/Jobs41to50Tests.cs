@@ -257,6 +257,21 @@ public class NurseShopTests
         Assert.Equal(0, factory.GetHuoBiDataService().GetCoinCount());
         EventTest.LetSavesEnd();
     }
+
+    [Fact]
+    public void NurseShopOpensOnceRunExperienceTakesTheCharacterToLevel11()
+    {
+        var factory = Shop.NewPlayer();
+        NurseShopDataService nurse = factory.GetNurseShopDataService();
+        RoleService roles = factory.GetJinxRoleService();
+        roles.SetCharacterExpNew("c000", 4500);   // levels 2-10 of CharacterLevelUpConfiguredDataNeiGou
+        Assert.Equal(10, roles.GetDefaultCharacter().level);
+        Assert.False(nurse.GetIsUnlockHuShiEvent());   // the home button tips "Lv.11" instead
+        roles.SetCharacterExpNew("c000", 1000);
+        Assert.Equal(11, roles.GetDefaultCharacter().level);
+        Assert.True(nurse.GetIsUnlockHuShiEvent());
+        EventTest.LetSavesEnd();
+    }
 }
 
 // A signed-in player on a fresh device, with the store's catalog listed.
