@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
 using BrireRel;
+using PreviewLabs;
 using UnityEngine;
 using Xunit;
 
@@ -142,5 +143,37 @@ public class DeepLinkAndLocationTests
             Environment.SetEnvironmentVariable("JINX_CHECKIP_URL", null);
             Environment.SetEnvironmentVariable("JINX_IPINFO_URL", null);
         }
+    }
+}
+
+// Job 73: local push notifications: the home page starts the service, and its check schedules the comeback
+// notifications once (the seven-day one six days on at 8 PM, one each evening for 35 days) and the daily noon one
+// each time, on the device's notification system.
+public class PushNotificationTests
+{
+    [Fact]
+    public void TheHomesCheckSchedulesTheComebackNotificationsOnceAndTheDailyOneEachTime()
+    {
+        TestGame.LoadTables();
+        SunnyPlayerPrefs.DeleteAll();
+        var push = JinxPushNotificationService.SharedJinxPushNotificationService;
+        push.Init();   // as the home page's start
+        push.CheckPushNotificationAndGrade();   // and its check before the popups
+        var scheduled = Unity.Notifications.Android.AndroidNotificationCenter.Scheduled;
+        DateTime today = DateTime.Now.Date;
+
+        var sevenDays = scheduled[JinxPushNotificationService.SEVEN_DAYS_PUSH];
+        Assert.Equal("PushNotification_Seven_Day_Push_Title", sevenDays.Title);
+        Assert.Equal(today.AddDays(6).AddHours(20), sevenDays.FireTime, TimeSpan.FromSeconds(2));
+        Assert.Equal(today.AddDays(35).AddHours(21), scheduled[JinxPushNotificationService.DORIS_LOVE_PUSH_DAYS_35].FireTime, TimeSpan.FromSeconds(2));
+        var noon = scheduled[JinxPushNotificationService.Everyday_MIDDAY_Tishi_PUSH];
+        Assert.Equal(today.AddDays(1).AddHours(12.5), noon.FireTime, TimeSpan.FromSeconds(2));
+        Assert.Equal(TimeSpan.FromDays(1), noon.RepeatInterval);
+
+        push.CancelActiveLocalNotification(JinxPushNotificationService.SEVEN_DAYS_PUSH);
+        push.CancelActiveLocalNotification(JinxPushNotificationService.Everyday_MIDDAY_Tishi_PUSH);
+        push.CheckPushNotificationAndGrade();   // the home's next check
+        Assert.False(scheduled.ContainsKey(JinxPushNotificationService.SEVEN_DAYS_PUSH));
+        Assert.True(scheduled.ContainsKey(JinxPushNotificationService.Everyday_MIDDAY_Tishi_PUSH));
     }
 }

@@ -5,6 +5,7 @@ using UnityEngine;
 
 using System.Globalization;
 using Google.Play.Review;
+using Unity.Notifications.Android;
 
 public class JinxPushNotificationService : MonoBehaviour {
 	
@@ -215,28 +216,67 @@ public class JinxPushNotificationService : MonoBehaviour {
     /// service启动，不在这个函数调用
     /// </summary>
     public void Init() {
+	    InitPushNotificationService();
+	    IniteEnterGameCount();
     }
 
     public void CheckPushNotificationAndGrade() {
+	    CheckOneTimePush();
+	    CheckSpeceilEventOpenPush();
+	    CheckJokerEventEndPush();
+	    CheckRefreshEventPush();
+	    CheckEverydayMiddlePush();
+	    if (GetThreeDayContinuePlay()) {
+		    SetCanGrade(0);
+	    }
 	}
 
+	// Android的推送通道，iOS走IOSLocalNotification
+	private const string PUSH_CHANNEL_ID = "jinx_push";
+	private bool IsIOS => Application.platform == RuntimePlatform.IPhonePlayer;
+
 	private void InitPushNotificationService() {
+		if (IsIOS) {
+			IOSLocalNotification.InitNotification();
+			return;
+		}
+		AndroidNotificationCenter.RegisterNotificationChannel(
+			new AndroidNotificationChannel(PUSH_CHANNEL_ID, "Jinx", "Jinx", Importance.Default));
 	}
 
 	public void ScheduleLocalNotification(int _id, string _title, string _body, int _delay = 5)
 	{
+		DateTime fireTime = UnbiasedTime.Instance.Now().AddSeconds(_delay);
+		if (IsIOS)
+			IOSLocalNotification.NotificationMessage(_id.ToString(), _title, _body, fireTime, false);
+		else
+			AndroidNotificationCenter.SendNotificationWithExplicitID(new AndroidNotification(_title, _body, fireTime), PUSH_CHANNEL_ID, _id);
 	}
 
 	public void ScheduleLocalNotificationisRepeatDay(int _id, string _title, string _body, int _delay = 5)
 	{
+		DateTime fireTime = UnbiasedTime.Instance.Now().AddSeconds(_delay);
+		if (IsIOS)
+			IOSLocalNotification.NotificationMessage(_id.ToString(), _title, _body, fireTime, true);
+		else
+			AndroidNotificationCenter.SendNotificationWithExplicitID(
+				new AndroidNotification(_title, _body, fireTime, TimeSpan.FromDays(1)), PUSH_CHANNEL_ID, _id);
 	}
 
 	public void CancelActiveLocalNotification(int _id)
 	{
+		if (IsIOS)
+			IOSLocalNotification.CancelLoaclNotificationById(_id.ToString());
+		else
+			AndroidNotificationCenter.CancelNotification(_id);
 	}
 
 	public void CancelAllActiveLocalNotification()
 	{
+		if (IsIOS)
+			IOSLocalNotification.CleanAllLoaclNotification();
+		else
+			AndroidNotificationCenter.CancelAllNotifications();
 	}
 
 	private TimeSpan GetTimeSpan(DateTime _time1, DateTime _time2)
