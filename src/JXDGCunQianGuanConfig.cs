@@ -7,6 +7,8 @@ public class JXDGCunQianGuanConfig : CunQianGuanConfigBase<JXDGCunQianGuanConfig
 {
     private JXDGDataLoginManager mDataManager => JinxServiceFactory.SharedJinxServiceFactory().GetJXDGDataLoginManager();
 
+    protected override string ConfigName => "JXDGCunQianGuanConfig";
+
     public override string CunQianCount
     {
         get { return mDataManager.GetCunQianCount(); }

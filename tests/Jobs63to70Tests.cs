@@ -123,6 +123,47 @@ public class HuoWenEventTests
     }
 }
 
+// The events' piggy bank (CunQianGuan), here HuoWen's: a run's event coins put the table's share in the bank; the
+// FutureBox window sells it for points, else through the store (unpaid), and only once bought gives the coins out.
+public class PiggyBankTests
+{
+    [Fact]
+    public void ARunsCoinsFillThePiggyBankWhichGivesThemOutOnlyOnceBought()
+    {
+        var factory = EventTest.Start("2000-01-01 10:00:00");
+        factory.GetJinxUserInfoService().SetJinxUserId("20240817");   // points are kept with an id that is no amount
+        Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("NoAdHeJi") != null));
+        UILabel tip = PageWiring.CommonPopup();
+        HuoWen_Manager huoWen = factory.GetHuoWenManager();
+        ICunQianGuanConfig bank = huoWen.GetCunQianGuanConfig();
+        int kept = FaLaoHuHang.JieFaLaoZheng(bank.CunQianCount);   // a new player's bank starts with some
+        huoWen.AddHuoDongCoin(FaLaoHuHang.JiaFaLao(100), "test", "test");   // the run's coins, as its result hands them
+        Assert.Equal(kept + 20, FaLaoHuHang.JieFaLaoZheng(bank.CunQianCount));   // 20% kept
+
+        var window = new GameObject("FutureBox");   // the window JinxCommonPopup.ShowFutureBox opens: its view and model
+        PageWiring.Fill(window.AddComponent<HuoWenCunQianGuanUIView>());
+        var box = PageWiring.Fill(window.AddComponent<HuoWenCunQianGuanUIViewMode>());
+        JinxReward taken = null;
+        box.SetLingQuHuoBi(reward => taken = reward);
+        box.SetCunQianGuanConfig(bank);
+        box.ShowView();
+        PageWiring.Tap(box, "ClickQuQian");
+        Assert.Null(taken);   // not bought
+        PageWiring.Tap(box, "ClickBuyCunQianGuan");   // no points: the store, which answers unpaid
+        Assert.True(EngineLoop.RunUntil(() => tip.text == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.NotEqual(1534, FaLaoHuHang.JieFaLaoZheng(bank.IsBuyCunQianGuan));
+
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 60 }, true, "Test", "Start");
+        PageWiring.Tap(box, "ClickBuyCunQianGuan");   // 60 points
+        Assert.Equal(1534, FaLaoHuHang.JieFaLaoZheng(bank.IsBuyCunQianGuan));
+        Assert.Equal(0, Shop.Points(factory));
+        PageWiring.Tap(box, "ClickQuQian");
+        Assert.Equal((huoWen.GetHuoBiGoodsInfo().goodListID, kept + 20), (taken.rewardType, taken.rewardCount));
+        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(bank.CunQianCount));
+        EventTest.LetSavesEnd();
+    }
+}
+
 // Job 65: the Holiday Boss event (HolidayBossServiceManager, as the boss page's HolidayBossViewMode uses it).
 public class HolidayBossEventTests
 {

@@ -7,6 +7,8 @@ public class XunBaoCunQianGuanConfig : CunQianGuanConfigBase<XunBaoCunQianGuanCo
 {
     private XunBaoDataManager mDataManager => JinxServiceFactory.SharedJinxServiceFactory().GetXunBaoDataManager();
 
+    protected override string ConfigName => "XunBaoCunQianGuanConfig";
+
     public override string CunQianCount
     {
         get { return mDataManager.GetCunQianCount(); }

@@ -7,6 +7,8 @@ public class WuSuoPuCunQianGuanConfig : CunQianGuanConfigBase<WuSuoPuCunQianGuan
 {
     private WuSuoPuDataManager mDataManager => JinxServiceFactory.SharedJinxServiceFactory().GetWuSuoPuDataManager();
 
+    protected override string ConfigName => "WuSuoPuCunQianGuanConfig";
+
     public override string CunQianCount
     {
         get { return mDataManager.GetCunQianCount(); }

@@ -10,12 +10,24 @@ public abstract class CunQianGuanConfigBase<T> : SingleTon<T>, ICunQianGuanConfi
     protected const int YiGouMai = 1534;
     protected const int WeiGouMai = 666;
 
-    //存钱罐的计费点和返还百分比不在代码里（活动配置表里也没有这两列）：未设置时没有计费点，返还 0%
+    //存钱罐的计费点和返还百分比：每个活动一张配置表，1行标题1行内容
+    protected abstract string ConfigName { get; }
+
     public string CunQianGuanMaoTaiID { get; set; } = "";
 
+    private string mCunQianReturnMultiple = FaLaoHuHang.JiaFaLao(0);
     public string CunQianReturnMultiple
     {
-        get { return FaLaoHuHang.JiaFaLao(0); }
+        get { return mCunQianReturnMultiple; }
+    }
+
+    public override void OnInitService()
+    {
+        string[] lines = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load(ConfigName).Split('\n');
+        string[] param = DeleteStringBlank.DeleteBlank(lines[1].Split(new char[2] { '\t', ' ' }));
+        int index = 0;
+        CunQianGuanMaoTaiID = param[index++];
+        mCunQianReturnMultiple = param[index++].JiaFaLao();
     }
 
     //开始战斗前记下的存款数，结算界面从它开始播放存款增加

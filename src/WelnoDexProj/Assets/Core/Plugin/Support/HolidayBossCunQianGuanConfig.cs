@@ -7,6 +7,8 @@ public class HolidayBossCunQianGuanConfig : CunQianGuanConfigBase<HolidayBossCun
 {
     private HolidayBossServiceManager mDataManager => JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
 
+    protected override string ConfigName => "HolidayBossCunQianGuanConfig";
+
     public override string CunQianCount
     {
         get { return FaLaoHuHang.JiaFaLao(mDataManager.GetCunQianCount()); }

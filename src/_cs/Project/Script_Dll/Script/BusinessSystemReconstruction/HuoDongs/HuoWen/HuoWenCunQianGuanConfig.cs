@@ -7,6 +7,8 @@ public class HuoWenCunQianGuanConfig : CunQianGuanConfigBase<HuoWenCunQianGuanCo
 {
     private HuoWen_Manager mDataManager => JinxServiceFactory.SharedJinxServiceFactory().GetHuoWenManager();
 
+    protected override string ConfigName => "HuoWenCunQianGuanConfig";
+
     public override string CunQianCount
     {
         get { return FaLaoHuHang.JiaFaLao(mDataManager.GetCunQianCount()); }

@@ -7,6 +7,8 @@ public class GongChangCunQianGuanConfig : CunQianGuanConfigBase<GongChangCunQian
 {
     private GongChangHDDataService mDataManager => JinxServiceFactory.SharedJinxServiceFactory().GetCurGongChangHuodong();
 
+    protected override string ConfigName => "GongChangCunQianGuanConfig";
+
     public override string CunQianCount
     {
         get { return mDataManager.GetCunQianCount(); }
