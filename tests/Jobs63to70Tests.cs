@@ -315,6 +315,36 @@ public class FenChenExchangeTests
         Assert.Equal(1, fenChen.GetLoadErrorCode());
         Assert.Empty(fenChen.GetFenChenDuiHuanDatas());
     }
+
+    // The window (FenChenDuiHuanManager, as the home's ShowHeiTaoAPage opens it): an exchange takes its dust and is
+    // kept in the exchanged list, so a second tap on the item takes nothing.
+    [Fact]
+    public void AnExchangeTakesItsDustAndIsKeptSoTheItemIsNotExchangedAgain()
+    {
+        var factory = EventTest.Start("2000-01-02 10:00:00");
+        factory.GetJinxUserInfoService().SetJinxUserId("10001");
+        PageWiring.CommonPopup();
+        EventTest.RewardKeeper();
+        FenChenDataManager fenChen = factory.GetFenChenDataManager();
+        int Dust() => IntTool.Parse(QiaoGeNiuBi.LianHuaQingWenstr(fenChen.GetShanZhiFenChenCount()).Replace(fenChen.GetShanZhiFenChenCountMiYao(), ""));
+        var rewards = factory.GetJinxRewardService();
+        rewards.CollectRewardPure(rewards.GetRealReward(new JinxReward { rewardType = "ShanZhiFenChen", rewardCount = 25 }), false, "test", "test");
+        Assert.Equal(25, Dust());
+
+        var itemObject = new GameObject("DuiHuanItem");
+        PageWiring.Fill(itemObject.AddComponent<FenChenDuiHuanItemUIView>());
+        var item = PageWiring.Fill(itemObject.AddComponent<FenChenDuiHuanItemUIViewModel>());
+        var window = new GameObject("DuiHuan").AddComponent<FenChenDuiHuanManager>();
+        PageWiring.Set(window, "duiHuanItemList", new System.Collections.Generic.List<FenChenDuiHuanItemUIViewModel> { item });
+        PageWiring.Fill(window).ShowFenChenDuiHuan(null);
+
+        PageWiring.Tap(item, "ClickDuiHuanItem");
+        Assert.Equal(15, Dust());   // the item's cost, 10
+        Assert.Equal(item.CurData.DuiHuanId + ",", FaLaoHuHang.JieFaLaoZi(fenChen.GetYiDuiHuanList()));
+        PageWiring.Tap(item, "ClickDuiHuanItem");
+        Assert.Equal(15, Dust());
+        EventTest.LetSavesEnd();
+    }
 }
 
 // Job 70: the Mario idle map: coins run past the role; a tap speeds the map and its coins up for a moment.
