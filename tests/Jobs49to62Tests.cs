@@ -193,8 +193,10 @@ public class XunBaoEventTests
     [Fact]
     public void ACatchSellsForCoinsThatPayForTheExchangeAndTheSpentStaminaStopsTheHunt()
     {
-        var factory = EventTest.Start("2000-01-01 12:00:00");
-        XunBaoDataManager xunBao = factory.GetXunBaoDataManager();
+        var factory = EventTest.Start("1999-12-31 12:00:00");   // the program starts the day before the event
+        XunBaoDataManager xunBao = factory.GetXunBaoDataManager();   // and makes the manager on its way home
+        Assert.False(xunBao.IsActiveEvent());
+        EventTest.ServerTime("2000-01-01 12:00:00");
         Assert.True(xunBao.IsActiveEvent());
         xunBao.HuiFuTiLiZhi();
         xunBao.StartOnceGuaJi(out string yuId, out string yuCount);

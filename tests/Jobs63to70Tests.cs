@@ -344,6 +344,7 @@ public class FenChenExchangeTests
         PageWiring.Tap(item, "ClickDuiHuanItem");
         Assert.Equal(15, Dust());
         EventTest.LetSavesEnd();
+        AlneNorADManager.SetisOpenChest(false);   // the reward page (its prefab is not in this tree) is closed
     }
 }
 
