@@ -78,6 +78,20 @@ public class DailySignInTests
         signIn.SetSevenDaysModeSignIn();
         Assert.Equal(2, signIn.GetSevenDaysModeSignInTotalDays());
     }
+
+    // The seven-day prize list is the current group's week of SignInList; the next group is the next week, four in turn.
+    [Fact]
+    public void TheSevenDayPrizesAreTheCurrentGroupsWeekOfTheTable()
+    {
+        var signIn = (JinxSignInServiceImpl)EventTest.Start("2000-01-01 12:00:00").GetJinxSignInService();
+        EngineLoop.RunFor(0.5f);   // the first-run check registers the daily claim
+        int[] Week() => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(signIn.GetCurrentSevenDaysModeSignPrize(), prize => prize.count));
+        Assert.Equal(new[] { 100, 200, 300, 400, 500, 600, 700 }, Week());
+        signIn.ChangeSevenDaysModePrizeGroup();
+        Assert.Equal(new[] { 800, 900, 1000, 1100, 1200, 1300, 1400 }, Week());
+        for (int i = 0; i < 3; i++) signIn.ChangeSevenDaysModePrizeGroup();
+        Assert.Equal(100, Week()[0]);   // after the fourth week, the first again
+    }
 }
 
 // Job 52: the thirty-day (SSQD) calendar: one day signed per server day, up to the table's last day.
