@@ -96,6 +96,7 @@ namespace UnityEngine
                 foreach (Type required in rc.requiredComponents)
                     if (required != null && !components.Exists(x => required.IsInstanceOfType(x) && !x.destroyed)) AddComponent(required);
             var c = (Component)Activator.CreateInstance(componentType, true);
+            SerializedDefaults.Apply(c);
             c.gameObject = this;
             components.Add(c);
             if (c is MonoBehaviour mb)
