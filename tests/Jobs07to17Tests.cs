@@ -46,34 +46,6 @@ static class PageWiring
         return Set(owner, field, go.AddComponent<T>());
     }
 
-    // The references a prefab sets and the test did not: a blank child with the widget each field holds (the widget's
-    // own references filled the same way, `depth` levels down), lists and arrays empty; the children wake together.
-    public static T Fill<T>(T owner, int depth = 2) where T : Component
-    {
-        for (Type t = owner.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
-                object value = f.GetValue(owner);
-                if (value != null && !(value is UnityEngine.Object asset && !asset)) continue;
-                Type type = f.FieldType;
-                if (type.IsArray) value = Array.CreateInstance(type.GetElementType(), 0);
-                else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(type);
-                else if (type == typeof(GameObject) || type == typeof(Transform) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
-                {
-                    var go = new GameObject(f.Name);
-                    go.SetActive(false);
-                    go.transform.SetParent(owner.transform, false);
-                    value = type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : go.AddComponent(type);
-                    if (depth > 0) foreach (var widget in go.GetComponents<MonoBehaviour>()) Fill(widget, depth - 1);
-                    go.SetActive(true);
-                }
-                else continue;
-                f.SetValue(owner, value);
-            }
-        return owner;
-    }
-
     public static object Tap(object target, string method, params object[] args) =>
         target.GetType().GetMethod(method, Members).Invoke(target, args);
 
@@ -317,11 +289,11 @@ public class SettingsTests
             var page = new GameObject(field);
             page.SetActive(false);
             page.transform.SetParent(parent.transform, false);
-            PageWiring.Fill((MonoBehaviour)page.AddComponent(component));
+            ContentPlaceholders.Fill((MonoBehaviour)page.AddComponent(component));
             PageWiring.Set(settings, field, page);
         }
         new GameObject("label").AddComponent<UILabel>().transform.SetParent(PageWiring.Child(settings, "WindowTittle").transform, false);
-        PageWiring.Fill(settings);
+        ContentPlaceholders.Fill(settings);
         go.SetActive(true);
         if (show) settings.JinxSettingUIShow();
         return settings;
@@ -416,7 +388,7 @@ public class AccountWindowTests
     public void DeletingTheAccountTakesThreeConfirmations()
     {
         PageWiring.Launch();
-        var window = PageWiring.Fill(new GameObject("AccountControlWindow").AddComponent<AccountControlWindow>());
+        var window = ContentPlaceholders.Fill(new GameObject("AccountControlWindow").AddComponent<AccountControlWindow>());
         int deleted = 0;
         window.InitWindow(null, null, () => deleted++);
         PageWiring.Tap(window, "ClickDeleteAccount");

@@ -37,8 +37,8 @@ static class RunScene
         var tools = new GameObject("dialogActivePage");   // the pre-game tool page, shown later
         tools.SetActive(false);
         tools.transform.SetParent(hud.transform, false);
-        Set(battle, "dialogActivePage", Fill(tools.AddComponent<VwDialogs4ToolActivePage>()));
-        Fill(battle, 5);
+        Set(battle, "dialogActivePage", ContentPlaceholders.Fill(tools.AddComponent<VwDialogs4ToolActivePage>(), 2));
+        ContentPlaceholders.Fill(battle, 5);
         foreach (var score in hud.GetComponentsInChildren<GameTotalFenShuView>(true))
             GetField<UILabel>(score, "_labBestTips").gameObject.AddComponent<TweenColor>();
         hud.SetActive(true);
@@ -62,38 +62,6 @@ static class RunScene
         Application.logMessageReceived -= onLog;
         Assert.Empty(errors);
         return player;
-    }
-
-    // The references a prefab sets: each serialized widget a blank child holding it (with the view of a view model),
-    // its own references filled the same way `depth` levels down; lists and arrays empty.
-    public static T Fill<T>(T owner, int depth = 2) where T : Component
-    {
-        for (System.Type t = owner.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
-            foreach (FieldInfo f in t.GetFields(Members | BindingFlags.DeclaredOnly))
-            {
-                if (f.IsPublic ? f.IsDefined(typeof(System.NonSerializedAttribute)) || f.IsDefined(typeof(HideInInspector)) : !f.IsDefined(typeof(SerializeField))) continue;
-                System.Type type = f.FieldType;
-                object value = f.GetValue(owner);
-                if (value is Object asset ? asset : value != null) continue;
-                if (type == typeof(string)) value = "";
-                else if (type.IsArray) value = System.Array.CreateInstance(type.GetElementType(), 0);
-                else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>)) value = System.Activator.CreateInstance(type);
-                else if (depth > 0 && (type == typeof(GameObject) || type == typeof(Transform) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract))
-                {
-                    var go = new GameObject(f.Name);
-                    go.SetActive(false);
-                    go.transform.SetParent(owner.transform, false);
-                    value = type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : go.AddComponent(type);
-                    for (System.Type b = type; b != null; b = b.BaseType)
-                        if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(BrireRel.ViewModeBase<>) && go.GetComponents<Component>().All(c => !b.GetGenericArguments()[0].IsInstanceOfType(c)))
-                            go.AddComponent(b.GetGenericArguments()[0]);
-                    foreach (var widget in go.GetComponents<MonoBehaviour>()) Fill(widget, depth - 1);
-                    go.SetActive(true);
-                }
-                else continue;
-                f.SetValue(owner, value);
-            }
-        return owner;
     }
 
     public static T GetField<T>(object owner, string field)

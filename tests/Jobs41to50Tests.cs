@@ -91,7 +91,7 @@ public class BlindBoxShopTests
         var huoBi = factory.GetHuoBiDataService();
         huoBi.JiaZuanB1Zheng(FaLaoHuHang.JiaFaLao(600), "Test", "Start");
         var go = new GameObject("DailySale");
-        PageWiring.Fill(go.AddComponent<JinxBlindBoxShopDailySaleItemUIView>());
+        ContentPlaceholders.Fill(go.AddComponent<JinxBlindBoxShopDailySaleItemUIView>());
         var sale = go.AddComponent<JinxBlindBoxShopDailySaleItemUIViewModel>();
         sale.SetSaleData(factory.GetBlindBoxService().GetDailySale(), null, null);
         var shown = new List<string>();
@@ -131,7 +131,7 @@ public class GiftPackTests
             var countdown = new GameObject("DaoJiShi", typeof(UILabel));   // the countdown sits on its own label
             countdown.transform.SetParent(view.transform);
             PageWiring.Set(view, "DaoJiShi", countdown.AddComponent<DaoJishiTool>());
-            PageWiring.Fill(view);
+            ContentPlaceholders.Fill(view);
             views.Add(view);
         }
         PageWiring.Set(button, "BtnViews", views);
@@ -187,7 +187,7 @@ public class FirstRechargeTests
         var factory = Shop.NewPlayer();
         UILabel tip = PageWiring.CommonPopup();
         var reward = new GameObject("FirstRecharge").AddComponent<FirstRechargeItemController>();
-        PageWiring.Fill(reward);
+        ContentPlaceholders.Fill(reward);
         reward.rewardDatas = new[] { "q001,100" };   // set in the prefab
         reward.ShowFirstRechargeItem(null, null);
         Assert.False(PageWiring.Get<GameObject>(reward, "gobjGetBtn").activeSelf);
@@ -210,7 +210,7 @@ public class MonthCardTests
         var factory = Shop.NewPlayer();
         UILabel tip = PageWiring.CommonPopup();
         var window = new GameObject("YueKaWindow").AddComponent<YueKaWindowManager>();
-        PageWiring.Fill(window);
+        ContentPlaceholders.Fill(window);
         window.ShowWindow(null, "", null, null);
         var card = PageWiring.Get<YueKaDetailUIView>(window, "yueKaDetail");
         var buy = PageWiring.Get<GameObject>(card, "gobjBuyBtn");
@@ -240,7 +240,7 @@ public class NurseShopTests
         NurseShopDataService nurse = factory.GetNurseShopDataService();
         nurse.AddNurseHongYaoCount(FaLaoHuHang.JiaFaLao(3));
         var exchange = new GameObject("YiChuDuiHuan").AddComponent<JinxNurseYiChuDuiHuan>();
-        PageWiring.Fill(exchange);
+        ContentPlaceholders.Fill(exchange);
         exchange.ShowPage(true);
         Assert.Equal("3", PageWiring.Get<UILabel>(exchange, "labHongCount").text);
         Assert.Equal("60", PageWiring.Get<UILabel>(exchange, "labHong2CoinCount").text);   // 20 coins a red pill
@@ -249,7 +249,7 @@ public class NurseShopTests
         PageWiring.Tap(exchange, "ClickDuiHuanAll");
         Assert.Equal(Shop.Language("HuShi_DuiHuanBuZu"), tip.text);
         var chests = new GameObject("OpenChest").AddComponent<JinxNurseOpenChestPage>();
-        PageWiring.Fill(chests);
+        ContentPlaceholders.Fill(chests);
         Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(nurse.GetFreeNurseChestCount()));   // the day's free chest
         nurse.SetFreeNurseChestCount(FaLaoHuHang.JiaFaLao(0));   // opened, as the page saves it
         PageWiring.Tap(chests, "ClickOpenNurseChest");
@@ -292,7 +292,7 @@ static class Shop
         var go = new GameObject(typeof(T).Name);
         T model = go.AddComponent<T>();
         foreach (var view in go.GetComponents<BrireRel.ViewBase>())
-            PageWiring.Fill(view);
+            ContentPlaceholders.Fill(view);
         return model;
     }
 }

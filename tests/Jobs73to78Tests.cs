@@ -29,7 +29,7 @@ public class ScreenAdaptationTests
                 bottom.SetParent(go.transform, false);
                 PageWiring.Set(page, "JiaHighShiPeiList", new List<IpxShiPeiData> { new IpxShiPeiData { ShiPeiZhuJian = top } });
                 PageWiring.Set(page, "JianHighShiPeiList", new List<IpxShiPeiData> { new IpxShiPeiData { ShiPeiZhuJian = bottom } });
-                PageWiring.Fill(page);
+                ContentPlaceholders.Fill(page);
                 go.SetActive(true);
                 EngineLoop.Frame();
                 return page;
@@ -41,7 +41,7 @@ public class ScreenAdaptationTests
 
             var window = new GameObject("ShiPeiSetting").AddComponent<ShiPeiControlWindow>();
             PageWiring.Set(window, "ShiPeiBase", first);
-            PageWiring.Fill(window);
+            ContentPlaceholders.Fill(window);
             window.ShowShiPeiWindow(null);
             PageWiring.Get<UISlider>(window, "SliderGaoDuShiPei").value = 0.5f;   // the player drags the slider half way
             window.OnGaoDuSliderValueChange();
@@ -66,9 +66,9 @@ public class ScreenAdaptationTests
         DarkLightTool.SetDarkOrLight(UIColorType.Dark);
         var widget = new GameObject("Widget");
         widget.SetActive(false);
-        var tool = PageWiring.Fill(widget.AddComponent<GameObjectDarkLightTool>());
+        var tool = ContentPlaceholders.Fill(widget.AddComponent<GameObjectDarkLightTool>());
         widget.SetActive(true);
-        var buttons = PageWiring.Fill(new GameObject("CommonBtnList").AddComponent<CommonBtnList>());
+        var buttons = ContentPlaceholders.Fill(new GameObject("CommonBtnList").AddComponent<CommonBtnList>());
         buttons.InitBtnList();
         buttons.SetBtnFun(null, null, null, null, null, null, null, null, null, null);
         var themeButton = PageWiring.Get<SettingButtonItemBase>(buttons, "DarkLightBtn");

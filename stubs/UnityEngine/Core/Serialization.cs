@@ -1,6 +1,8 @@
-// Stand-in for Unity's serializer where it meets a new component. SerializedDefaults: a script that Unity creates
-// (AddComponent, a scene's or a prefab's script) gets its serialized fields as Unity's serializer leaves them: strings
-// "", arrays and List<> empty, [Serializable] plain classes created (their own fields the same way).
+// Stand-in for Unity's serializer where it meets a new component, and for the scene and prefab content that is not in
+// this tree. SerializedDefaults: a script that Unity creates (AddComponent, a scene's or a prefab's script) gets its
+// serialized fields as Unity's serializer leaves them: strings "", arrays and List<> empty, [Serializable] plain classes
+// created (their own fields the same way). ContentPlaceholders: missing content is a blank placeholder, as missing art
+// is: a serialized reference that a scene or prefab leaves unset becomes a blank child holding what the field names.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,6 +68,75 @@ namespace UnityEngine
         {
             try { return Activator.CreateInstance(type, true); }
             catch (MissingMethodException) { return RuntimeHelpers.GetUninitializedObject(type); }
+        }
+    }
+
+    // The one helper for content that is not in this tree: the host fills the scripts it puts in a scene with it, the
+    // prefab loader fills its placeholders. A serialized reference to a GameObject, a Transform or a component type
+    // (public and not [HideInInspector], or [SerializeField]) that is unset becomes a blank child of the owner named after
+    // the field, holding that component, and a view model's child holds its view too; the child's own scripts are filled
+    // the same way, `levels` levels of children in all. The children wake together once filled.
+    public static class ContentPlaceholders
+    {
+        const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        public static T Fill<T>(T owner, int levels = 3) where T : Component
+        {
+            foreach (Component partner in AddPartners(owner.gameObject, owner.GetType()))
+                if (partner is MonoBehaviour script) FillFields(script, levels);
+            FillFields(owner, levels);
+            return owner;
+        }
+
+        // Every script on the object and under it.
+        public static GameObject FillAll(GameObject root, int levels = 3)
+        {
+            foreach (MonoBehaviour script in root.GetComponentsInChildren<MonoBehaviour>(true))
+                Fill(script, levels);
+            return root;
+        }
+
+        // A view model's view (the component its generic base names) where the object lacks it.
+        static List<Component> AddPartners(GameObject go, Type type)
+        {
+            var added = new List<Component>();
+            for (Type b = type; b != null; b = b.BaseType)
+                if (b.IsGenericType)
+                    foreach (Type partner in b.GetGenericArguments())
+                        if (typeof(Component).IsAssignableFrom(partner) && !partner.IsAbstract && SerializedDefaults.IsScriptType(partner)
+                            && !go.components.Exists(c => partner.IsInstanceOfType(c) && !c.destroyed))
+                            added.Add(go.AddComponent(partner));
+            return added;
+        }
+
+        static void FillFields(Component owner, int levels)
+        {
+            if (levels <= 0) return;
+            for (Type t = owner.GetType(); SerializedDefaults.IsScriptType(t); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(Fields))
+                {
+                    if (!SerializedDefaults.IsSerialized(f) || f.IsPublic && f.IsDefined(typeof(HideInInspector), false)) continue;
+                    Type type = f.FieldType;
+                    if (!(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !IsBase(type))) continue;
+                    if (f.GetValue(owner) is Object set && set) continue;
+                    f.SetValue(owner, Blank(owner, f.Name, type, levels - 1));
+                }
+        }
+
+        static bool IsBase(Type t) => t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour);
+
+        // A blank child of the owner (in the owner's scene, or an asset like it) holding the component the field names.
+        static Object Blank(Component owner, string name, Type type, int levels)
+        {
+            GameObject go = owner.gameObject.sceneData == null ? GameObject.NewAsset(name) : new GameObject(name);
+            go.SetActive(false);
+            go.transform.SetParent(owner.transform, false);
+            Object value = type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : go.AddComponent(type);
+            if (value is Component component && !(component is Transform)) AddPartners(go, type);
+            foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
+                FillFields(script, levels);
+            go.SetActive(true);
+            return value;
         }
     }
 }
