@@ -283,11 +283,6 @@ public class MarioIdleMapTests
     public void TapSpeedsTheMapAndCoinsUpThenTheyCalmDownAndCoinsKeepComing()
     {
         EngineLoop.Reset();
-        var coinPrefab = Resources.Load<GameObject>("MarioCoin");   // the prefab's references to its own children
-        var coinScript = coinPrefab.GetComponent<MarioGuaJiCoin>();
-        foreach (var (field, child) in new[] { ("coin", 0), ("normal", 1), ("_double", 2) })
-            PageWiring.Set(coinScript, field, coinPrefab.transform.GetChild(child).gameObject);
-
         var map = new GameObject("MarioMap").AddComponent<MarioGuaJiMap>();
         var coins = new GameObject("Coins").transform;
         coins.SetParent(map.transform);
