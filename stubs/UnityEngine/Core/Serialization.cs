@@ -75,7 +75,9 @@ namespace UnityEngine
     // prefab loader fills its placeholders. A serialized reference to a GameObject, a Transform or a component type
     // (public and not [HideInInspector], or [SerializeField]) that is unset becomes a blank child of the owner named after
     // the field, holding that component, and a view model's child holds its view too; the child's own scripts are filled
-    // the same way, `levels` levels of children in all. The children wake together once filled.
+    // the same way, `levels` levels of children in all. The children wake together once filled. A reference to a script
+    // type that an enclosing object or a root object of the scene holds is that script, as a prefab's reference to its
+    // page or a scene's reference to its manager would be.
     public static class ContentPlaceholders
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -119,8 +121,25 @@ namespace UnityEngine
                     Type type = f.FieldType;
                     if (!(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !IsBase(type))) continue;
                     if (f.GetValue(owner) is Object set && set) continue;
-                    f.SetValue(owner, Blank(owner, f.Name, type, levels - 1));
+                    f.SetValue(owner, Enclosing(owner, type) ?? Blank(owner, f.Name, type, levels - 1));
                 }
+        }
+
+        // A reference to a script that an enclosing object holds (a page's controller, from one of its buttons), or that a
+        // root object of the owner's scene holds (a scene's manager, from another's page), is that one.
+        static Component Enclosing(Component owner, Type type)
+        {
+            if (type == typeof(GameObject) || type == typeof(Transform)) return null;
+            Component found = null;
+            for (Transform t = owner.transform.parent; t != null && found == null; t = t.parent)
+                found = t.gameObject.components.Find(c => type.IsInstanceOfType(c) && !c.destroyed);
+            SceneManagement.SceneData scene = owner.gameObject.sceneData;
+            if (found == null && scene != null)
+                foreach (GameObject root in EngineLoop.allGameObjects)
+                    if (root.sceneData == scene && !root.destroyed && root.transform.parent == null
+                        && root.components.Find(c => type.IsInstanceOfType(c) && !c.destroyed) is Component held)
+                        return held;
+            return found;
         }
 
         static bool IsBase(Type t) => t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour);
