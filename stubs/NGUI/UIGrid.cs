@@ -400,6 +400,7 @@ public class UIWrapContent : MonoBehaviour
     }
 }
 
+[RequireComponent(typeof(UIPanel))]   // as NGUI's: the spring moves a panel
 public class SpringPanel : MonoBehaviour
 {
     public delegate void OnFinished();

@@ -80,9 +80,11 @@ namespace UnityEngine
     // page or a scene's reference to its manager would be.
     public static class ContentPlaceholders
     {
+        // How deep a page's widgets go, at most (the home page's holiday buttons are five levels under it).
+        public const int Levels = 6;
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        public static T Fill<T>(T owner, int levels = 3) where T : Component
+        public static T Fill<T>(T owner, int levels = Levels) where T : Component
         {
             foreach (Component partner in AddPartners(owner.gameObject, owner.GetType()))
                 if (partner is MonoBehaviour script) FillFields(script, levels);
@@ -91,7 +93,7 @@ namespace UnityEngine
         }
 
         // Every script on the object and under it.
-        public static GameObject FillAll(GameObject root, int levels = 3)
+        public static GameObject FillAll(GameObject root, int levels = Levels)
         {
             foreach (MonoBehaviour script in root.GetComponentsInChildren<MonoBehaviour>(true))
                 Fill(script, levels);
