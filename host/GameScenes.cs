@@ -59,10 +59,59 @@ public static class GameScenes
         Wake(page, entry);
     }
 
-    // The home scene: the home page.
+    // The home scene: the home page, the common popup, and the scene's managers that the code finds (by singleton) or
+    // that alone listen for what the home page's handlers post: the reward and chest pages (chestPlayingUIManager), the
+    // home's sign-in popups (ShouYeTanChuang), the weekly ranking (JINX_RANKING_UI_SHOW), the new-gear pages
+    // (ShowNewZBToWeapon, ShowNewZBToRole), the market (JINX_MARKET_*), the event list and its ranking
+    // (HOME_TO_EVENT_LIST_PAGE, RETURN_TO_SHOW_EVENT_RANK_PAGE), the points top-up reward keeper
+    // (DianQuanXianShiLeiChongLingQuManager.InstanceManager) and the scene-switch cover (JINX_SWITCH_SCENE_LOADING_*).
     static void SC_Home()
     {
-        new GameObject("JinXHomeUiController", typeof(JinXHomeUiController));
+        GameObject popup = CommonPopup();
+        var home = Inactive("JinXHomeUiController");
+        home.AddComponent<JinXHomeUiController>();
+        GameObject events = Page<JinxEventListPageController>();
+        foreach (string day in new[] { "ToDayButton", "YestDayButton" })   // the day tabs: buttons the page turns off
+        {
+            GameObject tab = Set(events.GetComponent<JinxEventListPageController>(), day, Child(day, events));
+            tab.AddComponent<BoxCollider>();
+            tab.AddComponent<MyButton>();
+        }
+        foreach (string slider in new[] { "Line", "Tumb" })   // the list's scroll bar, coloured by the page
+            Set(events.GetComponent<JinxEventListPageController>(), slider, Child(slider, events)).AddComponent<UISprite>();
+        Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
+            Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
+            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
+    }
+
+    // A root object of the scene holding the script.
+    static GameObject Scene<T>() where T : Component
+    {
+        var go = Inactive(typeof(T).Name);
+        go.AddComponent<T>();
+        return go;
+    }
+
+    // A page whose script takes its first child for the page's container.
+    static GameObject Page<T>() where T : Component
+    {
+        var go = Inactive(typeof(T).Name);
+        Child("container", go);
+        go.AddComponent<T>();
+        return go;
+    }
+
+    // The scene's common popup (JinxCommonPopup.jinxCommonPopupInstance): the simple-tip box, whose first child holds
+    // its label, and the parent of the windows it loads.
+    static GameObject CommonPopup()
+    {
+        var go = Inactive("JinxCommonPopup");
+        var popup = go.AddComponent<JinxCommonPopup>();
+        GameObject simple = Set(popup, "simplePopupContiner", Child("simplePopupContiner", go));
+        Child("label", simple).AddComponent<UILabel>();
+        simple.SetActive(false);
+        Set(popup, "UIPopParent", Child("UIPopParent", go).transform);
+        return go;
     }
 
     // The game scene: GameStarter's run needs none yet.
@@ -84,6 +133,13 @@ public static class GameScenes
         var go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent.transform, false);
         go.SetActive(false);
+        return go;
+    }
+
+    public static GameObject Child(string name, GameObject parent)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
         return go;
     }
 

@@ -16,30 +16,38 @@ static class Program
         Console.SetError(new FirstLineOnly(Console.Error));
         string serverData = Directory.CreateDirectory(System.IO.Path.Combine(Application.persistentDataPath, "JinxServer")).FullName;
         Console.WriteLine("[host] game servers at " + JinxServer.JinxServerStandIn.Start(0, serverData));
-        SceneManager.activeSceneChanged += (from, to) => Console.WriteLine("[host] scene " + from.name + " -> " + to.name);
+        int homeArrivals = 0;
+        SceneManager.activeSceneChanged += (from, to) =>
+        {
+            Console.WriteLine("[host] scene " + from.name + " -> " + to.name);
+            if (to.name == "SC_Home") homeArrivals++;
+        };
         GameScenes.Install();
         new GameObject("StartLoadAssetResource", typeof(StartLoadAssetResource));
-        while (Time.frameCount < FrameLimit && SceneManager.GetActiveScene().name != "SC_Home")
+        bool home = RunUntil(() => homeArrivals > 0);
+        // A new player's home page shows the guide: the player skips it, and the home scene loads again for a player
+        // who has been through the guide (as a returning player's start arrives there).
+        if (home && HostPlayer.SkipHomeGuide())
+            home = RunUntil(() => homeArrivals > 1);
+        Console.WriteLine("[host] stopped in " + SceneManager.GetActiveScene().name + " after " + Time.frameCount + " frames"
+            + (home ? ", home buttons " + (MyButton.isFreeze ? "frozen" : "free") : ""));
+        JinxServer.JinxServerStandIn.Stop();
+        return home && !MyButton.isFreeze ? 0 : 1;
+    }
+
+    // Frames, with the player's taps, until the condition holds, then a second of frames for the page to settle there.
+    static bool RunUntil(Func<bool> done)
+    {
+        int limit = Time.frameCount + FrameLimit;
+        while (Time.frameCount < limit && !done())
         {
             EngineLoop.Frame();
-            Tap();
+            HostPlayer.Tap();
         }
+        if (!done()) return false;
         EngineLoop.Frames(60);
-        string scene = SceneManager.GetActiveScene().name;
-        Console.WriteLine("[host] stopped in " + scene + " after " + Time.frameCount + " frames");
-        JinxServer.JinxServerStandIn.Stop();
-        return scene == "SC_Home" ? 0 : 1;
+        return true;
     }
-
-    // The player's taps on the first-run windows while they show: agree to the privacy policy, confirm the permissions.
-    static void Tap()
-    {
-        foreach (var window in UnityEngine.Object.FindObjectsOfType<JinxYinSiWindow>()) { Console.WriteLine("[host] privacy window: agree"); Call(window, "AgreeYinSi"); }
-        foreach (var window in UnityEngine.Object.FindObjectsOfType<PermissionWindow>()) { Console.WriteLine("[host] permission window: confirm"); Call(window, "Comfirm"); }
-    }
-
-    const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-    static void Call(object target, string method) => target.GetType().GetMethod(method, Members).Invoke(target, null);
 
     // Errors the game logs show their first line, without the exception's stack trace.
     sealed class FirstLineOnly : TextWriter
@@ -50,4 +58,30 @@ static class Program
         public override void Write(char value) => inner.Write(value);
         public override void WriteLine(string value) => inner.WriteLine(value?.Split('\n')[0]);
     }
+}
+
+// The player's taps that the host example makes, and the tests with it.
+public static class HostPlayer
+{
+    const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+    // While the first-run windows show: agree to the privacy policy, confirm the permissions.
+    public static void Tap()
+    {
+        foreach (var window in UnityEngine.Object.FindObjectsOfType<JinxYinSiWindow>()) { Console.WriteLine("[host] privacy window: agree"); Call(window, "AgreeYinSi"); }
+        foreach (var window in UnityEngine.Object.FindObjectsOfType<PermissionWindow>()) { Console.WriteLine("[host] permission window: confirm"); Call(window, "Comfirm"); }
+    }
+
+    // On a new player's home page, which shows the guide: skip it (the page's SKip), as a player who has been through
+    // the guide; the home scene loads again. False where there is no guide to skip.
+    public static bool SkipHomeGuide()
+    {
+        if (JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0)
+            || !(UnityEngine.Object.FindObjectOfType<JinXHomeUiController>() is JinXHomeUiController page)) return false;
+        Console.WriteLine("[host] home guide: skip");
+        page.SKip();
+        return true;
+    }
+
+    static void Call(object target, string method) => target.GetType().GetMethod(method, Members).Invoke(target, null);
 }
