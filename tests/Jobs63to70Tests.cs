@@ -141,8 +141,8 @@ public class PiggyBankTests
         Assert.Equal(kept + 20, FaLaoHuHang.JieFaLaoZheng(bank.CunQianCount));   // 20% kept
 
         var window = new GameObject("FutureBox");   // the window JinxCommonPopup.ShowFutureBox opens: its view and model
-        PageWiring.Fill(window.AddComponent<HuoWenCunQianGuanUIView>());
-        var box = PageWiring.Fill(window.AddComponent<HuoWenCunQianGuanUIViewMode>());
+        ContentPlaceholders.Fill(window.AddComponent<HuoWenCunQianGuanUIView>());
+        var box = ContentPlaceholders.Fill(window.AddComponent<HuoWenCunQianGuanUIViewMode>());
         JinxReward taken = null;
         box.SetLingQuHuoBi(reward => taken = reward);
         box.SetCunQianGuanConfig(bank);
@@ -332,11 +332,11 @@ public class FenChenExchangeTests
         Assert.Equal(25, Dust());
 
         var itemObject = new GameObject("DuiHuanItem");
-        PageWiring.Fill(itemObject.AddComponent<FenChenDuiHuanItemUIView>());
-        var item = PageWiring.Fill(itemObject.AddComponent<FenChenDuiHuanItemUIViewModel>());
+        ContentPlaceholders.Fill(itemObject.AddComponent<FenChenDuiHuanItemUIView>());
+        var item = ContentPlaceholders.Fill(itemObject.AddComponent<FenChenDuiHuanItemUIViewModel>());
         var window = new GameObject("DuiHuan").AddComponent<FenChenDuiHuanManager>();
         PageWiring.Set(window, "duiHuanItemList", new System.Collections.Generic.List<FenChenDuiHuanItemUIViewModel> { item });
-        PageWiring.Fill(window).ShowFenChenDuiHuan(null);
+        ContentPlaceholders.Fill(window).ShowFenChenDuiHuan(null);
 
         PageWiring.Tap(item, "ClickDuiHuanItem");
         Assert.Equal(15, Dust());   // the item's cost, 10
