@@ -438,7 +438,7 @@ public class HomePopupTests
     {
         PageWiring.Launch();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        factory.GetJinxUserInfoService().SetJinxUserId("1");   // the id the gate gave before home
+        TestGame.SignIn();   // the id the gate gave before home
         PlayerPrefs.DeleteKey("K_LLTHPT");   // no queued popup shown before
         factory.GetNewbieGuideService().BanGuideOccurrence(NewbieGuideConst.GuideOccuryToEnd);
         factory.GetNewbieGuideService().BanGuideOccurrence(NewbieGuideConst.GuideOccuryToHaveFirstDay);
@@ -476,9 +476,9 @@ public class StatisticsTests
     public void AGuideStepIsReportedToTheStatsEndpointWithThePlayersId()
     {
         using var endpoint = new OutsideService((path, form) => "");
-        Environment.SetEnvironmentVariable("JINX_STATS_URL", endpoint.Url + "Jinx/statistics");
         PageWiring.Launch();
-        JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().SetJinxUserId("7");
+        string id = TestGame.SignIn();
+        Environment.SetEnvironmentVariable("JINX_STATS_URL", endpoint.Url + "Jinx/statistics");
         ElmeTiaNeiHan.SetXiaoBaiRestart(ElmeTiaXiaoBaiModule.SettingPage);
         try
         {
@@ -487,7 +487,7 @@ public class StatisticsTests
             var upload = endpoint.Posts.Single(p => p.GetValueOrDefault("name") == "Guide_BlaBlaBla");
             Assert.Equal("log", upload["cmd"]);
             string[] values = upload["val"].Split(',');
-            Assert.Equal("7", values[1]);   // the player's id after the server's time
+            Assert.Equal(id, values[1]);   // the player's id after the server's time
             Assert.Equal("SettingPage_ZhuCe", values.Last());   // the module and the step's name
         }
         finally

@@ -25,7 +25,7 @@ static class RunScene
     {
         TestGame.LoadTables();
         SunnyPlayerPrefs.DeleteAll();   // a new player
-        Factory.GetJinxUserInfoService().SetJinxUserId("1001");
+        TestGame.SignIn();
         TestGame.LoadFontHolder();
         Start(start);
         var camera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };

@@ -62,7 +62,7 @@ public class LeaderboardCardTests
     {
         TestGame.LoadTables();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        factory.GetJinxUserInfoService().SetJinxUserId("1001");
+        TestGame.SignIn();
         UILabel tip = PageWiring.CommonPopup();
         LeaderboardCardDataManager cards = factory.GetLeaderboardCardDataManager();
         LeaderboardCardData won = cards.GetLeaderboardCardData("LC_001");

@@ -14,7 +14,7 @@ static class JobHome
         SunnyPlayerPrefs.DeleteAll();
         TestGame.LoadFontHolder();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        factory.GetJinxUserInfoService().SetJinxUserId("10001");   // the gate's sign-in answer
+        TestGame.SignIn();   // the gate's sign-in answer
         return factory;
     }
 

@@ -262,16 +262,13 @@ public class NurseShopTests
 // A signed-in player on a fresh device, with the store's catalog listed.
 static class Shop
 {
-    // the account id the gate gives; the game strips it from its encrypted values by text, so it must not look like an amount
-    const string PlayerId = "20240817";
-
     public static JinxServiceFactory NewPlayer()
     {
         TestGame.LoadTables();
         TestGame.LoadFontHolder();
         SunnyPlayerPrefs.DeleteAll();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        factory.GetJinxUserInfoService().SetJinxUserId(PlayerId);
+        TestGame.SignIn();
         JinxBillingService billing = JinxBillingService.SharedJinxBillingService;   // the store answers once it has listed the catalog
         Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("NoAdHeJi") != null));
         return factory;

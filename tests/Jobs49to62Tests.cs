@@ -26,14 +26,13 @@ public class HeiDongGachaTests
 
     class DrawHost : MonoBehaviour { }
 
-    const string UserId = "7654321";
+    static string UserId => JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();   // the start's
 
     [Fact]
     public void TenDrawsCostTheirCoinsHoldAnSOrBetterAndFiftyDrawsHoldAnSS()
     {
         var factory = EventTest.Start("2000-01-01 12:00:00");
         TestGame.LoadFontHolder();
-        factory.GetJinxUserInfoService().SetJinxUserId(UserId);   // a count is kept as its digits followed by the id
         HeiDongDataManager heiDong = factory.GetHeiDongDataManager();
         int gold = factory.GetHuoBiDataService().GetCoinCount();
         heiDong.AddHeiDongHuoBi(FaLaoHuHang.JiaFaLao("CJHeiDongBi"), FaLaoHuHang.JiaFaLao("9000" + UserId), "test", "test");

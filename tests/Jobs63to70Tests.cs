@@ -16,7 +16,7 @@ static class EventTest
         TestGame.LoadTables();
         SunnyPlayerPrefs.DeleteAll();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        factory.GetJinxUserInfoService().SetJinxUserId("1");
+        TestGame.SignIn();
         factory.GetGameStatisticsService().SetMaxTravel(FaLaoHuHang.JiaFaLao(4), "NORMALTRAVEL");
         ServerTime(serverTime);
         return factory;

@@ -42,7 +42,7 @@ public class ServerTests
         Assert.True(TestGame.Wait(() => GameGate.sharedInstance.isgettime));
         Assert.Equal("3.3.3", GameGate.sharedInstance.getCfgValStr("OpenCDKeyVersion"));
         Assert.False(GameGate.IsReviewVersion);
-        Assert.Equal("1", JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId());
+        Assert.Matches("^[1-9][0-9]{7}$", JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId());   // the game's shape
         Assert.StartsWith("http://localhost:", EncryptServiceImpl.sharedInstance.UrlGameServer);
         JinxServerStandIn.Stop();
     }

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers, part 2: the gate server's commands (form field cmd, answered the way GameGate,
 // JinxHttpClien, HttpClient, JinxCheckCDKEY and MainSvService parse them) and the game server's account servlets.
-// Accounts get an id when the gate first sees them (cmd 2); their cloud save is the text uploaded by
+// Accounts get an id when the gate first sees them (cmd 2), eight digits as the game's own ids have (the game strips the
+// id from the amounts it keeps beside it by text, so an id must not look like an amount); their cloud save is the text uploaded by
 // InsertUserData / UpdateUserData, returned by the gate (cmd 4) and by SelectUserId. No maintenance and no notice;
 // the server config (GameGate._svCfg) only names the released version; no timed event is on.
 // A CDKEY, a config content (cmd 17), a mail or an event is unknown unless a test registers it.
@@ -23,6 +24,7 @@ namespace JinxServer
             public int status = 1, apply_deleted;
         }
 
+        const int FirstId = 10000000;
         static Dictionary<string, Account> accounts;
         static int nextId;
         static string dataFile;
@@ -79,7 +81,7 @@ namespace JinxServer
             Config = new JObject { ["app_ver"] = ReleasedVersion, ["OpenCDKeyVersion"] = ReleasedVersion };
             ClockOffset = TimeSpan.Zero;
             ResetGame();
-            nextId = 1;
+            nextId = FirstId;
             dataFile = dataFolder == null ? null : System.IO.Path.Combine(dataFolder, "accounts.json");
             if (dataFile != null && File.Exists(dataFile))
             {

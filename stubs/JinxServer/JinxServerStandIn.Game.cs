@@ -24,7 +24,7 @@ namespace JinxServer
 
         internal static void AddEvent(JObject jinxEventInfo) { lock (state) { events.Add(jinxEventInfo); } }
 
-        // MsgInfo JSON; user_id "0" is mail to everyone, else the ids it goes to ("1,5")
+        // MsgInfo JSON; user_id "0" is mail to everyone, else the ids it goes to ("10000000,10000004")
         internal static void AddMessage(JObject msgInfo) { lock (state) { messages.Add(msgInfo); } }
 
         static void ResetGame()
@@ -151,6 +151,8 @@ namespace JinxServer
                 default: return null;
             }
         }
+
+        internal static bool Paid(string transactionId) { lock (state) { return paidTransactions.Contains(transactionId); } }
 
         // a paid transaction's record (TransId = DES(transaction id)); other uploads (cmd=log) are accepted
         static string Statistics(Dictionary<string, string> form)
