@@ -1,7 +1,8 @@
 // Stand-in for Unity In-App Purchasing's receipt checks (UnityEngine.Purchasing.Security: CrossPlatformValidator,
 // IPurchaseReceipt, IAPSecurityException, Obfuscator; UnityEngine.Purchasing: SubscriptionManager, SubscriptionInfo).
-// No store signs anything here, so no receipt validates: Validate throws the IAPSecurityException callers catch, and
-// no product is subscribed.
+// No store signs anything here: a receipt validates only if the billing stand-in (StandInStore) issued it for a purchase
+// a test approved, as its record of issued transactions shows; any other throws the IAPSecurityException callers catch.
+// No product is subscribed.
 
 namespace UnityEngine.Purchasing.Security
 {
@@ -28,7 +29,17 @@ namespace UnityEngine.Purchasing.Security
             if (!(MiniJson.JsonDecode(unityIAPReceipt) is Dictionary<string, object> receipt)
                 || !(receipt.GetValueOrDefault("Store") is string store) || !receipt.ContainsKey("Payload"))
                 throw new IAPSecurityException("Invalid receipt data");
-            throw new IAPSecurityException("Cannot validate a receipt of store " + store + ": no store signature can be checked here");
+            string transactionId = receipt.GetValueOrDefault("TransactionID") as string;
+            if (store != StandInStore.Name || !StandInStore.Issued(transactionId, unityIAPReceipt))
+                throw new IAPSecurityException("Cannot validate a receipt of store " + store + ": not issued by this device's store");
+            return new IPurchaseReceipt[] { new Receipt(transactionId) };
+        }
+
+        sealed class Receipt : IPurchaseReceipt
+        {
+            internal Receipt(string transactionID) { this.transactionID = transactionID; }
+
+            public string transactionID { get; }
         }
     }
 

@@ -2,7 +2,8 @@
 // store behind it: a billing service is not rebuilt, so this one answers as a device with no store account. Initialising
 // lists the products the game defined, none owned; a purchase ends in OnPurchaseFailed (PurchasingUnavailable); restores
 // find nothing. Answers come at the end of a later frame, as a store's would. Only a test's own call
-// (StandInStore.Approve) makes the next purchase of a product go through to ProcessPurchase with a receipt.
+// (StandInStore.Approve) makes the next purchase of a product go through to ProcessPurchase with a receipt; the store
+// keeps a record of the receipts it issued, which the receipt validator (Security.cs) checks.
 
 namespace UnityEngine.Purchasing
 {
@@ -52,8 +53,10 @@ namespace UnityEngine.Purchasing
     internal sealed class StandInStore : IStoreController, IExtensionProvider, IAppleExtensions, IGooglePlayStoreExtensions
     {
         const string NoAccount = "No store account on this device";
+        internal const string Name = "StandIn";
 
         static readonly HashSet<string> approved = new HashSet<string>();
+        static readonly Dictionary<string, string> issued = new Dictionary<string, string>();   // transaction id -> receipt
         static int transactions;
 
         readonly IStoreListener listener;
@@ -69,6 +72,10 @@ namespace UnityEngine.Purchasing
 
         // For tests: the next purchase of this product is paid, as if a player had paid it in the store.
         internal static void Approve(string productId) => approved.Add(productId);
+
+        // Whether this store issued this receipt for a paid purchase.
+        internal static bool Issued(string transactionId, string receipt) =>
+            transactionId != null && issued.TryGetValue(transactionId, out string own) && own == receipt;
 
         internal static void Open(IStoreListener listener, ConfigurationBuilder builder)
         {
@@ -97,7 +104,8 @@ namespace UnityEngine.Purchasing
                     purchasing = false;
                     if (!paid) { Fail(own, PurchaseFailureReason.PurchasingUnavailable, NoAccount); return; }
                     own.transactionID = "StandIn." + ++transactions;
-                    own.receipt = new JObject { ["Store"] = "StandIn", ["TransactionID"] = own.transactionID, ["Payload"] = own.definition.storeSpecificId }.ToString();
+                    own.receipt = new JObject { ["Store"] = Name, ["TransactionID"] = own.transactionID, ["Payload"] = own.definition.storeSpecificId }.ToString();
+                    issued[own.transactionID] = own.receipt;
                     listener.ProcessPurchase(new PurchaseEventArgs(own));
                 });
             }
