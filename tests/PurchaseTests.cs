@@ -45,6 +45,7 @@ public class PurchaseTests
         string transaction = SDKUnityIAP.shareInstance.GetProduct("NoAdHeJi").transactionID;
         Assert.True(TestGame.Wait(() => JinxServerStandIn.Paid(transaction)));
         EventTest.LetSavesEnd();
+        AlneNorADManager.SetisOpenChest(false);   // as the reward page (UI/chestPlayingController, not in the tree) closes
     }
 
     // A receipt the store never issued (a forged transaction) for the purchase in progress fails the receipt check:

@@ -25,11 +25,12 @@ static class TestGame
         Assert.True(EngineLoop.RunUntil(() => held, 60));
     }
 
-    // The start's sign-in, once the tables are in: the game's servers (the stand-in) on this machine, no game server known
-    // yet, and a new player on this device, whom the gate gives an account (GameGate.StartRequ, as DownAssetManager asks
-    // it) and sends home. Returns the id the gate gave.
+    // The start's sign-in, once the tables are in: the font holder, the game's servers (the stand-in) on this machine, no
+    // game server known yet, and a new player on this device, whom the gate gives an account (GameGate.StartRequ, as
+    // DownAssetManager asks it) and sends home. Returns the id the gate gave.
     public static string SignIn()
     {
+        LoadFontHolder();
         JinxServer.JinxServerStandIn.Start();
         EncryptServiceImpl.mGameServer = GameLanguageIP.GameServer.Host;
         EncryptServiceImpl.mPort = GameLanguageIP.GameServer.Port.ToString();
