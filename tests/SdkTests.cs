@@ -26,15 +26,26 @@ public class SdkTests
         Assert.False(MyButton.isFreeze);
     }
 
+    // The home's rating popup (JinXHomeUiController's popup queue, HomePopupWindowType.HaoPing) on the build's channel,
+    // Google Play: the in-app review flow is asked for; with no Play Store it fails and the network tip shows. The
+    // prompt counts as pushed.
     [Fact]
-    public void ReviewPromptWithoutPlayStoreFallsBackToTheNetworkTip()
+    public void HomeRatingPromptOnTheGooglePlayBuildAsksForTheReviewFlowAndWithoutPlayStoreShowsTheNetworkTip()
     {
-        TestGame.LoadTables();
+        PageWiring.Launch();
+        TestGame.SignIn();
         UILabel tip = PageWiring.CommonPopup();
-        JinxPushNotificationService.SharedJinxPushNotificationService.ShowGoogleGradePopups();
-        EngineLoop.Frames(5);   // no Play Store: the review request fails with PlayStoreNotFound
+        var home = new GameObject("JinXHomeUiController").AddComponent<JinXHomeUiController>();   // the home scene's controller
+        EngineLoop.Frame();
+        var grade = JinxPushNotificationService.SharedJinxPushNotificationService;
+        Assert.False(grade.GetGradeIsPushed());
+
+        PageWiring.Tap(home, "PopupWindow", HomePopupWindowType.HaoPing, (System.Action)null);
+        EngineLoop.Frames(5);   // the review request fails with PlayStoreNotFound
+
         Assert.True(tip.transform.parent.gameObject.activeSelf);
         Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
             .GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.text);
+        Assert.True(grade.GetGradeIsPushed());
     }
 }

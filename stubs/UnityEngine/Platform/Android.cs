@@ -1,6 +1,8 @@
 // Stand-in for Unity's Android bridges (AndroidJavaObject, AndroidJavaClass, AndroidJavaProxy, AndroidJNI, AndroidJNIHelper,
 // jvalue; UnityEngine.Android Permission, PermissionCallbacks): there is no Java VM here, so calls do nothing and return
-// the type's default. No permission is granted unless a test grants it (Permission.Grant); a request for one is denied.
+// the type's default, except the build's channel that the game's Java layer reports (com.brirerel.AppConstant
+// GetChIDHong, a SunnyChannel name): the setting JINX_CHANNEL, by default "Google", the Google Play build.
+// No permission is granted unless a test grants it (Permission.Grant); a request for one is denied.
 
 namespace UnityEngine
 {
@@ -8,17 +10,22 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        readonly string className;
+
+        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
         public void Call(string methodName, params object[] args) { }
         public T Call<T>(string methodName, params object[] args) => default;
         public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) => default;
+        public T CallStatic<T>(string methodName, params object[] args) =>
+            className == "com.brirerel.AppConstant" && methodName == "GetChIDHong" && typeof(T) == typeof(string) ? (T)(object)Channel : default;
         public T Get<T>(string fieldName) => default;
         public T GetStatic<T>(string fieldName) => default;
         public IntPtr GetRawObject() => IntPtr.Zero;
         public IntPtr GetRawClass() => IntPtr.Zero;
         public void Dispose() { }
+
+        static string Channel => Environment.GetEnvironmentVariable("JINX_CHANNEL") is string channel && channel != "" ? channel : "Google";
     }
 
     public class AndroidJavaClass : AndroidJavaObject
