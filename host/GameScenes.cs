@@ -69,7 +69,8 @@ public static class GameScenes
     {
         GameObject popup = CommonPopup();
         var home = Inactive("JinXHomeUiController");
-        home.AddComponent<JinXHomeUiController>();
+        var page = home.AddComponent<JinXHomeUiController>();
+        Child("RedPoint", Child("Button", Set(page, "GobjRole", Child("GobjRole", home))));   // the role button and its red point
         GameObject events = Page<JinxEventListPageController>();
         foreach (string day in new[] { "ToDayButton", "YestDayButton" })   // the day tabs: buttons the page turns off
         {

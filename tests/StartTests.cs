@@ -80,40 +80,14 @@ public class StartTests
     [Fact]
     public void AReturningPlayerArrivesHomeAndTheHomeButtonsAreFree()
     {
-        var exceptions = new List<string>();
-        Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception) exceptions.Add(message + stack); };
-        int homeArrivals = 0;
-        System.Action<Scene, Scene> onScene = (from, to) => { if (to.name == "SC_Home") homeArrivals++; };
-        JinxServerStandIn.Start();
-        using (GameScenes.Install())
-            try
-            {
-                EngineLoop.Reset();
-                PreviewLabs.SunnyPlayerPrefs.DeleteAll();
-                SceneManager.activeSceneChanged += onScene;
-                new GameObject("StartLoadAssetResource", typeof(StartLoadAssetResource));
-                Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); System.Threading.Thread.Sleep(1); return homeArrivals == 1; }, 3600));
-                EngineLoop.Frames(60);
-                var guide = (GameObject)typeof(JinXHomeUiController).GetField("GobjGuideHome", BindingFlags).GetValue(JinXHomeUiController.ShareInstance);
-                Assert.True(guide.activeSelf);
-
-                Application.logMessageReceived += onLog;
-                Assert.True(HostPlayer.SkipHomeGuide());
-                Assert.True(EngineLoop.RunUntil(() => homeArrivals == 2, 600));
-                EngineLoop.Frames(60);
-                Assert.Empty(exceptions);
-                Assert.False(MyButton.isFreeze);
-                Assert.False(((GameObject)typeof(JinXHomeUiController).GetField("GobjGuideHome", BindingFlags).GetValue(JinXHomeUiController.ShareInstance)).activeSelf);
-                Assert.True(PreviewLabs.SunnyPlayerPrefs.HasKey(chestPlayingUIManager.GIVE_REWARD_LIST));   // the rewards left were checked
-            }
-            finally
-            {
-                Application.logMessageReceived -= onLog;
-                SceneManager.activeSceneChanged -= onScene;
-                JinxServerStandIn.Stop();
-                PreviewLabs.SunnyPlayerPrefs.DeleteAll();
-            }
+        using var home = TestGame.Home(() => Assert.True(GuideHome().activeSelf));
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+        Assert.False(MyButton.isFreeze);
+        Assert.False(GuideHome().activeSelf);
+        Assert.True(PreviewLabs.SunnyPlayerPrefs.HasKey(chestPlayingUIManager.GIVE_REWARD_LIST));   // the rewards left were checked
     }
+
+    static GameObject GuideHome() => (GameObject)typeof(JinXHomeUiController).GetField("GobjGuideHome", BindingFlags).GetValue(JinXHomeUiController.ShareInstance);
 
     const System.Reflection.BindingFlags BindingFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -41,4 +42,64 @@ static class TestGame
 
     // A server's answer arrives on another thread and is handed over at the end of a frame: frames run until it is in.
     public static bool Wait(Func<bool> done) => EngineLoop.RunUntil(() => { Thread.Sleep(1); return done(); }, 5000);
+    // The program's start as the host runs it: the game's servers (the stand-in), each scene's content from the host's
+    // set-up (GameScenes), the launcher and the player's taps, up to a new player's home page (newPlayersHome looks at it),
+    // whose guide the player skips; the home scene loads again for a returning player. The session records the exceptions
+    // logged from then on; dispose it at the test's end.
+    public static HomeSession Home(Action newPlayersHome = null)
+    {
+        var session = new HomeSession();
+        int arrivals = 0;
+        Action<Scene, Scene> onScene = (from, to) => { if (to.name == "SC_Home") arrivals++; };
+        EngineLoop.Reset();
+        PreviewLabs.SunnyPlayerPrefs.DeleteAll();
+        PreviewLabs.SunnyPlayerPrefs.Flush();   // a new install: no saves on the device either
+        SceneManager.activeSceneChanged += onScene;
+        try
+        {
+            new GameObject("StartLoadAssetResource", typeof(StartLoadAssetResource));
+            Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); Thread.Sleep(1); return arrivals == 1; }, 3600));
+            EngineLoop.Frames(60);
+            newPlayersHome?.Invoke();
+            Application.logMessageReceived += session.OnLog;
+            Assert.True(HostPlayer.SkipHomeGuide());
+            Assert.True(EngineLoop.RunUntil(() => arrivals == 2, 600));
+            EngineLoop.Frames(60);
+        }
+        catch
+        {
+            session.Dispose();
+            throw;
+        }
+        finally
+        {
+            SceneManager.activeSceneChanged -= onScene;
+        }
+        return session;
+    }
+
+    public sealed class HomeSession : IDisposable
+    {
+        readonly IDisposable scenes;
+        public readonly List<string> Exceptions = new List<string>();
+
+        internal HomeSession()
+        {
+            JinxServer.JinxServerStandIn.Start();
+            scenes = GameScenes.Install();
+        }
+
+        internal void OnLog(string message, string stack, LogType type)
+        {
+            if (type == LogType.Exception) Exceptions.Add(message + stack);
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            scenes.Dispose();
+            JinxServer.JinxServerStandIn.Stop();
+            PreviewLabs.SunnyPlayerPrefs.DeleteAll();
+        }
+    }
 }
