@@ -64,7 +64,8 @@ public static class GameScenes
     // home's sign-in popups (ShouYeTanChuang), the weekly ranking (JINX_RANKING_UI_SHOW), the new-gear pages
     // (ShowNewZBToWeapon, ShowNewZBToRole), the market (JINX_MARKET_*), the event list and its ranking
     // (HOME_TO_EVENT_LIST_PAGE, RETURN_TO_SHOW_EVENT_RANK_PAGE), the points top-up reward keeper
-    // (DianQuanXianShiLeiChongLingQuManager.InstanceManager) and the scene-switch cover (JINX_SWITCH_SCENE_LOADING_*).
+    // (DianQuanXianShiLeiChongLingQuManager.InstanceManager), the scene-switch cover (JINX_SWITCH_SCENE_LOADING_*) and the
+    // pushed gift pack's button (HomeSpecialSaleList).
     static void SC_Home()
     {
         GameObject popup = CommonPopup();
@@ -80,9 +81,26 @@ public static class GameScenes
         }
         foreach (string slider in new[] { "Line", "Tumb" })   // the list's scroll bar, coloured by the page
             Set(events.GetComponent<JinxEventListPageController>(), slider, Child(slider, events)).AddComponent<UISprite>();
+        // Job 42: the pushed gift pack's button in the home's right-hand sale list: one view a pack (the table's
+        // HomeBtnIndex), each with its countdown label
+        GameObject right = Child("RightBtn", home);
+        var sales = Set(Set(page, "m_jinxHomeUiRightBtn", right.AddComponent<JinxHomeUiRightBtn>()), "SpecialSaleList",
+            Child("SpecialSaleList", right).AddComponent<HomeSpecialSaleList>());
+        var packs = Set(sales, "LimitLiBaoBtn", Child("LimitLiBaoBtn", sales.gameObject).AddComponent<LiBaoHomeBthViewModel>());
+        Set(packs, "BtnViews", new System.Collections.Generic.List<LiBaoHomeBthView> { PackButton(packs, 0), PackButton(packs, 1) });
         Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
             Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
+    }
+
+    // A pushed gift pack's view on the home button, with its countdown on a label.
+    static LiBaoHomeBthView PackButton(LiBaoHomeBthViewModel packs, int index)
+    {
+        var view = Child("Btn" + index, packs.gameObject).AddComponent<LiBaoHomeBthView>();
+        var countdown = Child("DaoJiShi", view.gameObject);
+        countdown.AddComponent<UILabel>();
+        Set(view, "DaoJiShi", countdown.AddComponent<DaoJishiTool>());
+        return view;
     }
 
     // A root object of the scene holding the script.
