@@ -88,18 +88,22 @@ public static class GameScenes
             Child("SpecialSaleList", right).AddComponent<HomeSpecialSaleList>());
         var packs = Set(sales, "LimitLiBaoBtn", Child("LimitLiBaoBtn", sales.gameObject).AddComponent<LiBaoHomeBthViewModel>());
         Set(packs, "BtnViews", new System.Collections.Generic.List<LiBaoHomeBthView> { PackButton(packs, 0), PackButton(packs, 1) });
+        // The home's two holiday sale buttons (job 67) each name a sale of the holiday sale table, which they look up once the
+        // home guide is past (10202): KaMen's its namesake, the pirate one (HaiDao) the table's first (neutral)
+        var holiday = Set(page, "gobjNewCuXiao", Child("HolidayCuXiao", home).AddComponent<HomeHolidayCuXiaoList>());
+        foreach (var (button, sale) in new[] { ("holidaySaleHomeBtn_KaMen", "KaMen"), ("holidaySaleHomeBtn_HaiDao", "MeiMo") })
+            Set(Set(holiday, button, Child(button, holiday.gameObject).AddComponent<HolidaySaleHomeBtn>()), "saleId", sale);
         Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
             Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
     }
 
-    // A pushed gift pack's view on the home button, with its countdown on a label.
+    // A pushed gift pack's view on the home button, its countdown on its own label.
     static LiBaoHomeBthView PackButton(LiBaoHomeBthViewModel packs, int index)
     {
         var view = Child("Btn" + index, packs.gameObject).AddComponent<LiBaoHomeBthView>();
         var countdown = Child("DaoJiShi", view.gameObject);
-        countdown.AddComponent<UILabel>();
-        Set(view, "DaoJiShi", countdown.AddComponent<DaoJishiTool>());
+        Set(Set(view, "DaoJiShi", countdown.AddComponent<DaoJishiTool>()), "LabLeftTime", countdown.AddComponent<UILabel>());
         return view;
     }
 
