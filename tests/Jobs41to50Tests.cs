@@ -1,261 +1,279 @@
 using System;
-using System.Collections.Generic;
+using System.Linq;
 using PreviewLabs;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
+using Object = UnityEngine.Object;
 
-// Jobs 41-50: the shops. Buying with the game's own currencies (coins, diamonds, points) takes the price and gives the
-// item; short of it, the game's top-up path; anything bought with money goes through the store, which answers unpaid.
+// Jobs 41-50: the shops, each opened as the player opens it: from the program's start (TestGame.Home) through the home
+// page's handler, the window through its placeholder, then its buttons. Buying with the game's own currencies (coins,
+// diamonds, points) takes the price and gives the item; anything bought with money goes through the store, which answers
+// unpaid unless the test approves the purchase; what is bought comes out of the reward page into the player's data.
 
 // Job 41: the market's function items, bought with coins, diamonds or money.
 public class MarketTests
 {
     [Fact]
-    public void MarketItemThePlayerCannotPayForShowsItsTipAndTakesNothing()
+    public void TheMarketFromHomeShowsTheTipOfWhatThePlayerCannotPayForAndTakesNothing()
     {
-        var factory = Shop.NewPlayer();
-        UILabel tip = PageWiring.CommonPopup();
-        var huoBi = factory.GetHuoBiDataService();
-        huoBi.JiaJinB(FaLaoHuHang.JiaFaLao(500), "Test", "Start");
-        huoBi.JiaZuanB1Zheng(FaLaoHuHang.JiaFaLao(50), "Test", "Start");
-        var market = new GameObject("MarketSale").AddComponent<JinxMarketSale>();
+        using var home = TestGame.Home();
+        var huoBi = Shop.Factory.GetHuoBiDataService();
+        int coins = huoBi.GetCoinCount(), diamonds = huoBi.GetDiamondCount();
+        Assert.True(coins < 2000 && diamonds < 100);
 
-        market.Onclick("1", "Event_GoldenTicks_GOODS_1");   // 2000 coins
-        Assert.Equal(Shop.Language("JinxCommonPopup_NeedMoreeGold_Tips"), tip.text);
-        market.Onclick("1", "CHANGE_GENDER_GOODS");   // 100 diamonds
-        Assert.Equal(Shop.Language("JinxCommonPopup_SimplePopup_NeedMoreGems"), tip.text);
-        market.Onclick("1", "Infinite_Power");   // money: no points, so the store, which answers unpaid
-        Assert.True(EngineLoop.RunUntil(() => tip.text == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Shop.HomePage.HomeToMarket();
+        Shop.Opened<JinxMarketSale>();
+        Shop.Item("Event_GoldenTicks_GOODS_1").Onclick();   // 2000 coins
+        Assert.Equal(Shop.Language("JinxCommonPopup_NeedMoreeGold_Tips"), Shop.Tip);
+        Shop.Item("CHANGE_GENDER_GOODS").Onclick();   // 100 diamonds
+        Assert.Equal(Shop.Language("JinxCommonPopup_SimplePopup_NeedMoreGems"), Shop.Tip);
+        Shop.Item("Infinite_Power").Onclick();   // money: no points, so the store, which answers unpaid
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
 
-        Assert.Equal(500, huoBi.GetCoinCount());
-        Assert.Equal(50, huoBi.GetDiamondCount());
-        Assert.False(factory.GetJinxRoleService().GetDefaultCharacter().isInfinitePower);
-        EventTest.LetSavesEnd();
+        Assert.Equal((coins, diamonds), (huoBi.GetCoinCount(), huoBi.GetDiamondCount()));
+        Assert.False(Shop.Factory.GetJinxRoleService().GetDefaultCharacter().isInfinitePower);
+        Shop.NoException(home);
     }
 }
 
-// Job 45: premium points (DianQuan) pay for what their price table lists.
-public class PremiumPointsTests
-{
-    [Fact]
-    public void PointsPayForAnItemAtItsPriceAndAreRefusedWhenShort()
-    {
-        var factory = Shop.NewPlayer();
-        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 100 }, true, "Test", "Start");
-        Assert.Equal(100, Shop.Points(factory));
-
-        string paid = null, refused = null;
-        JinxBillingService.SharedJinxBillingService.YouDianDonxi("COINS_MARKET_GOODS_0", id => paid = id, msg => refused = msg);
-        Assert.Equal("COINS_MARKET_GOODS_0", paid);
-        Assert.Null(refused);
-        Assert.Equal(40, Shop.Points(factory));
-
-        paid = null;
-        JinxBillingService.SharedJinxBillingService.YouDianDonxi("COINS_MARKET_GOODS_0", id => paid = id, msg => refused = msg);
-        Assert.Null(paid);
-        Assert.Equal(Shop.Language("DianQuanBuZu"), refused);
-        Assert.Equal(40, Shop.Points(factory));
-        EventTest.LetSavesEnd();
-    }
-}
-
-// Job 46: the coin and diamond lists of the top-up popup: a pack costs points, or money when the points are short.
-public class CurrencyTopUpTests
-{
-    [Fact]
-    public void CoinPackWithoutEnoughPointsGoesToTheStoreAndUnpaidGivesNoCoins()
-    {
-        var factory = Shop.NewPlayer();
-        UILabel tip = PageWiring.CommonPopup();
-        var item = Shop.View<JinBiSaleItemUIViewModel>();
-        HuoBiSaleData coins = factory.GetHuoBiSaleConfigService().GetJinBiSaleDatas()[0];
-        bool failed = false;
-        item.SetHuoBiSaleItem(coins, null, () => failed = true, null);
-
-        PageWiring.Tap(item, "ClickBuyButton");
-        Assert.True(EngineLoop.RunUntil(() => failed));
-        Assert.Equal(Shop.Language("JinxCommonPopup_SimplePopup_PayFailed"), tip.text);
-        Assert.Equal(0, factory.GetHuoBiDataService().GetCoinCount());
-        Assert.Equal(0, Shop.Points(factory));
-        EventTest.LetSavesEnd();
-    }
-}
-
-// Job 48: the blind-box shop's daily sale: three boxes for diamonds, once a day.
-public class BlindBoxShopTests
-{
-    [Fact]
-    public void DailySaleTakesItsDiamondsOnceADayAndHandsTheBoxesToTheBoxList()
-    {
-        var factory = Shop.NewPlayer();
-        var huoBi = factory.GetHuoBiDataService();
-        huoBi.JiaZuanB1Zheng(FaLaoHuHang.JiaFaLao(600), "Test", "Start");
-        var go = new GameObject("DailySale");
-        ContentPlaceholders.Fill(go.AddComponent<JinxBlindBoxShopDailySaleItemUIView>());
-        var sale = go.AddComponent<JinxBlindBoxShopDailySaleItemUIViewModel>();
-        sale.SetSaleData(factory.GetBlindBoxService().GetDailySale(), null, null);
-        var shown = new List<string>();
-        sale.SetShowBoxListPageFunc((box, count, _, _) => shown.Add(box + "x" + FaLaoHuHang.JieFaLaoZheng(count)));
-
-        PageWiring.Tap(sale, "BuySale");
-        PageWiring.Tap(sale, "BuySale");   // the same day: sold out
-
-        Assert.Equal(new[] { "BlindBox6x3" }, shown);
-        Assert.Equal(340, huoBi.GetDiamondCount());
-        Assert.Equal(1, factory.GetBlindBoxService().GetCurBuyZuanShiBoxTimesUi());
-        EventTest.LetSavesEnd();
-    }
-}
-
-// Job 42: the home screen pushes the gift packs one after another, each on sale for a limited time.
+// Job 42: the home page pushes the gift packs one after another, each on sale for a limited time; its banner sells it.
 public class GiftPackTests
 {
     [Fact]
-    public void HomePackWhoseSaleTimeIsOverGivesWayToTheNextPackWithAFreshCountdown()
+    public void APushedPackWhoseSaleIsOverGivesWayToTheNextWhoseBannerSellsItsOutfit()
     {
-        var factory = Shop.NewPlayer();
-        factory.GetNewbieGuideService().BanGuideOccurrence(10202);   // the home guide is over: packs are pushed
-        JinxLiBaoSaveDataService packs = factory.GetJinxLiBaoSaveDataService();
+        using var home = TestGame.Home();
+        Shop.Factory.GetNewbieGuideService().BanGuideOccurrence(10202);   // the home guide is over: packs are pushed
+        JinxLiBaoSaveDataService packs = Shop.Factory.GetJinxLiBaoSaveDataService();
         JinxHomeShowLiBaoData first = packs.GetCurPushLiBaoID();
         Assert.Equal(1, first.LiBaoID);
         long now = FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime());
         packs.SetSaleXianshiIsShow(first.MarketSaleID, true);   // shown in an earlier session, its sale over a minute ago
         packs.SetSaleEndTime(first.MarketSaleID, now - TimeSpan.TicksPerMinute);
 
-        var button = new GameObject("LiBaoHomeBtn").AddComponent<LiBaoHomeBthViewModel>();
-        var views = new List<LiBaoHomeBthView>();
-        for (int i = 0; i < 2; i++)
-        {
-            var view = new GameObject("Btn" + i).AddComponent<LiBaoHomeBthView>();
-            view.transform.SetParent(button.transform);
-            var countdown = new GameObject("DaoJiShi", typeof(UILabel));   // the countdown sits on its own label
-            countdown.transform.SetParent(view.transform);
-            PageWiring.Set(view, "DaoJiShi", countdown.AddComponent<DaoJishiTool>());
-            ContentPlaceholders.Fill(view);
-            views.Add(view);
-        }
-        PageWiring.Set(button, "BtnViews", views);
-        button.SetLiBaoData(first);
-        EngineLoop.Frames(3);
-
-        JinxHomeShowLiBaoData next = packs.GetCurPushLiBaoID();
-        Assert.Equal(2, next.LiBaoID);
+        PageWiring.Tap(Shop.HomePage, "JinxHomeShow");   // back on the home page: its buttons refresh
+        Assert.True(EngineLoop.RunUntil(() => packs.GetCurPushLiBaoID()?.LiBaoID == 2));
         Assert.Equal(0, packs.GetSaleEndTime(first.MarketSaleID));
-        Assert.True(packs.GetSaleisSaling(next.MarketSaleID));
-        Assert.InRange(packs.GetSaleEndTime(next.MarketSaleID) - now, 64800 * TimeSpan.TicksPerSecond, 64801 * TimeSpan.TicksPerSecond);
-        Assert.False(views[0].gameObject.activeSelf);
-        Assert.True(views[1].gameObject.activeSelf);
-        EventTest.LetSavesEnd();
+        Assert.InRange(packs.GetSaleEndTime("XinShouMaoZhua") - now, 64800 * TimeSpan.TicksPerSecond, 64801 * TimeSpan.TicksPerSecond);
+
+        PageWiring.Tap(Shop.HomePage, "OnClickLimitLiBaoBtn");
+        var banner = Shop.Opened<LiBaoBannerUIViewModel_Equipment>();
+        StandInStore.Approve("SALE_XINSHOUMAOZHUA_LimitSale");
+        PageWiring.Tap(banner, "ClickBuyButton");
+        Shop.TakeRewards();
+
+        Assert.True(Shop.Owns("e67_0"));
+        Assert.True(Shop.Factory.GetJinxRoleService().GetMarketSaleisOwn("XinShouMaoZhua"));
+        Assert.Null(packs.GetCurPushLiBaoID());   // the last pack: none is pushed any more
+        Shop.NoException(home);
     }
 }
 
-// Job 43: the limited bag offer: five minutes on sale, again four days after it started, bought with money only.
+// Job 43: the market's bag page: the second visit starts the limited bag offer, five minutes on sale, bought with money only.
 public class BagSaleTests
 {
     [Fact]
-    public void LimitedBagOfferRunsFiveMinutesOnceInFourDaysAndUnpaidGivesNoBags()
+    public void TheSecondVisitToTheBagPageStartsTheFiveMinuteOfferWhosePaidBagsArePanda()
     {
-        var factory = Shop.NewPlayer();
-        PageWiring.CommonPopup();
-        PandaSaleDataManager bags = factory.GetPandaSaleDataManager();
+        using var home = TestGame.Home();
+        PandaSaleDataManager bags = Shop.Factory.GetPandaSaleDataManager();
         long now = FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime());
-        Assert.True(bags.StartBagLimitSale());
+        int points = Shop.Points();
+
+        Shop.HomePage.HomeToMarket();
+        var market = Shop.Opened<MarketUiJump>();
+        market.ShowXiongMaoSalePage();
+        Assert.Null(Shop.Showing<BagLimitSaleManager>());
+        market.ShowXiongMaoSalePage();   // the second visit
+        Shop.Opened<BagLimitSaleManager>();
         Assert.InRange(bags.GetLimitSaleEndTime().Ticks - now, 5 * TimeSpan.TicksPerMinute, 5 * TimeSpan.TicksPerMinute + TimeSpan.TicksPerSecond);
         Assert.False(bags.StartBagLimitSale());   // not again before four days
 
-        BagLimitSaleData offer = bags.GetBagLimitSaleDatas()[0];
-        var item = Shop.View<BagLimitSaleItemUIViewModel>();
-        bool bought = false;
-        item.SetData(offer, () => bought = true);
-        PageWiring.Tap(item, "ClickBuyButton");
+        var offer = Shop.Opened<BagLimitSaleItemUIViewModel>();
+        PageWiring.Tap(offer, "ClickBuyButton");
         EngineLoop.RunFor(1f);   // the store's answer: unpaid
+        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(bags.GetBagLimitSaleBuyTimes(1)));
+        StandInStore.Approve("PANDASALE_LIMIT");
+        PageWiring.Tap(offer, "ClickBuyButton");
+        Shop.TakeRewards();
 
-        Assert.False(bought);
-        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(bags.GetBagLimitSaleBuyTimes(offer.SaleID)));
-        Assert.False(bags.AllLimitSaleIsBuy());
-        Assert.False(SunnyPlayerPrefs.HasKey(chestPlayingUIManager.GIVE_REWARD_LIST));
-        EventTest.LetSavesEnd();
+        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(bags.GetBagLimitSaleBuyTimes(1)));
+        Assert.True(bags.AllLimitSaleIsBuy());
+        Assert.Equal(points + 60, Shop.Points());   // and the ten bags, each a part of the panda set (set 16) or its fragments
+        Assert.Equal("", SunnyPlayerPrefs.GetString(chestPlayingUIManager.GIVE_REWARD_LIST, ""));
+        Shop.NoException(home);
     }
 }
 
-// Job 44: the first-recharge reward waits for a first payment.
+// Job 44: the home page's first-recharge window: its gift waits for a first payment; the payment also counts towards the
+// cumulative recharge's levels.
 public class FirstRechargeTests
 {
     [Fact]
-    public void FirstRechargeRewardCannotBeClaimedBeforeAnyPayment()
+    public void TheFirstRechargeGiftSendsAnUnpaidPlayerToTheShopAndIsGivenAfterAPaymentWhichTheCumulativeRechargeCounts()
     {
-        var factory = Shop.NewPlayer();
-        UILabel tip = PageWiring.CommonPopup();
-        var reward = new GameObject("FirstRecharge").AddComponent<FirstRechargeItemController>();
-        ContentPlaceholders.Fill(reward);
-        reward.rewardDatas = new[] { "q001,100" };   // set in the prefab
-        reward.ShowFirstRechargeItem(null, null);
-        Assert.False(PageWiring.Get<GameObject>(reward, "gobjGetBtn").activeSelf);
-        Assert.True(PageWiring.Get<GameObject>(reward, "gobjDaoJiShi").activeSelf);
+        using var home = TestGame.Home();
+        ChangQiLeiChongDataManager total = Shop.Factory.GetLeiChongDataManager();
+        string user = Shop.Factory.GetJinxUserInfoService().GetJinxUserId();
+        PageWiring.Tap(Shop.HomePage, "ShowTotalAmount");   // the cumulative recharge window: nothing paid yet
+        Assert.Equal("0", total.GetCurLeiChongJinDu().JieFaLaoZi().Replace(user, ""));
+        PageWiring.Tap(Shop.Opened<RechargeWindowController>(), "CloseWindow");
 
-        PageWiring.Tap(reward, "ClickGetBtn");
-        Assert.Equal(Shop.Language("First_ChargeTips"), tip.text);
-        Assert.False(factory.GetRechargeService().IsGetFirstRechargeReward);
-        Assert.False(SunnyPlayerPrefs.HasKey(chestPlayingUIManager.GIVE_REWARD_LIST));
-        EventTest.LetSavesEnd();
+        PageWiring.Tap(Shop.HomePage, "ShowShouChongBanner");
+        var window = Shop.Opened<ShouChongWindowManager>();
+        PageWiring.Tap(window, "ClickGetReward");
+        Shop.Opened<JinxMarketWeaponSalePage>();   // no payment yet: the window closes for the market
+        EngineLoop.Frame();
+        Assert.False(window);
+        Assert.False(Shop.Factory.GetJinxRoleService().GetMarketSaleisOwn("Zombie"));
+
+        Shop.Opened<MarketUiJump>().GoSalePage();   // the sale tab
+        StandInStore.Approve("NoAdHeJi");   // a first payment: the no-ads gift
+        PageWiring.Tap(Shop.Opened<JinxMarketNoAdGiftUIViewModel>(), "ClickBuyButton");
+        Shop.TakeRewards();
+        PageWiring.Tap(Shop.HomePage, "ShowShouChongBanner");
+        PageWiring.Tap(Shop.Opened<ShouChongWindowManager>(), "ClickGetReward");
+        Shop.TakeRewards();
+        Assert.True(Shop.Factory.GetJinxRoleService().GetMarketSaleisOwn("Zombie"));
+        Assert.True(Shop.Owns("e29_0"));
+
+        PageWiring.Tap(Shop.HomePage, "ShowTotalAmount");   // the payment's 30 of the level's 100
+        Shop.Opened<RechargeWindowController>();
+        Assert.Equal("30", total.GetCurLeiChongJinDu().JieFaLaoZi().Replace(user, ""));
+        Assert.False(total.HaveRewardCanGet);
+        Shop.NoException(home);
     }
 }
 
-// Job 47: the month card: bought with money, then claimed day by day.
+// Job 45: premium points (DianQuan) pay for what their price table lists, before the store is asked.
+public class PremiumPointsTests
+{
+    [Fact]
+    public void PointsPayForAMarketItemAtItsPriceAndWhenShortTheStoreIsAsked()
+    {
+        using var home = TestGame.Home();
+        Shop.Factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 100 }, true, "Test", "Start");
+        Assert.Equal(100, Shop.Points());
+
+        Shop.HomePage.HomeToMarket();
+        Shop.Opened<JinxMarketSale>();
+        Shop.Item("Infinite_Power").Onclick();   // 60 points
+        Shop.TakeRewards();
+        Assert.Equal(40, Shop.Points());
+        Assert.True(Shop.Factory.GetJinxRoleService().GetDefaultCharacter().isInfinitePower);
+
+        Shop.Opened<JinxMarketDailyDiamondItemBar>().Onclick();   // 60 points: short, so the store, which answers unpaid
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.Equal(40, Shop.Points());
+        Shop.NoException(home);
+    }
+}
+
+// Job 46: the coin top-up popup of the home page: a coin pack bought with money, refused until the store is paid.
+public class CurrencyTopUpTests
+{
+    [Fact]
+    public void TheCoinPopupsPackGivesItsCoinsOnlyOnceTheStoreIsPaid()
+    {
+        using var home = TestGame.Home();
+        var huoBi = Shop.Factory.GetHuoBiDataService();
+        int coins = huoBi.GetCoinCount();
+
+        Shop.HomePage.ShowCoinSalePopupWindow(5000, null, Vector3.zero);
+        JinxMarketItemBar pack = Shop.Opened<PopupCoinSale>().GetComponentInChildren<JinxMarketItemBar>();
+        pack.Onclick();
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.Equal(coins, huoBi.GetCoinCount());
+
+        StandInStore.Approve("COINS_MARKET_GOODS_0");
+        pack.Onclick();
+        Shop.TakeRewards();
+        Assert.Equal(coins + 1000, huoBi.GetCoinCount());
+        Assert.Equal(1, Shop.Factory.GetJinxUserInfoService().GetUserPayTimes());
+        Shop.NoException(home);
+    }
+}
+
+// Job 47: the month card: unpaid by default; bought with money, its points at once, then claimed day by day.
 public class MonthCardTests
 {
     [Fact]
-    public void UnpaidMonthCardStaysUnownedAndHasNoDailyRewardToClaim()
+    public void TheCardWindowFromHomeSellsTheCardOnlyWhenPaidThenItsDailyPointsAreClaimed()
     {
-        var factory = Shop.NewPlayer();
-        UILabel tip = PageWiring.CommonPopup();
-        var window = new GameObject("YueKaWindow").AddComponent<YueKaWindowManager>();
-        ContentPlaceholders.Fill(window);
-        window.ShowWindow(null, "", null, null);
-        var card = PageWiring.Get<YueKaDetailUIView>(window, "yueKaDetail");
-        var buy = PageWiring.Get<GameObject>(card, "gobjBuyBtn");
-        Assert.True(buy.activeSelf);
+        using var home = TestGame.Home();
+        YueKaDataManager cards = Shop.Factory.GetYueKaDataManager();
+        PageWiring.Tap(Shop.HomePage, "ShowYueKaWindow");
+        var card = Shop.Opened<YueKaDetailUIView>();   // the season card the window shows first
 
         PageWiring.Tap(card, "ClickBuyYueKa");
-        Assert.True(EngineLoop.RunUntil(() => tip.text == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
-        PageWiring.Tap(card, "ClickLingQuBtn");
-
-        YueKaDataManager cards = factory.GetYueKaDataManager();
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
         Assert.Equal("", cards.GetOwnYueKaId());
-        Assert.True(string.IsNullOrEmpty(cards.GetCurYiGouMaiYueKaId()));
-        Assert.True(buy.activeSelf);
-        Assert.False(SunnyPlayerPrefs.HasKey(chestPlayingUIManager.GIVE_REWARD_LIST));
-        EventTest.LetSavesEnd();
+
+        StandInStore.Approve("JIKA_FIRST_GOODS");
+        PageWiring.Tap(card, "ClickBuyYueKa");
+        Shop.TakeRewards();
+        Assert.NotEqual("", cards.GetOwnYueKaId());
+        Assert.Equal(900, Shop.Points());
+        PageWiring.Tap(card, "ClickLingQuBtn");
+        Shop.TakeRewards();
+        Assert.Equal(1000, Shop.Points());
+        PageWiring.Tap(card, "ClickLingQuBtn");   // the same day: nothing more
+        EngineLoop.Frames(10);
+        Assert.Equal(1000, Shop.Points());
+        Shop.NoException(home);
     }
 }
 
-// Job 50: the nurse shop: a chest opens (a free one each day) and leftover pills are exchanged for coins only when the player has them.
+// Job 48: the blind-box shop, its event over: the leftover blind-box coins are exchanged, two black-hole coins each.
+public class BlindBoxShopTests
+{
+    [Fact]
+    public void TheBlindBoxShopFromHomeExchangesTheLeftoverCoinsForTwiceTheBlackHoleCoins()
+    {
+        using var home = TestGame.Home();
+        Shop.Factory.GetJinxRoleService().SetCharacterExpNew("c000", 100);   // level 2: the shop opens
+        BlindBoxServiceImpl boxes = Shop.Factory.GetBlindBoxService();
+        string user = Shop.Factory.GetJinxUserInfoService().GetJinxUserId();
+        boxes.ZhengHeBiMaoTai(FaLaoHuHang.JiaFaLao("5" + user), "Test", "Start", true);
+        Func<int> blackHole = () => IntTool.Parse(HeiDongDataService.GetHeiDongCoinCount().JieFaLaoZi().Replace(user, ""));
+        int before = blackHole();
+
+        PageWiring.Tap(Shop.HomePage, "ShowBlindBoxShop");
+        PageWiring.Tap(Shop.Opened<JinxBlindBoxShopChangeCoinManager>(), "OnClickChangeHuoBi");
+        Shop.TakeRewards();
+
+        Assert.Equal("0" + user, boxes.HuoQuMangHYouCount().JieFaLaoZi());
+        Assert.Equal(before + 10, blackHole());
+        Shop.NoException(home);
+    }
+}
+
+// Job 50: the nurse shop opens at character level 11; its exchange page turns pills into its prizes.
 public class NurseShopTests
 {
     [Fact]
-    public void NurseShopShowsWhatPillsAreWorthAndRefusesToOpenOrExchangeWithNothing()
+    public void TheNurseShopFromHomeExchangesPillsForItsWeaponAndRefusesWithoutThem()
     {
-        var factory = Shop.NewPlayer();
-        UILabel tip = PageWiring.CommonPopup();
-        NurseShopDataService nurse = factory.GetNurseShopDataService();
-        nurse.AddNurseHongYaoCount(FaLaoHuHang.JiaFaLao(3));
-        var exchange = new GameObject("YiChuDuiHuan").AddComponent<JinxNurseYiChuDuiHuan>();
-        ContentPlaceholders.Fill(exchange);
-        exchange.ShowPage(true);
-        Assert.Equal("3", PageWiring.Get<UILabel>(exchange, "labHongCount").text);
-        Assert.Equal("60", PageWiring.Get<UILabel>(exchange, "labHong2CoinCount").text);   // 20 coins a red pill
-        nurse.AddNurseHongYaoCount(FaLaoHuHang.JiaFaLao(-3));
+        using var home = TestGame.Home();
+        NurseShopDataService nurse = Shop.Factory.GetNurseShopDataService();
+        PageWiring.Tap(Shop.HomePage, "ShowHuShiShop");   // level 1: the tip says where it opens
+        Assert.Contains("Lv.", Shop.Tip);
+        Assert.Null(Object.FindObjectOfType<JinxNursePageManager>());
+        Shop.Factory.GetJinxRoleService().SetCharacterExpNew("c000", 5500);   // level 11 (CharacterLevelUpConfiguredDataNeiGou)
 
-        PageWiring.Tap(exchange, "ClickDuiHuanAll");
-        Assert.Equal(Shop.Language("HuShi_DuiHuanBuZu"), tip.text);
-        var chests = new GameObject("OpenChest").AddComponent<JinxNurseOpenChestPage>();
-        ContentPlaceholders.Fill(chests);
-        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(nurse.GetFreeNurseChestCount()));   // the day's free chest
-        nurse.SetFreeNurseChestCount(FaLaoHuHang.JiaFaLao(0));   // opened, as the page saves it
-        PageWiring.Tap(chests, "ClickOpenNurseChest");
-        Assert.Equal(Shop.Language("JinxCommonPopup_SimplePopup_NurseChestNotEnough_NeiGou"), tip.text);
-        Assert.Equal(0, factory.GetHuoBiDataService().GetCoinCount());
-        EventTest.LetSavesEnd();
+        PageWiring.Tap(Shop.HomePage, "ShowHuShiShop");
+        Shop.Opened<JinxNursePageManager>().ShowDuiHuanPage();
+        var prize = Shop.Opened<JinxNurseDuiHuanItem>();   // w114 for ten gold pills
+        PageWiring.Tap(prize, "ClickGetIT");
+        Assert.Equal(Shop.Language("Nurse_YaoNot_Enough_Tips"), Shop.Tip);
+        nurse.AddNurseJinYaoCount(FaLaoHuHang.JiaFaLao(10));
+        PageWiring.Tap(prize, "ClickGetIT");
+        Shop.TakeRewards();
+
+        Assert.Equal("w114_8888", Shop.Factory.GetZuoLuoDataService().GetZuoLuoData(114).IsOwn.JieFaLaoZi());
+        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(nurse.GetNurseJinYaoCount()));
+        Shop.NoException(home);
     }
 
     [Fact]
@@ -274,9 +292,57 @@ public class NurseShopTests
     }
 }
 
-// A signed-in player on a fresh device, with the store's catalog listed.
+// The player on the home page (TestGame.Home) and what the shops show there.
 static class Shop
 {
+    public static JinxServiceFactory Factory => JinxServiceFactory.SharedJinxServiceFactory();
+    public static JinXHomeUiController HomePage => JinXHomeUiController.ShareInstance;
+
+    // A window, page or item the game has opened, once it is there and active (a window's visible part shown).
+    public static T Opened<T>() where T : Component
+    {
+        Assert.True(EngineLoop.RunUntil(() => Showing<T>() != null, 600), typeof(T).Name + " is not open");
+        return Showing<T>();
+    }
+
+    public static T Showing<T>() where T : Component =>
+        Object.FindObjectOfType<T>() is T found && (!(found is WindowManagerBase) || ((GameObject)WindowPart.GetValue(found)).activeSelf) ? found : null;
+
+    static readonly System.Reflection.FieldInfo WindowPart = typeof(WindowManagerBase).GetField("gobjWindow",
+        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+    // The market's item that sells this purchase.
+    public static JinxMarketItemBar Item(string purchase) =>
+        Object.FindObjectsOfType<JinxMarketItemBar>().Single(item => item.GetRealMoneyType() == purchase);
+
+    // What the scene's common popup says in its simple tip.
+    public static string Tip => PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner")
+        .GetComponentInChildren<UILabel>(true).text;
+
+    // The reward page that a purchase or a claim opens: the player taps each result it shows until the page is gone.
+    public static void TakeRewards()
+    {
+        ChestPlayingUIController page = null;
+        Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<ChestPlayingUIController>()) != null, 600), "no reward page");
+        while (Object.FindObjectOfType<ChestPlayingUIController>() is { } open)
+        {
+            Assert.True(EngineLoop.RunUntil(() => !open || PageWiring.Get<GameObject>(open, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
+            if (open) PageWiring.Tap(open, "ContinueOpenTreasureChest");
+            EngineLoop.Frames(2);
+        }
+        EventTest.LetSavesEnd();
+    }
+
+    public static bool Owns(string part)
+    {
+        IPartData data = Factory.GetShanZhiDataService().GetPartDataByPartId(part);
+        return data.IsOwn.JieFaLaoZi() == part + "_8888";
+    }
+
+    public static void NoException(TestGame.HomeSession home) =>
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+
+    // A signed-in player on a fresh device, with the store's catalog listed (the rules' tests, without the home page).
     public static JinxServiceFactory NewPlayer()
     {
         TestGame.LoadTables();
@@ -289,22 +355,12 @@ static class Shop
         return factory;
     }
 
-    public static int Points(JinxServiceFactory factory)
+    public static int Points(JinxServiceFactory factory = null)
     {
-        QiaoYeBiManager points = factory.GetCurQiaoGeBiManager();
+        QiaoYeBiManager points = (factory ?? Factory).GetCurQiaoGeBiManager();
         return IntTool.Parse(points.GetQiaoYeBiC().LianHuaQingWenstr().Replace(points.GetCurMiYAO(), ""));
     }
 
     public static string Language(string key) =>
         JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(key);
-
-    // a list item as its prefab makes it: the view model over its view, the view's widgets in place
-    public static T View<T>() where T : MonoBehaviour
-    {
-        var go = new GameObject(typeof(T).Name);
-        T model = go.AddComponent<T>();
-        foreach (var view in go.GetComponents<BrireRel.ViewBase>())
-            ContentPlaceholders.Fill(view);
-        return model;
-    }
 }

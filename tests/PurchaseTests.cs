@@ -6,48 +6,49 @@ using UnityEngine.Purchasing;
 using Xunit;
 
 // Job 10: the game's purchase flow (JinxBillingService over SDKUnityIAP and its receipt check), the store answering
-// unpaid unless a test approves the purchase.
+// unpaid unless a test approves the purchase: job 41's no-ads gift bought on the market opened from the home page.
 public class PurchaseTests
 {
-    [Fact]
-    public void BuyingAProductWithoutPaymentRunsTheFailureCallbackAndGrantsNothing()
+    static JinxMarketNoAdGiftUIViewModel NoAdsGiftInTheMarket()
     {
-        var factory = Shop.NewPlayer();
-        PageWiring.CommonPopup();   // the scene's common popup, which the purchase flow reports through
-
-        string paid = null, failed = null;
-        JinxBillingService.SharedJinxBillingService.YouDianDonXiRMB("NoAdHeJi", msg => paid = msg, msg => failed = msg);   // as JinxMarketNoAdGiftUIViewModel buys
-        EngineLoop.RunUntil(() => failed != null);
-
-        Assert.Null(paid);
-        Assert.Equal("NoAdHeJi", failed);
-        Assert.Equal(0, factory.GetJinxUserInfoService().GetUserPayTimes());
-        Assert.False(factory.GetGameStatisticsService().GetPlayerIsPayRealMoney());
+        Shop.HomePage.HomeToMarket();
+        return Shop.Opened<JinxMarketNoAdGiftUIViewModel>();
     }
 
-    // Job 41's no-ads gift bought on the market's page and paid in the store: the store's receipt validates, the game
-    // server finds the transaction new, the page grants the gift (kept by the reward keeper until its page hands it out),
-    // the player's pay times count it and the game's servers record the transaction.
     [Fact]
-    public void AnApprovedPurchaseFromAShopPageGrantsTheGoodsCountsThePaymentAndTheServerRecordsIt()
+    public void BuyingAProductWithoutPaymentShowsThePaymentFailedAndGrantsNothing()
     {
-        var factory = Shop.NewPlayer();
-        PageWiring.CommonPopup();
-        EventTest.RewardKeeper();
-        var gift = Shop.View<JinxMarketNoAdGiftUIViewModel>();
+        using var home = TestGame.Home();
+        PageWiring.Tap(NoAdsGiftInTheMarket(), "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
 
+        Assert.Equal(0, Shop.Factory.GetJinxUserInfoService().GetUserPayTimes());
+        Assert.False(Shop.Factory.GetGameStatisticsService().GetPlayerIsPayRealMoney());
+        Assert.False(Shop.Factory.GetJinxRoleService().IsNoADsFreeCoin());
+        Shop.NoException(home);
+    }
+
+    // Paid in the store: the store's receipt validates, the game server finds the transaction new, the gift's goods come
+    // out of the reward page into the player's data, the player's pay times count it and the game's servers record it.
+    [Fact]
+    public void AnApprovedPurchaseFromTheMarketHandsOutTheGoodsCountsThePaymentAndTheServerRecordsIt()
+    {
+        using var home = TestGame.Home();
+        var gift = NoAdsGiftInTheMarket();
         StandInStore.Approve("NoAdHeJi");
         PageWiring.Tap(gift, "ClickBuyButton");
-        Assert.True(TestGame.Wait(() => factory.GetJinxUserInfoService().GetUserPayTimes() == 1));
+        Shop.TakeRewards();
 
-        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<ChestPlayingUIController>() is { } page
-            && PageWiring.Get<GameObject>(page, "resultInfo").activeSelf));   // the reward page shows the last, the others are kept
-        Assert.Equal("noadsfreecoin,1/noadsrebirth,1", SunnyPlayerPrefs.GetString(chestPlayingUIManager.GIVE_REWARD_LIST));
-        Assert.True(factory.GetGameStatisticsService().GetPlayerIsPayRealMoney());
+        RoleService roles = Shop.Factory.GetJinxRoleService();
+        Assert.True(roles.IsNoADsFreeCoin());
+        Assert.True(roles.GetDefaultCharacter().IsINNoADsRebirth);
+        Assert.True(roles.GetDefaultCharacter().IsGameOver3timeRewardNoAD);
+        Assert.Equal("", SunnyPlayerPrefs.GetString(chestPlayingUIManager.GIVE_REWARD_LIST, ""));   // nothing owed
+        Assert.Equal(1, Shop.Factory.GetJinxUserInfoService().GetUserPayTimes());
+        Assert.True(Shop.Factory.GetGameStatisticsService().GetPlayerIsPayRealMoney());
         string transaction = SDKUnityIAP.shareInstance.GetProduct("NoAdHeJi").transactionID;
         Assert.True(TestGame.Wait(() => JinxServerStandIn.Paid(transaction)));
-        EventTest.LetSavesEnd();
-        AlneNorADManager.SetisOpenChest(false);   // as the reward page (UI/chestPlayingController, not in the tree) closes
+        Shop.NoException(home);
     }
 
     // A receipt the store never issued (a forged transaction) for the purchase in progress fails the receipt check:
@@ -55,18 +56,16 @@ public class PurchaseTests
     [Fact]
     public void AReceiptTheStoreDidNotIssueIsRefusedAndGrantsNothing()
     {
-        var factory = Shop.NewPlayer();
-        PageWiring.CommonPopup();
-        string paid = null;
-        JinxBillingService.SharedJinxBillingService.YouDianDonXiRMB("NoAdHeJi", msg => paid = msg);
+        using var home = TestGame.Home();
+        PageWiring.Tap(NoAdsGiftInTheMarket(), "ClickBuyButton");
         Product product = SDKUnityIAP.shareInstance.GetProduct("NoAdHeJi");
         product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"StandIn.999999\",\"Payload\":\"NoAdHeJi\"}";
 
         SDKUnityIAP.shareInstance.ProcessPurchase(new PurchaseEventArgs(product));   // handed over as if it had been paid
         EventTest.LetSavesEnd();
 
-        Assert.Null(paid);
-        Assert.Equal(0, factory.GetJinxUserInfoService().GetUserPayTimes());
+        Assert.Equal(0, Shop.Factory.GetJinxUserInfoService().GetUserPayTimes());
+        Assert.False(Shop.Factory.GetJinxRoleService().IsNoADsFreeCoin());
         Assert.False(JinxServerStandIn.Paid("StandIn.999999"));
     }
 }
