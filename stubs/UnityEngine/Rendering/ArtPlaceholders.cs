@@ -27,7 +27,7 @@ namespace UnityEngine
             Resources.RegisterLoader(typeof(Material), file => Blank(typeof(Material), file), ".mat");
             Resources.RegisterLoader(typeof(AudioClip), LoadSound, ".wav", ".mp3", ".ogg", ".aif", ".aiff");
             Resources.RegisterLoader(typeof(Font), file => Blank(typeof(Font), file), ".ttf", ".otf", ".fontsettings");
-            Resources.RegisterLoader(typeof(RuntimeAnimatorController), file => Blank(typeof(RuntimeAnimatorController), file), ".controller", ".overrideController");
+            Resources.RegisterLoader(typeof(RuntimeAnimatorController), LoadController, ".controller", ".overrideController");
             Resources.RegisterLoader(typeof(AnimationClip), file => Blank(typeof(AnimationClip), file), ".anim");
             Resources.RegisterLoader(typeof(AudioMixer), file => Blank(typeof(AudioMixer), file), ".mixer");
             Resources.RegisterLoader(typeof(TimelineAsset), file => Blank(typeof(TimelineAsset), file), ".playable");
@@ -69,6 +69,15 @@ namespace UnityEngine
         static Texture2D BlankTexture(string name) => new Texture2D(BlankSize, BlankSize) { name = name };
 
         internal static AnimationClip BlankClip(string name) => new AnimationClip { name = name, length = BlankSeconds };
+
+        // A controller placeholder names its clips, one a line (blank clips the scripts look up by name).
+        static Object LoadController(string file)
+        {
+            var controller = (RuntimeAnimatorController)Blank(typeof(RuntimeAnimatorController), file);
+            foreach (string clip in File.ReadAllLines(file))
+                if (clip.Trim().Length > 0) controller.clips.Add(BlankClip(clip.Trim()));
+            return controller;
+        }
 
         static Object LoadImage(string file)
         {
