@@ -80,9 +80,10 @@ public static class GameScenes
         }
         foreach (string slider in new[] { "Line", "Tumb" })   // the list's scroll bar, coloured by the page
             Set(events.GetComponent<JinxEventListPageController>(), slider, Child(slider, events)).AddComponent<UISprite>();
+        GameObject huoWenEntry = Scene<HomePageHuoDongButton>();   // job 64: the HuoWen event's battle entry on the mode panel
         Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
-            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
+            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), huoWenEntry, home);
     }
 
     // A root object of the scene holding the script.
