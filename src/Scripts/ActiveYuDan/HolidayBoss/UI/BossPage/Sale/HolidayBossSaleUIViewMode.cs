@@ -27,6 +27,7 @@ public class HolidayBossSaleUIViewMode : HolidayBossPageViewModeBase<HolidayBoss
         //是否有免费次数显示小红点
         mManager.ShowSaleYeQianRedPoint(mDataService.GetHaveFreeChest());
         //设置福利礼包回调
+        HeZiVM.SetCunQianGuanConfig(mDataService.GetCunQianGuanConfig());
         HeZiVM.SetOnCloseHeZiPopup(mManager.OnClosePopupWindow);
         HeZiVM.SetOnGetRewardSuccess(()=> { mManager.RefreshNewYearCoinCountLab(true); });
         HeZiVM.SetHeZiRewardGetWay("GongChangSalePageUIViewModel");
