@@ -1,20 +1,33 @@
 using System;
-using System.Reflection;
+using System.Globalization;
 using System.Threading;
-using PreviewLabs;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // Jobs 63-70: the timed events (Elephont, HuoWen, Holiday Boss, lucky number), the holiday sales, the YuRen market,
-// the FenChen exchange and the Mario idle map. The events' shipped dates lie in 2000; a test sets the server's
-// clock inside them as the gate's answer does (JinxServerTimeService.SetSvTime).
+// the FenChen exchange and the Mario idle map, each from the program's start through the home page's handler and the
+// window its placeholder stands for. The events' dates in the tables lie in January 2000: the servers' clock is set
+// inside them before the start.
 static class EventTest
 {
-    // The start, a signed-in player who has run far enough to unlock the events, and the server's time.
+    // The start on the servers' clock, up to the home page of a player who has run far enough to unlock the events and is
+    // past the run guide (guide 12).
+    public static TestGame.HomeSession Home(string serverTime)
+    {
+        var home = TestGame.Home(serverClock: Time(serverTime));
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        factory.GetGameStatisticsService().SetMaxTravel(FaLaoHuHang.JiaFaLao(4), "NORMALTRAVEL");
+        factory.GetNewbieGuideService().BanGuideOccurrence(12);
+        return home;
+    }
+
+    // The start without the host's scenes (for the rule tests of other jobs): the tables, a signed-in player who has run
+    // far enough to unlock the events, and the server's time.
     public static JinxServiceFactory Start(string serverTime)
     {
         TestGame.LoadTables();
-        SunnyPlayerPrefs.DeleteAll();
+        PreviewLabs.SunnyPlayerPrefs.DeleteAll();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         TestGame.SignIn();
         factory.GetGameStatisticsService().SetMaxTravel(FaLaoHuHang.JiaFaLao(4), "NORMALTRAVEL");
@@ -22,7 +35,21 @@ static class EventTest
         return factory;
     }
 
-    public static void ServerTime(string ymdHms) => JinxServerTimeServiceImpl.SharedJinxServerTimeService.SetSvTime(ymdHms, 8);
+    // The scene's reward keeper, for tests without the host's scenes: a prize won is kept in it until it is handed out.
+    public static void RewardKeeper()
+    {
+        new GameObject("Chests").AddComponent<chestPlayingUIManager>();
+        EngineLoop.Frame();
+    }
+
+    static DateTime Time(string ymdHms) => DateTime.ParseExact(ymdHms, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+
+    // A later time: the servers' clock, and the game's, as the gate's answer sets it (JinxServerTimeService.SetSvTime).
+    public static void ServerTime(string ymdHms)
+    {
+        JinxServer.JinxServerStandIn.ClockOffset = Time(ymdHms) - DateTime.Now;
+        JinxServerTimeServiceImpl.SharedJinxServerTimeService.SetSvTime(ymdHms, 8);
+    }
 
     // The game saves the player's data to its server after some changes; with no server here the request fails.
     // A save (and any other request or file write) ends over frames and real time: the frames run until it has ended.
@@ -35,51 +62,85 @@ static class EventTest
         }
     }
 
-    // The scene's reward keeper: a prize won is kept in it until it is handed out.
-    public static void RewardKeeper()
+    // The window a handler opened, once its prefab has loaded.
+    public static T Window<T>() where T : Component
     {
-        new GameObject("Chests").AddComponent<chestPlayingUIManager>();
-        EngineLoop.Frame();
+        T window = null;
+        Assert.True(EngineLoop.RunUntil(() => (window = UnityEngine.Object.FindObjectOfType<T>()) != null, 120));
+        return window;
     }
+
+    // The reward page of the home scene, if it shows: the player taps each result until the page is gone.
+    public static void TakeRewards()
+    {
+        EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() != null, 120);
+        while (UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() is { } page)
+        {
+            Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
+            PageWiring.Tap(page, "ContinueOpenTreasureChest");
+            EngineLoop.Frames(5);
+        }
+    }
+
+    // The one-line message of the scene's common popup.
+    public static string Tip() =>
+        PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").transform.GetChild(0).GetComponent<UILabel>().text;
+
+    public static void NoExceptions(TestGame.HomeSession home) => Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
 }
 
-// Job 63: the Elephont event: daily free hammers open the numbers of the bingo card.
+// Job 63: the Elephont event (home's OpenElephontEvent, BigEvent/Elephont): the day's free hammers open the card's
+// numbers, each reward given through the reward page; no hammer, no number; the next day brings new hammers.
 public class ElephontEventTests
 {
     [Fact]
-    public void DailyFreeHammersOpenTheBingoRewardsUntilTheyRunOut()
+    public void DailyFreeHammersOpenTheCardsRewardsUntilTheyRunOut()
     {
-        var elephont = EventTest.Start("2000-01-02 10:00:00").GetElephontDataManager();
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        ElephontDataManager elephont = factory.GetElephontDataManager();
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "OpenElephontEvent");
+        var window = EventTest.Window<ElephontEventManager>();
+        Assert.Equal(new DateTime(2000, 1, 9), elephont.GetEndTime());   // the player's own 7 days from today
         int hammers = -1;
         elephont.RegisterChuiZiCountEvent(count => hammers = count, -1, true);
-        Assert.True(elephont.IsActiveEvent());
-        Assert.Equal(new DateTime(2000, 1, 9), elephont.GetEndTime());   // the player's own 7 days from today
+        Assert.Equal(0, hammers);
 
-        Assert.True(elephont.TodayGetFree(true));
+        PageWiring.Tap(window, "OnClickGetFree");
+        var free = UnityEngine.Object.FindObjectOfType<ElephontGetChuiZiWindow>();
+        PageWiring.Tap(free, "ClickComfirm");
         Assert.Equal(2, hammers);
-        Assert.False(elephont.TodayGetFree(true));   // once a day
+        PageWiring.Tap(free, "ClickComfirm");
+        Assert.Equal(("JinRiYiLingQu", 2), (EventTest.Tip(), hammers));   // once a day
 
-        int coinIndex = FaLaoHuHang.JieFaLaoZheng(elephont.GetKaiJiangRewardIndex("a592"));
-        Assert.True(elephont.KaiJiang(coinIndex, out JinxReward reward));
-        Assert.Equal("a592", reward.rewardType);
+        ElephontJiangItemUIViewModel Cell(string reward) => window.transform
+            .Find("L/C/" + FaLaoHuHang.JieFaLaoZheng(elephont.GetKaiJiangRewardIndex(reward)) + "/i").GetComponent<ElephontJiangItemUIViewModel>();
+        PageWiring.Tap(Cell("a592"), "OnClickItem");
         Assert.Equal(1, hammers);
-        Assert.True(elephont.KaiJiang(FaLaoHuHang.JieFaLaoZheng(elephont.GetKaiJiangRewardIndex("e81_1")), out reward));
-        Assert.Equal("e81_1", reward.rewardType);
-        Assert.False(elephont.KaiJiang(coinIndex, out reward));   // no hammer left
-        Assert.Null(reward);
+        EventTest.TakeRewards();   // the cell's flip ends on the reward page
+        Assert.True(factory.GetGameStatisticsService().GetRewardIsOwn("a592"));
+        PageWiring.Tap(Cell("e81_1"), "OnClickItem");
+        EventTest.TakeRewards();
+        Assert.True(factory.GetGameStatisticsService().GetRewardIsOwn("e81_1"));
+        PageWiring.Tap(Cell("e81_0"), "OnClickItem");
+        Assert.Equal(("ChuiZiShuLiangBuZu", 0), (EventTest.Tip(), hammers));   // no hammer left
 
         EventTest.ServerTime("2000-01-03 08:00:00");
-        Assert.True(elephont.TodayGetFree(true));
+        PageWiring.Tap(free, "ClickComfirm");
         Assert.Equal(2, hammers);
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 
     // The donation (JuanZeng) offer pops up on the first visit, again three days later, then never.
     [Fact]
     public void DonationOfferPopsFirstThenAfterThreeDaysThenNever()
     {
-        var elephont = EventTest.Start("2000-01-01 10:00:00").GetElephontDataManager();
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var elephont = JinxServiceFactory.SharedJinxServiceFactory().GetElephontDataManager();
         Assert.True(elephont.CanPopupJuanZengWindow());
-        elephont.PopupJuanZengWindow();
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "OpenElephontEvent");
+        Assert.True(EventTest.Window<ElephontJuanZengWindow>().gameObject.activeInHierarchy);
         EventTest.ServerTime("2000-01-03 23:00:00");
         Assert.False(elephont.CanPopupJuanZengWindow());
         EventTest.ServerTime("2000-01-04 00:30:00");
@@ -87,23 +148,39 @@ public class ElephontEventTests
         elephont.PopupJuanZengWindow();
         EventTest.ServerTime("2000-01-07 10:00:00");
         Assert.False(elephont.CanPopupJuanZengWindow());
+        EventTest.LetSavesEnd();
     }
 }
 
-// Job 64: the HuoWen event's battle entry on home (HomePageHuoDongButton): a few runs a day, more by watching ads,
-// more again in the sprint days, until the player's battle days end.
+// Job 64: the HuoWen event's battle entry on home (HomePageHuoDongButton): a few runs a day, more by watching ads (its
+// window UI/HuoWenJoinTimesADWindow), more again in the sprint days, until the player's battle days end.
 public class HuoWenEventTests
 {
     [Fact]
-    public void BattleEntryAllowsTheDailyRunsThenAdRunsAndRefillsEachDay()
+    public void TheBattleEntryStartsTheEventsRun()
     {
-        ILimitTimesBattleRuKouService huoWen = EventTest.Start("2000-01-01 10:00:00").GetCurLimitTimesBattleRuKou();
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        ILimitTimesBattleRuKouService huoWen = JinxServiceFactory.SharedJinxServiceFactory().GetCurLimitTimesBattleRuKou();
+        PageWiring.Tap(EventTest.Window<HomePageHuoDongButton>(), "DoClick");
+        Assert.Equal(1, huoWen.GetCJCS());
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Game", 600));
+        EventTest.NoExceptions(home);
+    }
+
+    [Fact]
+    public void AfterTheDaysRunsTheEntryOffersAnAdRunAndTheRunsRefillEachDay()
+    {
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        ILimitTimesBattleRuKouService huoWen = JinxServiceFactory.SharedJinxServiceFactory().GetCurLimitTimesBattleRuKou();
         Assert.True(huoWen.IsActiveEvent());
         Assert.False(huoWen.IsEndBattle());
         Assert.Equal(3, huoWen.GetMaxCJCS());
         for (int i = 0; i < 3; i++)
             huoWen.AddCJJDTOneTimes();   // each run started from the entry
-        Assert.Equal(huoWen.GetMaxCJCS(), huoWen.GetCJCS());
+        PageWiring.Tap(EventTest.Window<HomePageHuoDongButton>(), "DoClick");
+        PageWiring.Tap(EventTest.Window<HuoWenTiliWatchADPopupWindow>(), "ClickADBtn");   // no ad fills: no run
+        EngineLoop.RunFor(3);
+        Assert.Equal(3, huoWen.GetCJCS());
         Assert.True(huoWen.CanWatchADAddJoinTimes());
         huoWen.AddWatchADAddCJJoinTimes();   // a run after an ad
         Assert.False(huoWen.CanWatchADAddJoinTimes());
@@ -120,37 +197,35 @@ public class HuoWenEventTests
         EventTest.ServerTime("2000-01-08 00:00:00");   // seven days after the player's start
         Assert.True(huoWen.IsEndBattle());
         EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 }
 
-// The events' piggy bank (CunQianGuan), here HuoWen's: a run's event coins put the table's share in the bank; the
-// FutureBox window sells it for points, else through the store (unpaid), and only once bought gives the coins out.
+// The events' piggy bank (CunQianGuan), here HuoWen's (its market UI/EN_CN/EN/HuoWen_Market, the bank's window
+// UI/EN_CN/EN/FutureBox): a run's event coins put the table's share in the bank; the window sells it for points, else
+// through the store (unpaid), and only once bought gives the coins out.
 public class PiggyBankTests
 {
     [Fact]
     public void ARunsCoinsFillThePiggyBankWhichGivesThemOutOnlyOnceBought()
     {
-        var factory = EventTest.Start("2000-01-01 10:00:00");
-        factory.GetJinxUserInfoService().SetJinxUserId("20240817");   // points are kept with an id that is no amount
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("NoAdHeJi") != null));
-        UILabel tip = PageWiring.CommonPopup();
         HuoWen_Manager huoWen = factory.GetHuoWenManager();
         ICunQianGuanConfig bank = huoWen.GetCunQianGuanConfig();
         int kept = FaLaoHuHang.JieFaLaoZheng(bank.CunQianCount);   // a new player's bank starts with some
         huoWen.AddHuoDongCoin(FaLaoHuHang.JiaFaLao(100), "test", "test");   // the run's coins, as its result hands them
         Assert.Equal(kept + 20, FaLaoHuHang.JieFaLaoZheng(bank.CunQianCount));   // 20% kept
+        int coins = FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi());
 
-        var window = new GameObject("FutureBox");   // the window JinxCommonPopup.ShowFutureBox opens: its view and model
-        ContentPlaceholders.Fill(window.AddComponent<HuoWenCunQianGuanUIView>());
-        var box = ContentPlaceholders.Fill(window.AddComponent<HuoWenCunQianGuanUIViewMode>());
-        JinxReward taken = null;
-        box.SetLingQuHuoBi(reward => taken = reward);
-        box.SetCunQianGuanConfig(bank);
-        box.ShowView();
+        JinXHomeUiController.ShareInstance.ShowHuoDong(huoWen);
+        PageWiring.Tap(PageWiring.Get<WeiLaiHeZiUIViewModel>(EventTest.Window<HuoWen_MarketHomeUIModel>(), "heZiUi"), "OnClickHeZi");
+        var box = EventTest.Window<HuoWenCunQianGuanUIViewMode>();
         PageWiring.Tap(box, "ClickQuQian");
-        Assert.Null(taken);   // not bought
+        Assert.Equal(kept + 20, FaLaoHuHang.JieFaLaoZheng(bank.CunQianCount));   // not bought
         PageWiring.Tap(box, "ClickBuyCunQianGuan");   // no points: the store, which answers unpaid
-        Assert.True(EngineLoop.RunUntil(() => tip.text == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
         Assert.NotEqual(1534, FaLaoHuHang.JieFaLaoZheng(bank.IsBuyCunQianGuan));
 
         factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 60 }, true, "Test", "Start");
@@ -158,19 +233,42 @@ public class PiggyBankTests
         Assert.Equal(1534, FaLaoHuHang.JieFaLaoZheng(bank.IsBuyCunQianGuan));
         Assert.Equal(0, Shop.Points(factory));
         PageWiring.Tap(box, "ClickQuQian");
-        Assert.Equal((huoWen.GetHuoBiGoodsInfo().goodListID, kept + 20), (taken.rewardType, taken.rewardCount));
+        EventTest.TakeRewards();
         Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(bank.CunQianCount));
+        Assert.Equal(coins + kept + 20, FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi()));
         EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 }
 
-// Job 65: the Holiday Boss event (HolidayBossServiceManager, as the boss page's HolidayBossViewMode uses it).
+// Job 65: the Holiday Boss event (its page BigEvent/HolidayBoss through home's ShowHuoDong; HolidayBossServiceManager).
 public class HolidayBossEventTests
 {
+    // The first visit's guide hands one bomb of each property; a bomb hits the boss for its damage.
+    [Fact]
+    public void TheGuidesBombsHitTheBoss()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
+        JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
+        var page = EventTest.Window<HolidayBossEventPageManager>();
+        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.NaT("C1")));
+        EngineLoop.RunFor(2);   // the boss comes on stage
+        var water = page.transform.Find("Boss/Tools/C1").GetComponent<HolidayBossToolItemMode>();
+        Assert.Contains(water.BombToolData.Damage, new[] { 50, 100, 200 });   // as the boss's property stands to water
+        PageWiring.Tap(water, "ClickItem");
+        EngineLoop.RunFor(2);
+        Assert.Equal((0, water.BombToolData.Damage), (FaLaoHuHang.JieFaLaoZheng(boss.NaT("C1")), FaLaoHuHang.JieFaLaoZheng(boss.NaHai())));
+        Assert.Equal(1, boss.GetCurrentBossConfig().Index);
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+
     [Fact]
     public void KillingABossClearsItsDamageAndBringsTheNextBossInTurn()
     {
-        HolidayBossServiceManager boss = EventTest.Start("2000-01-01 10:00:00").GetHolidayBossService();
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
         Assert.True(boss.IsActiveEvent());
         Assert.Equal(1, boss.GetCurrentBossConfig().Index);
         boss.ZengHai(FaLaoHuHang.JiaFaLao(600));   // bombs hit the boss
@@ -185,12 +283,14 @@ public class HolidayBossEventTests
         boss.ZengSha();
         Assert.Equal(1, boss.GetCurrentBossConfig().Index);   // after the last boss they come round again
         Assert.Equal(2, FaLaoHuHang.JieFaLaoZheng(boss.NaSha()));
+        EventTest.LetSavesEnd();
     }
 
     [Fact]
     public void AdsFreeChestAndDailySaleComeBackTheNextDay()
     {
-        HolidayBossServiceManager boss = EventTest.Start("2000-01-02 10:00:00").GetHolidayBossService();
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
         Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
         boss.AddJinRiShengYuAdTimes();   // an ad watched
         boss.AddJinRiShengYuAdTimes();
@@ -206,96 +306,122 @@ public class HolidayBossEventTests
         Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
         Assert.True(boss.GetHaveFreeChest());
         Assert.True(boss.GetTodayDailySaleCanBuy(1));
+        EventTest.LetSavesEnd();
     }
 }
 
-// Job 66: the lucky-number event: three draws a day.
+// Job 66: the lucky-number event (home's ShowLuckyNumberWindow, PrimitiveObjects/BigEvent/2023YuRen): three draws a day.
 public class LuckyNumberEventTests
 {
     [Fact]
     public void ThreeDrawsADayThenNoneUntilTomorrow()
     {
-        var lucky = EventTest.Start("2000-01-01 10:00:00").GetLuckyNumberHDDataManager();
-        EventTest.RewardKeeper();
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var lucky = JinxServiceFactory.SharedJinxServiceFactory().GetLuckyNumberHDDataManager();
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowLuckyNumberWindow");
+        EventTest.Window<LuckyNumberManager>();
+        var roll = UnityEngine.Object.FindObjectOfType<LuckyNumberButtonContorlModel>();
         for (int i = 0; i < 3; i++)
-            Assert.InRange(lucky.ChouQuYiCi(), 1, 39);
-        Assert.Equal(-1, lucky.ChouQuYiCi());
-        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(lucky.GetJinRiChouQuShengYuTimes()));
+        {
+            PageWiring.Tap(roll, "ClickRoll");
+            EngineLoop.RunFor(3);   // the number rolls; the lucky one's prize comes on the reward page
+            EventTest.TakeRewards();
+            Assert.Equal(2 - i, FaLaoHuHang.JieFaLaoZheng(lucky.GetJinRiChouQuShengYuTimes()));
+        }
+        PageWiring.Tap(roll, "ClickRoll");
+        Assert.Equal("LuckyNumberTips_TodayFinish", EventTest.Tip());
 
         EventTest.ServerTime("2000-01-02 00:01:00");
         Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(lucky.GetJinRiChouQuShengYuTimes()));
-        Assert.InRange(lucky.ChouQuYiCi(), 1, 39);
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 }
 
-// Job 67: the Spring-Festival sale and the holiday cumulative recharge.
+// Job 67: the Spring-Festival sales and the holiday cumulative recharge, from home's sale buttons.
 public class HolidaySaleTests
 {
     [Fact]
-    public void SpringFestivalSaleUnpaidGivesNothing()
+    public void SpringFestivalSalesUnpaidGiveNothing()
     {
-        EventTest.Start("2000-01-02 10:00:00");
-        PageWiring.CommonPopup();
+        using var home = EventTest.Home("2000-01-02 10:00:00");
         Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("CHUNJIE2025SALE") != null));
-        var sale = new GameObject("ChunJieSale").AddComponent<ChunJieSaleManager>();
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieSalePage");
+        var sale = EventTest.Window<ChunJieSaleManager>();
         PageWiring.Tap(sale, "ClickBuyButton");
         EngineLoop.Frames(10);   // the store answers: not paid
-        Assert.False(HolidaySaleDataService.HolidaySaleIsBuyHasKey("2026NYS"));
+        Assert.False(JinxServiceFactory.SharedJinxServiceFactory().GetHolidaySaleDataService().GetChunJieSaleIsBuy());
         Assert.True(sale.gameObject.activeSelf);
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieWeaponSalePage");
+        EventTest.Window<ChunJieWeaponSaleManager>();
+        EventTest.NoExceptions(home);
     }
 
     [Fact]
     public void HolidayRechargeCountsOnlyInItsDaysAndItsRewardIsClaimedOnce()
     {
-        var factory = EventTest.Start("1999-12-31 10:00:00");
-        EventTest.RewardKeeper();
+        using var home = EventTest.Home("1999-12-31 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         HolidaySaleDataManager holiday = factory.GetHolidaySaleDataService();
         HolidayLeiChongData leiChong = holiday.GetLeiChongDataByID("HolidayLeiChong");
         holiday.AddLeiChong(FaLaoHuHang.JiaFaLao(30));   // a purchase before the holiday
-        Assert.Equal(CanGetState.NotCanGet, holiday.LingQuLeiChong(leiChong));
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "OnClickHolidayLeiChongBtn", leiChong);
+        Assert.StartsWith("HolidaySale_OpenTips", EventTest.Tip());
 
         EventTest.ServerTime("2000-01-02 10:00:00");
         holiday.AddLeiChong(FaLaoHuHang.JiaFaLao(20));
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "OnClickHolidayLeiChongBtn", leiChong);
+        var banner = EventTest.Window<HolidayLeiChongBannerUIViewModel_Ice>();
+        banner.OnClickLingQu();
         Assert.Equal(CanGetState.NotCanGet, holiday.LingQuLeiChong(leiChong));
         holiday.AddLeiChong(FaLaoHuHang.JiaFaLao(10));
         Assert.Equal(30, FaLaoHuHang.JieFaLaoZheng(holiday.GetHolidayLeiChongJinDu("HolidayLeiChong")));
-        Assert.Equal(CanGetState.CanGet, holiday.LingQuLeiChong(leiChong));
-        Assert.Equal(CanGetState.Done, holiday.LingQuLeiChong(leiChong));
+        banner.OnClickLingQu();
+        EventTest.TakeRewards();
+        Assert.Equal(10, Shop.Points(factory));
+        Assert.False(banner);   // the page closes with the reward page
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "OnClickHolidayLeiChongBtn", leiChong);
+        EventTest.Window<HolidayLeiChongBannerUIViewModel_Ice>().OnClickLingQu();
+        Assert.Equal("LeiJiDianQuanBuyNum_YiLingQu", EventTest.Tip());
+        Assert.Equal(10, Shop.Points(factory));
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 }
 
-// Job 68: the YuRen market's exchange (YuRenDuiHuanButton) is paid with YuRen coins.
+// Job 68: the YuRen market's exchange (home's ShowYuRenMarket, UI/EN_CN/EN/YR_MARKET_NeiGou) is paid with YuRen coins.
 public class YuRenMarketTests
 {
     [Fact]
     public void ExchangeWithTooFewYuRenCoinsIsRefusedAndSpendsNothing()
     {
-        var factory = EventTest.Start("2000-01-02 10:00:00");
-        UILabel tip = PageWiring.CommonPopup();
+        using var home = EventTest.Home("2000-01-02 10:00:00");
         var shop = BrireRel.SingleTon<YuRenShopService>.ShareSingleTon;
         shop.AddYuRenCoinCount(FaLaoHuHang.JiaFaLao(5), "test", "test", false, false, false);   // coins won in runs
         YuRenDuiHuanData normal = shop.GetNeedMarketDuiHuanDataByRewardType(DuiHuanRewardType.NormalReward)[1];
         Assert.Equal(10, FaLaoHuHang.JieFaLaoZheng(normal.price));
 
-        var button = new GameObject("DuiHuan").AddComponent<YuRenDuiHuanButton>();
-        PageWiring.Set(button, "LabRewardPrice", new GameObject("price").AddComponent<UILabel>());
-        button.SetDuiHuanData(normal);
-        PageWiring.Tap(button, "ClickGetButton");
+        JinXHomeUiController.ShareInstance.ShowYuRenMarket();
+        PageWiring.Tap(EventTest.Window<JinxMarketYuRen>(), "ShowYuRenDuiHuan");   // its exchange tab
+        PageWiring.Tap(PageWiring.Get<YuRenDuiHuanButton>(EventTest.Window<JinxMarketYuRenDuiHuan>(), "NormalReward1Btn"), "ClickGetButton");
 
-        Assert.True(tip.transform.parent.gameObject.activeSelf);
-        Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("JinxCommonPopup_NeedMoreeYuRen_Tips"), tip.text);
+        Assert.Equal(Shop.Language("JinxCommonPopup_NeedMoreeYuRen_Tips"), EventTest.Tip());
         Assert.Equal(5, FaLaoHuHang.JieFaLaoZheng(shop.GetYuRenCoinCount()));
         Assert.False(shop.GetOwnMarketDuiHuanInfoInPrefs(normal.DuiHuanID));
+        EventTest.NoExceptions(home);
     }
 }
 
-// Job 69: the FenChen (dust) exchange list changes with its dates; a new list forgets what was exchanged.
+// Job 69: the FenChen (dust) exchange (home's ShowHeiTaoAPage, UI/__DuiHuan) and the makeup sale
+// (ShowMakeUpSalePage, UI/MakeUpSale/##MakeUpSalePage).
 public class FenChenExchangeTests
 {
+    // The exchange list changes with its dates; a new list forgets what was exchanged.
     [Fact]
     public void ExchangeListIsTheOneOfTodayAndANewListForgetsTheLastExchanges()
     {
-        FenChenDataManager fenChen = EventTest.Start("2000-01-02 10:00:00").GetFenChenDataManager();
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        FenChenDataManager fenChen = JinxServiceFactory.SharedJinxServiceFactory().GetFenChenDataManager();
         Assert.Equal(0, fenChen.GetLoadErrorCode());
         Assert.Equal(new DateTime(2000, 1, 8), new DateTime(FaLaoHuHang.JieFaLaoChang(fenChen.GetEndTime())));
         FenChenDuiHuanData item = Assert.Single(fenChen.GetFenChenDuiHuanDatas());
@@ -314,41 +440,56 @@ public class FenChenExchangeTests
         fenChen.ReloadDuiHuanDatas(null);
         Assert.Equal(1, fenChen.GetLoadErrorCode());
         Assert.Empty(fenChen.GetFenChenDuiHuanDatas());
+        EventTest.LetSavesEnd();
     }
 
-    // The window (FenChenDuiHuanManager, as the home's ShowHeiTaoAPage opens it): an exchange takes its dust and is
-    // kept in the exchanged list, so a second tap on the item takes nothing.
+    // An exchange takes its dust and is kept in the exchanged list, also in the saves the device reloads, so a second
+    // tap on the item takes nothing.
     [Fact]
     public void AnExchangeTakesItsDustAndIsKeptSoTheItemIsNotExchangedAgain()
     {
-        var factory = EventTest.Start("2000-01-02 10:00:00");
-        factory.GetJinxUserInfoService().SetJinxUserId("10001");
-        PageWiring.CommonPopup();
-        EventTest.RewardKeeper();
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         FenChenDataManager fenChen = factory.GetFenChenDataManager();
         int Dust() => IntTool.Parse(QiaoGeNiuBi.LianHuaQingWenstr(fenChen.GetShanZhiFenChenCount()).Replace(fenChen.GetShanZhiFenChenCountMiYao(), ""));
         var rewards = factory.GetJinxRewardService();
-        rewards.CollectRewardPure(rewards.GetRealReward(new JinxReward { rewardType = "ShanZhiFenChen", rewardCount = 25 }), false, "test", "test");
+        rewards.CollectRewardPure(rewards.GetRealReward(new JinxReward { rewardType = "ShanZhiFenChen", rewardCount = 25 }), true, "test", "test");
         Assert.Equal(25, Dust());
 
-        var itemObject = new GameObject("DuiHuanItem");
-        ContentPlaceholders.Fill(itemObject.AddComponent<FenChenDuiHuanItemUIView>());
-        var item = ContentPlaceholders.Fill(itemObject.AddComponent<FenChenDuiHuanItemUIViewModel>());
-        var window = new GameObject("DuiHuan").AddComponent<FenChenDuiHuanManager>();
-        PageWiring.Set(window, "duiHuanItemList", new System.Collections.Generic.List<FenChenDuiHuanItemUIViewModel> { item });
-        ContentPlaceholders.Fill(window).ShowFenChenDuiHuan(null);
-
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowHeiTaoAPage");
+        var item = EventTest.Window<FenChenDuiHuanItemUIViewModel>();
         PageWiring.Tap(item, "ClickDuiHuanItem");
+        EventTest.TakeRewards();
         Assert.Equal(15, Dust());   // the item's cost, 10
         Assert.Equal(item.CurData.DuiHuanId + ",", FaLaoHuHang.JieFaLaoZi(fenChen.GetYiDuiHuanList()));
         PageWiring.Tap(item, "ClickDuiHuanItem");
         Assert.Equal(15, Dust());
         EventTest.LetSavesEnd();
-        AlneNorADManager.SetisOpenChest(false);   // the reward page (its prefab is not in this tree) is closed
+        PreviewLabs.SunnyPlayerPrefs.DuPaDaXing(true);   // the saves as the device keeps them
+        Assert.Equal((15, item.CurData.DuiHuanId + ","), (Dust(), FaLaoHuHang.JieFaLaoZi(fenChen.GetYiDuiHuanList())));
+        EventTest.NoExceptions(home);
+    }
+
+    // The makeup sale, bought for points: a makeup the player already owns comes as black-hole coins (CJHeiDongBi).
+    [Fact]
+    public void TheMakeUpSaleBoughtForPointsGivesAnOwnedMakeUpAsBlackHoleCoins()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        Assert.True(factory.GetJinxRoleService().GetLuFeiDetailIsOwn("FD_eyesball1_1"));
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 60 }, true, "Test", "Start");
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowMakeUpSalePage");
+        PageWiring.Tap(EventTest.Window<MakeUpSaleItemUIViewModel>(), "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal(0, Shop.Points(factory));
+        Assert.True(factory.GetMakeUpSaleDataManager().GetSaleIsGot(1));
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 }
 
-// Job 70: the Mario idle map: coins run past the role; a tap speeds the map and its coins up for a moment.
+// Job 70: the Mario idle map: coins run past the role; a tap speeds the map and its coins up for a moment. Nothing in the
+// game's code opens it (no handler or prefab path names MarioGuaJiMap): the map is put together here as its scene would.
 public class MarioIdleMapTests
 {
     [Fact]
