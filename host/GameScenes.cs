@@ -93,9 +93,10 @@ public static class GameScenes
         var holiday = Set(page, "gobjNewCuXiao", Child("HolidayCuXiao", home).AddComponent<HomeHolidayCuXiaoList>());
         foreach (var (button, sale) in new[] { ("holidaySaleHomeBtn_KaMen", "KaMen"), ("holidaySaleHomeBtn_HaiDao", "MeiMo") })
             Set(Set(holiday, button, Child(button, holiday.gameObject).AddComponent<HolidaySaleHomeBtn>()), "saleId", sale);
+        GameObject huoWenEntry = Scene<HomePageHuoDongButton>();   // job 64: the HuoWen event's battle entry on the mode panel
         Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
-            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
+            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), huoWenEntry, home);
     }
 
     // A pushed gift pack's view on the home button, its countdown on its own label.
