@@ -67,5 +67,6 @@ public class PurchaseTests
         Assert.Equal(0, Shop.Factory.GetJinxUserInfoService().GetUserPayTimes());
         Assert.False(Shop.Factory.GetJinxRoleService().IsNoADsFreeCoin());
         Assert.False(JinxServerStandIn.Paid("StandIn.999999"));
+        Shop.NoException(home);
     }
 }
