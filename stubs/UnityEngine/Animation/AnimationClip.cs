@@ -21,6 +21,7 @@ namespace UnityEngine
         public AnimationClip() { }
 
         public float length { get; internal set; }
+        public bool isLooping { get; internal set; }
         public float frameRate { get; set; } = 30f;
 
         public AnimationEvent[] events
@@ -31,7 +32,7 @@ namespace UnityEngine
 
         public void AddEvent(AnimationEvent evt) => events = eventList.Append(evt).ToArray();
 
-        // Sends the events that playback passes, from <= time < to (the art has no loop settings: clips play once).
+        // Sends the events that playback passes, from <= time < to (a clip loops only where its controller's placeholder says so).
         internal void FireEvents(GameObject go, float from, float to)
         {
             if (go == null || to <= from) return;

@@ -2,7 +2,8 @@
 // Animator keeps its parameters and, per layer, the state that Play/CrossFade entered; on the frame loop the state's
 // normalizedTime advances by speed * dt / length (the length of the controller's clip of that name, else one second),
 // the clip's events go to the object's scripts and the state's behaviours are called. There are no transitions: the
-// controller asset is art the tree lacks, so a state changes only when a script plays another. Nothing moves.
+// controller asset is art the tree lacks, so a state changes only when a script plays another, or when the animator wakes
+// and enters its default state, the first clip its controller's placeholder names. Nothing moves.
 namespace UnityEngine
 {
     using System.Collections.Generic;
@@ -75,6 +76,8 @@ namespace UnityEngine
 
             // As in Unity, an animator that is disabled or deactivated goes back to its default state and parameters.
             protected override void OnSleep() => A.Rebind();
+            // Woken, it plays its default state: the controller's first clip.
+            protected override void OnWake() { if (A.controller?.clips.Count > 0) A.Enter(A.controller.clips[0].name, 0, float.NegativeInfinity); }
 
             internal override void Step(float scaledDelta, float unscaledDelta) =>
                 A.Advance(A.updateMode == AnimatorUpdateMode.UnscaledTime ? unscaledDelta : scaledDelta);
@@ -188,7 +191,13 @@ namespace UnityEngine
                 }
                 float length = LengthOf(l.name), from = l.time * length;
                 l.time += speed * dt / length;
-                ClipOf(l.name)?.FireEvents(gameObject, from, l.time * length);
+                AnimationClip clip = ClipOf(l.name);
+                clip?.FireEvents(gameObject, from, l.time * length);
+                if (clip != null && clip.isLooping && l.time >= 1f)   // a looping clip starts again, its events with it
+                {
+                    l.time -= Mathf.Floor(l.time);
+                    clip.FireEvents(gameObject, -1f, l.time * length);
+                }
                 foreach (StateMachineBehaviour b in BehavioursOf(l.name)) b.OnStateUpdate(this, Info(l), kv.Key);
             }
         }

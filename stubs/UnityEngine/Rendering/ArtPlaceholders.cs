@@ -1,7 +1,7 @@
 // Stand-in for Unity (the imported art: textures, sprites, materials, fonts, sounds, clips, controllers, mixers,
 // timelines): the game's art is not in the tree, so an asset is a blank placeholder of its type named after its path.
-// Art files shipped under data/Resources load through Resources as such placeholders (PNG pixels and WAV lengths are
-// read); For(type, path) makes the placeholder of an asset that has no file.
+// Art files shipped under data/Resources load through Resources as such placeholders (PNG pixels, WAV lengths and a
+// controller's clip names are read); For(type, path) makes the placeholder of an asset that has no file.
 namespace UnityEngine
 {
     using System;
@@ -27,7 +27,7 @@ namespace UnityEngine
             Resources.RegisterLoader(typeof(Material), file => Blank(typeof(Material), file), ".mat");
             Resources.RegisterLoader(typeof(AudioClip), LoadSound, ".wav", ".mp3", ".ogg", ".aif", ".aiff");
             Resources.RegisterLoader(typeof(Font), file => Blank(typeof(Font), file), ".ttf", ".otf", ".fontsettings");
-            Resources.RegisterLoader(typeof(RuntimeAnimatorController), file => Blank(typeof(RuntimeAnimatorController), file), ".controller", ".overrideController");
+            Resources.RegisterLoader(typeof(RuntimeAnimatorController), LoadController, ".controller", ".overrideController");
             Resources.RegisterLoader(typeof(AnimationClip), file => Blank(typeof(AnimationClip), file), ".anim");
             Resources.RegisterLoader(typeof(AudioMixer), file => Blank(typeof(AudioMixer), file), ".mixer");
             Resources.RegisterLoader(typeof(TimelineAsset), file => Blank(typeof(TimelineAsset), file), ".playable");
@@ -75,6 +75,18 @@ namespace UnityEngine
             Texture2D t = BlankTexture(Path.GetFileNameWithoutExtension(file));
             t.LoadImage(File.ReadAllBytes(file));
             return t;
+        }
+
+        // A controller file names its clips, one "name length" a line, "name length loop" for a looping one; the first is
+        // the default state. Empty: none.
+        static Object LoadController(string file)
+        {
+            var controller = (RuntimeAnimatorController)Blank(typeof(RuntimeAnimatorController), file);
+            foreach (string line in File.ReadAllLines(file))
+                if (line.Split(' ', StringSplitOptions.RemoveEmptyEntries) is { Length: 2 or 3 } clip)
+                    controller.clips.Add(new AnimationClip { name = clip[0], isLooping = clip.Length == 3,
+                        length = float.Parse(clip[1], System.Globalization.CultureInfo.InvariantCulture) });
+            return controller;
         }
 
         // A WAV file's header gives the clip's real length; other formats get the blank length.
