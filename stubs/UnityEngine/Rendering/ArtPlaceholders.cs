@@ -7,6 +7,7 @@ namespace UnityEngine
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Linq;
     using System.Runtime.CompilerServices;
     using UnityEngine.Audio;
     using UnityEngine.Timeline;
@@ -77,15 +78,22 @@ namespace UnityEngine
             return t;
         }
 
-        // A controller file names its clips, one "name length" a line, "name length loop" for a looping one; the first is
-        // the default state. Empty: none.
+        // A controller file names its clips, one a line: "name length", then "loop" for a looping one and "function@time"
+        // for each event the clip calls; the first clip is the default state. Empty: none.
         static Object LoadController(string file)
         {
             var controller = (RuntimeAnimatorController)Blank(typeof(RuntimeAnimatorController), file);
+            var number = System.Globalization.CultureInfo.InvariantCulture;
             foreach (string line in File.ReadAllLines(file))
-                if (line.Split(' ', StringSplitOptions.RemoveEmptyEntries) is { Length: 2 or 3 } clip)
-                    controller.clips.Add(new AnimationClip { name = clip[0], isLooping = clip.Length == 3,
-                        length = float.Parse(clip[1], System.Globalization.CultureInfo.InvariantCulture) });
+            {
+                string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length < 2) continue;
+                var clip = new AnimationClip { name = words[0], length = float.Parse(words[1], number) };
+                foreach (string word in words.Skip(2))
+                    if (word == "loop") clip.isLooping = true;
+                    else clip.AddEvent(new AnimationEvent { functionName = word.Split('@')[0], time = float.Parse(word.Split('@')[1], number) });
+                controller.clips.Add(clip);
+            }
             return controller;
         }
 
