@@ -82,6 +82,9 @@ namespace UnityEngine
     {
         // How deep a page's widgets go, at most (the home page's holiday buttons are five levels under it).
         public const int Levels = 6;
+        // The references a prefab placeholder leaves at None on purpose (a list's last item has no next one).
+        internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Component, HashSet<string>> LeftEmpty =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Component, HashSet<string>>();
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         public static T Fill<T>(T owner, int levels = Levels) where T : Component
@@ -122,7 +125,7 @@ namespace UnityEngine
                     if (!SerializedDefaults.IsSerialized(f) || f.IsPublic && f.IsDefined(typeof(HideInInspector), false)) continue;
                     Type type = f.FieldType;
                     if (!(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !IsBase(type))) continue;
-                    if (f.GetValue(owner) is Object set && set) continue;
+                    if (f.GetValue(owner) is Object set && set || LeftEmpty.TryGetValue(owner, out var empty) && empty.Contains(f.Name)) continue;
                     f.SetValue(owner, Enclosing(owner, type) ?? Blank(owner, f.Name, type, levels - 1));
                 }
         }
