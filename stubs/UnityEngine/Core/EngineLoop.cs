@@ -371,23 +371,43 @@ namespace UnityEngine
             }
         }
 
+        // As in Unity, each script of the tree hears OnDestroy while the tree's other components are still there; then
+        // they all go.
         static void DestroyTree(GameObject go)
         {
-            foreach (Component c in go.components.ToArray()) DestroyComponent(c);
-            foreach (Transform child in go.transform.children.ToArray()) DestroyTree(child.gameObject);
-            go.destroyed = true;
+            var tree = new List<GameObject>();
+            CollectTree(go, tree);
+            foreach (GameObject g in tree)
+                foreach (Component c in g.components.ToArray()) BeforeDestroy(c);
+            foreach (GameObject g in tree)
+            {
+                foreach (Component c in g.components) c.destroyed = true;
+                g.destroyed = true;
+            }
+        }
+
+        static void CollectTree(GameObject go, List<GameObject> tree)
+        {
+            tree.Add(go);
+            foreach (Transform child in go.transform.children.ToArray()) CollectTree(child.gameObject, tree);
         }
 
         static void DestroyComponent(Component c)
         {
-            if (c.destroyed) return;
-            if (c is MonoBehaviour mb)
-            {
-                StopCoroutines(mb, co => true);
-                invokes.RemoveAll(i => ReferenceEquals(i.owner, mb));
-                if (mb.awoken) Call(mb, "OnDestroy");
-            }
+            BeforeDestroy(c);
             c.destroyed = true;
+        }
+
+        static void BeforeDestroy(Component c)
+        {
+            if (c.destroyed || !(c is MonoBehaviour mb)) return;
+            StopCoroutines(mb, co => true);
+            invokes.RemoveAll(i => ReferenceEquals(i.owner, mb));
+            if (mb.awoken && !mb.destroying)
+            {
+                mb.destroying = true;
+                Call(mb, "OnDestroy");
+            }
         }
     }
 }
