@@ -80,6 +80,9 @@ public static class GameScenes
         }
         foreach (string slider in new[] { "Line", "Tumb" })   // the list's scroll bar, coloured by the page
             Set(events.GetComponent<JinxEventListPageController>(), slider, Child(slider, events)).AddComponent<UISprite>();
+        ContentPlaceholders.FillAll(home);   // jobs 57, 58: each event entry's countdown is off until the entry starts it
+        foreach (HolidayRuKouBtn entry in home.GetComponentsInChildren<HolidayRuKouBtn>(true))
+            entry.HideDaoJiShi();
         Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
             Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
