@@ -96,6 +96,9 @@ static class TestGame
 
         public void Dispose()
         {
+            // the session's end is the app's: the next launch starts without a guide or a chest page holding the back button
+            AlneNorADManager.SetIsInGuide(false);
+            AlneNorADManager.SetisOpenChest(false);
             Application.logMessageReceived -= OnLog;
             scenes.Dispose();
             JinxServer.JinxServerStandIn.Stop();
