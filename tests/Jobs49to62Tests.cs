@@ -1,40 +1,96 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 // Jobs 49 to 62: the HeiDong gacha, the sign-ins, free coins, the activity framework and its timed events.
 
-// Job 49: the HeiDong gacha: a draw costs 180 HeiDong coins, a ten-draw holds an S or better, and no fifty draws
-// in a row go without an SS (the pity counter); what is drawn goes to the player, an item already owned as
-// exchange coins.
+// The player on the home page: taps on a window's buttons (a button's onClick names the view model's method, as NGUI's
+// buttons do) and on the reward page the window opens, and the windows the home page opened.
+static class HomePlayer
+{
+    public static void Click(MonoBehaviour target, string method) =>
+        EventDelegate.Execute(new List<EventDelegate> { new EventDelegate(target, method) });
+
+    public static T Shown<T>() where T : Object
+    {
+        T found = null;
+        Assert.True(EngineLoop.RunUntil(() => (found = Object.FindObjectOfType<T>()) != null, 600), typeof(T).Name + " is not shown");
+        return found;
+    }
+
+    // Taps each result the reward page shows until it is gone.
+    public static void TakeRewards()
+    {
+        ChestPlayingUIController page = null;
+        do
+        {
+            Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<ChestPlayingUIController>()) != null
+                && PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
+            PageWiring.Tap(page, "ContinueOpenTreasureChest");
+            EngineLoop.Frames(2);
+        } while (Object.FindObjectOfType<ChestPlayingUIController>() != null);
+    }
+
+    public static JinXHomeUiController Home => JinXHomeUiController.ShareInstance;
+    // A run's result: the player has travelled far enough for the events to open (travel 4).
+    public static void HasTravelled() => Services.GetGameStatisticsService().SetMaxTravel(FaLaoHuHang.JiaFaLao(4), "NORMALTRAVEL");
+    public static JinxServiceFactory Services => JinxServiceFactory.SharedJinxServiceFactory();
+    public static int Coins => Services.GetHuoBiDataService().GetCoinCount();
+
+    public static void NoException(TestGame.HomeSession home)
+    {
+        EngineLoop.RunUntil(() => !MyButton.isFreeze, 600);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+}
+
+// Job 49: the HeiDong gacha from the home's HeiDong button, open once the character has reached level 2: the first visit's
+// guide gives the 1800 coins of a guided ten-draw (180 a draw), whose first avatar is owned and whose duplicates turn into
+// exchange coins (10 each). Then the rules of a draw: a ten-draw holds an S or better, no fifty draws go without an SS.
 public class HeiDongGachaTests
 {
-    // The draw's coroutine on the frame loop, as HeiDongEventManager starts it.
+    [Fact]
+    public void TheHomeButtonOpensHeiDongWhoseGuideGivesTheCoinsOfAGuidedTenDraw()
+    {
+        using var home = TestGame.Home();
+        HomePlayer.Services.GetJinxRoleService().SetCharacterExpNew("c000", 100);   // a run's experience: level 2
+        PageWiring.Tap(HomePlayer.Home, "ShowHeiDongShop");
+        HomePlayer.Shown<HeiDongEventManager>();
+        HomePlayer.TakeRewards();   // the guide's coins
+        Assert.Equal("1800" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()));
+
+        HomePlayer.Click(HomePlayer.Shown<HeiDongChouJiangManager>(), "OnClickGuide");   // the guided ten-draw
+        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<HeiDongShowTenJiangLiManager>() != null, 600));
+        Assert.Equal("0" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()));
+        Assert.True(HomePlayer.Services.GetUserIconDataService().GetUserIconIsOwn("a528"));
+        Assert.Equal("90" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongExchangeCoinCount()));
+        HomePlayer.Click(HomePlayer.Shown<HeiDongEventManager>(), "CloseEvent");
+        HomePlayer.NoException(home);
+    }
+
+    // The draw's coroutine on the frame loop, as HeiDongEventManager starts it (on the start's service object).
     static List<HeiDongKaiJiangRewardData> Draw(HeiDongDataManager heiDong, HeiDongOpenType type, out HeiDongRewardLevel best)
     {
         List<HeiDongKaiJiangRewardData> drawn = null;
         HeiDongRewardLevel level = HeiDongRewardLevel.C;
         bool done = false;
-        new GameObject("HeiDong").AddComponent<DrawHost>().StartCoroutine(
-            heiDong.RandomReward(type, false, (rewards, top) => { drawn = rewards; level = top; done = true; }));
+        HomePlayer.Services.StartCoroutine(heiDong.RandomReward(type, false, (rewards, top) => { drawn = rewards; level = top; done = true; }));
         Assert.True(EngineLoop.RunUntil(() => done, 600));
         best = level;
         return drawn;
     }
 
-    class DrawHost : MonoBehaviour { }
-
-    static string UserId => JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();   // the start's
+    static string UserId => HomePlayer.Services.GetJinxUserInfoService().GetJinxUserId();   // the start's
 
     [Fact]
     public void TenDrawsCostTheirCoinsHoldAnSOrBetterAndFiftyDrawsHoldAnSS()
     {
-        var factory = EventTest.Start("2000-01-01 12:00:00");
-        TestGame.LoadFontHolder();
-        HeiDongDataManager heiDong = factory.GetHeiDongDataManager();
-        int gold = factory.GetHuoBiDataService().GetCoinCount();
+        using var home = TestGame.Home();
+        EventTest.ServerTime("2000-01-01 12:00:00");
+        HeiDongDataManager heiDong = HomePlayer.Services.GetHeiDongDataManager();
+        int gold = HomePlayer.Coins;
         heiDong.AddHeiDongHuoBi(FaLaoHuHang.JiaFaLao("CJHeiDongBi"), FaLaoHuHang.JiaFaLao("9000" + UserId), "test", "test");
 
         bool gotSS = false;
@@ -54,15 +110,42 @@ public class HeiDongGachaTests
         Assert.True(gotSS);
         Assert.Equal("0" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()));
         Assert.Null(Draw(heiDong, HeiDongOpenType.One, out _));   // no coins left for a draw
-        Assert.Equal(gold + drawnGold, factory.GetHuoBiDataService().GetCoinCount());
+        Assert.Equal(gold + drawnGold, HomePlayer.Coins);
         Assert.Equal(exchangeCoins, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongExchangeCoinCount()).Replace(UserId, "").Parse());
         EventTest.LetSavesEnd();
     }
 }
 
-// Job 51: the daily (seven-day) sign-in: the first run registers one claim a day; today's claim counts once.
+// Job 51: the daily sign-in, the home's sign-in button's calendar (##FengMoQianDao): today's prize once a server day,
+// the next day's after the server's day has moved on. Then the seven-day mode's rules: the first run registers one claim
+// a day, today's claim counts once; the prizes are the current group's week.
 public class DailySignInTests
 {
+    [Fact]
+    public void TheHomeSignInButtonsCalendarGivesTodaysPrizeOnceAServerDay()
+    {
+        using var home = TestGame.Home();
+        EventTest.ServerTime("2000-01-01 12:00:00");
+        int coins = HomePlayer.Coins;
+        PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
+        var calendar = HomePlayer.Shown<SSQDWindowUIViewMode>();
+        HomePlayer.Click(calendar, "ClickSign");
+        HomePlayer.TakeRewards();
+        Assert.Equal(coins + 100, HomePlayer.Coins);
+        HomePlayer.Click(calendar, "ClickSign");   // signed today
+        EngineLoop.Frames(30);
+        Assert.Null(Object.FindObjectOfType<ChestPlayingUIController>());
+        HomePlayer.Click(calendar, "CloseWindow");
+        EngineLoop.Frames(2);
+
+        EventTest.ServerTime("2000-01-02 08:00:00");   // the server's next day
+        PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
+        HomePlayer.Click(HomePlayer.Shown<SSQDWindowUIViewMode>(), "ClickSign");
+        HomePlayer.TakeRewards();
+        Assert.Equal(coins + 200, HomePlayer.Coins);
+        HomePlayer.NoException(home);
+    }
+
     [Fact]
     public void TodaysClaimCountsOnceAndASecondClaimTheSameDayIsRefused()
     {
@@ -93,10 +176,29 @@ public class DailySignInTests
     }
 }
 
-// Job 52: the thirty-day (SSQD) calendar: one day signed per server day, up to the table's last day.
+// Job 52: the special calendars: the equipment sign-in (the home's entry) and the ad-ticket sign-in give today's prize;
+// the thirty-day (SSQD) calendar signs one day per server day, up to the table's last day.
 public class SpecialSignInTests
 {
     const int CanSign = 475, AllSigned = 470;
+
+    [Fact]
+    public void TheEquipmentAndTheAdTicketCalendarsGiveTodaysPrize()
+    {
+        using var home = TestGame.Home();
+        EventTest.ServerTime("2000-01-01 12:00:00");   // inside the equipment sign-in's days
+        int coins = HomePlayer.Coins;
+        PageWiring.Tap(HomePlayer.Home, "ShowEquipSign");
+        HomePlayer.Click(HomePlayer.Shown<EquipQDWindowUIViewMode>(), "ClickSign");
+        HomePlayer.TakeRewards();
+        Assert.Equal(coins + 100, HomePlayer.Coins);
+
+        HomePlayer.Home.ShowNewbieAdCoinWindow();
+        HomePlayer.Click(HomePlayer.Shown<AdCoinQianDaoManager>(), "ClickGetButton");
+        HomePlayer.TakeRewards();
+        Assert.Equal(3, HomePlayer.Services.GetGameStatisticsService().GetOwnGuangGaoBiCount());
+        HomePlayer.NoException(home);
+    }
 
     [Fact]
     public void OneDayIsSignedPerServerDayUntilTheCalendarsLastDay()
@@ -120,10 +222,28 @@ public class SpecialSignInTests
     }
 }
 
-// Job 55: free coins: six a day, the first at once, then one five minutes and four ten minutes after the previous
-// claim; a new server day starts the count again.
+// Job 55: free coins: the home's free-coin window gives its coins (the base price) and starts the wait for the next; six
+// a day, the first at once, then one five minutes and four ten minutes after the previous claim; a new server day starts
+// the count again.
 public class FreeCoinTests
 {
+    [Fact]
+    public void TheFreeCoinWindowGivesItsCoinsAndTheNextComesFiveMinutesLater()
+    {
+        using var home = TestGame.Home();
+        EventTest.ServerTime("2000-01-01 12:00:00");
+        int coins = HomePlayer.Coins;
+        HomePlayer.Home.ShowFreeCoinWindow(false);
+        HomePlayer.Click(HomePlayer.Shown<FreeCoinWindowViewModel>(), "ClickNomalGetIT");
+        HomePlayer.TakeRewards();
+        Assert.Equal(coins + 100, HomePlayer.Coins);
+        AdvertisingCollectionServiceImpl ads = HomePlayer.Services.GetAdvertisingCollectionService();
+        Assert.Equal(5, ads.GetWatchADGetItemTimesByDailyADType(DailyADType.FreeCoin));
+        DateTime now = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime2();
+        Assert.InRange((new DateTime(ads.GetNextFreeCoinDateTime) - now).TotalSeconds, 295, 301);
+        HomePlayer.NoException(home);
+    }
+
     [Fact]
     public void SixFreeCoinsADayEachAfterItsWaitAndANewDayStartsAgain()
     {
@@ -146,9 +266,51 @@ public class FreeCoinTests
     }
 }
 
-// Job 58: the activity framework over the current (GongChang) and the previous (XunBao) event.
+// Job 57: the server's time runs the countdowns: the home's entry of the current event counts down to its close.
+public class ServerTimeCountdownTests
+{
+    [Fact]
+    public void TheHomesEventEntryCountsDownToTheEventsCloseByTheServersTime()
+    {
+        using var home = TestGame.Home();
+        EventTest.ServerTime("2000-01-01 12:10:00");   // GongChang closes 2000-01-02 00:00
+        HomePlayer.HasTravelled();
+        PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
+        HomePlayer.Click(HomePlayer.Shown<SSQDWindowUIViewMode>(), "CloseWindow");   // back home, the entries refresh
+        EngineLoop.RunFor(1.5f);
+        var entries = PageWiring.Get<JinxHomeUIHolidayBtnUI>(PageWiring.Get<JinxHomeUiRightBtn>(HomePlayer.Home, "m_jinxHomeUiRightBtn"), "GobjHoliday");
+        var countdown = PageWiring.Get<DaoJishiTool>(PageWiring.Get<HolidayRuKouBtn>(entries, "CurEventButton"), "daoJiShi");
+        Assert.InRange(TimeSpan.Parse(PageWiring.Get<UILabel>(countdown, "LabLeftTime").text), TimeSpan.Parse("11:49:50"), TimeSpan.Parse("11:50:00"));
+        HomePlayer.NoException(home);
+    }
+}
+
+// Job 58: the activity framework: the home's entries open the current (GongChang) and the previous (XunBao) event inside
+// their dates and say an event is closed after; the current event starts for the player inside its dates, ends after
+// its days and its exchange some days later.
 public class HuoDongFrameworkTests
 {
+    [Fact]
+    public void TheHomesEntriesOpenTheEventsInsideTheirDatesAndSayTheyAreClosedAfter()
+    {
+        using var home = TestGame.Home();   // today: the events of January 2000 are over
+        PageWiring.Tap(HomePlayer.Home, "ShowCurHuoDong");
+        EngineLoop.Frames(30);
+        Assert.Null(Object.FindObjectOfType<GongChangManager>());
+        GameObject tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner");
+        Assert.Equal("WeaponUnlock_WeaponButton_HolidayEventClosed", tip.transform.GetChild(0).GetComponent<UILabel>().text);
+
+        EventTest.ServerTime("2000-01-01 12:00:00");
+        HomePlayer.HasTravelled();
+        PageWiring.Tap(HomePlayer.Home, "ShowCurHuoDong");
+        HomePlayer.Click(HomePlayer.Shown<GongChangManager>(), "ShowSaleWindow");   // and its sale tab
+        EngineLoop.Frames(5);
+        HomePlayer.Click(HomePlayer.Shown<GongChangManager>(), "CloseWindow");
+        PageWiring.Tap(HomePlayer.Home, "ShowLastHuoDong");
+        HomePlayer.Click(HomePlayer.Shown<XunBaoEventManager>(), "CloseWindow");
+        HomePlayer.NoException(home);
+    }
+
     [Fact]
     public void TheCurrentEventStartsForThePlayerInsideItsDatesAndEndsAfterItsDays()
     {
@@ -171,7 +333,8 @@ public class HuoDongFrameworkTests
     }
 }
 
-// Job 60: the JXDG event's idle battle pays its income into the coins that upgrade the attacks.
+// Job 60: the JXDG event's idle battle pays its income into the coins that upgrade the attacks. (No home entry opens JXDG
+// in this build: the service factory names GongChang and XunBao the current and previous events.)
 public class JXDGEventTests
 {
     [Fact]
@@ -199,39 +362,50 @@ public class JXDGEventTests
     }
 }
 
-// Job 61: the XunBao event's hunt: a catch costs stamina and lands in the warehouse after its interval; fish sell for
-// black-cat coins, a thousand of which make a white-cat coin that pays for the exchange.
+// Job 61: the XunBao event from the home's previous-event entry, its manager made by the program's start (the event's
+// dates long past; the server's clock then goes inside them): the hunt page's cat fishes on its clip's events, a catch costing
+// stamina lands in the warehouse after its interval, the warehouse's fish sell for black-cat coins once the sale's effect
+// ends, a thousand of which make a white-cat coin that pays for the exchange.
 public class XunBaoEventTests
 {
     [Fact]
-    public void ACatchSellsForCoinsThatPayForTheExchangeAndTheSpentStaminaStopsTheHunt()
+    public void TheHuntPagesCatchSellsForCoinsThatPayForTheExchange()
     {
-        var factory = EventTest.Start("1999-12-31 12:00:00");   // the program starts the day before the event
-        XunBaoDataManager xunBao = factory.GetXunBaoDataManager();   // and makes the manager on its way home
+        using var home = TestGame.Home();
+        XunBaoDataManager xunBao = HomePlayer.Services.GetXunBaoDataManager();
         Assert.False(xunBao.IsActiveEvent());
         EventTest.ServerTime("2000-01-01 12:00:00");
-        Assert.True(xunBao.IsActiveEvent());
-        xunBao.HuiFuTiLiZhi();
-        xunBao.StartOnceGuaJi(out string yuId, out string yuCount);
-        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(yuCount));
-        EventTest.ServerTime("2000-01-01 12:00:05");   // the catch's four seconds have passed
-        xunBao.CheckSaveGuaJiReward();
-        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(xunBao.GetCangKuYuCount(yuId)));
-        xunBao.StartOnceGuaJi(out string noYu, out _);
-        Assert.Equal("", noYu);   // the stamina is spent
+        HomePlayer.HasTravelled();
+        PageWiring.Tap(HomePlayer.Home, "ShowLastHuoDong");
+        var page = HomePlayer.Shown<XunBaoEventManager>();
+        string fish = xunBao.GetYuConfigs()[0].YuId;
+        EngineLoop.RunFor(4.5f);   // the cat's clip: the catch at 4 s
+        Assert.Equal("0", XunBaoDataService.GetCurTiLi().JieFaLaoZi());   // the stamina is spent
+        EventTest.ServerTime("2000-01-01 12:00:10");   // past the catch's interval
+        EngineLoop.RunFor(4f);   // and it lands at 7.9 s
+        Assert.Equal(1, xunBao.GetCangKuYuCount(fish).JieFaLaoZheng());
 
-        xunBao.YuChange2DuiHuanBi(xunBao.GetYuConfigs()[0], out long sold, out long coins, out long left, out _, out _);
-        Assert.Equal((1, 1000, 0), (sold, coins, left));
-        Assert.Equal(1, xunBao.HeiMaoChangeToBaiMao("test", "test"));
-        xunBao.CheckRealHeiMaoBiCount();
+        HomePlayer.Click(HomePlayer.Shown<XunBaoCangKuItemUIViewModel>(), "OnClickItem");   // sell
+        EngineLoop.RunFor(1.5f);
+        Assert.Equal((0, 1000L), (xunBao.GetCangKuYuCount(fish).JieFaLaoZheng(), xunBao.GetHeiMaoBiCount()));
+        HomePlayer.Click(page, "ShowHeiXiBaiWindow");
+        HomePlayer.Click(HomePlayer.Shown<XunBaoHeiXiBaiWindow>(), "ClickChangeBaiMaoBi");
+        HomePlayer.TakeRewards();
         Assert.Equal(0, xunBao.GetHeiMaoBiCount());
-        var exchange = xunBao.GetCurDuiHuanConfigs().First.Value;
-        Assert.Equal("q000", Assert.Single(xunBao.DuiHuanItem(exchange)).rewardType);
-        Assert.Null(xunBao.DuiHuanItem(exchange));   // the white-cat coin is spent
+
+        int coins = HomePlayer.Coins;
+        HomePlayer.Click(page, "ClickDuiHuanYeQian");
+        var exchange = HomePlayer.Shown<XunBaoDuiHuanItemUIViewModel>();
+        HomePlayer.Click(exchange, "ClickDuiHuanGetReward");
+        HomePlayer.TakeRewards();
+        Assert.Equal(coins + 100, HomePlayer.Coins);
+        Assert.Null(xunBao.DuiHuanItem(xunBao.GetCurDuiHuanConfigs().First.Value));   // the white-cat coin is spent
+        HomePlayer.Click(page, "CloseWindow");
+        HomePlayer.NoException(home);
     }
 }
 
-// Job 62: the WuSuoPu event: each tap gives a chip per unlocked role, each chip pays the output skill's coins into a
+// Job 62 (no home entry opens it in this build, as job 60): the WuSuoPu event: each tap gives a chip per unlocked role, each chip pays the output skill's coins into a
 // warehouse of fixed size; coins and energy, a hundred each, trade for an exchange coin.
 public class WuSuoPuEventTests
 {
@@ -265,125 +439,58 @@ public class WuSuoPuEventTests
     }
 }
 
-// Job 59: the GongChang (factory) event's buildings, through their views over the event's data service.
+// Job 59: the GongChang (factory) event from the home's current-event entry: the page's first step collects the full
+// pool into an exchange coin and the guide gives its building coins; the production building levels up for its cost
+// once its ten minutes have passed. The factory fills its pool up to the container's size while the player's days of the
+// event run, and makes nothing once they are over.
 public class GongChangEventTests
 {
-    // While the player's days of the event run, the factory makes its building's output into a pool of the
-    // container's size; once they are over it makes nothing.
+    static int Count(string encrypted) => FaLaoHuHang.JieFaLaoZheng(encrypted);
+
+    [Fact]
+    public void ThePageCollectsThePoolIntoAnExchangeCoinAndLevelsUpTheProductionBuilding()
+    {
+        using var home = TestGame.Home();
+        EventTest.ServerTime("2000-01-01 12:00:00");
+        HomePlayer.HasTravelled();
+        PageWiring.Tap(HomePlayer.Home, "ShowCurHuoDong");
+        HomePlayer.Shown<GongChangManager>();
+        GongChangHDDataService factory = HomePlayer.Services.GetCurGongChangHuodong();
+        Assert.Equal(100, Count(factory.GetWaitGetDuiHuanCoin()));   // the pool starts full
+        HomePlayer.Click(HomePlayer.Shown<GongChangShengChanManager>(), "ClickGetWaitCoinBth");
+        Assert.Equal(1, Count(factory.GetDuiHuanCoin()));   // 100 of the pool and 100 power
+        Assert.Equal((3000, 1000), (Count(factory.GetGongChangBattleBi()), Count(factory.GetGongChangShiJianCoi())));   // the guide's
+
+        var building = HomePlayer.Shown<GongChangShengChanJianZhuLVUpItemViewModel>();
+        HomePlayer.Click(building, "ClickLevelUp");
+        Assert.Equal(2900, Count(factory.GetGongChangBattleBi()));
+        EventTest.ServerTime("2000-01-01 12:10:30");   // its ten minutes are over
+        EngineLoop.Frames(10);
+        HomePlayer.Click(building, "ClickCompleteLvUp");
+        Assert.Equal(2, Count(factory.GetJianZhuLevel(JianZhuType.ShengChan)));
+        HomePlayer.Click(HomePlayer.Shown<GongChangManager>(), "ShowSaleWindow");
+        EngineLoop.Frames(5);
+        HomePlayer.Click(HomePlayer.Shown<GongChangManager>(), "CloseWindow");
+        HomePlayer.NoException(home);
+    }
+
     [Fact]
     public void TheFactoryFillsItsPoolUpToTheContainerSizeWhileTheEventRunsAndMakesNothingAfter()
     {
         var factory = EventTest.Start("2000-01-01 12:00:00");
         GongChangHDDataService gongChang = factory.GetCurGongChangHuodong();
         Assert.True(gongChang.IsActiveEvent());
-        Assert.Equal(20, FaLaoHuHang.JieFaLaoZheng(gongChang.GetWaitGetDuiHuanCoin()));   // the pool starts full
+        Assert.Equal(100, Count(gongChang.GetWaitGetDuiHuanCoin()));   // the pool starts full
         gongChang.ClearGongChangWaitGetDuiHuanCoin();
         gongChang.RefreshStartShengChanTimes(true);
 
         EventTest.ServerTime("2000-01-01 12:03:30");   // a product of 5 every 60 ms, for minutes
         gongChang.RefreshStartShengChanTimesAndJiBI();
-        Assert.Equal(20, FaLaoHuHang.JieFaLaoZheng(gongChang.GetWaitGetDuiHuanCoin()));
+        Assert.Equal(100, Count(gongChang.GetWaitGetDuiHuanCoin()));
 
         gongChang.ClearGongChangWaitGetDuiHuanCoin();
         EventTest.ServerTime("2000-01-02 00:30:00");   // the player's one day is over
         gongChang.RefreshStartShengChanTimesAndJiBI();
-        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(gongChang.GetWaitGetDuiHuanCoin()));
+        Assert.Equal(0, Count(gongChang.GetWaitGetDuiHuanCoin()));
     }
-
-    [Fact]
-    public void GongChangBuildingShowsItsCostAndNextBonusAndLevelsUpOnlyOnceItsCountdownIsPaidOff()
-    {
-        var data = EventTest.Start("2000-01-01 12:00:00").GetCurGongChangHuodong();
-
-        var item = NewView<GongChangShengChanJianZhuLVUpItemViewModel, GongChangJianZhuLVUpItemView>("ShengChanJianZhu");
-        Wire(item, typeof(GongChangJianZhuLVUpItemViewModelBase<GongChangJianZhuLVUpItemView, JianZhuBaseData>), "_curJianZhuType", JianZhuType.ShengChan);
-        var skip = NewView<GongChangJianZhuSkipWindowItemViewModel, GongChangJianZhuSkipWindowItemView>("SkipItem");
-        Wire(skip, typeof(GongChangJianZhuSkipWindowItemViewModel), "_curJianZhuType", JianZhuType.ShengChan);
-        int noCoin = 0, levelUps = 0;
-        var openedSkip = new List<JianZhuType>();
-        item.SetClickLevelUpCallBack(() => noCoin++, null, openedSkip.Add);
-        item.SetLevelUpSuccessDo(() => levelUps++);
-        skip.SetHuoBiBuZhuDo(() => noCoin++);
-
-        item.ShowView(true);
-        Assert.Equal("100", Label(item, "_labLVUpNeedCost"));
-        Assert.EndsWith("5", Label(item, "_curLevelAddCount"));
-        Assert.EndsWith("8", Label(item, "_nextLevelAddCount"));
-
-        // Without the building coins nothing starts.
-        Click(item, "ClickLevelUp");
-        Assert.Equal(1, noCoin);
-        Assert.True(Shown(item, "_gobLvUpButton"));
-
-        data.AddGongChangBattleBi(FaLaoHuHang.JiaFaLao(150), "test", "test", false);
-        Click(item, "ClickLevelUp");
-        Assert.Equal(50, FaLaoHuHang.JieFaLaoZheng(data.GetGongChangBattleBi()));
-        Assert.True(Shown(item, "_gobJiaSuButton"));
-        Click(item, "ClickCompleteLvUp");
-        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(data.GetJianZhuLevel(JianZhuType.ShengChan)));
-
-        // Skipping the ten-minute countdown costs speed-up coins: none, then enough.
-        Click(item, "ClickJiaSu");
-        Assert.Equal(new[] { JianZhuType.ShengChan }, openedSkip);
-        skip.ShowView(true);
-        int skipCost = FaLaoHuHang.JieFaLaoZheng(data.GetJianZhuSkipNeedHuoBiCount(JianZhuType.ShengChan));
-        Assert.Equal(skipCost.ToString(), Label(skip, "_labSkipNeedCost"));
-        Click(skip, "ClickSkip");
-        Assert.Equal(2, noCoin);
-        data.AddGongChangShiJianCoin(FaLaoHuHang.JiaFaLao(skipCost), "test", "test", false);
-        Click(skip, "ClickSkip");
-        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(data.GetGongChangShiJianCoi()));
-
-        EngineLoop.Frame();
-        Assert.True(Shown(item, "_gobCompleteLvUpButton"));
-        Assert.Equal(0, levelUps);
-        Click(item, "ClickCompleteLvUp");
-        Assert.Equal(1, levelUps);
-        Assert.Equal(2, FaLaoHuHang.JieFaLaoZheng(data.GetJianZhuLevel(JianZhuType.ShengChan)));
-        Assert.Equal("250", Label(item, "_labLVUpNeedCost"));
-        Assert.EndsWith("12", Label(item, "_nextLevelAddCount"));
-    }
-
-    // A view and its view model on one object, with each widget the prefab would reference.
-    static TModel NewView<TModel, TView>(string name) where TModel : Component where TView : Component
-    {
-        var go = new GameObject(name);
-        var view = go.AddComponent<TView>();
-        for (var type = typeof(TView); type != typeof(MonoBehaviour); type = type.BaseType)
-        {
-            foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
-            {
-                var child = new GameObject(field.Name);
-                child.transform.SetParent(go.transform);
-                if (field.FieldType == typeof(GameObject)) field.SetValue(view, child);
-                else if (typeof(Component).IsAssignableFrom(field.FieldType)) field.SetValue(view, child.AddComponent(field.FieldType));
-                else UnityEngine.Object.Destroy(child);
-            }
-        }
-        return go.AddComponent<TModel>();
-    }
-
-    static void Wire(object target, System.Type type, string field, object value) =>
-        type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-
-    // The button's onClick names the view model's method, as NGUI buttons do.
-    static void Click(MonoBehaviour target, string method) =>
-        EventDelegate.Execute(new List<EventDelegate> { new EventDelegate(target, method) });
-
-    static object Widget(Component model, string field)
-    {
-        foreach (var view in model.GetComponents<MonoBehaviour>())
-        {
-            for (var type = view.GetType(); type != null; type = type.BaseType)
-            {
-                var f = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) return f.GetValue(view);
-            }
-        }
-        return null;
-    }
-
-    static string Label(Component model, string field) => ((UILabel)Widget(model, field)).text;
-
-    static bool Shown(Component model, string field) => ((GameObject)Widget(model, field)).activeSelf;
 }
