@@ -176,22 +176,27 @@ public class DailySignInTests
     }
 }
 
-// Job 52: the special calendars: the equipment sign-in (the home's entry) and the ad-ticket sign-in give today's prize;
-// the thirty-day (SSQD) calendar signs one day per server day, up to the table's last day.
+// Job 52: the special calendars: the equipment sign-in and the holiday sign-in (the home's entries) and the ad-ticket
+// sign-in give today's prize; the thirty-day (SSQD) calendar signs one day per server day, up to the table's last day.
 public class SpecialSignInTests
 {
     const int CanSign = 475, AllSigned = 470;
 
     [Fact]
-    public void TheEquipmentAndTheAdTicketCalendarsGiveTodaysPrize()
+    public void TheEquipmentHolidayAndAdTicketCalendarsGiveTodaysPrize()
     {
         using var home = TestGame.Home();
-        EventTest.ServerTime("2000-01-01 12:00:00");   // inside the equipment sign-in's days
+        EventTest.ServerTime("2000-01-01 12:00:00");   // inside the equipment and the holiday sign-ins' days
         int coins = HomePlayer.Coins;
         PageWiring.Tap(HomePlayer.Home, "ShowEquipSign");
         HomePlayer.Click(HomePlayer.Shown<EquipQDWindowUIViewMode>(), "ClickSign");
         HomePlayer.TakeRewards();
         Assert.Equal(coins + 100, HomePlayer.Coins);
+
+        PageWiring.Tap(HomePlayer.Home, "ShowHolidaySign");
+        HomePlayer.Click(HomePlayer.Shown<HolidaySignWindowUIViewModel>(), "ClickNormalSign");
+        HomePlayer.TakeRewards();
+        Assert.Equal(coins + 200, HomePlayer.Coins);
 
         HomePlayer.Home.ShowNewbieAdCoinWindow();
         HomePlayer.Click(HomePlayer.Shown<AdCoinQianDaoManager>(), "ClickGetButton");
