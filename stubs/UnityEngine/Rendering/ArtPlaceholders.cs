@@ -1,12 +1,13 @@
 // Stand-in for Unity (the imported art: textures, sprites, materials, fonts, sounds, clips, controllers, mixers,
 // timelines): the game's art is not in the tree, so an asset is a blank placeholder of its type named after its path.
-// Art files shipped under data/Resources load through Resources as such placeholders (PNG pixels and WAV lengths are
-// read); For(type, path) makes the placeholder of an asset that has no file.
+// Art files shipped under data/Resources load through Resources as such placeholders (PNG pixels, WAV lengths and a
+// controller's clip names are read); For(type, path) makes the placeholder of an asset that has no file.
 namespace UnityEngine
 {
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Linq;
     using System.Runtime.CompilerServices;
     using UnityEngine.Audio;
     using UnityEngine.Timeline;
@@ -70,20 +71,34 @@ namespace UnityEngine
 
         internal static AnimationClip BlankClip(string name) => new AnimationClip { name = name, length = BlankSeconds };
 
-        // A controller placeholder names its clips, one a line (blank clips the scripts look up by name).
-        static Object LoadController(string file)
-        {
-            var controller = (RuntimeAnimatorController)Blank(typeof(RuntimeAnimatorController), file);
-            foreach (string clip in File.ReadAllLines(file))
-                if (clip.Trim().Length > 0) controller.clips.Add(BlankClip(clip.Trim()));
-            return controller;
-        }
-
         static Object LoadImage(string file)
         {
             Texture2D t = BlankTexture(Path.GetFileNameWithoutExtension(file));
             t.LoadImage(File.ReadAllBytes(file));
             return t;
+        }
+
+        // A controller file names its clips, one a line: "name", its length in seconds where it matters (else the blank
+        // length), then "loop" for a looping one and "function@time" for each event the clip calls; the first clip is the
+        // default state. Empty: none.
+        static Object LoadController(string file)
+        {
+            var controller = (RuntimeAnimatorController)Blank(typeof(RuntimeAnimatorController), file);
+            var number = System.Globalization.CultureInfo.InvariantCulture;
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0) continue;
+                AnimationClip clip = BlankClip(words[0]);
+                float length = 0;
+                bool timed = words.Length > 1 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, number, out length);
+                if (timed) clip.length = length;
+                foreach (string word in words.Skip(timed ? 2 : 1))
+                    if (word == "loop") clip.isLooping = true;
+                    else clip.AddEvent(new AnimationEvent { functionName = word.Split('@')[0], time = float.Parse(word.Split('@')[1], number) });
+                controller.clips.Add(clip);
+            }
+            return controller;
         }
 
         // A WAV file's header gives the clip's real length; other formats get the blank length.
