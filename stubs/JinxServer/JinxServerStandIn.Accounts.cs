@@ -78,6 +78,7 @@ namespace JinxServer
             cdKeys = new Dictionary<string, string>();
             configContents = new Dictionary<string, string>();
             redeemed = new HashSet<string>();
+            countries = new Dictionary<string, string>();
             Config = new JObject { ["app_ver"] = ReleasedVersion, ["OpenCDKeyVersion"] = ReleasedVersion };
             ClockOffset = TimeSpan.Zero;
             ResetGame();

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers, which are not in this tree: the gate server (GameLanguageIP.urlGate, /Jinx/gateSv),
 // the game server (EncryptServiceImpl.UrlGameServer: /Jinx/servlet/*, /Jinx/EventServlet/*), the statistics endpoint
-// (GameLanguageIP.urlStatisticsSelf) and the download server (EncryptServiceImpl.UrlDownServer()), all on one
+// (GameLanguageIP.urlStatisticsSelf), the download server (EncryptServiceImpl.UrlDownServer()) and the country lookup's
+// two services (part 4, JinxServerStandIn.Location.cs), all on one
 // minimal HTTP/1.1 listener on this machine's loopback. A test or the host starts and stops it explicitly; Start points
 // the game's settings (JINX_* environment variables) at it. The gate names the game server "localhost" and this port:
 // the game takes its own placeholder address 127.0.0.1 as "no game server known yet" and asks the gate first.
@@ -51,6 +52,8 @@ namespace JinxServer
             Environment.SetEnvironmentVariable("JINX_GAME_SERVER_URL", BaseUrl);
             Environment.SetEnvironmentVariable("JINX_STATS_URL", BaseUrl + "/Jinx/statistics");
             Environment.SetEnvironmentVariable("JINX_DOWN_URL", BaseUrl + "/");
+            Environment.SetEnvironmentVariable("JINX_CHECKIP_URL", BaseUrl + "/checkip/");
+            Environment.SetEnvironmentVariable("JINX_IPINFO_URL", BaseUrl + "/ipinfo/");
             return BaseUrl;
         }
 
@@ -96,7 +99,7 @@ namespace JinxServer
 
                     int status;
                     byte[] answer;
-                    try { answer = Answer(requestLine[0], path, form, out status); }
+                    try { answer = Answer(requestLine[0], path, form, ((IPEndPoint)client.Client.RemoteEndPoint).Address, out status); }
                     catch (Exception) { status = 400; answer = null; }   // malformed parameters
                     Respond(stream, status, answer ?? Array.Empty<byte>());
                 }
@@ -140,9 +143,12 @@ namespace JinxServer
             stream.Flush();
         }
 
-        static byte[] Answer(string method, string path, Dictionary<string, string> form, out int status)
+        static byte[] Answer(string method, string path, Dictionary<string, string> form, IPAddress caller, out int status)
         {
             status = 200;
+            string located;
+            lock (state) { located = Location(method, path, caller); }
+            if (located != null) return Encoding.UTF8.GetBytes(located);
             if (method == "GET" && path.StartsWith("/www_jinx/"))
             {
                 string file = downFolder == null ? null : System.IO.Path.GetFullPath(System.IO.Path.Combine(downFolder, WebUtility.UrlDecode(path).TrimStart('/')));

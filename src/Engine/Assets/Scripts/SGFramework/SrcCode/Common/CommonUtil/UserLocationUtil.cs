@@ -8,8 +8,8 @@ using Debug = UnityEngine.Debug;
 
 public static class UserLocationUtil
 {
-    private static string ipAddressApi => GameLanguageIP.Setting("JINX_CHECKIP_URL", "http://checkip.amazonaws.com/");
-    private static string countryApi => GameLanguageIP.Setting("JINX_IPINFO_URL", "https://ipinfo.io/");
+    private static string ipAddressApi => GameLanguageIP.Setting("JINX_CHECKIP_URL", "http://127.0.0.1:8080/checkip/");
+    private static string countryApi => GameLanguageIP.Setting("JINX_IPINFO_URL", "http://127.0.0.1:8080/ipinfo/");
 
     public static IEnumerator GetUserIP(Action<JObject> callSuccess, Action<string> callFail)
     {
