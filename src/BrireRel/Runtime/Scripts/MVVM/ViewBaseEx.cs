@@ -21,7 +21,7 @@ public static class ViewBaseEx
         GameObject gobj = UnityEngine.Object.Instantiate(prefab);
         gobj.name = prefab.name;
         parent.AddChildEx(gobj);
-        callBack?.Invoke(gobj);
+        try { callBack?.Invoke(gobj); } catch (Exception e) { Debug.LogException(e); }
         return gobj;
     }
 
@@ -67,7 +67,7 @@ public static class ViewBaseEx
             }
             list.Add(gobj);
         }
-        callBack?.Invoke(list);
+        try { callBack?.Invoke(list); } catch (Exception e) { Debug.LogException(e); }
         return list;
     }
 
