@@ -62,8 +62,7 @@ public static class GameScenes
     // The home scene: the home page, the common popup, and the scene's managers that the code finds (by singleton) or
     // that alone listen for what the home page's handlers post: the reward and chest pages (chestPlayingUIManager), the
     // home's sign-in popups (ShouYeTanChuang), the weekly ranking (JINX_RANKING_UI_SHOW), the new-gear pages
-    // (ShowNewZBToWeapon, ShowNewZBToRole), the market (JINX_MARKET_*), the event list and its ranking
-    // (HOME_TO_EVENT_LIST_PAGE, RETURN_TO_SHOW_EVENT_RANK_PAGE), the points top-up reward keeper
+    // (ShowNewZBToWeapon, ShowNewZBToRole), the market (JINX_MARKET_*), the points top-up reward keeper
     // (DianQuanXianShiLeiChongLingQuManager.InstanceManager) and the scene-switch cover (JINX_SWITCH_SCENE_LOADING_*).
     static void SC_Home()
     {
@@ -71,18 +70,15 @@ public static class GameScenes
         var home = Inactive("JinXHomeUiController");
         var page = home.AddComponent<JinXHomeUiController>();
         Child("RedPoint", Child("Button", Set(page, "GobjRole", Child("GobjRole", home))));   // the role button and its red point
-        GameObject events = Page<JinxEventListPageController>();
-        foreach (string day in new[] { "ToDayButton", "YestDayButton" })   // the day tabs: buttons the page turns off
-        {
-            GameObject tab = Set(events.GetComponent<JinxEventListPageController>(), day, Child(day, events));
-            tab.AddComponent<BoxCollider>();
-            tab.AddComponent<MyButton>();
-        }
-        foreach (string slider in new[] { "Line", "Tumb" })   // the list's scroll bar, coloured by the page
-            Set(events.GetComponent<JinxEventListPageController>(), slider, Child(slider, events)).AddComponent<UISprite>();
+        // jobs 35 and 71: the announcement window (GongGaoWindow.ShowGongGao; its banners are scene content, none here), the
+        // share window's loader (ShareWindowManagerController) and the UI root whose camera frames a photo (JinxRootController)
+        var root = Inactive("UIRoot");
+        Child("Camera", root).AddComponent<Camera>();
+        root.AddComponent<JinxRootController>();
         Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
-            Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
-            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
+            Scene<XinZBManager>(), Scene<JinxMarketUiController>(),
+            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), root, Scene<GongGaoWindow>(),
+            Scene<ShareWindowManagerController>(), home);
     }
 
     // A root object of the scene holding the script.

@@ -1,39 +1,34 @@
-using JinxServer;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
-// Job 30: the leaderboard against the stand-in of the game server: the run's score is uploaded and the player comes
-// back ranked on the weekly list of the home page.
+// Job 30: the leaderboard from the home page's rank button: the weekly list (UI/HomePageRankUI) uploads the run's score
+// to the stand-in of the game server and shows the player ranked on it.
 public class LeaderboardTests
 {
+    // The run's result page keeps a score past the rank's unlock (3000) to upload; the home's rank button opens the list.
+    public static void OpenRanking(int score = 3500)
+    {
+        var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
+        statistics.RefreshHistoryMaxScore(FaLaoHuHang.JiaFaLao(score));
+        statistics.SetNeedUpScoreInLocal(FaLaoHuHang.JiaFaLao(score));
+        JinXHomePageRankUIManager.globalPlayerCurrentRank = -1;
+        PageWiring.Tap(Object.FindObjectOfType<HomeShouNaControlModel>(), "ShowRank");
+        Assert.True(TestGame.Wait(() => JinXHomePageRankUIManager.globalPlayerCurrentRank == 1));
+    }
+
     [Fact]
     public void TheRunsScoreIsUploadedAndThePlayerComesBackRankedOnTheWeeklyList()
     {
-        SocialJobs.StartServer();
-        TestGame.LoadFontHolder();
-        string user = SocialJobs.SignIn();
-        PageWiring.CommonPopup();
+        using var home = TestGame.Home();
         var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
-        statistics.SetNeedUpScoreInLocal(FaLaoHuHang.JiaFaLao(1500));   // as the result page after a run
-        JinXHomePageRankUIManager.globalPlayerCurrentRank = -1;
-
-        var page = new GameObject("HomePageRank").AddComponent<JinXHomePageRankUIManager>();
-        var view = new GameObject("HomePageRankUI").AddComponent<JinXRankingUIController>();
-        foreach (string field in new[] { "rankingListGameObject", "rankWrapContent", "GobjNeedNetWorkTips", "topUserRankInfoDisplay", "downUserRankInfoDisplay", "GobjBtnHome", "GobjBtnCard" })
-            PageWiring.Set(view, field, new GameObject(field));
-        PageWiring.Set(view, "ScroV", new GameObject("ScroV").AddComponent<UIScrollView>());
-        PageWiring.Set(view, "LabDuanwei", new GameObject("LabDuanwei").AddComponent<UILabel>());
-        PageWiring.Set(view, "Time", new GameObject("Time").AddComponent<UILabel>());
-        PageWiring.Set(page, "homePageRankUI", view);   // the page's prefab UI/HomePageRankUI, loaded
-        EngineLoop.Frame();
-
-        NotificationCenter.DefaultCenter.PostNotification(view, JinXNotificationConstant.JINX_GET_RANK_LIST);   // the page's refresh
-        Assert.True(TestGame.Wait(() => JinXHomePageRankUIManager.globalPlayerCurrentRank == 1));
+        OpenRanking();
         JINXRankItemInfo first = JinXHomePageRankUIManager.globalPlayerRankItemInfoList[0];
-        Assert.Equal(user, first.player_id);
-        Assert.Equal(1500, first.highest_score);
+        Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId(), first.player_id);
+        Assert.Equal(3500, first.highest_score);
         Assert.Equal(-1, FaLaoHuHang.JieFaLaoZheng(statistics.GetNeedUpScoreInLocal()));   // the kept score is cleared: none left to upload
-        EventTest.LetSavesEnd();
-        JinxServerStandIn.Stop();
+        var list = Object.FindObjectOfType<JinXRankingUIController>();
+        Assert.True(TestGame.Wait(() => list.transform.Find("List").gameObject.activeSelf));   // the list shown
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

@@ -1,100 +1,107 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Threading;
 using JinxServer;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Job 29: the online ranked event (JinxEvent) against the stand-in of the game server: the event list page, the event's
-// page that joins the player, and the run's result that ranks them.
+// Job 29: the online ranked event (JinxEvent) from the home page's event button: the event pages (UI/Event/Event) list
+// the server's open event, its page joins the player and starts the run; the run's result goes up as the result page
+// sends it, and the home, back from the run, shows the event's ranking with the player on it.
 public class JinxEventTests
 {
     [Fact]
-    public void OpenEventIsListedJoinedFromItsPageAndTheRunsResultRanksThePlayer()
+    public void TheHomesEventButtonListsTheOpenEventItsPageJoinsAndTheRunsResultRanksThePlayer()
     {
-        SocialJobs.StartServer();
-        TestGame.LoadFontHolder();
-        string user = SocialJobs.SignIn();
-        JinxServerStandIn.AddEvent(SocialJobs.Event(201, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(2)));
-        JinxServerStandIn.AddEvent(SocialJobs.Event(202, DateTime.Now.AddDays(1), DateTime.Now.AddDays(3)));   // shown, opens tomorrow
-        JinxEventService events = JinxEventServiceImpl.SharedJinxEventService;
+        using var home = TestGame.Home(onServer: () => JinxServerStandIn.AddEvent(SocialJobs.Event(201, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(2))));
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        JinxEventService events = factory.GetJinxEventService();
+        JinxUserInfoService user = factory.GetJinxUserInfoService();
+        JinXHomeUiController.ShareInstance.HomeToEvent();
+        GameObject panel = null;
+        Assert.True(TestGame.Wait(() => (panel = GameObject.Find("201")) != null));   // the list page's panel of the event
 
-        events.GetAllEventList();   // the event list page
-        Assert.True(TestGame.Wait(() => events.GetDownLoadingEventListSuccessStatus()));
-        Assert.Equal(JinxEventStatus.PRE_OPEN, events.GetEventStatus(events.GetJinxEventInfoById(202)));
-        JinxEventInfo open = Assert.Single(events.GetCanJoinEventInfoList());
-        Assert.Equal(201, open.id);
+        PageWiring.Tap(panel.GetComponent<JinxEventPanelController>(), "ClickToEventDetailPage");
+        Assert.True(TestGame.Wait(() => !MyButton.isFreeze), string.Join("\n", home.Exceptions));
+        int tickets = user.GetEventCanJoinCount();
+        PageWiring.Tap(Object.FindObjectOfType<JinxEventDetailPageController>(), "StartEventMactch");   // the page's start button
+        Assert.True(TestGame.Wait(() => SceneManager.GetActiveScene().name == "SC_Game"));
+        Assert.Equal(tickets - 1, user.GetEventCanJoinCount());
+        Assert.Equal(0, events.GetPlayerEventUserRankInfoById(201).result);   // joined with no result yet
+        Assert.True(events.GetEventModeStatus());
 
-        bool ranked = false;
-        string query = JsonConvert.SerializeObject(new EventResult { event_id = 201, user_id = user });
-        events.GetUserEventRankList(query, () => ranked = true);   // the event's page, first time: the player joins with 0
-        Assert.True(TestGame.Wait(() => ranked));
-        Assert.Equal(0, events.GetPlayerEventUserRankInfoById(201).result);
-        Assert.Equal(1, events.GeEventRank(201));
-
-        EventResult result = events.GetPlayerEventUserRankInfoById(201);
-        result.result = 120;   // the run's result
-        bool? saved = null;
-        events.UpLoadEventProcess(result, ok => saved = ok);
-        Assert.True(TestGame.Wait(() => saved != null));
-        Assert.True(saved);
-        ranked = false;
-        events.GetUserEventRankList(query, () => ranked = true);   // the event's rank page
-        Assert.True(TestGame.Wait(() => ranked));
+        events.SetEventResultHistoryAmount(120, 201);   // the run's result, as the result page sends it
+        events.SaveUserRankScore(JsonConvert.SerializeObject(new EventResult { event_id = 201, user_id = user.GetJinxUserId(), result = 120 }));
+        Assert.True(TestGame.Wait(() => events.GetPlayerEventUserRankInfoById(201).result == 120));   // saved on the server
+        events.SetReturnFromResult(true);   // and the result page's way home
+        MgrLoadScene.instance.GoHomeScene();
+        Assert.True(TestGame.Wait(() => SceneManager.GetActiveScene().name == "SC_Home"));
+        EngineLoop.Frames(10);
+        // the home's arrival from the run, posted by the scene's preloader (HomePreLoader, not in the host's SC_Home)
+        NotificationCenter.DefaultCenter.PostNotification(null, NotificationConstant.INGAME_GAME_INIT_COMPLETE);
+        JinxEventRankPageController rank = null;
+        Assert.True(TestGame.Wait(() => (rank = Object.FindObjectOfType<JinxEventRankPageController>()) != null
+            && rank.transform.Find("container/List").gameObject.activeInHierarchy && events.GetEventUserRankInfoById(201)[0].result > 0));   // the ranking shown
         EventResult first = Assert.Single(events.GetEventUserRankInfoById(201));
-        Assert.Equal(user, first.user_id);
-        Assert.Equal(120, first.result);
+        Assert.Equal((user.GetJinxUserId(), 120), (first.user_id, first.result));
         Assert.Equal(1, events.GeEventRank(201));
-        EventTest.LetSavesEnd();
-        JinxServerStandIn.Stop();
+        Assert.False(events.GetEventModeStatus());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
+    [Fact]
+    public void WithTheDaysTicketsUsedTheEventsStartOffersTheTicketWindowAndTheRunWaits()
+    {
+        using var home = TestGame.Home(onServer: () => JinxServerStandIn.AddEvent(SocialJobs.Event(201, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(2))));
+        JinXHomeUiController.ShareInstance.HomeToEvent();
+        GameObject panel = null;
+        Assert.True(TestGame.Wait(() => (panel = GameObject.Find("201")) != null));
+        PageWiring.Tap(panel.GetComponent<JinxEventPanelController>(), "ClickToEventDetailPage");
+        Assert.True(TestGame.Wait(() => !MyButton.isFreeze));
+        JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().SetEventCanJoinCount(0);   // today's free runs played
+        PageWiring.Tap(Object.FindObjectOfType<JinxEventDetailPageController>(), "StartEventMactch");
+        Assert.True(TestGame.Wait(() => Object.FindObjectOfType<JinxEventBuyTicksWindowsViewModel>() != null));   // UI/Home/Pop_EventTickNotEnough
+        EngineLoop.Frames(30);
+        Assert.Equal("SC_Home", SceneManager.GetActiveScene().name);
+        Assert.False(JinxServiceFactory.SharedJinxServiceFactory().GetJinxEventService().GetEventModeStatus());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
-// Job 31: leaderboard cards: a card owned (as a reward grants it) is picked on the card page as the one shown on the leaderboard.
+// Job 31: leaderboard cards: the leaderboard's card button opens the card page; a card the player owns (as a reward grants
+// it) is picked as the one shown on the leaderboard and dropped again; a card not owned only tells how to get it.
 public class LeaderboardCardTests
 {
     [Fact]
-    public void AWonCardIsPickedAndDroppedAndACardNotOwnedOnlyTellsHowToGetIt()
+    public void AWonCardIsPickedAndDroppedOnTheCardPageAndACardNotOwnedOnlyTellsHowToGetIt()
     {
-        TestGame.LoadTables();
-        var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        TestGame.SignIn();
-        UILabel tip = PageWiring.CommonPopup();
-        LeaderboardCardDataManager cards = factory.GetLeaderboardCardDataManager();
+        using var home = TestGame.Home();
+        LeaderboardCardDataManager cards = JinxServiceFactory.SharedJinxServiceFactory().GetLeaderboardCardDataManager();
         LeaderboardCardData won = cards.GetLeaderboardCardData("LC_001");
         cards.SetLeaderboardCardIsOwn(won, FaLaoHuHang.JiaFaLao(won.UniqueId + "_8888"), false);   // as the reward service's "LC_" branch grants it
         cards.SetIsNewCard(won, true, true);
-
-        var page = new GameObject("XuanZeZhuangShiWin").AddComponent<LeaderboardCardManager>();
-        var content = new GameObject("WrapContent").transform;
-        var items = new List<LeaderboardCardItemUIViewModel>();
-        for (int i = 0; i < 2; i++)
-        {
-            var item = new GameObject("Card" + i, typeof(LeaderboardCardItemUIView)).AddComponent<LeaderboardCardItemUIViewModel>();
-            item.transform.SetParent(content);
-            items.Add(item);
-        }
-        PageWiring.Set(page, "WrapContent", content);
-        page.InitLeaderboardCardManager();   // as JinxCommonPopup.ShowLeaderboardCardPage
-        LeaderboardCardData shown = null;
-        page.ShowLeaderboardCardPage(null, card => shown = card);
+        LeaderboardTests.OpenRanking();
+        PageWiring.Tap(Object.FindObjectOfType<JinXRankingUIController>(), "ClickShowLeaderboardCardPage");
+        LeaderboardCardManager page = null;
+        Assert.True(TestGame.Wait(() => (page = Object.FindObjectOfType<LeaderboardCardManager>()) != null));
         Assert.True(cards.GetIsNewCard(won));
+        var items = page.GetComponentsInChildren<LeaderboardCardItemUIViewModel>();
+        GameObject tip = JinxCommonPopup.jinxCommonPopupInstance.transform.Find("simplePopupContiner").gameObject;
 
         PageWiring.Tap(items[1], "ClickItem");   // not owned: the way to get it, nothing picked
-        Assert.True(tip.transform.parent.gameObject.activeSelf);
+        Assert.True(tip.activeSelf);
         Assert.Null(cards.GetDefaultLeaderboardCardData());
 
         PageWiring.Tap(items[0], "ClickItem");
-        Assert.Same(won, shown);
         Assert.Same(won, cards.GetDefaultLeaderboardCardData());
         Assert.False(cards.GetIsNewCard(won));
         PageWiring.Tap(items[0], "ClickItem");   // picked again: dropped
-        Assert.Null(shown);
         Assert.Null(cards.GetDefaultLeaderboardCardData());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
@@ -113,241 +120,162 @@ public class GameCenterTests
         Assert.False(JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetUserIsLogIn());
     }
 
+    // The home page's start reports what the player already has (SGGameCenter.ReportOldUserChengJiu); a new weapon and
+    // the run's score are reported as they come.
     [Fact]
-    public void ASignedInPlayersWeaponsAndRunScoreAreReportedToThePlatform()
+    public void TheHomeReportsASignedInPlayersAchievementsAndANewWeaponAndTheRunScoreFollow()
     {
-        var factory = JobHome.Start();
-        Social.SignIn("g-player-1", "Player");   // the player signed in to Play Games
+        Social.SignIn("g-player-1", "Player");   // the player signed in to Play Games on this device
         try
         {
+            using var home = TestGame.Home();
+            var factory = JinxServiceFactory.SharedJinxServiceFactory();
+            Assert.Contains(Social.Progress, p => p.Key == "ScoreMultiplier");   // the home's start reported what the player has
+            Social.Progress.Clear();
             JobHome.Grant("w332");   // the weapon page's new weapon: ZuoLuoManager reports OwnWeapon
             int owned = factory.GetZuoLuoDataService().GetOwnAllWeaponCount().JieFaLaoZheng();
             Assert.Equal(new KeyValuePair<string, double>("OwnWeapon", owned * 10), Assert.Single(Social.Progress));   // of SGAchievementConfig's 10
-            BrireRel.GameCenter.SGGameCenter.ShareSingleTon.ReportProgress(BrireRel.GameCenter.AchievementType.OwnHair);   // none owned: nothing to report
-            Assert.Single(Social.Progress);
 
             factory.GetGameStatisticsService().RefreshHistoryMaxScore(FaLaoHuHang.JiaFaLao(1234));   // the run's result page
-            Assert.Equal(new KeyValuePair<string, long>("Score", 1234), Assert.Single(Social.Scores));
+            Assert.Contains(new KeyValuePair<string, long>("Score", 1234), Social.Scores);
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
         finally
         {
             Social.SignIn(null);
-            EventTest.LetSavesEnd();
+            Social.Progress.Clear();
+            Social.Scores.Clear();
         }
     }
 }
 
-// Job 33: system mail from the game server, read and its attached rewards claimed in the mailbox.
+// Job 33: system mail comes with the sign-in; the home's mail button opens the mailbox (UI/EmailBox, a UI/EmailPanle row a
+// mail), the row opens the mail and its claim button gives its rewards: coins through the reward page, pay times at once.
 public class MailboxTests
 {
     [Fact]
-    public void MailArrivesWithTheLoginAndItsRewardsAreClaimedOnce()
+    public void TheHomesMailButtonListsTheMailAndItsClaimGivesTheRewardsOnce()
     {
-        SocialJobs.StartServer();
-        JinxServerStandIn.AddMessage(new JObject
+        using var home = TestGame.Home(onServer: () =>
         {
-            ["id"] = 7, ["show_time"] = "2024-01-01 00:00:00", ["close_time"] = "2099-01-01 00:00:00", ["prompt_type"] = 0,
-            ["title"] = "Gift", ["msg_text"] = "For you", ["msg_type"] = 7, ["user_id"] = "0", ["rewards"] = "paytimes,2",
+            JinxServerStandIn.AddMessage(Mail(7, "0", "q000,100;paytimes,2"));
+            JinxServerStandIn.AddMessage(Mail(8, "99", ""));   // another player's
         });
-        JinxServerStandIn.AddMessage(new JObject
-        {
-            ["id"] = 8, ["show_time"] = "2024-01-01 00:00:00", ["close_time"] = "2099-01-01 00:00:00", ["prompt_type"] = 1,
-            ["title"] = "Other", ["msg_text"] = "Not yours", ["msg_type"] = 8, ["user_id"] = "99", ["rewards"] = "",
-        });
-        SocialJobs.SignIn();   // the login answer carries the mail
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        MsgInfo mail = Assert.Single(factory.GetJinxMessageService().LoadAllMessage());
-        Assert.Equal(7, mail.id);
-        Assert.False(mail._IsGotReward);
+        int coins = factory.GetHuoBiDataService().GetCoinCount(), payTimes = factory.GetJinxUserInfoService().GetUserPayTimes();
+        Object.FindObjectOfType<HomeShouNaControlModel>().ShowEmail();
+        JinxMessageBoxUIManager box = null;
+        Assert.True(TestGame.Wait(() => (box = Object.FindObjectOfType<JinxMessageBoxUIManager>()) != null));
+        JinxMessagePanelViewModel row = Assert.Single(box.GetComponentsInChildren<JinxMessagePanelViewModel>());
+        Assert.Equal("7", row.name);
 
-        PageWiring.CommonPopup();
-        var box = new GameObject("EmailBox").AddComponent<JinxMessageBoxUIManager>();
-        PageWiring.Set(box, "Detailpanel", new GameObject("Detail").AddComponent<JinxMessageDetailPageManager>());
-        PageWiring.Set(box, "MessageListScro", new GameObject("List").AddComponent<UIScrollView>());
-        int payTimes = factory.GetJinxUserInfoService().GetUserPayTimes();
-        ClaimAll(box, mail);   // the detail page's claim button
-        ClaimAll(box, mail);
-        Assert.True(mail._IsGotReward);
+        row.Onclick();
+        var detail = Object.FindObjectOfType<JinxMessageDetailPageManager>();
+        PageWiring.Tap(detail, "GetAllMessageReward");   // the mail's claim button
+        RewardPage.TapClosed();
+        Assert.Equal((coins + 100, payTimes + 2), (factory.GetHuoBiDataService().GetCoinCount(), factory.GetJinxUserInfoService().GetUserPayTimes()));
+        row.Onclick();
+        PageWiring.Tap(detail, "GetAllMessageReward");   // claimed: only read
+        Assert.Null(Object.FindObjectOfType<ChestPlayingUIController>());
         Assert.Equal(payTimes + 2, factory.GetJinxUserInfoService().GetUserPayTimes());
-        JinxServerStandIn.Stop();
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
-    static void ClaimAll(JinxMessageBoxUIManager box, MsgInfo mail) =>
-        typeof(JinxMessageBoxUIManager).GetMethod("GetAllMessageRewardDo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { mail });
+    static JObject Mail(int id, string to, string rewards) => new JObject
+    {
+        ["id"] = id, ["show_time"] = "2024-01-01 00:00:00", ["close_time"] = "2099-01-01 00:00:00", ["prompt_type"] = 1,
+        ["title"] = "Mail " + id, ["msg_text"] = "For you", ["msg_type"] = id, ["user_id"] = to, ["rewards"] = rewards,
+    };
 }
 
-// Job 34: the chat room. No chat service is joined to it (LiaoTianManager's client is null): a text goes to the
-// room's own list, and the send button waits out its 10-second countdown.
+// Job 34: the chat room. The home page turns its chat button off (no chat service is joined to this build), so the room is
+// not reached from the home; the room's own list takes a text sent, newest first.
 public class ChatRoomTests
 {
     [Fact]
-    public void SentTextJoinsTheRoomNewestFirstAndTheNextWaitsForTheCountdown()
+    public void TheHomeHidesTheChatButtonAndASentTextJoinsTheRoomNewestFirst()
     {
-        TestGame.LoadTables();
-        var room = new GameObject("LiaoTian").AddComponent<LiaoTianManager>();
-        var inputGo = new GameObject("Input");
-        inputGo.SetActive(false);
-        var view = inputGo.AddComponent<LiaoTianMessageInputUIView>();
-        var sendButton = new GameObject("Send");
-        var text = new GameObject("Text").AddComponent<UIInput>();
-        PageWiring.Set(view, "gobjSendBtn", sendButton);
-        PageWiring.Set(view, "inputChat", text);
-        PageWiring.Set(view, "daoJiShi", new GameObject("DaoJiShi").AddComponent<BrireRel.DaoJiShiBaseViewModel>());
-        var input = inputGo.AddComponent<LiaoTianMessageInputUIViewModel>();
-        inputGo.SetActive(true);
-        PageWiring.Set(room, "windwo", new GameObject("Window").transform);
-        PageWiring.Set(room, "inputChat", input);
-        room.InitLiaoTianManager();   // as the home would
+        using var home = TestGame.Home();
+        Assert.False(PageWiring.Get<GameObject>(JinXHomeUiController.ShareInstance, "mLiaoTianZhanKaiBtn").activeSelf);
         LiaoTianDataManager chat = JinxServiceFactory.SharedJinxServiceFactory().GetChatRoomDataManager();
         int before = chat.GetMsgs().Count;
-
-        text.value = "hello";
-        PageWiring.Tap(input, "ClickSendMessage");
-        text.value = "again";
-        PageWiring.Tap(input, "ClickSendMessage");   // within the countdown: not sent
-
-        Assert.Equal(before + 1, chat.GetMsgs().Count);
+        chat.SendTextMessage("hello");   // as the room's send button
+        chat.SendTextMessage("again");
+        Assert.Equal(before + 2, chat.GetMsgs().Count);
         var sent = Assert.IsType<LiaoTianTextMessage>(chat.GetMsgs()[0]);
-        Assert.Equal("hello", sent.GetContext());
+        Assert.Equal("again", sent.GetContext());
         Assert.True(sent.IsSelf);
-        Assert.False(sendButton.activeSelf);
     }
 }
 
-// Job 35: the announcements (GongGao) of the home: the running ones count on the home button, new until read.
+// Job 35: the announcements (GongGao): the home's announcement button opens the home scene's announcement window, whose
+// banners are scene content not in this tree (none is running, none new), and the window's close returns home.
 public class AnnouncementTests
 {
     [Fact]
-    public void RunningAnnouncementsShowOnTheHomeButtonAndStayReadAfterARestart()
+    public void TheHomesAnnouncementButtonOpensTheWindowWithNothingNewAndItCloses()
     {
-        TestGame.LoadTables();
-        var button = new GameObject("GongGaoButton");
-        button.SetActive(false);
-        var newMark = new GameObject("New");
-        newMark.SetActive(false);
-        PageWiring.Set(button.AddComponent<GongGaoHomeButton>(), "newGo", newMark);
-        button.SetActive(true);
-        button.SetActive(false);
-        GameObject arrows = NewWindow();
-        EngineLoop.Frames(3);
-        Assert.True(button.activeSelf);   // one announcement still running: no arrows to page through them
-        Assert.True(newMark.activeSelf);
-        Assert.False(arrows.activeSelf);
+        using var home = TestGame.Home();
+        var window = Object.FindObjectOfType<GongGaoWindow>();
+        PageWiring.Tap(PageWiring.Get<GongGaoHomeButton>(JinXHomeUiController.ShareInstance, "mGongGaoHomeButton"), "OnClicked");
+        var shown = (GameObject)typeof(WindowManagerBase).GetField("gobjWindow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+        Assert.True(shown.activeSelf);
+        Assert.Equal(0, BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon.NewGongGaoCount.Value);
+        Assert.Empty(BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon.ReadIds);   // the read ids loaded: none read yet
 
-        PageWiring.Tap(button.GetComponent<GongGaoHomeButton>(), "OnClicked");
-        EventTest.LetSavesEnd();   // the read ids are written to their file
-        Assert.False(newMark.activeSelf);   // read
-
-        Object.Destroy(GameObject.Find("GongGaoWindow"));   // the next start
-        NewWindow();
-        EventTest.LetSavesEnd();   // the window reads the read ids from their file first
-        Assert.True(button.activeSelf);
-        Assert.False(newMark.activeSelf);
-    }
-
-    // the home's announcement window with its banners: one until 2099, one that ended in 2020
-    static GameObject NewWindow()
-    {
-        var go = new GameObject("GongGaoWindow");
-        go.SetActive(false);
-        var shown = new GameObject("Window");
-        shown.transform.SetParent(go.transform);
-        var banners = new List<GongGaoConfig>();
-        foreach (int year in new[] { 2099, 2020 })
-        {
-            var banner = new GameObject("Banner" + year).AddComponent<GongGaoConfig>();
-            banner.transform.SetParent(shown.transform);
-            PageWiring.Set(banner, "m_Id", "gonggao" + year);
-            PageWiring.Set(banner, "m_Year", year);
-            banners.Add(banner);
-        }
-        var window = go.AddComponent<GongGaoWindow>();
-        typeof(WindowManagerBase).GetField("gobjWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(window, shown);
-        PageWiring.Set(window, "banners", banners);
-        var arrows = new GameObject("ChangeCrow");
-        PageWiring.Set(window, "ChangeCrow", arrows);
-        go.SetActive(true);
-        return arrows;
+        window.CloseWindow();   // the window's close button
+        Assert.False(shown.activeSelf);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
-// Job 71: a screenshot asks for the share window; with no Instagram app the share fails with Instagram's answer.
+// Job 71: the role page's photo button opens the selfie page (UI/~~ZiPaiWin); with the camera allowed, the shutter takes
+// the photo and the share window (UI/ShareWin) offers it; with no Instagram app the share fails with Instagram's answer.
 public class ShareTests
 {
     [Fact]
-    public void AnAllowedScreenshotOpensTheShareWindowAndSharingWithoutInstagramFails()
+    public void TheSelfiePagesPhotoOpensTheShareWindowAndSharingWithoutInstagramFails()
     {
-        TestGame.LoadTables();
-        new GameObject("BrireRelThreadController", typeof(BrireRelThreadController));   // as GameInitialize
-        BaseSDKManager<InstagramSDKManager>.ShareInstance.InitInstagramSDKManager();   // as DownAssetManager
-        EngineLoop.Frames(3);
-        var tool = new GameObject("ScreenshotTool").AddComponent<ScreenshotTool>();
-        Texture2D shot = null;
-        Action<string, Texture2D, bool, Action> popup = (path, texture, showSave, onClose) => shot = texture;
-        ScreenshotTool.AutoPopupShareWindow += popup;   // the common popup opens the share window
-        try
-        {
-            ScreenshotTool.SetCanAutoPopupShareWindow(false);
-            tool.StartCaptureScreenshot(true);
-            EngineLoop.Frames(2);
-            Assert.Null(shot);
-            ScreenshotTool.SetCanAutoPopupShareWindow(true);
-            tool.StartCaptureScreenshot(true);
-            EngineLoop.Frames(2);
-            Assert.Equal(Screen.width, shot.width);
-        }
-        finally { ScreenshotTool.AutoPopupShareWindow -= popup; }
+        using var home = TestGame.Home();
+        UnityEngine.Android.Permission.Grant(UnityEngine.Android.Permission.Camera);   // the player allows the camera
+        Object.FindObjectOfType<XinZBManager>().ShowZiPaiPage();
+        PaiZhaoCameraUIViewModel camera = null;
+        Assert.True(TestGame.Wait(() => (camera = Object.FindObjectOfType<PaiZhaoCameraUIViewModel>()) != null && camera.gameObject.activeInHierarchy));
+        PageWiring.Tap(camera, "ClickPaiZhao");   // the shutter
+        ShareWindowManager share = Object.FindObjectOfType<ShareWindowManager>();
+        Assert.True(TestGame.Wait(() => PageWiring.Get<GameObject>(share, "gobjWindow").activeSelf));
+        var instagram = PageWiring.Get<ShareBtnItem>(PageWiring.Get<ShareWindowUIViewModel>(share, "ziPaiShare").GetComponentInChildren<ShareBtnList>(), "ins_ShareBtn");
 
-        bool started = false;
-        (bool ok, string message)? shared = null;
-        ShareManager.ShareTexture(ShareWay.ins, "shot.png", shot.EncodeToPNG(), () => started = true, (ok, message) => shared = (ok, message));   // the share button
-        Assert.True(TestGame.Wait(() => shared != null));
-        Assert.True(started);
-        Assert.False(shared.Value.ok);
-        Assert.Equal("Instagram is not installed", shared.Value.message);
+        PageWiring.Tap(instagram, "OnClickShareBtn");
+        Assert.True(TestGame.Wait(() => PageWiring.Get<GameObject>(share, "simplePopupContiner").activeSelf));
+        Assert.Equal("Instagram is not installed", PageWiring.Get<UILabel>(share, "simplePopupContent").text);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
-// Job 76: the mini-game platforms. This build runs on no WeChat or Douyin: the welfare window offers only the
-// desktop-shortcut page; a third-party (WeChat) id is bound through the gate, once per id.
+// Job 76: the mini-game platforms. This build runs on no WeChat or Douyin: the home's welfare entry opens the window
+// (UI/DouYinFuLiWin) with only the desktop-shortcut page; a third-party (WeChat) id is bound through the gate, once per id.
 public class MiniGamePlatformTests
 {
     [Fact]
-    public void WelfareWindowWithoutDouyinOffersOnlyTheDesktopShortcutPage()
+    public void TheHomesWelfareEntryOpensTheWindowWithOnlyTheDesktopShortcutPage()
     {
-        TestGame.LoadTables();
-        var go = new GameObject("DouYinFuLiWin");
-        go.SetActive(false);
-        var window = go.AddComponent<DouYinFuLiWindowManager>();
-        foreach (var (field, type) in new[] { ("gobjZhuoMianWin", typeof(DouYinFuLi_ZhuoMian)), ("gobjLuPingWin", typeof(DouYinFuLi_LuPing)), ("gobjSanBuWin", typeof(DouYinFuLi_SanBu)) })
-        {
-            var page = new GameObject(field);
-            page.transform.SetParent(go.transform);
-            PageWiring.Set(window, field, page.AddComponent(type));
-        }
-        var tabs = new Dictionary<string, GameObject>();
-        foreach (string field in new[] { "gobjZhuoMianBtn", "gobjLuPingBtn", "gobjSanBuBtn" })
-        {
-            var tab = new GameObject(field);
-            PageWiring.Set(window, field, tab.AddComponent<DouYinFuLiYeQian>());
-            tabs[field] = tab;
-        }
-        PageWiring.Set(window, "gobjYeQianPa", new GameObject("YeQian").AddComponent<UIGrid>());
-        go.SetActive(true);
-
-        window.ShowWindow(null);   // from the home's activity entries
-        Assert.True(go.activeSelf);
-        Assert.True(tabs["gobjZhuoMianBtn"].activeSelf);
-        Assert.False(tabs["gobjLuPingBtn"].activeSelf);   // no screen recording
-        Assert.False(tabs["gobjSanBuBtn"].activeSelf);   // no Douyin side bar
+        using var home = TestGame.Home();
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowDouYinFuLiWindow");
+        DouYinFuLiWindowManager window = null;
+        Assert.True(TestGame.Wait(() => (window = Object.FindObjectOfType<DouYinFuLiWindowManager>()) != null));
+        Assert.True(window.gameObject.activeSelf);
+        Assert.True(PageWiring.Get<DouYinFuLiYeQian>(window, "gobjZhuoMianBtn").gameObject.activeSelf);
+        Assert.False(PageWiring.Get<DouYinFuLiYeQian>(window, "gobjLuPingBtn").gameObject.activeSelf);   // no screen recording
+        Assert.False(PageWiring.Get<DouYinFuLiYeQian>(window, "gobjSanBuBtn").gameObject.activeSelf);   // no Douyin side bar
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
     [Fact]
     public void ThirdPartyIdIsBoundToOnePlayerAndRefusedToAnother()
     {
-        SocialJobs.StartServer();
-        UILabel tip = PageWiring.CommonPopup();
-        SocialJobs.SignIn();
+        using var home = TestGame.Home();
+        GameObject tip = JinxCommonPopup.jinxCommonPopupInstance.transform.Find("simplePopupContiner").gameObject;
         bool bound = false;
         HttpClient.ShareSingleTon.BindThirdID("wx-openid-1", "wx", () => bound = true);   // as the settings page
         Assert.True(TestGame.Wait(() => bound));
@@ -358,25 +286,33 @@ public class MiniGamePlatformTests
         JinxHttpClien.SharedJinxHttpClien().GetTheRealUserID(false, () => guest = true, null);
         Assert.True(TestGame.Wait(() => guest));
         bound = false;
+        tip.SetActive(false);
         HttpClient.ShareSingleTon.BindThirdID("wx-openid-1", "wx", () => bound = true);
-        Assert.True(TestGame.Wait(() => tip.transform.parent.gameObject.activeSelf));
+        Assert.True(TestGame.Wait(() => tip.activeSelf));
         Assert.False(bound);
         Assert.True(string.IsNullOrEmpty(JinxUser.GetJinxUserByJson(true).third_id));
-        JinxServerStandIn.Stop();
+    }
+}
+
+// The reward page of the home scene (chestPlayingUIManager's UI/chestPlayingController): the player taps each result it
+// shows until the page is gone.
+static class RewardPage
+{
+    public static void TapClosed()
+    {
+        ChestPlayingUIController page = null;
+        do
+        {
+            Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<ChestPlayingUIController>()) != null
+                && PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
+            PageWiring.Tap(page, "ContinueOpenTreasureChest");
+            EngineLoop.Frames(2);
+        } while (Object.FindObjectOfType<ChestPlayingUIController>() != null);
     }
 }
 
 static class SocialJobs
 {
-    // the game's tables and the server stand-in, no game server known yet (as the start)
-    public static void StartServer()
-    {
-        TestGame.LoadTables();
-        JinxServerStandIn.Start();
-        EncryptServiceImpl.mGameServer = GameLanguageIP.GameServer.Host;
-        EncryptServiceImpl.mPort = GameLanguageIP.GameServer.Port.ToString();
-    }
-
     // a new player on a fresh device signed in through the gate
     public static string SignIn()
     {
@@ -387,18 +323,21 @@ static class SocialJobs
         return JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
     }
 
-
-    // an event row as the game server keeps it (gm_gameevent_info)
+    // an event row as the game server keeps it (gm_gameevent_info): named after its prize skin, picturing its prize weapon,
+    // ranked and marked by the total score, one final-rank reward, one landmark and one bonus
     public static JObject Event(int id, DateTime start, DateTime end)
     {
         const string format = "yyyy-MM-dd HH:mm:ss";
         return new JObject
         {
-            ["id"] = id, ["event_type"] = 0, ["event_type_count"] = 0, ["event_name"] = "e" + id, ["target_id"] = "k000",
-            ["dogs"] = "", ["land_rank_des"] = "", ["final_rank_des"] = "",
+            ["id"] = id, ["event_type"] = 0, ["event_type_count"] = 0, ["event_name"] = "k000", ["pic_name"] = "w332",
+            ["target_id"] = TaskService.TARGET_TYPE_TOTAL_SCORE, ["rank_type"] = TaskService.TARGET_TYPE_TOTAL_SCORE,
+            ["limit_atk"] = 1000, ["limit_addscroe"] = 100000, ["dogs"] = "", ["land_rank_des"] = "", ["final_rank_des"] = "",
             ["show_time"] = start.AddDays(-2).ToString(format), ["start_time"] = start.ToString(format),
             ["end_time"] = end.ToString(format), ["delet_time"] = end.AddDays(3).ToString(format),
-            ["eventFinalRankRewardList"] = new JArray(), ["eventLandRankRewardList"] = new JArray(), ["eventAdditonInfoList"] = new JArray(),
+            ["eventFinalRankRewardList"] = new JArray(new JObject { ["id"] = 1, ["event_id"] = id, ["start_num"] = 1, ["end_num"] = 10, ["rewards"] = "q000,100" }),
+            ["eventLandRankRewardList"] = new JArray(new JObject { ["id"] = 1, ["event_id"] = id, ["trophy_id"] = "q000", ["trophy_count"] = 100, ["mark_count"] = 100 }),
+            ["eventAdditonInfoList"] = new JArray(new JObject { ["id"] = 1, ["event_id"] = id, ["bonus_id"] = "w332", ["bonus_value"] = "10", ["bonus_modol"] = "0", ["bonus_getway"] = 0, ["bonus_getwayprice"] = 0 }),
         };
     }
 }

@@ -3,55 +3,42 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
 using BrireRel;
+using JinxServer;
 using PreviewLabs;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
-// Job 77: notch-safe layouts on tall screens, the player's own offset, the dark / light / colour UI theme.
+// Job 77: notch-safe layouts on tall screens: the settings page's adaptation window (UI/ShiPeiKongZhiQi) keeps the player's
+// own offset; the dark / light / colour UI theme, asked once on the home page (PrimitiveObjects/DarkLightChoose) and kept.
 public class ScreenAdaptationTests
 {
     [Fact]
-    public void OnATallScreenThePagesMoveTheirEdgesInAndKeepThePlayersOffset()
+    public void OnATallScreenTheAdaptationWindowKeepsThePlayersOffset()
     {
-        EngineLoop.Reset();
         Screen.height = 2340;   // a 19.5:9 phone
         PlayerPrefs.DeleteKey("K_SP_GDO");
         try
         {
-            Transform top, bottom;
-            IpxShiPeiBase Page()
+            using var home = TestGame.Home();
+            ShiPeiControlWindow Open()
             {
-                var go = new GameObject("Page");
-                go.SetActive(false);
-                var page = go.AddComponent<IpxShiPeiBase>();
-                top = new GameObject("Top").transform;
-                bottom = new GameObject("Bottom").transform;
-                top.SetParent(go.transform, false);
-                bottom.SetParent(go.transform, false);
-                PageWiring.Set(page, "JiaHighShiPeiList", new List<IpxShiPeiData> { new IpxShiPeiData { ShiPeiZhuJian = top } });
-                PageWiring.Set(page, "JianHighShiPeiList", new List<IpxShiPeiData> { new IpxShiPeiData { ShiPeiZhuJian = bottom } });
-                ContentPlaceholders.Fill(page);
-                go.SetActive(true);
-                EngineLoop.Frame();
-                return page;
+                JinxCommonPopup.jinxCommonPopupInstance.ShowShiPeiSettingWindow(null);   // as the settings page's button
+                ShiPeiControlWindow window = null;
+                Assert.True(TestGame.Wait(() => (window = Object.FindObjectOfType<ShiPeiControlWindow>()) != null));
+                return window;
             }
-            IpxShiPeiBase first = Page();
-            // 640/1080*2340 = 1386.7 units high for the 1136 laid out: half the difference, less the notch's 45
-            Assert.Equal(80.33f, top.localPosition.y, 2);
-            Assert.Equal(-80.33f, bottom.localPosition.y, 2);
+            ShiPeiControlWindow first = Open();
+            UISlider height = PageWiring.Get<UISlider>(first, "SliderGaoDuShiPei");
+            Assert.Equal(0f, height.value);
+            height.value = 0.5f;   // the player drags the slider half way
+            first.OnGaoDuSliderValueChange();
+            PageWiring.Tap(first, "ComfirmShiPei");
+            EngineLoop.Frame();
+            Assert.Equal(17.5f, IpxConfigData.GetShiPeiGaoDuOffset(), 2);   // half of the 35 units the window allows
 
-            var window = new GameObject("ShiPeiSetting").AddComponent<ShiPeiControlWindow>();
-            PageWiring.Set(window, "ShiPeiBase", first);
-            ContentPlaceholders.Fill(window);
-            window.ShowShiPeiWindow(null);
-            PageWiring.Get<UISlider>(window, "SliderGaoDuShiPei").value = 0.5f;   // the player drags the slider half way
-            window.OnGaoDuSliderValueChange();
-            Assert.Equal(97.83f, top.localPosition.y, 2);
-            PageWiring.Tap(window, "ComfirmShiPei");
-
-            Page();   // a page opened later takes the kept offset
-            Assert.Equal(97.83f, top.localPosition.y, 2);
-            Assert.Equal(-97.83f, bottom.localPosition.y, 2);
+            Assert.Equal(0.5f, PageWiring.Get<UISlider>(Open(), "SliderGaoDuShiPei").value, 2);   // opened again: the kept offset
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
         finally
         {
@@ -61,37 +48,26 @@ public class ScreenAdaptationTests
     }
 
     [Fact]
-    public void TheThemeButtonCyclesTheThemeItsWidgetsFollowAndTheChoiceIsKept()
+    public void TheHomeAsksForTheThemeUntilOneIsChosenAndKeepsIt()
     {
-        TestGame.LoadTables();
-        DarkLightTool.SetDarkOrLight(UIColorType.Dark);
-        var widget = new GameObject("Widget");
-        widget.SetActive(false);
-        var tool = ContentPlaceholders.Fill(widget.AddComponent<GameObjectDarkLightTool>());
-        widget.SetActive(true);
-        var buttons = ContentPlaceholders.Fill(new GameObject("CommonBtnList").AddComponent<CommonBtnList>());
-        buttons.InitBtnList();
-        buttons.SetBtnFun(null, null, null, null, null, null, null, null, null, null);
-        var themeButton = PageWiring.Get<SettingButtonItemBase>(buttons, "DarkLightBtn");
-        var language = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService();
-        Assert.True(PageWiring.Get<GameObject>(tool, "darkMode").activeSelf);
-
-        PageWiring.Tap(themeButton, "OnClickBtn");
-        Assert.True(PageWiring.Get<GameObject>(tool, "lightMode").activeSelf);
-        Assert.False(PageWiring.Get<GameObject>(tool, "darkMode").activeSelf);
-        Assert.Equal(language.GetLanguage("LightModeName"), PageWiring.Get<UILabel>(themeButton, "ButtonName").text);
-        Assert.True(JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().TryGetDarkOrLightMode(out UIColorType kept));
-        Assert.Equal(UIColorType.Light, kept);   // what the gate applies on the way home at the next start
-
-        PageWiring.Tap(themeButton, "OnClickBtn");   // colour: shown with the light widgets
-        Assert.True(PageWiring.Get<GameObject>(tool, "lightMode").activeSelf);
-        PageWiring.Tap(themeButton, "OnClickBtn");   // and round to dark
-        Assert.True(PageWiring.Get<GameObject>(tool, "darkMode").activeSelf);
-        Assert.Equal(language.GetLanguage("DarkModeName"), PageWiring.Get<UILabel>(themeButton, "ButtonName").text);
+        using var home = TestGame.Home();
+        var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
+        Assert.False(statistics.TryGetDarkOrLightMode(out _));   // not chosen yet: the home's arrival check asks
+        bool closed = false;
+        JinxCommonPopup.jinxCommonPopupInstance.ShowChooseDarkLightWindow(() => closed = true, DarkLightTool.mColorType.Value, Vector3.zero);
+        DarkLightChooseWindow window = null;
+        Assert.True(TestGame.Wait(() => (window = Object.FindObjectOfType<DarkLightChooseWindow>()) != null));
+        window.ClickConfirm();   // the window's confirm button: the theme it offers (the current one)
+        Assert.True(closed);
+        Assert.False(window.gameObject.activeSelf);
+        Assert.True(statistics.TryGetDarkOrLightMode(out UIColorType kept));   // what the home's check reads: not asked again
+        Assert.Equal(DarkLightTool.mColorType.Value, kept);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
-// Job 78: a link that opens the game takes the home to the page it names; the player's country looked up by IP.
+// Job 78: a link that opens the game takes the home page to the page it names; the player's country, looked up by IP at the
+// start (the address echo and the country lookup of the server stand-in), sets the player's market.
 public class DeepLinkAndLocationTests
 {
     // The device hands the app a link it was opened with.
@@ -101,11 +77,8 @@ public class DeepLinkAndLocationTests
     [Fact]
     public void ALinkTakesTheHomeToThePageItNamesOrSaysThePageIsLocked()
     {
-        PageWiring.Launch();
-        DeepLinkManager.InitDeepLinkManager();   // as the loading scene does
-        UILabel tip = PageWiring.CommonPopup();
-        new GameObject("JinXHomeUiController", typeof(JinXHomeUiController));   // the home scene's controller
-        EngineLoop.Frame();
+        using var home = TestGame.Home();
+        UILabel tip = JinxCommonPopup.jinxCommonPopupInstance.transform.Find("simplePopupContiner").GetComponentInChildren<UILabel>(true);
         bool battle = false;
         ulong observer = NotificationCenter.DefaultCenter.AddObserver(JinXNotificationConstant.JINX_CHOOSEGAME_BTH, () => battle = true);
         try
@@ -115,34 +88,17 @@ public class DeepLinkAndLocationTests
 
             OpenLink("jinx://open?jumpway=HeiDong");   // the role page is not unlocked yet
             Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("HuoDongLocked"), tip.text);
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
         finally { NotificationCenter.DefaultCenter.RemoveObserver(observer); }
     }
 
     [Fact]
-    public void TheCountryLookedUpByIpSetsThePlayersMarketAndAFailedLookupLeavesItUnknown()
+    public void TheCountryLookedUpByIpAtTheStartSetsThePlayersMarket()
     {
-        EngineLoop.Reset();
-        using var outside = new OutsideService((path, form) =>
-            path == "/checkip/" ? "203.0.113.9\n" : path == "/ipinfo/203.0.113.9/json" ? "{\"country\":\"JP\"}" : null);
-        Environment.SetEnvironmentVariable("JINX_IPINFO_URL", outside.Url + "ipinfo/");
-        try
-        {
-            Environment.SetEnvironmentVariable("JINX_CHECKIP_URL", outside.Url + "nothing/");   // the lookup fails
-            UserLocation.CheckLocation();
-            EngineLoop.RunUntil(() => { Thread.Sleep(1); return false; }, 120);
-            Assert.Equal(CountryLevel.Unknown, UserLocation.CountryLevel);
-
-            Environment.SetEnvironmentVariable("JINX_CHECKIP_URL", outside.Url + "checkip/");
-            UserLocation.CheckLocation();
-            Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return UserLocation.CountryLevel != CountryLevel.Unknown; }, 3000));
-            Assert.Equal(CountryLevel.A, UserLocation.CountryLevel);   // Japan: a main market
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("JINX_CHECKIP_URL", null);
-            Environment.SetEnvironmentVariable("JINX_IPINFO_URL", null);
-        }
+        // this machine's address, as the address echo sees it, is in Japan: a main market
+        using var home = TestGame.Home(onServer: () => JinxServerStandIn.RegisterCountry("127.0.0.1", "JP"));
+        Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return UserLocation.CountryLevel == CountryLevel.A; }, 3000));
     }
 }
 

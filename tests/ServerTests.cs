@@ -5,6 +5,7 @@ using JinxServer;
 using PreviewLabs;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // Jobs 2, 6, 57 and 75: the game's own HTTP clients against the stand-in of its servers (stubs/JinxServer).
 public class ServerTests
@@ -117,23 +118,32 @@ public class ServerTests
         JinxServerStandIn.Stop();
     }
 
-    // (A registered code's reward goes on to chestPlayingUIManager's reward page, whose prefab
-    // UI/chestPlayingController is not in the tree: that part of job 75 can't run yet.)
+    // Job 75: the settings page's CDKEY button opens the code window (UI/CD-KEY): an unknown code is refused, a code the
+    // server holds gives its rewards through the reward page and the window closes.
     [Fact]
-    public void CdKeyWindowRefusesAnUnknownCode()
+    public void CdKeyWindowRefusesAnUnknownCodeAndAKnownCodesRewardComesThroughTheRewardPage()
     {
-        StartServer();
-        UILabel tip = PageWiring.CommonPopup();
-        GameObject message = tip.transform.parent.gameObject;   // the one-line message box
-        GuestAccount();
+        using var home = TestGame.Home(onServer: () => JinxServerStandIn.RegisterCdKey("GIFT2024", "q000,100"));
+        GameObject message = JinxCommonPopup.jinxCommonPopupInstance.transform.Find("simplePopupContiner").gameObject;
+        UILabel tip = message.GetComponentInChildren<UILabel>(true);
+        int coins = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount();
         bool closed = false;
-        var window = new GameObject("CDKEYWindow").AddComponent<JinxCheckCDKEY>();
-        PageWiring.Set(window, "CDKEYNum", new GameObject("Input").AddComponent<UIInput>());
-        window.ShowWindow(() => closed = true, "NOSUCHCODE");
-        PageWiring.Tap(window, "CheckCDKey");   // the window's confirm button (an NGUI event set in the prefab)
+        JinxCommonPopup.jinxCommonPopupInstance.ShowCDKEYWindows(() => closed = true);   // as the settings page's CDKEY button
+        JinxCheckCDKEY window = null;
+        Assert.True(TestGame.Wait(() => (window = Object.FindObjectOfType<JinxCheckCDKEY>()) != null));
+        UIInput code = PageWiring.Get<UIInput>(window, "CDKEYNum");
+        code.value = "NOSUCHCODE";
+        PageWiring.Tap(window, "CheckCDKey");   // the window's confirm button
         Assert.True(TestGame.Wait(() => message.activeSelf));
         Assert.Equal("QxDuiHuanMaTips2", tip.text);   // the refusal (no language row: its key)
         Assert.False(closed);
-        JinxServerStandIn.Stop();
+
+        code.value = "GIFT2024";
+        PageWiring.Tap(window, "CheckCDKey");
+        Assert.True(TestGame.Wait(() => Object.FindObjectOfType<ChestPlayingUIController>() != null));
+        RewardPage.TapClosed();
+        Assert.Equal(coins + 100, JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount());
+        Assert.True(closed);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

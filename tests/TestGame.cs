@@ -45,10 +45,11 @@ static class TestGame
     // The program's start as the host runs it: the game's servers (the stand-in), each scene's content from the host's
     // set-up (GameScenes), the launcher and the player's taps, up to a new player's home page (newPlayersHome looks at it),
     // whose guide the player skips; the home scene loads again for a returning player. The session records the exceptions
-    // logged from then on; dispose it at the test's end.
-    public static HomeSession Home(Action newPlayersHome = null)
+    // logged from then on; dispose it at the test's end. onServer puts in what the servers hold before the start (mail...).
+    public static HomeSession Home(Action newPlayersHome = null, Action onServer = null)
     {
         var session = new HomeSession();
+        onServer?.Invoke();
         int arrivals = 0;
         Action<Scene, Scene> onScene = (from, to) => { if (to.name == "SC_Home") arrivals++; };
         EngineLoop.Reset();
