@@ -70,6 +70,7 @@ public static class GameScenes
         var home = Inactive("JinXHomeUiController");
         var page = home.AddComponent<JinXHomeUiController>();
         Child("RedPoint", Child("Button", Set(page, "GobjRole", Child("GobjRole", home))));   // the role button and its red point
+        GameObject huoWenEntry = Scene<HomePageHuoDongButton>();   // job 64: the HuoWen event's battle entry on the mode panel
         // jobs 35 and 71: the announcement window (GongGaoWindow.ShowGongGao; its banners are scene content, none here), the
         // share window's loader (ShareWindowManagerController) and the UI root whose camera frames a photo (JinxRootController)
         var root = Inactive("UIRoot");
@@ -77,8 +78,8 @@ public static class GameScenes
         root.AddComponent<JinxRootController>();
         Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(),
-            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), root, Scene<GongGaoWindow>(),
-            Scene<ShareWindowManagerController>(), home);
+            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), huoWenEntry, root,
+            Scene<GongGaoWindow>(), Scene<ShareWindowManagerController>(), home);
     }
 
     // A root object of the scene holding the script.
