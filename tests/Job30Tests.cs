@@ -29,6 +29,8 @@ public class LeaderboardTests
         Assert.Equal(-1, FaLaoHuHang.JieFaLaoZheng(statistics.GetNeedUpScoreInLocal()));   // the kept score is cleared: none left to upload
         var list = Object.FindObjectOfType<JinXRankingUIController>();
         Assert.True(TestGame.Wait(() => list.transform.Find("List").gameObject.activeSelf));   // the list shown
+        PageWiring.Tap(list.transform.Find("List/Grid/1/item").GetComponent<RankItemUIViewModel>(), "OnClick");   // the player's own row
+        Assert.True(TestGame.Wait(() => Object.FindObjectOfType<JinxRankShowPlayerInfo>() != null));   // the player info popup (UI/Home/Home_PlayerInfo)
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

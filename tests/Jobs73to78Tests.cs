@@ -57,6 +57,8 @@ public class ScreenAdaptationTests
         JinxCommonPopup.jinxCommonPopupInstance.ShowChooseDarkLightWindow(() => closed = true, DarkLightTool.mColorType.Value, Vector3.zero);
         DarkLightChooseWindow window = null;
         Assert.True(TestGame.Wait(() => (window = Object.FindObjectOfType<DarkLightChooseWindow>()) != null));
+        Assert.True(window.transform.Find(DarkLightTool.mColorType.Value.ToString()).gameObject.activeSelf);   // the offered theme marked
+        Assert.Single(window.GetComponentsInChildren<Transform>(), t => t.parent == window.transform && t.gameObject.activeSelf);
         window.ClickConfirm();   // the window's confirm button: the theme it offers (the current one)
         Assert.True(closed);
         Assert.False(window.gameObject.activeSelf);
