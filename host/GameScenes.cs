@@ -80,9 +80,11 @@ public static class GameScenes
         }
         foreach (string slider in new[] { "Line", "Tumb" })   // the list's scroll bar, coloured by the page
             Set(events.GetComponent<JinxEventListPageController>(), slider, Child(slider, events)).AddComponent<UISprite>();
+        GameObject settings = Scene<SettingUIManager>();   // jobs 7, 12-14: the home's settings button opens its window under it
+        GameObject screenshots = Scene<ScreenshotTool>();   // job 15: the device's screenshot listener reports to it
         Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
-            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
+            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), settings, screenshots, home);
     }
 
     // A root object of the scene holding the script.

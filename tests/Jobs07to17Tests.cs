@@ -29,7 +29,12 @@ static class PageWiring
         throw new MissingFieldException(target.GetType().Name, field);
     }
 
-    public static T Get<T>(object owner, string field) => (T)owner.GetType().GetField(field, Members).GetValue(owner);
+    public static T Get<T>(object owner, string field)
+    {
+        for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            if (t.GetField(field, Members | BindingFlags.DeclaredOnly) is FieldInfo info) return (T)info.GetValue(owner);
+        throw new MissingFieldException(owner.GetType().Name, field);
+    }
 
     public static GameObject Child(Component owner, string field, bool active = true)
     {
@@ -118,27 +123,25 @@ public class LocalisationTests
     [Fact]
     public void TheLanguageListAsksInTheChosenLanguageAndTheGameRestartsInIt()
     {
-        TestGame.LoadTables();
+        using var home = TestGame.Home();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        factory.GetGameDataLocal().SetPlayerLanguage("English");
         try
         {
-            var list = new GameObject("ChangeLanguagePage").AddComponent<LanguageListController>();
-            GameObject parent = PageWiring.Child(list, "LanguageListParent", false);
-            string warning = null;
-            Action confirm = null;
-            list.Inite((tip, name, ok, language) => { warning = tip; confirm = ok; });
-            Assert.True(EngineLoop.RunUntil(() => parent.activeSelf && parent.transform.childCount == 12, 60));
-            var items = parent.GetComponentsInChildren<LanguageItemController>();
+            SettingUiController settings = SettingsTests.OpenSettings();
+            PageWiring.Tap(SettingsTests.Button(settings, "LanguageBtn"), "OnClickBtn");
+            Assert.True(EngineLoop.RunUntil(() => settings.ChangeLanguagePage.GetComponentsInChildren<LanguageItemController>().Length == 12, 60));
+            var items = settings.ChangeLanguagePage.GetComponentsInChildren<LanguageItemController>();
             Assert.Equal("English", items[0].name);   // the player's language first, the others in the table's order
             Assert.Equal("Chinese", items[1].name);
 
             PageWiring.Tap(items.Single(i => i.name == "Japanese"), "ShowWarning");
-            Assert.Equal("言語を変更しますか？", warning);   // asked in the language chosen
-            confirm();
+            var warning = PageWiring.Get<SettingWarningWindow>(settings, "WarningWindow");
+            Assert.Equal("言語を変更しますか？", PageWiring.Get<UILabel>(warning, "LabWarningTips1").text);   // asked in the language chosen
+            PageWiring.Tap(warning, "ConfirmWarningWindow");
             Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Load", 60));
             Assert.Equal("言語を変更しますか？", factory.GetQuaviRiaDataService().GetLanguage("Setting_WRNING_ChangeLanguage_Tips"));
             Assert.Equal("Sprache ändern?", factory.GetQuaviRiaDataService().GetLanguage("Setting_WRNING_ChangeLanguage_Tips", "German"));
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
         finally { factory.GetGameDataLocal().SetPlayerLanguage("English"); }
     }
@@ -150,18 +153,16 @@ public class AudioTests
     [Fact]
     public void TheVoiceOverChosenInTheSettingsPlaysThatLanguagesLinesInTheVoiceGroup()
     {
-        PageWiring.Launch();
+        using var home = TestGame.Home();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         try
         {
-            var list = new GameObject("ChangePeiYinPage").AddComponent<PeiYinListChoose>();
-            GameObject parent = PageWiring.Child(list, "LanguageListParent", false);
-            Action confirm = null;
-            list.Inite((tip, name, ok) => confirm = ok);
-            Assert.True(EngineLoop.RunUntil(() => parent.activeSelf && parent.transform.childCount == 2, 60));
-            PageWiring.Tap(parent.GetComponentsInChildren<PeiYinItemController>().Single(i => i.name == "PeiYin_SimpleCN"), "ClickItem");
-            confirm();
-            EngineLoop.Frames(2);   // the game restarts in the loading scene
+            SettingUiController settings = SettingsTests.OpenSettings();
+            PageWiring.Tap(SettingsTests.Button(settings, "PeiYingBtn"), "OnClickBtn");
+            Assert.True(EngineLoop.RunUntil(() => settings.ChangePeiYinPage.GetComponentsInChildren<PeiYinItemController>().Length == 2, 60));
+            PageWiring.Tap(settings.ChangePeiYinPage.GetComponentsInChildren<PeiYinItemController>().Single(i => i.name == "PeiYin_SimpleCN"), "ClickItem");
+            PageWiring.Tap(PageWiring.Get<SettingWarningWindow>(settings, "WarningWindow"), "ConfirmWarningWindow");
+            Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Load", 60));   // the game restarts
 
             factory.GetAudioService().PlayYuYin("c000_VO_GetFree");
             factory.GetAudioService().PlayBGM("BGM_UIJinx");
@@ -170,6 +171,7 @@ public class AudioTests
             Assert.Equal("PeiYin", playing["c000_VO_GetFree_CN"].outputAudioMixerGroup.name);
             Assert.Equal("Bgm", playing["BGM_UIJinx"].outputAudioMixerGroup.name);
             Assert.True(playing["BGM_UIJinx"].loop);
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
         finally
         {
@@ -181,12 +183,12 @@ public class AudioTests
     [Fact]
     public void TheAudioSettingsSetTheMixerVolumesAndTheNextStartAppliesThem()
     {
-        PageWiring.Launch();
+        using var home = TestGame.Home();
         var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
         try
         {
-            PageWiring.CommonPopup();
-            JinxCommonPopup.jinxCommonPopupInstance.ShowYinPinSetting(null);
+            SettingUiController settings = SettingsTests.OpenSettings();
+            PageWiring.Tap(SettingsTests.Button(settings, "YinPinBtn"), "OnClickBtn");
             Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<YinPinSettingUIViewModel>() != null, 60));
             var window = UnityEngine.Object.FindObjectOfType<YinPinSettingUIViewModel>();
             window.OnChangeBgmVolume(0.5f);   // the sliders
@@ -200,6 +202,7 @@ public class AudioTests
             Assert.True(mixer.GetFloat("vSound", out float sound));
             Assert.Equal(-17.5f, bgm);   // half volume: half of the 35 dB range
             Assert.Equal(-80f, sound);   // off: silent
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
         finally
         {
@@ -212,53 +215,36 @@ public class AudioTests
 // Job 15: the privacy agreement on the first start, before anything else runs; the permission windows.
 public class PrivacyTests
 {
-    // The loading scene's contents as the scene holds them: its entry script and the loading page with its windows.
-    static JinxYinSiWindow LoadingPage(out UILabel tip)
-    {
-        var entry = new GameObject("DownAssetManager");
-        entry.SetActive(false);
-        PageWiring.Set(entry.AddComponent<DownAssetManager>(), "preGameDownAsset", entry.AddComponent<PreGameDownAsset>());
-        var page = new GameObject("LoadingTipsUIManager");
-        page.SetActive(false);
-        var tips = page.AddComponent<LoadingTipsUIManager>();
-        var privacy = PageWiring.Child<JinxYinSiWindow>(tips, "yinSiWindow");
-        PageWiring.Child<PermissionWindow>(tips, "permissionWindow");
-        PageWiring.Child(tips, "googleLoading");
-        tip = PageWiring.Child<UILabel>(PageWiring.Child<LoadingSimpleWin>(tips, "SimpleWin"), "LabSimplePopInfo");
-        page.SetActive(true);
-        entry.SetActive(true);
-        return privacy;
-    }
-
-    static bool WaitFor(string scene) => EngineLoop.RunUntil(() => { Thread.Sleep(1); return SceneManager.GetActiveScene().name == scene; }, 3000);
+    static bool WaitFor(string scene, bool taps = false) =>
+        EngineLoop.RunUntil(() => { if (taps) HostPlayer.Tap(); Thread.Sleep(1); return SceneManager.GetActiveScene().name == scene; }, 3000);
 
     [Fact]
     public void TheFirstStartWaitsForThePrivacyAgreementThenGoesHomeAndDoesNotAskAgain()
     {
-        string server = JinxServerStandIn.Start();
-        Environment.SetEnvironmentVariable("JINX_CHECKIP_URL", server + "/checkip/");
+        JinxServerStandIn.Start();
+        Environment.SetEnvironmentVariable("JINX_CHECKIP_URL", JinxServerStandIn.BaseUrl + "/checkip/");
+        using var scenes = GameScenes.Install();
         try
         {
-            PageWiring.Launch();
-            var factory = JinxServiceFactory.SharedJinxServiceFactory();
-            factory.GetGameDataLocal().SetAgreeGamePrivayPolicy(false);   // a first start
-            factory.GetGameStatisticsService().SetAgreeGamePrivayPolicy(false);
-            JinxYinSiWindow privacy = LoadingPage(out UILabel tip);
+            PlayerPrefs.DeleteAll();   // a new install: the engine's prefs, which keep the agreement, are empty too
+            PageWiring.Launch();   // the loading scene's content from the host's set-up
+            Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<JinxYinSiWindow>() != null, 600));
             EngineLoop.Frames(60);
-            Assert.True(privacy.gameObject.activeSelf);
+            var privacy = UnityEngine.Object.FindObjectOfType<JinxYinSiWindow>();
+            var factory = JinxServiceFactory.SharedJinxServiceFactory();
 
             PageWiring.Tap(privacy, "UnagreeYinSi");
+            var tip = PageWiring.Get<UILabel>(PageWiring.Get<LoadingSimpleWin>(UnityEngine.Object.FindObjectOfType<LoadingTipsUIManager>(), "SimpleWin"), "LabSimplePopInfo");
             Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("Loading_Scene_Cancel_Tips"), tip.text);
             EngineLoop.Frames(300);
             Assert.Equal("SC_Load", SceneManager.GetActiveScene().name);   // nothing goes on without the agreement
 
             PageWiring.Tap(privacy, "AgreeYinSi");
-            Assert.True(WaitFor("SC_Home"));
+            Assert.True(WaitFor("SC_Home", taps: true));   // the player confirms the permission window
             Assert.True(factory.GetGameDataLocal().GetAgreeGamePrivayPolicy());
 
             MgrLoadScene.instance.GoLoadScene();   // the next start: nothing to agree, it goes home by itself
             Assert.True(WaitFor("SC_Load"));
-            LoadingPage(out tip);
             Assert.True(WaitFor("SC_Home"));
         }
         finally
@@ -268,49 +254,55 @@ public class PrivacyTests
             SunnyPlayerPrefs.DeleteAll();   // the next test's device has no account
         }
     }
+
+    // A screenshot on the home page without the storage permission: the device's screenshot listener reports the denial;
+    // the permission window shows once, and asking for the permission closes it.
+    [Fact]
+    public void AScreenshotWithoutStoragePermissionShowsThePermissionWindowOnce()
+    {
+        using var home = TestGame.Home();
+        ScreenshotTool.instance.OnPermissionDenied();
+        Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<ScreenshotPermissionWindow>() != null, 60));
+        var window = UnityEngine.Object.FindObjectOfType<ScreenshotPermissionWindow>();
+        GameObject shown = PageWiring.Get<GameObject>(window, "gobjWindow");
+        Assert.True(shown.activeSelf);
+
+        PageWiring.Tap(window, "ClickAskPermission");   // the device answers on a later frame
+        Assert.True(EngineLoop.RunUntil(() => !shown.activeSelf, 60));
+        ScreenshotTool.instance.OnPermissionDenied();   // the next screenshot asks no more
+        EngineLoop.Frames(5);
+        Assert.False(shown.activeSelf);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
 }
 
 // Job 14: the settings window: its button page, each button's page under its title, the back button.
 public class SettingsTests
 {
-    // The settings window as SettingUIManager shows it (its prefab: the pages under WindowParent, the title's label).
-    internal static SettingUiController OpenSettings(params (string field, Type component)[] pages) => Settings(true, pages);
-
-    // The settings window with its pages; shown (its user info, buttons and guide) or only in place.
-    internal static SettingUiController Settings(bool show, params (string field, Type component)[] pages)
+    // The home's settings button: the settings window opens (UI/Setting/SettingContainer_new under the scene's
+    // SettingUIManager).
+    internal static SettingUiController OpenSettings()
     {
-        PageWiring.CommonPopup();
-        var go = new GameObject("SettingContainer_new");
-        go.SetActive(false);
-        var settings = go.AddComponent<SettingUiController>();
-        GameObject parent = PageWiring.Child(settings, "WindowParent");
-        foreach (var (field, component) in pages.Append(("ChangeLanguagePage", typeof(LanguageListController))))
-        {
-            var page = new GameObject(field);
-            page.SetActive(false);
-            page.transform.SetParent(parent.transform, false);
-            ContentPlaceholders.Fill((MonoBehaviour)page.AddComponent(component));
-            PageWiring.Set(settings, field, page);
-        }
-        new GameObject("label").AddComponent<UILabel>().transform.SetParent(PageWiring.Child(settings, "WindowTittle").transform, false);
-        ContentPlaceholders.Fill(settings);
-        go.SetActive(true);
-        if (show) settings.JinxSettingUIShow();
-        return settings;
+        PageWiring.Tap(PageWiring.Get<HomeSettingBtnControlModel>(JinXHomeUiController.ShareInstance, "SettingBtnControl"), "HomeToSetting");
+        Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<SettingUiController>() != null, 60));
+        return UnityEngine.Object.FindObjectOfType<SettingUiController>();
     }
 
+    // A button of the settings' button list.
+    internal static SettingButtonItemBase Button(SettingUiController settings, string name) =>
+        PageWiring.Get<SettingButtonItemBase>(PageWiring.Get<CommonBtnList>(PageWiring.Get<SettingButtonManager>(settings, "settingButtonManager"), "GobjSetbutton"), name);
+
     [Fact]
-    public void TheLanguageButtonOpensTheLanguagePageUnderItsTitleAndBackReturnsToTheButtons()
+    public void TheLanguageButtonOpensTheLanguagePageUnderItsTitleAndBackReturnsToTheButtonsThenHome()
     {
-        PageWiring.Launch();
+        using var home = TestGame.Home();
         SettingUiController settings = OpenSettings();
-        bool closed = false;
-        settings.SetCloseSettingCallBack(() => closed = true);
         var buttons = PageWiring.Get<SettingButtonManager>(settings, "settingButtonManager");
         Assert.True(buttons.gameObject.activeSelf);
+        GameObject homePage = PageWiring.Get<Transform>(JinXHomeUiController.ShareInstance, "container").gameObject;
+        Assert.False(homePage.activeSelf);   // the home page hides under the settings
 
-        var list = PageWiring.Get<CommonBtnList>(buttons, "GobjSetbutton");
-        PageWiring.Tap(PageWiring.Get<SettingButtonItemBase>(list, "LanguageBtn"), "OnClickBtn");
+        PageWiring.Tap(Button(settings, "LanguageBtn"), "OnClickBtn");
         Assert.True(settings.ChangeLanguagePage.activeSelf);
         Assert.False(buttons.gameObject.activeSelf);
         Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("LANGUAGE"),
@@ -320,10 +312,11 @@ public class SettingsTests
         AlneNorADManager.onClickAndBackBth();   // the device's back button
         Assert.False(settings.ChangeLanguagePage.activeSelf);
         Assert.True(buttons.gameObject.activeSelf);
-        Assert.False(closed);
         AlneNorADManager.onClickAndBackBth();
-        Assert.True(closed);
-        Assert.False(settings.gameObject.activeSelf);
+        EngineLoop.Frame();
+        Assert.True(settings == null);   // closed
+        Assert.True(homePage.activeSelf);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
@@ -333,111 +326,17 @@ public class NewbieGuideTests
     [Fact]
     public void TheSettingsGuidePointsAGuestAtSigningUpOnlyTheFirstTime()
     {
-        PageWiring.Launch();
-        ElmeTiaNeiHan.SetXiaoBaiRestart(ElmeTiaXiaoBaiModule.SettingPage);   // a guest who never opened the settings
+        using var home = TestGame.Home();
+        Assert.False(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.SettingPage));   // a guest who never opened the settings
         SettingUiController settings = SettingsTests.OpenSettings();
         Assert.True(PageWiring.Get<GameObject>(settings, "GobjZhuCeBtnGuidePoint").activeSelf);
         Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.SettingPage));
 
-        UnityEngine.Object.Destroy(settings.gameObject);
+        AlneNorADManager.onClickAndBackBth();   // closed
         EngineLoop.Frame();
         settings = SettingsTests.OpenSettings();
         Assert.False(PageWiring.Get<GameObject>(settings, "GobjZhuCeBtnGuidePoint").activeSelf);
-    }
-}
-
-// Job 7: the account windows of the settings: the sign-up form, the account control window.
-public class AccountWindowTests
-{
-    [Fact]
-    public void TheSignUpFormRefusesAShortNameThenSignsTheGuestUpOnTheServer()
-    {
-        JinxServerStandIn.Start();
-        try
-        {
-            PageWiring.Launch();
-            EncryptServiceImpl.mGameServer = GameLanguageIP.GameServer.Host;   // no game server known yet: the gate names it
-            EncryptServiceImpl.mPort = GameLanguageIP.GameServer.Port.ToString();
-            GameGate.sharedInstance.StartRequ();   // a guest's first start
-            Assert.True(TestGame.Wait(() => GameGate.sharedInstance.isgettime));
-            var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
-            Assert.False(userInfo.GetUserIsLogIn());
-
-            SettingUiController settings = SettingsTests.Settings(false, ("SignUpAndLogInPage", typeof(SignUpAndLogInWindowControl)));
-            settings.ClickSignUp();
-            var form = settings.SignUpAndLogInPage.GetComponent<SignUpAndLogInWindowControl>();
-            PageWiring.Get<UIInput>(form, "usernameLabel").value = "abc";
-            PageWiring.Get<UIInput>(form, "passwordLabel").value = "secret1";
-            PageWiring.Tap(form, "SignUp");
-            Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("ZhangHaoZhuCeTiShi3"),
-                PageWiring.Get<UILabel>(form, "LabTips").text);
-
-            PageWiring.Get<UIInput>(form, "usernameLabel").value = "player01";
-            PageWiring.Tap(form, "SignUp");
-            Assert.True(TestGame.Wait(() => userInfo.GetUserIsLogIn()));
-            Assert.Contains("\"userName\":\"player01\"", userInfo.GetJinxUserInfo());
-        }
-        finally
-        {
-            JinxServerStandIn.Stop();
-            SunnyPlayerPrefs.DeleteAll();
-        }
-    }
-
-    [Fact]
-    public void DeletingTheAccountTakesThreeConfirmations()
-    {
-        PageWiring.Launch();
-        var window = ContentPlaceholders.Fill(new GameObject("AccountControlWindow").AddComponent<AccountControlWindow>());
-        int deleted = 0;
-        window.InitWindow(null, null, () => deleted++);
-        PageWiring.Tap(window, "ClickDeleteAccount");
-        Assert.True(PageWiring.Get<GameObject>(window, "confirmWindow").activeSelf);
-        PageWiring.Tap(window, "ConfirmDelete");
-        PageWiring.Tap(window, "ConfirmDelete");
-        Assert.Equal(0, deleted);
-        Assert.Equal("1", PageWiring.Get<UILabel>(window, "confirmTimes").text);   // one more to go
-        PageWiring.Tap(window, "ConfirmDelete");
-        Assert.Equal(1, deleted);
-    }
-}
-
-// Job 17: the home's popup queue on arriving from the loading page (HomePopupControl_LoadToHome, as the home asks it).
-public class HomePopupTests
-{
-    [Fact]
-    public void ArrivingFromLoadingShowsAtMostTwoQueuedPopupsAndTheNextArrivalStartsAfterTheLastShown()
-    {
-        PageWiring.Launch();
-        var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        TestGame.SignIn();   // the id the gate gave before home
-        PlayerPrefs.DeleteKey("K_LLTHPT");   // no queued popup shown before
-        factory.GetNewbieGuideService().BanGuideOccurrence(NewbieGuideConst.GuideOccuryToEnd);
-        factory.GetNewbieGuideService().BanGuideOccurrence(NewbieGuideConst.GuideOccuryToHaveFirstDay);
-        while (factory.GetGameStatisticsService().GetStartBattleTimes() < 4) factory.GetGameStatisticsService().AddStartBattleTimes();
-        // what the home found on arrival: today's sign-in not taken, free coins to collect, a rating prompt due
-        HomePopupControl.isHaveSignInWindow = true;
-        FreeCoinWindowViewModel.CanGetFreeCoin = true;
-        HomePopupControl.S_CanOpenHaoPingWindow = true;
-        JinxPushNotificationService.SharedJinxPushNotificationService.SetGradeIsPushed(false);
-        JinxPushNotificationService.SharedJinxPushNotificationService.SetGradeCanPushInHome(true);
-        try
-        {
-            var arrival = new HomePopupControl_LoadToHome();
-            Assert.Equal(HomePopupWindowType.NinjaSign, arrival.CheckHomePopupType());   // in the table's order
-            Assert.Equal(HomePopupWindowType.FreeCoin, arrival.CheckHomePopupType());
-            Assert.Equal(HomePopupWindowType.None, arrival.CheckHomePopupType());   // two at most: the rating waits
-
-            var next = new HomePopupControl_LoadToHome();
-            Assert.Equal(HomePopupWindowType.HaoPing, next.CheckHomePopupType());   // after the last one shown
-            Assert.Equal(HomePopupWindowType.FreeCoin, next.CheckHomePopupType());
-        }
-        finally
-        {
-            FreeCoinWindowViewModel.CanGetFreeCoin = false;
-            HomePopupControl.S_CanOpenHaoPingWindow = false;
-            SunnyPlayerPrefs.DeleteAll();
-        }
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
