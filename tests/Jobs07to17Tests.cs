@@ -340,31 +340,96 @@ public class NewbieGuideTests
     }
 }
 
+// Job 7: the account windows of the settings: the sign-up form, the account control window.
+public class AccountWindowTests
+{
+    // The reward page that the home scene's chestPlayingUIManager shows: the player taps its result until it closes.
+    internal static void TapRewardPageClosed()
+    {
+        ChestPlayingUIController page = null;
+        do
+        {
+            Assert.True(EngineLoop.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>()) != null
+                && PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
+            PageWiring.Tap(page, "ContinueOpenTreasureChest");
+            EngineLoop.Frames(2);
+        } while (UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() != null);
+    }
+
+    // The settings' sign-up button, its form filled and sent.
+    internal static SignUpAndLogInWindowControl SignUp(string name, string password)
+    {
+        SettingUiController settings = SettingsTests.OpenSettings();
+        settings.ClickSignUp();
+        var form = settings.SignUpAndLogInPage.GetComponent<SignUpAndLogInWindowControl>();
+        PageWiring.Get<UIInput>(form, "usernameLabel").value = name;
+        PageWiring.Get<UIInput>(form, "passwordLabel").value = password;
+        PageWiring.Tap(form, "SignUp");
+        return form;
+    }
+
+    // The sign-up's reward (200 diamonds) shows on the reward page.
+    [Fact]
+    public void TheSignUpFormRefusesAShortNameThenSignsTheGuestUpOnTheServerWithItsReward()
+    {
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        var userInfo = factory.GetJinxUserInfoService();
+        Assert.False(userInfo.GetUserIsLogIn());
+        int diamonds = factory.GetHuoBiDataService().GetDiamondCount();
+
+        var form = SignUp("abc", "secret1");
+        Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("ZhangHaoZhuCeTiShi3"), PageWiring.Get<UILabel>(form, "LabTips").text);
+
+        PageWiring.Get<UIInput>(form, "usernameLabel").value = "player01";
+        PageWiring.Tap(form, "SignUp");
+        TapRewardPageClosed();
+        Assert.True(userInfo.GetUserIsLogIn());
+        Assert.Contains("\"userName\":\"player01\"", userInfo.GetJinxUserInfo());
+        Assert.Equal(diamonds + 200, factory.GetHuoBiDataService().GetDiamondCount());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
+    [Fact]
+    public void DeletingTheAccountTakesThreeConfirmations()
+    {
+        using var home = TestGame.Home();
+        SettingUiController settings = SettingsTests.OpenSettings();
+        PageWiring.Tap(settings, "AccountControl");
+        var window = settings.GetComponentInChildren<AccountControlWindow>();
+        PageWiring.Tap(window, "ClickDeleteAccount");
+        Assert.True(PageWiring.Get<GameObject>(window, "confirmWindow").activeSelf);
+        PageWiring.Tap(window, "ConfirmDelete");
+        PageWiring.Tap(window, "ConfirmDelete");
+        Assert.Equal("1", PageWiring.Get<UILabel>(window, "confirmTimes").text);   // one more to go
+        Assert.Equal("SC_Home", SceneManager.GetActiveScene().name);
+        PageWiring.Tap(window, "ConfirmDelete");
+        Assert.True(TestGame.Wait(() => SceneManager.GetActiveScene().name == "SC_Load"));   // the account is gone: logged out
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+}
+
 // Job 9: events reported to the studio's own stats endpoint (GameLanguageIP.urlStatisticsSelf).
 public class StatisticsTests
 {
+    // A guest's first opening of the settings starts the page's guide, whose step the guide table marks for statistics.
     [Fact]
     public void AGuideStepIsReportedToTheStatsEndpointWithThePlayersId()
     {
+        using var home = TestGame.Home();
         using var endpoint = new OutsideService((path, form) => "");
-        PageWiring.Launch();
-        string id = TestGame.SignIn();
         Environment.SetEnvironmentVariable("JINX_STATS_URL", endpoint.Url + "Jinx/statistics");
-        ElmeTiaNeiHan.SetXiaoBaiRestart(ElmeTiaXiaoBaiModule.SettingPage);
         try
         {
-            GuideStepInvoker.StartGuide(ElmeTiaXiaoBaiModule.SettingPage, 1);   // a step the guide table marks for statistics
+            SettingsTests.OpenSettings();
             Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return endpoint.Posts.Any(p => p.GetValueOrDefault("name") == "Guide_BlaBlaBla"); }, 3000));
             var upload = endpoint.Posts.Single(p => p.GetValueOrDefault("name") == "Guide_BlaBlaBla");
             Assert.Equal("log", upload["cmd"]);
             string[] values = upload["val"].Split(',');
-            Assert.Equal(id, values[1]);   // the player's id after the server's time
+            Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId(), values[1]);   // the player's id after the server's time
             Assert.Equal("SettingPage_ZhuCe", values.Last());   // the module and the step's name
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
-        finally
-        {
-            Environment.SetEnvironmentVariable("JINX_STATS_URL", null);
-            SunnyPlayerPrefs.DeleteAll();
-        }
+        finally { Environment.SetEnvironmentVariable("JINX_STATS_URL", null); }
     }
 }

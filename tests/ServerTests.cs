@@ -6,7 +6,8 @@ using PreviewLabs;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2, 6, 57 and 75: the game's own HTTP clients against the stand-in of its servers (stubs/JinxServer).
+// Jobs 2, 6, 57 and 75: the game's own HTTP clients against the stand-in of its servers (stubs/JinxServer); job 6 from the
+// program's start through the settings window.
 public class ServerTests
 {
     static void StartServer()
@@ -47,59 +48,85 @@ public class ServerTests
         JinxServerStandIn.Stop();
     }
 
-    [Fact]
-    public void SignedUpAccountsSaveIsUploadedAndDownloadedOnAnotherDevice()
-    {
-        StartServer();
-        PageWiring.CommonPopup();   // the home scene's popup layer, which the clients report through
-        JinxHttpClien client = JinxHttpClien.SharedJinxHttpClien();
-        var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan("SERVER_TEST_KEY", "saved progress", true);
-        bool signedUp = false;
-        client.CheckUser(new JinxUser { userName = "player", passWord = "secret", nickName = "Player" }, () => signedUp = true);
-        Assert.True(TestGame.Wait(() => signedUp));   // the gate gave an id, the account took the name, its save was inserted
-        string accountId = userInfo.GetJinxUserId();
+    // The common popup's one-line message box (its first child holds the label).
+    static UILabel Tip() => PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").GetComponentInChildren<UILabel>(true);
 
-        SunnyPlayerPrefs.DeleteAll();   // another device, which has its own guest account
-        GuestAccount();
+    // The log-in form of the settings, filled and sent.
+    static SignUpAndLogInWindowControl LogIn(string name, string password)
+    {
+        SettingUiController settings = SettingsTests.OpenSettings();
+        settings.ClickLogIn();
+        var form = settings.SignUpAndLogInPage.GetComponent<SignUpAndLogInWindowControl>();
+        PageWiring.Get<UIInput>(form, "usernameLabel").value = name;
+        PageWiring.Get<UIInput>(form, "passwordLabel").value = password;
+        PageWiring.Tap(form, "ClickLogIn");
+        return form;
+    }
+
+    // Job 6: a guest signs up in the settings, logs out there (the save goes up first), and logs in again on the fresh
+    // start that follows: the account's save comes down and the game restarts with it.
+    [Fact]
+    public void ASignedUpAccountsSaveIsUploadedOnLogOutAndDownloadedOnLogIn()
+    {
+        using var home = TestGame.Home();
+        var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
+        AccountWindowTests.SignUp("player01", "secret1");
+        AccountWindowTests.TapRewardPageClosed();
+        string accountId = userInfo.GetJinxUserId();
+        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan("SERVER_TEST_KEY", "saved progress", true);
+
+        SettingUiController settings = UnityEngine.Object.FindObjectOfType<SettingUiController>();
+        PageWiring.Tap(settings, "AccountControl");
+        PageWiring.Tap(settings.GetComponentInChildren<AccountControlWindow>(), "ClickLogout");
+        PageWiring.Tap(PageWiring.Get<SettingWarningWindow>(settings, "WarningWindow"), "ConfirmWarningWindow");
+        Assert.True(TestGame.Wait(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SC_Load"));
+        Assert.True(TestGame.Wait(() => JinXHomeUiController.ShareInstance != null && HostPlayer.SkipHomeGuide()));   // a new guest's home
+        Assert.True(TestGame.Wait(() => JinXHomeUiController.ShareInstance != null && !MyButton.isFreeze));
         Assert.NotEqual(accountId, userInfo.GetJinxUserId());
         Assert.False(SunnyPlayerPrefs.HasKey("SERVER_TEST_KEY"));
 
-        bool loggedIn = false;
-        client.LoginData(new JinxUser { userName = "player", passWord = "secret" }, () => loggedIn = true);
-        Assert.True(TestGame.Wait(() => loggedIn));
-        client.LoadGameSave(false);   // as the log-in window does
+        var form = LogIn("player01", "secret1");
+        Assert.True(TestGame.Wait(() => PageWiring.Get<SettingWarningWindow>(UnityEngine.Object.FindObjectOfType<SettingUiController>(), "WarningWindow").gameObject.activeSelf));
+        PageWiring.Tap(PageWiring.Get<SettingWarningWindow>(UnityEngine.Object.FindObjectOfType<SettingUiController>(), "WarningWindow"), "ConfirmWarningWindow");
+        Assert.True(TestGame.Wait(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SC_Load"));
         Assert.Equal(accountId, userInfo.GetJinxUserId());
         Assert.Equal("saved progress", SunnyPlayerPrefs.GetString("SERVER_TEST_KEY"));
-        JinxServerStandIn.Stop();
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
+    // Job 6: the settings' bind button binds the platform account signed in (Play Games); with none, the tip says so.
     [Fact]
     public void TheSignedInPlatformAccountIsBoundToThePlayerAndWithNoneSignedInNothingIsBound()
     {
-        StartServer();
-        UILabel tip = PageWiring.CommonPopup();
-        GuestAccount();
-        bool bound = false;
-        Action<string, string> settingsPage = (thirdId, authType) => HttpClient.ShareSingleTon.BindThirdID(thirdId, authType, () => bound = true);
-        JinxBindThirdController.BindThird(settingsPage);   // nobody signed in to Play Games
-        Assert.True(TestGame.Wait(() => tip.transform.parent.gameObject.activeSelf));
-        Assert.Equal("平台账号未登录", tip.text);
+        using var home = TestGame.Home();
+        SettingUiController settings = SettingsTests.OpenSettings();
+        PageWiring.Tap(settings, "BindThird");   // nobody signed in to Play Games
+        Assert.True(TestGame.Wait(() => Tip().transform.parent.gameObject.activeSelf));
+        Assert.Equal("平台账号未登录", Tip().text);
 
         Social.SignIn("g-player-1", "Player");   // the player signs in to Play Games
         try
         {
-            JinxBindThirdController.BindThird(settingsPage);
-            Assert.True(TestGame.Wait(() => bound));
+            PageWiring.Tap(settings, "BindThird");
+            Assert.True(TestGame.Wait(() => Tip().text == "绑定成功"));
             JinxUser user = JinxUser.GetJinxUserByJson(true);
             Assert.Equal(("qx_and_gg" + "g-player-1", "ggplay"), (user.third_id, user.third_auth_type));
             Assert.True(user.IsBindThirdIdBy(AppConstant.GetThirdChannelNameByPlatformName(PlatformName.gg)));   // the settings page's "bound"
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
-        finally
-        {
-            Social.SignIn(null);
-            JinxServerStandIn.Stop();
-        }
+        finally { Social.SignIn(null); }
+    }
+
+    // Job 6: with the game's servers out of reach, the sign-up form shows the no-network window (UI/Home/Pop_NoWifi).
+    [Fact]
+    public void SigningUpWithTheServersOutOfReachShowsTheNoNetworkWindow()
+    {
+        using var home = TestGame.Home();
+        JinxServerStandIn.Stop();
+        AccountWindowTests.SignUp("player01", "secret1");
+        Assert.True(TestGame.Wait(() => UnityEngine.Object.FindObjectOfType<WindowManagerBase>() is WindowManagerBase window
+            && window.GetType() == typeof(WindowManagerBase) && PageWiring.Get<GameObject>(window, "gobjWindow").activeSelf));
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
     [Fact]
