@@ -82,9 +82,10 @@ public static class GameScenes
             Set(events.GetComponent<JinxEventListPageController>(), slider, Child(slider, events)).AddComponent<UISprite>();
         GameObject settings = Scene<SettingUIManager>();   // jobs 7, 12-14: the home's settings button opens its window under it
         GameObject screenshots = Scene<ScreenshotTool>();   // job 15: the device's screenshot listener reports to it
+        GameObject antiAddiction = Scene<FangChenMiManager>();   // job 74: its windows open under it
         Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
-            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), settings, screenshots, home);
+            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), settings, screenshots, antiAddiction, home);
     }
 
     // A root object of the scene holding the script.

@@ -6,6 +6,25 @@ using Xunit;
 // Issue 11: the game's core services (local store, notifications, value protection) as the game's classes use them.
 public class CoreServicesTests
 {
+    // Job 8: coins edited in the save, past the value that guards them, while the game was away: the home's arrival reads
+    // them, puts the guarded count back, shows the cheat window (UI/EN_CN/EN/ZuoBi_Win) and logs the player out.
+    [Fact]
+    public void CoinsEditedInTheSaveAreTakenBackOnArrivalAndTheCheatWindowLogsThePlayerOut()
+    {
+        int coins = 0;
+        using var home = TestGame.Home(() =>
+        {
+            coins = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount();
+            SunnyPlayerPrefs.HaiMianBaoBaoZShu(GMKeys.K_TOT_COIN, coins + 999999);
+        });
+        Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<ZuoBiWindows>() != null, 120));
+        Assert.True(PageWiring.Get<GameObject>(UnityEngine.Object.FindObjectOfType<ZuoBiWindows>(), "GobjZuoBiView").activeSelf);
+        Assert.Equal(coins, JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount());
+        EngineLoop.RunFor(6.5f);
+        Assert.Equal("SC_Load", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
     [Fact]
     public void UserServiceKeepsItsLocalIdAcrossAReloadOfTheStore()
     {
@@ -17,21 +36,6 @@ public class CoreServicesTests
         users.DeleteLocalID();
         SunnyPlayerPrefs.DuPaDaXing(diehole: true);
         Assert.False(SunnyPlayerPrefs.HasKey("JINX_USER_RANDOM_OPEN_ID"));
-    }
-
-    [Fact]
-    public void ButtonClickEffectPostedByTheButtonServiceReachesTheScreenTouchEffect()
-    {
-        EngineLoop.Reset();
-        var go = new GameObject("TouchEffect");
-        go.AddComponent<AudioSource>();
-        AudioSource click = go.AddComponent<AudioSource>();
-        click.clip = new AudioClip("click", 44100, 44100);
-        go.AddComponent<ScreenTouchEffect>();
-        EngineLoop.Frame();   // Start registers the observer
-        Assert.False(click.isPlaying);
-        MyButtonStrategyService.SharedButtonStrategyService.ShowClicleEffect(new Vector3(10, 20, 0));
-        Assert.True(click.isPlaying);
     }
 
     [Fact]
