@@ -409,6 +409,48 @@ public class AccountWindowTests
     }
 }
 
+// Job 17: the home's popup queue on arriving from the loading page: the home page's own HomePopupControl_LoadToHome,
+// which its CheckHomePopup asks on arrival.
+public class HomePopupTests
+{
+    [Fact]
+    public void ArrivingFromLoadingShowsAtMostTwoQueuedPopupsAndTheNextArrivalStartsAfterTheLastShown()
+    {
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        PlayerPrefs.DeleteKey("K_LLTHPT");   // no queued popup shown before on this device
+        factory.GetNewbieGuideService().BanGuideOccurrence(NewbieGuideConst.GuideOccuryToHaveFirstDay);   // past the first day
+        while (factory.GetGameStatisticsService().GetStartBattleTimes() < 4) factory.GetGameStatisticsService().AddStartBattleTimes();
+        // what the home found on arrival: today's sign-in not taken, free coins to collect, a rating prompt due
+        HomePopupControl.isHaveSignInWindow = true;
+        FreeCoinWindowViewModel.CanGetFreeCoin = true;
+        HomePopupControl.S_CanOpenHaoPingWindow = true;
+        JinxPushNotificationService.SharedJinxPushNotificationService.SetGradeIsPushed(false);
+        JinxPushNotificationService.SharedJinxPushNotificationService.SetGradeCanPushInHome(true);
+        try
+        {
+            var arrival = PageWiring.Get<HomePopupControl>(JinXHomeUiController.ShareInstance, "LoadToHome");
+            Assert.Equal(HomePopupWindowType.NinjaSign, arrival.CheckHomePopupType());   // in the table's order
+            Assert.Equal(HomePopupWindowType.FreeCoin, arrival.CheckHomePopupType());
+            Assert.Equal(HomePopupWindowType.None, arrival.CheckHomePopupType());   // two at most: the rating waits
+
+            JinXHomeUiController page = JinXHomeUiController.ShareInstance;
+            MgrLoadScene.instance.GoHomeScene();   // the next arrival
+            Assert.True(EngineLoop.RunUntil(() => JinXHomeUiController.ShareInstance != page && JinXHomeUiController.ShareInstance != null, 600));
+            var next = PageWiring.Get<HomePopupControl>(JinXHomeUiController.ShareInstance, "LoadToHome");
+            Assert.Equal(HomePopupWindowType.HaoPing, next.CheckHomePopupType());   // after the last one shown
+            Assert.Equal(HomePopupWindowType.FreeCoin, next.CheckHomePopupType());
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+        }
+        finally
+        {
+            HomePopupControl.isHaveSignInWindow = false;
+            FreeCoinWindowViewModel.CanGetFreeCoin = false;
+            HomePopupControl.S_CanOpenHaoPingWindow = false;
+        }
+    }
+}
+
 // Job 9: events reported to the studio's own stats endpoint (GameLanguageIP.urlStatisticsSelf).
 public class StatisticsTests
 {

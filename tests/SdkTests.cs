@@ -1,21 +1,16 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // Issue 9: the game's jobs that run through an SDK stand-in reach their result on the stand-in's answer.
 public class SdkTests
 {
+    // Job 11: on the home page, the ads SDK that the start initialised (SC_Load's GameEntranceAndInitAD) is asked for a
+    // rewarded ad, as a watch-ad button asks it: no network has an ad, so the failure callback runs and never the reward.
     [Fact]
     public void RewardedAdWithNoAdFromAnyNetworkRunsTheFailureCallbackAndNeverTheReward()
     {
-        TestGame.LoadTables();
-        PageWiring.CommonPopup();
-        // The gate server's answer: try GroMore first, then MAX.
-        GameGate.sharedInstance._ParseByStr("{\"adsrwdorder\":\"GroMore;Max\",\"adsinstlorder\":\"Max\"}", false);
-        SDKADTotalManager.sharedInstance.Init();
-        EngineLoop.RunFor(1f);   // MAX initialises; its first rewarded ad fails to load (no fill)
-
+        using var home = TestGame.Home();
         int rewards = 0;
         var failures = new List<string>();
         SDKADTotalManager.sharedInstance.ShowAd(() => rewards++, failures.Add, ADWeiZhi.FreeCoin);
@@ -24,28 +19,60 @@ public class SdkTests
         Assert.Single(failures);
         Assert.Equal(0, rewards);
         Assert.False(MyButton.isFreeze);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
-    // The home's rating popup (JinXHomeUiController's popup queue, HomePopupWindowType.HaoPing) on the build's channel,
-    // Google Play: the in-app review flow is asked for; with no Play Store it fails and the network tip shows. The
-    // prompt counts as pushed.
+    // Job 72: the home's arrival popup queue (JinXHomeUiController.CheckHomePopup, HomePopupWindowType.HaoPing) for a
+    // returning player whose rating prompt is due, on the build's channel, Google Play: the in-app review flow is asked
+    // for; with no Play Store it fails and the network tip shows. The prompt counts as pushed.
     [Fact]
     public void HomeRatingPromptOnTheGooglePlayBuildAsksForTheReviewFlowAndWithoutPlayStoreShowsTheNetworkTip()
     {
-        PageWiring.Launch();
-        TestGame.SignIn();
-        UILabel tip = PageWiring.CommonPopup();
-        var home = new GameObject("JinXHomeUiController").AddComponent<JinXHomeUiController>();   // the home scene's controller
-        EngineLoop.Frame();
+        using var home = TestGame.Home();
         var grade = JinxPushNotificationService.SharedJinxPushNotificationService;
-        Assert.False(grade.GetGradeIsPushed());
+        grade.SetGradeIsPushed(false);   // the last prompt was long ago
+        grade.SetGradeCanPushInHome(true);
+        HomePopupControl.S_CanOpenHaoPingWindow = true;   // as the reward page sets it when it closes
+        try
+        {
+            Assert.True(JinXHomeUiController.ShareInstance.CheckHomePopup(null));
+            EngineLoop.Frames(5);   // the review request fails with PlayStoreNotFound
 
-        PageWiring.Tap(home, "PopupWindow", HomePopupWindowType.HaoPing, (System.Action)null);
-        EngineLoop.Frames(5);   // the review request fails with PlayStoreNotFound
+            var tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner");
+            Assert.True(tip.activeSelf);
+            Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
+                .GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.GetComponentInChildren<UILabel>().text);
+            Assert.True(grade.GetGradeIsPushed());
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+        }
+        finally { HomePopupControl.S_CanOpenHaoPingWindow = false; }
+    }
 
-        Assert.True(tip.transform.parent.gameObject.activeSelf);
-        Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
-            .GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.text);
-        Assert.True(grade.GetGradeIsPushed());
+    // Job 10: a Russian player's purchase (as the market's no-ads gift buys it) first asks the way to pay
+    // (UI/PayWayPopupWindow); the store's way goes to the store, which answers unpaid: the failure callback runs and
+    // nothing is paid.
+    [Fact]
+    public void ARussianPlayersPurchaseAsksTheWayToPayAndTheUnpaidStoreGrantsNothing()
+    {
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        factory.GetGameDataLocal().SetPlayerLanguage("Russian");
+        try
+        {
+            string paid = null, failed = null;
+            JinxBillingService.SharedJinxBillingService.YouDianDonXiRMB("NoAdHeJi", msg => paid = msg, msg => failed = msg);
+            Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<JinxPayPopupWindow>() != null, 60));
+            var window = Object.FindObjectOfType<JinxPayPopupWindow>();
+            Assert.True(window.gameObject.activeSelf);
+            Assert.Null(failed);   // nothing asked of the store yet
+
+            PageWiring.Tap(window, "ClickWeChatPay");   // the first way: the store
+            Assert.True(EngineLoop.RunUntil(() => failed != null, 600));
+            Assert.Null(paid);
+            Assert.Equal("NoAdHeJi", failed);
+            Assert.Equal(0, factory.GetJinxUserInfoService().GetUserPayTimes());
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+        }
+        finally { factory.GetGameDataLocal().SetPlayerLanguage("English"); }
     }
 }
