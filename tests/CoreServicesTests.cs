@@ -20,8 +20,7 @@ public class CoreServicesTests
         Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<ZuoBiWindows>() != null, 120));
         Assert.True(PageWiring.Get<GameObject>(UnityEngine.Object.FindObjectOfType<ZuoBiWindows>(), "GobjZuoBiView").activeSelf);
         Assert.Equal(coins, JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount());
-        EngineLoop.RunFor(6.5f);
-        Assert.Equal("SC_Load", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.True(EngineLoop.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SC_Load", 600));   // 6 s on
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 

@@ -36,21 +36,6 @@ static class PageWiring
         throw new MissingFieldException(owner.GetType().Name, field);
     }
 
-    public static GameObject Child(Component owner, string field, bool active = true)
-    {
-        var go = new GameObject(field);
-        go.transform.SetParent(owner.transform, false);
-        go.SetActive(active);
-        return Set(owner, field, go);
-    }
-
-    public static T Child<T>(Component owner, string field) where T : Component
-    {
-        var go = new GameObject(field);
-        go.transform.SetParent(owner.transform, false);
-        return Set(owner, field, go.AddComponent<T>());
-    }
-
     public static object Tap(object target, string method, params object[] args) =>
         target.GetType().GetMethod(method, Members).Invoke(target, args);
 
@@ -75,6 +60,14 @@ static class PageWiring
         parent.transform.SetParent(popup.transform, false);
         Set(popup, "UIPopParent", parent.transform);
         return label;
+    }
+
+    static GameObject Child(Component owner, string field, bool active = true)
+    {
+        var go = new GameObject(field);
+        go.transform.SetParent(owner.transform, false);
+        go.SetActive(active);
+        return Set(owner, field, go);
     }
 }
 

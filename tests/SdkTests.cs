@@ -33,6 +33,7 @@ public class SdkTests
         grade.SetGradeIsPushed(false);   // the last prompt was long ago
         grade.SetGradeCanPushInHome(true);
         HomePopupControl.S_CanOpenHaoPingWindow = true;   // as the reward page sets it when it closes
+        JinXHomeUiController.curPopupType = HomePopupType.LoadToHome;   // the app's first arrival (a static an earlier test's home moved on)
         try
         {
             Assert.True(JinXHomeUiController.ShareInstance.CheckHomePopup(null));
