@@ -380,6 +380,10 @@ public class AccountWindowTests
         Assert.True(userInfo.GetUserIsLogIn());
         Assert.Contains("\"userName\":\"player01\"", userInfo.GetJinxUserInfo());
         Assert.Equal(diamonds + 200, factory.GetHuoBiDataService().GetDiamondCount());
+        EngineLoop.RunFor(0.6f);   // the settings go back to their buttons, now a signed-in player's
+        var buttons = PageWiring.Get<SettingButtonManager>(form.GetComponentInParent<SettingUiController>(), "settingButtonManager");
+        Assert.True(buttons.gameObject.activeSelf && PageWiring.Get<GameObject>(buttons, "AfterLogIn").activeSelf);
+        Assert.False(form.gameObject.activeSelf);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 

@@ -698,11 +698,11 @@ public class SettingUiController : MonoBehaviour
         chestPlayingUIManager.chestPlayingUIManagerInstance.SetJinxDuplicateRewardlist(jinxRewards);
         chestPlayingUIManager.chestPlayingUIManagerInstance.SetCloseChestPlayingUICallBack(() =>
         {
+            gameObject.SetActiveEx(true);
             if (callBack != null)
             {
                 callBack();
             }
-            gameObject.SetActiveEx(true);
         });
         chestPlayingUIManager.chestPlayingUIManagerInstance.ShowRewardPage(null, GetRewardWay.Normal);
     }
