@@ -349,15 +349,15 @@ public class AccountWindowTests
         } while (UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() != null);
     }
 
-    // The settings' sign-up button, its form filled and sent.
-    internal static SignUpAndLogInWindowControl SignUp(string name, string password)
+    // The settings' sign-up (or log-in) button, its form filled and sent.
+    internal static SignUpAndLogInWindowControl SignUp(string name, string password, bool logIn = false)
     {
         SettingUiController settings = SettingsTests.OpenSettings();
-        settings.ClickSignUp();
+        if (logIn) settings.ClickLogIn(); else settings.ClickSignUp();
         var form = settings.SignUpAndLogInPage.GetComponent<SignUpAndLogInWindowControl>();
         PageWiring.Get<UIInput>(form, "usernameLabel").value = name;
         PageWiring.Get<UIInput>(form, "passwordLabel").value = password;
-        PageWiring.Tap(form, "SignUp");
+        PageWiring.Tap(form, logIn ? "ClickLogIn" : "SignUp");
         return form;
     }
 

@@ -51,18 +51,6 @@ public class ServerTests
     // The common popup's one-line message box (its first child holds the label).
     static UILabel Tip() => PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").GetComponentInChildren<UILabel>(true);
 
-    // The log-in form of the settings, filled and sent.
-    static SignUpAndLogInWindowControl LogIn(string name, string password)
-    {
-        SettingUiController settings = SettingsTests.OpenSettings();
-        settings.ClickLogIn();
-        var form = settings.SignUpAndLogInPage.GetComponent<SignUpAndLogInWindowControl>();
-        PageWiring.Get<UIInput>(form, "usernameLabel").value = name;
-        PageWiring.Get<UIInput>(form, "passwordLabel").value = password;
-        PageWiring.Tap(form, "ClickLogIn");
-        return form;
-    }
-
     // Job 6: a guest signs up in the settings, logs out there (the save goes up first), and logs in again on the fresh
     // start that follows: the account's save comes down and the game restarts with it.
     [Fact]
@@ -85,7 +73,7 @@ public class ServerTests
         Assert.NotEqual(accountId, userInfo.GetJinxUserId());
         Assert.False(SunnyPlayerPrefs.HasKey("SERVER_TEST_KEY"));
 
-        var form = LogIn("player01", "secret1");
+        AccountWindowTests.SignUp("player01", "secret1", logIn: true);
         Assert.True(TestGame.Wait(() => PageWiring.Get<SettingWarningWindow>(UnityEngine.Object.FindObjectOfType<SettingUiController>(), "WarningWindow").gameObject.activeSelf));
         PageWiring.Tap(PageWiring.Get<SettingWarningWindow>(UnityEngine.Object.FindObjectOfType<SettingUiController>(), "WarningWindow"), "ConfirmWarningWindow");
         Assert.True(TestGame.Wait(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SC_Load"));
