@@ -92,10 +92,13 @@ public static class GameScenes
         var root = Inactive("UIRoot");
         Child("Camera", root).AddComponent<Camera>();
         root.AddComponent<JinxRootController>();
+        GameObject settings = Scene<SettingUIManager>();   // jobs 7, 12-14: the home's settings button opens its window under it
+        GameObject screenshots = Scene<ScreenshotTool>();   // job 15: the device's screenshot listener reports to it
+        GameObject antiAddiction = Scene<FangChenMiManager>();   // job 74: its windows open under it
         Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(),
             Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), huoWenEntry, root,
-            Scene<GongGaoWindow>(), Scene<ShareWindowManagerController>(), home);
+            Scene<GongGaoWindow>(), Scene<ShareWindowManagerController>(), settings, screenshots, antiAddiction, home);
     }
 
     // A pushed gift pack's view on the home button, its countdown on its own label.
