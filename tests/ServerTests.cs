@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using JinxServer;
@@ -113,8 +114,8 @@ public class ServerTests
         using var home = TestGame.Home();
         JinxServerStandIn.Stop();
         AccountWindowTests.SignUp("player01", "secret1");
-        Assert.True(TestGame.Wait(() => UnityEngine.Object.FindObjectOfType<WindowManagerBase>() is WindowManagerBase window
-            && window.GetType() == typeof(WindowManagerBase) && PageWiring.Get<GameObject>(window, "gobjWindow").activeSelf));
+        Assert.True(TestGame.Wait(() => UnityEngine.Object.FindObjectsOfType<WindowManagerBase>().Any(window =>
+            window.GetType() == typeof(WindowManagerBase) && PageWiring.Get<GameObject>(window, "gobjWindow").activeSelf)));
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 

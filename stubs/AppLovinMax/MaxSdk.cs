@@ -65,6 +65,14 @@ public static class MaxSdkCallbacks
 {
     public static event Action<MaxSdkBase.SdkConfiguration> OnSdkInitializedEvent;
 
+    // A new launch of the player (the frame loop's Reset) starts with no listeners, as a new process would.
+    static MaxSdkCallbacks() => UnityEngine.EngineLoop.Restarted += () =>
+    {
+        OnSdkInitializedEvent = null;
+        Rewarded.Clear();
+        Interstitial.Clear();
+    };
+
     internal static void RaiseInitialized(MaxSdkBase.SdkConfiguration configuration) => OnSdkInitializedEvent?.Invoke(configuration);
 
     public static class Rewarded
@@ -80,6 +88,13 @@ public static class MaxSdkCallbacks
 
         internal static void RaiseLoadFailed(string adUnitIdentifier, MaxSdkBase.ErrorInfo error) => OnAdLoadFailedEvent?.Invoke(adUnitIdentifier, error);
         internal static void RaiseDisplayFailed(string adUnitIdentifier, MaxSdkBase.ErrorInfo error, MaxSdkBase.AdInfo info) => OnAdDisplayFailedEvent?.Invoke(adUnitIdentifier, error, info);
+        internal static void Clear()
+        {
+            OnAdLoadedEvent = OnAdDisplayedEvent = OnAdClickedEvent = OnAdRevenuePaidEvent = OnAdHiddenEvent = null;
+            OnAdLoadFailedEvent = null;
+            OnAdDisplayFailedEvent = null;
+            OnAdReceivedRewardEvent = null;
+        }
     }
 
     public static class Interstitial
@@ -93,5 +108,11 @@ public static class MaxSdkCallbacks
 
         internal static void RaiseLoadFailed(string adUnitIdentifier, MaxSdkBase.ErrorInfo error) => OnAdLoadFailedEvent?.Invoke(adUnitIdentifier, error);
         internal static void RaiseDisplayFailed(string adUnitIdentifier, MaxSdkBase.ErrorInfo error, MaxSdkBase.AdInfo info) => OnAdDisplayFailedEvent?.Invoke(adUnitIdentifier, error, info);
+        internal static void Clear()
+        {
+            OnAdLoadedEvent = OnAdDisplayedEvent = OnAdClickedEvent = OnAdHiddenEvent = null;
+            OnAdLoadFailedEvent = null;
+            OnAdDisplayFailedEvent = null;
+        }
     }
 }

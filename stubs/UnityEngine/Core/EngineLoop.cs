@@ -18,6 +18,8 @@ namespace UnityEngine
 
         internal static event Action FixedStep;
         internal static event Action FrameEnd;
+        // Reset is a new launch of the player: what stays in the process (a plug-in's static callbacks) starts anew here.
+        internal static event Action Restarted;
 
         internal static readonly List<Object> allObjects = new List<Object>();
         internal static readonly List<GameObject> allGameObjects = new List<GameObject>();
@@ -82,7 +84,8 @@ namespace UnityEngine
         }
 
         // Destroys every object of the scenes (DontDestroyOnLoad ones too; assets stay), stops all coroutines and
-        // invokes and pending awaits, and sets the scenes and Time back to their start.
+        // invokes and pending awaits, and sets the scenes and Time back to their start: a new launch of the player, so
+        // the deep-link listeners and the plug-ins' static callbacks (Restarted) go too.
         public static void Reset()
         {
             // an OnDestroy may make new objects (a new coin, a tween's driver): they go too, the last without callbacks
@@ -104,6 +107,8 @@ namespace UnityEngine
             Compact();
             SceneManager.Reset();
             Time.Reset();
+            Application.ClearLaunchCallbacks();
+            Raise(Restarted);
         }
 
         internal static void SendToAll(string message, params object[] args)

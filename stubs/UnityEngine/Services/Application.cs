@@ -30,6 +30,7 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
         public static event Action<string> deepLinkActivated;
 
+        internal static void ClearLaunchCallbacks() => deepLinkActivated = null;
         internal static bool HasLogListeners => logMessageReceived != null;
         internal static void CallLogCallback(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
 
