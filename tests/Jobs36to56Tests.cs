@@ -26,6 +26,20 @@ static class JobHome
         return real;
     }
 
+    // The reward page gives a reward: the player taps each result it shows (a duplicate's follows) until the page is gone.
+    public static void ShowReward(string type, int count = 1)
+    {
+        chestPlayingUIManager.chestPlayingUIManagerInstance.ChestRwdShowNEW(new JinxReward { rewardType = type, rewardCount = count });
+        ChestPlayingUIController page = null;
+        do
+        {
+            Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<ChestPlayingUIController>()) != null
+                && PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
+            PageWiring.Tap(page, "ContinueOpenTreasureChest");
+            EngineLoop.Frames(2);
+        } while (Object.FindObjectOfType<ChestPlayingUIController>() != null);
+    }
+
     public static bool Owns(IPartData part) => part.IsOwn.JieFaLaoZi() == part.UniqueId + "_8888";
 }
 
@@ -308,26 +322,30 @@ public class LeiLiTests : JobHomeTest
     }
 }
 
-// Job 56: rewards add currency and items through the reward service.
+// Job 56: a reward goes through the reward page of the home scene (chestPlayingUIManager, its page UI/chestPlayingController)
+// into the player's data; the player's tap on the result closes the page. A duplicate weapon is shown as the coins it turns into.
 public class RewardTests : JobHomeTest
 {
     [Fact]
-    public void RewardsAddCoinsAndDiamondsAndANewWeaponIsOwnedOnceNotTwice()
+    public void TheRewardPageHandsOutCurrencyAndANewWeaponThenItsDuplicateAsCoinsAndCloses()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         HuoBiDataService money = factory.GetHuoBiDataService();
         ZuoLuoManager weapons = factory.GetZuoLuoDataService();
         int coins = money.GetCoinCount(), diamonds = money.GetDiamondCount();
 
-        JobHome.Grant("q000", 250);
-        JobHome.Grant("q001", 7);
-        Assert.Equal(coins + 250, money.GetCoinCount());
-        Assert.Equal(diamonds + 7, money.GetDiamondCount());
+        JobHome.ShowReward("q000", 250);
+        JobHome.ShowReward("q001", 7);
+        Assert.Equal((coins + 250, diamonds + 7), (money.GetCoinCount(), money.GetDiamondCount()));
 
-        JobHome.Grant("w332", 2);   // two of one weapon: the reward was edited
-        Assert.NotEqual("w332_8888", weapons.GetZuoLuoData(332).IsOwn.JieFaLaoZi());
-        Assert.Equal("w332", JobHome.Grant("w332").rewardType);
+        JobHome.ShowReward("w332");
         Assert.Equal("w332_8888", weapons.GetZuoLuoData(332).IsOwn.JieFaLaoZi());
         Assert.True(weapons.GetZuoLuoIsNew(332));
+        JobHome.ShowReward("w332");   // owned: shown as the coins it turns into (its ReturnXinPian)
+        Assert.Equal(coins + 350, money.GetCoinCount());
+        Assert.False(AlneNorADManager.isOpenChest);
+        Assert.False(MyButton.isFreeze);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

@@ -40,7 +40,9 @@ public class PurchaseTests
         PageWiring.Tap(gift, "ClickBuyButton");
         Assert.True(TestGame.Wait(() => factory.GetJinxUserInfoService().GetUserPayTimes() == 1));
 
-        Assert.Equal("noadsfreecoin,1/noadsrebirth,1/noadsGameOver,1", SunnyPlayerPrefs.GetString(chestPlayingUIManager.GIVE_REWARD_LIST));
+        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<ChestPlayingUIController>() is { } page
+            && PageWiring.Get<GameObject>(page, "resultInfo").activeSelf));   // the reward page shows the last, the others are kept
+        Assert.Equal("noadsfreecoin,1/noadsrebirth,1", SunnyPlayerPrefs.GetString(chestPlayingUIManager.GIVE_REWARD_LIST));
         Assert.True(factory.GetGameStatisticsService().GetPlayerIsPayRealMoney());
         string transaction = SDKUnityIAP.shareInstance.GetProduct("NoAdHeJi").transactionID;
         Assert.True(TestGame.Wait(() => JinxServerStandIn.Paid(transaction)));
