@@ -26,7 +26,7 @@ public class ShiChuanView : ViewBase
         LuFeiData dbskin = JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetLuFeiData("k000");
         for (int i = 0; i < TransCharacterParent.childCount; i++)
         {
-            ResourceManager.LoadPrefab<GameObject>("PrimitiveObjects/InGameCharacters/CharacterMod/" + Temp.characterPrefabName
+            ResourceManager.LoadPrefab("PrimitiveObjects/InGameCharacters/CharacterMod/" + Temp.characterPrefabName
                         , (GameObject _roleModel, int index) =>
                         {
                             ModelNodeAttrs.changeCharacterSkin(_roleModel, dbskin);
