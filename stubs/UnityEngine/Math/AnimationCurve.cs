@@ -27,6 +27,8 @@ namespace UnityEngine
     {
         private Keyframe[] m_Keys;
 
+        public AnimationCurve() : this(new Keyframe[0]) { }   // a serialized curve with no keys
+
         public AnimationCurve(params Keyframe[] keys) => this.keys = keys;
 
         public Keyframe[] keys
