@@ -26,10 +26,16 @@ static class JobHome
         return real;
     }
 
+    public const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+
     // The reward page gives a reward: the player taps each result it shows (a duplicate's follows) until the page is gone.
-    public static void ShowReward(string type, int count = 1)
+    public static void ShowReward(string type, int count = 1) =>
+        ShowReward(() => chestPlayingUIManager.chestPlayingUIManagerInstance.ChestRwdShowNEW(new JinxReward { rewardType = type, rewardCount = count }));
+
+    // A tap that opens the reward page, then the player's taps on it until it is gone.
+    public static void ShowReward(System.Action tap)
     {
-        chestPlayingUIManager.chestPlayingUIManagerInstance.ChestRwdShowNEW(new JinxReward { rewardType = type, rewardCount = count });
+        tap();
         ChestPlayingUIController page = null;
         do
         {
@@ -198,20 +204,25 @@ public class DressUpTests : JobHomeTest
     }
 }
 
-// Job 39: a try-on dresses the outfit for the configured number of runs, then ends.
+// Job 39: the home page's try-on window (UI/ShiChuanAA) dresses the outfit for the configured number of runs, then it ends.
 public class TryOnTests : JobHomeTest
 {
     [Fact]
-    public void ATryOnDressesTheOutfitForItsConfiguredRunsThenEnds()
+    public void TheTryOnWindowDressesTheOutfitForItsConfiguredRunsThenItEnds()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         ShanZhiManager wardrobe = factory.GetShanZhiDataService();
         ShiChuanDataService tryOn = factory.GetShiChuanDataService();
 
-        tryOn.StartShiChuan(0);   // ShiChuanViewModel.ClickTryCloth
+        JinXHomeUiController.ShareInstance.ShowShiChuanWindows();
+        ShiChuanViewModel window = null;
+        Assert.True(EngineLoop.RunUntil(() => (window = Object.FindObjectOfType<ShiChuanViewModel>()) != null));
+        PageWiring.Tap(window, "ClickTryCloth");
         Assert.True(tryOn.GetCurISTryingCloth());
         Assert.Equal("e01_0", wardrobe.GetDefaultPartByPartType(ZBPartType.YiFu).UniqueId);
         Assert.Equal(3, tryOn.GetCurShiChuanLeftTimes());
+        Assert.True(EngineLoop.RunUntil(() => !window));   // the window closes itself
 
         for (int run = 0; run < 3; run++)
         {
@@ -221,6 +232,7 @@ public class TryOnTests : JobHomeTest
         }
         Assert.False(tryOn.GetCurISTryingCloth());
         Assert.Equal(0, tryOn.GetShiChuanLeftTimes(0));
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
@@ -291,34 +303,43 @@ public class DailyTaskTests : JobHomeTest
     }
 }
 
-// Job 54: a LeiLi task done in runs gives its experience; the medal's rewards are claimed in turn, then the next tier opens.
+// Job 54: a LeiLi task done in runs is claimed on the medal page (UI/LeiLi/App/~~LeiLi, the home's medal button) for its
+// experience; the medal's rewards are claimed in turn through the reward page, into coins and diamonds, then the next tier opens.
 public class LeiLiTests : JobHomeTest
 {
     [Fact]
-    public void ATaskDoneInRunsFillsTheMedalWhoseRewardsAreClaimedBeforeTheNextTierOpens()
+    public void ATaskDoneInRunsFillsTheMedalWhoseRewardsReachCoinsAndDiamondsBeforeTheNextTierOpens()
     {
-        var factory = JobHome.Start();
-        factory.GetNewbieGuideService().BanGuideOccurrence(0);   // the first guide is over: medals are open
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         LeiLiAllDataManager leiLi = factory.GetLeiLiDataManager();
-        RenWuJianTingManager listener = factory.GetCurRenWuJianTingManager();
+        HuoBiDataService money = factory.GetHuoBiDataService();
         Assert.Equal(1, leiLi.GetCurHuiZhangLevel());
-        LeiLiRenWuConfigData task = leiLi.GetNormalRenWuConfig().Find(t => t.RenWuId == 101);
+        for (int run = 0; run < 3; run++)
+            factory.GetCurRenWuJianTingManager().AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());   // GameStarter, at a run's start
 
-        for (int run = 0; run < 3; run++) listener.AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());
-        Assert.Equal(RenWuState.Complete, leiLi.GetRenWuState(task, LeiLiRenWuType.Normal));
-        leiLi.GetRenWuExpDo(task, LeiLiRenWuType.Normal);   // LeiLiHomeRenWuItemUIViewModelBase.DianJiLingQuAnNiu
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowLeiLiPage");   // the medal button
+        LeiLiHomeRenWuItemUIViewModel task = null;
+        Assert.True(EngineLoop.RunUntil(() => (task = System.Array.Find(Object.FindObjectsOfType<LeiLiHomeRenWuItemUIViewModel>(),
+            item => PageWiring.Get<LeiLiRenWuConfigData>(item, "CurConfig")?.RenWuId == 101)) != null));
+        Assert.Equal(RenWuState.Complete, leiLi.GetRenWuState(PageWiring.Get<LeiLiRenWuConfigData>(task, "CurConfig"), LeiLiRenWuType.Normal));
+        typeof(LeiLiHomeRenWuItemUIViewModelBase<LeiLiHomeRenWuItemUIView>).GetMethod("DianJiLingQuAnNiu", JobHome.Private).Invoke(task, null);
         Assert.Equal(30, leiLi.GetCurExp().JieFaLaoZheng());
-        Assert.DoesNotContain(task, leiLi.GetNormalRenWuConfig());
+        EngineLoop.Frames(100);   // the experience bar fills
 
-        Assert.True(leiLi.HaveRewardCanGet());
-        Assert.False(leiLi.GetRewardReturnCanLevelUp("LeiLiHuiZhangManager", "ClickGetReward"));   // 100 coins at 10 exp
-        Assert.Equal(20, leiLi.GetCurRewardExp().JieFaLaoZheng());
-        Assert.False(leiLi.GetRewardReturnCanLevelUp("LeiLiHuiZhangManager", "ClickGetReward"));   // 5 diamonds at 10 more
+        var rewardBar = Object.FindObjectOfType<LeiLiJinDuRewardUIViewModel>();
+        int coins = money.GetCoinCount(), diamonds = money.GetDiamondCount();
+        JobHome.ShowReward(() => PageWiring.Tap(rewardBar, "ClickGetReward"));   // 100 coins at 10 exp
+        Assert.Equal((coins + 100, diamonds), (money.GetCoinCount(), money.GetDiamondCount()));
+        JobHome.ShowReward(() => PageWiring.Tap(rewardBar, "ClickGetReward"));   // 5 diamonds at 10 more
+        Assert.Equal((coins + 100, diamonds + 5), (money.GetCoinCount(), money.GetDiamondCount()));
         Assert.Equal(1, leiLi.GetCurHuiZhangLevel());
-        Assert.True(leiLi.GetRewardReturnCanLevelUp("LeiLiHuiZhangManager", "ClickGetReward"));   // 30 exp: tier 2
+        PageWiring.Tap(rewardBar, "ClickGetReward");   // 30 exp: tier 2
         Assert.Equal(2, leiLi.GetCurHuiZhangLevel());
         Assert.Equal(0, leiLi.GetCurExp().JieFaLaoZheng());
         Assert.False(leiLi.HaveRewardCanGet());
+        EngineLoop.Frames(100);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
