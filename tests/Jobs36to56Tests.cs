@@ -259,36 +259,32 @@ public class AvatarTests : JobHomeTest
     }
 }
 
-// Job 53: the runs count toward today's task and the achievement counters; the reward is given once it is done.
+// Job 53: the runs count toward today's task and the achievement counters; on the daily-coffee page (UI/DailyMission, the
+// home drawer's button) the task's coffee is claimed once it is done, and the coffee buys the page's weapon through the reward page.
 public class DailyTaskTests : JobHomeTest
 {
     [Fact]
-    public void ThreeNormalRunsCompleteTodaysTaskWhoseRewardIsThenClaimed()
+    public void ThreeNormalRunsCompleteTodaysTaskWhoseCoffeeBuysTheDailyWeapon()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         JinxDailyTaskServiceImpl daily = factory.GetJinxDailyTaskService();
         RenWuJianTingManager listener = factory.GetCurRenWuJianTingManager();
         JinxDailyTask task = daily.GetTodayPingGanTask();
         Assert.Equal(RenWuTargetType.JoinNormalTravel, task.DailyTaskType);
         int perfects = listener.GetAllChengJiuCount(RenWuTargetType.LeiJiPerfect).JieFaLaoZheng();
 
-        UILabel tipLabel = PageWiring.CommonPopup();
-        var bar = new GameObject("DailyMissionItemBar").AddComponent<DailyMissionItemBar>();
-        var getButton = new GameObject("GetBtn");
-        var gotButton = new GameObject("GotBtn");
-        PageWiring.Set(bar, "GetBtn", getButton);
-        PageWiring.Set(bar, "GotBtn", gotButton);
-        PageWiring.Set(bar, "CurMissionGetCoffeeCount", new GameObject("count").AddComponent<UILabel>());
-        int coffee = 0;
-        bar.SetGetCoffeeCallBack(count => coffee += count);
-        bar.SetTodayDailyTask(task);
-        bar.SetGanGetCoffeeCount(task.RewardCoffCount);
+        PageWiring.Tap(PageWiring.Get<HomeShouNaControlModel>(JinXHomeUiController.ShareInstance, "ShouNaControl"), "ShowDailyCoffee");
+        DailyMissionPageController page = null;
+        Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<DailyMissionPageController>()) != null));
+        var bar = PageWiring.Get<GameObject>(page, "GobjMissionInfo").transform.GetChild(0).GetComponent<DailyMissionItemBar>();   // today's fixed task
 
         listener.AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());   // GameStarter, at a run's start
         listener.AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());
         PageWiring.Tap(bar, "GetCoffee");   // the Get button, before the task is done
-        Assert.Equal(0, coffee);
-        Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("DailyCoffee_Tips_MissionNotComplete"), tipLabel.text);
+        Assert.Equal(0, factory.GetJinxUserInfoService().GetUserHaveCoffeeCount());
+        UILabel tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").GetComponentInChildren<UILabel>(true);
+        Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("DailyCoffee_Tips_MissionNotComplete"), tip.text);
 
         listener.AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());
         Assert.Equal(3, daily.GetCurPingGanJindu());
@@ -296,10 +292,15 @@ public class DailyTaskTests : JobHomeTest
         Assert.Equal(12, daily.GetCurQuWeiJindu());
         Assert.Equal(perfects + 12, listener.GetAllChengJiuCount(RenWuTargetType.LeiJiPerfect).JieFaLaoZheng());
         PageWiring.Tap(bar, "GetCoffee");
-        Assert.Equal(10, coffee);
+        Assert.Equal(10, factory.GetJinxUserInfoService().GetUserHaveCoffeeCount());
         Assert.True(daily.ISGetToadyPingGanReward());
-        Assert.True(gotButton.activeSelf);
-        Assert.False(getButton.activeSelf);
+        Assert.True(PageWiring.Get<GameObject>(bar, "GotBtn").activeSelf);
+        Assert.False(PageWiring.Get<GameObject>(bar, "GetBtn").activeSelf);
+
+        JobHome.ShowReward(() => PageWiring.Tap(page, "ClickGetWeapon"));   // 10 coffee: the daily weapon w213
+        Assert.Equal("w213_8888", factory.GetZuoLuoDataService().GetZuoLuoData(213).IsOwn.JieFaLaoZi());
+        Assert.Equal(0, factory.GetJinxUserInfoService().GetUserHaveCoffeeCount());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
