@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using PreviewLabs;
 using UnityEngine;
 using Xunit;
@@ -46,6 +48,17 @@ static class JobHome
         } while (Object.FindObjectOfType<ChestPlayingUIController>() != null);
     }
 
+    // The exceptions logged while the action runs.
+    public static List<string> Exceptions(System.Action action)
+    {
+        var logged = new List<string>();
+        Application.LogCallback record = (message, stack, type) => { if (type == LogType.Exception) logged.Add(message + stack); };
+        Application.logMessageReceived += record;
+        try { action(); }
+        finally { Application.logMessageReceived -= record; }
+        return logged;
+    }
+
     public static bool Owns(IPartData part) => part.IsOwn.JieFaLaoZi() == part.UniqueId + "_8888";
 }
 
@@ -62,7 +75,8 @@ public class EquipmentTests : JobHomeTest
     [Fact]
     public void AGrantedWeaponIsEquippedAndUpgradedToItsTopLevelRaisingTheScoreBonus()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         ZuoLuoManager weapons = factory.GetZuoLuoDataService();
         ZuoLuoData weapon = weapons.GetZuoLuoData(332);
         weapons.RestWeaponLevel(332, "tuolaji");
@@ -86,7 +100,8 @@ public class EquipmentTests : JobHomeTest
     [Fact]
     public void DuplicatesBreakDownIntoCoinsOrDustAndFragmentsCombineIntoThePart()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         ShanZhiManager wardrobe = factory.GetShanZhiDataService();
         HuoBiDataService money = factory.GetHuoBiDataService();
         JobHome.Grant("w332");
@@ -112,7 +127,8 @@ public class EquipmentTests : JobHomeTest
     [Fact]
     public void StarUpFragmentsWonAreListedForBreakdownAndTheStarUpAsksTheTablesFragments()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         ShengXingSJService starUp = factory.GetShengXingService();
         FenJieSJService breakdown = factory.GetFenJieSJService();
         Assert.Empty(breakdown.GetOwerFenJieList());
@@ -133,8 +149,7 @@ public class EquipmentTests : JobHomeTest
     [Fact]
     public void AWeaponUpgradePaidInDiamondsTakesThemOnlyWhenThereAreEnough()
     {
-        JobHome.Start();
-        PageWiring.CommonPopup();
+        using var home = TestGame.Home();
         HuoBiDataService money = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService();
         JobHome.Grant("q001", 1000 - money.GetDiamondCount());
         string paid = null, refused = null;
@@ -148,13 +163,27 @@ public class EquipmentTests : JobHomeTest
     }
 }
 
-// Job 37: the run's experience levels the default character up to its top level and opens each level's function.
+// Job 37: the compounder dresses the default character's model part by part, as the try-on window (UI/ShiChuanAA) shows it in
+// its outfit; the run's experience levels the character up to its top level and opens each level's function.
 public class CharacterTests : JobHomeTest
 {
     [Fact]
-    public void RunExperienceLevelsTheCharacterUpToItsTopLevelAndOpensTheLevelsFunction()
+    public void TheTryOnWindowShowsTheCharacterDressedInItsOutfitAndRunExperienceLevelsItUp()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        JinXHomeUiController.ShareInstance.ShowShiChuanWindows();
+        string[] Slots(GameObject model)
+        {
+            Transform parts = model.GetComponent<ModelNodeAttrs>().trsfRootSMR;
+            return new[] { 0, 1, 2, 3 }.Select(i => parts.GetChild(i).name).ToArray();
+        }
+        GameObject model = null;
+        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<ShiChuanView>() is ShiChuanView view
+            && PageWiring.Get<Dictionary<int, GameObject>>(view, "RoleModelList").TryGetValue(0, out model) && Slots(model)[3] == "e01_3"));
+        Assert.Equal(new[] { "e01_0", "e01_1", "e01_2", "e01_3" }, Slots(model));   // try-on 0: outfit set 1, part by part
+        Assert.NotNull(model.GetComponent<ModelNodeAttrs>().trsfRootSMR.GetChild(0).GetComponent<SkinnedMeshRenderer>());
+
         RoleService roles = factory.GetJinxRoleService();
         UnlockFunctionService functions = factory.GetFunctionOpenService();
         RoleDetailData role = roles.GetDefaultCharacter();
@@ -162,7 +191,6 @@ public class CharacterTests : JobHomeTest
         Assert.Equal(11, factory.GetJinxCharacterData().GetCharacterData("c000").topLevel);
         Assert.Equal(1, role.level);
         Assert.False(functions.GetFunctionIsOpen("s001"));
-
         roles.SetCharacterExpNew("c000", 60);   // as ResultNewExpPanelMode.SetExpInCurrentRound
         Assert.Equal((1, 60), (role.level, role.exp));
         roles.SetCharacterExpNew("c000", 90);
@@ -172,21 +200,40 @@ public class CharacterTests : JobHomeTest
         Assert.Equal((11, 0), (role.level, role.exp));   // the top level keeps no experience
         roles.SetCharacterExpNew("c000", 500);
         Assert.Equal(11, roles.GetDefaultCharacter().level);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
-// Job 38: a whole outfit gives its score bonus, its parts are worn; a new skin is worn.
+// Job 38: a new player's face creation (UI/EN_CN/EN/NieLianWin, which the home's guide opens) shows the model in the default
+// outfit and is done once confirmed; a whole outfit given through the reward page gives its score bonus and its parts are
+// worn; a new skin is worn.
 public class DressUpTests : JobHomeTest
 {
     [Fact]
-    public void AGrantedOutfitCompletesItsSetAndIsWornWithANewSkin()
+    public void FaceCreationIsConfirmedAndAGivenOutfitCompletesItsSetAndIsWornWithANewSkin()
     {
-        var factory = JobHome.Start();
-        ShanZhiManager wardrobe = factory.GetShanZhiDataService();
-        string[] outfit = { "e01_0", "e01_1", "e01_2", "e01_3" };
-        float bonus = wardrobe.AllTZFSJC.JieFaLaoFu();
+        var faceCreation = new List<string>();
+        using var home = TestGame.Home(() => faceCreation = JobHome.Exceptions(() =>
+        {
+            var factory = JinxServiceFactory.SharedJinxServiceFactory();
+            PageWiring.Tap(JinXHomeUiController.ShareInstance, "CheckNieLian");   // the new player's guide, once the colours are chosen
+            NewbieNieLianWindowManager window = null;
+            Assert.True(EngineLoop.RunUntil(() => (window = Object.FindObjectOfType<NewbieNieLianWindowManager>()) != null
+                && PageWiring.Get<Transform>(window, "roleModelPoint").childCount == 1));
+            Transform parts = PageWiring.Get<Transform>(window, "roleModelPoint").GetChild(0).GetComponent<ModelNodeAttrs>().trsfRootSMR;
+            Assert.True(EngineLoop.RunUntil(() => parts.GetChild(3).name == "e00_3"));
+            Assert.Equal("e00_0", parts.GetChild(0).name);
+            Assert.False(factory.GetNewbieNieLianDataManager().GetIsCompleteNewbieNieLian());
+            PageWiring.Tap(window, "ComfirmChoose");
+            Assert.True(factory.GetNewbieNieLianDataManager().GetIsCompleteNewbieNieLian());
+            Assert.Equal("k000", factory.GetJinxRoleService().GetCharacterDefaultLuFei().GoodListID);
+        }));
+        Assert.Empty(faceCreation);
 
-        foreach (string part in outfit) JobHome.Grant(part);
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        ShanZhiManager wardrobe = factory.GetShanZhiDataService();
+        float bonus = wardrobe.AllTZFSJC.JieFaLaoFu();
+        foreach (string part in new[] { "e01_0", "e01_1", "e01_2", "e01_3" }) JobHome.ShowReward(part);
         Assert.True(wardrobe.GetShanZhiData(1).IsGetALL);
         Assert.Equal(bonus + 0.5f, wardrobe.AllTZFSJC.JieFaLaoFu(), 3);   // ShanZhiConfig's FenShuJiaCheng of set 1
 
@@ -197,10 +244,11 @@ public class DressUpTests : JobHomeTest
 
         RoleService roles = factory.GetJinxRoleService();
         Assert.False(roles.CheckIsGet(roles.GetLuFeiData("k001")));
-        JobHome.Grant("k001");
+        JobHome.ShowReward("k001");
         Assert.True(roles.CheckIsGet(roles.GetLuFeiData("k001")));
         roles.RecordDefLuFei("k001");   // as LuFeiPageUIViewModel when the skin is chosen
         Assert.Equal("k001", roles.GetCharacterDefaultLuFei().GoodListID);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
@@ -242,7 +290,8 @@ public class AvatarTests : JobHomeTest
     [Fact]
     public void AWonAvatarIsOwnedAndNewAndATamperedCountIsRefused()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         UserIconDataManager avatars = factory.GetUserIconDataService();
         Assert.True(avatars.GetUserIconIsOwn("a001"));   // the default avatar
         Assert.False(avatars.GetUserIconIsOwn("a002"));
@@ -319,6 +368,7 @@ public class LeiLiTests : JobHomeTest
         for (int run = 0; run < 3; run++)
             factory.GetCurRenWuJianTingManager().AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());   // GameStarter, at a run's start
 
+        ElmeTiaNeiHan.SetXiaoBaiAllWan(LeiLiAllDataManager.XiaoBaiModule);   // past the page's guide (its steps are not in GuideBaseData)
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowLeiLiPage");   // the medal button
         LeiLiHomeRenWuItemUIViewModel task = null;
         Assert.True(EngineLoop.RunUntil(() => (task = System.Array.Find(Object.FindObjectsOfType<LeiLiHomeRenWuItemUIViewModel>(),
