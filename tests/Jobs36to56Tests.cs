@@ -395,11 +395,12 @@ public class LeiLiTests : JobHomeTest
 }
 
 // Job 56: a reward goes through the reward page of the home scene (chestPlayingUIManager, its page UI/chestPlayingController)
-// into the player's data; the player's tap on the result closes the page. A duplicate weapon is shown as the coins it turns into.
+// into the player's data; the player's tap on the result closes the page. A duplicate weapon is shown as the coins it turns into;
+// an unlocked part is shown behind the lock (PrimitiveObjects/ingame_suo) until the player opens it.
 public class RewardTests : JobHomeTest
 {
     [Fact]
-    public void TheRewardPageHandsOutCurrencyAndANewWeaponThenItsDuplicateAsCoinsAndCloses()
+    public void TheRewardPageHandsOutCurrencyANewWeaponThenItsDuplicateAsCoinsAndAnUnlockedPart()
     {
         using var home = TestGame.Home();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
@@ -416,6 +417,18 @@ public class RewardTests : JobHomeTest
         Assert.True(weapons.GetZuoLuoIsNew(332));
         JobHome.ShowReward("w332");   // owned: shown as the coins it turns into (its ReturnXinPian)
         Assert.Equal(coins + 350, money.GetCoinCount());
+
+        chestPlayingUIManager page = chestPlayingUIManager.chestPlayingUIManagerInstance;   // a part a run unlocked, as the result page shows it
+        page.SetUnlockRewardlistlist(new List<JinxReward> { new JinxReward { rewardType = "e82_0", rewardCount = 1 } });
+        JobHome.ShowReward(() =>
+        {
+            page.ShowUnlockPage();
+            ChestPlayingUIController unlock = null;
+            Assert.True(EngineLoop.RunUntil(() => (unlock = Object.FindObjectOfType<ChestPlayingUIController>()) != null
+                && PageWiring.Get<GameObject>(unlock, "openChestButton").activeSelf));
+            PageWiring.Tap(unlock, "OpenTreasureChest");   // the lock's button
+        });
+        Assert.True(JobHome.Owns(factory.GetShanZhiDataService().GetPartDataByPartId("e82_0")));
         Assert.False(AlneNorADManager.isOpenChest);
         Assert.False(MyButton.isFreeze);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
