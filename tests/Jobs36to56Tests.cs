@@ -368,7 +368,6 @@ public class LeiLiTests : JobHomeTest
         for (int run = 0; run < 3; run++)
             factory.GetCurRenWuJianTingManager().AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());   // GameStarter, at a run's start
 
-        ElmeTiaNeiHan.SetXiaoBaiAllWan(LeiLiAllDataManager.XiaoBaiModule);   // past the page's guide (its steps are not in GuideBaseData)
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowLeiLiPage");   // the medal button
         LeiLiHomeRenWuItemUIViewModel task = null;
         Assert.True(EngineLoop.RunUntil(() => (task = System.Array.Find(Object.FindObjectsOfType<LeiLiHomeRenWuItemUIViewModel>(),

@@ -101,6 +101,7 @@ static class TestGame
             scenes.Dispose();
             JinxServer.JinxServerStandIn.Stop();
             PreviewLabs.SunnyPlayerPrefs.DeleteAll();
+            AlneNorADManager.SetIsInGuide(false);   // a page's guide left unfinished would keep the back button off
         }
     }
 }
