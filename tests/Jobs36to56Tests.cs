@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using PreviewLabs;
 using UnityEngine;
 using Xunit;
@@ -26,10 +28,16 @@ static class JobHome
         return real;
     }
 
+    public const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+
     // The reward page gives a reward: the player taps each result it shows (a duplicate's follows) until the page is gone.
-    public static void ShowReward(string type, int count = 1)
+    public static void ShowReward(string type, int count = 1) =>
+        ShowReward(() => chestPlayingUIManager.chestPlayingUIManagerInstance.ChestRwdShowNEW(new JinxReward { rewardType = type, rewardCount = count }));
+
+    // A tap that opens the reward page, then the player's taps on it until it is gone.
+    public static void ShowReward(System.Action tap)
     {
-        chestPlayingUIManager.chestPlayingUIManagerInstance.ChestRwdShowNEW(new JinxReward { rewardType = type, rewardCount = count });
+        tap();
         ChestPlayingUIController page = null;
         do
         {
@@ -38,6 +46,17 @@ static class JobHome
             PageWiring.Tap(page, "ContinueOpenTreasureChest");
             EngineLoop.Frames(2);
         } while (Object.FindObjectOfType<ChestPlayingUIController>() != null);
+    }
+
+    // The exceptions logged while the action runs.
+    public static List<string> Exceptions(System.Action action)
+    {
+        var logged = new List<string>();
+        Application.LogCallback record = (message, stack, type) => { if (type == LogType.Exception) logged.Add(message + stack); };
+        Application.logMessageReceived += record;
+        try { action(); }
+        finally { Application.logMessageReceived -= record; }
+        return logged;
     }
 
     public static bool Owns(IPartData part) => part.IsOwn.JieFaLaoZi() == part.UniqueId + "_8888";
@@ -56,7 +75,8 @@ public class EquipmentTests : JobHomeTest
     [Fact]
     public void AGrantedWeaponIsEquippedAndUpgradedToItsTopLevelRaisingTheScoreBonus()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         ZuoLuoManager weapons = factory.GetZuoLuoDataService();
         ZuoLuoData weapon = weapons.GetZuoLuoData(332);
         weapons.RestWeaponLevel(332, "tuolaji");
@@ -80,7 +100,8 @@ public class EquipmentTests : JobHomeTest
     [Fact]
     public void DuplicatesBreakDownIntoCoinsOrDustAndFragmentsCombineIntoThePart()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         ShanZhiManager wardrobe = factory.GetShanZhiDataService();
         HuoBiDataService money = factory.GetHuoBiDataService();
         JobHome.Grant("w332");
@@ -106,7 +127,8 @@ public class EquipmentTests : JobHomeTest
     [Fact]
     public void StarUpFragmentsWonAreListedForBreakdownAndTheStarUpAsksTheTablesFragments()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         ShengXingSJService starUp = factory.GetShengXingService();
         FenJieSJService breakdown = factory.GetFenJieSJService();
         Assert.Empty(breakdown.GetOwerFenJieList());
@@ -127,8 +149,7 @@ public class EquipmentTests : JobHomeTest
     [Fact]
     public void AWeaponUpgradePaidInDiamondsTakesThemOnlyWhenThereAreEnough()
     {
-        JobHome.Start();
-        PageWiring.CommonPopup();
+        using var home = TestGame.Home();
         HuoBiDataService money = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService();
         JobHome.Grant("q001", 1000 - money.GetDiamondCount());
         string paid = null, refused = null;
@@ -142,13 +163,27 @@ public class EquipmentTests : JobHomeTest
     }
 }
 
-// Job 37: the run's experience levels the default character up to its top level and opens each level's function.
+// Job 37: the compounder dresses the default character's model part by part, as the try-on window (UI/ShiChuanAA) shows it in
+// its outfit; the run's experience levels the character up to its top level and opens each level's function.
 public class CharacterTests : JobHomeTest
 {
     [Fact]
-    public void RunExperienceLevelsTheCharacterUpToItsTopLevelAndOpensTheLevelsFunction()
+    public void TheTryOnWindowShowsTheCharacterDressedInItsOutfitAndRunExperienceLevelsItUp()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        JinXHomeUiController.ShareInstance.ShowShiChuanWindows();
+        string[] Slots(GameObject model)
+        {
+            Transform parts = model.GetComponent<ModelNodeAttrs>().trsfRootSMR;
+            return new[] { 0, 1, 2, 3 }.Select(i => parts.GetChild(i).name).ToArray();
+        }
+        GameObject model = null;
+        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<ShiChuanView>() is ShiChuanView view
+            && PageWiring.Get<Dictionary<int, GameObject>>(view, "RoleModelList").TryGetValue(0, out model) && Slots(model)[3] == "e01_3"));
+        Assert.Equal(new[] { "e01_0", "e01_1", "e01_2", "e01_3" }, Slots(model));   // try-on 0: outfit set 1, part by part
+        Assert.NotNull(model.GetComponent<ModelNodeAttrs>().trsfRootSMR.GetChild(0).GetComponent<SkinnedMeshRenderer>());
+
         RoleService roles = factory.GetJinxRoleService();
         UnlockFunctionService functions = factory.GetFunctionOpenService();
         RoleDetailData role = roles.GetDefaultCharacter();
@@ -156,7 +191,6 @@ public class CharacterTests : JobHomeTest
         Assert.Equal(11, factory.GetJinxCharacterData().GetCharacterData("c000").topLevel);
         Assert.Equal(1, role.level);
         Assert.False(functions.GetFunctionIsOpen("s001"));
-
         roles.SetCharacterExpNew("c000", 60);   // as ResultNewExpPanelMode.SetExpInCurrentRound
         Assert.Equal((1, 60), (role.level, role.exp));
         roles.SetCharacterExpNew("c000", 90);
@@ -166,21 +200,40 @@ public class CharacterTests : JobHomeTest
         Assert.Equal((11, 0), (role.level, role.exp));   // the top level keeps no experience
         roles.SetCharacterExpNew("c000", 500);
         Assert.Equal(11, roles.GetDefaultCharacter().level);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
-// Job 38: a whole outfit gives its score bonus, its parts are worn; a new skin is worn.
+// Job 38: a new player's face creation (UI/EN_CN/EN/NieLianWin, which the home's guide opens) shows the model in the default
+// outfit and is done once confirmed; a whole outfit given through the reward page gives its score bonus and its parts are
+// worn; a new skin is worn.
 public class DressUpTests : JobHomeTest
 {
     [Fact]
-    public void AGrantedOutfitCompletesItsSetAndIsWornWithANewSkin()
+    public void FaceCreationIsConfirmedAndAGivenOutfitCompletesItsSetAndIsWornWithANewSkin()
     {
-        var factory = JobHome.Start();
-        ShanZhiManager wardrobe = factory.GetShanZhiDataService();
-        string[] outfit = { "e01_0", "e01_1", "e01_2", "e01_3" };
-        float bonus = wardrobe.AllTZFSJC.JieFaLaoFu();
+        var faceCreation = new List<string>();
+        using var home = TestGame.Home(() => faceCreation = JobHome.Exceptions(() =>
+        {
+            var factory = JinxServiceFactory.SharedJinxServiceFactory();
+            PageWiring.Tap(JinXHomeUiController.ShareInstance, "CheckNieLian");   // the new player's guide, once the colours are chosen
+            NewbieNieLianWindowManager window = null;
+            Assert.True(EngineLoop.RunUntil(() => (window = Object.FindObjectOfType<NewbieNieLianWindowManager>()) != null
+                && PageWiring.Get<Transform>(window, "roleModelPoint").childCount == 1));
+            Transform parts = PageWiring.Get<Transform>(window, "roleModelPoint").GetChild(0).GetComponent<ModelNodeAttrs>().trsfRootSMR;
+            Assert.True(EngineLoop.RunUntil(() => parts.GetChild(3).name == "e00_3"));
+            Assert.Equal("e00_0", parts.GetChild(0).name);
+            Assert.False(factory.GetNewbieNieLianDataManager().GetIsCompleteNewbieNieLian());
+            PageWiring.Tap(window, "ComfirmChoose");
+            Assert.True(factory.GetNewbieNieLianDataManager().GetIsCompleteNewbieNieLian());
+            Assert.Equal("k000", factory.GetJinxRoleService().GetCharacterDefaultLuFei().GoodListID);
+        }));
+        Assert.Empty(faceCreation);
 
-        foreach (string part in outfit) JobHome.Grant(part);
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        ShanZhiManager wardrobe = factory.GetShanZhiDataService();
+        float bonus = wardrobe.AllTZFSJC.JieFaLaoFu();
+        foreach (string part in new[] { "e01_0", "e01_1", "e01_2", "e01_3" }) JobHome.ShowReward(part);
         Assert.True(wardrobe.GetShanZhiData(1).IsGetALL);
         Assert.Equal(bonus + 0.5f, wardrobe.AllTZFSJC.JieFaLaoFu(), 3);   // ShanZhiConfig's FenShuJiaCheng of set 1
 
@@ -191,27 +244,33 @@ public class DressUpTests : JobHomeTest
 
         RoleService roles = factory.GetJinxRoleService();
         Assert.False(roles.CheckIsGet(roles.GetLuFeiData("k001")));
-        JobHome.Grant("k001");
+        JobHome.ShowReward("k001");
         Assert.True(roles.CheckIsGet(roles.GetLuFeiData("k001")));
         roles.RecordDefLuFei("k001");   // as LuFeiPageUIViewModel when the skin is chosen
         Assert.Equal("k001", roles.GetCharacterDefaultLuFei().GoodListID);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
-// Job 39: a try-on dresses the outfit for the configured number of runs, then ends.
+// Job 39: the home page's try-on window (UI/ShiChuanAA) dresses the outfit for the configured number of runs, then it ends.
 public class TryOnTests : JobHomeTest
 {
     [Fact]
-    public void ATryOnDressesTheOutfitForItsConfiguredRunsThenEnds()
+    public void TheTryOnWindowDressesTheOutfitForItsConfiguredRunsThenItEnds()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         ShanZhiManager wardrobe = factory.GetShanZhiDataService();
         ShiChuanDataService tryOn = factory.GetShiChuanDataService();
 
-        tryOn.StartShiChuan(0);   // ShiChuanViewModel.ClickTryCloth
+        JinXHomeUiController.ShareInstance.ShowShiChuanWindows();
+        ShiChuanViewModel window = null;
+        Assert.True(EngineLoop.RunUntil(() => (window = Object.FindObjectOfType<ShiChuanViewModel>()) != null));
+        PageWiring.Tap(window, "ClickTryCloth");
         Assert.True(tryOn.GetCurISTryingCloth());
         Assert.Equal("e01_0", wardrobe.GetDefaultPartByPartType(ZBPartType.YiFu).UniqueId);
         Assert.Equal(3, tryOn.GetCurShiChuanLeftTimes());
+        Assert.True(EngineLoop.RunUntil(() => !window));   // the window closes itself
 
         for (int run = 0; run < 3; run++)
         {
@@ -221,6 +280,7 @@ public class TryOnTests : JobHomeTest
         }
         Assert.False(tryOn.GetCurISTryingCloth());
         Assert.Equal(0, tryOn.GetShiChuanLeftTimes(0));
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
@@ -230,7 +290,8 @@ public class AvatarTests : JobHomeTest
     [Fact]
     public void AWonAvatarIsOwnedAndNewAndATamperedCountIsRefused()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         UserIconDataManager avatars = factory.GetUserIconDataService();
         Assert.True(avatars.GetUserIconIsOwn("a001"));   // the default avatar
         Assert.False(avatars.GetUserIconIsOwn("a002"));
@@ -247,36 +308,32 @@ public class AvatarTests : JobHomeTest
     }
 }
 
-// Job 53: the runs count toward today's task and the achievement counters; the reward is given once it is done.
+// Job 53: the runs count toward today's task and the achievement counters; on the daily-coffee page (UI/DailyMission, the
+// home drawer's button) the task's coffee is claimed once it is done, and the coffee buys the page's weapon through the reward page.
 public class DailyTaskTests : JobHomeTest
 {
     [Fact]
-    public void ThreeNormalRunsCompleteTodaysTaskWhoseRewardIsThenClaimed()
+    public void ThreeNormalRunsCompleteTodaysTaskWhoseCoffeeBuysTheDailyWeapon()
     {
-        var factory = JobHome.Start();
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         JinxDailyTaskServiceImpl daily = factory.GetJinxDailyTaskService();
         RenWuJianTingManager listener = factory.GetCurRenWuJianTingManager();
         JinxDailyTask task = daily.GetTodayPingGanTask();
         Assert.Equal(RenWuTargetType.JoinNormalTravel, task.DailyTaskType);
         int perfects = listener.GetAllChengJiuCount(RenWuTargetType.LeiJiPerfect).JieFaLaoZheng();
 
-        UILabel tipLabel = PageWiring.CommonPopup();
-        var bar = new GameObject("DailyMissionItemBar").AddComponent<DailyMissionItemBar>();
-        var getButton = new GameObject("GetBtn");
-        var gotButton = new GameObject("GotBtn");
-        PageWiring.Set(bar, "GetBtn", getButton);
-        PageWiring.Set(bar, "GotBtn", gotButton);
-        PageWiring.Set(bar, "CurMissionGetCoffeeCount", new GameObject("count").AddComponent<UILabel>());
-        int coffee = 0;
-        bar.SetGetCoffeeCallBack(count => coffee += count);
-        bar.SetTodayDailyTask(task);
-        bar.SetGanGetCoffeeCount(task.RewardCoffCount);
+        PageWiring.Tap(PageWiring.Get<HomeShouNaControlModel>(JinXHomeUiController.ShareInstance, "ShouNaControl"), "ShowDailyCoffee");
+        DailyMissionPageController page = null;
+        Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<DailyMissionPageController>()) != null));
+        var bar = PageWiring.Get<GameObject>(page, "GobjMissionInfo").transform.GetChild(0).GetComponent<DailyMissionItemBar>();   // today's fixed task
 
         listener.AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());   // GameStarter, at a run's start
         listener.AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());
         PageWiring.Tap(bar, "GetCoffee");   // the Get button, before the task is done
-        Assert.Equal(0, coffee);
-        Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("DailyCoffee_Tips_MissionNotComplete"), tipLabel.text);
+        Assert.Equal(0, factory.GetJinxUserInfoService().GetUserHaveCoffeeCount());
+        UILabel tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").GetComponentInChildren<UILabel>(true);
+        Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("DailyCoffee_Tips_MissionNotComplete"), tip.text);
 
         listener.AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());
         Assert.Equal(3, daily.GetCurPingGanJindu());
@@ -284,50 +341,65 @@ public class DailyTaskTests : JobHomeTest
         Assert.Equal(12, daily.GetCurQuWeiJindu());
         Assert.Equal(perfects + 12, listener.GetAllChengJiuCount(RenWuTargetType.LeiJiPerfect).JieFaLaoZheng());
         PageWiring.Tap(bar, "GetCoffee");
-        Assert.Equal(10, coffee);
+        Assert.Equal(10, factory.GetJinxUserInfoService().GetUserHaveCoffeeCount());
         Assert.True(daily.ISGetToadyPingGanReward());
-        Assert.True(gotButton.activeSelf);
-        Assert.False(getButton.activeSelf);
+        Assert.True(PageWiring.Get<GameObject>(bar, "GotBtn").activeSelf);
+        Assert.False(PageWiring.Get<GameObject>(bar, "GetBtn").activeSelf);
+
+        JobHome.ShowReward(() => PageWiring.Tap(page, "ClickGetWeapon"));   // 10 coffee: the daily weapon w213
+        Assert.Equal("w213_8888", factory.GetZuoLuoDataService().GetZuoLuoData(213).IsOwn.JieFaLaoZi());
+        Assert.Equal(0, factory.GetJinxUserInfoService().GetUserHaveCoffeeCount());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
-// Job 54: a LeiLi task done in runs gives its experience; the medal's rewards are claimed in turn, then the next tier opens.
+// Job 54: a LeiLi task done in runs is claimed on the medal page (UI/LeiLi/App/~~LeiLi, the home's medal button) for its
+// experience; the medal's rewards are claimed in turn through the reward page, into coins and diamonds, then the next tier opens.
 public class LeiLiTests : JobHomeTest
 {
     [Fact]
-    public void ATaskDoneInRunsFillsTheMedalWhoseRewardsAreClaimedBeforeTheNextTierOpens()
+    public void ATaskDoneInRunsFillsTheMedalWhoseRewardsReachCoinsAndDiamondsBeforeTheNextTierOpens()
     {
-        var factory = JobHome.Start();
-        factory.GetNewbieGuideService().BanGuideOccurrence(0);   // the first guide is over: medals are open
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
         LeiLiAllDataManager leiLi = factory.GetLeiLiDataManager();
-        RenWuJianTingManager listener = factory.GetCurRenWuJianTingManager();
+        HuoBiDataService money = factory.GetHuoBiDataService();
         Assert.Equal(1, leiLi.GetCurHuiZhangLevel());
-        LeiLiRenWuConfigData task = leiLi.GetNormalRenWuConfig().Find(t => t.RenWuId == 101);
+        for (int run = 0; run < 3; run++)
+            factory.GetCurRenWuJianTingManager().AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());   // GameStarter, at a run's start
 
-        for (int run = 0; run < 3; run++) listener.AddJoinGameTimes(GAMEPLAYMODE.TRAVEL, 1.JiaFaLao());
-        Assert.Equal(RenWuState.Complete, leiLi.GetRenWuState(task, LeiLiRenWuType.Normal));
-        leiLi.GetRenWuExpDo(task, LeiLiRenWuType.Normal);   // LeiLiHomeRenWuItemUIViewModelBase.DianJiLingQuAnNiu
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowLeiLiPage");   // the medal button
+        LeiLiHomeRenWuItemUIViewModel task = null;
+        Assert.True(EngineLoop.RunUntil(() => (task = System.Array.Find(Object.FindObjectsOfType<LeiLiHomeRenWuItemUIViewModel>(),
+            item => PageWiring.Get<LeiLiRenWuConfigData>(item, "CurConfig")?.RenWuId == 101)) != null));
+        Assert.Equal(RenWuState.Complete, leiLi.GetRenWuState(PageWiring.Get<LeiLiRenWuConfigData>(task, "CurConfig"), LeiLiRenWuType.Normal));
+        typeof(LeiLiHomeRenWuItemUIViewModelBase<LeiLiHomeRenWuItemUIView>).GetMethod("DianJiLingQuAnNiu", JobHome.Private).Invoke(task, null);
         Assert.Equal(30, leiLi.GetCurExp().JieFaLaoZheng());
-        Assert.DoesNotContain(task, leiLi.GetNormalRenWuConfig());
+        EngineLoop.Frames(100);   // the experience bar fills
 
-        Assert.True(leiLi.HaveRewardCanGet());
-        Assert.False(leiLi.GetRewardReturnCanLevelUp("LeiLiHuiZhangManager", "ClickGetReward"));   // 100 coins at 10 exp
-        Assert.Equal(20, leiLi.GetCurRewardExp().JieFaLaoZheng());
-        Assert.False(leiLi.GetRewardReturnCanLevelUp("LeiLiHuiZhangManager", "ClickGetReward"));   // 5 diamonds at 10 more
+        var rewardBar = Object.FindObjectOfType<LeiLiJinDuRewardUIViewModel>();
+        int coins = money.GetCoinCount(), diamonds = money.GetDiamondCount();
+        JobHome.ShowReward(() => PageWiring.Tap(rewardBar, "ClickGetReward"));   // 100 coins at 10 exp
+        Assert.Equal((coins + 100, diamonds), (money.GetCoinCount(), money.GetDiamondCount()));
+        JobHome.ShowReward(() => PageWiring.Tap(rewardBar, "ClickGetReward"));   // 5 diamonds at 10 more
+        Assert.Equal((coins + 100, diamonds + 5), (money.GetCoinCount(), money.GetDiamondCount()));
         Assert.Equal(1, leiLi.GetCurHuiZhangLevel());
-        Assert.True(leiLi.GetRewardReturnCanLevelUp("LeiLiHuiZhangManager", "ClickGetReward"));   // 30 exp: tier 2
+        PageWiring.Tap(rewardBar, "ClickGetReward");   // 30 exp: tier 2
         Assert.Equal(2, leiLi.GetCurHuiZhangLevel());
         Assert.Equal(0, leiLi.GetCurExp().JieFaLaoZheng());
         Assert.False(leiLi.HaveRewardCanGet());
+        EngineLoop.Frames(100);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
 // Job 56: a reward goes through the reward page of the home scene (chestPlayingUIManager, its page UI/chestPlayingController)
-// into the player's data; the player's tap on the result closes the page. A duplicate weapon is shown as the coins it turns into.
+// into the player's data; the player's tap on the result closes the page. A duplicate weapon is shown as the coins it turns into;
+// an unlocked part is shown behind the lock (PrimitiveObjects/ingame_suo) until the player opens it.
 public class RewardTests : JobHomeTest
 {
     [Fact]
-    public void TheRewardPageHandsOutCurrencyAndANewWeaponThenItsDuplicateAsCoinsAndCloses()
+    public void TheRewardPageHandsOutCurrencyANewWeaponThenItsDuplicateAsCoinsAndAnUnlockedPart()
     {
         using var home = TestGame.Home();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
@@ -344,6 +416,18 @@ public class RewardTests : JobHomeTest
         Assert.True(weapons.GetZuoLuoIsNew(332));
         JobHome.ShowReward("w332");   // owned: shown as the coins it turns into (its ReturnXinPian)
         Assert.Equal(coins + 350, money.GetCoinCount());
+
+        chestPlayingUIManager page = chestPlayingUIManager.chestPlayingUIManagerInstance;   // a part a run unlocked, as the result page shows it
+        page.SetUnlockRewardlistlist(new List<JinxReward> { new JinxReward { rewardType = "e82_0", rewardCount = 1 } });
+        JobHome.ShowReward(() =>
+        {
+            page.ShowUnlockPage();
+            ChestPlayingUIController unlock = null;
+            Assert.True(EngineLoop.RunUntil(() => (unlock = Object.FindObjectOfType<ChestPlayingUIController>()) != null
+                && PageWiring.Get<GameObject>(unlock, "openChestButton").activeSelf));
+            PageWiring.Tap(unlock, "OpenTreasureChest");   // the lock's button
+        });
+        Assert.True(JobHome.Owns(factory.GetShanZhiDataService().GetPartDataByPartId("e82_0")));
         Assert.False(AlneNorADManager.isOpenChest);
         Assert.False(MyButton.isFreeze);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));

@@ -27,7 +27,7 @@ namespace UnityEngine
     {
         private Keyframe[] m_Keys;
 
-        public AnimationCurve() : this(new Keyframe[0]) { }
+        public AnimationCurve() : this(new Keyframe[0]) { }   // a serialized curve with no keys
 
         public AnimationCurve(params Keyframe[] keys) => this.keys = keys;
 
