@@ -371,23 +371,35 @@ namespace UnityEngine
             }
         }
 
+        // As in Unity, an object's scripts all get OnDestroy while its other components are still there.
         static void DestroyTree(GameObject go)
         {
-            foreach (Component c in go.components.ToArray()) DestroyComponent(c);
+            Component[] components = go.components.ToArray();
+            foreach (Component c in components) Unhook(c);
+            foreach (Component c in components) { c.destroyed = true; unhooked.Remove(c); }
             foreach (Transform child in go.transform.children.ToArray()) DestroyTree(child.gameObject);
             go.destroyed = true;
         }
 
         static void DestroyComponent(Component c)
         {
-            if (c.destroyed) return;
+            Unhook(c);
+            c.destroyed = true;
+            unhooked.Remove(c);
+        }
+
+        static readonly HashSet<Component> unhooked = new HashSet<Component>();
+
+        // A component's coroutines and invokes end and a script gets its OnDestroy, once.
+        static void Unhook(Component c)
+        {
+            if (c.destroyed || !unhooked.Add(c)) return;
             if (c is MonoBehaviour mb)
             {
                 StopCoroutines(mb, co => true);
                 invokes.RemoveAll(i => ReferenceEquals(i.owner, mb));
                 if (mb.awoken) Call(mb, "OnDestroy");
             }
-            c.destroyed = true;
         }
     }
 }

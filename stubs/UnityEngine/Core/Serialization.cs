@@ -84,6 +84,12 @@ namespace UnityEngine
         public const int Levels = 6;
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
+        static readonly ConditionalWeakTable<Component, HashSet<string>> leftEmpty = new ConditionalWeakTable<Component, HashSet<string>>();
+
+        // References that the scene or prefab leaves empty on purpose (None in Unity's inspector, such as the paths a road
+        // follower takes up as it runs): they stay null.
+        public static void LeaveEmpty(Component owner, string field) => leftEmpty.GetOrCreateValue(owner).Add(field);
+
         public static T Fill<T>(T owner, int levels = Levels) where T : Component
         {
             foreach (Component partner in AddPartners(owner.gameObject, owner.GetType()))
@@ -122,7 +128,7 @@ namespace UnityEngine
                     if (!SerializedDefaults.IsSerialized(f) || f.IsPublic && f.IsDefined(typeof(HideInInspector), false)) continue;
                     Type type = f.FieldType;
                     if (!(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !IsBase(type))) continue;
-                    if (f.GetValue(owner) is Object set && set) continue;
+                    if (f.GetValue(owner) is Object set && set || leftEmpty.TryGetValue(owner, out HashSet<string> empty) && empty.Contains(f.Name)) continue;
                     f.SetValue(owner, Enclosing(owner, type) ?? Blank(owner, f.Name, type, levels - 1));
                 }
         }

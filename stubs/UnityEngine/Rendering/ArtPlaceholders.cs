@@ -1,7 +1,8 @@
 // Stand-in for Unity (the imported art: textures, sprites, materials, fonts, sounds, clips, controllers, mixers,
 // timelines): the game's art is not in the tree, so an asset is a blank placeholder of its type named after its path.
 // Art files shipped under data/Resources load through Resources as such placeholders (PNG pixels and WAV lengths are
-// read); For(type, path) makes the placeholder of an asset that has no file.
+// read, and a Wavefront OBJ model's vertices and triangles, where the game's code reads a mesh's geometry); For(type,
+// path) makes the placeholder of an asset that has no file.
 namespace UnityEngine
 {
     using System;
@@ -31,6 +32,7 @@ namespace UnityEngine
             Resources.RegisterLoader(typeof(AnimationClip), file => Blank(typeof(AnimationClip), file), ".anim");
             Resources.RegisterLoader(typeof(AudioMixer), file => Blank(typeof(AudioMixer), file), ".mixer");
             Resources.RegisterLoader(typeof(TimelineAsset), file => Blank(typeof(TimelineAsset), file), ".playable");
+            Resources.RegisterLoader(typeof(Mesh), LoadModel, ".obj");
         }
 
         // The blank asset of this type for a path, made once; null for a type that is not art.
@@ -76,6 +78,24 @@ namespace UnityEngine
             t.LoadImage(File.ReadAllBytes(file));
             return t;
         }
+
+        // An OBJ model: its vertices ("v x y z") and triangles ("f a b c", counted from 1).
+        static Object LoadModel(string file)
+        {
+            var vertices = new List<Vector3>();
+            var triangles = new List<int>();
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] p = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (p.Length == 4 && p[0] == "v")
+                    vertices.Add(new Vector3(Float(p[1]), Float(p[2]), Float(p[3])));
+                else if (p.Length == 4 && p[0] == "f")
+                    for (int i = 1; i < 4; i++) triangles.Add(int.Parse(p[i].Split('/')[0]) - 1);
+            }
+            return new Mesh { vertices = vertices.ToArray(), triangles = triangles.ToArray() };
+        }
+
+        static float Float(string s) => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 
         // A WAV file's header gives the clip's real length; other formats get the blank length.
         static Object LoadSound(string file)

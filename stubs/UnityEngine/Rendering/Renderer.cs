@@ -103,22 +103,22 @@ namespace UnityEngine
 
     public sealed class MeshFilter : Component
     {
-        Mesh shared;
+        Mesh m_Mesh;   // Unity's serialized name, which a prefab placeholder sets
         OwnerMark instanced;
 
-        public Mesh sharedMesh { get => shared; set { shared = value; instanced = null; } }
+        public Mesh sharedMesh { get => m_Mesh; set { m_Mesh = value; instanced = null; } }
 
         // As in Unity, reading .mesh gives this filter its own copy of the shared mesh, once.
         public Mesh mesh
         {
             get
             {
-                if (shared != null && instanced?.self != this)
+                if (m_Mesh != null && instanced?.self != this)
                 {
-                    shared = Instantiate(shared);
+                    m_Mesh = Instantiate(m_Mesh);
                     instanced = new OwnerMark(this);
                 }
-                return shared;
+                return m_Mesh;
             }
             set => sharedMesh = value;
         }
