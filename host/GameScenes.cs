@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -64,7 +66,8 @@ public static class GameScenes
     // home's sign-in popups (ShouYeTanChuang), the weekly ranking (JINX_RANKING_UI_SHOW), the new-gear pages
     // (ShowNewZBToWeapon, ShowNewZBToRole), the market (JINX_MARKET_*), the event list and its ranking
     // (HOME_TO_EVENT_LIST_PAGE, RETURN_TO_SHOW_EVENT_RANK_PAGE), the points top-up reward keeper
-    // (DianQuanXianShiLeiChongLingQuManager.InstanceManager) and the scene-switch cover (JINX_SWITCH_SCENE_LOADING_*).
+    // (DianQuanXianShiLeiChongLingQuManager.InstanceManager), the scene-switch cover (JINX_SWITCH_SCENE_LOADING_*) and the
+    // play button with the count-down it calls (UIStartGameCountDown).
     static void SC_Home()
     {
         GameObject popup = CommonPopup();
@@ -80,7 +83,9 @@ public static class GameScenes
         }
         foreach (string slider in new[] { "Line", "Tumb" })   // the list's scroll bar, coloured by the page
             Set(events.GetComponent<JinxEventListPageController>(), slider, Child(slider, events)).AddComponent<UISprite>();
-        Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
+        GameObject play = Scene<UIStartGameCountDown>();   // jobs 18-28: the play button (HomeUIJump), which starts the run
+        Child("HomeUIJump", play).AddComponent<HomeUIJump>();
+        Wake(popup, play, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
             Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
     }
@@ -115,9 +120,128 @@ public static class GameScenes
         return go;
     }
 
-    // The game scene: GameStarter's run needs none yet.
+    // The game scene: the scene's common popup (in game), the camera rig, the battle HUD (GameBattleManager and its
+    // widgets, which the runner sets up as it wakes), the runner's rig "Momo" (the camera target, the runner, its shadow
+    // and effects, the scene's first road and the lane road, the road followers that carry the rig along the road and
+    // create the roads ahead), the roads' paths (CreatPathData), the level's obstacles (roadblockSelector), the monsters'
+    // root, the scene's colours (MgrSceneColor) and the preloader that pools the run's prefabs and places the runner
+    // (GamePreloader), then starts the run (InitGameData).
     static void SC_Game()
     {
+        GameObject popup = CommonPopup();
+        Set(popup.GetComponent<JinxCommonPopup>(), "isInGame", true);
+
+        var cameraRig = Inactive("parCamera");   // the camera's holder: FollowCamera moves it, the start plays its clip
+        cameraRig.AddComponent<Animation>();
+        GameObject camera = Child("Main Camera", cameraRig);
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        Child("CameraEffects", camera);
+
+        var hud = Inactive("GameBattleManager");
+        var battle = hud.AddComponent<GameBattleManager>();
+        GameObject tools = Inactive("dialogActivePage", hud);   // the pre-game tool page, shown as the run starts
+        Set(battle, "dialogActivePage", tools.AddComponent<VwDialogs4ToolActivePage>());
+        ContentPlaceholders.FillAll(hud);
+        foreach (BrireRel.AnimationEventControl clip in hud.GetComponentsInChildren<BrireRel.AnimationEventControl>(true))   // its animations (blank art)
+            Set(clip, "NeedSetAnimaitonClip", clip.gameObject.AddComponent<Animation>().clip);
+        foreach (GameTotalFenShuView score in hud.GetComponentsInChildren<GameTotalFenShuView>(true))   // the best-score tip's tween
+            ((UILabel)typeof(GameTotalFenShuView).GetField("_labBestTips", Members).GetValue(score)).gameObject.AddComponent<TweenColor>();
+
+        GameObject paths = Inactive("CreatPathData");
+        RoadPath(paths.AddComponent<PathData>(), "road-vvv");
+
+        var momo = Inactive("Momo");
+        momo.transform.position = new Vector3(0, 0, -10);   // before the road: the first road's bootstrap brings it to the start
+        GameObject target = Child("cameraTarget", momo);
+        GameObject runner = Child("Player", momo);
+        runner.SetActive(false);   // the preloader wakes the rig's parts
+        var body = Child("PlayerNoumenon", runner);   // the runner's body, which pick-ups and monsters touch
+        body.AddComponent<BoxCollider>().isTrigger = true;
+        body.AddComponent<Rigidbody>().isKinematic = true;
+        foreach (string part in new[] { "1", "2", "3-avatar", "4-particle" }) Child(part, runner);
+        UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/PrimitiveObjects/InGameCharacters/CharacterMod/CharacterFramework0"),
+            Child("avatarMount", runner.transform.GetChild(3).gameObject).transform).name = "CharacterFramework0";   // the runner's model
+        var movement = runner.AddComponent<BasicMovement>();
+        Set(runner.AddComponent<FollowCamera>(), "targetObject", target);
+        runner.AddComponent<CameraManager>();
+        foreach (Type part in new[] { typeof(FeverModeManager), typeof(FeverStorageInput), typeof(FeverTimeScaleManager) })   // its fever
+            runner.AddComponent(part);
+        runner.AddComponent<Player>();
+        foreach (string part in new[] { "Shadow", "Effects" }) Child(part, momo).SetActive(false);
+        GameObject oldRoad = Child("OldRoad", momo);   // its parts wake once the runner is placed: the level's obstacles
+        oldRoad.SetActive(false);
+        Child("RealRoad", oldRoad).SetActive(false);   // (the real roads' part, which this build's roads do not use)
+        GameObject obstacles = Child("roadblockSelector", oldRoad);
+        obstacles.SetActive(false);
+        obstacles.AddComponent<RoadBlockSelector>();
+        Set(obstacles.AddComponent<ObstacleManager>(), "switchAtRoadStartOnly", true);
+        Child("LaneRoad", momo).SetActive(false);
+        Set(movement, "roadFollower", Follower("RoadFollowerTrigger", momo));
+        Follower("FeverFollowerTrigger", momo);
+
+        // the run's first road, where the rig stands (its bootstrap, which the preloader enables, starts the road)
+        GameObject firstRoad = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/PrimitiveObjects/road-vvv"), paths.transform);
+        firstRoad.name = "road-vvv";
+        firstRoad.SetActive(false);
+        firstRoad.transform.SetParent(null, false);
+        firstRoad.transform.rotation = Quaternion.Euler(-90, 180, 0);   // as RoadConnector lays a first road
+        firstRoad.AddComponent<FirstRoadBootstrap>().enabled = false;
+        Child("road-Fever-Start", Inactive("FeverRoad")).SetActive(false);
+
+        Wake(popup, cameraRig, hud, paths, Inactive("Root_Monster"), Scene<MgrSceneColor>(), Scene<InitGameData>(), Scene<InputManager>(),
+            ResultPages());
+        firstRoad.SetActive(true);
+        momo.SetActive(true);   // the rig's references are the scene's or the runner's own (no placeholders)
+        Wake(Scene<GamePreloader>());
+    }
+
+    // The result pages' holder: the result page goes in as its only child; its click effect is a widget of its own.
+    static GameObject ResultPages()
+    {
+        GameObject go = Scene<ResultNewPageManager>();
+        Set(go.GetComponent<ResultNewPageManager>(), "ClickEffect", Inactive("ClickEffect"));
+        return go;
+    }
+
+    // A road follower of the rig: it carries the rig along the road (RoadFollower), creates the roads ahead as its
+    // trigger, a little ahead of it, meets the next road's start (RoadFollowerCreateRoadTrigger, RoadCreateManager and
+    // the level's road list), and hands the new road on.
+    static RoadFollower Follower(string name, GameObject momo)
+    {
+        GameObject go = Child(name, momo);
+        go.SetActive(false);
+        var trigger = go.AddComponent<BoxCollider>();
+        trigger.isTrigger = true;
+        trigger.center = new Vector3(0, 0, 2);
+        trigger.size = new Vector3(1, 1, 4);
+        go.AddComponent<Rigidbody>().isKinematic = true;
+        foreach (Type part in new[] { typeof(RoadSelector), typeof(PatternManager), typeof(RoadManager), typeof(RoadCreateManager),
+            typeof(RoadFollowerCreateRoadTrigger) })
+            go.AddComponent(part);
+        return go.AddComponent<RoadFollower>();
+    }
+
+    // The path of a road as the editor's Path tool saved it in the scene's CreatPathData: each vertex's triangles, and
+    // the road's right edge (its vertices on the lowest x, from start to end), which the runner follows.
+    static void RoadPath(PathData data, string road)
+    {
+        Mesh mesh = Resources.Load<GameObject>("Prefab/PrimitiveObjects/" + road).GetComponentInChildren<MeshFilter>().sharedMesh;
+        Vector3[] vertices = mesh.vertices;
+        int[] triangles = mesh.triangles;
+        var byVertex = new Dictionary<int, List<Triangle>>();
+        for (int i = 0; i < triangles.Length; i += 3)
+        {
+            var triangle = new Triangle { onePiont = triangles[i], secondePoint = triangles[i + 1], threePoint = triangles[i + 2] };
+            for (int j = i; j < i + 3; j++)
+            {
+                if (!byVertex.TryGetValue(triangles[j], out var list)) byVertex[triangles[j]] = list = new List<Triangle>();
+                list.Add(triangle);
+            }
+        }
+        data.AddIndexTrianglesDic(road, byVertex);
+        float edge = vertices.Min(v => v.x);
+        data.AddPointDic(road, Enumerable.Range(0, vertices.Length).Where(i => vertices[i].x == edge).OrderBy(i => vertices[i].y).ToList());
     }
 
     // The scene's objects, once their content is in: what they reference and the scene did not set is a blank

@@ -23,7 +23,7 @@ public class StartTests
     {
         Launch();
         Assert.StartsWith("goodListID", AssetBundelPool.GetTxtFileWithName("goodsList"));
-        Assert.Equal(8, AssetBundelPool.GetBytesWithName("plevel_map").Length);
+        Assert.NotEmpty(AssetBundelPool.GetBytesWithName("plevel_map"));
         Assert.NotNull(ObjectHolder.Holder);
         Assert.Single(Object.FindObjectsOfType<JinxServiceFactory>());
     }

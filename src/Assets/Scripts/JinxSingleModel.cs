@@ -96,10 +96,12 @@ public class JinxSingleModel : MonoBehaviour
                     {
                         tempHele = string.Format(fmt_part, _characterId, _equip.Value.RoleModelEquipPrefabId.Substring(0, 3));
                         m_list.Add(tempHele);
+                        hairID = _equip.Value.UniqueId;
                     }
                     else
                     {
                         m_list.Add(string.Format(fmt_part, _characterId, "h00"));
+                        hairID = "h00_0";
                     } 
                 }
                 else

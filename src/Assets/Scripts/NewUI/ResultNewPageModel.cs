@@ -224,7 +224,7 @@ public class ResultNewPageModel : BrireRel.ViewModeBase<ResultNewPage>
 
         //结算界面世界入口存款罐确保
         var CurBattleModel = this.CurBattleModel;
-        if (CurBattleModel == GameBattleMode.WenHaoXiangZi || CurBattleModel == GameBattleMode.Normal || CurBattleModel == GameBattleMode.BuLang || CurBattleModel == GameBattleMode.GoodBadBuLang || CurBattleModel == GameBattleMode.WuSuoPu)
+        if ((CurBattleModel == GameBattleMode.WenHaoXiangZi || CurBattleModel == GameBattleMode.Normal || CurBattleModel == GameBattleMode.BuLang || CurBattleModel == GameBattleMode.GoodBadBuLang || CurBattleModel == GameBattleMode.WuSuoPu) && CurBattleCunQianGuanConfig != null)
         {
             var count = FaLaoHuHang.JieFaLaoZheng(CurBattleCunQianGuanConfig.BeforeCunQianCount);
             WeiLaiHeZi.SetHuoBi(count);
