@@ -1,52 +1,91 @@
+using System;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
-// Rules of a run: how the monsters on the road move.
-public class RunTests
+// A run as the player goes it: from the home page's play button into the game scene, whose content (the runner's rig,
+// the first road, the preloader that places the runner) is the host's scene set-up, on the frame loop.
+static class TheRun
 {
-    // A monster prefab's shape as Monster.Awake reads it: the model (its movement and three triggers),
-    // a second child, and the central pivot whose model holds the animator.
-    static T NewMonster<T>(string name) where T : Monster
+    public static JinxServiceFactory Factory => JinxServiceFactory.SharedJinxServiceFactory();
+
+    // The home page's play button (HomeUIJump, through the run's count-down), or another start the home offers; frames
+    // run until the runner, placed on the road, runs on the ground under the player's control.
+    public static Player Start(Action start = null)
     {
-        var root = new GameObject(name);
-        var model = new GameObject("model");
-        model.transform.SetParent(root.transform);
-        model.AddComponent<BasicMovement>();
-        for (int i = 0; i < 3; i++)
-        {
-            var trigger = new GameObject("trigger" + i);
-            trigger.transform.SetParent(model.transform);
-            trigger.AddComponent<BoxCollider>();
-        }
-        new GameObject("shadowRoot").transform.SetParent(root.transform);
-        var pivot = new GameObject("centralPivot");
-        pivot.transform.SetParent(root.transform);
-        var pivotModel = new GameObject("pivotModel");
-        pivotModel.transform.SetParent(pivot.transform);
-        pivotModel.AddComponent<Animator>();
-        root.AddComponent<MonsterAnimationController>();
-        return root.AddComponent<T>();
+        (start ?? (() => PageWiring.Tap(UnityEngine.Object.FindObjectOfType<HomeUIJump>(), "StartGame")))();
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Game", 300));
+        Player runner = null;
+        Assert.True(EngineLoop.RunUntil(() => (runner = Player.sharedPlayer()) && runner.isControl && OnGround(runner), 1200));
+        return runner;
     }
 
-    // The monster listens to its own movement (Awake), and its movement strategy (the one Monster.Start sets)
-    // keeps a standing monster in place, lets a fleeing one move, and lets one fallen to its death fall on.
-    [Fact]
-    public void AThiefStandingStillHoldsItsPlaceUntilItRunsAndOneFallenToDeathDoesNotLandAgain()
+    public static bool OnGround(Player runner) =>
+        Mathf.Abs(runner.transform.localPosition.y - runner.basicMovement.GetCurrentGroundLevel()) < 0.01f && !runner.basicMovement.isJumping;
+
+    // A swipe on the screen: a touch that begins, then ends `by` pixels away; the run's InputManager reads it.
+    public static void Swipe(float x, float y)
     {
-        EngineLoop.Reset();
-        var thief = NewMonster<ThiefMonster>("E_N_TC01");
-        var movement = thief.transform.GetChild(0).GetComponent<BasicMovement>();
-        Assert.Contains(thief.GetComponent<MonsterBasicMovementListener>(), movement.GetBaisicMovementListener());
-        movement.SetBasicMovementStrategy(thief.gameObject.AddComponent<MonsterBasicMovementStrategy>());
-        BacicMovementStrategy strategy = movement.GetBacicMovementStrategy();
+        Input.SetTouches(new Touch { fingerId = 1, phase = TouchPhase.Began, position = new Vector2(540, 960) });
+        EngineLoop.Frame();
+        Input.SetTouches(new Touch { fingerId = 1, phase = TouchPhase.Ended, position = new Vector2(540 + x, 960 + y) });
+        EngineLoop.Frame();
+        Input.SetTouches();
+    }
 
-        thief.mosterState = MonsterState.IDEL;
-        Assert.False(strategy.GetIsCanUpdatePostion());
-        thief.mosterState = MonsterState.SCARERUN;
-        Assert.True(strategy.GetIsCanUpdatePostion());
+    public static int Coins(Player runner) => runner.ingamedatamanager.temporarySavePointDataManager.GetCurrentTrophyData().coinCount.JieFaLaoZheng();
+}
 
-        Assert.True(strategy.GetIsCanLerpToGroundLevel());
-        thief.isfalldie = true;
-        Assert.False(strategy.GetIsCanLerpToGroundLevel());
+// Job 18: the whole run, from the home page back to it.
+public class RunTests
+{
+    // The level's road has four coins in the right lane, then three monsters in it, 40 apart (a hit takes 2 of the
+    // runner's 6 blood, and the runner is safe for a second after one).
+    [Fact]
+    public void ARunFromHomeFollowsTheRoadJumpsAndChangesLaneOnSwipesPicksUpCoinsDiesOfMonstersIsOfferedTheReviveAndItsResultPaysTheCoinsAndGoesHome()
+    {
+        using var home = TestGame.Home();
+        var wallet = TheRun.Factory.GetHuoBiDataService();
+        int walletBefore = wallet.GetCoinCount();
+        Player runner = TheRun.Start();
+
+        Path firstRoad = GameObject.Find("road-vvv").transform.GetChild(0).GetComponent<Path>();
+        Assert.Same(firstRoad, runner.roadFollower.pathScript);   // placed on the scene's first road
+        Assert.NotNull(runner.roadFollower.pathAhead);   // and the next road of the level's list laid ahead
+        float z = runner.transform.position.z;
+        EngineLoop.Frames(10);
+        Assert.Equal(z + 10 * 33f / 60, runner.transform.position.z, 1);   // on at the level's speed
+
+        TheRun.Swipe(0, 300);   // up: a jump
+        EngineLoop.Frames(10);
+        Assert.True(runner.basicMovement.isJumping);
+        Assert.True(runner.transform.localPosition.y > 3);
+        Assert.True(EngineLoop.RunUntil(() => TheRun.OnGround(runner), 120));
+
+        TheRun.Swipe(300, 0);   // right: to the right lane
+        Assert.True(EngineLoop.RunUntil(() => runner.transform.localPosition.x == 3f, 30));
+        Assert.Equal(1, runner.basicLeftRigthMovement.GetNowRoadIndex());
+
+        Assert.True(EngineLoop.RunUntil(() => runner.ingamedatamanager.getBlood() < 6, 600));   // the first monster
+        Assert.Equal(4, TheRun.Coins(runner));
+        Assert.Equal(4, runner.ingamedatamanager.getBlood());
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive, 600));   // the third
+        Assert.Equal(0, runner.ingamedatamanager.getBlood());
+        Assert.True(runner.transform.position.z < 232);   // on the level's second road
+
+        RebirthPauseTravelViewModel revive = null;
+        Assert.True(EngineLoop.RunUntil(() => (revive = UnityEngine.Object.FindObjectOfType<RebirthPauseTravelViewModel>()) != null, 300));
+        ResultNewPageModel result = null;   // not taken: its count-down ends on the result page
+        Assert.True(EngineLoop.RunUntil(() => (result = UnityEngine.Object.FindObjectOfType<ResultNewPageModel>()) != null, 600));
+        Assert.False(revive.gameObject.activeInHierarchy);
+        Assert.True(runner.isInResult);
+        int paid = 4 * runner.ingamedatamanager.temporarySavePointDataManager.DoubleReward;
+        Assert.Equal(paid, wallet.GetCoinCount() - walletBefore);
+
+        PageWiring.Tap(result, "ClickHome");
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Home", 300));
+        Assert.Equal(paid, wallet.GetCoinCount() - walletBefore);
+        Assert.Empty(home.Exceptions);
     }
 }
