@@ -85,6 +85,10 @@ public static class GameScenes
             Set(events.GetComponent<JinxEventListPageController>(), slider, Child(slider, events)).AddComponent<UISprite>();
         GameObject play = Scene<UIStartGameCountDown>();   // jobs 18-28: the play button (HomeUIJump), which starts the run
         Child("HomeUIJump", play).AddComponent<HomeUIJump>();
+        ContentPlaceholders.FillAll(home);   // and the play list's travel modes (TravelModeListControl's buttons)
+        TravelModeListControl modes = home.GetComponentInChildren<TravelModeListControl>(true);
+        Set(modes, "buttons", new List<HomeChooseTravelModeBtn> { Child("EasyTravel", modes.gameObject).AddComponent<EasyTravelModeButton>(),
+            Child("NormalTravel", modes.gameObject).AddComponent<NormalTravelModeButton>(), Child("HardTravel", modes.gameObject).AddComponent<HardTravelModeButton>() });
         Wake(popup, play, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
             Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
@@ -142,6 +146,21 @@ public static class GameScenes
         var battle = hud.AddComponent<GameBattleManager>();
         GameObject tools = Inactive("dialogActivePage", hud);   // the pre-game tool page, shown as the run starts
         Set(battle, "dialogActivePage", tools.AddComponent<VwDialogs4ToolActivePage>());
+        GameObject list = Set(tools.GetComponent<VwDialogs4ToolActivePage>(), "PreGameToolListParent", Child("PreGameToolListParent",
+            Child("Grid", tools)).transform).gameObject;   // its tools, named by their icons: score, life, perfect and attack boosts, the dark mode's shield
+        foreach (string icon in new[] { "Player_Icon_scoreup_Big", "Player_Icon_Healthup_Big", "Player_Icon_Perfectup_Big", "Player_Icon_ARMS_Big", "Darkhudun" })
+        {
+            GameObject cell = Inactive(icon, list);   // each shown as the page lists it
+            cell.AddComponent<BoxCollider>();
+            GameObject sprite = Child("icon", cell);
+            sprite.AddComponent<UISprite>().spriteName = icon;
+            sprite.AddComponent<TweenRotation>();
+            sprite.AddComponent<TweenScale>();
+            Child("xuanzhong", cell);
+            Child("label", Child("ADICON", cell)).AddComponent<UILabel>();   // the count, or
+            Child("Gems_lable", Child("items", cell)).AddComponent<UILabel>();   // the price in diamonds
+            cell.AddComponent<VwCells4PreUseBuff>();
+        }
         ContentPlaceholders.FillAll(hud);
         foreach (BrireRel.AnimationEventControl clip in hud.GetComponentsInChildren<BrireRel.AnimationEventControl>(true))   // its animations (blank art)
             Set(clip, "NeedSetAnimaitonClip", clip.gameObject.AddComponent<Animation>().clip);
