@@ -89,9 +89,10 @@ public static class GameScenes
         TravelModeListControl modes = home.GetComponentInChildren<TravelModeListControl>(true);
         Set(modes, "buttons", new List<HomeChooseTravelModeBtn> { Child("EasyTravel", modes.gameObject).AddComponent<EasyTravelModeButton>(),
             Child("NormalTravel", modes.gameObject).AddComponent<NormalTravelModeButton>(), Child("HardTravel", modes.gameObject).AddComponent<HardTravelModeButton>() });
+        GameObject huoWenEntry = Scene<HomePageHuoDongButton>();   // job 64: the HuoWen event's battle entry on the mode panel
         Wake(popup, play, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
-            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), home);
+            Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), huoWenEntry, home);
     }
 
     // A root object of the scene holding the script.
