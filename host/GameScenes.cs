@@ -141,6 +141,7 @@ public static class GameScenes
         GameObject camera = Child("Main Camera", cameraRig);
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
+        camera.AddComponent<Animation>();   // the fever's camera moves
         Child("CameraEffects", camera);
 
         var hud = Inactive("GameBattleManager");
@@ -169,7 +170,9 @@ public static class GameScenes
             ((UILabel)typeof(GameTotalFenShuView).GetField("_labBestTips", Members).GetValue(score)).gameObject.AddComponent<TweenColor>();
 
         GameObject paths = Inactive("CreatPathData");
-        RoadPath(paths.AddComponent<PathData>(), "road-vvv");
+        var pathData = paths.AddComponent<PathData>();
+        RoadPath(pathData, "road-vvv", "road-vvv");
+        RoadPath(pathData, "road-Fever-Start", "road-vvv");
 
         var momo = Inactive("Momo");
         momo.transform.position = new Vector3(0, 0, -10);   // before the road: the first road's bootstrap brings it to the start
@@ -200,18 +203,18 @@ public static class GameScenes
         Set(movement, "roadFollower", Follower("RoadFollowerTrigger", momo));
         Follower("FeverFollowerTrigger", momo);
 
-        // the run's first road, where the rig stands (its bootstrap, which the preloader enables, starts the road)
-        GameObject firstRoad = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/PrimitiveObjects/road-vvv"), paths.transform);
-        firstRoad.name = "road-vvv";
-        firstRoad.SetActive(false);
-        firstRoad.transform.SetParent(null, false);
-        firstRoad.transform.rotation = Quaternion.Euler(-90, 180, 0);   // as RoadConnector lays a first road
+        // the run's first road, where the rig stands (its bootstrap, which the preloader enables, starts the road), and the
+        // fever's first road, in the fever's world (4000 up and across), where a fever entry carries the rig
+        GameObject firstRoad = Road("road-vvv", paths, Vector3.zero);
         firstRoad.AddComponent<FirstRoadBootstrap>().enabled = false;
-        Child("road-Fever-Start", Inactive("FeverRoad")).SetActive(false);
+        GameObject feverRoad = Road("road-Fever-Start", paths, new Vector3(4000, 4000, 0));
+        GameObject feverBanner = Child("EnterFeverUi", hud);   // the HUD's fever entry banner, its three parts shown in turn
+        for (int i = 0; i < 3; i++) Child("part" + i, feverBanner).SetActive(false);
 
         Wake(popup, cameraRig, hud, paths, Inactive("Root_Monster"), Scene<MgrSceneColor>(), Scene<InitGameData>(), Scene<InputManager>(),
             ResultPages());
         firstRoad.SetActive(true);
+        feverRoad.SetActive(true);
         momo.SetActive(true);   // the rig's references are the scene's or the runner's own (no placeholders)
         Wake(Scene<GamePreloader>());
     }
@@ -242,11 +245,23 @@ public static class GameScenes
         return go.AddComponent<RoadFollower>();
     }
 
+    // A road of the scene (a road piece as the road prefab holds it), laid as RoadConnector lays a first road.
+    static GameObject Road(string name, GameObject inactiveParent, Vector3 at)
+    {
+        GameObject road = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/PrimitiveObjects/road-vvv"), inactiveParent.transform);
+        road.name = name;
+        road.SetActive(false);
+        road.transform.SetParent(null, false);
+        road.transform.position = at;
+        road.transform.rotation = Quaternion.Euler(-90, 180, 0);
+        return road;
+    }
+
     // The path of a road as the editor's Path tool saved it in the scene's CreatPathData: each vertex's triangles, and
     // the road's right edge (its vertices on the lowest x, from start to end), which the runner follows.
-    static void RoadPath(PathData data, string road)
+    static void RoadPath(PathData data, string road, string prefab)
     {
-        Mesh mesh = Resources.Load<GameObject>("Prefab/PrimitiveObjects/" + road).GetComponentInChildren<MeshFilter>().sharedMesh;
+        Mesh mesh = Resources.Load<GameObject>("Prefab/PrimitiveObjects/" + prefab).GetComponentInChildren<MeshFilter>().sharedMesh;
         Vector3[] vertices = mesh.vertices;
         int[] triangles = mesh.triangles;
         var byVertex = new Dictionary<int, List<Triangle>>();

@@ -88,11 +88,12 @@ public class PreGameToolTests
     }
 }
 
-// Job 23: fever: the fever roads of the run's fever entries, by the entry's difficulty.
+// Job 23: fever: a full energy bar's fever button carries the runner onto the fever's road, in the fever's world; the
+// fever roads of the run's fever entries come by the entry's difficulty.
 public class FeverTests
 {
     [Fact]
-    public void TheFirstFeverRunsItsDifficultysRoadGroupsInOrderThenEmptyFeverRoads()
+    public void AFullEnergyBarsButtonEntersTheFeverOnItsRoadAndTheFirstFeverRunsItsDifficultysRoadGroupsInOrder()
     {
         using var home = TestGame.Home();
         Player runner = TheRun.Start();
@@ -100,6 +101,16 @@ public class FeverTests
         Assert.Equal(0, runner.feverModeManager.GetJinRuFeverTimes());
         Assert.Equal(new[] { "lv_fever_01", "lv_fever_02", "lv_fever_empty", "lv_fever_empty" },
             Enumerable.Range(0, 4).Select(_ => fever.GetNowFeverLevelName()).ToArray());
+
+        Assert.True(EngineLoop.RunUntil(() => !runner.isInPreGameToolPage, 300));
+        runner.ingamedatamanager.addBigEnergy(false, 135);   // as energy blocks fill the bar
+        PageWiring.Tap(PageWiring.Get<GameFeverJinRuViewModel>(GameBattleManager.instance, "_CurFeverBtnVM"), "FeverEnter");
+        Assert.True(runner.feverModeManager.isInFever);
+        Assert.True(EngineLoop.RunUntil(() => runner.isFever, 300));   // after the entry's camera moves
+        Assert.Same(GameObject.Find("road-Fever-Start").transform.GetChild(0).GetComponent<Path>(), runner.roadFollower.pathScript);
+        Assert.Equal((4000f, 4001f), (runner.transform.position.x, runner.transform.position.y));
+        Assert.True(EngineLoop.RunUntil(() => runner.transform.position.z > 30, 300));   // on along it
+        Assert.True(runner.alive);
     }
 }
 
