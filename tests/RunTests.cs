@@ -37,7 +37,7 @@ static class TheRun
     public static int Coins(Player runner) => runner.ingamedatamanager.temporarySavePointDataManager.GetCurrentTrophyData().coinCount.JieFaLaoZheng();
 }
 
-// Job 18: the whole run, from the home page back to it.
+// Jobs 18 and 26: the whole run, from the home page back to it.
 public class RunTests
 {
     // The level's road has four coins in the right lane, then three monsters in it, 40 apart (a hit takes 2 of the
@@ -48,7 +48,12 @@ public class RunTests
         using var home = TestGame.Home();
         var wallet = TheRun.Factory.GetHuoBiDataService();
         int walletBefore = wallet.GetCoinCount();
+        var stats = TheRun.Factory.GetGameStatisticsService();
+        int runsBefore = stats.GetStartBattleTimes();
         Player runner = TheRun.Start();
+        Assert.Equal(GAMEPLAYMODE.TRAVEL, stats.GetStartGameMode());   // a normal travel run
+        Assert.Equal(GameBattleMode.Normal, stats.GetBattleModel());
+        Assert.Equal(runsBefore + 1, stats.GetStartBattleTimes());
 
         Path firstRoad = GameObject.Find("road-vvv").transform.GetChild(0).GetComponent<Path>();
         Assert.Same(firstRoad, runner.roadFollower.pathScript);   // placed on the scene's first road
@@ -80,7 +85,12 @@ public class RunTests
         Assert.True(EngineLoop.RunUntil(() => (result = UnityEngine.Object.FindObjectOfType<ResultNewPageModel>()) != null, 600));
         Assert.False(revive.gameObject.activeInHierarchy);
         Assert.True(runner.isInResult);
-        int paid = 4 * runner.ingamedatamanager.temporarySavePointDataManager.DoubleReward;
+        var save = runner.ingamedatamanager.temporarySavePointDataManager;
+        int paid = 4 * save.DoubleReward;
+        Assert.Equal(paid, wallet.GetCoinCount() - walletBefore);
+        Assert.Equal(paid, stats.GetCurrentRoundRewardCount("q000"));
+        save.NewResultSaveFinalTrophy(FaLaoHuHang.JiaFaLao(3 - 1), true);   // as the triple-reward ad's reward pays (no ad fills here)
+        paid *= 3;
         Assert.Equal(paid, wallet.GetCoinCount() - walletBefore);
 
         PageWiring.Tap(result, "ClickHome");
