@@ -24,6 +24,30 @@ public class LevelSelectionTests
     }
 }
 
+// Jobs 19 and 27: the play list's easy travel runs its mode's level groups; hard travel stays locked with a tip until
+// the dark mode's last level is won.
+public class TravelModeLevelTests
+{
+    [Fact]
+    public void TheEasyTravelButtonRunsTheEasyModesLevelGroupsAndTheHardTravelButtonTipsThatItIsLocked()
+    {
+        using var home = TestGame.Home();
+        PageWiring.Tap(Object.FindObjectOfType<HomePageTravalButton>(), "InitChooseModeBtn");   // the play list shows its modes
+        UILabel tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").transform.GetChild(0).GetComponent<UILabel>();
+        PageWiring.Tap(Object.FindObjectOfType<HardTravelModeButton>(), "ClickBtn");
+        Assert.Equal(string.Format(TheRun.Factory.GetQuaviRiaDataService().GetLanguage("HellTravelUnlockTips"), 30), tip.text);
+        Assert.NotEqual("SC_Game", SceneManager.GetActiveScene().name);
+
+        Player runner = TheRun.Start(() => PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickBtn"));
+        Assert.Equal(GAMEPLAYMODE.EASYTTRAVEL, TheRun.Factory.GetGameStatisticsService().GetStartGameMode());
+        LevelManager levels = runner.levelManager;
+        Assert.Equal("lv_Travel_02", levels.GetCurrentLevel());   // level_groups_easymode: its first level laid, its second next
+        levels.GotoNextLevel();
+        Assert.Equal("lv_Travel_03", levels.GetCurrentLevel());
+        Assert.Empty(home.Exceptions);
+    }
+}
+
 // Job 20: the runner's lane changes from swipes, a lane in 0.18 s, bounded by the outer lanes (narrower in fever).
 public class RunnerMovementTests
 {

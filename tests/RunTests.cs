@@ -98,4 +98,24 @@ public class RunTests
         Assert.Equal(paid, wallet.GetCoinCount() - walletBefore);
         Assert.Empty(home.Exceptions);
     }
+
+    // Job 21: the movement strategy of the level's monsters keeps a standing one in place, lets a fleeing one move, and
+    // lets one fallen to its death fall on.
+    [Fact]
+    public void ALevelsMonsterStandingStillHoldsItsPlaceUntilItRunsAndOneFallenToDeathDoesNotLandAgain()
+    {
+        using var home = TestGame.Home();
+        TheRun.Start();
+        Monster monster = UnityEngine.Object.FindObjectsOfType<Monster>().OrderBy(m => m.transform.position.z).First();   // the first of the right lane
+        Assert.Equal("E_N_N01", monster.name);
+        Assert.Equal(MonsterState.IDEL, monster.mosterState);
+        BacicMovementStrategy strategy = monster.MonsterbasicMovement.GetBacicMovementStrategy();
+        Assert.Contains(monster.GetComponent<MonsterBasicMovementListener>(), monster.MonsterbasicMovement.GetBaisicMovementListener());
+        Assert.False(strategy.GetIsCanUpdatePostion());
+        monster.mosterState = MonsterState.SCARERUN;
+        Assert.True(strategy.GetIsCanUpdatePostion());
+        Assert.True(strategy.GetIsCanLerpToGroundLevel());
+        monster.isfalldie = true;
+        Assert.False(strategy.GetIsCanLerpToGroundLevel());
+    }
 }
