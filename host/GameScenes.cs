@@ -66,8 +66,8 @@ public static class GameScenes
     // home's sign-in popups (ShouYeTanChuang), the weekly ranking (JINX_RANKING_UI_SHOW), the new-gear pages
     // (ShowNewZBToWeapon, ShowNewZBToRole), the market (JINX_MARKET_*), the event list and its ranking
     // (HOME_TO_EVENT_LIST_PAGE, RETURN_TO_SHOW_EVENT_RANK_PAGE), the points top-up reward keeper
-    // (DianQuanXianShiLeiChongLingQuManager.InstanceManager), the scene-switch cover (JINX_SWITCH_SCENE_LOADING_*) and the
-    // play button with the count-down it calls (UIStartGameCountDown).
+    // (DianQuanXianShiLeiChongLingQuManager.InstanceManager), the scene-switch cover (JINX_SWITCH_SCENE_LOADING_*), the
+    // pushed gift pack's button (HomeSpecialSaleList) and the play button with the count-down it calls (UIStartGameCountDown).
     static void SC_Home()
     {
         GameObject popup = CommonPopup();
@@ -83,6 +83,18 @@ public static class GameScenes
         }
         foreach (string slider in new[] { "Line", "Tumb" })   // the list's scroll bar, coloured by the page
             Set(events.GetComponent<JinxEventListPageController>(), slider, Child(slider, events)).AddComponent<UISprite>();
+        // Job 42: the pushed gift pack's button in the home's right-hand sale list: one view a pack (the table's
+        // HomeBtnIndex), each with its countdown label
+        GameObject right = Child("RightBtn", home);
+        var sales = Set(Set(page, "m_jinxHomeUiRightBtn", right.AddComponent<JinxHomeUiRightBtn>()), "SpecialSaleList",
+            Child("SpecialSaleList", right).AddComponent<HomeSpecialSaleList>());
+        var packs = Set(sales, "LimitLiBaoBtn", Child("LimitLiBaoBtn", sales.gameObject).AddComponent<LiBaoHomeBthViewModel>());
+        Set(packs, "BtnViews", new System.Collections.Generic.List<LiBaoHomeBthView> { PackButton(packs, 0), PackButton(packs, 1) });
+        // The home's two holiday sale buttons (job 67) each name a sale of the holiday sale table, which they look up once the
+        // home guide is past (10202): KaMen's its namesake, the pirate one (HaiDao) the table's first (neutral)
+        var holiday = Set(page, "gobjNewCuXiao", Child("HolidayCuXiao", home).AddComponent<HomeHolidayCuXiaoList>());
+        foreach (var (button, sale) in new[] { ("holidaySaleHomeBtn_KaMen", "KaMen"), ("holidaySaleHomeBtn_HaiDao", "MeiMo") })
+            Set(Set(holiday, button, Child(button, holiday.gameObject).AddComponent<HolidaySaleHomeBtn>()), "saleId", sale);
         GameObject play = Scene<UIStartGameCountDown>();   // jobs 18-28: the play button (HomeUIJump), which starts the run
         Child("HomeUIJump", play).AddComponent<HomeUIJump>();
         ContentPlaceholders.FillAll(home);   // and the play list's travel modes (TravelModeListControl's buttons)
@@ -93,6 +105,15 @@ public static class GameScenes
         Wake(popup, play, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(), events, Page<JinxEventRankPageController>(),
             Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), huoWenEntry, home);
+    }
+
+    // A pushed gift pack's view on the home button, its countdown on its own label.
+    static LiBaoHomeBthView PackButton(LiBaoHomeBthViewModel packs, int index)
+    {
+        var view = Child("Btn" + index, packs.gameObject).AddComponent<LiBaoHomeBthView>();
+        var countdown = Child("DaoJiShi", view.gameObject);
+        Set(Set(view, "DaoJiShi", countdown.AddComponent<DaoJishiTool>()), "LabLeftTime", countdown.AddComponent<UILabel>());
+        return view;
     }
 
     // A root object of the scene holding the script.
