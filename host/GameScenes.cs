@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -63,8 +65,8 @@ public static class GameScenes
     // that alone listen for what the home page's handlers post: the reward and chest pages (chestPlayingUIManager), the
     // home's sign-in popups (ShouYeTanChuang), the weekly ranking (JINX_RANKING_UI_SHOW), the new-gear pages
     // (ShowNewZBToWeapon, ShowNewZBToRole), the market (JINX_MARKET_*), the points top-up reward keeper
-    // (DianQuanXianShiLeiChongLingQuManager.InstanceManager), the scene-switch cover (JINX_SWITCH_SCENE_LOADING_*) and the
-    // pushed gift pack's button (HomeSpecialSaleList).
+    // (DianQuanXianShiLeiChongLingQuManager.InstanceManager), the scene-switch cover (JINX_SWITCH_SCENE_LOADING_*), the
+    // pushed gift pack's button (HomeSpecialSaleList) and the play button with the count-down it calls (UIStartGameCountDown).
     static void SC_Home()
     {
         GameObject popup = CommonPopup();
@@ -83,8 +85,14 @@ public static class GameScenes
         var holiday = Set(page, "gobjNewCuXiao", Child("HolidayCuXiao", home).AddComponent<HomeHolidayCuXiaoList>());
         foreach (var (button, sale) in new[] { ("holidaySaleHomeBtn_KaMen", "KaMen"), ("holidaySaleHomeBtn_HaiDao", "MeiMo") })
             Set(Set(holiday, button, Child(button, holiday.gameObject).AddComponent<HolidaySaleHomeBtn>()), "saleId", sale);
+        GameObject play = Scene<UIStartGameCountDown>();   // jobs 18-28: the play button (HomeUIJump), which starts the run
+        Child("HomeUIJump", play).AddComponent<HomeUIJump>();
+        ContentPlaceholders.FillAll(home);   // and the play list's travel modes (TravelModeListControl's buttons)
+        TravelModeListControl modes = home.GetComponentInChildren<TravelModeListControl>(true);
+        Set(modes, "buttons", new List<HomeChooseTravelModeBtn> { Child("EasyTravel", modes.gameObject).AddComponent<EasyTravelModeButton>(),
+            Child("NormalTravel", modes.gameObject).AddComponent<NormalTravelModeButton>(), Child("HardTravel", modes.gameObject).AddComponent<HardTravelModeButton>() });
         GameObject huoWenEntry = Scene<HomePageHuoDongButton>();   // job 64: the HuoWen event's battle entry on the mode panel
-        ContentPlaceholders.FillAll(home);   // jobs 57, 58: each event entry's countdown is off until the entry starts it
+        // jobs 57, 58: each event entry's countdown is off until the entry starts it
         foreach (HolidayRuKouBtn entry in home.GetComponentsInChildren<HolidayRuKouBtn>(true))
             entry.HideDaoJiShi();
         // jobs 35 and 71: the announcement window (GongGaoWindow.ShowGongGao; its banners are scene content, none here), the
@@ -95,7 +103,7 @@ public static class GameScenes
         GameObject settings = Scene<SettingUIManager>();   // jobs 7, 12-14: the home's settings button opens its window under it
         GameObject screenshots = Scene<ScreenshotTool>();   // job 15: the device's screenshot listener reports to it
         GameObject antiAddiction = Scene<FangChenMiManager>();   // job 74: its windows open under it
-        Wake(popup, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
+        Wake(popup, play, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(),
             Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), huoWenEntry, root,
             Scene<GongGaoWindow>(), Scene<ShareWindowManagerController>(), settings, screenshots, antiAddiction, home);
@@ -131,9 +139,158 @@ public static class GameScenes
         return go;
     }
 
-    // The game scene: GameStarter's run needs none yet.
+    // The game scene: the scene's common popup (in game), the camera rig, the battle HUD (GameBattleManager and its
+    // widgets, which the runner sets up as it wakes), the runner's rig "Momo" (the camera target, the runner, its shadow
+    // and effects, the scene's first road and the lane road, the road followers that carry the rig along the road and
+    // create the roads ahead), the roads' paths (CreatPathData), the level's obstacles (roadblockSelector), the monsters'
+    // root, the scene's colours (MgrSceneColor) and the preloader that pools the run's prefabs and places the runner
+    // (GamePreloader), then starts the run (InitGameData).
     static void SC_Game()
     {
+        GameObject popup = CommonPopup();
+        Set(popup.GetComponent<JinxCommonPopup>(), "isInGame", true);
+
+        var cameraRig = Inactive("parCamera");   // the camera's holder: FollowCamera moves it, the start plays its clip
+        cameraRig.AddComponent<Animation>();
+        GameObject camera = Child("Main Camera", cameraRig);
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<Animation>();   // the fever's camera moves
+        Child("CameraEffects", camera);
+
+        var hud = Inactive("GameBattleManager");
+        var battle = hud.AddComponent<GameBattleManager>();
+        GameObject tools = Inactive("dialogActivePage", hud);   // the pre-game tool page, shown as the run starts
+        Set(battle, "dialogActivePage", tools.AddComponent<VwDialogs4ToolActivePage>());
+        GameObject list = Set(tools.GetComponent<VwDialogs4ToolActivePage>(), "PreGameToolListParent", Child("PreGameToolListParent",
+            Child("Grid", tools)).transform).gameObject;   // its tools, named by their icons: score, life, perfect and attack boosts, the dark mode's shield
+        foreach (string icon in new[] { "Player_Icon_scoreup_Big", "Player_Icon_Healthup_Big", "Player_Icon_Perfectup_Big", "Player_Icon_ARMS_Big", "Darkhudun" })
+        {
+            GameObject cell = Inactive(icon, list);   // each shown as the page lists it
+            cell.AddComponent<BoxCollider>();
+            GameObject sprite = Child("icon", cell);
+            sprite.AddComponent<UISprite>().spriteName = icon;
+            sprite.AddComponent<TweenRotation>();
+            sprite.AddComponent<TweenScale>();
+            Child("xuanzhong", cell);
+            Child("label", Child("ADICON", cell)).AddComponent<UILabel>();   // the count, or
+            Child("Gems_lable", Child("items", cell)).AddComponent<UILabel>();   // the price in diamonds
+            cell.AddComponent<VwCells4PreUseBuff>();
+        }
+        ContentPlaceholders.FillAll(hud);
+        foreach (BrireRel.AnimationEventControl clip in hud.GetComponentsInChildren<BrireRel.AnimationEventControl>(true))   // its animations (blank art)
+            Set(clip, "NeedSetAnimaitonClip", clip.gameObject.AddComponent<Animation>().clip);
+        foreach (GameTotalFenShuView score in hud.GetComponentsInChildren<GameTotalFenShuView>(true))   // the best-score tip's tween
+            ((UILabel)typeof(GameTotalFenShuView).GetField("_labBestTips", Members).GetValue(score)).gameObject.AddComponent<TweenColor>();
+
+        GameObject paths = Inactive("CreatPathData");
+        var pathData = paths.AddComponent<PathData>();
+        RoadPath(pathData, "road-vvv", "road-vvv");
+        RoadPath(pathData, "road-Fever-Start", "road-vvv");
+
+        var momo = Inactive("Momo");
+        momo.transform.position = new Vector3(0, 0, -10);   // before the road: the first road's bootstrap brings it to the start
+        GameObject target = Child("cameraTarget", momo);
+        GameObject runner = Child("Player", momo);
+        runner.SetActive(false);   // the preloader wakes the rig's parts
+        var body = Child("PlayerNoumenon", runner);   // the runner's body, which pick-ups and monsters touch
+        body.AddComponent<BoxCollider>().isTrigger = true;
+        body.AddComponent<Rigidbody>().isKinematic = true;
+        foreach (string part in new[] { "1", "2", "3-avatar", "4-particle" }) Child(part, runner);
+        UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/PrimitiveObjects/InGameCharacters/CharacterMod/CharacterFramework0"),
+            Child("avatarMount", runner.transform.GetChild(3).gameObject).transform).name = "CharacterFramework0";   // the runner's model
+        var movement = runner.AddComponent<BasicMovement>();
+        Set(runner.AddComponent<FollowCamera>(), "targetObject", target);
+        runner.AddComponent<CameraManager>();
+        foreach (Type part in new[] { typeof(FeverModeManager), typeof(FeverStorageInput), typeof(FeverTimeScaleManager) })   // its fever
+            runner.AddComponent(part);
+        runner.AddComponent<Player>();
+        foreach (string part in new[] { "Shadow", "Effects" }) Child(part, momo).SetActive(false);
+        GameObject oldRoad = Child("OldRoad", momo);   // its parts wake once the runner is placed: the level's obstacles
+        oldRoad.SetActive(false);
+        Child("RealRoad", oldRoad).SetActive(false);   // (the real roads' part, which this build's roads do not use)
+        GameObject obstacles = Child("roadblockSelector", oldRoad);
+        obstacles.SetActive(false);
+        obstacles.AddComponent<RoadBlockSelector>();
+        Set(obstacles.AddComponent<ObstacleManager>(), "switchAtRoadStartOnly", true);
+        Child("LaneRoad", momo).SetActive(false);
+        Set(movement, "roadFollower", Follower("RoadFollowerTrigger", momo));
+        Follower("FeverFollowerTrigger", momo);
+
+        // the run's first road, where the rig stands (its bootstrap, which the preloader enables, starts the road), and the
+        // fever's first road, in the fever's world (4000 up and across), where a fever entry carries the rig
+        GameObject firstRoad = Road("road-vvv", paths, Vector3.zero);
+        firstRoad.AddComponent<FirstRoadBootstrap>().enabled = false;
+        GameObject feverRoad = Road("road-Fever-Start", paths, new Vector3(4000, 4000, 0));
+        GameObject feverBanner = Child("EnterFeverUi", hud);   // the HUD's fever entry banner, its three parts shown in turn
+        for (int i = 0; i < 3; i++) Child("part" + i, feverBanner).SetActive(false);
+
+        Wake(popup, cameraRig, hud, paths, Inactive("Root_Monster"), Scene<MgrSceneColor>(), Scene<InitGameData>(), Scene<InputManager>(),
+            ResultPages());
+        firstRoad.SetActive(true);
+        feverRoad.SetActive(true);
+        momo.SetActive(true);   // the rig's references are the scene's or the runner's own (no placeholders)
+        Wake(Scene<GamePreloader>());
+    }
+
+    // The result pages' holder: the result page goes in as its only child; its click effect is a widget of its own.
+    static GameObject ResultPages()
+    {
+        GameObject go = Scene<ResultNewPageManager>();
+        Set(go.GetComponent<ResultNewPageManager>(), "ClickEffect", Inactive("ClickEffect"));
+        return go;
+    }
+
+    // A road follower of the rig: it carries the rig along the road (RoadFollower), creates the roads ahead as its
+    // trigger, a little ahead of it, meets the next road's start (RoadFollowerCreateRoadTrigger, RoadCreateManager and
+    // the level's road list), and hands the new road on.
+    static RoadFollower Follower(string name, GameObject momo)
+    {
+        GameObject go = Child(name, momo);
+        go.SetActive(false);
+        var trigger = go.AddComponent<BoxCollider>();
+        trigger.isTrigger = true;
+        trigger.center = new Vector3(0, 0, 2);
+        trigger.size = new Vector3(1, 1, 4);
+        go.AddComponent<Rigidbody>().isKinematic = true;
+        foreach (Type part in new[] { typeof(RoadSelector), typeof(PatternManager), typeof(RoadManager), typeof(RoadCreateManager),
+            typeof(RoadFollowerCreateRoadTrigger) })
+            go.AddComponent(part);
+        return go.AddComponent<RoadFollower>();
+    }
+
+    // A road of the scene (a road piece as the road prefab holds it), laid as RoadConnector lays a first road.
+    static GameObject Road(string name, GameObject inactiveParent, Vector3 at)
+    {
+        GameObject road = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/PrimitiveObjects/road-vvv"), inactiveParent.transform);
+        road.name = name;
+        road.SetActive(false);
+        road.transform.SetParent(null, false);
+        road.transform.position = at;
+        road.transform.rotation = Quaternion.Euler(-90, 180, 0);
+        return road;
+    }
+
+    // The path of a road as the editor's Path tool saved it in the scene's CreatPathData: each vertex's triangles, and
+    // the road's right edge (its vertices on the lowest x, from start to end), which the runner follows.
+    static void RoadPath(PathData data, string road, string prefab)
+    {
+        Mesh mesh = Resources.Load<GameObject>("Prefab/PrimitiveObjects/" + prefab).GetComponentInChildren<MeshFilter>().sharedMesh;
+        Vector3[] vertices = mesh.vertices;
+        int[] triangles = mesh.triangles;
+        var byVertex = new Dictionary<int, List<Triangle>>();
+        for (int i = 0; i < triangles.Length; i += 3)
+        {
+            var triangle = new Triangle { onePiont = triangles[i], secondePoint = triangles[i + 1], threePoint = triangles[i + 2] };
+            for (int j = i; j < i + 3; j++)
+            {
+                if (!byVertex.TryGetValue(triangles[j], out var list)) byVertex[triangles[j]] = list = new List<Triangle>();
+                list.Add(triangle);
+            }
+        }
+        data.AddIndexTrianglesDic(road, byVertex);
+        float edge = vertices.Min(v => v.x);
+        data.AddPointDic(road, Enumerable.Range(0, vertices.Length).Where(i => vertices[i].x == edge).OrderBy(i => vertices[i].y).ToList());
     }
 
     // The scene's objects, once their content is in: what they reference and the scene did not set is a blank
