@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using JinxServer;
 using Newtonsoft.Json;
@@ -324,7 +325,8 @@ static class SocialJobs
     }
 
     // an event row as the game server keeps it (gm_gameevent_info): named after its prize skin, picturing its prize weapon,
-    // ranked and marked by the total score, one final-rank reward, one landmark and one bonus
+    // ranked and marked by the total score, one final-rank reward, four landmarks (the last a weapon, which the run
+    // preloads), one bonus, and its level map
     public static JObject Event(int id, DateTime start, DateTime end)
     {
         const string format = "yyyy-MM-dd HH:mm:ss";
@@ -336,7 +338,9 @@ static class SocialJobs
             ["show_time"] = start.AddDays(-2).ToString(format), ["start_time"] = start.ToString(format),
             ["end_time"] = end.ToString(format), ["delet_time"] = end.AddDays(3).ToString(format),
             ["eventFinalRankRewardList"] = new JArray(new JObject { ["id"] = 1, ["event_id"] = id, ["start_num"] = 1, ["end_num"] = 10, ["rewards"] = "q000,100" }),
-            ["eventLandRankRewardList"] = new JArray(new JObject { ["id"] = 1, ["event_id"] = id, ["trophy_id"] = "q000", ["trophy_count"] = 100, ["mark_count"] = 100 }),
+            ["eventLandRankRewardList"] = new JArray(Enumerable.Range(1, 4).Select(mark => new JObject { ["id"] = mark, ["event_id"] = id,
+                ["trophy_id"] = mark < 4 ? "q000" : "w332", ["trophy_count"] = mark < 4 ? 100 : 1, ["mark_count"] = 100 * mark })),
+            ["level_map"] = "level_map",   // the event runs on the game's own level map
             ["eventAdditonInfoList"] = new JArray(new JObject { ["id"] = 1, ["event_id"] = id, ["bonus_id"] = "w332", ["bonus_value"] = "10", ["bonus_modol"] = "0", ["bonus_getway"] = 0, ["bonus_getwayprice"] = 0 }),
         };
     }
