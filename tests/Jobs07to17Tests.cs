@@ -336,19 +336,6 @@ public class NewbieGuideTests
 // Job 7: the account windows of the settings: the sign-up form, the account control window.
 public class AccountWindowTests
 {
-    // The reward page that the home scene's chestPlayingUIManager shows: the player taps its result until it closes.
-    internal static void TapRewardPageClosed()
-    {
-        ChestPlayingUIController page = null;
-        do
-        {
-            Assert.True(EngineLoop.RunUntil(() => (page = UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>()) != null
-                && PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
-            PageWiring.Tap(page, "ContinueOpenTreasureChest");
-            EngineLoop.Frames(2);
-        } while (UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() != null);
-    }
-
     // The settings' sign-up (or log-in) button, its form filled and sent.
     internal static SignUpAndLogInWindowControl SignUp(string name, string password, bool logIn = false)
     {
@@ -376,7 +363,7 @@ public class AccountWindowTests
 
         PageWiring.Get<UIInput>(form, "usernameLabel").value = "player01";
         PageWiring.Tap(form, "SignUp");
-        TapRewardPageClosed();
+        TestGame.TakeRewards();
         Assert.True(userInfo.GetUserIsLogIn());
         Assert.Contains("\"userName\":\"player01\"", userInfo.GetJinxUserInfo());
         Assert.Equal(diamonds + 200, factory.GetHuoBiDataService().GetDiamondCount());

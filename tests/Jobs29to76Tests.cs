@@ -173,7 +173,7 @@ public class MailboxTests
         row.Onclick();
         var detail = Object.FindObjectOfType<JinxMessageDetailPageManager>();
         PageWiring.Tap(detail, "GetAllMessageReward");   // the mail's claim button
-        RewardPage.TapClosed();
+        TestGame.TakeRewards();
         Assert.Equal((coins + 100, payTimes + 2), (factory.GetHuoBiDataService().GetCoinCount(), factory.GetJinxUserInfoService().GetUserPayTimes()));
         row.Onclick();
         PageWiring.Tap(detail, "GetAllMessageReward");   // claimed: only read
@@ -292,23 +292,6 @@ public class MiniGamePlatformTests
         Assert.True(TestGame.Wait(() => tip.activeSelf));
         Assert.False(bound);
         Assert.True(string.IsNullOrEmpty(JinxUser.GetJinxUserByJson(true).third_id));
-    }
-}
-
-// The reward page of the home scene (chestPlayingUIManager's UI/chestPlayingController): the player taps each result it
-// shows until the page is gone.
-static class RewardPage
-{
-    public static void TapClosed()
-    {
-        ChestPlayingUIController page = null;
-        do
-        {
-            Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<ChestPlayingUIController>()) != null
-                && PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
-            PageWiring.Tap(page, "ContinueOpenTreasureChest");
-            EngineLoop.Frames(2);
-        } while (Object.FindObjectOfType<ChestPlayingUIController>() != null);
     }
 }
 

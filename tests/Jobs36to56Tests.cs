@@ -38,14 +38,7 @@ static class JobHome
     public static void ShowReward(System.Action tap)
     {
         tap();
-        ChestPlayingUIController page = null;
-        do
-        {
-            Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<ChestPlayingUIController>()) != null
-                && PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
-            PageWiring.Tap(page, "ContinueOpenTreasureChest");
-            EngineLoop.Frames(2);
-        } while (Object.FindObjectOfType<ChestPlayingUIController>() != null);
+        TestGame.TakeRewards();
     }
 
     // The exceptions logged while the action runs.

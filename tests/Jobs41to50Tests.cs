@@ -301,7 +301,7 @@ static class Shop
     // A window, page or item the game has opened, once it is there and active (a window's visible part shown).
     public static T Opened<T>() where T : Component
     {
-        Assert.True(EngineLoop.RunUntil(() => Showing<T>() != null, 600), typeof(T).Name + " is not open");
+        Assert.True(TestGame.Wait(() => Showing<T>() != null), typeof(T).Name + " is not open");
         return Showing<T>();
     }
 
@@ -322,14 +322,7 @@ static class Shop
     // The reward page that a purchase or a claim opens: the player taps each result it shows until the page is gone.
     public static void TakeRewards()
     {
-        ChestPlayingUIController page = null;
-        Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<ChestPlayingUIController>()) != null, 600), "no reward page");
-        while (Object.FindObjectOfType<ChestPlayingUIController>() is { } open)
-        {
-            Assert.True(EngineLoop.RunUntil(() => !open || PageWiring.Get<GameObject>(open, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
-            if (open) PageWiring.Tap(open, "ContinueOpenTreasureChest");
-            EngineLoop.Frames(2);
-        }
+        TestGame.TakeRewards();
         EventTest.LetSavesEnd();
     }
 

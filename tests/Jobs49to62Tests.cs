@@ -16,22 +16,10 @@ static class HomePlayer
     public static T Shown<T>() where T : Object
     {
         T found = null;
-        Assert.True(EngineLoop.RunUntil(() => (found = Object.FindObjectOfType<T>()) != null, 600), typeof(T).Name + " is not shown");
+        Assert.True(TestGame.Wait(() => (found = Object.FindObjectOfType<T>()) != null), typeof(T).Name + " is not shown");
         return found;
     }
 
-    // Taps each result the reward page shows until it is gone.
-    public static void TakeRewards()
-    {
-        ChestPlayingUIController page = null;
-        do
-        {
-            Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<ChestPlayingUIController>()) != null
-                && PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
-            PageWiring.Tap(page, "ContinueOpenTreasureChest");
-            EngineLoop.Frames(2);
-        } while (Object.FindObjectOfType<ChestPlayingUIController>() != null);
-    }
 
     public static JinXHomeUiController Home => JinXHomeUiController.ShareInstance;
     // A run's result: the player has travelled far enough for the events to open (travel 4).
@@ -58,7 +46,7 @@ public class HeiDongGachaTests
         HomePlayer.Services.GetJinxRoleService().SetCharacterExpNew("c000", 100);   // a run's experience: level 2
         PageWiring.Tap(HomePlayer.Home, "ShowHeiDongShop");
         HomePlayer.Shown<HeiDongEventManager>();
-        HomePlayer.TakeRewards();   // the guide's coins
+        TestGame.TakeRewards();   // the guide's coins
         Assert.Equal("1800" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()));
 
         HomePlayer.Click(HomePlayer.Shown<HeiDongChouJiangManager>(), "OnClickGuide");   // the guided ten-draw
@@ -130,7 +118,7 @@ public class DailySignInTests
         PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
         var calendar = HomePlayer.Shown<SSQDWindowUIViewMode>();
         HomePlayer.Click(calendar, "ClickSign");
-        HomePlayer.TakeRewards();
+        TestGame.TakeRewards();
         Assert.Equal(coins + 100, HomePlayer.Coins);
         HomePlayer.Click(calendar, "ClickSign");   // signed today
         EngineLoop.Frames(30);
@@ -141,7 +129,7 @@ public class DailySignInTests
         EventTest.ServerTime("2000-01-02 08:00:00");   // the server's next day
         PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
         HomePlayer.Click(HomePlayer.Shown<SSQDWindowUIViewMode>(), "ClickSign");
-        HomePlayer.TakeRewards();
+        TestGame.TakeRewards();
         Assert.Equal(coins + 200, HomePlayer.Coins);
         HomePlayer.NoException(home);
     }
@@ -190,17 +178,17 @@ public class SpecialSignInTests
         int coins = HomePlayer.Coins;
         PageWiring.Tap(HomePlayer.Home, "ShowEquipSign");
         HomePlayer.Click(HomePlayer.Shown<EquipQDWindowUIViewMode>(), "ClickSign");
-        HomePlayer.TakeRewards();
+        TestGame.TakeRewards();
         Assert.Equal(coins + 100, HomePlayer.Coins);
 
         PageWiring.Tap(HomePlayer.Home, "ShowHolidaySign");
         HomePlayer.Click(HomePlayer.Shown<HolidaySignWindowUIViewModel>(), "ClickNormalSign");
-        HomePlayer.TakeRewards();
+        TestGame.TakeRewards();
         Assert.Equal(coins + 200, HomePlayer.Coins);
 
         HomePlayer.Home.ShowNewbieAdCoinWindow();
         HomePlayer.Click(HomePlayer.Shown<AdCoinQianDaoManager>(), "ClickGetButton");
-        HomePlayer.TakeRewards();
+        TestGame.TakeRewards();
         Assert.Equal(3, HomePlayer.Services.GetGameStatisticsService().GetOwnGuangGaoBiCount());
         HomePlayer.NoException(home);
     }
@@ -240,7 +228,7 @@ public class FreeCoinTests
         int coins = HomePlayer.Coins;
         HomePlayer.Home.ShowFreeCoinWindow(false);
         HomePlayer.Click(HomePlayer.Shown<FreeCoinWindowViewModel>(), "ClickNomalGetIT");
-        HomePlayer.TakeRewards();
+        TestGame.TakeRewards();
         Assert.Equal(coins + 100, HomePlayer.Coins);
         AdvertisingCollectionServiceImpl ads = HomePlayer.Services.GetAdvertisingCollectionService();
         Assert.Equal(5, ads.GetWatchADGetItemTimesByDailyADType(DailyADType.FreeCoin));
@@ -395,14 +383,14 @@ public class XunBaoEventTests
         Assert.Equal((0, 1000L), (xunBao.GetCangKuYuCount(fish).JieFaLaoZheng(), xunBao.GetHeiMaoBiCount()));
         HomePlayer.Click(page, "ShowHeiXiBaiWindow");
         HomePlayer.Click(HomePlayer.Shown<XunBaoHeiXiBaiWindow>(), "ClickChangeBaiMaoBi");
-        HomePlayer.TakeRewards();
+        TestGame.TakeRewards();
         Assert.Equal(0, xunBao.GetHeiMaoBiCount());
 
         int coins = HomePlayer.Coins;
         HomePlayer.Click(page, "ClickDuiHuanYeQian");
         var exchange = HomePlayer.Shown<XunBaoDuiHuanItemUIViewModel>();
         HomePlayer.Click(exchange, "ClickDuiHuanGetReward");
-        HomePlayer.TakeRewards();
+        TestGame.TakeRewards();
         Assert.Equal(coins + 100, HomePlayer.Coins);
         Assert.Null(xunBao.DuiHuanItem(xunBao.GetCurDuiHuanConfigs().First.Value));   // the white-cat coin is spent
         HomePlayer.Click(page, "CloseWindow");

@@ -76,7 +76,7 @@ static class EventTest
         EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() != null, 120);
         while (UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() is { } page)
         {
-            Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze, 600));
+            Assert.True(TestGame.Wait(() => PageWiring.Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze));
             PageWiring.Tap(page, "ContinueOpenTreasureChest");
             EngineLoop.Frames(5);
         }

@@ -61,7 +61,7 @@ public class ServerTests
         using var home = TestGame.Home();
         var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
         AccountWindowTests.SignUp("player01", "secret1");
-        AccountWindowTests.TapRewardPageClosed();
+        TestGame.TakeRewards();
         string accountId = userInfo.GetJinxUserId();
         SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan("SERVER_TEST_KEY", "saved progress", true);
 
@@ -157,7 +157,7 @@ public class ServerTests
         code.value = "GIFT2024";
         PageWiring.Tap(window, "CheckCDKey");
         Assert.True(TestGame.Wait(() => Object.FindObjectOfType<ChestPlayingUIController>() != null));
-        RewardPage.TapClosed();
+        TestGame.TakeRewards();
         Assert.Equal(coins + 100, JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount());
         Assert.True(closed);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));

@@ -42,6 +42,19 @@ static class TestGame
 
     // A server's answer arrives on another thread and is handed over at the end of a frame: frames run until it is in.
     public static bool Wait(Func<bool> done) => EngineLoop.RunUntil(() => { Thread.Sleep(1); return done(); }, 5000);
+
+    // The reward page of the home scene (chestPlayingUIManager's) that a purchase, a claim or a reward opens: the player
+    // taps each result it shows (a duplicate's follows) until the page is gone.
+    public static void TakeRewards()
+    {
+        Assert.True(Wait(() => UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() != null), "no reward page");
+        while (UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() is { } open)
+        {
+            Assert.True(Wait(() => !open || PageWiring.Get<GameObject>(open, "resultInfo").activeSelf && !MyButton.isFreeze));
+            if (open) PageWiring.Tap(open, "ContinueOpenTreasureChest");
+            EngineLoop.Frames(2);
+        }
+    }
     // The program's start as the host runs it: the game's servers (the stand-in), each scene's content from the host's
     // set-up (GameScenes), the launcher and the player's taps, up to a new player's home page (newPlayersHome looks at it),
     // whose guide the player skips; the home scene loads again for a returning player. The session records the exceptions
