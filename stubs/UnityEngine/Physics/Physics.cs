@@ -127,12 +127,13 @@ namespace UnityEngine
             foreach (GameObject go in EngineLoop.allGameObjects.ToArray())
                 if (go.IsLive && go.GetComponent<Rigidbody>() is Rigidbody body) body.Step();
             var colliders = new List<Collider>(LiveColliders());
+            List<Rigidbody> bodies = colliders.ConvertAll(c => c.attachedRigidbody);   // looked up once a step: a page's many buttons
             var now = new Dictionary<(Collider, Collider), bool>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = bodies[i], rb = bodies[j];
                     if (ra == null && rb == null || ra == rb) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
