@@ -23,21 +23,23 @@ public class FrameworkTests
             PageWiring.Set(view, fields[i], sprites[i]);
         }
 
-        // The battle UI switches the panel on; its OnInite greys every buff out and hides the panel.
+        // The battle UI switches the panel on; its OnInite greys every buff out and hides the panel: off the screen, still
+        // active, so that a view model's init over several frames goes on.
         go.SetActive(true);
-        Assert.False(go.activeSelf);
+        Assert.True(go.activeSelf);
+        Assert.Equal(10000, go.transform.localPosition.x);
         Assert.All(sprites, s => Assert.False(s.gameObject.activeSelf));
         Assert.All(sprites, s => Assert.Equal(0.49803922f, s.alpha));
 
         model.SetPreToolBuffState(JINX_TOOL_TYPE.ATK_UP, true);
         model.ShowView();
-        Assert.True(go.activeSelf);
+        Assert.Equal(Vector3.zero, go.transform.localPosition);
         Assert.True(sprites[4].gameObject.activeSelf);
         Assert.Equal(1f, sprites[4].alpha);
         Assert.False(sprites[0].gameObject.activeSelf);
 
         model.HideView();
-        Assert.False(go.activeSelf);
+        Assert.Equal(10000, go.transform.localPosition.x);
     }
 
     [Fact]

@@ -205,7 +205,7 @@ public class SavePointTests
         typeof(RebirthPauseBaseViewModel).GetMethod("ClickReduceGame", System.Reflection.BindingFlags.Instance
             | System.Reflection.BindingFlags.NonPublic).Invoke(page, null);
         Assert.True(EngineLoop.RunUntil(() => !runner.isPause && runner.transform.position.z > z + 10, 600));
-        Assert.False(page.gameObject.activeInHierarchy);
+        Assert.True(PageWiring.Get<bool>(page.GetComponent<BrireRel.ViewBase>(), "mIsHidden"));
         Assert.Empty(home.Exceptions);
     }
 }

@@ -83,7 +83,7 @@ public class RunTests
         Assert.True(EngineLoop.RunUntil(() => (revive = UnityEngine.Object.FindObjectOfType<RebirthPauseTravelViewModel>()) != null, 300));
         ResultNewPageModel result = null;   // not taken: its count-down ends on the result page
         Assert.True(EngineLoop.RunUntil(() => (result = UnityEngine.Object.FindObjectOfType<ResultNewPageModel>()) != null, 600));
-        Assert.False(revive.gameObject.activeInHierarchy);
+        Assert.True(PageWiring.Get<bool>(revive.GetComponent<BrireRel.ViewBase>(), "mIsHidden"));
         Assert.True(runner.isInResult);
         var save = runner.ingamedatamanager.temporarySavePointDataManager;
         int paid = 4 * save.DoubleReward;

@@ -94,15 +94,32 @@ namespace BrireRel
         {
         }
 
+        //隐藏是移出屏幕，物体不关：同一物体上 ViewModel 分几帧的初始化协程（如刚加载就隐藏的页面）继续跑完
+        private static readonly Vector3 HideOffset = new Vector3(10000, 0, 0);
+        private bool mIsHidden = false;
+
         public virtual void DoShow()
         {
+            if (mIsHidden)
+            {
+                mIsHidden = false;
+                transform.localPosition -= HideOffset;
+                if (gameObject.activeSelf)
+                {
+                    Call4Show();
+                }
+            }
             gameObject.SetActive(true);
         }
 
         public virtual void DoHide()
         {
             Call4Hide();
-            gameObject.SetActive(false);
+            if (!mIsHidden)
+            {
+                mIsHidden = true;
+                transform.localPosition += HideOffset;
+            }
         }
 
         protected GameObject FindGobj(string path)
