@@ -65,6 +65,44 @@ public abstract class JobHomeTest : System.IDisposable
 // into currency; star-up fragments are kept for breakdown and star-up.
 public class EquipmentTests : JobHomeTest
 {
+    // The player's way: the home page's player button opens the new-gear pages (XinZBManager), the footer's weapon button the
+    // weapon page; a tap on an owned weapon opens its detail, whose buttons upgrade it in coins and equip it.
+    [Fact]
+    public void TheWeaponPageFromHomeUpgradesAnOwnedWeaponInCoinsAndEquipsIt()
+    {
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        ZuoLuoManager weapons = factory.GetZuoLuoDataService();
+        HuoBiDataService money = factory.GetHuoBiDataService();
+        ZuoLuoData weapon = weapons.GetZuoLuoData(114);
+        weapons.RestWeaponLevel(114, "tuolaji");
+        JobHome.Grant("w114");
+        JobHome.Grant("q000", 500);
+
+        JinXHomeUiController.ShareInstance.HomeToPlayer();
+        XinZBManager pages = Object.FindObjectOfType<XinZBManager>();
+        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<LuFeiPageUIViewModel>(pages, "LuFeiPage") != null, 300));
+        EngineLoop.Frames(30);
+        PageWiring.Tap(pages, "ClickWeapon");
+        var page = PageWiring.Get<ZuoLuoPageUIViewModel>(pages, "ZuoLuoPage");
+        Assert.False(PageWiring.Get<bool>(page.GetComponent<ZuoLuoPageUIView>(), "mIsHidden"));   // shown, its list filled
+        ZuoLuoDetailUIViewModel detail = null;
+        Assert.True(EngineLoop.RunUntil(() => (detail = PageWiring.Get<ZuoLuoDetailUIViewModel>(page, "zuoLuoDetailPage")) != null, 300));
+        ZuoLuoItemUIViewModel item = null;
+        Assert.True(EngineLoop.RunUntil(() => (item = Object.FindObjectsOfType<ZuoLuoItemUIViewModel>().FirstOrDefault(i => i.CurPart == weapon)) != null, 300));
+
+        PageWiring.Tap(item, "OnClickItem");
+        int coins = money.GetCoinCount();
+        PageWiring.Tap(detail, "OnClickMeiLiUpZuoLuo");
+        Assert.Equal(coins - 100, money.GetCoinCount());   // level 1's MeiLiUpXH in ZuoLuoUpgradeConfig
+        Assert.Equal(2, weapon.MeiLi.JieFaLaoZheng());
+        Assert.NotSame(weapon, weapons.GetDefaultZuoLuo());   // the first weapon, 332, is
+        PageWiring.Tap(detail, "OnClickEquipZuoLuo");
+        Assert.Same(weapon, weapons.GetDefaultZuoLuo());
+        EngineLoop.Frames(30);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
     [Fact]
     public void AGrantedWeaponIsEquippedAndUpgradedToItsTopLevelRaisingTheScoreBonus()
     {
