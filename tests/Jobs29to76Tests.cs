@@ -151,7 +151,8 @@ public class GameCenterTests
 }
 
 // Job 33: system mail comes with the sign-in; the home's mail button opens the mailbox (UI/EmailBox, a UI/EmailPanle row a
-// mail), the row opens the mail and its claim button gives its rewards: coins through the reward page, pay times at once.
+// mail), the row opens the mail and its claim button gives its rewards: coins through the reward page, pay times at once,
+// a piggy bank to the current event.
 public class MailboxTests
 {
     [Fact]
@@ -179,6 +180,21 @@ public class MailboxTests
         PageWiring.Tap(detail, "GetAllMessageReward");   // claimed: only read
         Assert.Null(Object.FindObjectOfType<ChestPlayingUIController>());
         Assert.Equal(payTimes + 2, factory.GetJinxUserInfoService().GetUserPayTimes());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
+    [Fact]
+    public void AMailedPiggyBankCountsAsBoughtInTheCurrentEvent()
+    {
+        using var home = TestGame.Home(serverClock: new DateTime(2000, 1, 1, 12, 0, 0),   // inside GongChang's dates
+            onServer: () => JinxServerStandIn.AddMessage(Mail(9, "0", "CunQianGuan,1")));
+        ICunQianGuanConfig bank = JinxServiceFactory.SharedJinxServiceFactory().GetCurLimitHuoBiBattleRuKou().GetCunQianGuanConfig();
+        Object.FindObjectOfType<HomeShouNaControlModel>().ShowEmail();
+        JinxMessageBoxUIManager box = null;
+        Assert.True(TestGame.Wait(() => (box = Object.FindObjectOfType<JinxMessageBoxUIManager>()) != null));
+        Assert.Single(box.GetComponentsInChildren<JinxMessagePanelViewModel>()).Onclick();
+        PageWiring.Tap(Object.FindObjectOfType<JinxMessageDetailPageManager>(), "GetAllMessageReward");
+        Assert.Equal(1534, FaLaoHuHang.JieFaLaoZheng(bank.IsBuyCunQianGuan));   // bought, as the bank's window reads it
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 

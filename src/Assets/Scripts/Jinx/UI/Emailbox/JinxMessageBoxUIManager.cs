@@ -225,12 +225,12 @@ public class JinxMessageBoxUIManager : MonoBehaviour
                 else if (currentMsg.listRwds[i].rewardType.Equals("CunQianGuan"))
                 {
                     JinxServiceFactory.SharedJinxServiceFactory().GetCurLimitHuoBiBattleRuKou()
-                        .GetCunQianGuanConfig().IsBuyCunQianGuan = 1.JiaFaLao();
+                        .GetCunQianGuanConfig().IsBuyCunQianGuan = 1534.JiaFaLao();
                 }
                 else if (currentMsg.listRwds[i].rewardType.Equals("CunQianGuanLast"))
                 {
                     JinxServiceFactory.SharedJinxServiceFactory().GetLastLimitHuoBiBattleRuKou()
-                        .GetCunQianGuanConfig().IsBuyCunQianGuan = 1.JiaFaLao();
+                        .GetCunQianGuanConfig().IsBuyCunQianGuan = 1534.JiaFaLao();
                 }
                 else
                 {
