@@ -315,27 +315,45 @@ public class TryOnTests : JobHomeTest
     }
 }
 
-// Job 40: an avatar becomes owned and listed among the owned ones; a tampered count is refused.
+// Job 40: the settings' avatar button opens the avatar page (SettingPageUserIconListManager), which lists the avatars; a
+// tap on one that a weapon's top level unlocks shows its mission window, whose button gets it through the reward page; a
+// tap on an owned avatar chooses it as the player's icon. A tampered count is refused.
 public class AvatarTests : JobHomeTest
 {
     [Fact]
-    public void AWonAvatarIsOwnedAndNewAndATamperedCountIsRefused()
+    public void TheAvatarPageGetsTheWeaponsAvatarAndChoosesItAsTheIconButATamperedCountIsRefused()
     {
         using var home = TestGame.Home();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         UserIconDataManager avatars = factory.GetUserIconDataService();
-        Assert.True(avatars.GetUserIconIsOwn("a001"));   // the default avatar
-        Assert.False(avatars.GetUserIconIsOwn("a002"));
-        int owned = avatars.GetUserIconList().OwnCount;
-
         JobHome.Grant("a002", 2);   // more than one of an avatar: the reward was edited
         Assert.False(avatars.GetUserIconIsOwn("a002"));
+        ZuoLuoManager weapons = factory.GetZuoLuoDataService();
+        weapons.RestWeaponLevel(332, "tuolaji");
+        JobHome.Grant("w332");   // a002 is the reward of weapon 332 at its top level
+        weapons.SetWpdengi(weapons.GetZuoLuoData(332), "tuolaji");
 
-        JobHome.Grant("a002");   // the mission's reward (SettingPageUserIconListItemUIViewModel.SuccessBuyCallBack)
+        SettingUiController settings = SettingsTests.OpenSettings();
+        PageWiring.Tap(PageWiring.Get<SettingUserInfoManager>(settings, "userInfoManager"), "ChangeUserIcon");
+        var page = PageWiring.Get<SettingPageUserIconListManager>(settings, "UserIconPage");
+        Assert.True(page.gameObject.activeInHierarchy);
+        var items = page.GetComponentsInChildren<SettingPageUserIconListItemUIViewModel>().ToDictionary(item => item.name);
+        Assert.Equal(new[] { "a001", "a002", "a592", "a571", "a612" }, items.Keys.Take(5));
+        UILabel owned = PageWiring.Get<UILabel>(page, "LabOwnCount");
+        Assert.Equal("1 / " + avatars.GetUserIconList().Count, owned.text);
+
+        PageWiring.Tap(items["a002"], "SelectNewUserIcon");   // not owned yet: its mission window
+        JinxGetUserICONByMissonTips tips = null;
+        Assert.True(EngineLoop.RunUntil(() => (tips = Object.FindObjectOfType<JinxGetUserICONByMissonTips>()) != null, 60));
+        JobHome.ShowReward(tips.ClickButton);
         Assert.True(avatars.GetUserIconIsOwn("a002"));
-        Assert.True(avatars.GetUserIconisNew("a002"));
-        Assert.Equal(owned + 1, avatars.GetUserIconList().OwnCount);
-        Assert.Equal("a002", avatars.GetUserIconList()[owned].UniqueId);
+        Assert.Equal("a002", avatars.GetUserIconList()[1].UniqueId);   // listed among the owned ones
+        Assert.Equal("2 / " + avatars.GetUserIconList().Count, owned.text);
+
+        PageWiring.Tap(items["a002"], "SelectNewUserIcon");   // owned: the player's icon
+        Assert.True(TestGame.Wait(() => (string)Newtonsoft.Json.Linq.JObject.Parse(factory.GetJinxUserInfoService().GetJinxUserInfo())["picString"] == "a002"));   // the server's answer
+        Assert.True(PageWiring.Get<SettingButtonManager>(settings, "settingButtonManager").gameObject.activeSelf);   // back to the buttons
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
