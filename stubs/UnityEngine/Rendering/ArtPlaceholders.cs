@@ -86,18 +86,17 @@ namespace UnityEngine
         static Object LoadController(string file)
         {
             var controller = (RuntimeAnimatorController)Blank(typeof(RuntimeAnimatorController), file);
-            var number = System.Globalization.CultureInfo.InvariantCulture;
             foreach (string line in File.ReadAllLines(file))
             {
                 string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0) continue;
                 AnimationClip clip = BlankClip(words[0]);
                 float length = 0;
-                bool timed = words.Length > 1 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, number, out length);
+                bool timed = words.Length > 1 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out length);
                 if (timed) clip.length = length;
                 foreach (string word in words.Skip(timed ? 2 : 1))
                     if (word == "loop") clip.isLooping = true;
-                    else clip.AddEvent(new AnimationEvent { functionName = word.Split('@')[0], time = float.Parse(word.Split('@')[1], number) });
+                    else clip.AddEvent(new AnimationEvent { functionName = word.Split('@')[0], time = Float(word.Split('@')[1]) });
                 controller.clips.Add(clip);
             }
             return controller;
