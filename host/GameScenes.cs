@@ -95,8 +95,20 @@ public static class GameScenes
         // jobs 57, 58: each event entry's countdown is off until the entry starts it
         foreach (HolidayRuKouBtn entry in home.GetComponentsInChildren<HolidayRuKouBtn>(true))
             entry.HideDaoJiShi();
-        // jobs 35 and 71: the announcement window (GongGaoWindow.ShowGongGao; its banners are scene content, none here), the
-        // share window's loader (ShareWindowManagerController) and the UI root whose camera frames a photo (JinxRootController)
+        // jobs 35 and 71: the announcement window (GongGaoWindow.ShowGongGao) with its banners (scene content: two, each
+        // shown until its date, one of them ended), the share window's loader (ShareWindowManagerController) and the UI
+        // root whose camera frames a photo (JinxRootController)
+        GameObject announcements = Scene<GongGaoWindow>();
+        GameObject window = Set(announcements.GetComponent<GongGaoWindow>(), "gobjWindow", Child("gobjWindow", announcements));
+        var banners = new List<GongGaoConfig>();
+        foreach (var (id, year) in new[] { ("GongGao1", 2099), ("GongGao2", 2020) })
+        {
+            var banner = Child(id, window).AddComponent<GongGaoConfig>();
+            Set(banner, "m_Id", id);
+            Set(banner, "m_Year", year);
+            banners.Add(banner);
+        }
+        Set(announcements.GetComponent<GongGaoWindow>(), "banners", banners);
         var root = Inactive("UIRoot");
         Child("Camera", root).AddComponent<Camera>();
         root.AddComponent<JinxRootController>();
@@ -106,7 +118,28 @@ public static class GameScenes
         Wake(popup, play, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(),
             Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), huoWenEntry, root,
-            Scene<GongGaoWindow>(), Scene<ShareWindowManagerController>(), settings, screenshots, antiAddiction, home);
+            announcements, Scene<ShareWindowManagerController>(), settings, screenshots, antiAddiction, home);
+        // the home's rig "Momo": the home's player (UiPlayer), its avatar's mount (its fourth child's first) holding the
+        // default character's model, which the role dressers dress, and where the player's model shows; its shadow, which
+        // the preloader wakes (HomePreLoader, which pools the home's prefabs and posts the arrival, INGAME_GAME_INIT_COMPLETE)
+        var momo = Inactive("Momo");
+        GameObject player = Child("Player", momo);
+        Child("Shadow", momo).SetActive(false);
+        foreach (string part in new[] { "1", "2", "Shadow" }) Child(part, player);
+        GameObject avatar = Child("3-avatar", player);
+        GameObject mount = Child("avatarMount", avatar);
+        UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/PrimitiveObjects/InGameCharacters/CharacterMod/CharacterFramework0"),
+            mount.transform).name = "CharacterFramework0";
+        var uiPlayer = player.AddComponent<UiPlayer>();
+        Set(uiPlayer, "gobjModelParent", avatar);
+        Set(uiPlayer, "gobjPlayer", mount);
+        Set(uiPlayer, "gobjJoker", Child("Joker", avatar));
+        Set(uiPlayer, "gobjShadow", player.transform.GetChild(2).gameObject);
+        // the player's entrance on arrival (PlayerJinChangAnimation), whose clip tells its end
+        var entrance = Set(player.AddComponent<PlayerJinChangAnimation>(), "jinChangAnimation", player.AddComponent<Animation>());
+        AnimationClip clip = entrance.GetClip("QUASAVIKJuese");
+        clip.AddEvent(new AnimationEvent { time = clip.length, functionName = "OnFinishJueSeJinChang" });
+        Wake(momo, Scene<HomePreLoader>());
     }
 
     // A pushed gift pack's view on the home button, its countdown on its own label.

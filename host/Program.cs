@@ -24,11 +24,11 @@ static class Program
         };
         GameScenes.Install();
         new GameObject("StartLoadAssetResource", typeof(StartLoadAssetResource));
-        bool home = RunUntil(() => homeArrivals > 0);
+        bool home = RunUntil(() => homeArrivals > 0 && HostPlayer.HomeSettled());
         // A new player's home page shows the guide: the player skips it, and the home scene loads again for a player
         // who has been through the guide (as a returning player's start arrives there).
         if (home && HostPlayer.SkipHomeGuide())
-            home = RunUntil(() => homeArrivals > 1);
+            home = RunUntil(() => homeArrivals > 1 && HostPlayer.HomeSettled());
         Console.WriteLine("[host] stopped in " + SceneManager.GetActiveScene().name + " after " + Time.frameCount + " frames"
             + (home ? ", home buttons " + (MyButton.isFreeze ? "frozen" : "free") : ""));
         JinxServer.JinxServerStandIn.Stop();
@@ -45,7 +45,7 @@ static class Program
             HostPlayer.Tap();
         }
         if (!done()) return false;
-        EngineLoop.Frames(60);
+        for (int i = 0; i < 60; i++) { EngineLoop.Frame(); HostPlayer.Tap(); }
         return true;
     }
 
@@ -65,11 +65,31 @@ public static class HostPlayer
 {
     const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-    // While the first-run windows show: agree to the privacy policy, confirm the permissions.
+    // While the first-run windows show: agree to the privacy policy, confirm the permissions. On the home page's arrival:
+    // confirm the theme and the face that the new player's windows offer, take the rewards the reward page shows, close
+    // the announcements.
     public static void Tap()
     {
         foreach (var window in UnityEngine.Object.FindObjectsOfType<JinxYinSiWindow>()) { Console.WriteLine("[host] privacy window: agree"); Call(window, "AgreeYinSi"); }
         foreach (var window in UnityEngine.Object.FindObjectsOfType<PermissionWindow>()) { Console.WriteLine("[host] permission window: confirm"); Call(window, "Comfirm"); }
+        foreach (var window in UnityEngine.Object.FindObjectsOfType<DarkLightChooseWindow>()) { Console.WriteLine("[host] theme window: confirm"); window.ClickConfirm(); }
+        foreach (var window in UnityEngine.Object.FindObjectsOfType<NewbieNieLianWindowManager>()) { Console.WriteLine("[host] face creation: confirm"); Call(window, "ComfirmChoose"); }
+        foreach (var page in UnityEngine.Object.FindObjectsOfType<ChestPlayingUIController>())
+            if (Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze) { Console.WriteLine("[host] reward page: continue"); Call(page, "ContinueOpenTreasureChest"); }
+        foreach (var window in UnityEngine.Object.FindObjectsOfType<GongGaoWindow>())
+            if (Get<GameObject>(window, "gobjWindow").activeSelf) { Console.WriteLine("[host] announcements: close"); window.CloseWindow(); }
+    }
+
+    // The home page has settled after its arrival: a new player's face is made (the arrival asks for it after the theme)
+    // and the buttons are free; a returning player's arrival check has gone through its popups (the next check is a
+    // return from the home's own pages, HomeToHome), or the game has found edited values and stops the player.
+    public static bool HomeSettled()
+    {
+        if (!JinXHomeUiController.ShareInstance) return false;
+        if (UnityEngine.Object.FindObjectOfType<ZuoBiWindows>()) return true;
+        if (!JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0))
+            return JinxServiceFactory.SharedJinxServiceFactory().GetNewbieNieLianDataManager().GetIsCompleteNewbieNieLian() && !MyButton.isFreeze;
+        return JinXHomeUiController.curPopupType == HomePopupType.HomeToHome && !MyButton.isFreeze;
     }
 
     // On a new player's home page, which shows the guide: skip it (the page's SKip), as a player who has been through
@@ -84,4 +104,11 @@ public static class HostPlayer
     }
 
     static void Call(object target, string method) => target.GetType().GetMethod(method, Members).Invoke(target, null);
+
+    static T Get<T>(object target, string field)
+    {
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+            if (t.GetField(field, Members | BindingFlags.DeclaredOnly) is FieldInfo info) return (T)info.GetValue(target);
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
 }

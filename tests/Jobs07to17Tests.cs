@@ -160,10 +160,9 @@ public class AudioTests
             factory.GetAudioService().PlayYuYin("c000_VO_GetFree");
             factory.GetAudioService().PlayBGM("BGM_UIJinx");
             EngineLoop.Frames(3);
-            var playing = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying).ToDictionary(s => s.clip.name);
-            Assert.Equal("PeiYin", playing["c000_VO_GetFree_CN"].outputAudioMixerGroup.name);
-            Assert.Equal("Bgm", playing["BGM_UIJinx"].outputAudioMixerGroup.name);
-            Assert.True(playing["BGM_UIJinx"].loop);
+            var playing = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying).ToList();
+            Assert.Contains(playing, s => s.clip.name == "c000_VO_GetFree_CN" && s.outputAudioMixerGroup.name == "PeiYin");
+            Assert.Contains(playing, s => s.clip.name == "BGM_UIJinx" && s.outputAudioMixerGroup.name == "Bgm" && s.loop);
             Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
         finally
@@ -183,9 +182,10 @@ public class AudioTests
             SettingUiController settings = SettingsTests.OpenSettings();
             PageWiring.Tap(SettingsTests.Button(settings, "YinPinBtn"), "OnClickBtn");
             Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<YinPinSettingUIViewModel>() != null, 60));
-            var window = UnityEngine.Object.FindObjectOfType<YinPinSettingUIViewModel>();
-            window.OnChangeBgmVolume(0.5f);   // the sliders
-            window.OnChangeSoundVolume(0f);
+            var window = UnityEngine.Object.FindObjectOfType<YinPinSettingUIView>();
+            PageWiring.Get<UISlider>(window, "sliBgmVolumeLevel").value = 0.5f;   // the player drags the sliders
+            PageWiring.Get<UISlider>(window, "sliSoundVolumeLevel").value = 0f;
+            Assert.Equal(0.5f, userInfo.GetBgmRatioValue());   // saved as they move
 
             var mixer = ObjectHolder.Holder.MasterMixer;
             mixer.SetFloat("vBgm", 0f);
@@ -393,45 +393,36 @@ public class AccountWindowTests
     }
 }
 
-// Job 17: the home's popup queue on arriving from the loading page: the home page's own HomePopupControl_LoadToHome,
-// which its CheckHomePopup asks on arrival.
+// Job 17: the home's popup queue on arriving from the loading page (HomePopupControl_LoadToHome, which the arrival's check
+// asks once GameInitComplete has run): for a returning player past the first day with four runs, today's sign-in pops up;
+// the next launch's queue starts after the last one shown: the rating, now due, comes before the sign-in, and on the
+// build's channel, Google Play, asks for the review flow (job 72).
 public class HomePopupTests
 {
     [Fact]
-    public void ArrivingFromLoadingShowsAtMostTwoQueuedPopupsAndTheNextArrivalStartsAfterTheLastShown()
+    public void ArrivingFromLoadingShowsTheQueuedPopupAndTheNextLaunchStartsAfterTheLastShown()
     {
         using var home = TestGame.Home();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        PlayerPrefs.DeleteKey("K_LLTHPT");   // no queued popup shown before on this device
         factory.GetNewbieGuideService().BanGuideOccurrence(NewbieGuideConst.GuideOccuryToHaveFirstDay);   // past the first day
         while (factory.GetGameStatisticsService().GetStartBattleTimes() < 4) factory.GetGameStatisticsService().AddStartBattleTimes();
-        // what the home found on arrival: today's sign-in not taken, free coins to collect, a rating prompt due
-        HomePopupControl.isHaveSignInWindow = true;
-        FreeCoinWindowViewModel.CanGetFreeCoin = true;
-        HomePopupControl.S_CanOpenHaoPingWindow = true;
-        JinxPushNotificationService.SharedJinxPushNotificationService.SetGradeIsPushed(false);
-        JinxPushNotificationService.SharedJinxPushNotificationService.SetGradeCanPushInHome(true);
-        try
-        {
-            var arrival = PageWiring.Get<HomePopupControl>(JinXHomeUiController.ShareInstance, "LoadToHome");
-            Assert.Equal(HomePopupWindowType.NinjaSign, arrival.CheckHomePopupType());   // in the table's order
-            Assert.Equal(HomePopupWindowType.FreeCoin, arrival.CheckHomePopupType());
-            Assert.Equal(HomePopupWindowType.None, arrival.CheckHomePopupType());   // two at most: the rating waits
 
-            JinXHomeUiController page = JinXHomeUiController.ShareInstance;
-            MgrLoadScene.instance.GoHomeScene();   // the next arrival
-            Assert.True(EngineLoop.RunUntil(() => JinXHomeUiController.ShareInstance != page && JinXHomeUiController.ShareInstance != null, 600));
-            var next = PageWiring.Get<HomePopupControl>(JinXHomeUiController.ShareInstance, "LoadToHome");
-            Assert.Equal(HomePopupWindowType.HaoPing, next.CheckHomePopupType());   // after the last one shown
-            Assert.Equal(HomePopupWindowType.FreeCoin, next.CheckHomePopupType());
-            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
-        }
-        finally
-        {
-            HomePopupControl.isHaveSignInWindow = false;
-            FreeCoinWindowViewModel.CanGetFreeCoin = false;
-            HomePopupControl.S_CanOpenHaoPingWindow = false;
-        }
+        TestGame.Relaunch();
+        SSQDWindowUIViewMode signIn = null;
+        Assert.True(TestGame.Wait(() => (signIn = UnityEngine.Object.FindObjectOfType<SSQDWindowUIViewMode>()) != null));   // today's sign-in
+        PageWiring.Tap(signIn, "CloseWindow");
+        Assert.True(EngineLoop.RunUntil(() => JinXHomeUiController.curPopupType == HomePopupType.HomeToHome, 600));   // the queue's end
+
+        var grade = JinxPushNotificationService.SharedJinxPushNotificationService;
+        grade.SetGradeIsPushed(false);   // the last rating prompt was long ago
+        grade.SetGradeCanPushInHome(true);
+        TestGame.Relaunch();   // the next launch starts after the sign-in: the rating first
+        var tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner");
+        Assert.True(TestGame.Wait(() => tip.activeSelf));   // the review flow fails without the Play Store: the network tip
+        Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.GetComponentInChildren<UILabel>().text);
+        Assert.True(grade.GetGradeIsPushed());
+        Assert.Null(UnityEngine.Object.FindObjectOfType<SSQDWindowUIViewMode>());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 

@@ -40,10 +40,7 @@ public class JinxEventTests
         Assert.True(TestGame.Wait(() => events.GetPlayerEventUserRankInfoById(201).result == 120));   // saved on the server
         events.SetReturnFromResult(true);   // and the result page's way home
         MgrLoadScene.instance.GoHomeScene();
-        Assert.True(TestGame.Wait(() => SceneManager.GetActiveScene().name == "SC_Home"));
-        EngineLoop.Frames(10);
-        // the home's arrival from the run, posted by the scene's preloader (HomePreLoader, not in the host's SC_Home)
-        NotificationCenter.DefaultCenter.PostNotification(null, NotificationConstant.INGAME_GAME_INIT_COMPLETE);
+        Assert.True(TestGame.Wait(() => SceneManager.GetActiveScene().name == "SC_Home"));   // the home's arrival from the run
         JinxEventRankPageController rank = null;
         Assert.True(TestGame.Wait(() => (rank = Object.FindObjectOfType<JinxEventRankPageController>()) != null
             && rank.transform.Find("container/List").gameObject.activeInHierarchy && events.GetEventUserRankInfoById(201)[0].result > 0));   // the ranking shown
@@ -133,7 +130,7 @@ public class GameCenterTests
             var factory = JinxServiceFactory.SharedJinxServiceFactory();
             Assert.Contains(Social.Progress, p => p.Key == "ScoreMultiplier");   // the home's start reported what the player has
             Social.Progress.Clear();
-            JobHome.Grant("w332");   // the weapon page's new weapon: ZuoLuoManager reports OwnWeapon
+            JobHome.Grant("w114");   // the weapon page's new weapon: ZuoLuoManager reports OwnWeapon
             int owned = factory.GetZuoLuoDataService().GetOwnAllWeaponCount().JieFaLaoZheng();
             Assert.Equal(new KeyValuePair<string, double>("OwnWeapon", owned * 10), Assert.Single(Social.Progress));   // of SGAchievementConfig's 10
 
@@ -225,20 +222,33 @@ public class ChatRoomTests
     }
 }
 
-// Job 35: the announcements (GongGao): the home's announcement button opens the home scene's announcement window, whose
-// banners are scene content not in this tree (none is running, none new), and the window's close returns home.
+// Job 35: the announcements (GongGao): the home scene's announcement window holds two banners, each shown until its date,
+// one of them ended. The arrival pops the window up while a banner is new (the host closes it); the home's announcement
+// button opens it again on the one banner still running, read (its id kept on the device), with nothing new; there is no
+// other banner to page to, and the window's close returns home.
 public class AnnouncementTests
 {
     [Fact]
     public void TheHomesAnnouncementButtonOpensTheWindowWithNothingNewAndItCloses()
     {
-        using var home = TestGame.Home();
+        using var home = TestGame.Home(() => Assert.Equal(1, BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon.NewGongGaoCount.Value));
+        var data = BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon;
+        Assert.Equal(new[] { "GongGao1" }, data.ReadIds);   // shown on arrival: read
+        Assert.Equal("GongGao1", System.IO.File.ReadAllText(GongGaoDataManager.GongGaoReadIdsFileName));
         var window = Object.FindObjectOfType<GongGaoWindow>();
-        PageWiring.Tap(PageWiring.Get<GongGaoHomeButton>(JinXHomeUiController.ShareInstance, "mGongGaoHomeButton"), "OnClicked");
-        var shown = (GameObject)typeof(WindowManagerBase).GetField("gobjWindow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+        var button = PageWiring.Get<GongGaoHomeButton>(JinXHomeUiController.ShareInstance, "mGongGaoHomeButton");
+        Assert.True(button.gameObject.activeSelf);   // one banner running
+        PageWiring.Tap(button, "OnClicked");
+        var shown = PageWiring.Get<GameObject>(window, "gobjWindow");
         Assert.True(shown.activeSelf);
-        Assert.Equal(0, BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon.NewGongGaoCount.Value);
-        Assert.Empty(BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon.ReadIds);   // the read ids loaded: none read yet
+        Assert.Equal(0, data.NewGongGaoCount.Value);
+        Transform banners = shown.transform;
+        Assert.True(banners.Find("GongGao1").gameObject.activeSelf);
+        Assert.False(banners.Find("GongGao2").gameObject.activeSelf);   // ended: never shown
+        PageWiring.Tap(window, "ClickNext");   // nothing else to page to
+        PageWiring.Tap(window, "ClickPrevious");
+        Assert.True(banners.Find("GongGao1").gameObject.activeSelf);
+        Assert.False(banners.Find("GongGao2").gameObject.activeSelf);
 
         window.CloseWindow();   // the window's close button
         Assert.False(shown.activeSelf);

@@ -109,12 +109,12 @@ public class EquipmentTests : JobHomeTest
         using var home = TestGame.Home();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         ZuoLuoManager weapons = factory.GetZuoLuoDataService();
-        ZuoLuoData weapon = weapons.GetZuoLuoData(332);
-        weapons.RestWeaponLevel(332, "tuolaji");
+        ZuoLuoData weapon = weapons.GetZuoLuoData(114);   // not the starter weapon (332), which the new player's arrival gives
+        weapons.RestWeaponLevel(114, "tuolaji");
         float bonus = weapons.GetAllFSJC();
 
-        JobHome.Grant("w332");
-        Assert.Equal("w332_8888", weapon.IsOwn.JieFaLaoZi());
+        JobHome.Grant("w114");
+        Assert.Equal("w114_8888", weapon.IsOwn.JieFaLaoZi());
         Assert.Equal(bonus + 0.1f, weapons.GetAllFSJC(), 3);   // level 1 of ZuoLuoUpgradeConfig
         weapons.SetDefaultWeaponAndIsNotNew(weapon);
         Assert.Same(weapon, weapons.GetDefaultZuoLuo());
@@ -235,7 +235,7 @@ public class CharacterTests : JobHomeTest
     }
 }
 
-// Job 38: a new player's face creation (UI/EN_CN/EN/NieLianWin, which the home's guide opens) shows the model in the default
+// Job 38: a new player's face creation (UI/EN_CN/EN/NieLianWin, which the new player's arrival opens after the theme) shows the model in the default
 // outfit and is done once confirmed; a whole outfit given through the reward page gives its score bonus and its parts are
 // worn; a new skin is worn.
 public class DressUpTests : JobHomeTest
@@ -247,7 +247,7 @@ public class DressUpTests : JobHomeTest
         using var home = TestGame.Home(() => faceCreation = JobHome.Exceptions(() =>
         {
             var factory = JinxServiceFactory.SharedJinxServiceFactory();
-            PageWiring.Tap(JinXHomeUiController.ShareInstance, "CheckNieLian");   // the new player's guide, once the colours are chosen
+            Object.FindObjectOfType<DarkLightChooseWindow>().ClickConfirm();   // the new player's arrival: the theme, then the face
             NewbieNieLianWindowManager window = null;
             Assert.True(EngineLoop.RunUntil(() => (window = Object.FindObjectOfType<NewbieNieLianWindowManager>()) != null
                 && PageWiring.Get<Transform>(window, "roleModelPoint").childCount == 1));
@@ -460,10 +460,10 @@ public class RewardTests : JobHomeTest
         JobHome.ShowReward("q001", 7);
         Assert.Equal((coins + 250, diamonds + 7), (money.GetCoinCount(), money.GetDiamondCount()));
 
-        JobHome.ShowReward("w332");
-        Assert.Equal("w332_8888", weapons.GetZuoLuoData(332).IsOwn.JieFaLaoZi());
-        Assert.True(weapons.GetZuoLuoIsNew(332));
-        JobHome.ShowReward("w332");   // owned: shown as the coins it turns into (its ReturnXinPian)
+        JobHome.ShowReward("w114");   // a weapon the new player does not own (the arrival gives the starter, 332)
+        Assert.Equal("w114_8888", weapons.GetZuoLuoData(114).IsOwn.JieFaLaoZi());
+        Assert.True(weapons.GetZuoLuoIsNew(114));
+        JobHome.ShowReward("w114");   // owned: shown as the coins it turns into (its ReturnXinPian)
         Assert.Equal(coins + 350, money.GetCoinCount());
 
         chestPlayingUIManager page = chestPlayingUIManager.chestPlayingUIManagerInstance;   // a part a run unlocked, as the result page shows it

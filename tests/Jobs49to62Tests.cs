@@ -229,7 +229,7 @@ public class FreeCoinTests
         HomePlayer.Home.ShowFreeCoinWindow(false);
         HomePlayer.Click(HomePlayer.Shown<FreeCoinWindowViewModel>(), "ClickNomalGetIT");
         TestGame.TakeRewards();
-        Assert.Equal(coins + 100, HomePlayer.Coins);
+        Assert.Equal(coins + 170, HomePlayer.Coins);   // the base price, 100, and 10 for each of the starter weapon, outfit and hair owned
         AdvertisingCollectionServiceImpl ads = HomePlayer.Services.GetAdvertisingCollectionService();
         Assert.Equal(5, ads.GetWatchADGetItemTimesByDailyADType(DailyADType.FreeCoin));
         DateTime now = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime2();

@@ -50,20 +50,17 @@ public class ScreenAdaptationTests
     [Fact]
     public void TheHomeAsksForTheThemeUntilOneIsChosenAndKeepsIt()
     {
-        using var home = TestGame.Home();
         var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
-        Assert.False(statistics.TryGetDarkOrLightMode(out _));   // not chosen yet: the home's arrival check asks
-        bool closed = false;
-        JinxCommonPopup.jinxCommonPopupInstance.ShowChooseDarkLightWindow(() => closed = true, DarkLightTool.mColorType.Value, Vector3.zero);
-        DarkLightChooseWindow window = null;
-        Assert.True(TestGame.Wait(() => (window = Object.FindObjectOfType<DarkLightChooseWindow>()) != null));
-        Assert.True(window.transform.Find(DarkLightTool.mColorType.Value.ToString()).gameObject.activeSelf);   // the offered theme marked
-        Assert.Single(window.GetComponentsInChildren<Transform>(), t => t.parent == window.transform && t.gameObject.activeSelf);
-        window.ClickConfirm();   // the window's confirm button: the theme it offers (the current one)
-        Assert.True(closed);
-        Assert.False(window.gameObject.activeSelf);
-        Assert.True(statistics.TryGetDarkOrLightMode(out UIColorType kept));   // what the home's check reads: not asked again
+        using var home = TestGame.Home(() =>
+        {
+            Assert.False(statistics.TryGetDarkOrLightMode(out _));   // not chosen yet: the new player's arrival asks
+            var window = Object.FindObjectOfType<DarkLightChooseWindow>();
+            Assert.True(window.transform.Find(DarkLightTool.mColorType.Value.ToString()).gameObject.activeSelf);   // the offered theme marked
+            Assert.Single(window.GetComponentsInChildren<Transform>(), t => t.parent == window.transform && t.gameObject.activeSelf);
+        });   // the player confirms the theme it offers (the current one)
+        Assert.True(statistics.TryGetDarkOrLightMode(out UIColorType kept));   // what the arrival's check reads: not asked again
         Assert.Equal(DarkLightTool.mColorType.Value, kept);
+        Assert.Null(Object.FindObjectOfType<DarkLightChooseWindow>());   // the returning arrival did not ask
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
@@ -104,34 +101,34 @@ public class DeepLinkAndLocationTests
     }
 }
 
-// Job 73: local push notifications: the home page starts the service, and its check schedules the comeback
-// notifications once (the seven-day one six days on at 8 PM, one each evening for 35 days) and the daily noon one
-// each time, on the device's notification system.
+// Job 73: local push notifications: the home's arrival starts the service, and its check schedules the comeback
+// notifications once (the seven-day one six days on at 8 PM, one each evening for 35 days) and the daily noon one each
+// time, on the device's notification system, with their texts.
 public class PushNotificationTests
 {
     [Fact]
     public void TheHomesCheckSchedulesTheComebackNotificationsOnceAndTheDailyOneEachTime()
     {
-        TestGame.LoadTables();
-        SunnyPlayerPrefs.DeleteAll();
+        Unity.Notifications.Android.AndroidNotificationCenter.CancelAllNotifications();   // none on the device yet
+        using var home = TestGame.Home();
         var push = JinxPushNotificationService.SharedJinxPushNotificationService;
-        push.Init();   // as the home page's start
-        push.CheckPushNotificationAndGrade();   // and its check before the popups
         var scheduled = Unity.Notifications.Android.AndroidNotificationCenter.Scheduled;
         DateTime today = DateTime.Now.Date;
 
         var sevenDays = scheduled[JinxPushNotificationService.SEVEN_DAYS_PUSH];
-        Assert.Equal("PushNotification_Seven_Day_Push_Title", sevenDays.Title);
+        Assert.Equal("A week without you", sevenDays.Title);   // JinxLocalizationData_Notification's text
         Assert.Equal(today.AddDays(6).AddHours(20), sevenDays.FireTime, TimeSpan.FromSeconds(2));
         Assert.Equal(today.AddDays(35).AddHours(21), scheduled[JinxPushNotificationService.DORIS_LOVE_PUSH_DAYS_35].FireTime, TimeSpan.FromSeconds(2));
         var noon = scheduled[JinxPushNotificationService.Everyday_MIDDAY_Tishi_PUSH];
         Assert.Equal(today.AddDays(1).AddHours(12.5), noon.FireTime, TimeSpan.FromSeconds(2));
         Assert.Equal(TimeSpan.FromDays(1), noon.RepeatInterval);
+        Assert.Equal("Take a break and beat your best score.", noon.Text);
 
         push.CancelActiveLocalNotification(JinxPushNotificationService.SEVEN_DAYS_PUSH);
         push.CancelActiveLocalNotification(JinxPushNotificationService.Everyday_MIDDAY_Tishi_PUSH);
-        push.CheckPushNotificationAndGrade();   // the home's next check
+        MgrLoadScene.instance.GoHomeScene();   // the home's next arrival checks again
+        Assert.True(TestGame.Wait(() => scheduled.ContainsKey(JinxPushNotificationService.Everyday_MIDDAY_Tishi_PUSH)));
         Assert.False(scheduled.ContainsKey(JinxPushNotificationService.SEVEN_DAYS_PUSH));
-        Assert.True(scheduled.ContainsKey(JinxPushNotificationService.Everyday_MIDDAY_Tishi_PUSH));
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

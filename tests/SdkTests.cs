@@ -22,9 +22,10 @@ public class SdkTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
-    // Job 72: the home's arrival popup queue (JinXHomeUiController.CheckHomePopup, HomePopupWindowType.HaoPing) for a
-    // returning player whose rating prompt is due, on the build's channel, Google Play: the in-app review flow is asked
-    // for; with no Play Store it fails and the network tip shows. The prompt counts as pushed.
+    // Job 72: the home's arrival popup queue for a player whose rating prompt is due (the reward page the arrival showed
+    // allows it), on the home scene's next load (HomePopupControl_HomeToHome, in the table HomePopupOrder_Home's order),
+    // on the build's channel, Google Play: the in-app review flow is asked for; with no Play Store it fails and the network
+    // tip shows. The prompt counts as pushed.
     [Fact]
     public void HomeRatingPromptOnTheGooglePlayBuildAsksForTheReviewFlowAndWithoutPlayStoreShowsTheNetworkTip()
     {
@@ -32,21 +33,16 @@ public class SdkTests
         var grade = JinxPushNotificationService.SharedJinxPushNotificationService;
         grade.SetGradeIsPushed(false);   // the last prompt was long ago
         grade.SetGradeCanPushInHome(true);
-        HomePopupControl.S_CanOpenHaoPingWindow = true;   // as the reward page sets it when it closes
-        JinXHomeUiController.curPopupType = HomePopupType.LoadToHome;   // the app's first arrival (a static an earlier test's home moved on)
-        try
-        {
-            Assert.True(JinXHomeUiController.ShareInstance.CheckHomePopup(null));
-            EngineLoop.Frames(5);   // the review request fails with PlayStoreNotFound
+        Assert.True(HomePopupControl.S_CanOpenHaoPingWindow);   // the arrival's reward page closed
 
-            var tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner");
-            Assert.True(tip.activeSelf);
-            Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
-                .GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.GetComponentInChildren<UILabel>().text);
-            Assert.True(grade.GetGradeIsPushed());
-            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
-        }
-        finally { HomePopupControl.S_CanOpenHaoPingWindow = false; }
+        MgrLoadScene.instance.GoHomeScene();   // the home scene loads again, as the home's pages that go home load it
+        Assert.True(TestGame.Wait(() => JinxCommonPopup.jinxCommonPopupInstance != null
+            && PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").activeSelf));   // the review request fails with PlayStoreNotFound
+        var tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner");
+        Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
+            .GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.GetComponentInChildren<UILabel>().text);
+        Assert.True(grade.GetGradeIsPushed());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
     // Job 10: a Russian player's purchase (as the market's no-ads gift buys it) first asks the way to pay

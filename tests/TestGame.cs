@@ -69,18 +69,24 @@ static class TestGame
         Action<Scene, Scene> onScene = (from, to) => { if (to.name == "SC_Home") arrivals++; };
         EngineLoop.Reset();
         PreviewLabs.SunnyPlayerPrefs.DeleteAll();
-        PreviewLabs.SunnyPlayerPrefs.Flush();   // a new install: no saves on the device either
+        PreviewLabs.SunnyPlayerPrefs.Flush();   // a new install: no saves on the device either,
+        PlayerPrefs.DeleteAll();   // nor the engine's prefs (the privacy agreement, the rating prompt's, the popup queue's),
+        System.IO.File.Delete(GongGaoDataManager.GongGaoReadIdsFileName);   // nor the announcements read
+        JinXHomeUiController.curPopupType = HomePopupType.LoadToHome;   // and the app's first arrival
         SceneManager.activeSceneChanged += onScene;
         try
         {
             new GameObject("StartLoadAssetResource", typeof(StartLoadAssetResource));
             Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); Thread.Sleep(1); return arrivals == 1; }, 3600));
-            EngineLoop.Frames(60);
+            // the new player's arrival asks for the theme first; the player answers it and the face creation that follows
+            Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<DarkLightChooseWindow>() != null, 1200));
             newPlayersHome?.Invoke();
             Application.logMessageReceived += session.OnLog;
+            Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); return HostPlayer.HomeSettled(); }, 1200));
             Assert.True(HostPlayer.SkipHomeGuide());
-            Assert.True(EngineLoop.RunUntil(() => arrivals == 2, 600));
-            EngineLoop.Frames(60);
+            // the returning player's arrival: the host answers what it opens until its check has gone through
+            Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); return arrivals == 2 && HostPlayer.HomeSettled(); }, 1800));
+            EngineLoop.Frames(10);
         }
         catch
         {
@@ -92,6 +98,23 @@ static class TestGame
             SceneManager.activeSceneChanged -= onScene;
         }
         return session;
+    }
+
+    // The app's next launch on this device, on the same saves (the process starts again: its first arrival comes from
+    // loading), up to the home page's arrival; what the arrival opens is the test's to answer.
+    public static void Relaunch()
+    {
+        int arrivals = 0;
+        Action<Scene, Scene> onScene = (from, to) => { if (to.name == "SC_Home") arrivals++; };
+        EngineLoop.Reset();
+        JinXHomeUiController.curPopupType = HomePopupType.LoadToHome;
+        SceneManager.activeSceneChanged += onScene;
+        try
+        {
+            new GameObject("StartLoadAssetResource", typeof(StartLoadAssetResource));
+            Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return arrivals == 1; }, 3600));
+        }
+        finally { SceneManager.activeSceneChanged -= onScene; }
     }
 
     public sealed class HomeSession : IDisposable
@@ -115,6 +138,7 @@ static class TestGame
             // the session's end is the app's: the next launch starts without a guide or a chest page holding the back button
             AlneNorADManager.SetIsInGuide(false);
             AlneNorADManager.SetisOpenChest(false);
+            GameStatisticsServiceImpl.isNeedUpScoreData = false;   // nor a run's score to send (the next arrival's ranking)
             Application.logMessageReceived -= OnLog;
             scenes.Dispose();
             JinxServer.JinxServerStandIn.Stop();

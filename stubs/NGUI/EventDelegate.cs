@@ -1,5 +1,6 @@
 // Stand-in for NGUI (EventDelegate): a callback or a script's method by name, and NGUI's helpers over lists of them.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 [System.Serializable]
@@ -9,6 +10,7 @@ public class EventDelegate
 
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
+    [SerializeField] Parameter[] mParameters;   // what the method is called with
     [System.NonSerialized] Callback mCallback;
     public bool oneShot;
 
@@ -22,11 +24,21 @@ public class EventDelegate
     {
         if (mCallback != null) { mCallback(); return true; }
         if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
-        var m = EngineLoop.FindMethod(mTarget.GetType(), mMethodName, 0);
+        var m = EngineLoop.FindMethod(mTarget.GetType(), mMethodName, mParameters?.Length ?? 0);
         if (m == null) { Debug.LogError("Could not find method '" + mMethodName + "' on " + mTarget.GetType()); return false; }
-        try { m.Invoke(mTarget, null); }
+        try { m.Invoke(mTarget, mParameters?.Select(p => p.value).ToArray()); }
         catch (System.Reflection.TargetInvocationException e) { throw e.InnerException ?? e; }
         return true;
+    }
+
+    // A method's argument: a field or property of an object (a slider's value).
+    [System.Serializable]
+    public class Parameter
+    {
+        public Object obj;
+        public string field;
+
+        public object value => obj == null ? null : obj.GetType().GetProperty(this.field)?.GetValue(obj) ?? obj.GetType().GetField(this.field)?.GetValue(obj);
     }
 
     bool Matches(Callback call) => mCallback != null && mCallback.Equals(call);
@@ -70,6 +82,6 @@ public class EventDelegate
     public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
     {
         if (list == null || ev == null) return;
-        if (!list.Contains(ev)) list.Add(new EventDelegate { mTarget = ev.mTarget, mMethodName = ev.mMethodName, mCallback = ev.mCallback, oneShot = oneShot });
+        if (!list.Contains(ev)) list.Add(new EventDelegate { mTarget = ev.mTarget, mMethodName = ev.mMethodName, mParameters = ev.mParameters, mCallback = ev.mCallback, oneShot = oneShot });
     }
 }

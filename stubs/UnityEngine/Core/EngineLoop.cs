@@ -56,6 +56,7 @@ namespace UnityEngine
             UnitySynchronizationContext.Main.Run();
             ResumeCoroutines(Coroutine.Wait.NextFrame);
             RunInvokes();
+            RunPendingStarts();   // what Update made: its Start before its first LateUpdate
             CallAll("LateUpdate");
             ResumeCoroutines(Coroutine.Wait.EndOfFrame);
             Raise(FrameEnd);
