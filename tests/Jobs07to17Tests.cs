@@ -409,7 +409,7 @@ public class HomePopupTests
 
         TestGame.Relaunch();
         SSQDWindowUIViewMode signIn = null;
-        Assert.True(TestGame.Wait(() => (signIn = UnityEngine.Object.FindObjectOfType<SSQDWindowUIViewMode>()) != null));   // today's sign-in
+        Assert.True(TestGame.Wait(() => (signIn = UnityEngine.Object.FindObjectOfType<SSQDWindowUIViewMode>()) != null), "TMPD " + JinXHomeUiController.curPopupType + " sign " + HomePopupControl.isHaveSignInWindow + " scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " freeze " + MyButton.isFreeze + " " + string.Join(",", UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Select(m => m.GetType().Name).Where(n => n.Contains("Window") || n.Contains("Page") || n.Contains("Pop") || n.Contains("Tips")).Distinct()));   // today's sign-in
         PageWiring.Tap(signIn, "CloseWindow");
         Assert.True(EngineLoop.RunUntil(() => JinXHomeUiController.curPopupType == HomePopupType.HomeToHome, 600));   // the queue's end
 
