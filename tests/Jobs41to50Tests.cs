@@ -24,7 +24,7 @@ public class MarketTests
 
         Shop.HomePage.HomeToMarket();
         Shop.Opened<JinxMarketSale>();
-        Shop.Item("Event_GoldenTicks_GOODS_1").Onclick();   // 2000 coins
+        Shop.Item("Event_GoldenTicks_GOODS_2").Onclick();   // 2000 coins
         Assert.Equal(Shop.Language("JinxCommonPopup_NeedMoreeGold_Tips"), Shop.Tip);
         Shop.Item("CHANGE_GENDER_GOODS").Onclick();   // 100 diamonds
         Assert.Equal(Shop.Language("JinxCommonPopup_SimplePopup_NeedMoreGems"), Shop.Tip);
@@ -33,6 +33,35 @@ public class MarketTests
 
         Assert.Equal((coins, diamonds), (huoBi.GetCoinCount(), huoBi.GetDiamondCount()));
         Assert.False(Shop.Factory.GetJinxRoleService().GetDefaultCharacter().isInfinitePower);
+        Shop.NoException(home);
+    }
+
+    // The golden ticket's row (2000 coins, one ticket) and the gender card's (100 diamonds), whose window then changes the gender.
+    [Fact]
+    public void TheGoldenTicketIsBoughtWithCoinsAndTheGenderCardWithDiamondsOpensTheGenderWindow()
+    {
+        using var home = TestGame.Home();
+        var huoBi = Shop.Factory.GetHuoBiDataService();
+        var user = Shop.Factory.GetJinxUserInfoService();
+        var rewards = Shop.Factory.GetJinxRewardService();
+        rewards.CollectRewardPure(new JinxReward { rewardType = "q000", rewardCount = 2000 }, true, "Test", "Start");
+        rewards.CollectRewardPure(new JinxReward { rewardType = "q001", rewardCount = 100 }, true, "Test", "Start");
+        int coins = huoBi.GetCoinCount(), diamonds = huoBi.GetDiamondCount(), tickets = user.GetEventGoldTicksCount();
+
+        Shop.HomePage.HomeToMarket();
+        Shop.Opened<JinxMarketSale>();
+        Shop.Item("Event_GoldenTicks_GOODS_2").Onclick();
+        Shop.TakeRewards();
+        Assert.Equal((coins - 2000, tickets + 1), (huoBi.GetCoinCount(), user.GetEventGoldTicksCount()));
+
+        Shop.Item("CHANGE_GENDER_GOODS").Onclick();
+        Shop.TakeRewards();
+        Assert.Equal(diamonds - 100, huoBi.GetDiamondCount());
+        var gender = Shop.Opened<SettingJinxGenderPage>();
+        PageWiring.Tap(gender, "ChooseFemale");
+        PageWiring.Tap(gender, "Confirm");
+        Assert.Equal(JinxGender.FEMALE, Shop.Factory.GetGameStatisticsService().GetPlayerGender());
+        Assert.False(gender.gameObject.activeSelf);
         Shop.NoException(home);
     }
 }
