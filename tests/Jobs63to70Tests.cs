@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -149,6 +150,31 @@ public class ElephontEventTests
         EventTest.ServerTime("2000-01-07 10:00:00");
         Assert.False(elephont.CanPopupJuanZengWindow());
         EventTest.LetSavesEnd();
+    }
+
+    // A donation is bought with money: unpaid it gives nothing; paid, its avatar (a591), and a third free hammer a day.
+    [Fact]
+    public void ADonationPaidGivesItsAvatarAndAThirdDailyHammer()
+    {
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "OpenElephontEvent");
+        var donation = EventTest.Window<ElephontJuanZengWindow>().GetComponentInChildren<ElephontJuanZengBtn>(true);
+        PageWiring.Tap(donation, "OnClickBuy");
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.False(factory.GetUserIconDataService().GetUserIconIsOwn("a591"));
+
+        StandInStore.Approve("SALE_DUIHUAN_BOX_0");
+        PageWiring.Tap(donation, "OnClickBuy");
+        EventTest.TakeRewards();
+        Assert.True(factory.GetUserIconDataService().GetUserIconIsOwn("a591"));
+        int hammers = -1;
+        factory.GetElephontDataManager().RegisterChuiZiCountEvent(count => hammers = count, -1, true);
+        PageWiring.Tap(EventTest.Window<ElephontEventManager>(), "OnClickGetFree");
+        PageWiring.Tap(UnityEngine.Object.FindObjectOfType<ElephontGetChuiZiWindow>(), "ClickComfirm");
+        Assert.Equal(3, hammers);
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 }
 
@@ -354,6 +380,31 @@ public class HolidaySaleTests
         Assert.True(sale.gameObject.activeSelf);
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieWeaponSalePage");
         EventTest.Window<ChunJieWeaponSaleManager>();
+        EventTest.NoExceptions(home);
+    }
+
+    // Paid, the Spring-Festival sale gives its four outfits and the weapon sale its weapon (367); each payment counts
+    // towards the holiday recharge.
+    [Fact]
+    public void SpringFestivalSalesPaidGiveTheirOutfitsAndWeapon()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        HolidaySaleDataManager holiday = factory.GetHolidaySaleDataService();
+        Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("CHUNJIE2025SALE") != null));
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieSalePage");
+        StandInStore.Approve("CHUNJIE2025SALE");
+        PageWiring.Tap(EventTest.Window<ChunJieSaleManager>(), "ClickBuyButton");
+        Shop.TakeRewards();
+        Assert.True(holiday.GetChunJieSaleIsBuy());
+        Assert.True(Shop.Owns("e45_0") && Shop.Owns("e101_0"));
+
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieWeaponSalePage");
+        StandInStore.Approve("HOLIDAYSALE_YINGHUO_CUXIAO");
+        PageWiring.Tap(EventTest.Window<ChunJieWeaponSaleManager>(), "ClickBuyButton");
+        Shop.TakeRewards();
+        Assert.Equal("w367_8888", factory.GetZuoLuoDataService().GetZuoLuoData(367).IsOwn.JieFaLaoZi());
+        Assert.Equal(60, FaLaoHuHang.JieFaLaoZheng(holiday.GetHolidayLeiChongJinDu("HolidayLeiChong")));
         EventTest.NoExceptions(home);
     }
 
