@@ -305,6 +305,27 @@ public class NurseShopTests
         Shop.NoException(home);
     }
 
+    // The sale page's row: five nurse chests for money, none unpaid.
+    [Fact]
+    public void TheNurseSalePageSellsItsChestsOnlyPaid()
+    {
+        using var home = TestGame.Home();
+        NurseShopDataService nurse = Shop.Factory.GetNurseShopDataService();
+        Shop.Factory.GetJinxRoleService().SetCharacterExpNew("c000", 5500);
+        PageWiring.Tap(Shop.HomePage, "ShowHuShiShop");
+        Shop.Opened<JinxNursePageManager>().ShowSalePage();
+        var sale = Shop.Opened<JinxMarketHSSaleItemModel>();
+        PageWiring.Tap(sale, "ClickButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(nurse.GetNurseSaleChestCount()));
+
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
+        PageWiring.Tap(sale, "ClickButton");
+        Shop.TakeRewards();
+        Assert.Equal(5, FaLaoHuHang.JieFaLaoZheng(nurse.GetNurseSaleChestCount()));
+        Shop.NoException(home);
+    }
+
     [Fact]
     public void NurseShopOpensOnceRunExperienceTakesTheCharacterToLevel11()
     {

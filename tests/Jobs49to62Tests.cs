@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Object = UnityEngine.Object;
 using Xunit;
 
@@ -101,6 +102,26 @@ public class HeiDongGachaTests
         Assert.Equal(gold + drawnGold, HomePlayer.Coins);
         Assert.Equal(exchangeCoins, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongExchangeCoinCount()).Replace(UserId, "").Parse());
         EventTest.LetSavesEnd();
+    }
+
+    // Coins spent, the market's black-hole promotion (FuPin) sells 100 more with money: none unpaid.
+    [Fact]
+    public void TheMarketsBlackHolePromotionSellsCoinsOnlyPaid()
+    {
+        using var home = TestGame.Home();
+        Func<string> coins = () => FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()).Replace(UserId, "");
+        Assert.Equal("0", coins());
+        HomePlayer.Home.HomeToMarket();
+        var promotion = HomePlayer.Shown<HeiDongFuPinCuXiaoItemUIViewModel>();
+        PageWiring.Tap(promotion, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.Equal("0", coins());
+
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
+        PageWiring.Tap(promotion, "ClickBuyButton");
+        TestGame.TakeRewards();
+        Assert.Equal("100", coins());
+        HomePlayer.NoException(home);
     }
 }
 
