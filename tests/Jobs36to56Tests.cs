@@ -66,40 +66,35 @@ public abstract class JobHomeTest : System.IDisposable
 public class EquipmentTests : JobHomeTest
 {
     // The player's way: the home page's player button opens the new-gear pages (XinZBManager), the footer's weapon button the
-    // weapon page; a tap on an owned weapon opens its detail, whose buttons upgrade it in coins and equip it.
+    // weapon page; a tap on a weapon opens its detail, whose buttons buy it (in coins, or diamonds as its row says),
+    // upgrade it in coins and equip it.
     [Fact]
-    public void TheWeaponPageFromHomeUpgradesAnOwnedWeaponInCoinsAndEquipsIt()
+    public void TheWeaponPageFromHomeBuysAWeaponInCoinsAnotherInDiamondsThenUpgradesAndEquipsIt()
     {
         using var home = TestGame.Home();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         ZuoLuoManager weapons = factory.GetZuoLuoDataService();
         HuoBiDataService money = factory.GetHuoBiDataService();
-        ZuoLuoData weapon = weapons.GetZuoLuoData(114);
+        ZuoLuoData weapon = weapons.GetZuoLuoData(114), diamondWeapon = weapons.GetZuoLuoData(214);
         weapons.RestWeaponLevel(114, "tuolaji");
-        JobHome.Grant("w114");
-        JobHome.Grant("q000", 500);
+        JobHome.Grant("q000", 600 - money.GetCoinCount());
+        JobHome.Grant("q001", 100 - money.GetDiamondCount());
 
-        JinXHomeUiController.ShareInstance.HomeToPlayer();
-        XinZBManager pages = Object.FindObjectOfType<XinZBManager>();
-        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<LuFeiPageUIViewModel>(pages, "LuFeiPage") != null, 300));
-        EngineLoop.Frames(30);
-        PageWiring.Tap(pages, "ClickWeapon");
-        var page = PageWiring.Get<ZuoLuoPageUIViewModel>(pages, "ZuoLuoPage");
-        Assert.False(PageWiring.Get<bool>(page.GetComponent<ZuoLuoPageUIView>(), "mIsHidden"));   // shown, its list filled
-        ZuoLuoDetailUIViewModel detail = null;
-        Assert.True(EngineLoop.RunUntil(() => (detail = PageWiring.Get<ZuoLuoDetailUIViewModel>(page, "zuoLuoDetailPage")) != null, 300));
-        ZuoLuoItemUIViewModel item = null;
-        Assert.True(EngineLoop.RunUntil(() => (item = Object.FindObjectsOfType<ZuoLuoItemUIViewModel>().FirstOrDefault(i => i.CurPart == weapon)) != null, 300));
+        var (page, detail) = WeaponPage.Open();
+        PageWiring.Tap(WeaponPage.Item(weapon), "OnClickItem");
+        PageWiring.Tap(detail, "OnClickGetIt");   // 500 coins (ZuoLuoConfig)
+        Assert.Equal(("w114_8888", 100), (weapon.IsOwn.JieFaLaoZi(), money.GetCoinCount()));
+        PageWiring.Tap(WeaponPage.Item(diamondWeapon), "OnClickItem");
+        PageWiring.Tap(detail, "OnClickGetIt");   // 100 diamonds
+        Assert.Equal(("w214_8888", 0), (diamondWeapon.IsOwn.JieFaLaoZi(), money.GetDiamondCount()));
 
-        PageWiring.Tap(item, "OnClickItem");
-        int coins = money.GetCoinCount();
+        PageWiring.Tap(WeaponPage.Item(weapon), "OnClickItem");
         PageWiring.Tap(detail, "OnClickMeiLiUpZuoLuo");
-        Assert.Equal(coins - 100, money.GetCoinCount());   // level 1's MeiLiUpXH in ZuoLuoUpgradeConfig
+        Assert.Equal(0, money.GetCoinCount());   // level 1's MeiLiUpXH in ZuoLuoUpgradeConfig
         Assert.Equal(2, weapon.MeiLi.JieFaLaoZheng());
-        Assert.NotSame(weapon, weapons.GetDefaultZuoLuo());   // the first weapon, 332, is
         PageWiring.Tap(detail, "OnClickEquipZuoLuo");
         Assert.Same(weapon, weapons.GetDefaultZuoLuo());
-        EngineLoop.Frames(30);
+        EngineLoop.Frames(200);   // the purchase's label, pooled back after its 3 seconds
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
@@ -191,6 +186,32 @@ public class EquipmentTests : JobHomeTest
         JinxBillingService.SharedJinxBillingService.YouDianDonxiZuanShi(100, msg => paid = msg, msg => refused = msg, 7);
         Assert.NotNull(paid);
         Assert.Equal(900, money.GetDiamondCount());
+    }
+}
+
+// The weapon page as the player opens it from home: the player button, then the footer's weapon button; its detail page.
+static class WeaponPage
+{
+    public static (ZuoLuoPageUIViewModel, ZuoLuoDetailUIViewModel) Open()
+    {
+        JinXHomeUiController.ShareInstance.HomeToPlayer();
+        XinZBManager pages = Object.FindObjectOfType<XinZBManager>();
+        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<LuFeiPageUIViewModel>(pages, "LuFeiPage") != null, 300));
+        EngineLoop.Frames(30);
+        PageWiring.Tap(pages, "ClickWeapon");
+        var page = PageWiring.Get<ZuoLuoPageUIViewModel>(pages, "ZuoLuoPage");
+        Assert.False(PageWiring.Get<bool>(page.GetComponent<ZuoLuoPageUIView>(), "mIsHidden"));   // shown, its list filled
+        ZuoLuoDetailUIViewModel detail = null;
+        Assert.True(EngineLoop.RunUntil(() => (detail = PageWiring.Get<ZuoLuoDetailUIViewModel>(page, "zuoLuoDetailPage")) != null, 300));
+        return (page, detail);
+    }
+
+    // The weapon's slot in the page's list.
+    public static ZuoLuoItemUIViewModel Item(ZuoLuoData weapon)
+    {
+        ZuoLuoItemUIViewModel item = null;
+        Assert.True(EngineLoop.RunUntil(() => (item = Object.FindObjectsOfType<ZuoLuoItemUIViewModel>().FirstOrDefault(i => i.CurPart == weapon)) != null, 300));
+        return item;
     }
 }
 

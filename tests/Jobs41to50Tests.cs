@@ -222,6 +222,34 @@ public class CurrencyTopUpTests
         Assert.Equal(1, Shop.Factory.GetJinxUserInfoService().GetUserPayTimes());
         Shop.NoException(home);
     }
+
+    // Short of coins for a weapon, the weapon page opens the top-up popup (UI/HuoBiTanChuang) on its coin list; its pack,
+    // paid, gives its coins, the popup closes and the weapon's purchase goes on.
+    [Fact]
+    public void TheWeaponPagesTopUpPopupSellsCoinsOnlyPaidThenTheWeaponIsBought()
+    {
+        using var home = TestGame.Home();
+        var huoBi = Shop.Factory.GetHuoBiDataService();
+        ZuoLuoData weapon = Shop.Factory.GetZuoLuoDataService().GetZuoLuoData(114);
+        int coins = huoBi.GetCoinCount();
+        Assert.True(coins < 500);
+        var (_, detail) = WeaponPage.Open();
+        PageWiring.Tap(WeaponPage.Item(weapon), "OnClickItem");
+        PageWiring.Tap(detail, "OnClickGetIt");
+        var pack = Shop.Opened<JinBiSaleItemUIViewModel>();
+        Assert.Single(Object.FindObjectsOfType<DianQuanSaleItemUIViewModel>());   // and the points page's row
+        PageWiring.Tap(pack, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.Equal(coins, huoBi.GetCoinCount());
+
+        StandInStore.Approve("COINS_MARKET_GOODS_0");
+        PageWiring.Tap(pack, "ClickBuyButton");
+        Shop.TakeRewards();
+        Assert.Equal("w114_8888", weapon.IsOwn.JieFaLaoZi());
+        Assert.Equal(coins + 1000 - 500, huoBi.GetCoinCount());
+        Assert.False(Object.FindObjectOfType<HuoBiSalePopupWindowManager>());
+        Shop.NoException(home);
+    }
 }
 
 // Job 47: the month card: unpaid by default; bought with money, its points at once, then claimed day by day.

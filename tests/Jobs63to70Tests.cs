@@ -227,6 +227,37 @@ public class HuoWenEventTests
     }
 }
 
+// HuoWen's sale window (its market's sale button) lists the normal and the daily sale, paid in points: short, the points
+// window opens and nothing is given; with 60 points each gives its 100 event coins, the daily one once a day.
+public class HuoWenSaleTests
+{
+    [Fact]
+    public void TheSaleWindowsSalesGiveTheirCoinsForPointsAndSendAShortPlayerToThePointsWindow()
+    {
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        HuoWen_Manager huoWen = factory.GetHuoWenManager();
+        int coins = FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi());
+        JinXHomeUiController.ShareInstance.ShowHuoDong(huoWen);
+        PageWiring.Tap(EventTest.Window<HuoWen_MarketHomeUIModel>(), "BtnClick_OpenSaleWindow");
+        var normal = EventTest.Window<HuoWen_SaleItemUIModel>();
+        var daily = EventTest.Window<HuoWen_DailySaleItemUIModel>();
+        HomePlayer.Click(normal, "ClickBuyButton");
+        EventTest.Window<HuoBiSalePopupWindowManager>();
+        Assert.Equal(coins, FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi()));
+
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 120 }, true, "Test", "Start");
+        HomePlayer.Click(normal, "ClickBuyButton");
+        EventTest.TakeRewards();
+        HomePlayer.Click(daily, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal((coins + 200, 0), (FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi()), Shop.Points(factory)));
+        Assert.True(huoWen.GetTodayIsBuyDailySale(2));
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+}
+
 // The events' piggy bank (CunQianGuan), here HuoWen's (its market UI/EN_CN/EN/HuoWen_Market, the bank's window
 // UI/EN_CN/EN/FutureBox): a run's event coins put the table's share in the bank; the window sells it for points, else
 // through the store (unpaid), and only once bought gives the coins out.

@@ -1,5 +1,5 @@
 // 货币的奖励类型（JinxReward.rewardType）
 public static class CurrencyType
 {
-    public const string Coin = "GameCoin";
+    public const string Coin = "q000";
 }
