@@ -197,6 +197,25 @@ public class PremiumPointsTests
         Assert.Equal(40, Shop.Points());
         Shop.NoException(home);
     }
+
+    // The market's points page sells its pack (CfgQiaoYeCuXiao: 100 points) with money only.
+    [Fact]
+    public void TheMarketsPointsPageSellsPointsForMoneyOnlyPaid()
+    {
+        using var home = TestGame.Home();
+        Shop.HomePage.HomeToMarket();
+        Shop.Opened<MarketUiJump>().ShowDianQuanSalePage();
+        var pack = Shop.Opened<DianQuanSaleItemUIViewModel>();
+        PageWiring.Tap(pack, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.Equal(0, Shop.Points());
+
+        StandInStore.Approve("GEMS_MARKET_GOODS_1");
+        PageWiring.Tap(pack, "ClickBuyButton");
+        Shop.TakeRewards();
+        Assert.Equal(100, Shop.Points());
+        Shop.NoException(home);
+    }
 }
 
 // Job 46: the coin top-up popup of the home page: a coin pack bought with money, refused until the store is paid.

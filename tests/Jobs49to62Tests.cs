@@ -488,6 +488,28 @@ public class GongChangEventTests
         HomePlayer.NoException(home);
     }
 
+    // The sale page's daily sale (its row: 100 of each of the event's two coins) is bought with money: unpaid, nothing.
+    [Fact]
+    public void TheDailySaleGivesItsTwoCoinsOnlyPaid()
+    {
+        using var home = TestGame.Home();
+        EventTest.ServerTime("2000-01-01 12:00:00");
+        HomePlayer.HasTravelled();
+        PageWiring.Tap(HomePlayer.Home, "ShowCurHuoDong");
+        GongChangHDDataService factory = HomePlayer.Services.GetCurGongChangHuodong();
+        HomePlayer.Click(HomePlayer.Shown<GongChangManager>(), "ShowSaleWindow");
+        var daily = HomePlayer.Shown<GCDailySaleUIViewModel>();
+        int battle = Count(factory.GetGongChangBattleBi()), time = Count(factory.GetGongChangShiJianCoi());
+        HomePlayer.Click(daily, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
+        HomePlayer.Click(daily, "ClickBuyButton");
+        TestGame.TakeRewards();
+        Assert.Equal((battle + 100, time + 100), (Count(factory.GetGongChangBattleBi()), Count(factory.GetGongChangShiJianCoi())));
+        HomePlayer.NoException(home);
+    }
+
     [Fact]
     public void TheFactoryFillsItsPoolUpToTheContainerSizeWhileTheEventRunsAndMakesNothingAfter()
     {

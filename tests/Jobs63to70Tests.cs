@@ -343,6 +343,31 @@ public class HolidayBossEventTests
         EventTest.LetSavesEnd();
     }
 
+    // The sale page's daily sale (its row: 100 coins), bought with money: nothing unpaid; paid, its coins, and once a day.
+    [Fact]
+    public void TheDailySaleGivesItsCoinsOnlyPaid()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
+        HuoBiDataService money = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService();
+        int coins = money.GetCoinCount();
+        JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
+        var page = EventTest.Window<HolidayBossEventPageManager>();
+        PageWiring.Tap(page, "ClickSalePage");
+        var daily = PageWiring.Get<HolidayBossDailySaleItem>(PageWiring.Get<HolidayBossSaleUIViewMode>(page, "saleUiMode"), "DailySale");
+        PageWiring.Tap(daily, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.True(boss.GetTodayDailySaleCanBuy(1));
+
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
+        PageWiring.Tap(daily, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal(coins + 100, money.GetCoinCount());
+        Assert.False(boss.GetTodayDailySaleCanBuy(1));
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+
     [Fact]
     public void AdsFreeChestAndDailySaleComeBackTheNextDay()
     {
