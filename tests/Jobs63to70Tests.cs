@@ -595,6 +595,32 @@ public class FenChenExchangeTests
     }
 }
 
+// Job 69: the market's bag page sells the panda bag for points only (PANDASALE_NORMAL, 60 in CfgDianJuan): short, the
+// points window opens; with the points, a part of the panda set (16) or its fragments.
+public class PandaBagSaleTests
+{
+    [Fact]
+    public void ThePandaBagIsBoughtWithPointsAndAShortPlayerIsSentToThePointsWindow()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        JinXHomeUiController.ShareInstance.HomeToMarket();
+        Shop.Opened<MarketUiJump>().ShowXiongMaoSalePage();
+        var bag = Shop.Opened<XiongMaoBagSaleItemUIViewModel>();
+        HomePlayer.Click(bag, "ClickBuyButton");
+        Shop.Opened<HuoBiSalePopupWindowManager>();
+        Assert.Equal(0, factory.GetPandaSaleDataManager().GetBuyXiongMao100BagSaleTimes());
+
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 60 }, true, "Test", "Start");
+        HomePlayer.Click(bag, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal(0, Shop.Points(factory));
+        Assert.Equal(1, factory.GetPandaSaleDataManager().GetBuyXiongMao100BagSaleTimes());
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+}
+
 // Job 70: the Mario idle map: coins run past the role; a tap speeds the map and its coins up for a moment. Nothing in the
 // game's code opens it (no handler or prefab path names MarioGuaJiMap): the map is put together here as its scene would.
 public class MarioIdleMapTests
