@@ -302,6 +302,40 @@ public class DressUpTests : JobHomeTest
         Assert.Equal("k001", roles.GetCharacterDefaultLuFei().GoodListID);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
+
+    // From home's player button: the outfit page lists the outfits' parts (sorted by their grade); the role page lists the
+    // character's skins and the skin's makeup; its odd-eye option opens the odd-eye sale (UI/YiTong/YiTongBanner), bought
+    // with money only: paid, the option is active, with its points and eyes.
+    [Fact]
+    public void TheOutfitAndRolePagesListTheirRowsAndTheOddEyeSaleIsBoughtOnlyPaid()
+    {
+        using var home = TestGame.Home();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        JinXHomeUiController.ShareInstance.HomeToPlayer();
+        XinZBManager pages = Object.FindObjectOfType<XinZBManager>();
+        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<LuFeiPageUIViewModel>(pages, "LuFeiPage") != null, 300));
+        EngineLoop.Frames(30);
+        PageWiring.Tap(pages, "ClickEquipment");
+        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType<ZBPartItemUIViewModel>().Length > 0, 300));
+
+        PageWiring.Tap(pages, "ClickRole");
+        var role = PageWiring.Get<LuFeiPageUIViewModel>(pages, "LuFeiPage");
+        Assert.True(EngineLoop.RunUntil(() => role.GetComponentsInChildren<LuFeiMakeupItemUIViewModel>().Any(item => item.CurData != null), 300));
+        Assert.Equal(new[] { "k000", "k001" }, role.GetComponentsInChildren<LuFeiItemUIViewModel>().Select(item => item.CurData.GoodListID));
+
+        var oddEye = PageWiring.Get<YiTongController>(role, "YiTongController");
+        PageWiring.Tap(oddEye, "OnClickOpen");
+        var sale = Shop.Opened<YiTongSaleBannerUIViewModel>();
+        PageWiring.Tap(sale, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.False(factory.GetYiTongDataManager().IsActiveYiTong());
+        UnityEngine.Purchasing.StandInStore.Approve("YI_TONG_SALE");
+        PageWiring.Tap(sale, "ClickBuyButton");
+        TestGame.TakeRewards();
+        Assert.True(factory.GetYiTongDataManager().IsActiveYiTong());
+        Assert.Equal(160, Shop.Points());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
 }
 
 // Job 39: the home page's try-on window (UI/ShiChuanAA) dresses the outfit for the configured number of runs, then it ends.
