@@ -438,6 +438,9 @@ public class LeiLiTests : JobHomeTest
         Assert.Equal(0, leiLi.GetCurExp().JieFaLaoZheng());
         Assert.False(leiLi.HaveRewardCanGet());
         EngineLoop.Frames(100);
+        PageWiring.Tap(Object.FindObjectOfType<LeiLiManager>(), "CloseWindow");   // the page's close
+        EngineLoop.Frames(10);
+        Assert.Null(Object.FindObjectOfType<LeiLiManager>());
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

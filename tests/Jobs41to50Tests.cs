@@ -276,6 +276,33 @@ public class NurseShopTests
         Shop.NoException(home);
     }
 
+    // The day's free nurse chest (NC001: a blue pill) opens on the chest page once; a second tap finds no chest. The sale
+    // page shows.
+    [Fact]
+    public void TheDaysFreeNurseChestOpensOnceAndTheSalePageShows()
+    {
+        using var home = TestGame.Home();
+        NurseShopDataService nurse = Shop.Factory.GetNurseShopDataService();
+        Shop.Factory.GetJinxRoleService().SetCharacterExpNew("c000", 5500);   // level 11
+        PageWiring.Tap(Shop.HomePage, "ShowHuShiShop");
+        Shop.Opened<JinxNursePageManager>().ShowOpenChestPage();   // the chest tab
+        var chests = Shop.Opened<JinxNurseOpenChestPage>();
+        PageWiring.Tap(chests, "ClickOpenNurseChest");
+        ChestPlayingUIController chest = null;
+        Assert.True(TestGame.Wait(() => (chest = Object.FindObjectOfType<ChestPlayingUIController>()) != null
+            && PageWiring.Get<GameObject>(chest, "openChestButton").activeSelf));
+        PageWiring.Tap(chest, "OpenTreasureChest");   // the chest's model: a tap opens it
+        Shop.TakeRewards();
+        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(nurse.GetNurseLanYaoCount()));
+        PageWiring.Tap(chests, "ClickOpenNurseChest");
+        Assert.Equal(Shop.Language("JinxCommonPopup_SimplePopup_NurseChestNotEnough_NeiGou"), Shop.Tip);
+        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(nurse.GetNurseLanYaoCount()));
+
+        Shop.Opened<JinxNursePageManager>().ShowSalePage();
+        Assert.True(Shop.Opened<JinxNurseSalePage>().gameObject.activeInHierarchy);
+        Shop.NoException(home);
+    }
+
     [Fact]
     public void NurseShopOpensOnceRunExperienceTakesTheCharacterToLevel11()
     {

@@ -433,37 +433,54 @@ public class WuSuoPuEventTests
 }
 
 // Job 59: the GongChang (factory) event from the home's current-event entry: the page's first step collects the full
-// pool into an exchange coin and the guide gives its building coins; the production building levels up for its cost
-// once its ten minutes have passed. The factory fills its pool up to the container's size while the player's days of the
-// event run, and makes nothing once they are over.
+// pool into an exchange coin and the guide gives its building coins; the exchange tab's prize takes the coin once. The
+// guide's last steps level up the battle building for its cost once its ten minutes have passed; then the guide has
+// ended and the next collect gives no more building coins. The factory fills its pool up to the container's size while
+// the player's days of the event run, and makes nothing once they are over.
 public class GongChangEventTests
 {
     static int Count(string encrypted) => FaLaoHuHang.JieFaLaoZheng(encrypted);
 
     [Fact]
-    public void ThePageCollectsThePoolIntoAnExchangeCoinAndLevelsUpTheProductionBuilding()
+    public void TheGuidesCoinsComeOnceItsBattleBuildingLevelEndsItAndTheExchangeCoinBuysItsPrizeOnce()
     {
         using var home = TestGame.Home();
         EventTest.ServerTime("2000-01-01 12:00:00");
         HomePlayer.HasTravelled();
         PageWiring.Tap(HomePlayer.Home, "ShowCurHuoDong");
-        HomePlayer.Shown<GongChangManager>();
+        var page = HomePlayer.Shown<GongChangManager>();
         GongChangHDDataService factory = HomePlayer.Services.GetCurGongChangHuodong();
         Assert.Equal(100, Count(factory.GetWaitGetDuiHuanCoin()));   // the pool starts full
-        HomePlayer.Click(HomePlayer.Shown<GongChangShengChanManager>(), "ClickGetWaitCoinBth");
+        var production = HomePlayer.Shown<GongChangShengChanManager>();
+        HomePlayer.Click(production, "ClickGetWaitCoinBth");
         Assert.Equal(1, Count(factory.GetDuiHuanCoin()));   // 100 of the pool and 100 power
         Assert.Equal((3000, 1000), (Count(factory.GetGongChangBattleBi()), Count(factory.GetGongChangShiJianCoi())));   // the guide's
 
-        var building = HomePlayer.Shown<GongChangShengChanJianZhuLVUpItemViewModel>();
-        HomePlayer.Click(building, "ClickLevelUp");
+        HomePlayer.Click(page, "ShowDuiHuanPage");
+        var prize = HomePlayer.Shown<GongChangeDuiHuanItemUIViewModel>();
+        int coins = HomePlayer.Coins;
+        HomePlayer.Click(prize, "ClickDuiHuan");
+        TestGame.TakeRewards();
+        Assert.Equal((0, coins + 100), (Count(factory.GetDuiHuanCoin()), HomePlayer.Coins));
+        HomePlayer.Click(prize, "ClickDuiHuan");   // no coin left
+        Assert.Equal(coins + 100, HomePlayer.Coins);
+
+        HomePlayer.Click(page, "ShowGongChangHomePage");
+        var battle = HomePlayer.Shown<GongChangBattleJianZhuLVUpItemViewModel>();   // the guide's step: the daily cap's building
+        HomePlayer.Click(battle, "ClickLevelUp");
         Assert.Equal(2900, Count(factory.GetGongChangBattleBi()));
         EventTest.ServerTime("2000-01-01 12:10:30");   // its ten minutes are over
         EngineLoop.Frames(10);
-        HomePlayer.Click(building, "ClickCompleteLvUp");
-        Assert.Equal(2, Count(factory.GetJianZhuLevel(JianZhuType.ShengChan)));
-        HomePlayer.Click(HomePlayer.Shown<GongChangManager>(), "ShowSaleWindow");
+        HomePlayer.Click(battle, "ClickCompleteLvUp");
+        Assert.Equal(2, Count(factory.GetJianZhuLevel(JianZhuType.Battle)));
+        Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(factory.GetXiaoBaiModule()));   // the guide has ended
+
+        HomePlayer.Click(production, "ClickGetWaitCoinBth");   // the pool, full again
+        Assert.Equal(1, Count(factory.GetDuiHuanCoin()));
+        Assert.Equal((2900, 1000), (Count(factory.GetGongChangBattleBi()), Count(factory.GetGongChangShiJianCoi())));
+        HomePlayer.Click(page, "ShowSaleWindow");
         EngineLoop.Frames(5);
-        HomePlayer.Click(HomePlayer.Shown<GongChangManager>(), "CloseWindow");
+        HomePlayer.Click(page, "CloseWindow");
         HomePlayer.NoException(home);
     }
 

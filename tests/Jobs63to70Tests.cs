@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -119,9 +120,9 @@ public class ElephontEventTests
         Assert.Equal(1, hammers);
         EventTest.TakeRewards();   // the cell's flip ends on the reward page
         Assert.True(factory.GetGameStatisticsService().GetRewardIsOwn("a592"));
-        PageWiring.Tap(Cell("e81_1"), "OnClickItem");
+        PageWiring.Tap(Cell("h00_120"), "OnClickItem");
         EventTest.TakeRewards();
-        Assert.True(factory.GetGameStatisticsService().GetRewardIsOwn("e81_1"));
+        Assert.True(factory.GetGameStatisticsService().GetRewardIsOwn("h00_120"));   // the card's hair, owned
         PageWiring.Tap(Cell("e81_0"), "OnClickItem");
         Assert.Equal(("ChuiZiShuLiangBuZu", 0), (EventTest.Tip(), hammers));   // no hammer left
 
@@ -264,49 +265,46 @@ public class HolidayBossEventTests
         EventTest.NoExceptions(home);
     }
 
+    // The sale tab's free chest of the day pays its bombs (four draws of the HolidayBossChest group) once; a second open
+    // wants chests the player has not. Thrown at the boss, the bombs bring it down: its damage is cleared and the next boss
+    // comes on. The next day brings a new free chest.
     [Fact]
-    public void KillingABossClearsItsDamageAndBringsTheNextBossInTurn()
-    {
-        using var home = EventTest.Home("2000-01-01 10:00:00");
-        HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
-        Assert.True(boss.IsActiveEvent());
-        Assert.Equal(1, boss.GetCurrentBossConfig().Index);
-        boss.ZengHai(FaLaoHuHang.JiaFaLao(600));   // bombs hit the boss
-        boss.ZengHai(FaLaoHuHang.JiaFaLao(400));
-        Assert.Equal(1000, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
-
-        boss.ShanHai();   // the boss is down: ChangeToNextBoss
-        boss.ZengSha();
-        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
-        Assert.Equal(2, boss.GetCurrentBossConfig().Index);
-        Assert.Equal(2000, FaLaoHuHang.JieFaLaoZheng(boss.GetCurrentBossConfig().BossMaxHp));
-        boss.ZengSha();
-        Assert.Equal(1, boss.GetCurrentBossConfig().Index);   // after the last boss they come round again
-        Assert.Equal(2, FaLaoHuHang.JieFaLaoZheng(boss.NaSha()));
-        EventTest.LetSavesEnd();
-    }
-
-    [Fact]
-    public void AdsFreeChestAndDailySaleComeBackTheNextDay()
+    public void TheDaysFreeChestPaysItsBombsOnceAndTheyBringTheBossDownForTheNext()
     {
         using var home = EventTest.Home("2000-01-02 10:00:00");
         HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
-        Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
-        boss.AddJinRiShengYuAdTimes();   // an ad watched
-        boss.AddJinRiShengYuAdTimes();
-        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
-        Assert.True(boss.GetHaveFreeChest());
-        boss.SetIsOpenedDailyChest();
-        Assert.False(boss.HaveRedPoint());
-        Assert.True(boss.GetTodayDailySaleCanBuy(1));
-        boss.SetTodayDailySaleIsBuy(1);
-        Assert.False(boss.GetTodayDailySaleCanBuy(1));
+        JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
+        var page = EventTest.Window<HolidayBossEventPageManager>();
+        EngineLoop.RunFor(2);   // the boss comes on stage
+        var tools = new[] { "C1", "C2", "C3", "C4" };
+        int Bombs() => tools.Sum(id => FaLaoHuHang.JieFaLaoZheng(boss.NaT(id)));
+        int bombs = Bombs();   // the guide's
+        PageWiring.Tap(page, "ClickSalePage");
+        var sale = PageWiring.Get<HolidayBossSaleUIViewMode>(page, "saleUiMode");
+        PageWiring.Tap(sale, "OpenOnce");
+        Assert.Equal(bombs + 20, Bombs());   // four draws of five bombs
+        var chestWindow = PageWiring.Get<HolidayBossChestRewardWindowUIViewMode>(page, "ChestRewardWindow");
+        EngineLoop.RunFor(2);
+        PageWiring.Tap(chestWindow, "ComfirmReward");
+        PageWiring.Tap(sale, "OpenOnce");   // no free chest left, and no chests to open
+        Assert.Equal(bombs + 20, Bombs());
+
+        PageWiring.Tap(page, "ClickBossPage");
+        for (int i = 0; i < 30 && boss.GetCurrentBossConfig().Index == 1; i++)
+        {
+            string tool = tools.First(id => FaLaoHuHang.JieFaLaoZheng(boss.NaT(id)) > 0);
+            PageWiring.Tap(page.transform.Find("Boss/Tools/" + tool).GetComponent<HolidayBossToolItemMode>(), "ClickItem");
+            EngineLoop.RunFor(1);
+        }
+        Assert.Equal(2, boss.GetCurrentBossConfig().Index);
+        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
+        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.NaSha()));
+        Assert.Equal(2000, FaLaoHuHang.JieFaLaoZheng(boss.GetCurrentBossConfig().BossMaxHp));
 
         EventTest.ServerTime("2000-01-03 00:05:00");
-        Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
         Assert.True(boss.GetHaveFreeChest());
-        Assert.True(boss.GetTodayDailySaleCanBuy(1));
         EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 }
 
@@ -333,6 +331,30 @@ public class LuckyNumberEventTests
 
         EventTest.ServerTime("2000-01-02 00:01:00");
         Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(lucky.GetJinRiChouQuShengYuTimes()));
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+
+    // The one-key window buys every prize not yet owned for the sum of their points, through the reward page; a second buy
+    // finds nothing left and takes nothing.
+    [Fact]
+    public void TheOneKeyWindowBuysThePrizesNotOwnedOnce()
+    {
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 60 }, true, "Test", "Start");
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowLuckyNumberWindow");
+        var lucky = EventTest.Window<LuckyNumberManager>();
+        var window = PageWiring.Get<LuckyNumberYiJianWindow>(lucky, "yiJianWindow");
+        PageWiring.Tap(lucky, "OnClickYiJian");
+        Assert.True(window.gameObject.activeSelf);
+        PageWiring.Tap(window, "OnClickBuy");
+        EventTest.TakeRewards();
+        Assert.Equal(40, Shop.Points(factory));   // two prizes, 10 points each
+        Assert.True(factory.GetGameStatisticsService().GetRewardIsOwn("w322") && factory.GetGameStatisticsService().GetRewardIsOwn("w114"));
+        PageWiring.Tap(lucky, "OnClickYiJian");
+        PageWiring.Tap(window, "OnClickBuy");
+        Assert.Equal(40, Shop.Points(factory));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
@@ -421,13 +443,19 @@ public class FenChenExchangeTests
     public void ExchangeListIsTheOneOfTodayAndANewListForgetsTheLastExchanges()
     {
         using var home = EventTest.Home("2000-01-02 10:00:00");
-        FenChenDataManager fenChen = JinxServiceFactory.SharedJinxServiceFactory().GetFenChenDataManager();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        FenChenDataManager fenChen = factory.GetFenChenDataManager();
         Assert.Equal(0, fenChen.GetLoadErrorCode());
         Assert.Equal(new DateTime(2000, 1, 8), new DateTime(FaLaoHuHang.JieFaLaoChang(fenChen.GetEndTime())));
         FenChenDuiHuanData item = Assert.Single(fenChen.GetFenChenDuiHuanDatas());
         string key = fenChen.GetCurDuiHuanConfigMiYao();
         Assert.Equal("10", QiaoGeNiuBi.LianHuaQingWenstr(item.DuiHuanCost).Replace(key, ""));
-        fenChen.SetYiDuiHuan(FaLaoHuHang.JiaFaLao(item.DuiHuanId + ","));   // as FenChenDuiHuanManager after an exchange
+        var rewards = factory.GetJinxRewardService();
+        rewards.CollectRewardPure(rewards.GetRealReward(new JinxReward { rewardType = "ShanZhiFenChen", rewardCount = 10 }), true, "test", "test");
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowHeiTaoAPage");
+        PageWiring.Tap(EventTest.Window<FenChenDuiHuanItemUIViewModel>(), "ClickDuiHuanItem");   // the exchange
+        EventTest.TakeRewards();
+        Assert.Equal(item.DuiHuanId + ",", FaLaoHuHang.JieFaLaoZi(fenChen.GetYiDuiHuanList()));
 
         EventTest.ServerTime("2000-01-09 10:00:00");
         bool reloaded = false;

@@ -350,6 +350,9 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
         }else if (JinxServiceFactory.SharedJinxServiceFactory().GetWuSuoPuDataManager().IsHuoDongReward(CollectrewardId))
         {
             JinxServiceFactory.SharedJinxServiceFactory().GetWuSuoPuDataManager().AddHuoDongReward(CollectrewardId, haoDuo, className, funName);
+        }else if (JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService().IsHuoDongReward(CollectrewardId))
+        {
+            JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService().AddHuoDongReward(CollectrewardId, haoDuo, className, funName);
         }else if (CollectrewardId.StartsWith("ShanZhiFenChen"))
         {
             var intCount = FaLaoHuHang.JieFaLaoZheng(haoDuo);
@@ -1083,6 +1086,9 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
         }else if (JinxServiceFactory.SharedJinxServiceFactory().GetXunBaoDataManager().IsHuoDongReward(CollectrewardId))
         {
             JinxServiceFactory.SharedJinxServiceFactory().GetXunBaoDataManager().AddHuoDongReward(CollectrewardId, haoDuo, className, funName);
+        }else if (JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService().IsHuoDongReward(CollectrewardId))
+        {
+            JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService().AddHuoDongReward(CollectrewardId, haoDuo, className, funName);
         }else if (CollectrewardId.StartsWith("ShanZhiFenChen"))
         {
             var intCount = FaLaoHuHang.JieFaLaoZheng(haoDuo);
