@@ -227,10 +227,40 @@ public static class GameScenes
 
         Wake(popup, cameraRig, hud, paths, Inactive("Root_Monster"), Scene<MgrSceneColor>(), Scene<InitGameData>(), Scene<InputManager>(),
             ResultPages());
+        Wake(GuideUI());   // the new player's guide run: its arrows and conversations (NewbieGuideUIManager)
         firstRoad.SetActive(true);
         feverRoad.SetActive(true);
         momo.SetActive(true);   // the rig's references are the scene's or the runner's own (no placeholders)
         Wake(Scene<GamePreloader>());
+    }
+
+    // The in-run guide's page (NewbieGuideUIManager), whose children it takes by index: the arrows (one a guide icon:
+    // left, right, up, down, a plain description; each its animated hint and its description's labels), the
+    // conversation box (its labels, continue and skip buttons), the little guide with its label and finger, the intro's
+    // click button and the monster's blood tip.
+    static GameObject GuideUI()
+    {
+        GameObject go = Inactive("NewbieGuideUIManager");
+        GameObject arrows = Child("Jiantou", go);
+        for (int icon = 0; icon <= (int)ICON_TYPE.SINGLE_PLAIN_TYPE; icon++)
+        {
+            GameObject arrow = Child("Icon" + icon, arrows);
+            arrow.SetActive(false);
+            Child("hint", Child("anim", arrow)).AddComponent<Animation>();
+            GameObject desc = Child("desc", arrow);
+            foreach (string label in new[] { "dlable", "nlable", "lable" }) Child(label, desc).AddComponent<UILabel>();
+        }
+        GameObject conversation = Child("conversation", Child("BigGuide", go));
+        foreach (string part in new[] { "label", "desc" }) Child(part, conversation).AddComponent<UILabel>();
+        foreach (string part in new[] { "click", "lock", "dontLock" }) Child(part, conversation);
+        Child("icon", conversation).AddComponent<UISprite>();
+        for (int i = 2; i < 6; i++) Child("part" + i, go);
+        GameObject little = Child("content", Child("LittleGuide", go));
+        Child("label", Child("labelParent", little)).AddComponent<UILabel>();
+        Child("finger", little);
+        foreach (string part in new[] { "part7", "ClickButton", "MonsterBlood" }) Child(part, go);
+        go.AddComponent<NewbieGuideUIManager>();
+        return go;
     }
 
     // The result pages' holder: the result page goes in as its only child; its click effect is a widget of its own.

@@ -47,28 +47,6 @@ static class PageWiring
         new GameObject("StartLoadAssetResource", typeof(StartLoadAssetResource));
         Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Load", 600));
     }
-
-    // The scene's common popup: its simple-tip box (whose label is returned), its spinner and the parent of its windows.
-    public static UILabel CommonPopup()
-    {
-        var popup = new GameObject("JinxCommonPopup").AddComponent<JinxCommonPopup>();
-        GameObject simple = Child(popup, "simplePopupContiner", false);
-        var label = new GameObject("label").AddComponent<UILabel>();
-        label.transform.SetParent(simple.transform, false);
-        Child(popup, "juhuaPanel");
-        var parent = new GameObject("UIPopParent");
-        parent.transform.SetParent(popup.transform, false);
-        Set(popup, "UIPopParent", parent.transform);
-        return label;
-    }
-
-    static GameObject Child(Component owner, string field, bool active = true)
-    {
-        var go = new GameObject(field);
-        go.transform.SetParent(owner.transform, false);
-        go.SetActive(active);
-        return Set(owner, field, go);
-    }
 }
 
 // An outside HTTP service on this machine: it answers each request by its path and form, and keeps the forms posted.
@@ -311,11 +289,88 @@ public class SettingsTests
         Assert.True(homePage.activeSelf);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
+
+    // The battle-guide button opens the guide tips window (UI/Home/Pop_JiaoChengWin), the hand-feel button the swipe
+    // sensitivity window (UI/ShouGan), which holds the run's touch input for its test ball; back closes each.
+    [Fact]
+    public void TheBattleGuideAndHandFeelButtonsOpenTheirWindows()
+    {
+        using var home = TestGame.Home();
+        SettingUiController settings = OpenSettings();
+        PageWiring.Tap(Button(settings, "BattleGuideBtn"), "OnClickBtn");
+        JinxGuideTipsPopup tips = null;
+        Assert.True(EngineLoop.RunUntil(() => (tips = UnityEngine.Object.FindObjectOfType<JinxGuideTipsPopup>()) != null, 60));
+        Transform tipsPage = PageWiring.Get<Transform>(tips, "container");
+        Assert.True(tipsPage.gameObject.activeSelf);
+        AlneNorADManager.onClickAndBackBth();
+        Assert.False(tipsPage.gameObject.activeSelf);
+
+        PageWiring.Tap(Button(settings, "ShouGanBtn"), "OnClickBtn");
+        VwDialogs4ShouGanControl handFeel = null;
+        Assert.True(EngineLoop.RunUntil(() => (handFeel = UnityEngine.Object.FindObjectOfType<VwDialogs4ShouGanControl>()) != null, 60));
+        Assert.True(InputManager.IsInTestShouGan);
+        AlneNorADManager.onClickAndBackBth();
+        Assert.False(handFeel.gameObject.activeSelf);
+        Assert.False(InputManager.IsInTestShouGan);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
 }
 
 // Job 16: the step-by-step guide of a page, shown once; the guide flags kept in the save.
 public class NewbieGuideTests
 {
+    // A new player's home page shows the guide's home; its play button starts the guide run on the tutorial level, whose
+    // triggers start the guide, stop the runner for the guide's step (a swipe right, GuideBaseData) and complete it; the
+    // run goes on to the revive and result pages and home, a returning player's. There the medal page's guide talks
+    // (the dialog window UI/JinxBlaBlaBla, a tap to finish a line and one to close it) around the player's week reward
+    // and medal list, to its end.
+    [Fact]
+    public void ANewPlayersGuideRunsItsFirstRunFromHomeThenTheMedalPagesGuideTalksToItsEnd()
+    {
+        using var home = TestGame.Home(skipGuide: false);
+        INewbieGuideService guide = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService();
+        Assert.True(PageWiring.Get<GameObject>(JinXHomeUiController.ShareInstance, "GobjGuideHome").activeSelf);
+        PageWiring.Tap(UnityEngine.Object.FindObjectOfType<HomeUIJump>(), "StartGame");
+        Player runner = null;
+        Assert.True(EngineLoop.RunUntil(() => (runner = Player.sharedPlayer()) && guide.GetGuideIndex() == 0
+            && guide.GetGuideStepData().inputName == "RightSlice" && runner.isCanDoUserInput(1), 1500));
+        Assert.Equal("lv_Tutorial_01", runner.RealCurrectLevelName);
+        Assert.False(runner.isControl);   // the guide holds the runner, slowed, until the player swipes as its arrow shows
+        Assert.True(UnityEngine.Object.FindObjectOfType<NewbieGuideUIManager>().transform.GetChild(0).GetChild((int)ICON_TYPE.RIGHT).gameObject.activeSelf);
+        TheRun.Swipe(300, 0);
+        Assert.Equal(-1, guide.GetGuideIndex());
+        Assert.True(EngineLoop.RunUntil(() => guide.IsGuideOccured(0), 600));   // the guide's complete trigger
+        Assert.Equal(3f, runner.transform.localPosition.x);
+        ResultNewPageModel result = null;
+        Assert.True(EngineLoop.RunUntil(() => (result = UnityEngine.Object.FindObjectOfType<ResultNewPageModel>()) != null, 3000));
+        PageWiring.Tap(result, "ClickHome");
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Home", 300));
+        EngineLoop.Frames(60);
+        Assert.False(PageWiring.Get<GameObject>(JinXHomeUiController.ShareInstance, "GobjGuideHome").activeSelf);
+
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowLeiLiPage");   // the medal button
+        Talk("HuiZhang_StartGuide");
+        PageWiring.Tap(UnityEngine.Object.FindObjectOfType<HuiZhangWeekRewardUIViewModel>(), "ClickGetWeekReward");
+        TestGame.TakeRewards();
+        Talk("HuiZhang_WeekRewardGuide");
+        PageWiring.Tap(UnityEngine.Object.FindObjectOfType<LeiLiHuiZhangUIViewModel>(), "ClickOpenLieBiaoPage");   // the medal: its list
+        Talk("HuiZhang_LieBiaoGuide");
+        Assert.False(Talk("HuiZhang_EndGuide").gameObject.activeSelf);
+        Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.HuiZhang));
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
+    // The guide's dialog window shows a line (its key: the tree holds no texts); a tap shows it whole, the next ends it.
+    static JinxBlaBlaBla Talk(string line)
+    {
+        JinxBlaBlaBla dialog = null;
+        Assert.True(EngineLoop.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<JinxBlaBlaBla>()) != null, 120));
+        PageWiring.Tap(dialog, "Click");
+        Assert.Equal(line, PageWiring.Get<UILabel>(dialog, "Label_ShowContent").text);
+        PageWiring.Tap(dialog, "Click");
+        return dialog;
+    }
+
     [Fact]
     public void TheSettingsGuidePointsAGuestAtSigningUpOnlyTheFirstTime()
     {
@@ -333,9 +388,31 @@ public class NewbieGuideTests
     }
 }
 
-// Job 7: the account windows of the settings: the sign-up form, the account control window.
+// Job 7: the account windows of the settings: the sign-up form, the account control window, the rename window.
 public class AccountWindowTests
 {
+    // The user info's name button opens the rename window; the new name goes to the server, shows on the page, and a
+    // second rename is refused.
+    [Fact]
+    public void ARenameGoesToTheServerAndShowsThenASecondIsRefused()
+    {
+        using var home = TestGame.Home();
+        var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
+        SettingUiController settings = SettingsTests.OpenSettings();
+        var info = PageWiring.Get<SettingUserInfoManager>(settings, "userInfoManager");
+        PageWiring.Tap(info, "ChangeNickName");
+        var window = PageWiring.Get<ChangeNickNameWindow>(settings, "ChangeNickNameWindow");
+        Assert.True(window.gameObject.activeSelf);
+        PageWiring.Get<UIInput>(window, "newUsernameLabel").value = "Runner7";
+        PageWiring.Tap(window, "ConfirmNewNickName");
+        Assert.True(TestGame.Wait(() => userInfo.GetNickNameIsChange()));
+        Assert.Contains("\"nickName\":\"" + Core.Kernel.Cipher.Base64Ex.Encode("Runner7") + "\"", userInfo.GetJinxUserInfo());
+        Assert.False(window.gameObject.activeSelf);
+        PageWiring.Tap(info, "ChangeNickName");
+        Assert.False(window.gameObject.activeSelf);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
     // The settings' sign-up (or log-in) button, its form filled and sent.
     internal static SignUpAndLogInWindowControl SignUp(string name, string password, bool logIn = false)
     {

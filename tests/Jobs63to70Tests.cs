@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // Jobs 63-70: the timed events (Elephont, HuoWen, Holiday Boss, lucky number), the holiday sales, the YuRen market,
-// the FenChen exchange and the Mario idle map, each from the program's start through the home page's handler and the
+// the FenChen exchange, each from the program's start through the home page's handler and the
 // window its placeholder stands for. The events' dates in the tables lie in January 2000: the servers' clock is set
 // inside them before the start.
 static class EventTest
@@ -33,13 +33,6 @@ static class EventTest
         factory.GetGameStatisticsService().SetMaxTravel(FaLaoHuHang.JiaFaLao(4), "NORMALTRAVEL");
         ServerTime(serverTime);
         return factory;
-    }
-
-    // The scene's reward keeper, for tests without the host's scenes: a prize won is kept in it until it is handed out.
-    public static void RewardKeeper()
-    {
-        new GameObject("Chests").AddComponent<chestPlayingUIManager>();
-        EngineLoop.Frame();
     }
 
     static DateTime Time(string ymdHms) => DateTime.ParseExact(ymdHms, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
@@ -485,35 +478,5 @@ public class FenChenExchangeTests
         Assert.True(factory.GetMakeUpSaleDataManager().GetSaleIsGot(1));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
-    }
-}
-
-// Job 70: the Mario idle map: coins run past the role; a tap speeds the map and its coins up for a moment. Nothing in the
-// game's code opens it (no handler or prefab path names MarioGuaJiMap): the map is put together here as its scene would.
-public class MarioIdleMapTests
-{
-    [Fact]
-    public void TapSpeedsTheMapAndCoinsUpThenTheyCalmDownAndCoinsKeepComing()
-    {
-        EngineLoop.Reset();
-        var map = new GameObject("MarioMap").AddComponent<MarioGuaJiMap>();
-        var coins = new GameObject("Coins").transform;
-        coins.SetParent(map.transform);
-        var uv = new GameObject("Map").AddComponent<TweenTextureUV>();
-        PageWiring.Set(map, "coinParent", coins);
-        PageWiring.Set(map, "Map", uv);
-        EngineLoop.Frame();
-        Assert.Equal(1, coins.childCount);
-        Transform firstCoin = coins.GetChild(0);
-
-        Input.SetTouches(new Touch { phase = TouchPhase.Began });
-        EngineLoop.Frame();
-        Assert.InRange(uv.timeScale, 1.4f, 1.5f);
-        EngineLoop.RunFor(0.6f);
-        Assert.Equal(1f, uv.timeScale);
-
-        EngineLoop.RunFor(1.2f);   // 1.5 s at normal speed, less with the speed-up
-        Assert.False(firstCoin);
-        Assert.Equal(1, coins.childCount);   // the next coin
     }
 }

@@ -59,8 +59,9 @@ static class TestGame
     // set-up (GameScenes), the launcher and the player's taps, up to a new player's home page (newPlayersHome looks at it),
     // whose guide the player skips; the home scene loads again for a returning player. The session records the exceptions
     // logged from then on; dispose it at the test's end. serverClock sets the servers' clock (the timed events' dates);
-    // onServer puts in what the servers hold before the start (mail, events, codes).
-    public static HomeSession Home(Action newPlayersHome = null, DateTime? serverClock = null, Action onServer = null)
+    // onServer puts in what the servers hold before the start (mail, events, codes). With skipGuide false the session
+    // stays on the new player's home page, whose guide the player then plays.
+    public static HomeSession Home(Action newPlayersHome = null, DateTime? serverClock = null, Action onServer = null, bool skipGuide = true)
     {
         var session = new HomeSession();
         if (serverClock != null) JinxServer.JinxServerStandIn.ClockOffset = serverClock.Value - DateTime.Now;
@@ -78,6 +79,7 @@ static class TestGame
             EngineLoop.Frames(60);
             newPlayersHome?.Invoke();
             Application.logMessageReceived += session.OnLog;
+            if (!skipGuide) return session;
             Assert.True(HostPlayer.SkipHomeGuide());
             Assert.True(EngineLoop.RunUntil(() => arrivals == 2, 600));
             EngineLoop.Frames(60);
