@@ -316,7 +316,7 @@ public class DressUpTests : JobHomeTest
         Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<LuFeiPageUIViewModel>(pages, "LuFeiPage") != null, 300));
         EngineLoop.Frames(30);
         PageWiring.Tap(pages, "ClickEquipment");
-        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType<ZBPartItemUIViewModel>().Length > 0, 300));
+        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectsOfType<ZBPartItemUIViewModel>().Any(item => item.CurPart != null), 300));
 
         PageWiring.Tap(pages, "ClickRole");
         var role = PageWiring.Get<LuFeiPageUIViewModel>(pages, "LuFeiPage");

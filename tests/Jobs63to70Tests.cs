@@ -479,6 +479,31 @@ public class HolidaySaleTests
         EventTest.NoExceptions(home);
     }
 
+    // KaMen's holiday sale (its outfit 75 and avatar a075), from the settings' avatar page: the avatar's tap opens the sale's
+    // window, which sells them for money only; paid, both are owned and the sale bought.
+    [Fact]
+    public void TheAvatarPageOpensKaMensHolidaySaleWhichSellsItsOutfitOnlyPaid()
+    {
+        using var home = EventTest.Home("2000-02-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        SettingUiController settings = SettingsTests.OpenSettings();
+        PageWiring.Tap(PageWiring.Get<SettingUserInfoManager>(settings, "userInfoManager"), "ChangeUserIcon");
+        var avatars = PageWiring.Get<SettingPageUserIconListManager>(settings, "UserIconPage");
+        PageWiring.Tap(avatars.GetComponentsInChildren<SettingPageUserIconListItemUIViewModel>().Single(item => item.name == "a075"), "SelectNewUserIcon");
+        var sale = EventTest.Window<HolidaySaleBannerUIViewModel_Equipment>();
+        HomePlayer.Click(sale, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.False(Shop.Owns("e75_0"));
+
+        StandInStore.Approve("HOLIDAYSALE_YINGHUO_CUXIAO");
+        HomePlayer.Click(sale, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.True(Shop.Owns("e75_0") && factory.GetUserIconDataService().GetUserIconIsOwn("a075"));
+        Assert.True(factory.GetHolidaySaleDataService().GetHolidaySaleIsBuy("KaMen"));
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+
     [Fact]
     public void HolidayRechargeCountsOnlyInItsDaysAndItsRewardIsClaimedOnce()
     {

@@ -134,9 +134,8 @@ namespace UnityEngine
         {
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || IsEngineType(t)) return true;
             if (t.IsArray) return t.GetArrayRank() == 1 && SerializableType(t.GetElementType());
-            if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && SerializableType(t.GetGenericArguments()[0]);
-            if (t.IsAbstract || t.IsInterface || typeof(Delegate).IsAssignableFrom(t)) return false;
-            return (t.Attributes & TypeAttributes.Serializable) != 0;
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return SerializableType(t.GetGenericArguments()[0]);
+            return SerializedDefaults.IsPlainClass(t);   // a [Serializable] class of the game's, generic ones too, not .NET's
         }
 
         static object CloneValue(object value, Dictionary<Object, Object> map, int depth)
@@ -157,7 +156,7 @@ namespace UnityEngine
                 foreach (object item in (IList)value) list.Add(CloneValue(item, map, depth));
                 return list;
             }
-            if (depth >= 7 || IsEngineType(t) || t.IsGenericType || (t.Attributes & TypeAttributes.Serializable) == 0
+            if (depth >= 7 || IsEngineType(t) || !SerializedDefaults.IsPlainClass(t)
                 || typeof(Delegate).IsAssignableFrom(t)) return value;
             object nested = t.IsValueType ? value : New(t);
             CopyFields(value, nested, map, depth + 1);
