@@ -14,11 +14,10 @@ public static class ExPub4GameObject
     }
 
     /// <summary>
-    /// 结算界面显示角色模型：放到 wrap 下，使用给定的位置和缩放
+    /// 结算界面显示角色模型：结算用的模型（CharacterFramework{id}_Result，由 JinxModeCompounder 换装）放到 wrap 下，使用给定的位置和缩放
     /// </summary>
     public static void ShowModelInResult(Transform wrap, int characterId, Vector3 locPos, Vector3 locScale, bool isUI = true)
     {
-        ShowModel(wrap, characterId, isUI);
-        JinxSingleModel.sharedInstance.VwInResultPage(wrap, locPos, locScale);
+        JinxModeCompounder.sharedModeCompounder().VwInResultPage(wrap, characterId, locPos, locScale);
     }
 }
