@@ -180,6 +180,8 @@ public static class GameScenes
         ContentPlaceholders.FillAll(hud);
         foreach (BrireRel.AnimationEventControl clip in hud.GetComponentsInChildren<BrireRel.AnimationEventControl>(true))   // its animations (blank art)
             Set(clip, "NeedSetAnimaitonClip", clip.gameObject.AddComponent<Animation>().clip);
+        foreach (GameFeverEndAddFenShuView feverScore in hud.GetComponentsInChildren<GameFeverEndAddFenShuView>(true))   // the fever score's clip
+            feverScore.gameObject.AddComponent<Animation>();
         foreach (GameTotalFenShuView score in hud.GetComponentsInChildren<GameTotalFenShuView>(true))   // the best-score tip's tween
             ((UILabel)typeof(GameTotalFenShuView).GetField("_labBestTips", Members).GetValue(score)).gameObject.AddComponent<TweenColor>();
 
@@ -187,6 +189,7 @@ public static class GameScenes
         var pathData = paths.AddComponent<PathData>();
         RoadPath(pathData, "road-vvv", "road-vvv");
         RoadPath(pathData, "road-Fever-Start", "road-vvv");
+        RoadPath(pathData, "road-vvv-fever", "road-vvv");
 
         var momo = Inactive("Momo");
         momo.transform.position = new Vector3(0, 0, -10);   // before the road: the first road's bootstrap brings it to the start
@@ -197,8 +200,10 @@ public static class GameScenes
         body.AddComponent<BoxCollider>().isTrigger = true;
         body.AddComponent<Rigidbody>().isKinematic = true;
         foreach (string part in new[] { "1", "2", "3-avatar", "4-particle" }) Child(part, runner);
-        UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/PrimitiveObjects/InGameCharacters/CharacterMod/CharacterFramework0"),
-            Child("avatarMount", runner.transform.GetChild(3).gameObject).transform).name = "CharacterFramework0";   // the runner's model
+        GameObject model = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefab/PrimitiveObjects/InGameCharacters/CharacterMod/CharacterFramework0"),
+            Child("avatarMount", runner.transform.GetChild(3).gameObject).transform);   // the runner's model, the role the model
+        model.name = "CharacterFramework0";                                              // compounder dresses for the fever and
+        Set(JinxModeCompounder.sharedModeCompounder(), "playingRole", model);             // hands back as the result page shows its own
         var movement = runner.AddComponent<BasicMovement>();
         Set(runner.AddComponent<FollowCamera>(), "targetObject", target);
         runner.AddComponent<CameraManager>();
@@ -214,8 +219,14 @@ public static class GameScenes
         obstacles.AddComponent<RoadBlockSelector>();
         Set(obstacles.AddComponent<ObstacleManager>(), "switchAtRoadStartOnly", true);
         Child("LaneRoad", momo).SetActive(false);
-        Set(movement, "roadFollower", Follower("RoadFollowerTrigger", momo));
-        Follower("FeverFollowerTrigger", momo);
+        Set(runner.GetComponent<Player>(), "roadFollower", Set(movement, "roadFollower", Follower("RoadFollowerTrigger", momo, typeof(RoadSelector))));
+        // the fever's follower lays the fever's roads (road-vvv-fever); its obstacles, on only in the fever, are the fever
+        // levels' (FeverPatternSelector), laid at the fever roads' height
+        GameObject feverObstacles = Child("feverBlockSelector", Follower("FeverFollowerTrigger", momo, typeof(FeverRoadSelector)).gameObject);
+        feverObstacles.AddComponent<FeverPatternSelector>();
+        var feverObstacleManager = feverObstacles.AddComponent<ObstacleManager>();
+        feverObstacleManager.switchAtRoadStartOnly = true;
+        feverObstacleManager.fixedYPosition = 4000;
 
         // the run's first road, where the rig stands (its bootstrap, which the preloader enables, starts the road), and the
         // fever's first road, in the fever's world (4000 up and across), where a fever entry carries the rig
@@ -225,7 +236,7 @@ public static class GameScenes
         GameObject feverBanner = Child("EnterFeverUi", hud);   // the HUD's fever entry banner, its three parts shown in turn
         for (int i = 0; i < 3; i++) Child("part" + i, feverBanner).SetActive(false);
 
-        Wake(popup, cameraRig, hud, paths, Inactive("Root_Monster"), Scene<MgrSceneColor>(), Scene<InitGameData>(), Scene<InputManager>(),
+        Wake(popup, cameraRig, hud, paths, Inactive("Root_Monster"), Scene<MgrSceneColor>(), Scene<GameBackGround>(), Scene<InitGameData>(), Scene<InputManager>(),
             ResultPages());
         firstRoad.SetActive(true);
         feverRoad.SetActive(true);
@@ -244,7 +255,7 @@ public static class GameScenes
     // A road follower of the rig: it carries the rig along the road (RoadFollower), creates the roads ahead as its
     // trigger, a little ahead of it, meets the next road's start (RoadFollowerCreateRoadTrigger, RoadCreateManager and
     // the level's road list), and hands the new road on.
-    static RoadFollower Follower(string name, GameObject momo)
+    static RoadFollower Follower(string name, GameObject momo, Type roadSelector)
     {
         GameObject go = Child(name, momo);
         go.SetActive(false);
@@ -253,7 +264,7 @@ public static class GameScenes
         trigger.center = new Vector3(0, 0, 2);
         trigger.size = new Vector3(1, 1, 4);
         go.AddComponent<Rigidbody>().isKinematic = true;
-        foreach (Type part in new[] { typeof(RoadSelector), typeof(PatternManager), typeof(RoadManager), typeof(RoadCreateManager),
+        foreach (Type part in new[] { roadSelector, typeof(PatternManager), typeof(RoadManager), typeof(RoadCreateManager),
             typeof(RoadFollowerCreateRoadTrigger) })
             go.AddComponent(part);
         return go.AddComponent<RoadFollower>();

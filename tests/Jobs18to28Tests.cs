@@ -113,28 +113,36 @@ public class PreGameToolTests
 }
 
 // Job 23: fever: a full energy bar's fever button carries the runner onto the fever's road, in the fever's world; the
-// fever roads of the run's fever entries come by the entry's difficulty.
+// fever's roads are laid there, its levels in turn (lv_fever_01, then lv_fever_02, whose end trigger ends the fever on
+// the second road), and the runner comes back to the road at the revive point ahead of where it left.
 public class FeverTests
 {
     [Fact]
-    public void AFullEnergyBarsButtonEntersTheFeverOnItsRoadAndTheFirstFeverRunsItsDifficultysRoadGroupsInOrder()
+    public void AFullEnergyBarsButtonEntersTheFeverWhoseRoadsAndLevelsLeadToItsEndAndTheRunnerComesBackToTheRoad()
     {
         using var home = TestGame.Home();
         Player runner = TheRun.Start();
-        FeverLevelManager fever = TheRun.Factory.GetFeverLevelManager();
-        Assert.Equal(0, runner.feverModeManager.GetJinRuFeverTimes());
-        Assert.Equal(new[] { "lv_fever_01", "lv_fever_02", "lv_fever_empty", "lv_fever_empty" },
-            Enumerable.Range(0, 4).Select(_ => fever.GetNowFeverLevelName()).ToArray());
-
-        Assert.True(EngineLoop.RunUntil(() => !runner.isInPreGameToolPage, 300));
+        Assert.True(EngineLoop.RunUntil(() => !runner.isInPreGameToolPage && TheRun.OnGround(runner), 300));
+        float left = runner.transform.position.z;
         runner.ingamedatamanager.addBigEnergy(false, 135);   // as energy blocks fill the bar
         PageWiring.Tap(PageWiring.Get<GameFeverJinRuViewModel>(GameBattleManager.instance, "_CurFeverBtnVM"), "FeverEnter");
         Assert.True(runner.feverModeManager.isInFever);
         Assert.True(EngineLoop.RunUntil(() => runner.isFever, 300));   // after the entry's camera moves
         Assert.Same(GameObject.Find("road-Fever-Start").transform.GetChild(0).GetComponent<Path>(), runner.roadFollower.pathScript);
         Assert.Equal((4000f, 4001f), (runner.transform.position.x, runner.transform.position.y));
-        Assert.True(EngineLoop.RunUntil(() => runner.transform.position.z > 30, 300));   // on along it
+        float feverEnd = 0;
+        Assert.True(EngineLoop.RunUntil(() =>
+        {
+            Assert.True(runner.transform.position.x == 4000f, runner.transform.position + " " + runner.roadFollower.pathScript.transform.parent.name);   // every fever road in the fever's world
+            feverEnd = runner.transform.position.z;
+            return !runner.isFever;
+        }, 1200));
+        Assert.InRange(feverEnd, 116 + 20, 116 + 30);   // lv_fever_02's end, on the second fever road
+        Assert.True(EngineLoop.RunUntil(() => runner.isControl && runner.transform.position.x < 1, 600));
+        Assert.Equal("road-vvv", runner.roadFollower.pathScript.transform.parent.name);   // back on the road,
+        Assert.InRange(runner.transform.position.z, left, 116);   // at the revive point ahead on the road it left
         Assert.True(runner.alive);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
