@@ -36,7 +36,7 @@ public class RebirthPauseLevelJinDuBaseViewModel<T> : ViewModeBase<T> where T : 
         mUIView.SetSlider(curPlay.GetCurLevelJinDuBaiFenbi());
         int levelNumber = ingamedatamanager.temporarySavePointDataManager.GetDifficultLevelForMonsterAndLevelShow();
         GAMEPLAYMODE playMode = CurePlayMode;
-        if (playMode == GAMEPLAYMODE.GOLDCITY)
+        if (playMode == GAMEPLAYMODE.LIGHT)
         {
             levelNumber = m_GameLevelModeStatisticsService.GetGoldCityModeIndex();
         }
