@@ -92,6 +92,7 @@ public static class GameScenes
         Set(modes, "buttons", new List<HomeChooseTravelModeBtn> { Child("EasyTravel", modes.gameObject).AddComponent<EasyTravelModeButton>(),
             Child("NormalTravel", modes.gameObject).AddComponent<NormalTravelModeButton>(), Child("HardTravel", modes.gameObject).AddComponent<HardTravelModeButton>() });
         GameObject huoWenEntry = Scene<HomePageHuoDongButton>();   // job 64: the HuoWen event's battle entry on the mode panel
+        Set(huoWenEntry.GetComponent<HomePageHuoDongButton>(), "GobjGo", Child("GobjGo", huoWenEntry)).AddComponent<UILabel>();   // its label ("END!" once the battle ends)
         // jobs 57, 58: each event entry's countdown is off until the entry starts it
         foreach (HolidayRuKouBtn entry in home.GetComponentsInChildren<HolidayRuKouBtn>(true))
             entry.HideDaoJiShi();
