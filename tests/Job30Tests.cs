@@ -2,35 +2,55 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Job 30: the leaderboard from the home page's rank button: the weekly list (UI/HomePageRankUI) uploads the run's score
-// to the stand-in of the game server and shows the player ranked on it.
+// Job 30: the leaderboard from the home page's rank button: a run's score past the rank's unlock (3001), which its
+// result page keeps, opens the weekly list (UI/HomePageRankUI); the list uploads the score to the stand-in of the game
+// server and shows the player ranked on it; the player's own row opens the player info popup (UI/Home/Home_PlayerInfo).
 public class LeaderboardTests
 {
-    // The run's result page keeps a score past the rank's unlock (3000) to upload; the home's rank button opens the list.
+    // A score past the rank's unlock kept to upload, as a run's result page keeps it; then the list.
     public static void OpenRanking(int score = 3500)
     {
         var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
         statistics.RefreshHistoryMaxScore(FaLaoHuHang.JiaFaLao(score));
         statistics.SetNeedUpScoreInLocal(FaLaoHuHang.JiaFaLao(score));
+        ShowRanking();
+    }
+
+    // The home's rank button opens the list, which uploads the kept score and ranks the player first.
+    public static void ShowRanking()
+    {
         JinXHomePageRankUIManager.globalPlayerCurrentRank = -1;
         PageWiring.Tap(Object.FindObjectOfType<HomeShouNaControlModel>(), "ShowRank");
         Assert.True(TestGame.Wait(() => JinXHomePageRankUIManager.globalPlayerCurrentRank == 1));
     }
 
     [Fact]
-    public void TheRunsScoreIsUploadedAndThePlayerComesBackRankedOnTheWeeklyList()
+    public void ALongRunsScoreIsUploadedAndThePlayerComesBackRankedOnTheWeeklyListWhoseRowShowsThePlayersInfo()
     {
         using var home = TestGame.Home();
         var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
-        OpenRanking();
+        Player runner = TheRun.Start();   // in the middle lane, past the levels' monsters, until the score passes 3001
+        Assert.True(EngineLoop.RunUntil(() => runner.ingamedatamanager.GetCurrentRoundScore() > 3001, 7200));
+        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
+        EngineLoop.Frames(5);
+        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
+            | System.Reflection.BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);   // the pause page's quit
+        ResultNewPageModel result = TheRun.Result(300);
+        int score = statistics.GetCurrentRoundScore();
+        Assert.True(score > 3001);
+        TheRun.GoHome(result);
+        Assert.Equal(score, statistics.GetHistoryMaxScore());
+
+        ShowRanking();
         JINXRankItemInfo first = JinXHomePageRankUIManager.globalPlayerRankItemInfoList[0];
         Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId(), first.player_id);
-        Assert.Equal(3500, first.highest_score);
+        Assert.Equal(score, first.highest_score);
         Assert.Equal(-1, FaLaoHuHang.JieFaLaoZheng(statistics.GetNeedUpScoreInLocal()));   // the kept score is cleared: none left to upload
         var list = Object.FindObjectOfType<JinXRankingUIController>();
         Assert.True(TestGame.Wait(() => list.transform.Find("List").gameObject.activeSelf));   // the list shown
         PageWiring.Tap(list.transform.Find("List/Grid/1/item").GetComponent<RankItemUIViewModel>(), "OnClick");   // the player's own row
-        Assert.True(TestGame.Wait(() => Object.FindObjectOfType<JinxRankShowPlayerInfo>() != null));   // the player info popup (UI/Home/Home_PlayerInfo)
+        Assert.True(TestGame.Wait(() => Object.FindObjectOfType<JinxRankShowPlayerInfo>() != null));   // the player info popup
+        EngineLoop.Frames(60);   // dressed as the player
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

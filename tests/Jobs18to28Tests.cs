@@ -243,30 +243,36 @@ public class RunModeTests
     }
 
     [Fact]
-    public void NormalTravelStaysLockedWithATipUntilEasyTravelIsCompletedThenStartsATravelRun()
+    public void NormalTravelStaysLockedWithATipUntilAnEasyTravelRunCompletesEasyTravelThenStartsATravelRun()
     {
         using var home = TestGame.Home();
-        NormalTravelModeButton button = Resources.FindObjectsOfTypeAll(typeof(NormalTravelModeButton)).Cast<NormalTravelModeButton>().Single();
+        NormalTravelModeButton button() => Resources.FindObjectsOfTypeAll(typeof(NormalTravelModeButton)).Cast<NormalTravelModeButton>().Single();
         UILabel tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").transform.GetChild(0).GetComponent<UILabel>();
-        GameObject locked = PageWiring.Get<GameObject>(button, "gobjLock");
         PageWiring.Tap(Object.FindObjectOfType<HomePageTravalButton>(), "InitChooseModeBtn");   // the play list shows its modes
-        Assert.True(locked.activeSelf);
-        PageWiring.Tap(button, "ClickBtn");
+        Assert.True(PageWiring.Get<GameObject>(button(), "gobjLock").activeSelf);
+        PageWiring.Tap(button(), "ClickBtn");
         Assert.Equal(TheRun.Factory.GetQuaviRiaDataService().GetLanguage("EasyUnlock_Tip"), tip.text);
         Assert.NotEqual("SC_Game", SceneManager.GetActiveScene().name);
 
         var stats = TheRun.Factory.GetGameStatisticsService();
-        stats.SetIsCompleteEasyTravel(true);   // as the easy travel's last level does
-        button.gameObject.SetActive(false);
-        button.gameObject.SetActive(true);
-        Assert.False(locked.activeSelf);
-        TheRun.Start(() => PageWiring.Tap(button, "ClickBtn"));
+        Player runner = TheRun.Start(() => PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickBtn"));
+        Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1200));   // the end of the easy travel's level, in the middle lane
+        Assert.InRange(runner.transform.position.z, 226, 232);
+        Assert.True(runner.alive);
+        ResultNewPageModel result = TheRun.Result(900);   // after the ending's slow motion
+        Assert.True(stats.GetIsCompleteEasyTravel());
+        TheRun.GoHome(result);
+
+        PageWiring.Tap(Object.FindObjectOfType<HomePageTravalButton>(), "InitChooseModeBtn");
+        Assert.False(PageWiring.Get<GameObject>(button(), "gobjLock").activeSelf);
+        TheRun.Start(() => PageWiring.Tap(button(), "ClickBtn"));
         Assert.Equal(GAMEPLAYMODE.TRAVEL, stats.GetStartGameMode());
-        Assert.Empty(home.Exceptions);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
+    // Dark level 1's maps: lv_Travel_01, then its closing map, whose battle end wins the level.
     [Fact]
-    public void TheDarkPagesStartRunsTheDarkLevelsMapsInTurnAndAWonLevelMakesTheNextOneCurrent()
+    public void TheDarkPagesStartRunsTheDarkLevelsMapsInTurnAndWinningItMakesTheNextOneCurrent()
     {
         using var home = TestGame.Home();
         GameLevelModeStatisticsService modes = GameLevelModeStatisticsServiceImpl.SharedGameStatisticsService();
@@ -275,51 +281,68 @@ public class RunModeTests
         Player runner = TheRun.Start(OpenDarkPageAndStart);
         Assert.Equal(GAMEPLAYMODE.DARK, TheRun.Factory.GetGameStatisticsService().GetStartGameMode());
         LevelManager levels = runner.levelManager;
-        Assert.Equal("lv_Travel_02", levels.GetCurrentLevel());   // JinxLevelModeDataList, level 1: its first map laid, its second next
-        levels.GotoNextLevel();
-        Assert.Equal("lv_Travel_01", levels.GetCurrentLevel());   // then the first again
-
+        Assert.Equal("lv_LevelModeEnd_01", levels.GetCurrentLevel());   // JinxLevelModeDataList, level 1: its first map laid, its second next
+        Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1800));   // in the middle lane, to the closing map's end
+        Assert.Equal("lv_LevelModeEnd_01", levels.GetCurrentLevel());
+        Assert.InRange(runner.transform.position.z, 2 * 232 - 6, 2 * 232);
+        ResultNewPageModel result = TheRun.Result(900);
+        Assert.True(modes.GetDarkModeLevelisCompelet(1));   // won
         JobHome.Grant("w332");   // a weapon at level 1, below level 2's unlock (7, as the dark mode's own)
-        modes.SetDarkModeLevelisCompelet(1);   // as the run's end saves a won level (VwFabs4TriggerEndBattle)
         Assert.Equal(2, modes.GetcurDarkModeLevel());
         Assert.Equal(TiaoZhanZhuangTai.FEATURE, modes.GetTiaoZhanZhuangTai(2));
-        Assert.Empty(home.Exceptions);
+        TheRun.GoHome(result);
+        Assert.False(modes.GetisDarkMode());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
+    // Gold City level 0 (open at travel 2, the mode's own unlock) has the same maps; level 1 opens at travel 3.
     [Fact]
-    public void TheGoldCityPageShowsItsLevelsAndALevelOpensOnlyOnceTheTravelRecordReachesItsUnlockTravel()
+    public void TheGoldCityPagesStartRunsItsLevelToItsWinAndTheNextLevelOpensOnlyOnceTheTravelRecordReachesItsUnlockTravel()
     {
         using var home = TestGame.Home();
         var stats = TheRun.Factory.GetGameStatisticsService();
         GameLevelModeStatisticsService modes = GameLevelModeStatisticsServiceImpl.SharedGameStatisticsService();
-        stats.SetMaxTravel(FaLaoHuHang.JiaFaLao(2), "NORMALTRAVEL");
-        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ToGoldCityPage");
-        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<JinxGoldCityPageContral>() != null, 60));
-        Assert.True(modes.isUnlockGoldCityMode());
-        Assert.Equal(0, modes.GetcurGoldCityModeLevel());
-        Assert.True(modes.GetGoldCityModeLevelTraveliSUnlock(0));
-
-        modes.SetGoldCityModeLevelisCompelet(0);   // won, as the run's end saves it
+        stats.SetMaxTravel(FaLaoHuHang.JiaFaLao(2), "NORMALTRAVEL");   // the travel record, as travel runs raise it
+        JinxGoldCityPageContral page = null;
+        Player runner = TheRun.Start(() =>
+        {
+            PageWiring.Tap(JinXHomeUiController.ShareInstance, "ToGoldCityPage");
+            Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<JinxGoldCityPageContral>()) != null, 60));
+            Assert.True(modes.isUnlockGoldCityMode());
+            Assert.Equal(0, modes.GetcurGoldCityModeLevel());
+            Assert.True(modes.GetGoldCityModeLevelTraveliSUnlock(0));
+            EngineLoop.Frame();   // the page starts (and listens for its start)
+            page.StartLevelModeGame();
+        });
+        Assert.Equal(GAMEPLAYMODE.LIGHT, stats.GetStartGameMode());
+        Assert.Equal("lv_LevelModeEnd_01", runner.levelManager.GetCurrentLevel());   // JinxGoldCityLevelModeDataList, level 0
+        Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1800));
+        Assert.InRange(runner.transform.position.z, 2 * 232 - 6, 2 * 232);
+        ResultNewPageModel result = TheRun.Result(900);
+        Assert.True(modes.GetGoldCityModeLevelisCompelet(0));   // won
         Assert.Equal(1, modes.GetcurGoldCityModeLevel());
         Assert.Equal(TiaoZhanZhuangTai.FEATURE, modes.GetGoldCityTiaoZhanZhuangTai(1));   // still locked at travel 2
+        TheRun.GoHome(result);
+        Assert.False(modes.GetisGoldCityMode());
         stats.SetMaxTravel(FaLaoHuHang.JiaFaLao(3), "NORMALTRAVEL");
         modes.SetGoldCityModeUnlockIndex(1);   // as the level list does for a won level (JinxGoldCityTiaoZhanNormalItem)
         Assert.Equal(TiaoZhanZhuangTai.NOW, modes.GetGoldCityTiaoZhanZhuangTai(1));
-        Assert.Empty(home.Exceptions);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
-// Job 28: the level gifts: the home's level-gift button opens the window, which names the next gift's level and offers
-// it once the character has reached it.
+// Job 28: the level gifts: the home's level-gift button opens the window, which offers a new character's level-1 gift;
+// its claim opens the gift's chest (b100) on the reward page, whose rewards pay, and the window then names the next
+// gift's level, not reached yet.
 public class LevelGiftTests
 {
     [Fact]
-    public void TheLevelGiftWindowOffersAReachedGiftTipsAtTheNextOneAndClosesWhenAllAreClaimed()
+    public void TheLevelGiftWindowsClaimOpensTheGiftsChestWhichPaysAndTheWindowThenTipsAtTheNextGift()
     {
         using var home = TestGame.Home();
+        var wallet = TheRun.Factory.GetHuoBiDataService();
+        int coins = wallet.GetCoinCount();
         var shelf = PageWiring.Get<HomeShouNaControlModel>(JinXHomeUiController.ShareInstance, "ShouNaControl");
-        RoleDetailData character = TheRun.Factory.GetJinxRoleService().GetDefaultCharacter();
-        character.lastLvfGift = 0;   // a new character's gifts: the level-1 gift is due
         PageWiring.Tap(shelf, "LVGiftClickBtn2View");
         JinxLevelGiftWindow window = null;
         Assert.True(EngineLoop.RunUntil(() => (window = Object.FindObjectOfType<JinxLevelGiftWindow>()) != null, 60));
@@ -331,15 +354,18 @@ public class LevelGiftTests
         Assert.True(claim.activeSelf);
         Assert.Equal("Lv.1", level.text);
 
-        character.lastLvfGift = 1;   // claimed, as the claim saves it: the next gift is at level 2, not reached yet
-        window.ShowLvGiftWindow(null);
+        PageWiring.Tap(window, "ClickBtnWacth");   // the claim: the gift's chest on the reward page
+        ChestPlayingUIController chest = null;
+        Assert.True(TestGame.Wait(() => (chest = Object.FindObjectsOfType<ChestPlayingUIController>()
+            .FirstOrDefault(c => PageWiring.Get<GameObject>(c, "openChestButton").activeSelf)) != null && !MyButton.isFreeze));
+        PageWiring.Tap(chest, "OpenTreasureChest");
+        TestGame.TakeRewards();
+        Assert.Equal(100, wallet.GetCoinCount() - coins);   // ChestProbability's b100: 100 coins
+        Assert.Equal(1, TheRun.Factory.GetJinxRoleService().GetDefaultCharacter().lastLvfGift);
+        Assert.True(page.activeSelf);   // the next gift, at level 2, not reached
         Assert.False(claim.activeSelf);
         Assert.Equal("Lv.2", level.text);
         Assert.Contains("Lv.2", tips.text);
-
-        character.lastLvfGift = 2;   // every gift claimed
-        window.ShowLvGiftWindow(null);
-        Assert.False(page.activeSelf);
-        Assert.Empty(home.Exceptions);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

@@ -35,22 +35,27 @@ public class JinxEventTests
         Assert.Equal(0, events.GetPlayerEventUserRankInfoById(201).result);   // joined with no result yet
         Assert.True(events.GetEventModeStatus());
 
-        events.SetEventResultHistoryAmount(120, 201);   // the run's result, as the result page sends it
-        events.SaveUserRankScore(JsonConvert.SerializeObject(new EventResult { event_id = 201, user_id = user.GetJinxUserId(), result = 120 }));
-        Assert.True(TestGame.Wait(() => events.GetPlayerEventUserRankInfoById(201).result == 120));   // saved on the server
-        events.SetReturnFromResult(true);   // and the result page's way home
-        MgrLoadScene.instance.GoHomeScene();
-        Assert.True(TestGame.Wait(() => SceneManager.GetActiveScene().name == "SC_Home"));
-        EngineLoop.Frames(10);
+        Player runner = null;   // the event's run: the runner, in the right lane, dies of the level's monsters
+        Assert.True(EngineLoop.RunUntil(() => (runner = Player.sharedPlayer()) && runner.isControl && TheRun.OnGround(runner), 1200));
+        TheRun.Swipe(300, 0);
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive, 900));
+        RebirthPauseEventViewModel revive = null;   // the event's revive window, not taken: its count-down ends on the result page
+        Assert.True(EngineLoop.RunUntil(() => (revive = Object.FindObjectOfType<RebirthPauseEventViewModel>()) != null
+            && !PageWiring.Get<bool>(revive.GetComponent<BrireRel.ViewBase>(), "mIsHidden"), 300));
+        ResultNewPageModel result = TheRun.Result(900);
+        int sent = factory.GetGameStatisticsService().GetCurrentRoundScore();
+        Assert.True(sent > 0);
+        Assert.True(TestGame.Wait(() => events.GetPlayerEventUserRankInfoById(201).result == sent));   // the result page sent the run's score
+        TheRun.GoHome(result);
         // the home's arrival from the run, posted by the scene's preloader (HomePreLoader, not in the host's SC_Home)
         NotificationCenter.DefaultCenter.PostNotification(null, NotificationConstant.INGAME_GAME_INIT_COMPLETE);
         JinxEventRankPageController rank = null;
         Assert.True(TestGame.Wait(() => (rank = Object.FindObjectOfType<JinxEventRankPageController>()) != null
-            && rank.transform.Find("container/List").gameObject.activeInHierarchy && events.GetEventUserRankInfoById(201)[0].result > 0));   // the ranking shown
+            && rank.transform.Find("container/List").gameObject.activeInHierarchy && events.GetEventUserRankInfoById(201)[0].result > 0
+            && !events.GetEventModeStatus()));   // the ranking shown, the event's run over
         EventResult first = Assert.Single(events.GetEventUserRankInfoById(201));
-        Assert.Equal((user.GetJinxUserId(), 120), (first.user_id, first.result));
+        Assert.Equal((user.GetJinxUserId(), sent), (first.user_id, first.result));
         Assert.Equal(1, events.GeEventRank(201));
-        Assert.False(events.GetEventModeStatus());
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
