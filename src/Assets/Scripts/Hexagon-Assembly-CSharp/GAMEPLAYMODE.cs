@@ -13,7 +13,7 @@ public enum GAMEPLAYMODE
     HELLTTRAVEL,
     DARK,
     LIGHT,
-    GOLDCITY,
+    GOLDCITY = LIGHT,   // the Gold City mode: the game starts it as LIGHT and reads it under both names
     JINXEVENT,
     JINBI_EVENT,
     RouGe,

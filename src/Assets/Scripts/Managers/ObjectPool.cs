@@ -57,7 +57,7 @@ public class ObjectPool : MonoBehaviour
                             .GetJinxCurLevelRewardData(Index);
                     iSBossLevel = LevelReward.iSBigReward;
                 }
-                else if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+                else if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
                 {
                     var Index = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
                         .GetCurGoldCityJinxLevelModeData().Index;
@@ -200,7 +200,7 @@ public class ObjectPool : MonoBehaviour
             }
         }
 
-        if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.LIGHT)
+        if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY)
         {
             //CoinBomb
             if (objectName.StartsWith("Energy"))
@@ -211,7 +211,7 @@ public class ObjectPool : MonoBehaviour
             if (objectName.StartsWith("CheckPoint"))
             {
                 List<String> LevelName;
-                if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+                if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
                 {
                     LevelName = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
                         .GetCurGoldCityJinxLevelModeData().LevelName;
@@ -239,7 +239,7 @@ public class ObjectPool : MonoBehaviour
                         objectName = "CheckPoint_false";
                     }
                 }
-                else if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+                else if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
                 {
                     if (LevelName.Count - 1 <= curPlayer.ingamedatamanager.CurSmallLevelModeNumb)
                     {
@@ -526,7 +526,7 @@ public class ObjectPool : MonoBehaviour
             }
         }
 
-        if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.LIGHT)
+        if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY)
         {
             //CoinBomb
             if (objectName.StartsWith("Energy"))
@@ -537,7 +537,7 @@ public class ObjectPool : MonoBehaviour
             if (objectName.StartsWith("CheckPoint"))
             {
                 List<String> LevelName;
-                if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+                if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
                 {
                     LevelName = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
                         .GetCurGoldCityJinxLevelModeData().LevelName;
@@ -565,7 +565,7 @@ public class ObjectPool : MonoBehaviour
                         objectName = "CheckPoint_false";
                     }
                 }
-                else if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+                else if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
                 {
                     if (LevelName.Count - 1 <= curPlayer.ingamedatamanager.CurSmallLevelModeNumb)
                     {
@@ -1223,7 +1223,7 @@ public class ObjectPool : MonoBehaviour
             }
         }
 
-        if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.LIGHT)
+        if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY)
         {
             //CoinBomb
             if (objectName.StartsWith("Energy"))
@@ -1234,7 +1234,7 @@ public class ObjectPool : MonoBehaviour
             if (objectName.StartsWith("CheckPoint"))
             {
                 List<String> LevelName;
-                if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+                if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
                 {
                     LevelName = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
                         .GetCurGoldCityJinxLevelModeData().LevelName;
@@ -1262,7 +1262,7 @@ public class ObjectPool : MonoBehaviour
                         objectName = "CheckPoint_false";
                     }
                 }
-                else if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+                else if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
                 {
                     if (LevelName.Count - 1 <= curPlayer.ingamedatamanager.CurSmallLevelModeNumb)
                     {
@@ -1580,7 +1580,7 @@ public class ObjectPool : MonoBehaviour
             }
         }
 
-        if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.LIGHT)
+        if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY)
         {
             //CoinBomb
             if (objectName.StartsWith("Energy"))
@@ -1591,7 +1591,7 @@ public class ObjectPool : MonoBehaviour
             if (objectName.StartsWith("CheckPoint"))
             {
                 List<String> LevelName;
-                if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+                if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
                 {
                     LevelName = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
                         .GetCurGoldCityJinxLevelModeData().LevelName;
@@ -1619,7 +1619,7 @@ public class ObjectPool : MonoBehaviour
                         objectName = "CheckPoint_false";
                     }
                 }
-                else if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+                else if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
                 {
                     if (LevelName.Count - 1 <= curPlayer.ingamedatamanager.CurSmallLevelModeNumb)
                     {

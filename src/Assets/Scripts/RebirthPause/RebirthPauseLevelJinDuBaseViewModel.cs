@@ -36,7 +36,7 @@ public class RebirthPauseLevelJinDuBaseViewModel<T> : ViewModeBase<T> where T : 
         mUIView.SetSlider(curPlay.GetCurLevelJinDuBaiFenbi());
         int levelNumber = ingamedatamanager.temporarySavePointDataManager.GetDifficultLevelForMonsterAndLevelShow();
         GAMEPLAYMODE playMode = CurePlayMode;
-        if (playMode == GAMEPLAYMODE.LIGHT)
+        if (playMode == GAMEPLAYMODE.GOLDCITY)
         {
             levelNumber = m_GameLevelModeStatisticsService.GetGoldCityModeIndex();
         }

@@ -481,7 +481,7 @@ public class MgrSceneColor : ViewBase
 			m_curIndex = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetCurJinxLevelModeData()
 				.MainTexcureColorNum;
 		}
-		else if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+		else if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
 		{
 			m_curIndex = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService()
 				.GetCurGoldCityJinxLevelModeData().MainTexcureColorNum;
@@ -505,7 +505,7 @@ public class MgrSceneColor : ViewBase
 		int level = ingamedatamanager.temporarySavePointDataManager.GetDifficultLevel();
 		level = level + 1;
 
-		if (CurPlayMode != GAMEPLAYMODE.DARK && CurPlayMode != GAMEPLAYMODE.LIGHT && !isTestGoldeCity)
+		if (CurPlayMode != GAMEPLAYMODE.DARK && CurPlayMode != GAMEPLAYMODE.GOLDCITY && !isTestGoldeCity)
 		{
 			JinxEventService eveserver = JinxServiceFactory.SharedJinxServiceFactory().GetJinxEventService();
 			if (curPlay.RealCurrectLevelName ==
@@ -580,7 +580,7 @@ public class MgrSceneColor : ViewBase
 			    unlockFunction.GetFunctionLevelMapName(UnlockFunctionImpl.UNLOCK_AOEMONSTER_GUIDE)
 			    && JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetStartGameMode() !=
 			    GAMEPLAYMODE.DARK
-			    && CurPlayMode != GAMEPLAYMODE.LIGHT
+			    && CurPlayMode != GAMEPLAYMODE.GOLDCITY
 			    && level >= 1
 			    || !guideOccured0)
 			{
@@ -599,7 +599,7 @@ public class MgrSceneColor : ViewBase
 	private void ChangeGameBackgroud()
 	{
 		int level = ingamedatamanager.temporarySavePointDataManager.GetDifficultLevel();
-		if (CurPlayMode != GAMEPLAYMODE.DARK && CurPlayMode != GAMEPLAYMODE.LIGHT && !isTestGoldeCity)
+		if (CurPlayMode != GAMEPLAYMODE.DARK && CurPlayMode != GAMEPLAYMODE.GOLDCITY && !isTestGoldeCity)
 		{
 			JinxEventService eveserver = JinxServiceFactory.SharedJinxServiceFactory().GetJinxEventService();
 			if (curPlay.RealCurrectLevelName ==

@@ -111,7 +111,7 @@ public class VwFabs4TriggerEndBattle : VwFabs4TriggerGuide
 				AoeMonsterLvlGuideEndFunc();
 			}
 			break;
-		case GAMEPLAYMODE.LIGHT:
+		case GAMEPLAYMODE.GOLDCITY:
 			GoldCityGuideEndDataDo();
 			break;
 		case GAMEPLAYMODE.DARK:
@@ -215,7 +215,7 @@ public class VwFabs4TriggerEndBattle : VwFabs4TriggerGuide
 		mAudioService.SetVolumeByName("BGM_Jinx", 1f);
 		switch (CurPlayMode)
 		{
-		case GAMEPLAYMODE.LIGHT:
+		case GAMEPLAYMODE.GOLDCITY:
 			NotificationCenter.DefaultCenter.PostNotification(this, JinXNotificationConstant.SHOW_GOLDCITYMODE_END_UI);
 			PlayPataModeRondVo();
 			break;
@@ -258,7 +258,7 @@ public class VwFabs4TriggerEndBattle : VwFabs4TriggerGuide
 		rebackTimeScore();
 		switch (CurPlayMode)
 		{
-		case GAMEPLAYMODE.LIGHT:
+		case GAMEPLAYMODE.GOLDCITY:
 			NotificationCenter.DefaultCenter.PostNotification(this, JinXNotificationConstant.HIDE_GOLDCITYMODE_END_UI);
 			break;
 		case GAMEPLAYMODE.DARK:

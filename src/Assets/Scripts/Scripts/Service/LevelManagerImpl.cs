@@ -78,7 +78,7 @@ public class LevelManagerImpl : LevelManager
 		currentLevel = JinxServiceFactory.SharedJinxServiceFactory().GetFunctionOpenService().GetNextNeedLoadLevel();
 		if (currentLevel == JinxServiceFactory.SharedJinxServiceFactory().feverlevelName || currentLevel.StartsWith("lv_preLevel") || currentLevel == "lv_NHTutorial_01" || currentLevel == "lv_FYZBNFTutorial_01" || currentLevel == "lv_AOETutorial_01")
 		{
-			if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.LIGHT || CurPlayMode == GAMEPLAYMODE.CHUNJIE || CurPlayMode == GAMEPLAYMODE.CHUNJIE_LAST)
+			if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY || CurPlayMode == GAMEPLAYMODE.CHUNJIE || CurPlayMode == GAMEPLAYMODE.CHUNJIE_LAST)
 			{
 				currentLevel = "";
 			}
@@ -245,7 +245,7 @@ public class LevelManagerImpl : LevelManager
 	{
 		isEventLevel = CurEventService.GetEventModeStatus();
 		bool flag = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0);
-		if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.LIGHT)
+		if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY)
 		{
 			PatartCurLevelIndex = 0;
 			currentLevel = GetCurPaTaModeLevelGroup()[PatartCurLevelIndex];
@@ -314,7 +314,7 @@ public class LevelManagerImpl : LevelManager
 		}
 		int loopBackGroundIdx;
 		string text;
-		if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.LIGHT)
+		if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY)
 		{
 			List<string> curPaTaModeLevelGroup = GetCurPaTaModeLevelGroup();
 			PatartCurLevelIndex++;
@@ -446,7 +446,7 @@ public class LevelManagerImpl : LevelManager
 			return JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetCurJinxLevelModeData()
 				.LevelName;
 		}
-		if (CurPlayMode == GAMEPLAYMODE.LIGHT)
+		if (CurPlayMode == GAMEPLAYMODE.GOLDCITY)
 		{
 			return JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetCurGoldCityJinxLevelModeData()
 				.LevelName;
