@@ -24,7 +24,7 @@ public class MarketTests
 
         Shop.HomePage.HomeToMarket();
         Shop.Opened<JinxMarketSale>();
-        Shop.Item("Event_GoldenTicks_GOODS_1").Onclick();   // 2000 coins
+        Shop.Item("Event_GoldenTicks_GOODS_2").Onclick();   // 2000 coins
         Assert.Equal(Shop.Language("JinxCommonPopup_NeedMoreeGold_Tips"), Shop.Tip);
         Shop.Item("CHANGE_GENDER_GOODS").Onclick();   // 100 diamonds
         Assert.Equal(Shop.Language("JinxCommonPopup_SimplePopup_NeedMoreGems"), Shop.Tip);
@@ -33,6 +33,35 @@ public class MarketTests
 
         Assert.Equal((coins, diamonds), (huoBi.GetCoinCount(), huoBi.GetDiamondCount()));
         Assert.False(Shop.Factory.GetJinxRoleService().GetDefaultCharacter().isInfinitePower);
+        Shop.NoException(home);
+    }
+
+    // The golden ticket's row (2000 coins, one ticket) and the gender card's (100 diamonds), whose window then changes the gender.
+    [Fact]
+    public void TheGoldenTicketIsBoughtWithCoinsAndTheGenderCardWithDiamondsOpensTheGenderWindow()
+    {
+        using var home = TestGame.Home();
+        var huoBi = Shop.Factory.GetHuoBiDataService();
+        var user = Shop.Factory.GetJinxUserInfoService();
+        var rewards = Shop.Factory.GetJinxRewardService();
+        rewards.CollectRewardPure(new JinxReward { rewardType = "q000", rewardCount = 2000 }, true, "Test", "Start");
+        rewards.CollectRewardPure(new JinxReward { rewardType = "q001", rewardCount = 100 }, true, "Test", "Start");
+        int coins = huoBi.GetCoinCount(), diamonds = huoBi.GetDiamondCount(), tickets = user.GetEventGoldTicksCount();
+
+        Shop.HomePage.HomeToMarket();
+        Shop.Opened<JinxMarketSale>();
+        Shop.Item("Event_GoldenTicks_GOODS_2").Onclick();
+        Shop.TakeRewards();
+        Assert.Equal((coins - 2000, tickets + 1), (huoBi.GetCoinCount(), user.GetEventGoldTicksCount()));
+
+        Shop.Item("CHANGE_GENDER_GOODS").Onclick();
+        Shop.TakeRewards();
+        Assert.Equal(diamonds - 100, huoBi.GetDiamondCount());
+        var gender = Shop.Opened<SettingJinxGenderPage>();
+        PageWiring.Tap(gender, "ChooseFemale");
+        PageWiring.Tap(gender, "Confirm");
+        Assert.Equal(JinxGender.FEMALE, Shop.Factory.GetGameStatisticsService().GetPlayerGender());
+        Assert.False(gender.gameObject.activeSelf);
         Shop.NoException(home);
     }
 }
@@ -168,6 +197,25 @@ public class PremiumPointsTests
         Assert.Equal(40, Shop.Points());
         Shop.NoException(home);
     }
+
+    // The market's points page sells its pack (CfgQiaoYeCuXiao: 100 points) with money only.
+    [Fact]
+    public void TheMarketsPointsPageSellsPointsForMoneyOnlyPaid()
+    {
+        using var home = TestGame.Home();
+        Shop.HomePage.HomeToMarket();
+        Shop.Opened<MarketUiJump>().ShowDianQuanSalePage();
+        var pack = Shop.Opened<DianQuanSaleItemUIViewModel>();
+        PageWiring.Tap(pack, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.Equal(0, Shop.Points());
+
+        StandInStore.Approve("GEMS_MARKET_GOODS_1");
+        PageWiring.Tap(pack, "ClickBuyButton");
+        Shop.TakeRewards();
+        Assert.Equal(100, Shop.Points());
+        Shop.NoException(home);
+    }
 }
 
 // Job 46: the coin top-up popup of the home page: a coin pack bought with money, refused until the store is paid.
@@ -191,6 +239,34 @@ public class CurrencyTopUpTests
         Shop.TakeRewards();
         Assert.Equal(coins + 1000, huoBi.GetCoinCount());
         Assert.Equal(1, Shop.Factory.GetJinxUserInfoService().GetUserPayTimes());
+        Shop.NoException(home);
+    }
+
+    // Short of coins for a weapon, the weapon page opens the top-up popup (UI/HuoBiTanChuang) on its coin list; its pack,
+    // paid, gives its coins, the popup closes and the weapon's purchase goes on.
+    [Fact]
+    public void TheWeaponPagesTopUpPopupSellsCoinsOnlyPaidThenTheWeaponIsBought()
+    {
+        using var home = TestGame.Home();
+        var huoBi = Shop.Factory.GetHuoBiDataService();
+        ZuoLuoData weapon = Shop.Factory.GetZuoLuoDataService().GetZuoLuoData(114);
+        int coins = huoBi.GetCoinCount();
+        Assert.True(coins < 500);
+        var (_, detail) = WeaponPage.Open();
+        PageWiring.Tap(WeaponPage.Item(weapon), "OnClickItem");
+        PageWiring.Tap(detail, "OnClickGetIt");
+        var pack = Shop.Opened<JinBiSaleItemUIViewModel>();
+        Assert.Single(Object.FindObjectsOfType<DianQuanSaleItemUIViewModel>());   // and the points page's row
+        PageWiring.Tap(pack, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.Equal(coins, huoBi.GetCoinCount());
+
+        StandInStore.Approve("COINS_MARKET_GOODS_0");
+        PageWiring.Tap(pack, "ClickBuyButton");
+        Shop.TakeRewards();
+        Assert.Equal("w114_8888", weapon.IsOwn.JieFaLaoZi());
+        Assert.Equal(coins + 1000 - 500, huoBi.GetCoinCount());
+        Assert.False(Object.FindObjectOfType<HuoBiSalePopupWindowManager>());
         Shop.NoException(home);
     }
 }
@@ -273,6 +349,27 @@ public class NurseShopTests
 
         Assert.Equal("w114_8888", Shop.Factory.GetZuoLuoDataService().GetZuoLuoData(114).IsOwn.JieFaLaoZi());
         Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(nurse.GetNurseJinYaoCount()));
+        Shop.NoException(home);
+    }
+
+    // The sale page's row: five nurse chests for money, none unpaid.
+    [Fact]
+    public void TheNurseSalePageSellsItsChestsOnlyPaid()
+    {
+        using var home = TestGame.Home();
+        NurseShopDataService nurse = Shop.Factory.GetNurseShopDataService();
+        Shop.Factory.GetJinxRoleService().SetCharacterExpNew("c000", 5500);
+        PageWiring.Tap(Shop.HomePage, "ShowHuShiShop");
+        Shop.Opened<JinxNursePageManager>().ShowSalePage();
+        var sale = Shop.Opened<JinxMarketHSSaleItemModel>();
+        PageWiring.Tap(sale, "ClickButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(nurse.GetNurseSaleChestCount()));
+
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
+        PageWiring.Tap(sale, "ClickButton");
+        Shop.TakeRewards();
+        Assert.Equal(5, FaLaoHuHang.JieFaLaoZheng(nurse.GetNurseSaleChestCount()));
         Shop.NoException(home);
     }
 

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -144,6 +145,31 @@ public class ElephontEventTests
         Assert.False(elephont.CanPopupJuanZengWindow());
         EventTest.LetSavesEnd();
     }
+
+    // A donation is bought with money: unpaid it gives nothing; paid, its avatar (a591), and a third free hammer a day.
+    [Fact]
+    public void ADonationPaidGivesItsAvatarAndAThirdDailyHammer()
+    {
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "OpenElephontEvent");
+        var donation = EventTest.Window<ElephontJuanZengWindow>().GetComponentInChildren<ElephontJuanZengBtn>(true);
+        PageWiring.Tap(donation, "OnClickBuy");
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.False(factory.GetUserIconDataService().GetUserIconIsOwn("a591"));
+
+        StandInStore.Approve("SALE_DUIHUAN_BOX_0");
+        PageWiring.Tap(donation, "OnClickBuy");
+        EventTest.TakeRewards();
+        Assert.True(factory.GetUserIconDataService().GetUserIconIsOwn("a591"));
+        int hammers = -1;
+        factory.GetElephontDataManager().RegisterChuiZiCountEvent(count => hammers = count, -1, true);
+        PageWiring.Tap(EventTest.Window<ElephontEventManager>(), "OnClickGetFree");
+        PageWiring.Tap(UnityEngine.Object.FindObjectOfType<ElephontGetChuiZiWindow>(), "ClickComfirm");
+        Assert.Equal(3, hammers);
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
 }
 
 // Job 64: the HuoWen event's battle entry on home (HomePageHuoDongButton): a few runs a day, more by watching ads (its
@@ -190,6 +216,37 @@ public class HuoWenEventTests
 
         EventTest.ServerTime("2000-01-08 00:00:00");   // seven days after the player's start
         Assert.True(huoWen.IsEndBattle());
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+}
+
+// HuoWen's sale window (its market's sale button) lists the normal and the daily sale, paid in points: short, the points
+// window opens and nothing is given; with 60 points each gives its 100 event coins, the daily one once a day.
+public class HuoWenSaleTests
+{
+    [Fact]
+    public void TheSaleWindowsSalesGiveTheirCoinsForPointsAndSendAShortPlayerToThePointsWindow()
+    {
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        HuoWen_Manager huoWen = factory.GetHuoWenManager();
+        int coins = FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi());
+        JinXHomeUiController.ShareInstance.ShowHuoDong(huoWen);
+        PageWiring.Tap(EventTest.Window<HuoWen_MarketHomeUIModel>(), "BtnClick_OpenSaleWindow");
+        var normal = EventTest.Window<HuoWen_SaleItemUIModel>();
+        var daily = EventTest.Window<HuoWen_DailySaleItemUIModel>();
+        HomePlayer.Click(normal, "ClickBuyButton");
+        EventTest.Window<HuoBiSalePopupWindowManager>();
+        Assert.Equal(coins, FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi()));
+
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 120 }, true, "Test", "Start");
+        HomePlayer.Click(normal, "ClickBuyButton");
+        EventTest.TakeRewards();
+        HomePlayer.Click(daily, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal((coins + 200, 0), (FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi()), Shop.Points(factory)));
+        Assert.True(huoWen.GetTodayIsBuyDailySale(2));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
@@ -254,6 +311,31 @@ public class HolidayBossEventTests
         EngineLoop.RunFor(2);
         Assert.Equal((0, water.BombToolData.Damage), (FaLaoHuHang.JieFaLaoZheng(boss.NaT("C1")), FaLaoHuHang.JieFaLaoZheng(boss.NaHai())));
         Assert.Equal(1, boss.GetCurrentBossConfig().Index);
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+
+    // The sale page's daily sale (its row: 100 coins), bought with money: nothing unpaid; paid, its coins, and once a day.
+    [Fact]
+    public void TheDailySaleGivesItsCoinsOnlyPaid()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
+        HuoBiDataService money = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService();
+        int coins = money.GetCoinCount();
+        JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
+        var page = EventTest.Window<HolidayBossEventPageManager>();
+        PageWiring.Tap(page, "ClickSalePage");
+        var daily = PageWiring.Get<HolidayBossDailySaleItem>(PageWiring.Get<HolidayBossSaleUIViewMode>(page, "saleUiMode"), "DailySale");
+        PageWiring.Tap(daily, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.True(boss.GetTodayDailySaleCanBuy(1));
+
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
+        PageWiring.Tap(daily, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal(coins + 100, money.GetCoinCount());
+        Assert.False(boss.GetTodayDailySaleCanBuy(1));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
@@ -369,6 +451,56 @@ public class HolidaySaleTests
         Assert.True(sale.gameObject.activeSelf);
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieWeaponSalePage");
         EventTest.Window<ChunJieWeaponSaleManager>();
+        EventTest.NoExceptions(home);
+    }
+
+    // Paid, the Spring-Festival sale gives its four outfits and the weapon sale its weapon (367); each payment counts
+    // towards the holiday recharge.
+    [Fact]
+    public void SpringFestivalSalesPaidGiveTheirOutfitsAndWeapon()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        HolidaySaleDataManager holiday = factory.GetHolidaySaleDataService();
+        Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("CHUNJIE2025SALE") != null));
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieSalePage");
+        StandInStore.Approve("CHUNJIE2025SALE");
+        PageWiring.Tap(EventTest.Window<ChunJieSaleManager>(), "ClickBuyButton");
+        Shop.TakeRewards();
+        Assert.True(holiday.GetChunJieSaleIsBuy());
+        Assert.True(Shop.Owns("e45_0") && Shop.Owns("e101_0"));
+
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieWeaponSalePage");
+        StandInStore.Approve("HOLIDAYSALE_YINGHUO_CUXIAO");
+        PageWiring.Tap(EventTest.Window<ChunJieWeaponSaleManager>(), "ClickBuyButton");
+        Shop.TakeRewards();
+        Assert.Equal("w367_8888", factory.GetZuoLuoDataService().GetZuoLuoData(367).IsOwn.JieFaLaoZi());
+        Assert.Equal(60, FaLaoHuHang.JieFaLaoZheng(holiday.GetHolidayLeiChongJinDu("HolidayLeiChong")));
+        EventTest.NoExceptions(home);
+    }
+
+    // KaMen's holiday sale (its outfit 75 and avatar a075), from the settings' avatar page: the avatar's tap opens the sale's
+    // window, which sells them for money only; paid, both are owned and the sale bought.
+    [Fact]
+    public void TheAvatarPageOpensKaMensHolidaySaleWhichSellsItsOutfitOnlyPaid()
+    {
+        using var home = EventTest.Home("2000-02-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        SettingUiController settings = SettingsTests.OpenSettings();
+        PageWiring.Tap(PageWiring.Get<SettingUserInfoManager>(settings, "userInfoManager"), "ChangeUserIcon");
+        var avatars = PageWiring.Get<SettingPageUserIconListManager>(settings, "UserIconPage");
+        PageWiring.Tap(avatars.GetComponentsInChildren<SettingPageUserIconListItemUIViewModel>().Single(item => item.name == "a075"), "SelectNewUserIcon");
+        var sale = EventTest.Window<HolidaySaleBannerUIViewModel_Equipment>();
+        HomePlayer.Click(sale, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.False(Shop.Owns("e75_0"));
+
+        StandInStore.Approve("HOLIDAYSALE_YINGHUO_CUXIAO");
+        HomePlayer.Click(sale, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.True(Shop.Owns("e75_0") && factory.GetUserIconDataService().GetUserIconIsOwn("a075"));
+        Assert.True(factory.GetHolidaySaleDataService().GetHolidaySaleIsBuy("KaMen"));
+        EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
 
@@ -504,6 +636,32 @@ public class FenChenExchangeTests
         EventTest.TakeRewards();
         Assert.Equal(0, Shop.Points(factory));
         Assert.True(factory.GetMakeUpSaleDataManager().GetSaleIsGot(1));
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+}
+
+// Job 69: the market's bag page sells the panda bag for points only (PANDASALE_NORMAL, 60 in CfgDianJuan): short, the
+// points window opens; with the points, a part of the panda set (16) or its fragments.
+public class PandaBagSaleTests
+{
+    [Fact]
+    public void ThePandaBagIsBoughtWithPointsAndAShortPlayerIsSentToThePointsWindow()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        JinXHomeUiController.ShareInstance.HomeToMarket();
+        Shop.Opened<MarketUiJump>().ShowXiongMaoSalePage();
+        var bag = Shop.Opened<XiongMaoBagSaleItemUIViewModel>();
+        HomePlayer.Click(bag, "ClickBuyButton");
+        Shop.Opened<HuoBiSalePopupWindowManager>();
+        Assert.Equal(0, factory.GetPandaSaleDataManager().GetBuyXiongMao100BagSaleTimes());
+
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 60 }, true, "Test", "Start");
+        HomePlayer.Click(bag, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal(0, Shop.Points(factory));
+        Assert.Equal(1, factory.GetPandaSaleDataManager().GetBuyXiongMao100BagSaleTimes());
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
