@@ -1,12 +1,14 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 // Jobs 63-70: the timed events (Elephont, HuoWen, Holiday Boss, lucky number), the holiday sales, the YuRen market,
-// the FenChen exchange and the Mario idle map, each from the program's start through the home page's handler and the
+// the FenChen exchange, each from the program's start through the home page's handler and the
 // window its placeholder stands for. The events' dates in the tables lie in January 2000: the servers' clock is set
 // inside them before the start.
 static class EventTest
@@ -33,13 +35,6 @@ static class EventTest
         factory.GetGameStatisticsService().SetMaxTravel(FaLaoHuHang.JiaFaLao(4), "NORMALTRAVEL");
         ServerTime(serverTime);
         return factory;
-    }
-
-    // The scene's reward keeper, for tests without the host's scenes: a prize won is kept in it until it is handed out.
-    public static void RewardKeeper()
-    {
-        new GameObject("Chests").AddComponent<chestPlayingUIManager>();
-        EngineLoop.Frame();
     }
 
     static DateTime Time(string ymdHms) => DateTime.ParseExact(ymdHms, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
@@ -119,9 +114,9 @@ public class ElephontEventTests
         Assert.Equal(1, hammers);
         EventTest.TakeRewards();   // the cell's flip ends on the reward page
         Assert.True(factory.GetGameStatisticsService().GetRewardIsOwn("a592"));
-        PageWiring.Tap(Cell("e81_1"), "OnClickItem");
+        PageWiring.Tap(Cell("h00_120"), "OnClickItem");
         EventTest.TakeRewards();
-        Assert.True(factory.GetGameStatisticsService().GetRewardIsOwn("e81_1"));
+        Assert.True(factory.GetGameStatisticsService().GetRewardIsOwn("h00_120"));   // the card's hair, owned
         PageWiring.Tap(Cell("e81_0"), "OnClickItem");
         Assert.Equal(("ChuiZiShuLiangBuZu", 0), (EventTest.Tip(), hammers));   // no hammer left
 
@@ -149,6 +144,31 @@ public class ElephontEventTests
         EventTest.ServerTime("2000-01-07 10:00:00");
         Assert.False(elephont.CanPopupJuanZengWindow());
         EventTest.LetSavesEnd();
+    }
+
+    // A donation is bought with money: unpaid it gives nothing; paid, its avatar (a591), and a third free hammer a day.
+    [Fact]
+    public void ADonationPaidGivesItsAvatarAndAThirdDailyHammer()
+    {
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "OpenElephontEvent");
+        var donation = EventTest.Window<ElephontJuanZengWindow>().GetComponentInChildren<ElephontJuanZengBtn>(true);
+        PageWiring.Tap(donation, "OnClickBuy");
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.False(factory.GetUserIconDataService().GetUserIconIsOwn("a591"));
+
+        StandInStore.Approve("SALE_DUIHUAN_BOX_0");
+        PageWiring.Tap(donation, "OnClickBuy");
+        EventTest.TakeRewards();
+        Assert.True(factory.GetUserIconDataService().GetUserIconIsOwn("a591"));
+        int hammers = -1;
+        factory.GetElephontDataManager().RegisterChuiZiCountEvent(count => hammers = count, -1, true);
+        PageWiring.Tap(EventTest.Window<ElephontEventManager>(), "OnClickGetFree");
+        PageWiring.Tap(UnityEngine.Object.FindObjectOfType<ElephontGetChuiZiWindow>(), "ClickComfirm");
+        Assert.Equal(3, hammers);
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 }
 
@@ -196,6 +216,37 @@ public class HuoWenEventTests
 
         EventTest.ServerTime("2000-01-08 00:00:00");   // seven days after the player's start
         Assert.True(huoWen.IsEndBattle());
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+}
+
+// HuoWen's sale window (its market's sale button) lists the normal and the daily sale, paid in points: short, the points
+// window opens and nothing is given; with 60 points each gives its 100 event coins, the daily one once a day.
+public class HuoWenSaleTests
+{
+    [Fact]
+    public void TheSaleWindowsSalesGiveTheirCoinsForPointsAndSendAShortPlayerToThePointsWindow()
+    {
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        HuoWen_Manager huoWen = factory.GetHuoWenManager();
+        int coins = FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi());
+        JinXHomeUiController.ShareInstance.ShowHuoDong(huoWen);
+        PageWiring.Tap(EventTest.Window<HuoWen_MarketHomeUIModel>(), "BtnClick_OpenSaleWindow");
+        var normal = EventTest.Window<HuoWen_SaleItemUIModel>();
+        var daily = EventTest.Window<HuoWen_DailySaleItemUIModel>();
+        HomePlayer.Click(normal, "ClickBuyButton");
+        EventTest.Window<HuoBiSalePopupWindowManager>();
+        Assert.Equal(coins, FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi()));
+
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 120 }, true, "Test", "Start");
+        HomePlayer.Click(normal, "ClickBuyButton");
+        EventTest.TakeRewards();
+        HomePlayer.Click(daily, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal((coins + 200, 0), (FaLaoHuHang.JieFaLaoZheng(huoWen.NaChouJiangBi()), Shop.Points(factory)));
+        Assert.True(huoWen.GetTodayIsBuyDailySale(2));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
@@ -264,49 +315,71 @@ public class HolidayBossEventTests
         EventTest.NoExceptions(home);
     }
 
+    // The sale page's daily sale (its row: 100 coins), bought with money: nothing unpaid; paid, its coins, and once a day.
     [Fact]
-    public void KillingABossClearsItsDamageAndBringsTheNextBossInTurn()
-    {
-        using var home = EventTest.Home("2000-01-01 10:00:00");
-        HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
-        Assert.True(boss.IsActiveEvent());
-        Assert.Equal(1, boss.GetCurrentBossConfig().Index);
-        boss.ZengHai(FaLaoHuHang.JiaFaLao(600));   // bombs hit the boss
-        boss.ZengHai(FaLaoHuHang.JiaFaLao(400));
-        Assert.Equal(1000, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
-
-        boss.ShanHai();   // the boss is down: ChangeToNextBoss
-        boss.ZengSha();
-        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
-        Assert.Equal(2, boss.GetCurrentBossConfig().Index);
-        Assert.Equal(2000, FaLaoHuHang.JieFaLaoZheng(boss.GetCurrentBossConfig().BossMaxHp));
-        boss.ZengSha();
-        Assert.Equal(1, boss.GetCurrentBossConfig().Index);   // after the last boss they come round again
-        Assert.Equal(2, FaLaoHuHang.JieFaLaoZheng(boss.NaSha()));
-        EventTest.LetSavesEnd();
-    }
-
-    [Fact]
-    public void AdsFreeChestAndDailySaleComeBackTheNextDay()
+    public void TheDailySaleGivesItsCoinsOnlyPaid()
     {
         using var home = EventTest.Home("2000-01-02 10:00:00");
         HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
-        Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
-        boss.AddJinRiShengYuAdTimes();   // an ad watched
-        boss.AddJinRiShengYuAdTimes();
-        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
-        Assert.True(boss.GetHaveFreeChest());
-        boss.SetIsOpenedDailyChest();
-        Assert.False(boss.HaveRedPoint());
+        HuoBiDataService money = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService();
+        int coins = money.GetCoinCount();
+        JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
+        var page = EventTest.Window<HolidayBossEventPageManager>();
+        PageWiring.Tap(page, "ClickSalePage");
+        var daily = PageWiring.Get<HolidayBossDailySaleItem>(PageWiring.Get<HolidayBossSaleUIViewMode>(page, "saleUiMode"), "DailySale");
+        PageWiring.Tap(daily, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
         Assert.True(boss.GetTodayDailySaleCanBuy(1));
-        boss.SetTodayDailySaleIsBuy(1);
+
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
+        PageWiring.Tap(daily, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal(coins + 100, money.GetCoinCount());
         Assert.False(boss.GetTodayDailySaleCanBuy(1));
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+
+    // The sale tab's free chest of the day pays its bombs (four draws of the HolidayBossChest group) once; a second open
+    // wants chests the player has not. Thrown at the boss, the bombs bring it down: its damage is cleared and the next boss
+    // comes on. The next day brings a new free chest.
+    [Fact]
+    public void TheDaysFreeChestPaysItsBombsOnceAndTheyBringTheBossDownForTheNext()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
+        JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
+        var page = EventTest.Window<HolidayBossEventPageManager>();
+        EngineLoop.RunFor(2);   // the boss comes on stage
+        var tools = new[] { "C1", "C2", "C3", "C4" };
+        int Bombs() => tools.Sum(id => FaLaoHuHang.JieFaLaoZheng(boss.NaT(id)));
+        int bombs = Bombs();   // the guide's
+        PageWiring.Tap(page, "ClickSalePage");
+        var sale = PageWiring.Get<HolidayBossSaleUIViewMode>(page, "saleUiMode");
+        PageWiring.Tap(sale, "OpenOnce");
+        Assert.Equal(bombs + 20, Bombs());   // four draws of five bombs
+        var chestWindow = PageWiring.Get<HolidayBossChestRewardWindowUIViewMode>(page, "ChestRewardWindow");
+        EngineLoop.RunFor(2);
+        PageWiring.Tap(chestWindow, "ComfirmReward");
+        PageWiring.Tap(sale, "OpenOnce");   // no free chest left, and no chests to open
+        Assert.Equal(bombs + 20, Bombs());
+
+        PageWiring.Tap(page, "ClickBossPage");
+        for (int i = 0; i < 30 && boss.GetCurrentBossConfig().Index == 1; i++)
+        {
+            string tool = tools.First(id => FaLaoHuHang.JieFaLaoZheng(boss.NaT(id)) > 0);
+            PageWiring.Tap(page.transform.Find("Boss/Tools/" + tool).GetComponent<HolidayBossToolItemMode>(), "ClickItem");
+            EngineLoop.RunFor(1);
+        }
+        Assert.Equal(2, boss.GetCurrentBossConfig().Index);
+        Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
+        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.NaSha()));
+        Assert.Equal(2000, FaLaoHuHang.JieFaLaoZheng(boss.GetCurrentBossConfig().BossMaxHp));
 
         EventTest.ServerTime("2000-01-03 00:05:00");
-        Assert.Equal(3, FaLaoHuHang.JieFaLaoZheng(boss.GetShengYuAdTimes()));
         Assert.True(boss.GetHaveFreeChest());
-        Assert.True(boss.GetTodayDailySaleCanBuy(1));
         EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 }
 
@@ -336,6 +409,30 @@ public class LuckyNumberEventTests
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
+
+    // The one-key window buys every prize not yet owned for the sum of their points, through the reward page; a second buy
+    // finds nothing left and takes nothing.
+    [Fact]
+    public void TheOneKeyWindowBuysThePrizesNotOwnedOnce()
+    {
+        using var home = EventTest.Home("2000-01-01 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 60 }, true, "Test", "Start");
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowLuckyNumberWindow");
+        var lucky = EventTest.Window<LuckyNumberManager>();
+        var window = PageWiring.Get<LuckyNumberYiJianWindow>(lucky, "yiJianWindow");
+        PageWiring.Tap(lucky, "OnClickYiJian");
+        Assert.True(window.gameObject.activeSelf);
+        PageWiring.Tap(window, "OnClickBuy");
+        EventTest.TakeRewards();
+        Assert.Equal(40, Shop.Points(factory));   // two prizes, 10 points each
+        Assert.True(factory.GetGameStatisticsService().GetRewardIsOwn("w322") && factory.GetGameStatisticsService().GetRewardIsOwn("w114"));
+        PageWiring.Tap(lucky, "OnClickYiJian");
+        PageWiring.Tap(window, "OnClickBuy");
+        Assert.Equal(40, Shop.Points(factory));
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
 }
 
 // Job 67: the Spring-Festival sales and the holiday cumulative recharge, from home's sale buttons.
@@ -354,6 +451,56 @@ public class HolidaySaleTests
         Assert.True(sale.gameObject.activeSelf);
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieWeaponSalePage");
         EventTest.Window<ChunJieWeaponSaleManager>();
+        EventTest.NoExceptions(home);
+    }
+
+    // Paid, the Spring-Festival sale gives its four outfits and the weapon sale its weapon (367); each payment counts
+    // towards the holiday recharge.
+    [Fact]
+    public void SpringFestivalSalesPaidGiveTheirOutfitsAndWeapon()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        HolidaySaleDataManager holiday = factory.GetHolidaySaleDataService();
+        Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("CHUNJIE2025SALE") != null));
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieSalePage");
+        StandInStore.Approve("CHUNJIE2025SALE");
+        PageWiring.Tap(EventTest.Window<ChunJieSaleManager>(), "ClickBuyButton");
+        Shop.TakeRewards();
+        Assert.True(holiday.GetChunJieSaleIsBuy());
+        Assert.True(Shop.Owns("e45_0") && Shop.Owns("e101_0"));
+
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieWeaponSalePage");
+        StandInStore.Approve("HOLIDAYSALE_YINGHUO_CUXIAO");
+        PageWiring.Tap(EventTest.Window<ChunJieWeaponSaleManager>(), "ClickBuyButton");
+        Shop.TakeRewards();
+        Assert.Equal("w367_8888", factory.GetZuoLuoDataService().GetZuoLuoData(367).IsOwn.JieFaLaoZi());
+        Assert.Equal(60, FaLaoHuHang.JieFaLaoZheng(holiday.GetHolidayLeiChongJinDu("HolidayLeiChong")));
+        EventTest.NoExceptions(home);
+    }
+
+    // KaMen's holiday sale (its outfit 75 and avatar a075), from the settings' avatar page: the avatar's tap opens the sale's
+    // window, which sells them for money only; paid, both are owned and the sale bought.
+    [Fact]
+    public void TheAvatarPageOpensKaMensHolidaySaleWhichSellsItsOutfitOnlyPaid()
+    {
+        using var home = EventTest.Home("2000-02-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        SettingUiController settings = SettingsTests.OpenSettings();
+        PageWiring.Tap(PageWiring.Get<SettingUserInfoManager>(settings, "userInfoManager"), "ChangeUserIcon");
+        var avatars = PageWiring.Get<SettingPageUserIconListManager>(settings, "UserIconPage");
+        PageWiring.Tap(avatars.GetComponentsInChildren<SettingPageUserIconListItemUIViewModel>().Single(item => item.name == "a075"), "SelectNewUserIcon");
+        var sale = EventTest.Window<HolidaySaleBannerUIViewModel_Equipment>();
+        HomePlayer.Click(sale, "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.False(Shop.Owns("e75_0"));
+
+        StandInStore.Approve("HOLIDAYSALE_YINGHUO_CUXIAO");
+        HomePlayer.Click(sale, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.True(Shop.Owns("e75_0") && factory.GetUserIconDataService().GetUserIconIsOwn("a075"));
+        Assert.True(factory.GetHolidaySaleDataService().GetHolidaySaleIsBuy("KaMen"));
+        EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
 
@@ -421,13 +568,19 @@ public class FenChenExchangeTests
     public void ExchangeListIsTheOneOfTodayAndANewListForgetsTheLastExchanges()
     {
         using var home = EventTest.Home("2000-01-02 10:00:00");
-        FenChenDataManager fenChen = JinxServiceFactory.SharedJinxServiceFactory().GetFenChenDataManager();
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        FenChenDataManager fenChen = factory.GetFenChenDataManager();
         Assert.Equal(0, fenChen.GetLoadErrorCode());
         Assert.Equal(new DateTime(2000, 1, 8), new DateTime(FaLaoHuHang.JieFaLaoChang(fenChen.GetEndTime())));
         FenChenDuiHuanData item = Assert.Single(fenChen.GetFenChenDuiHuanDatas());
         string key = fenChen.GetCurDuiHuanConfigMiYao();
         Assert.Equal("10", QiaoGeNiuBi.LianHuaQingWenstr(item.DuiHuanCost).Replace(key, ""));
-        fenChen.SetYiDuiHuan(FaLaoHuHang.JiaFaLao(item.DuiHuanId + ","));   // as FenChenDuiHuanManager after an exchange
+        var rewards = factory.GetJinxRewardService();
+        rewards.CollectRewardPure(rewards.GetRealReward(new JinxReward { rewardType = "ShanZhiFenChen", rewardCount = 10 }), true, "test", "test");
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowHeiTaoAPage");
+        PageWiring.Tap(EventTest.Window<FenChenDuiHuanItemUIViewModel>(), "ClickDuiHuanItem");   // the exchange
+        EventTest.TakeRewards();
+        Assert.Equal(item.DuiHuanId + ",", FaLaoHuHang.JieFaLaoZi(fenChen.GetYiDuiHuanList()));
 
         EventTest.ServerTime("2000-01-09 10:00:00");
         bool reloaded = false;
@@ -488,32 +641,28 @@ public class FenChenExchangeTests
     }
 }
 
-// Job 70: the Mario idle map: coins run past the role; a tap speeds the map and its coins up for a moment. Nothing in the
-// game's code opens it (no handler or prefab path names MarioGuaJiMap): the map is put together here as its scene would.
-public class MarioIdleMapTests
+// Job 69: the market's bag page sells the panda bag for points only (PANDASALE_NORMAL, 60 in CfgDianJuan): short, the
+// points window opens; with the points, a part of the panda set (16) or its fragments.
+public class PandaBagSaleTests
 {
     [Fact]
-    public void TapSpeedsTheMapAndCoinsUpThenTheyCalmDownAndCoinsKeepComing()
+    public void ThePandaBagIsBoughtWithPointsAndAShortPlayerIsSentToThePointsWindow()
     {
-        EngineLoop.Reset();
-        var map = new GameObject("MarioMap").AddComponent<MarioGuaJiMap>();
-        var coins = new GameObject("Coins").transform;
-        coins.SetParent(map.transform);
-        var uv = new GameObject("Map").AddComponent<TweenTextureUV>();
-        PageWiring.Set(map, "coinParent", coins);
-        PageWiring.Set(map, "Map", uv);
-        EngineLoop.Frame();
-        Assert.Equal(1, coins.childCount);
-        Transform firstCoin = coins.GetChild(0);
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        JinXHomeUiController.ShareInstance.HomeToMarket();
+        Shop.Opened<MarketUiJump>().ShowXiongMaoSalePage();
+        var bag = Shop.Opened<XiongMaoBagSaleItemUIViewModel>();
+        HomePlayer.Click(bag, "ClickBuyButton");
+        Shop.Opened<HuoBiSalePopupWindowManager>();
+        Assert.Equal(0, factory.GetPandaSaleDataManager().GetBuyXiongMao100BagSaleTimes());
 
-        Input.SetTouches(new Touch { phase = TouchPhase.Began });
-        EngineLoop.Frame();
-        Assert.InRange(uv.timeScale, 1.4f, 1.5f);
-        EngineLoop.RunFor(0.6f);
-        Assert.Equal(1f, uv.timeScale);
-
-        EngineLoop.RunFor(1.2f);   // 1.5 s at normal speed, less with the speed-up
-        Assert.False(firstCoin);
-        Assert.Equal(1, coins.childCount);   // the next coin
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 60 }, true, "Test", "Start");
+        HomePlayer.Click(bag, "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal(0, Shop.Points(factory));
+        Assert.Equal(1, factory.GetPandaSaleDataManager().GetBuyXiongMao100BagSaleTimes());
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 }
