@@ -70,26 +70,35 @@ public static class HostPlayer
     // the announcements.
     public static void Tap()
     {
+        bool tapped = false;
         foreach (var window in UnityEngine.Object.FindObjectsOfType<JinxYinSiWindow>()) { Console.WriteLine("[host] privacy window: agree"); Call(window, "AgreeYinSi"); }
         foreach (var window in UnityEngine.Object.FindObjectsOfType<PermissionWindow>()) { Console.WriteLine("[host] permission window: confirm"); Call(window, "Comfirm"); }
-        foreach (var window in UnityEngine.Object.FindObjectsOfType<DarkLightChooseWindow>()) { Console.WriteLine("[host] theme window: confirm"); window.ClickConfirm(); }
-        foreach (var window in UnityEngine.Object.FindObjectsOfType<NewbieNieLianWindowManager>()) { Console.WriteLine("[host] face creation: confirm"); Call(window, "ComfirmChoose"); }
+        foreach (var window in UnityEngine.Object.FindObjectsOfType<DarkLightChooseWindow>()) { tapped = true; Console.WriteLine("[host] theme window: confirm"); window.ClickConfirm(); }
+        foreach (var window in UnityEngine.Object.FindObjectsOfType<NewbieNieLianWindowManager>()) { tapped = true; Console.WriteLine("[host] face creation: confirm"); Call(window, "ComfirmChoose"); }
         foreach (var page in UnityEngine.Object.FindObjectsOfType<ChestPlayingUIController>())
-            if (Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze) { Console.WriteLine("[host] reward page: continue"); Call(page, "ContinueOpenTreasureChest"); }
+            if (Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze) { tapped = true; Console.WriteLine("[host] reward page: continue"); Call(page, "ContinueOpenTreasureChest"); }
         foreach (var window in UnityEngine.Object.FindObjectsOfType<GongGaoWindow>())
-            if (Get<GameObject>(window, "gobjWindow").activeSelf) { Console.WriteLine("[host] announcements: close"); window.CloseWindow(); }
+            if (Get<GameObject>(window, "gobjWindow").activeSelf) { tapped = true; Console.WriteLine("[host] announcements: close"); window.CloseWindow(); }
+        JinXHomeUiController home = JinXHomeUiController.ShareInstance;
+        quietFrames = home != quietHome || tapped || MyButton.isFreeze || UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() ? 0 : quietFrames + 1;
+        quietHome = home;
     }
+
+    static int quietFrames;
+    static JinXHomeUiController quietHome;
 
     // The home page has settled after its arrival: a new player's face is made (the arrival asks for it after the theme)
     // and the buttons are free; a returning player's arrival check has gone through its popups (the next check is a
-    // return from the home's own pages, HomeToHome), or the game has found edited values and stops the player.
+    // return from the home's own pages, HomeToHome) or stopped on a popup that opens nothing, or the game has found
+    // edited values and stops the player.
     public static bool HomeSettled()
     {
         if (!JinXHomeUiController.ShareInstance) return false;
         if (UnityEngine.Object.FindObjectOfType<ZuoBiWindows>()) return true;
         if (!JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0))
             return JinxServiceFactory.SharedJinxServiceFactory().GetNewbieNieLianDataManager().GetIsCompleteNewbieNieLian() && !MyButton.isFreeze;
-        return JinXHomeUiController.curPopupType == HomePopupType.HomeToHome && !MyButton.isFreeze;
+        // (a queue that stopped: the home page quiet, nothing to answer, for four seconds of frames)
+        return JinXHomeUiController.curPopupType == HomePopupType.HomeToHome && !MyButton.isFreeze || quietFrames >= 240;
     }
 
     // On a new player's home page, which shows the guide: skip it (the page's SKip), as a player who has been through

@@ -471,34 +471,33 @@ public class AccountWindowTests
 }
 
 // Job 17: the home's popup queue on arriving from the loading page (HomePopupControl_LoadToHome, which the arrival's check
-// asks once GameInitComplete has run): for a returning player past the first day with four runs, today's sign-in pops up;
-// the next launch's queue starts after the last one shown: the rating, now due, comes before the sign-in, and on the
-// build's channel, Google Play, asks for the review flow (job 72).
+// asks once GameInitComplete has run): for a returning player past the first day with four runs and a rating prompt due,
+// the next launch pops up today's sign-in, whose reward the player takes, then, in the table's order, the rating, which
+// on the build's channel, Google Play, asks for the review flow (job 72).
 public class HomePopupTests
 {
     [Fact]
-    public void ArrivingFromLoadingShowsTheQueuedPopupAndTheNextLaunchStartsAfterTheLastShown()
+    public void ArrivingFromLoadingShowsTheQueuedPopupsInTheTablesOrder()
     {
         using var home = TestGame.Home();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         factory.GetNewbieGuideService().BanGuideOccurrence(NewbieGuideConst.GuideOccuryToHaveFirstDay);   // past the first day
         while (factory.GetGameStatisticsService().GetStartBattleTimes() < 4) factory.GetGameStatisticsService().AddStartBattleTimes();
-
-        TestGame.Relaunch();
-        SSQDWindowUIViewMode signIn = null;
-        Assert.True(TestGame.Wait(() => (signIn = UnityEngine.Object.FindObjectOfType<SSQDWindowUIViewMode>()) != null), "TMPD " + JinXHomeUiController.curPopupType + " sign " + HomePopupControl.isHaveSignInWindow + " scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " freeze " + MyButton.isFreeze + " " + string.Join(",", UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Select(m => m.GetType().Name).Where(n => n.Contains("Window") || n.Contains("Page") || n.Contains("Pop") || n.Contains("Tips")).Distinct()));   // today's sign-in
-        PageWiring.Tap(signIn, "CloseWindow");
-        Assert.True(EngineLoop.RunUntil(() => JinXHomeUiController.curPopupType == HomePopupType.HomeToHome, 600));   // the queue's end
-
         var grade = JinxPushNotificationService.SharedJinxPushNotificationService;
         grade.SetGradeIsPushed(false);   // the last rating prompt was long ago
         grade.SetGradeCanPushInHome(true);
-        TestGame.Relaunch();   // the next launch starts after the sign-in: the rating first
+
+        TestGame.Relaunch();
+        SSQDWindowUIViewMode signIn = null;
+        Assert.True(TestGame.Wait(() => (signIn = UnityEngine.Object.FindObjectOfType<SSQDWindowUIViewMode>()) != null));   // today's sign-in
+        Assert.False(grade.GetGradeIsPushed());
+        PageWiring.Tap(signIn, "ClickSign");
+        TestGame.TakeRewards();
+        PageWiring.Tap(signIn, "CloseWindow");
         var tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner");
-        Assert.True(TestGame.Wait(() => tip.activeSelf));   // the review flow fails without the Play Store: the network tip
+        Assert.True(TestGame.Wait(() => tip.activeSelf));   // then the rating: the review flow fails without the Play Store
         Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.GetComponentInChildren<UILabel>().text);
         Assert.True(grade.GetGradeIsPushed());
-        Assert.Null(UnityEngine.Object.FindObjectOfType<SSQDWindowUIViewMode>());
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

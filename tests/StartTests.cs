@@ -76,7 +76,8 @@ public class StartTests
 
     // Job 2: the start as the program runs it, each scene set up by the host (GameScenes): a new player reaches the
     // home page, which shows the guide; skipped, the home scene loads again for a player who has been through it, and
-    // that arrival checks the rewards and chests left and frees the home buttons without an error.
+    // that arrival (GameInitComplete, once the scene's preloader has pooled the home's prefabs) plays the home's track,
+    // checks the rewards and chests left and frees the home buttons without an error.
     [Fact]
     public void AReturningPlayerArrivesHomeAndTheHomeButtonsAreFree()
     {
@@ -85,6 +86,7 @@ public class StartTests
         Assert.False(MyButton.isFreeze);
         Assert.False(GuideHome().activeSelf);
         Assert.True(PreviewLabs.SunnyPlayerPrefs.HasKey(chestPlayingUIManager.GIVE_REWARD_LIST));   // the rewards left were checked
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<AudioSource>(), s => s.isPlaying && s.clip.name == "BGM_UIJinx" && s.loop);
     }
 
     static GameObject GuideHome() => (GameObject)typeof(JinXHomeUiController).GetField("GobjGuideHome", BindingFlags).GetValue(JinXHomeUiController.ShareInstance);

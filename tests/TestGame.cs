@@ -73,7 +73,7 @@ static class TestGame
         PreviewLabs.SunnyPlayerPrefs.Flush();   // a new install: no saves on the device either,
         PlayerPrefs.DeleteAll();   // nor the engine's prefs (the privacy agreement, the rating prompt's, the popup queue's),
         System.IO.File.Delete(GongGaoDataManager.GongGaoReadIdsFileName);   // nor the announcements read
-        JinXHomeUiController.curPopupType = HomePopupType.LoadToHome;   // and the app's first arrival
+        NewProcess();   // and the app's first arrival
         SceneManager.activeSceneChanged += onScene;
         try
         {
@@ -109,7 +109,7 @@ static class TestGame
         int arrivals = 0;
         Action<Scene, Scene> onScene = (from, to) => { if (to.name == "SC_Home") arrivals++; };
         EngineLoop.Reset();
-        JinXHomeUiController.curPopupType = HomePopupType.LoadToHome;
+        NewProcess();
         SceneManager.activeSceneChanged += onScene;
         try
         {
@@ -117,6 +117,16 @@ static class TestGame
             Assert.True(EngineLoop.RunUntil(() => { Thread.Sleep(1); return arrivals == 1; }, 3600));
         }
         finally { SceneManager.activeSceneChanged -= onScene; }
+    }
+
+    // A new process of the app: what the home's arrival queue reads in statics starts as the program's (its first arrival
+    // comes from loading, no free coins or rating found yet, each auto popup allowed once).
+    static void NewProcess()
+    {
+        JinXHomeUiController.curPopupType = HomePopupType.LoadToHome;
+        FreeCoinWindowViewModel.CanGetFreeCoin = HomePopupControl.S_CanOpenHaoPingWindow = false;
+        HomePopupControl.mCanPopupLimitSale = HomePopupControl.mCanPopupHolidayLimitSale = HomePopupControl.HomeCanAutoPopupCodeTQianDao
+            = HomePopupControl.HomeCanAutoPopupPlayerBackSign = HomePopupControl.HomeCanAutoPopupNewYearSale = HomePopupControl.HomeCanAutoPopupHuGanSale = true;
     }
 
     public sealed class HomeSession : IDisposable
