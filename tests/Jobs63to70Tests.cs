@@ -173,34 +173,42 @@ public class ElephontEventTests
 }
 
 // Job 64: the HuoWen event's battle entry on home (HomePageHuoDongButton): a few runs a day, more by watching ads (its
-// window UI/HuoWenJoinTimesADWindow), more again in the sprint days, until the player's battle days end.
+// window UI/HuoWenJoinTimesADWindow), more again in the sprint days, until the player's battle days end. Its run is the
+// event's timed battle (the question-box battle: most monsters turn into boxes, the clock of HuoDongBattleConfig, 60 s
+// counted in real time), which a monster or the clock ends; its revive window offers more time.
 public class HuoWenEventTests
 {
-    [Fact]
-    public void TheBattleEntryStartsTheEventsRun()
-    {
-        using var home = EventTest.Home("2000-01-01 10:00:00");
-        ILimitTimesBattleRuKouService huoWen = JinxServiceFactory.SharedJinxServiceFactory().GetCurLimitTimesBattleRuKou();
-        PageWiring.Tap(EventTest.Window<HomePageHuoDongButton>(), "DoClick");
-        Assert.Equal(1, huoWen.GetCJCS());
-        Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Game", 600));
-        EventTest.NoExceptions(home);
-    }
+    static Player StartRun() => TheRun.Start(() => PageWiring.Tap(EventTest.Window<HomePageHuoDongButton>(), "DoClick"));
 
     [Fact]
-    public void AfterTheDaysRunsTheEntryOffersAnAdRunAndTheRunsRefillEachDay()
+    public void TheEntrysRunsEndOnTheirResultPageUntilTheDaysRunsAreUsedThenItOffersAnAdRunAndTheRunsRefillEachDay()
     {
         using var home = EventTest.Home("2000-01-01 10:00:00");
         ILimitTimesBattleRuKouService huoWen = JinxServiceFactory.SharedJinxServiceFactory().GetCurLimitTimesBattleRuKou();
         Assert.True(huoWen.IsActiveEvent());
         Assert.False(huoWen.IsEndBattle());
         Assert.Equal(3, huoWen.GetMaxCJCS());
-        for (int i = 0; i < 3; i++)
-            huoWen.AddCJJDTOneTimes();   // each run started from the entry
+        Player runner = StartRun();   // the first run, played in the monsters' lane to its end
+        Assert.Equal(1, huoWen.GetCJCS());
+        TheRun.Swipe(300, 0);
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive, 200000));
+        RebirthPauseTimeViewModel revive = null;   // the revive window (more time), not taken: its count-down ends on the result page
+        Assert.True(EngineLoop.RunUntil(() => (revive = UnityEngine.Object.FindObjectOfType<RebirthPauseTimeViewModel>()) != null
+            && !PageWiring.Get<bool>(revive.GetComponent<BrireRel.ViewBase>(), "mIsHidden"), 300));
+        TheRun.GoHome(TheRun.Result(900));
+        for (int i = 0; i < 2; i++)   // the day's other two, left from the run's pause page (a played one lasts up to a minute)
+        {
+            StartRun();
+            PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
+            EngineLoop.Frames(5);
+            typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
+                | System.Reflection.BindingFlags.NonPublic).Invoke(UnityEngine.Object.FindObjectOfType<RebirthPauseTimeViewModel>(), null);
+            TheRun.GoHome(TheRun.Result(300));
+        }
         PageWiring.Tap(EventTest.Window<HomePageHuoDongButton>(), "DoClick");
         PageWiring.Tap(EventTest.Window<HuoWenTiliWatchADPopupWindow>(), "ClickADBtn");   // no ad fills: no run
         EngineLoop.RunFor(3);
-        Assert.Equal(3, huoWen.GetCJCS());
+        Assert.Equal(("SC_Home", 3), (SceneManager.GetActiveScene().name, huoWen.GetCJCS()));
         Assert.True(huoWen.CanWatchADAddJoinTimes());
         huoWen.AddWatchADAddCJJoinTimes();   // a run after an ad
         Assert.False(huoWen.CanWatchADAddJoinTimes());

@@ -18,6 +18,6 @@ public enum GAMEPLAYMODE
     JINBI_EVENT,
     RouGe,
     CHUNJIE,
-    CHUNJIE_NORMAL,
+    CHUNJIE_NORMAL = CHUNJIE,   // the event battles' mode: the game starts it as CHUNJIE_NORMAL (GameStarter) and reads it as CHUNJIE
     CHUNJIE_LAST,
 }

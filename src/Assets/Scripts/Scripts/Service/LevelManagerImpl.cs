@@ -452,7 +452,7 @@ public class LevelManagerImpl : LevelManager
 				.LevelName;
 		}
 		return JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetCurJinxLevelModeData()
-			.LevelName;
+			?.LevelName ?? new List<string> { currentLevel };   // an event's run with no dark level chosen: its own level
 	}
 
 	public void SwitchToLevel(string levelName)
