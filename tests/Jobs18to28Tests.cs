@@ -118,7 +118,7 @@ public class PreGameToolTests
 public class FeverTests
 {
     [Fact]
-    public void AFullEnergyBarsButtonEntersTheFeverWhoseRoadsAndLevelsLeadToItsEndAndTheRunnerComesBackToTheRoad()
+    public void AFullEnergyBarsButtonEntersTheFeverWhoseRoadsAndLevelsLeadToItsEndAndTheRunnerComesBackToTheRoadAndRunsOn()
     {
         using var home = TestGame.Home();
         Player runner = TheRun.Start();
@@ -141,7 +141,8 @@ public class FeverTests
         Assert.True(EngineLoop.RunUntil(() => runner.isControl && runner.transform.position.x < 1, 600));
         Assert.Equal("road-vvv", runner.roadFollower.pathScript.transform.parent.name);   // back on the road,
         Assert.InRange(runner.transform.position.z, left, 116);   // at the revive point ahead on the road it left
-        Assert.True(runner.alive);
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > 3 * 116, 900));   // and runs on, on the
+        Assert.True(runner.alive && TheRun.OnGround(runner));   // level's road pieces laid again from that road, road after road
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
