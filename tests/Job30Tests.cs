@@ -7,13 +7,20 @@ using Object = UnityEngine.Object;
 // server and shows the player ranked on it; the player's own row opens the player info popup (UI/Home/Home_PlayerInfo).
 public class LeaderboardTests
 {
-    // A score past the rank's unlock kept to upload, as a run's result page keeps it; then the list.
-    public static void OpenRanking(int score = 3500)
+    // A run from the home page's play button, in the middle lane past the levels' monsters, until its score passes the
+    // rank's unlock (3001); the pause page's quit ends it on the result page, which keeps the score to upload; then home.
+    public static int PlayPastTheRanksUnlock()
     {
-        var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
-        statistics.RefreshHistoryMaxScore(FaLaoHuHang.JiaFaLao(score));
-        statistics.SetNeedUpScoreInLocal(FaLaoHuHang.JiaFaLao(score));
-        ShowRanking();
+        Player runner = TheRun.Start();
+        Assert.True(EngineLoop.RunUntil(() => runner.ingamedatamanager.GetCurrentRoundScore() > 3001, 7200));
+        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
+        EngineLoop.Frames(5);
+        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
+            | System.Reflection.BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);   // the pause page's quit
+        ResultNewPageModel result = TheRun.Result(300);
+        int score = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetCurrentRoundScore();
+        TheRun.GoHome(result);
+        return score;
     }
 
     // The home's rank button opens the list, which uploads the kept score and ranks the player first.
@@ -29,16 +36,8 @@ public class LeaderboardTests
     {
         using var home = TestGame.Home();
         var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
-        Player runner = TheRun.Start();   // in the middle lane, past the levels' monsters, until the score passes 3001
-        Assert.True(EngineLoop.RunUntil(() => runner.ingamedatamanager.GetCurrentRoundScore() > 3001, 7200));
-        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
-        EngineLoop.Frames(5);
-        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
-            | System.Reflection.BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);   // the pause page's quit
-        ResultNewPageModel result = TheRun.Result(300);
-        int score = statistics.GetCurrentRoundScore();
+        int score = PlayPastTheRanksUnlock();
         Assert.True(score > 3001);
-        TheRun.GoHome(result);
         Assert.Equal(score, statistics.GetHistoryMaxScore());
 
         ShowRanking();

@@ -90,7 +90,8 @@ public class LeaderboardCardTests
         LeaderboardCardData won = cards.GetLeaderboardCardData("LC_001");
         cards.SetLeaderboardCardIsOwn(won, FaLaoHuHang.JiaFaLao(won.UniqueId + "_8888"), false);   // as the reward service's "LC_" branch grants it
         cards.SetIsNewCard(won, true, true);
-        LeaderboardTests.OpenRanking();
+        LeaderboardTests.PlayPastTheRanksUnlock();   // a long run opens the ranking
+        LeaderboardTests.ShowRanking();
         PageWiring.Tap(Object.FindObjectOfType<JinXRankingUIController>(), "ClickShowLeaderboardCardPage");
         LeaderboardCardManager page = null;
         Assert.True(TestGame.Wait(() => (page = Object.FindObjectOfType<LeaderboardCardManager>()) != null));
@@ -126,10 +127,10 @@ public class GameCenterTests
         Assert.False(JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetUserIsLogIn());
     }
 
-    // The home page's start reports what the player already has (SGGameCenter.ReportOldUserChengJiu); a new weapon and
-    // the run's score are reported as they come.
+    // The home page's start reports what the player already has (SGGameCenter.ReportOldUserChengJiu); a new weapon is
+    // reported as it comes (a run's best score, as its result page keeps it: RunTests).
     [Fact]
-    public void TheHomeReportsASignedInPlayersAchievementsAndANewWeaponAndTheRunScoreFollow()
+    public void TheHomeReportsASignedInPlayersAchievementsAndANewWeaponFollows()
     {
         Social.SignIn("g-player-1", "Player");   // the player signed in to Play Games on this device
         try
@@ -141,9 +142,6 @@ public class GameCenterTests
             JobHome.Grant("w332");   // the weapon page's new weapon: ZuoLuoManager reports OwnWeapon
             int owned = factory.GetZuoLuoDataService().GetOwnAllWeaponCount().JieFaLaoZheng();
             Assert.Equal(new KeyValuePair<string, double>("OwnWeapon", owned * 10), Assert.Single(Social.Progress));   // of SGAchievementConfig's 10
-
-            factory.GetGameStatisticsService().RefreshHistoryMaxScore(FaLaoHuHang.JiaFaLao(1234));   // the run's result page
-            Assert.Contains(new KeyValuePair<string, long>("Score", 1234), Social.Scores);
             Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
         finally
