@@ -337,7 +337,8 @@ namespace UnityEngine
             Object[] due = pendingDestroys.ToArray();
             pendingDestroys.Clear();
             foreach (Object o in due) if (!o.destroyed) DestroyNow(o);
-            Compact();
+            if (Time.frameCount % 30 == 0) Compact();   // the destroyed are skipped until then
+            else coroutines.RemoveAll(c => c.finished);
         }
 
         static void Compact()

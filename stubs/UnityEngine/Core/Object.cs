@@ -81,7 +81,9 @@ namespace UnityEngine
         // Live objects of a scene (active GameObjects and their components) and live ScriptableObjects.
         static IEnumerable<Object> FindAll(Type type)
         {
-            foreach (Object o in EngineLoop.allObjects.ToArray())
+            // (scripts are looked for among the scripts only)
+            IEnumerable<Object> all = typeof(MonoBehaviour).IsAssignableFrom(type) ? EngineLoop.behaviours.ToArray() : EngineLoop.allObjects.ToArray();
+            foreach (Object o in all)
             {
                 if (!IsAlive(o) || !type.IsInstanceOfType(o)) continue;
                 GameObject go = o as GameObject ?? (o as Component)?.gameObject;

@@ -128,6 +128,7 @@ namespace UnityEngine
                 if (go.IsLive && go.GetComponent<Rigidbody>() is Rigidbody body) body.Step();
             var colliders = new List<Collider>(LiveColliders());
             List<Rigidbody> bodies = colliders.ConvertAll(c => c.attachedRigidbody);   // looked up once a step: a page's many buttons
+            var boxes = new Bounds?[colliders.Count];   // each collider's bounds, once a step
             var now = new Dictionary<(Collider, Collider), bool>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -137,7 +138,7 @@ namespace UnityEngine
                     if (ra == null && rb == null || ra == rb) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
-                    if (a.bounds.Intersects(b.bounds)) now[(a, b)] = trigger;
+                    if ((boxes[i] ??= a.bounds).Intersects(boxes[j] ??= b.bounds)) now[(a, b)] = trigger;
                 }
             foreach (var pair in now)
                 Send(pair.Key.Item1, pair.Key.Item2, pair.Value, touching.ContainsKey(pair.Key) ? "Stay" : "Enter");
