@@ -75,12 +75,13 @@ public static class HostPlayer
         foreach (var window in UnityEngine.Object.FindObjectsOfType<PermissionWindow>()) { Console.WriteLine("[host] permission window: confirm"); Call(window, "Comfirm"); }
         foreach (var window in UnityEngine.Object.FindObjectsOfType<DarkLightChooseWindow>()) { tapped = true; Console.WriteLine("[host] theme window: confirm"); window.ClickConfirm(); }
         foreach (var window in UnityEngine.Object.FindObjectsOfType<NewbieNieLianWindowManager>()) { tapped = true; Console.WriteLine("[host] face creation: confirm"); Call(window, "ComfirmChoose"); }
-        foreach (var page in UnityEngine.Object.FindObjectsOfType<ChestPlayingUIController>())
+        ChestPlayingUIController[] rewardPages = UnityEngine.Object.FindObjectsOfType<ChestPlayingUIController>();
+        foreach (var page in rewardPages)
             if (Get<GameObject>(page, "resultInfo").activeSelf && !MyButton.isFreeze) { tapped = true; Console.WriteLine("[host] reward page: continue"); Call(page, "ContinueOpenTreasureChest"); }
         foreach (var window in UnityEngine.Object.FindObjectsOfType<GongGaoWindow>())
             if (Get<GameObject>(window, "gobjWindow").activeSelf) { tapped = true; Console.WriteLine("[host] announcements: close"); window.CloseWindow(); }
         JinXHomeUiController home = JinXHomeUiController.ShareInstance;
-        quietFrames = home != quietHome || tapped || MyButton.isFreeze || UnityEngine.Object.FindObjectOfType<ChestPlayingUIController>() ? 0 : quietFrames + 1;
+        quietFrames = home != quietHome || tapped || MyButton.isFreeze || rewardPages.Length > 0 ? 0 : quietFrames + 1;
         quietHome = home;
     }
 
