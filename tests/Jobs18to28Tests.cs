@@ -112,7 +112,8 @@ public class PreGameToolTests
     }
 }
 
-// Job 23: fever: a full energy bar's fever button carries the runner onto the fever's road, in the fever's world; the
+// Job 23: fever, open once easy travel is completed: a travel run's left lane holds the levels' energy, which fills the
+// bar in the second level; the full bar's fever button carries the runner onto the fever's road, in the fever's world; the
 // fever's roads are laid there, its levels in turn (lv_fever_01, then lv_fever_02, whose end trigger ends the fever on
 // the second road), and the runner comes back to the road at the revive point ahead of where it left.
 public class FeverTests
@@ -121,11 +122,17 @@ public class FeverTests
     public void AFullEnergyBarsButtonEntersTheFeverWhoseRoadsAndLevelsLeadToItsEndAndTheRunnerComesBackToTheRoadAndRunsOn()
     {
         using var home = TestGame.Home();
-        Player runner = TheRun.Start();
+        Player runner = TheRun.Start(() => PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickBtn"));
+        Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1200));   // easy travel completed: normal travel, and the fever, open
+        TheRun.GoHome(TheRun.Result(900));
+        runner = TheRun.Start();
         Assert.True(EngineLoop.RunUntil(() => !runner.isInPreGameToolPage && TheRun.OnGround(runner), 300));
+        TheRun.Swipe(-300, 0);   // the left lane: the levels' energy, clear of the monsters of the right
+        var button = PageWiring.Get<GameFeverJinRuViewModel>(GameBattleManager.instance, "_CurFeverBtnVM");
+        Assert.True(EngineLoop.RunUntil(() => runner.ingamedatamanager.getEnergy() >= runner.ingamedatamanager.GetCurMaxEnergy(), 1800));
+        Assert.True(runner.alive && button.gameObject.activeSelf);   // the bar full, in the second level: the fever's button
         float left = runner.transform.position.z;
-        runner.ingamedatamanager.addBigEnergy(false, 135);   // as energy blocks fill the bar
-        PageWiring.Tap(PageWiring.Get<GameFeverJinRuViewModel>(GameBattleManager.instance, "_CurFeverBtnVM"), "FeverEnter");
+        PageWiring.Tap(button, "FeverEnter");
         Assert.True(runner.feverModeManager.isInFever);
         Assert.True(EngineLoop.RunUntil(() => runner.isFever, 300));   // after the entry's camera moves
         Assert.Same(GameObject.Find("road-Fever-Start").transform.GetChild(0).GetComponent<Path>(), runner.roadFollower.pathScript);
@@ -140,9 +147,10 @@ public class FeverTests
         Assert.InRange(feverEnd, 116 + 20, 116 + 30);   // lv_fever_02's end, on the second fever road
         Assert.True(EngineLoop.RunUntil(() => runner.isControl && runner.transform.position.x < 1, 600));
         Assert.Equal("road-vvv", runner.roadFollower.pathScript.transform.parent.name);   // back on the road,
-        Assert.InRange(runner.transform.position.z, left, 116);   // at the revive point ahead on the road it left
-        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > 3 * 116, 900));   // and runs on, on the
-        Assert.True(runner.alive && TheRun.OnGround(runner));   // level's road pieces laid again from that road, road after road
+        Assert.Equal(232 + 130, runner.transform.position.z, 1);   // at the revive point ahead on the road it left (lv_Travel_02's)
+        Assert.True(left < 232 + 130);
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > 4 * 116 - 10, 900));   // and runs on, on the
+        Assert.True(runner.alive && TheRun.OnGround(runner));   // level's road pieces laid again from that road
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
