@@ -227,6 +227,73 @@ public class SavePointTests
     }
 }
 
+// Job 25: a death with no diamonds: the revive window's diamond button opens the revive's diamond sale (the day's
+// diamonds, UI/NewRebirth/DiamondDaliy); unpaid, the store refuses it, and the sale closes itself on the revive window,
+// whose count-down ends the run on the result page; approved, the sale pays its diamonds, which buy the revive.
+public class DiamondReviveTests
+{
+    // The player's address is in Japan, where a travel run's first revive is free and the next one costs diamonds.
+    static TestGame.HomeSession Home() => TestGame.Home(onServer: () => JinxServer.JinxServerStandIn.RegisterCountry("127.0.0.1", "JP"));
+
+    static RebirthPauseTravelViewModel ReviveWindow(Player runner)
+    {
+        TheRun.Swipe(300, 0);   // the right lane's monsters
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive, 900));
+        RebirthPauseTravelViewModel revive = null;
+        Assert.True(EngineLoop.RunUntil(() => (revive = Object.FindObjectOfType<RebirthPauseTravelViewModel>()) != null
+            && !PageWiring.Get<bool>(revive.GetComponent<BrireRel.ViewBase>(), "mIsHidden"), 300));
+        return revive;
+    }
+
+    static void TapFirstButton(RebirthPauseTravelViewModel revive) => typeof(RebirthPauseBaseViewModel).GetMethod("ClickRebirthBth1Fun",
+        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(revive, null);
+
+    static (Player, RebirthPauseTravelViewModel, RebirthPauseDaliyDamondViewModel) DieAndOpenTheDiamondSale()
+    {
+        Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return UserLocation.CountryLevel == CountryLevel.A; }, 3000));
+        Player runner = TheRun.Start();
+        TapFirstButton(ReviveWindow(runner));   // the free revive
+        Assert.True(EngineLoop.RunUntil(() => runner.alive && runner.isControl, 600));
+        RebirthPauseTravelViewModel revive = ReviveWindow(runner);
+        Assert.Equal(0, TheRun.Factory.GetHuoBiDataService().GetDiamondCount());
+        TapFirstButton(revive);   // now the diamond revive
+        RebirthPauseDaliyDamondViewModel sale = null;
+        Assert.True(EngineLoop.RunUntil(() => (sale = Object.FindObjectOfType<RebirthPauseDaliyDamondViewModel>()) != null, 60));
+        EngineLoop.Frame();
+        Assert.False(PageWiring.Get<bool>(sale.GetComponent<BrireRel.ViewBase>(), "mIsHidden"));
+        Assert.True(PageWiring.Get<bool>(revive.GetComponent<BrireRel.ViewBase>(), "mIsHidden"));
+        return (runner, revive, sale);
+    }
+
+    [Fact]
+    public void WithNoDiamondsTheDiamondReviveOffersTheDaysDiamondsWhichTheStoreRefusesUnpaidAndTheRunEndsOnTheResultPage()
+    {
+        using var home = Home();
+        var (runner, revive, sale) = DieAndOpenTheDiamondSale();
+        PageWiring.Tap(sale, "DiamondDailyOnclick");   // no points: the purchase with money, refused
+        Assert.True(TestGame.Wait(() => PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").activeSelf));
+        Assert.Equal(0, TheRun.Factory.GetHuoBiDataService().GetDiamondCount());
+        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<bool>(sale.GetComponent<BrireRel.ViewBase>(), "mIsHidden"), 600));   // its count-down ends
+        Assert.False(PageWiring.Get<bool>(revive.GetComponent<BrireRel.ViewBase>(), "mIsHidden"));   // back on the revive window
+        TheRun.Result(900);   // whose count-down ends the run
+        Assert.False(runner.alive);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
+    [Fact]
+    public void AnApprovedPurchaseOfTheDaysDiamondsPaysThemAndTheyBuyTheRevive()
+    {
+        using var home = Home();
+        var (runner, revive, sale) = DieAndOpenTheDiamondSale();
+        UnityEngine.Purchasing.StandInStore.Approve("SALE_DiamondDaily");
+        PageWiring.Tap(sale, "DiamondDailyOnclick");
+        var wallet = TheRun.Factory.GetHuoBiDataService();
+        Assert.True(TestGame.Wait(() => runner.alive && runner.isControl));   // revived by the day's 100 diamonds,
+        Assert.Equal(0, wallet.GetDiamondCount());   // all spent on it (100 after a free one)
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+}
+
 // Job 27: the run modes: normal travel, in the play list, opens once easy travel is completed; the dark page's start
 // runs the dark level's maps in turn; Gold City levels open at their travel record.
 public class RunModeTests
