@@ -170,6 +170,19 @@ public static class GameScenes
         Child("label", simple).AddComponent<UILabel>();
         simple.SetActive(false);
         Set(popup, "UIPopParent", Child("UIPopParent", go).transform);
+        // the events' reward page, shown as its container: its tips (a landmark's text and number, a ranking's) and list
+        var rewards = Set(popup, "jinxEventRewardPageController", Child("jinxEventRewardPageController", go).AddComponent<JinxEventRewardPageController>());
+        rewards.container = Child("container", rewards.gameObject);
+        GameObject tips = Child("trafRewardTips", rewards.container);
+        foreach (string tip in new[] { "task", "rank" })
+        {
+            GameObject line = Child(tip, tips);
+            Child("desc", line).AddComponent<UILabel>();
+            Child("index", Child("badge", Child("number", line))).AddComponent<UILabel>();
+        }
+        rewards.trafRewardTips = tips.transform;
+        rewards.trafRewardList = Child("trafRewardList", rewards.container).AddComponent<UIGrid>().transform;
+        rewards.container.SetActive(false);
         return go;
     }
 

@@ -361,7 +361,7 @@ public class NewbieGuideTests
     }
 
     // The guide's dialog window shows a line (its key: the tree holds no texts); a tap shows it whole, the next ends it.
-    static JinxBlaBlaBla Talk(string line)
+    internal static JinxBlaBlaBla Talk(string line)
     {
         JinxBlaBlaBla dialog = null;
         Assert.True(EngineLoop.RunUntil(() => (dialog = UnityEngine.Object.FindObjectOfType<JinxBlaBlaBla>()) != null, 120));

@@ -12,7 +12,8 @@ using Object = UnityEngine.Object;
 
 // Job 29: the online ranked event (JinxEvent) from the home page's event button: the event pages (UI/Event/Event) list
 // the server's open event, its page joins the player and starts the run; the run's result goes up as the result page
-// sends it, and the home, back from the run, shows the event's ranking with the player on it.
+// sends it, and the home, back from the run, shows the event's ranking with the player on it; the event page, opened
+// again, pays the landmark the run reached on the events' reward page.
 public class JinxEventTests
 {
     [Fact]
@@ -22,9 +23,7 @@ public class JinxEventTests
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         JinxEventService events = factory.GetJinxEventService();
         JinxUserInfoService user = factory.GetJinxUserInfoService();
-        JinXHomeUiController.ShareInstance.HomeToEvent();
-        GameObject panel = null;
-        Assert.True(TestGame.Wait(() => (panel = GameObject.Find("201")) != null));   // the list page's panel of the event
+        GameObject panel = OpenEvents();
 
         PageWiring.Tap(panel.GetComponent<JinxEventPanelController>(), "ClickToEventDetailPage");
         Assert.True(TestGame.Wait(() => !MyButton.isFreeze), string.Join("\n", home.Exceptions));
@@ -54,16 +53,34 @@ public class JinxEventTests
         EventResult first = Assert.Single(events.GetEventUserRankInfoById(201));
         Assert.Equal((user.GetJinxUserId(), sent), (first.user_id, first.result));
         Assert.Equal(1, events.GeEventRank(201));
+
+        var rewards = PageWiring.Get<JinxEventRewardPageController>(JinxCommonPopup.jinxCommonPopupInstance, "jinxEventRewardPageController");
+        PageWiring.Tap(Object.FindObjectOfType<HomeUIJump>(), "HomeToEvent");   // the event page again: the landmark reached
+        Assert.True(TestGame.Wait(() => rewards.container.activeSelf && !MyButton.isFreeze), string.Join("\n", home.Exceptions));
+        int coins = factory.GetHuoBiDataService().GetCoinCount();
+        PageWiring.Tap(rewards, "CloseEventRewardPage");
+        TestGame.TakeRewards();
+        Assert.True(factory.GetHuoBiDataService().GetCoinCount() > coins);   // the first landmark's coins, its step rewarded
+        Assert.True(events.GetPlayerEventUserRankInfoById(201).IsRwdedProgress(1));
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
+    // The home's event button: the event pages' list, whose guide talks the first time, and its panel of event 201.
+    static GameObject OpenEvents()
+    {
+        PageWiring.Tap(Object.FindObjectOfType<HomeUIJump>(), "HomeToEvent");
+        NewbieGuideTests.Talk("EventMode_StartGuide");
+        NewbieGuideTests.Talk("EventMode_EventListGuide");
+        GameObject panel = null;
+        Assert.True(TestGame.Wait(() => (panel = GameObject.Find("201")) != null));   // the list page's panel of the event
+        return panel;
     }
 
     [Fact]
     public void WithTheDaysTicketsUsedTheEventsStartOffersTheTicketWindowAndTheRunWaits()
     {
         using var home = TestGame.Home(onServer: () => JinxServerStandIn.AddEvent(SocialJobs.Event(201, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(2))));
-        JinXHomeUiController.ShareInstance.HomeToEvent();
-        GameObject panel = null;
-        Assert.True(TestGame.Wait(() => (panel = GameObject.Find("201")) != null));
+        GameObject panel = OpenEvents();
         PageWiring.Tap(panel.GetComponent<JinxEventPanelController>(), "ClickToEventDetailPage");
         Assert.True(TestGame.Wait(() => !MyButton.isFreeze));
         JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().SetEventCanJoinCount(0);   // today's free runs played

@@ -401,7 +401,14 @@ public class JinxEventRewardPageController : MonoBehaviour
                     _eventResult.SaveRwdedProgress(j + 1);
                     //保存领取奖励进度
                     ChecekjinxEventInfo = _jinxEventInfo;
-                    _jinxEventService.UpLoadEventProcess(_eventResult, SaveProcessCallBack);
+                    // the answer is for this check's event and step, even if another check ran meanwhile
+                    int taskIndex = TaskIndex, listIndex = EventListIndex;
+                    List<JinxEventInfo> list = jinxEventInfoList;
+                    _jinxEventService.UpLoadEventProcess(_eventResult, (ok) =>
+                    {
+                        jinxEventInfoList = list; EventListIndex = listIndex; ChecekjinxEventInfo = _jinxEventInfo; TaskIndex = taskIndex;
+                        SaveProcessCallBack(ok);
+                    });
                     return;
                 }
             }
