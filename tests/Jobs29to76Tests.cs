@@ -77,7 +77,7 @@ public class JinxEventTests
     }
 
     [Fact]
-    public void WithTheDaysTicketsUsedTheEventsStartOffersTheTicketWindowAndTheRunWaits()
+    public void WithTheDaysTicketsUsedTheEventsStartOffersTheTicketWindowWhoseGoldTicketIsBoughtWithPoints()
     {
         using var home = TestGame.Home(onServer: () => JinxServerStandIn.AddEvent(SocialJobs.Event(201, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(2))));
         GameObject panel = OpenEvents();
@@ -85,10 +85,20 @@ public class JinxEventTests
         Assert.True(TestGame.Wait(() => !MyButton.isFreeze));
         JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().SetEventCanJoinCount(0);   // today's free runs played
         PageWiring.Tap(Object.FindObjectOfType<JinxEventDetailPageController>(), "StartEventMactch");
-        Assert.True(TestGame.Wait(() => Object.FindObjectOfType<JinxEventBuyTicksWindowsViewModel>() != null));   // UI/Home/Pop_EventTickNotEnough
+        JinxEventBuyTicksWindowsViewModel tickets = null;
+        Assert.True(TestGame.Wait(() => (tickets = Object.FindObjectOfType<JinxEventBuyTicksWindowsViewModel>()) != null));   // UI/Home/Pop_EventTickNotEnough
         EngineLoop.Frames(30);
         Assert.Equal("SC_Home", SceneManager.GetActiveScene().name);
         Assert.False(JinxServiceFactory.SharedJinxServiceFactory().GetJinxEventService().GetEventModeStatus());
+
+        PageWiring.Tap(tickets, "BuyGoldTicks");   // the gold ticket, 60 points (CfgDianJuan): none, so the points sale
+        DianQuanSaleItemUIViewModel pack = null;
+        Assert.True(TestGame.Wait(() => (pack = Object.FindObjectOfType<DianQuanSaleItemUIViewModel>()) != null));
+        UnityEngine.Purchasing.StandInStore.Approve("GEMS_MARKET_GOODS_1");
+        PageWiring.Tap(pack, "ClickBuyButton");   // 100 points, paid
+        TestGame.TakeRewards();
+        Assert.Equal(40, Shop.Points());   // the ticket bought with 60 of them
+        Assert.True(JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetEventGoldTicksCount() > 0);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
