@@ -111,13 +111,13 @@ public class BagSaleTests
         int points = Shop.Points();
 
         Shop.HomePage.HomeToMarket();
-        var market = Shop.Opened<MarketUiJump>();
-        market.ShowXiongMaoSalePage();
+        YeQianUIView bagTab = Shop.Opened<MarketUiJump>().XiongMaoSaleButton;
+        Assert.True(bagTab.gameObject.activeSelf);
+        PageWiring.Tap(bagTab, "ClickDo");
         Assert.Null(Shop.Showing<BagLimitSaleManager>());
-        market.ShowXiongMaoSalePage();   // the second visit
+        PageWiring.Tap(bagTab, "ClickDo");   // the second visit
         Shop.Opened<BagLimitSaleManager>();
         Assert.InRange(bags.GetLimitSaleEndTime().Ticks - now, 5 * TimeSpan.TicksPerMinute, 5 * TimeSpan.TicksPerMinute + TimeSpan.TicksPerSecond);
-        Assert.False(bags.StartBagLimitSale());   // not again before four days
 
         var offer = Shop.Opened<BagLimitSaleItemUIViewModel>();
         PageWiring.Tap(offer, "ClickBuyButton");
@@ -131,6 +131,28 @@ public class BagSaleTests
         Assert.True(bags.AllLimitSaleIsBuy());
         Assert.Equal(points + 60, Shop.Points());   // and the ten bags, each a part of the panda set (set 16) or its fragments
         Assert.Equal("", SunnyPlayerPrefs.GetString(chestPlayingUIManager.GIVE_REWARD_LIST, ""));
+        Shop.NoException(home);
+    }
+
+    // The offer counts down on its page and closes at its end; the bag page does not open it again before four days.
+    [Fact]
+    public void TheBagOfferClosesAtTheEndOfItsFiveMinutes()
+    {
+        using var home = TestGame.Home();
+        Shop.HomePage.HomeToMarket();
+        YeQianUIView bagTab = Shop.Opened<MarketUiJump>().XiongMaoSaleButton;
+        PageWiring.Tap(bagTab, "ClickDo");
+        PageWiring.Tap(bagTab, "ClickDo");
+        Shop.Opened<BagLimitSaleManager>();
+        EngineLoop.RunFor(2f);
+        Assert.NotNull(Shop.Showing<BagLimitSaleManager>());
+
+        DateTime later = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime())).AddMinutes(6);
+        EventTest.ServerTime(later.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
+        Assert.True(EngineLoop.RunUntil(() => Shop.Showing<BagLimitSaleManager>() == null, 300));
+        PageWiring.Tap(bagTab, "ClickDo");   // a third visit
+        EngineLoop.Frames(10);
+        Assert.Null(Shop.Showing<BagLimitSaleManager>());
         Shop.NoException(home);
     }
 }
@@ -171,6 +193,33 @@ public class FirstRechargeTests
         Shop.Opened<RechargeWindowController>();
         Assert.Equal("30", total.GetCurLeiChongJinDu().JieFaLaoZi().Replace(user, ""));
         Assert.False(total.HaveRewardCanGet);
+        Shop.NoException(home);
+    }
+
+    // Four payments of 30 pass the level's 100: its claim pays the level's rewards (100 coins), once.
+    [Fact]
+    public void TheCumulativeRechargeClaimPaysTheLevelsRewardsOnce()
+    {
+        using var home = TestGame.Home();
+        var huoBi = Shop.Factory.GetHuoBiDataService();
+        for (int i = 0; i < 4; i++)
+        {
+            Shop.HomePage.ShowCoinSalePopupWindow(5000, null, Vector3.zero);
+            StandInStore.Approve("COINS_MARKET_GOODS_0");
+            Shop.Opened<PopupCoinSale>().GetComponentInChildren<JinxMarketItemBar>().Onclick();
+            Shop.TakeRewards();
+        }
+        int coins = huoBi.GetCoinCount();
+
+        PageWiring.Tap(Shop.HomePage, "ShowTotalAmount");
+        Shop.Opened<RechargeWindowController>();
+        var level = Shop.Opened<RechargeLevelTittle>();
+        PageWiring.Tap(level, "ClickGetBtn");
+        Shop.TakeRewards();
+        Assert.Equal(coins + 100, huoBi.GetCoinCount());
+        var finished = PageWiring.Get<RechargeLevelTittleFinishedBg>(level, "finishedBg");
+        Assert.False(PageWiring.Get<GameObject>(finished, "gobjGetBtn").activeSelf);   // claimed: its button gives way
+        Assert.True(PageWiring.Get<GameObject>(finished, "gobjIsGotBtn").activeSelf);
         Shop.NoException(home);
     }
 }

@@ -659,7 +659,9 @@ public class PandaBagSaleTests
         using var home = EventTest.Home("2000-01-02 10:00:00");
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         JinXHomeUiController.ShareInstance.HomeToMarket();
-        Shop.Opened<MarketUiJump>().ShowXiongMaoSalePage();
+        YeQianUIView bagTab = Shop.Opened<MarketUiJump>().XiongMaoSaleButton;
+        Assert.True(bagTab.gameObject.activeSelf);
+        PageWiring.Tap(bagTab, "ClickDo");
         var bag = Shop.Opened<XiongMaoBagSaleItemUIViewModel>();
         HomePlayer.Click(bag, "ClickBuyButton");
         Shop.Opened<HuoBiSalePopupWindowManager>();
