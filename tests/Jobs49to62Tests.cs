@@ -527,6 +527,28 @@ public class GongChangEventTests
         HomePlayer.NoException(home);
     }
 
+    // The sale page's fund takes its 80000 exchange coins and pays its return (80000 and 40000 more) on the reward page, once.
+    [Fact]
+    public void TheFundTakesItsCostAndPaysItsReturnOnTheRewardPageOnce()
+    {
+        using var home = TestGame.Home();
+        EventTest.ServerTime("2000-01-01 12:00:00");
+        HomePlayer.HasTravelled();
+        PageWiring.Tap(HomePlayer.Home, "ShowCurHuoDong");
+        GongChangHDDataService factory = HomePlayer.Services.GetCurGongChangHuodong();
+        HomePlayer.Services.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "GongChangDuiHuanBi", rewardCount = 80000 }, true, "Test", "Start");
+        int coins = Count(factory.GetDuiHuanCoin());
+        HomePlayer.Click(HomePlayer.Shown<GongChangManager>(), "ShowSaleWindow");
+        var fund = HomePlayer.Shown<TouZiUIViewModel>();
+        HomePlayer.Click(fund, "OnClickTouZiButton");
+        TestGame.TakeRewards();
+        Assert.Equal(coins + 40000, Count(factory.GetDuiHuanCoin()));
+        HomePlayer.Click(fund, "OnClickTouZiButton");   // bought: not again
+        EngineLoop.Frames(10);
+        Assert.Equal(coins + 40000, Count(factory.GetDuiHuanCoin()));
+        HomePlayer.NoException(home);
+    }
+
     [Fact]
     public void TheFactoryFillsItsPoolUpToTheContainerSizeWhileTheEventRunsAndMakesNothingAfter()
     {

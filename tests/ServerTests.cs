@@ -135,11 +135,11 @@ public class ServerTests
     }
 
     // Job 75: the settings page's CDKEY button opens the code window (UI/CD-KEY): an unknown code is refused, a code the
-    // server holds gives its rewards through the reward page and the window closes.
+    // server holds gives its rewards (coins, and q002, whose model the page shows) through the reward page and the window closes.
     [Fact]
     public void CdKeyWindowRefusesAnUnknownCodeAndAKnownCodesRewardComesThroughTheRewardPage()
     {
-        using var home = TestGame.Home(onServer: () => JinxServerStandIn.RegisterCdKey("GIFT2024", "q000,100"));
+        using var home = TestGame.Home(onServer: () => JinxServerStandIn.RegisterCdKey("GIFT2024", "q000,100;q002,1"));
         GameObject message = JinxCommonPopup.jinxCommonPopupInstance.transform.Find("simplePopupContiner").gameObject;
         UILabel tip = message.GetComponentInChildren<UILabel>(true);
         int coins = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount();
