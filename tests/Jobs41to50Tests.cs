@@ -374,6 +374,80 @@ public class BlindBoxShopTests
     }
 }
 
+public class BlindBoxOpeningTests
+{
+    // The box page lists the two boxes; its big push takes 10 blind-box coins for ten boxes (the box list page shows them
+    // and opens them all), and with 1 coin left the warning window says the coins are short. A box is opened once, then
+    // the other box's ten at a time, each through the reward page; the shop's reward list shows each box's rewards.
+    [Fact]
+    public void BoxesAreBoughtRefusedWhenShortAndOpenedOneAndTenAtATime()
+    {
+        using var home = TestGame.Home();
+        Shop.Factory.GetJinxRoleService().SetCharacterExpNew("c000", 100);   // level 2: the shop opens
+        BlindBoxServiceImpl boxes = Shop.Factory.GetBlindBoxService();
+        string user = Shop.Factory.GetJinxUserInfoService().GetJinxUserId();
+        Func<BlindBoxLevel, int> owned = level => IntTool.Parse(boxes.NaJiBieHeMaoTai(level).JieFaLaoZi().Replace(user, ""));
+        Shop.Factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "GameCoin", rewardCount = 11 }, true, "Test", "Start");
+        var huoBi = Shop.Factory.GetHuoBiDataService();
+
+        PageWiring.Tap(Shop.HomePage, "ShowBlindBoxShop");
+        var shop = Shop.Opened<JinxBlindBoxShopManager>();
+        shop.GoOpenBoxPage();
+        var page = Shop.Opened<JinxBlindBoxShopBoxPage>();
+        JinxBlindBosShopBoxItem[] listed = page.GetComponentsInChildren<JinxBlindBosShopBoxItem>();
+        Assert.Equal(2, listed.Length);
+        PageWiring.Tap(page, "ChooseBigPush");
+        PageWiring.Tap(page, "Push");
+        var list = Shop.Opened<JinxBlindBoxShopGetBoxListPage>();
+        PageWiring.Tap(list, "ClikcShowAllBox");
+        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<GameObject>(list, "ClosePageBtn").activeSelf, 600));
+        EngineLoop.RunFor(4f);
+        PageWiring.Tap(list, "ClosePage");
+        int a = owned(BlindBoxLevel.A), c = owned(BlindBoxLevel.C);
+        Assert.Equal(10, a + c);
+        Assert.True(a >= 1);   // one box A or better a push
+        Assert.Equal("1" + user, boxes.HuoQuMangHYouCount().JieFaLaoZi());
+
+        PageWiring.Tap(page, "ChooseBigPush");
+        PageWiring.Tap(page, "Push");   // 1 coin of 10
+        var warning = PageWiring.Get<GameCoinNotEnoughTipsWindow>(shop, "gobjWarningWindow");
+        Assert.True(EngineLoop.RunUntil(() => warning.gameObject.activeSelf, 120));
+        Assert.Equal(10, owned(BlindBoxLevel.A) + owned(BlindBoxLevel.C));
+        PageWiring.Tap(warning, "CloseWarnningWindow");
+
+        int coins = huoBi.GetCoinCount();
+        PageWiring.Tap(listed[0], "ClickButton");   // box A (200 coins)
+        var open = Shop.Opened<JinxBlindBoxOpenBoxPage>();
+        PageWiring.Tap(open, "OpenOnce");
+        OpenChests();
+        Assert.Equal((a - 1, coins + 200), (owned(BlindBoxLevel.A), huoBi.GetCoinCount()));
+        PageWiring.Tap(open, "ClosePage");
+        PageWiring.Tap(listed[1], "ClickButton");   // box C (100 coins), all at once (up to ten)
+        PageWiring.Tap(Shop.Opened<JinxBlindBoxOpenBoxPage>(), "OpenMore");
+        OpenChests();
+        Assert.Equal((0, coins + 200 + 100 * c), (owned(BlindBoxLevel.C), huoBi.GetCoinCount()));
+
+        PageWiring.Tap(shop, "ShowBoxRewardPage");
+        var rewards = Shop.Opened<JinxBlindBoxShopBoxRewardPage>();
+        Assert.True(EngineLoop.RunUntil(() => rewards.GetComponentsInChildren<JinxBlindBoxShopRewardListNormalItem>().Length == 2));
+        Shop.NoException(home);
+    }
+
+    // The chest page, box after box: a tap on the box opens it, a tap on its result goes on to the next.
+    static void OpenChests()
+    {
+        Assert.True(TestGame.Wait(() => Object.FindObjectOfType<ChestPlayingUIController>() != null), "no chest page");
+        while (Object.FindObjectOfType<ChestPlayingUIController>() is { } chest)
+        {
+            Assert.True(TestGame.Wait(() => !chest || !MyButton.isFreeze && (PageWiring.Get<GameObject>(chest, "openChestButton").activeSelf
+                || PageWiring.Get<GameObject>(chest, "resultInfo").activeSelf)));
+            if (chest) PageWiring.Tap(chest, PageWiring.Get<GameObject>(chest, "openChestButton").activeSelf ? "OpenTreasureChest" : "ContinueOpenTreasureChest");
+            EngineLoop.Frames(2);
+        }
+        EventTest.LetSavesEnd();
+    }
+}
+
 // Job 50: the nurse shop opens at character level 11; its exchange page turns pills into its prizes.
 public class NurseShopTests
 {
