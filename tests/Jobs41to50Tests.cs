@@ -77,12 +77,13 @@ public class GiftPackTests
         JinxLiBaoSaveDataService packs = Shop.Factory.GetJinxLiBaoSaveDataService();
         JinxHomeShowLiBaoData first = packs.GetCurPushLiBaoID();
         Assert.Equal(1, first.LiBaoID);
+        PageWiring.Tap(Shop.HomePage, "JinxHomeShow");   // back on the home page: its buttons refresh and show the pack
+        Assert.True(EngineLoop.RunUntil(() => packs.GetSaleEndTime(first.MarketSaleID) > 0));
+        DateTime end = new DateTime(packs.GetSaleEndTime(first.MarketSaleID));
+        EventTest.ServerTime(end.AddMinutes(1).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));   // its sale over a minute ago
         long now = FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime());
-        packs.SetSaleXianshiIsShow(first.MarketSaleID, true);   // shown in an earlier session, its sale over a minute ago
-        packs.SetSaleEndTime(first.MarketSaleID, now - TimeSpan.TicksPerMinute);
 
-        PageWiring.Tap(Shop.HomePage, "JinxHomeShow");   // back on the home page: its buttons refresh
-        Assert.True(EngineLoop.RunUntil(() => packs.GetCurPushLiBaoID()?.LiBaoID == 2));
+        Assert.True(EngineLoop.RunUntil(() => packs.GetCurPushLiBaoID()?.LiBaoID == 2));   // the pack button's count-down ends: the next
         Assert.Equal(0, packs.GetSaleEndTime(first.MarketSaleID));
         Assert.InRange(packs.GetSaleEndTime("XinShouMaoZhua") - now, 64800 * TimeSpan.TicksPerSecond, 64801 * TimeSpan.TicksPerSecond);
 
