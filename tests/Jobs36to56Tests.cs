@@ -111,14 +111,20 @@ public class EquipmentTests : JobHomeTest
         JobHome.Grant("w114");
         Assert.Equal("w114_8888", weapon.IsOwn.JieFaLaoZi());
         Assert.Equal(bonus + 0.1f, weapons.GetAllFSJC(), 3);   // level 1 of ZuoLuoUpgradeConfig
-        weapons.SetDefaultWeaponAndIsNotNew(weapon);
+        HuoBiDataService money = factory.GetHuoBiDataService();
+        JobHome.Grant("q000", 200 - money.GetCoinCount());
+        var (_, detail) = WeaponPage.Open();
+        PageWiring.Tap(WeaponPage.Item(weapon), "OnClickItem");
+        PageWiring.Tap(detail, "OnClickEquipZuoLuo");
         Assert.Same(weapon, weapons.GetDefaultZuoLuo());
 
         Assert.Equal(100, weapon.MeiLiConfig.UIMeiLiUpXH);   // the coins the page asks for the next level
-        weapons.SetWpdengi(weapon, "tuolaji");
-        Assert.Equal(2, weapon.MeiLi.JieFaLaoZheng());
+        PageWiring.Tap(detail, "OnClickMeiLiUpZuoLuo");
+        Assert.Equal((2, 100), (weapon.MeiLi.JieFaLaoZheng(), money.GetCoinCount()));
         Assert.Equal(bonus + 0.3f, weapons.GetAllFSJC(), 3);
         Assert.True(weapons.ZuoLuoIsTopLevel(weapon));
+        PageWiring.Tap(detail, "OnClickMeiLiUpZuoLuo");   // the top level: no further upgrade
+        Assert.Equal((2, 100), (weapon.MeiLi.JieFaLaoZheng(), money.GetCoinCount()));
         Assert.False(weapons.SetWpdengi(weapon, "other caller"));   // only the upgrade page's key upgrades
         Assert.Equal(2, weapon.MeiLi.JieFaLaoZheng());
     }
@@ -290,7 +296,14 @@ public class DressUpTests : JobHomeTest
         Assert.Equal(bonus + 0.5f, wardrobe.AllTZFSJC.JieFaLaoFu(), 3);   // ShanZhiConfig's FenShuJiaCheng of set 1
 
         IPartData top = wardrobe.GetPartDataByPartId("e01_0");
-        wardrobe.SetDefaultEquipmentPart(top.PartType, top.UniqueId, 0);   // as ShanZhiPageUIViewModel.SetPartToEquiped
+        JinXHomeUiController.ShareInstance.HomeToPlayer();   // the outfit page: a tap on an owned part wears it
+        XinZBManager pages = Object.FindObjectOfType<XinZBManager>();
+        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<LuFeiPageUIViewModel>(pages, "LuFeiPage") != null, 300));
+        EngineLoop.Frames(30);
+        PageWiring.Tap(pages, "ClickEquipment");
+        ZBPartItemUIViewModel topItem = null;
+        Assert.True(EngineLoop.RunUntil(() => (topItem = Object.FindObjectsOfType<ZBPartItemUIViewModel>().FirstOrDefault(i => i.CurPart == top)) != null, 300));
+        PageWiring.Tap(topItem, "OnClickItem");
         Assert.True(wardrobe.PartIsEquipped(top));
         Assert.Equal("e00_1", wardrobe.GetDefaultPartByPartType(ZBPartType.ShouTao).UniqueId);
 
@@ -298,7 +311,10 @@ public class DressUpTests : JobHomeTest
         Assert.False(roles.CheckIsGet(roles.GetLuFeiData("k001")));
         JobHome.ShowReward("k001");
         Assert.True(roles.CheckIsGet(roles.GetLuFeiData("k001")));
-        roles.RecordDefLuFei("k001");   // as LuFeiPageUIViewModel when the skin is chosen
+        PageWiring.Tap(pages, "ClickRole");   // the role page: a tap on an owned skin wears it
+        LuFeiItemUIViewModel skin = null;
+        Assert.True(EngineLoop.RunUntil(() => (skin = Object.FindObjectsOfType<LuFeiItemUIViewModel>().FirstOrDefault(i => i.CurData?.GoodListID == "k001")) != null, 300));
+        PageWiring.Tap(skin, "OnClickItem");
         Assert.Equal("k001", roles.GetCharacterDefaultLuFei().GoodListID);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
