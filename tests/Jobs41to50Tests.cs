@@ -77,12 +77,13 @@ public class GiftPackTests
         JinxLiBaoSaveDataService packs = Shop.Factory.GetJinxLiBaoSaveDataService();
         JinxHomeShowLiBaoData first = packs.GetCurPushLiBaoID();
         Assert.Equal(1, first.LiBaoID);
+        PageWiring.Tap(Shop.HomePage, "JinxHomeShow");   // back on the home page: its buttons refresh and show the pack
+        Assert.True(EngineLoop.RunUntil(() => packs.GetSaleEndTime(first.MarketSaleID) > 0));
+        DateTime end = new DateTime(packs.GetSaleEndTime(first.MarketSaleID));
+        EventTest.ServerTime(end.AddMinutes(1).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));   // its sale over a minute ago
         long now = FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime());
-        packs.SetSaleXianshiIsShow(first.MarketSaleID, true);   // shown in an earlier session, its sale over a minute ago
-        packs.SetSaleEndTime(first.MarketSaleID, now - TimeSpan.TicksPerMinute);
 
-        PageWiring.Tap(Shop.HomePage, "JinxHomeShow");   // back on the home page: its buttons refresh
-        Assert.True(EngineLoop.RunUntil(() => packs.GetCurPushLiBaoID()?.LiBaoID == 2));
+        Assert.True(EngineLoop.RunUntil(() => packs.GetCurPushLiBaoID()?.LiBaoID == 2));   // the pack button's count-down ends: the next
         Assert.Equal(0, packs.GetSaleEndTime(first.MarketSaleID));
         Assert.InRange(packs.GetSaleEndTime("XinShouMaoZhua") - now, 64800 * TimeSpan.TicksPerSecond, 64801 * TimeSpan.TicksPerSecond);
 
@@ -111,13 +112,13 @@ public class BagSaleTests
         int points = Shop.Points();
 
         Shop.HomePage.HomeToMarket();
-        var market = Shop.Opened<MarketUiJump>();
-        market.ShowXiongMaoSalePage();
+        YeQianUIView bagTab = Shop.Opened<MarketUiJump>().XiongMaoSaleButton;
+        Assert.True(bagTab.gameObject.activeSelf);
+        PageWiring.Tap(bagTab, "ClickDo");
         Assert.Null(Shop.Showing<BagLimitSaleManager>());
-        market.ShowXiongMaoSalePage();   // the second visit
+        PageWiring.Tap(bagTab, "ClickDo");   // the second visit
         Shop.Opened<BagLimitSaleManager>();
         Assert.InRange(bags.GetLimitSaleEndTime().Ticks - now, 5 * TimeSpan.TicksPerMinute, 5 * TimeSpan.TicksPerMinute + TimeSpan.TicksPerSecond);
-        Assert.False(bags.StartBagLimitSale());   // not again before four days
 
         var offer = Shop.Opened<BagLimitSaleItemUIViewModel>();
         PageWiring.Tap(offer, "ClickBuyButton");
@@ -131,6 +132,28 @@ public class BagSaleTests
         Assert.True(bags.AllLimitSaleIsBuy());
         Assert.Equal(points + 60, Shop.Points());   // and the ten bags, each a part of the panda set (set 16) or its fragments
         Assert.Equal("", SunnyPlayerPrefs.GetString(chestPlayingUIManager.GIVE_REWARD_LIST, ""));
+        Shop.NoException(home);
+    }
+
+    // The offer counts down on its page and closes at its end; the bag page does not open it again before four days.
+    [Fact]
+    public void TheBagOfferClosesAtTheEndOfItsFiveMinutes()
+    {
+        using var home = TestGame.Home();
+        Shop.HomePage.HomeToMarket();
+        YeQianUIView bagTab = Shop.Opened<MarketUiJump>().XiongMaoSaleButton;
+        PageWiring.Tap(bagTab, "ClickDo");
+        PageWiring.Tap(bagTab, "ClickDo");
+        Shop.Opened<BagLimitSaleManager>();
+        EngineLoop.RunFor(2f);
+        Assert.NotNull(Shop.Showing<BagLimitSaleManager>());
+
+        DateTime later = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime())).AddMinutes(6);
+        EventTest.ServerTime(later.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
+        Assert.True(EngineLoop.RunUntil(() => Shop.Showing<BagLimitSaleManager>() == null, 300));
+        PageWiring.Tap(bagTab, "ClickDo");   // a third visit
+        EngineLoop.Frames(10);
+        Assert.Null(Shop.Showing<BagLimitSaleManager>());
         Shop.NoException(home);
     }
 }
@@ -171,6 +194,33 @@ public class FirstRechargeTests
         Shop.Opened<RechargeWindowController>();
         Assert.Equal("30", total.GetCurLeiChongJinDu().JieFaLaoZi().Replace(user, ""));
         Assert.False(total.HaveRewardCanGet);
+        Shop.NoException(home);
+    }
+
+    // Four payments of 30 pass the level's 100: its claim pays the level's rewards (100 coins), once.
+    [Fact]
+    public void TheCumulativeRechargeClaimPaysTheLevelsRewardsOnce()
+    {
+        using var home = TestGame.Home();
+        var huoBi = Shop.Factory.GetHuoBiDataService();
+        for (int i = 0; i < 4; i++)
+        {
+            Shop.HomePage.ShowCoinSalePopupWindow(5000, null, Vector3.zero);
+            StandInStore.Approve("COINS_MARKET_GOODS_0");
+            Shop.Opened<PopupCoinSale>().GetComponentInChildren<JinxMarketItemBar>().Onclick();
+            Shop.TakeRewards();
+        }
+        int coins = huoBi.GetCoinCount();
+
+        PageWiring.Tap(Shop.HomePage, "ShowTotalAmount");
+        Shop.Opened<RechargeWindowController>();
+        var level = Shop.Opened<RechargeLevelTittle>();
+        PageWiring.Tap(level, "ClickGetBtn");
+        Shop.TakeRewards();
+        Assert.Equal(coins + 100, huoBi.GetCoinCount());
+        var finished = PageWiring.Get<RechargeLevelTittleFinishedBg>(level, "finishedBg");
+        Assert.False(PageWiring.Get<GameObject>(finished, "gobjGetBtn").activeSelf);   // claimed: its button gives way
+        Assert.True(PageWiring.Get<GameObject>(finished, "gobjIsGotBtn").activeSelf);
         Shop.NoException(home);
     }
 }
@@ -322,6 +372,80 @@ public class BlindBoxShopTests
         Assert.Equal("0" + user, boxes.HuoQuMangHYouCount().JieFaLaoZi());
         Assert.Equal(before + 10, blackHole());
         Shop.NoException(home);
+    }
+}
+
+public class BlindBoxOpeningTests
+{
+    // The box page lists the two boxes; its big push takes 10 blind-box coins for ten boxes (the box list page shows them
+    // and opens them all), and with 1 coin left the warning window says the coins are short. A box is opened once, then
+    // the other box's ten at a time, each through the reward page; the shop's reward list shows each box's rewards.
+    [Fact]
+    public void BoxesAreBoughtRefusedWhenShortAndOpenedOneAndTenAtATime()
+    {
+        using var home = TestGame.Home();
+        Shop.Factory.GetJinxRoleService().SetCharacterExpNew("c000", 100);   // level 2: the shop opens
+        BlindBoxServiceImpl boxes = Shop.Factory.GetBlindBoxService();
+        string user = Shop.Factory.GetJinxUserInfoService().GetJinxUserId();
+        Func<BlindBoxLevel, int> owned = level => IntTool.Parse(boxes.NaJiBieHeMaoTai(level).JieFaLaoZi().Replace(user, ""));
+        Shop.Factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "GameCoin", rewardCount = 11 }, true, "Test", "Start");
+        var huoBi = Shop.Factory.GetHuoBiDataService();
+
+        PageWiring.Tap(Shop.HomePage, "ShowBlindBoxShop");
+        var shop = Shop.Opened<JinxBlindBoxShopManager>();
+        shop.GoOpenBoxPage();
+        var page = Shop.Opened<JinxBlindBoxShopBoxPage>();
+        JinxBlindBosShopBoxItem[] listed = page.GetComponentsInChildren<JinxBlindBosShopBoxItem>();
+        Assert.Equal(2, listed.Length);
+        PageWiring.Tap(page, "ChooseBigPush");
+        PageWiring.Tap(page, "Push");
+        var list = Shop.Opened<JinxBlindBoxShopGetBoxListPage>();
+        PageWiring.Tap(list, "ClikcShowAllBox");
+        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<GameObject>(list, "ClosePageBtn").activeSelf, 600));
+        EngineLoop.RunFor(4f);
+        PageWiring.Tap(list, "ClosePage");
+        int a = owned(BlindBoxLevel.A), c = owned(BlindBoxLevel.C);
+        Assert.Equal(10, a + c);
+        Assert.True(a >= 1);   // one box A or better a push
+        Assert.Equal("1" + user, boxes.HuoQuMangHYouCount().JieFaLaoZi());
+
+        PageWiring.Tap(page, "ChooseBigPush");
+        PageWiring.Tap(page, "Push");   // 1 coin of 10
+        var warning = PageWiring.Get<GameCoinNotEnoughTipsWindow>(shop, "gobjWarningWindow");
+        Assert.True(EngineLoop.RunUntil(() => warning.gameObject.activeSelf, 120));
+        Assert.Equal(10, owned(BlindBoxLevel.A) + owned(BlindBoxLevel.C));
+        PageWiring.Tap(warning, "CloseWarnningWindow");
+
+        int coins = huoBi.GetCoinCount();
+        PageWiring.Tap(listed[0], "ClickButton");   // box A (200 coins)
+        var open = Shop.Opened<JinxBlindBoxOpenBoxPage>();
+        PageWiring.Tap(open, "OpenOnce");
+        OpenChests();
+        Assert.Equal((a - 1, coins + 200), (owned(BlindBoxLevel.A), huoBi.GetCoinCount()));
+        PageWiring.Tap(open, "ClosePage");
+        PageWiring.Tap(listed[1], "ClickButton");   // box C (100 coins), all at once (up to ten)
+        PageWiring.Tap(Shop.Opened<JinxBlindBoxOpenBoxPage>(), "OpenMore");
+        OpenChests();
+        Assert.Equal((0, coins + 200 + 100 * c), (owned(BlindBoxLevel.C), huoBi.GetCoinCount()));
+
+        PageWiring.Tap(shop, "ShowBoxRewardPage");
+        var rewards = Shop.Opened<JinxBlindBoxShopBoxRewardPage>();
+        Assert.True(EngineLoop.RunUntil(() => rewards.GetComponentsInChildren<JinxBlindBoxShopRewardListNormalItem>().Length == 2));
+        Shop.NoException(home);
+    }
+
+    // The chest page, box after box: a tap on the box opens it, a tap on its result goes on to the next.
+    static void OpenChests()
+    {
+        Assert.True(TestGame.Wait(() => Object.FindObjectOfType<ChestPlayingUIController>() != null), "no chest page");
+        while (Object.FindObjectOfType<ChestPlayingUIController>() is { } chest)
+        {
+            Assert.True(TestGame.Wait(() => !chest || !MyButton.isFreeze && (PageWiring.Get<GameObject>(chest, "openChestButton").activeSelf
+                || PageWiring.Get<GameObject>(chest, "resultInfo").activeSelf)));
+            if (chest) PageWiring.Tap(chest, PageWiring.Get<GameObject>(chest, "openChestButton").activeSelf ? "OpenTreasureChest" : "ContinueOpenTreasureChest");
+            EngineLoop.Frames(2);
+        }
+        EventTest.LetSavesEnd();
     }
 }
 
