@@ -18,7 +18,13 @@ public class LevelSelectionTests
         Assert.True(EngineLoop.RunUntil(() => levels.GetCurrentLevel() == "lv_Travel_03", 900));   // in the middle lane, past them
         Assert.True(runner.alive);
         Assert.InRange(runner.transform.position.z, 2 * 116 - 8, 2 * 116);   // at the end of the second road, as the fourth is laid
-        var next = Enumerable.Range(0, 6).Select(_ => { levels.GotoNextLevel(); return levels.GetCurrentLevel(); });
+        var next = Enumerable.Range(0, 6).Select(_ =>   // each laid as the runner nears the last one's end
+        {
+            string laid = levels.GetCurrentLevel();
+            Assert.True(EngineLoop.RunUntil(() => levels.GetCurrentLevel() != laid, 900));
+            Assert.True(runner.alive);
+            return levels.GetCurrentLevel();
+        }).ToList();
         Assert.Equal(new[] { "lv_Travel_04", "lv_Travel_05", "lv_Travel_06", "lv_Travel_07", "lv_Travel_08", "lv_Travel_07" }, next);
         Assert.Empty(home.Exceptions);
     }
@@ -42,8 +48,7 @@ public class TravelModeLevelTests
         Assert.Equal(GAMEPLAYMODE.EASYTTRAVEL, TheRun.Factory.GetGameStatisticsService().GetStartGameMode());
         LevelManager levels = runner.levelManager;
         Assert.Equal("lv_Travel_02", levels.GetCurrentLevel());   // level_groups_easymode: its first level laid, its second next
-        levels.GotoNextLevel();
-        Assert.Equal("lv_Travel_03", levels.GetCurrentLevel());
+        Assert.True(EngineLoop.RunUntil(() => levels.GetCurrentLevel() == "lv_Travel_03", 900));   // in the middle lane, past them
         Assert.Empty(home.Exceptions);
     }
 }
