@@ -450,3 +450,30 @@ public class LevelGiftTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
+
+// Jobs 19 and 72: once easy travel is completed, the play list's easy button offers its gift: the gift's window
+// (UI/EasyModeRewardDisplay) dresses the role in the prize outfit, its take button pays the rewards on the reward page,
+// and the rating prompt follows (this build's channel, Google: the Play review flow, which finds no Play Store here).
+public class EasyTravelGiftTests
+{
+    [Fact]
+    public void CompletingEasyTravelOpensThePlayListsGiftWhichPaysItsRewardAndTheRatingPromptFollows()
+    {
+        using var home = TestGame.Home();
+        Player runner = TheRun.Start(() => PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickBtn"));
+        Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1200));   // easy travel completed
+        TheRun.GoHome(TheRun.Result(900));
+        var rating = JinxPushNotificationService.SharedJinxPushNotificationService;
+        Assert.False(rating.GetGradeIsPushed());
+        PageWiring.Tap(Object.FindObjectOfType<HomePageTravalButton>(), "InitChooseModeBtn");
+        PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickGift");
+        EasyModeRewardRoleModelDisplayController gift = null;
+        Assert.True(TestGame.Wait(() => (gift = Object.FindObjectOfType<EasyModeRewardRoleModelDisplayController>()) != null && !MyButton.isFreeze));
+        int coins = TheRun.Factory.GetHuoBiDataService().GetCoinCount();
+        PageWiring.Tap(gift, "ClickGetButton");
+        TestGame.TakeRewards();
+        Assert.Equal(1, TheRun.Factory.GetHuoBiDataService().GetCoinCount() - coins);   // EasyTravelCompleteReward: one coin
+        Assert.True(rating.GetGradeIsPushed());   // the rating prompt, once
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+}
