@@ -85,6 +85,12 @@ public static class GameScenes
         var holiday = Set(page, "gobjNewCuXiao", Child("HolidayCuXiao", home).AddComponent<HomeHolidayCuXiaoList>());
         foreach (var (button, sale) in new[] { ("holidaySaleHomeBtn_KaMen", "KaMen"), ("holidaySaleHomeBtn_HaiDao", "MeiMo") })
             Set(Set(holiday, button, Child(button, holiday.gameObject).AddComponent<HolidaySaleHomeBtn>()), "saleId", sale);
+        // jobs 7, 14: the player's name (its view's one label); job 27: the guide's tap-to-play hint, whose first child it hides
+        var nickName = Child("NickName", home);
+        nickName.AddComponent<NickNameItemUIView>();
+        Set(nickName.GetComponent<NickNameItemUIView>(), "LabNickName", new List<UILabel> { Child("LabNickName", nickName).AddComponent<UILabel>() });
+        Set(page, "NickNameVM", nickName.AddComponent<NickNameItemUIViewModel>());
+        Child("Tip", Set(page, "GobjGuide_TapToPlay", Child("GobjGuide_TapToPlay", home)));
         GameObject play = Scene<UIStartGameCountDown>();   // jobs 18-28: the play button (HomeUIJump), which starts the run
         Child("HomeUIJump", play).AddComponent<HomeUIJump>();
         ContentPlaceholders.FillAll(home);   // and the play list's travel modes (TravelModeListControl's buttons)

@@ -391,10 +391,10 @@ public class NewbieGuideTests
 // Job 7: the account windows of the settings: the sign-up form, the account control window, the rename window.
 public class AccountWindowTests
 {
-    // The user info's name button opens the rename window; the new name goes to the server, shows on the page, and a
-    // second rename is refused.
+    // The user info's name button opens the rename window; the new name goes to the server, shows on the page and on the
+    // home page, and a second rename is refused.
     [Fact]
-    public void ARenameGoesToTheServerAndShowsThenASecondIsRefused()
+    public void ARenameGoesToTheServerAndShowsInSettingsAndAtHomeThenASecondIsRefused()
     {
         using var home = TestGame.Home();
         var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
@@ -403,11 +403,14 @@ public class AccountWindowTests
         PageWiring.Tap(info, "ChangeNickName");
         var window = PageWiring.Get<ChangeNickNameWindow>(settings, "ChangeNickNameWindow");
         Assert.True(window.gameObject.activeSelf);
-        PageWiring.Get<UIInput>(window, "newUsernameLabel").value = "Runner7";
+        PageWiring.Get<UIInput>(window, "newUsernameLabel").value = "Speedy Max";
         PageWiring.Tap(window, "ConfirmNewNickName");
         Assert.True(TestGame.Wait(() => userInfo.GetNickNameIsChange()));
-        Assert.Contains("\"nickName\":\"" + Core.Kernel.Cipher.Base64Ex.Encode("Runner7") + "\"", userInfo.GetJinxUserInfo());
+        Assert.Contains("\"nickName\":\"" + Core.Kernel.Cipher.Base64Ex.Encode("Speedy Max") + "\"", userInfo.GetJinxUserInfo());
         Assert.False(window.gameObject.activeSelf);
+        Assert.Equal("Speedy Max", PageWiring.Get<NickNameItemUIViewModel>(info, "NickNameVM").GetComponentInChildren<UILabel>().text);
+        EngineLoop.Frame();
+        Assert.Equal("Speedy Max", PageWiring.Get<NickNameItemUIViewModel>(JinXHomeUiController.ShareInstance, "NickNameVM").GetComponentInChildren<UILabel>().text);
         PageWiring.Tap(info, "ChangeNickName");
         Assert.False(window.gameObject.activeSelf);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
@@ -481,7 +484,6 @@ public class HomePopupTests
     {
         using var home = TestGame.Home();
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        factory.GetNewbieGuideService().BanGuideOccurrence(NewbieGuideConst.GuideOccuryToHaveFirstDay);   // past the first day
         while (factory.GetGameStatisticsService().GetStartBattleTimes() < 4) factory.GetGameStatisticsService().AddStartBattleTimes();
         var grade = JinxPushNotificationService.SharedJinxPushNotificationService;
         grade.SetGradeIsPushed(false);   // the last rating prompt was long ago

@@ -47,21 +47,32 @@ public class ScreenAdaptationTests
         }
     }
 
+    // The new player's arrival asks for the theme, the offered one marked; the player taps the Color option, whose mark
+    // alone shows, and confirms it: kept, and not asked again.
     [Fact]
-    public void TheHomeAsksForTheThemeUntilOneIsChosenAndKeepsIt()
+    public void TheHomeAsksForTheThemeAndKeepsTheOneThePlayerPicks()
     {
-        var statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
+        GameStatisticsService statistics = null;
         using var home = TestGame.Home(() =>
         {
+            statistics = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService();
             Assert.False(statistics.TryGetDarkOrLightMode(out _));   // not chosen yet: the new player's arrival asks
             var window = Object.FindObjectOfType<DarkLightChooseWindow>();
-            Assert.True(window.transform.Find(DarkLightTool.mColorType.Value.ToString()).gameObject.activeSelf);   // the offered theme marked
-            Assert.Single(window.GetComponentsInChildren<Transform>(), t => t.parent == window.transform && t.gameObject.activeSelf);
-        });   // the player confirms the theme it offers (the current one)
-        Assert.True(statistics.TryGetDarkOrLightMode(out UIColorType kept));   // what the arrival's check reads: not asked again
-        Assert.Equal(DarkLightTool.mColorType.Value, kept);
-        Assert.Null(Object.FindObjectOfType<DarkLightChooseWindow>());   // the returning arrival did not ask
-        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+            GameObject Mark(UIColorType option) => window.transform.Find(option + "/Mark").gameObject;
+            Assert.True(Mark(DarkLightTool.mColorType.Value).activeSelf);   // the offered theme marked
+            window.transform.Find("Color").GetComponent<MyButton>().SendMessage();
+            Assert.True(Mark(UIColorType.Color).activeSelf);
+            Assert.False(Mark(UIColorType.Dark).activeSelf || Mark(UIColorType.Light).activeSelf);
+        });   // the player confirms it
+        try
+        {
+            Assert.True(statistics.TryGetDarkOrLightMode(out UIColorType kept));   // what the arrival's check reads: not asked again
+            Assert.Equal(UIColorType.Color, kept);
+            Assert.Equal(UIColorType.Color, DarkLightTool.mColorType.Value);
+            Assert.Null(Object.FindObjectOfType<DarkLightChooseWindow>());   // the returning arrival did not ask
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+        }
+        finally { DarkLightTool.SetDarkOrLight(UIColorType.Dark, false); }   // the next test's process starts with the default
     }
 }
 

@@ -17,9 +17,7 @@ public class ServerTests
         TestGame.LoadTables();
         SunnyPlayerPrefs.DeleteAll();   // a device on which the game never ran
         PlayerPrefs.DeleteAll();
-        JinxServerStandIn.Start();
-        EncryptServiceImpl.mGameServer = GameLanguageIP.GameServer.Host;   // as the program starts: no game server known yet
-        EncryptServiceImpl.mPort = GameLanguageIP.GameServer.Port.ToString();
+        JinxServerStandIn.Start();   // the settings point the game at it, as the host's start does
     }
 
 

@@ -28,20 +28,25 @@ public class StartTests
         Assert.Single(Object.FindObjectsOfType<JinxServiceFactory>());
     }
 
-    // Job 3: the scene switcher goes home and to the game: the old scene's objects go, then the unloading callback runs.
+    // Job 3: the scene switcher, as the player reaches it: the home page's play button goes to the game scene, the run's
+    // result page's home button back home; each time the old scene's objects go.
     [Fact]
-    public void MgrLoadSceneSwitchesHomeThenToTheGameAndUnloadsTheOldScene()
+    public void ThePlayButtonSwitchesToTheGameSceneAndTheResultPagesHomeButtonBackHome()
     {
-        Launch();
-        var loadPage = new GameObject("LoadPage");
-        bool homeLoaded = false, gameLoaded = false;
-        MgrLoadScene.instance.GoHomeScene(() => homeLoaded = true);
-        Assert.True(EngineLoop.RunUntil(() => homeLoaded, 120));
-        Assert.True(MgrLoadScene.instance.IsHome);
-        Assert.False(loadPage);
-        MgrLoadScene.instance.GoGameScene(() => gameLoaded = true);
-        Assert.True(EngineLoop.RunUntil(() => gameLoaded, 120));
+        using var home = TestGame.Home();
+        var homePage = JinXHomeUiController.ShareInstance;
+        Player runner = TheRun.Start();
         Assert.True(MgrLoadScene.instance.IsGame);
+        Assert.False(homePage);
+        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
+        EngineLoop.Frames(5);
+        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
+            | System.Reflection.BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);   // the pause page's quit
+        TheRun.GoHome(TheRun.Result(300));
+        Assert.True(MgrLoadScene.instance.IsHome);
+        Assert.False(runner);
+        Assert.True(JinXHomeUiController.ShareInstance);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
     // Job 4: one service locator, one instance of each service, filled from the shipped tables (the default

@@ -33,8 +33,6 @@ static class TestGame
     {
         LoadFontHolder();
         JinxServer.JinxServerStandIn.Start();
-        EncryptServiceImpl.mGameServer = GameLanguageIP.GameServer.Host;
-        EncryptServiceImpl.mPort = GameLanguageIP.GameServer.Port.ToString();
         string id = SocialJobs.SignIn();
         Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Home", 600));
         return id;
@@ -58,12 +56,13 @@ static class TestGame
     // The program's start as the host runs it: the game's servers (the stand-in), each scene's content from the host's
     // set-up (GameScenes), the launcher and the player's taps, up to a new player's home page (newPlayersHome looks at it),
     // whose guide the player skips; the home scene loads again for a returning player. The session records the exceptions
-    // logged from then on; dispose it at the test's end. serverClock sets the servers' clock (the timed events' dates);
+    // logged from the launcher on; dispose it at the test's end. serverClock sets the servers' clock (the timed events' dates);
     // onServer puts in what the servers hold before the start (mail, events, codes). With skipGuide false the session
     // stays on the new player's home page, whose guide the player then plays.
     public static HomeSession Home(Action newPlayersHome = null, DateTime? serverClock = null, Action onServer = null, bool skipGuide = true)
     {
         var session = new HomeSession();
+        Application.logMessageReceived += session.OnLog;
         if (serverClock != null) JinxServer.JinxServerStandIn.ClockOffset = serverClock.Value - DateTime.Now;
         onServer?.Invoke();
         int arrivals = 0;
@@ -82,7 +81,6 @@ static class TestGame
             // the new player's arrival asks for the theme first; the player answers it and the face creation that follows
             Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<DarkLightChooseWindow>() != null, 1200));
             newPlayersHome?.Invoke();
-            Application.logMessageReceived += session.OnLog;
             Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); return HostPlayer.HomeSettled(); }, 1200));
             if (!skipGuide) return session;
             Assert.True(HostPlayer.SkipHomeGuide());

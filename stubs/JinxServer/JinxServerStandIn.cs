@@ -28,11 +28,13 @@ namespace JinxServer
 
         public static string BaseUrl { get; private set; }
 
-        // port 0 = a free port. dataFolder (optional) keeps the accounts and their saves between starts;
+        // port 0 = a free port, the first time; started again in the same process, the servers keep their address, which
+        // the game read from the settings at its start. dataFolder (optional) keeps the accounts and their saves between starts;
         // downloadFolder (optional) holds the files the download server serves under /www_jinx/.
         public static string Start(int port = 0, string dataFolder = null, string downloadFolder = null)
         {
             Stop();
+            if (port == 0) port = JinxServerStandIn.port;
             lock (state) { Reset(dataFolder); }
             downFolder = downloadFolder;
             listener = new TcpListener(IPAddress.Loopback, port);

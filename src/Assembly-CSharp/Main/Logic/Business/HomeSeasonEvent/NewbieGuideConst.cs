@@ -6,8 +6,8 @@ public static class NewbieGuideConst
     public const int GuideOccuryToEnd = 1;
     //NewbieGuideService.UNLOCK_LV_GIFT：升级礼包已打开
     public const int GuideOccuryToHaveLibao = 10101;
-    //代码里没有别处写到它的编号
-    public const int GuideOccuryToHaveFirstDay = 10700;
+    //NewbieGuideService.UNLOCK_GAME_LEVELTASK_GUIDE：第一关的关卡任务引导（新手的第一天）已出现
+    public const int GuideOccuryToHaveFirstDay = 7;
 
     public const int UnlockNoraml = 10601;
     public const int GuideOccuryToNewTravelShenYaoUnlock = 10611;
