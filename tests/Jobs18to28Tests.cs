@@ -296,6 +296,26 @@ public class RunModeTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
+    // A new player's Gold City page, before any run: its start tells the level opens at travel 2 and points the player
+    // out; closed, the home page shows again through to its end, the tap-to-play hint up (its first child hidden) and the
+    // buttons free.
+    [Fact]
+    public void TheGoldCityPageClosedBeforeAnyRunShowsTheHomeThroughToItsTapToPlayHint()
+    {
+        using var home = TestGame.Home();
+        PageWiring.Tap(JinXHomeUiController.ShareInstance, "ToGoldCityPage");
+        JinxGoldCityPageContral page = null;
+        Assert.True(EngineLoop.RunUntil(() => (page = Object.FindObjectOfType<JinxGoldCityPageContral>()) != null, 60));
+        EngineLoop.Frame();   // the page starts (and listens for its start)
+        page.StartLevelModeGame();
+        Assert.True(PageWiring.Get<GameObject>(page, "GobjGuideCloseToUpWeapon").activeSelf);   // locked: the way out shown
+        PageWiring.Tap(page, "ClosePage");
+        var hint = PageWiring.Get<GameObject>(JinXHomeUiController.ShareInstance, "GobjGuide_TapToPlay");
+        Assert.True(EngineLoop.RunUntil(() => hint.activeSelf && !MyButton.isFreeze, 120));
+        Assert.False(hint.transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
     // Gold City level 0 (open at travel 2, the mode's own unlock) has the same maps; level 1 opens at travel 3.
     [Fact]
     public void TheGoldCityPagesStartRunsItsLevelToItsWinAndTheNextLevelOpensOnlyOnceTheTravelRecordReachesItsUnlockTravel()

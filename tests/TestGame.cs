@@ -118,11 +118,11 @@ static class TestGame
     }
 
     // A new process of the app: what the home's arrival queue reads in statics starts as the program's (its first arrival
-    // comes from loading, no free coins or rating found yet, each auto popup allowed once).
+    // comes from loading, no free coins or rating found yet, no Gold City level found locked, each auto popup allowed once).
     static void NewProcess()
     {
         JinXHomeUiController.curPopupType = HomePopupType.LoadToHome;
-        FreeCoinWindowViewModel.CanGetFreeCoin = HomePopupControl.S_CanOpenHaoPingWindow = false;
+        FreeCoinWindowViewModel.CanGetFreeCoin = HomePopupControl.S_CanOpenHaoPingWindow = JinxGoldCityPageContral.TravelLessShowCLoseToWujin = false;
         HomePopupControl.mCanPopupLimitSale = HomePopupControl.mCanPopupHolidayLimitSale = HomePopupControl.HomeCanAutoPopupCodeTQianDao
             = HomePopupControl.HomeCanAutoPopupPlayerBackSign = HomePopupControl.HomeCanAutoPopupNewYearSale = HomePopupControl.HomeCanAutoPopupHuGanSale = true;
     }
