@@ -374,6 +374,7 @@ public class LevelGiftTests
         Assert.True(page.activeSelf);
         Assert.True(claim.activeSelf);
         Assert.Equal("Lv.1", level.text);
+        Assert.True(PageWiring.Get<GameObject>(window, "GobjGetBtnGuidePoint").activeSelf);   // the window's guide points at the claim
 
         PageWiring.Tap(window, "ClickBtnWacth");   // the claim: the gift's chest on the reward page
         ChestPlayingUIController chest = null;
@@ -387,6 +388,7 @@ public class LevelGiftTests
         Assert.False(claim.activeSelf);
         Assert.Equal("Lv.2", level.text);
         Assert.Contains("Lv.2", tips.text);
+        Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.LevelGift));   // and is over
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

@@ -339,7 +339,9 @@ public class NurseShopTests
         Shop.Factory.GetJinxRoleService().SetCharacterExpNew("c000", 5500);   // level 11 (CharacterLevelUpConfiguredDataNeiGou)
 
         PageWiring.Tap(Shop.HomePage, "ShowHuShiShop");
+        Assert.True(Shop.Opened<JinxNursePageManager>().quanquan_OpenChestPageButton.activeSelf);   // the shop's guide rings the chest tab
         Shop.Opened<JinxNursePageManager>().ShowDuiHuanPage();
+        Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.EventMarketDuiHuan));   // the exchange page's guide, shown
         var prize = Shop.Opened<JinxNurseDuiHuanItem>();   // w114 for ten gold pills
         PageWiring.Tap(prize, "ClickGetIT");
         Assert.Equal(Shop.Language("Nurse_YaoNot_Enough_Tips"), Shop.Tip);

@@ -258,6 +258,24 @@ public class FreeCoinTests
         HomePlayer.NoException(home);
     }
 
+    // The window as the home's free-coin guide opens it: its guide rings the guide's get button; the guide's coins taken,
+    // the free-coin guide (10200) and the window's guide are over.
+    [Fact]
+    public void TheFreeCoinGuidesWindowRingsItsGetButtonAndItsCoinsEndTheGuide()
+    {
+        using var home = TestGame.Home();
+        HomePlayer.Home.ShowFreeCoinWindow(true);
+        var window = HomePlayer.Shown<FreeCoinWindowViewModel>();
+        var view = window.GetComponent<JinXInferface.FreeCoinWindowView>();
+        Assert.True(PageWiring.Get<GameObject>(view, "gobjGuideGetbotton").activeSelf);
+        Assert.True(PageWiring.Get<GameObject>(view, "gobjGuideGetbottonQuanQuan").activeSelf);
+        HomePlayer.Click(window, "ClickGuideWacth");
+        TestGame.TakeRewards();
+        Assert.True(HomePlayer.Services.GetNewbieGuideService().IsGuideOccured(10200));
+        Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.Freecoin));
+        HomePlayer.NoException(home);
+    }
+
     [Fact]
     public void SixFreeCoinsADayEachAfterItsWaitAndANewDayStartsAgain()
     {
@@ -479,6 +497,7 @@ public class GongChangEventTests
 
         HomePlayer.Click(page, "ShowDuiHuanPage");
         var prize = HomePlayer.Shown<GongChangeDuiHuanItemUIViewModel>();
+        Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.GongChangDuiHuan));   // the exchange page's guide, shown
         int coins = HomePlayer.Coins;
         HomePlayer.Click(prize, "ClickDuiHuan");
         TestGame.TakeRewards();
