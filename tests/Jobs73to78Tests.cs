@@ -103,6 +103,28 @@ public class DeepLinkAndLocationTests
         finally { NotificationCenter.DefaultCenter.RemoveObserver(observer); }
     }
 
+    // The app started with a link (JINX_LAUNCH_URL, Application.absoluteURL): the next launch's arrival opens its page.
+    [Fact]
+    public void AStartWithALinkOpensThePageItNames()
+    {
+        using var home = TestGame.Home();
+        Environment.SetEnvironmentVariable("JINX_LAUNCH_URL", "jinx://open?jumpway=Battle");
+        ulong observer = 0;
+        try
+        {
+            TestGame.Relaunch();
+            bool battle = false;
+            observer = NotificationCenter.DefaultCenter.AddObserver(JinXNotificationConstant.JINX_CHOOSEGAME_BTH, () => battle = true);
+            Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); return battle; }, 1800));   // the mode choice opens
+            Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("JINX_LAUNCH_URL", null);
+            NotificationCenter.DefaultCenter.RemoveObserver(observer);
+        }
+    }
+
     [Fact]
     public void TheCountryLookedUpByIpAtTheStartSetsThePlayersMarket()
     {

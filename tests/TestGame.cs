@@ -118,9 +118,12 @@ static class TestGame
     }
 
     // A new process of the app: what the home's arrival queue reads in statics starts as the program's (its first arrival
-    // comes from loading, no free coins or rating found yet, no Gold City level found locked, each auto popup allowed once).
+    // comes from loading, no free coins or rating found yet, no Gold City level found locked, the start's link not looked
+    // at, each auto popup allowed once).
     static void NewProcess()
     {
+        typeof(JinXHomeUiController).GetField("isCheckedColdStartDeeplink", System.Reflection.BindingFlags.Static
+            | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
         JinXHomeUiController.curPopupType = HomePopupType.LoadToHome;
         FreeCoinWindowViewModel.CanGetFreeCoin = HomePopupControl.S_CanOpenHaoPingWindow = JinxGoldCityPageContral.TravelLessShowCLoseToWujin = false;
         HomePopupControl.mCanPopupLimitSale = HomePopupControl.mCanPopupHolidayLimitSale = HomePopupControl.HomeCanAutoPopupCodeTQianDao

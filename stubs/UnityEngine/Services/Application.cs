@@ -42,8 +42,8 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 
-        // The link the app was opened with; nothing opens this one with a link.
-        public static string absoluteURL => "";
+        // The link the app was opened with: the JINX_LAUNCH_URL setting, "" without one.
+        public static string absoluteURL => Environment.GetEnvironmentVariable("JINX_LAUNCH_URL") ?? "";
 
         // The game's shipped data folder, copied next to the assembly.
         public static string dataPath => Path.Combine(AppContext.BaseDirectory, "data");
