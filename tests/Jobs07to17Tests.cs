@@ -345,7 +345,14 @@ public class NewbieGuideTests
         Assert.True(EngineLoop.RunUntil(() => (result = UnityEngine.Object.FindObjectOfType<ResultNewPageModel>()) != null, 3000));
         PageWiring.Tap(result, "ClickHome");
         Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Home", 300));
+        JinXRankingUIController ranking = null;   // the run's score to upload: the arrival shows the weekly ranking over the home
+        Assert.True(EngineLoop.RunUntil(() => (ranking = UnityEngine.Object.FindObjectOfType<JinXRankingUIController>()) != null, 600));
         EngineLoop.Frames(60);
+        Transform container = PageWiring.Get<Transform>(JinXHomeUiController.ShareInstance, "container");
+        Assert.False(container.gameObject.activeSelf);
+        ranking.RankingUIHide();   // closed, the home page shows
+        EngineLoop.Frames(10);
+        Assert.True(container.gameObject.activeSelf);
         Assert.False(PageWiring.Get<GameObject>(JinXHomeUiController.ShareInstance, "GobjGuideHome").activeSelf);
 
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowLeiLiPage");   // the medal button
