@@ -62,12 +62,12 @@ static class TestGame
     public static HomeSession Home(Action newPlayersHome = null, DateTime? serverClock = null, Action onServer = null, bool skipGuide = true)
     {
         var session = new HomeSession();
-        Application.logMessageReceived += session.OnLog;
         if (serverClock != null) JinxServer.JinxServerStandIn.ClockOffset = serverClock.Value - DateTime.Now;
         onServer?.Invoke();
         int arrivals = 0;
         Action<Scene, Scene> onScene = (from, to) => { if (to.name == "SC_Home") arrivals++; };
-        EngineLoop.Reset();
+        EngineLoop.Reset();   // (the previous app's objects go)
+        Application.logMessageReceived += session.OnLog;
         PreviewLabs.SunnyPlayerPrefs.DeleteAll();
         PreviewLabs.SunnyPlayerPrefs.Flush();   // a new install: no saves on the device either,
         PlayerPrefs.DeleteAll();   // nor the engine's prefs (the privacy agreement, the rating prompt's, the popup queue's),
