@@ -33,8 +33,6 @@ static class TestGame
     {
         LoadFontHolder();
         JinxServer.JinxServerStandIn.Start();
-        EncryptServiceImpl.mGameServer = GameLanguageIP.GameServer.Host;
-        EncryptServiceImpl.mPort = GameLanguageIP.GameServer.Port.ToString();
         string id = SocialJobs.SignIn();
         Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Home", 600));
         return id;
@@ -58,7 +56,7 @@ static class TestGame
     // The program's start as the host runs it: the game's servers (the stand-in), each scene's content from the host's
     // set-up (GameScenes), the launcher and the player's taps, up to a new player's home page (newPlayersHome looks at it),
     // whose guide the player skips; the home scene loads again for a returning player. The session records the exceptions
-    // logged from then on; dispose it at the test's end. serverClock sets the servers' clock (the timed events' dates);
+    // logged from the launcher on; dispose it at the test's end. serverClock sets the servers' clock (the timed events' dates);
     // onServer puts in what the servers hold before the start (mail, events, codes). With skipGuide false the session
     // stays on the new player's home page, whose guide the player then plays.
     public static HomeSession Home(Action newPlayersHome = null, DateTime? serverClock = null, Action onServer = null, bool skipGuide = true)
@@ -68,7 +66,8 @@ static class TestGame
         onServer?.Invoke();
         int arrivals = 0;
         Action<Scene, Scene> onScene = (from, to) => { if (to.name == "SC_Home") arrivals++; };
-        EngineLoop.Reset();
+        EngineLoop.Reset();   // (the previous app's objects go)
+        Application.logMessageReceived += session.OnLog;
         PreviewLabs.SunnyPlayerPrefs.DeleteAll();
         PreviewLabs.SunnyPlayerPrefs.Flush();   // a new install: no saves on the device either,
         PlayerPrefs.DeleteAll();   // nor the engine's prefs (the privacy agreement, the rating prompt's, the popup queue's),
@@ -82,7 +81,6 @@ static class TestGame
             // the new player's arrival asks for the theme first; the player answers it and the face creation that follows
             Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<DarkLightChooseWindow>() != null, 1200));
             newPlayersHome?.Invoke();
-            Application.logMessageReceived += session.OnLog;
             Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); return HostPlayer.HomeSettled(); }, 1200));
             if (!skipGuide) return session;
             Assert.True(HostPlayer.SkipHomeGuide());
@@ -120,11 +118,14 @@ static class TestGame
     }
 
     // A new process of the app: what the home's arrival queue reads in statics starts as the program's (its first arrival
-    // comes from loading, no free coins or rating found yet, each auto popup allowed once).
+    // comes from loading, no free coins or rating found yet, no Gold City level found locked, the start's link not looked
+    // at, each auto popup allowed once).
     static void NewProcess()
     {
+        typeof(JinXHomeUiController).GetField("isCheckedColdStartDeeplink", System.Reflection.BindingFlags.Static
+            | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
         JinXHomeUiController.curPopupType = HomePopupType.LoadToHome;
-        FreeCoinWindowViewModel.CanGetFreeCoin = HomePopupControl.S_CanOpenHaoPingWindow = false;
+        FreeCoinWindowViewModel.CanGetFreeCoin = HomePopupControl.S_CanOpenHaoPingWindow = JinxGoldCityPageContral.TravelLessShowCLoseToWujin = false;
         HomePopupControl.mCanPopupLimitSale = HomePopupControl.mCanPopupHolidayLimitSale = HomePopupControl.HomeCanAutoPopupCodeTQianDao
             = HomePopupControl.HomeCanAutoPopupPlayerBackSign = HomePopupControl.HomeCanAutoPopupNewYearSale = HomePopupControl.HomeCanAutoPopupHuGanSale = true;
     }
