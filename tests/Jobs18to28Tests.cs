@@ -18,7 +18,13 @@ public class LevelSelectionTests
         Assert.True(EngineLoop.RunUntil(() => levels.GetCurrentLevel() == "lv_Travel_03", 900));   // in the middle lane, past them
         Assert.True(runner.alive);
         Assert.InRange(runner.transform.position.z, 2 * 116 - 8, 2 * 116);   // at the end of the second road, as the fourth is laid
-        var next = Enumerable.Range(0, 6).Select(_ => { levels.GotoNextLevel(); return levels.GetCurrentLevel(); });
+        var next = Enumerable.Range(0, 6).Select(_ =>   // each laid as the runner nears the last one's end
+        {
+            string laid = levels.GetCurrentLevel();
+            Assert.True(EngineLoop.RunUntil(() => levels.GetCurrentLevel() != laid, 900));
+            Assert.True(runner.alive);
+            return levels.GetCurrentLevel();
+        }).ToList();
         Assert.Equal(new[] { "lv_Travel_04", "lv_Travel_05", "lv_Travel_06", "lv_Travel_07", "lv_Travel_08", "lv_Travel_07" }, next);
         Assert.Empty(home.Exceptions);
     }
@@ -42,8 +48,7 @@ public class TravelModeLevelTests
         Assert.Equal(GAMEPLAYMODE.EASYTTRAVEL, TheRun.Factory.GetGameStatisticsService().GetStartGameMode());
         LevelManager levels = runner.levelManager;
         Assert.Equal("lv_Travel_02", levels.GetCurrentLevel());   // level_groups_easymode: its first level laid, its second next
-        levels.GotoNextLevel();
-        Assert.Equal("lv_Travel_03", levels.GetCurrentLevel());
+        Assert.True(EngineLoop.RunUntil(() => levels.GetCurrentLevel() == "lv_Travel_03", 900));   // in the middle lane, past them
         Assert.Empty(home.Exceptions);
     }
 }
@@ -112,7 +117,8 @@ public class PreGameToolTests
     }
 }
 
-// Job 23: fever: a full energy bar's fever button carries the runner onto the fever's road, in the fever's world; the
+// Job 23: fever, open once easy travel is completed: a travel run's left lane holds the levels' energy, which fills the
+// bar in the second level; the full bar's fever button carries the runner onto the fever's road, in the fever's world; the
 // fever's roads are laid there, its levels in turn (lv_fever_01, then lv_fever_02, whose end trigger ends the fever on
 // the second road), and the runner comes back to the road at the revive point ahead of where it left.
 public class FeverTests
@@ -121,11 +127,17 @@ public class FeverTests
     public void AFullEnergyBarsButtonEntersTheFeverWhoseRoadsAndLevelsLeadToItsEndAndTheRunnerComesBackToTheRoadAndRunsOn()
     {
         using var home = TestGame.Home();
-        Player runner = TheRun.Start();
+        Player runner = TheRun.Start(() => PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickBtn"));
+        Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1200));   // easy travel completed: normal travel, and the fever, open
+        TheRun.GoHome(TheRun.Result(900));
+        runner = TheRun.Start();
         Assert.True(EngineLoop.RunUntil(() => !runner.isInPreGameToolPage && TheRun.OnGround(runner), 300));
+        TheRun.Swipe(-300, 0);   // the left lane: the levels' energy, clear of the monsters of the right
+        var button = PageWiring.Get<GameFeverJinRuViewModel>(GameBattleManager.instance, "_CurFeverBtnVM");
+        Assert.True(EngineLoop.RunUntil(() => runner.ingamedatamanager.getEnergy() >= runner.ingamedatamanager.GetCurMaxEnergy(), 1800));
+        Assert.True(runner.alive && button.gameObject.activeSelf);   // the bar full, in the second level: the fever's button
         float left = runner.transform.position.z;
-        runner.ingamedatamanager.addBigEnergy(false, 135);   // as energy blocks fill the bar
-        PageWiring.Tap(PageWiring.Get<GameFeverJinRuViewModel>(GameBattleManager.instance, "_CurFeverBtnVM"), "FeverEnter");
+        PageWiring.Tap(button, "FeverEnter");
         Assert.True(runner.feverModeManager.isInFever);
         Assert.True(EngineLoop.RunUntil(() => runner.isFever, 300));   // after the entry's camera moves
         Assert.Same(GameObject.Find("road-Fever-Start").transform.GetChild(0).GetComponent<Path>(), runner.roadFollower.pathScript);
@@ -140,9 +152,10 @@ public class FeverTests
         Assert.InRange(feverEnd, 116 + 20, 116 + 30);   // lv_fever_02's end, on the second fever road
         Assert.True(EngineLoop.RunUntil(() => runner.isControl && runner.transform.position.x < 1, 600));
         Assert.Equal("road-vvv", runner.roadFollower.pathScript.transform.parent.name);   // back on the road,
-        Assert.InRange(runner.transform.position.z, left, 116);   // at the revive point ahead on the road it left
-        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > 3 * 116, 900));   // and runs on, on the
-        Assert.True(runner.alive && TheRun.OnGround(runner));   // level's road pieces laid again from that road, road after road
+        Assert.Equal(232 + 130, runner.transform.position.z, 1);   // at the revive point ahead on the road it left (lv_Travel_02's)
+        Assert.True(left < 232 + 130);
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > 4 * 116 - 10, 900));   // and runs on, on the
+        Assert.True(runner.alive && TheRun.OnGround(runner));   // level's road pieces laid again from that road
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
@@ -216,6 +229,73 @@ public class SavePointTests
         Assert.True(EngineLoop.RunUntil(() => !runner.isPause && runner.transform.position.z > z + 10, 600));
         Assert.True(PageWiring.Get<bool>(page.GetComponent<BrireRel.ViewBase>(), "mIsHidden"));
         Assert.Empty(home.Exceptions);
+    }
+}
+
+// Job 25: a death with no diamonds: the revive window's diamond button opens the revive's diamond sale (the day's
+// diamonds, UI/NewRebirth/DiamondDaliy); unpaid, the store refuses it, and the sale closes itself on the revive window,
+// whose count-down ends the run on the result page; approved, the sale pays its diamonds, which buy the revive.
+public class DiamondReviveTests
+{
+    // The player's address is in Japan, where a travel run's first revive is free and the next one costs diamonds.
+    static TestGame.HomeSession Home() => TestGame.Home(onServer: () => JinxServer.JinxServerStandIn.RegisterCountry("127.0.0.1", "JP"));
+
+    static RebirthPauseTravelViewModel ReviveWindow(Player runner)
+    {
+        TheRun.Swipe(300, 0);   // the right lane's monsters
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive, 900));
+        RebirthPauseTravelViewModel revive = null;
+        Assert.True(EngineLoop.RunUntil(() => (revive = Object.FindObjectOfType<RebirthPauseTravelViewModel>()) != null
+            && !PageWiring.Get<bool>(revive.GetComponent<BrireRel.ViewBase>(), "mIsHidden"), 300));
+        return revive;
+    }
+
+    static void TapFirstButton(RebirthPauseTravelViewModel revive) => typeof(RebirthPauseBaseViewModel).GetMethod("ClickRebirthBth1Fun",
+        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(revive, null);
+
+    static (Player, RebirthPauseTravelViewModel, RebirthPauseDaliyDamondViewModel) DieAndOpenTheDiamondSale()
+    {
+        Assert.True(EngineLoop.RunUntil(() => { System.Threading.Thread.Sleep(1); return UserLocation.CountryLevel == CountryLevel.A; }, 3000));
+        Player runner = TheRun.Start();
+        TapFirstButton(ReviveWindow(runner));   // the free revive
+        Assert.True(EngineLoop.RunUntil(() => runner.alive && runner.isControl, 600));
+        RebirthPauseTravelViewModel revive = ReviveWindow(runner);
+        Assert.Equal(0, TheRun.Factory.GetHuoBiDataService().GetDiamondCount());
+        TapFirstButton(revive);   // now the diamond revive
+        RebirthPauseDaliyDamondViewModel sale = null;
+        Assert.True(EngineLoop.RunUntil(() => (sale = Object.FindObjectOfType<RebirthPauseDaliyDamondViewModel>()) != null, 60));
+        EngineLoop.Frame();
+        Assert.False(PageWiring.Get<bool>(sale.GetComponent<BrireRel.ViewBase>(), "mIsHidden"));
+        Assert.True(PageWiring.Get<bool>(revive.GetComponent<BrireRel.ViewBase>(), "mIsHidden"));
+        return (runner, revive, sale);
+    }
+
+    [Fact]
+    public void WithNoDiamondsTheDiamondReviveOffersTheDaysDiamondsWhichTheStoreRefusesUnpaidAndTheRunEndsOnTheResultPage()
+    {
+        using var home = Home();
+        var (runner, revive, sale) = DieAndOpenTheDiamondSale();
+        PageWiring.Tap(sale, "DiamondDailyOnclick");   // no points: the purchase with money, refused
+        Assert.True(TestGame.Wait(() => PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").activeSelf));
+        Assert.Equal(0, TheRun.Factory.GetHuoBiDataService().GetDiamondCount());
+        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<bool>(sale.GetComponent<BrireRel.ViewBase>(), "mIsHidden"), 600));   // its count-down ends
+        Assert.False(PageWiring.Get<bool>(revive.GetComponent<BrireRel.ViewBase>(), "mIsHidden"));   // back on the revive window
+        TheRun.Result(900);   // whose count-down ends the run
+        Assert.False(runner.alive);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
+    [Fact]
+    public void AnApprovedPurchaseOfTheDaysDiamondsPaysThemAndTheyBuyTheRevive()
+    {
+        using var home = Home();
+        var (runner, revive, sale) = DieAndOpenTheDiamondSale();
+        UnityEngine.Purchasing.StandInStore.Approve("SALE_DiamondDaily");
+        PageWiring.Tap(sale, "DiamondDailyOnclick");
+        var wallet = TheRun.Factory.GetHuoBiDataService();
+        Assert.True(TestGame.Wait(() => runner.alive && runner.isControl));   // revived by the day's 100 diamonds,
+        Assert.Equal(0, wallet.GetDiamondCount());   // all spent on it (100 after a free one)
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
 
@@ -389,6 +469,33 @@ public class LevelGiftTests
         Assert.Equal("Lv.2", level.text);
         Assert.Contains("Lv.2", tips.text);
         Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.LevelGift));   // and is over
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+}
+
+// Jobs 19 and 72: once easy travel is completed, the play list's easy button offers its gift: the gift's window
+// (UI/EasyModeRewardDisplay) dresses the role in the prize outfit, its take button pays the rewards on the reward page,
+// and the rating prompt follows (this build's channel, Google: the Play review flow, which finds no Play Store here).
+public class EasyTravelGiftTests
+{
+    [Fact]
+    public void CompletingEasyTravelOpensThePlayListsGiftWhichPaysItsRewardAndTheRatingPromptFollows()
+    {
+        using var home = TestGame.Home();
+        Player runner = TheRun.Start(() => PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickBtn"));
+        Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1200));   // easy travel completed
+        TheRun.GoHome(TheRun.Result(900));
+        var rating = JinxPushNotificationService.SharedJinxPushNotificationService;
+        Assert.False(rating.GetGradeIsPushed());
+        PageWiring.Tap(Object.FindObjectOfType<HomePageTravalButton>(), "InitChooseModeBtn");
+        PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickGift");
+        EasyModeRewardRoleModelDisplayController gift = null;
+        Assert.True(TestGame.Wait(() => (gift = Object.FindObjectOfType<EasyModeRewardRoleModelDisplayController>()) != null && !MyButton.isFreeze));
+        int coins = TheRun.Factory.GetHuoBiDataService().GetCoinCount();
+        PageWiring.Tap(gift, "ClickGetButton");
+        TestGame.TakeRewards();
+        Assert.Equal(1, TheRun.Factory.GetHuoBiDataService().GetCoinCount() - coins);   // EasyTravelCompleteReward: one coin
+        Assert.True(rating.GetGradeIsPushed());   // the rating prompt, once
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
