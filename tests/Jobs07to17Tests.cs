@@ -481,19 +481,29 @@ public class AccountWindowTests
 }
 
 // Job 17: the home's popup queue on arriving from the loading page (HomePopupControl_LoadToHome, which the arrival's check
-// asks once GameInitComplete has run): for a returning player past the first day with four runs and a rating prompt due,
-// the next launch pops up today's sign-in, whose reward the player takes, then, in the table's order, the rating, which
-// on the build's channel, Google Play, asks for the review flow (job 72).
+// asks once GameInitComplete has run): for a returning player past the first day with four runs played and a rating prompt
+// due, the next launch pops up today's sign-in, whose reward the player takes, then, in the table's order, the rating, which
+// on the build's channel, Google Play, asks for the review flow (job 72). (The free coins, between them in the table, can't
+// come on a launch: FreeCoinWindowViewModel.CanGetFreeCoin starts false in a new process, and the last day's coins are
+// off, GameGate.CloseLastDayFreeCoin.)
 public class HomePopupTests
 {
     [Fact]
     public void ArrivingFromLoadingShowsTheQueuedPopupsInTheTablesOrder()
     {
         using var home = TestGame.Home();
-        var factory = JinxServiceFactory.SharedJinxServiceFactory();
-        while (factory.GetGameStatisticsService().GetStartBattleTimes() < 4) factory.GetGameStatisticsService().AddStartBattleTimes();
+        for (int run = 0; run < 4; run++)   // four runs from the home page, each quit from the pause page, back by the result page
+        {
+            TheRun.Start();
+            PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
+            EngineLoop.Frames(5);
+            typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
+                | System.Reflection.BindingFlags.NonPublic).Invoke(UnityEngine.Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);
+            TheRun.GoHome(TheRun.Result(300));
+        }
         var grade = JinxPushNotificationService.SharedJinxPushNotificationService;
-        grade.SetGradeIsPushed(false);   // the last rating prompt was long ago
+        // a rating prompt shown over 30 days ago: only CheckCanSendGradePopups sets this, on an SS weapon, an easy-travel gift,
+        // an event's reward or the HeiDong guide's end, and its own "pushed" then lasts 30 days; not played here
         grade.SetGradeCanPushInHome(true);
 
         TestGame.Relaunch();
@@ -505,7 +515,7 @@ public class HomePopupTests
         PageWiring.Tap(signIn, "CloseWindow");
         var tip = PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner");
         Assert.True(TestGame.Wait(() => tip.activeSelf));   // then the rating: the review flow fails without the Play Store
-        Assert.Equal(factory.GetQuaviRiaDataService().GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.GetComponentInChildren<UILabel>().text);
+        Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.GetComponentInChildren<UILabel>().text);
         Assert.True(grade.GetGradeIsPushed());
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
