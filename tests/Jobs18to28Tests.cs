@@ -154,8 +154,8 @@ public class FeverTests
         Assert.Equal("road-vvv", runner.roadFollower.pathScript.transform.parent.name);   // back on the road,
         Assert.Equal(232 + 130, runner.transform.position.z, 1);   // at the revive point ahead on the road it left (lv_Travel_02's)
         Assert.True(left < 232 + 130);
-        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > 4 * 116 - 10, 900));   // and runs on, on the
-        Assert.True(runner.alive && TheRun.OnGround(runner));   // level's road pieces laid again from that road
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > 7 * 116, 1200));   // and runs on, on the level's
+        Assert.True(runner.alive && TheRun.OnGround(runner));   // road pieces laid again from that road and the next, then level after level
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
