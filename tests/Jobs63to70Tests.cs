@@ -383,9 +383,41 @@ public class HolidayBossEventTests
         Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
         Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.NaSha()));
         Assert.Equal(2000, FaLaoHuHang.JieFaLaoZheng(boss.GetCurrentBossConfig().BossMaxHp));
+        EngineLoop.RunFor(2);   // the kill's reward change plays to its end
+        EventTest.TakeRewards();
+        PageWiring.Tap(page, "DoHide");   // the page closes, and opens again on the next boss
+        EngineLoop.Frames(5);
+        JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
+        EventTest.Window<HolidayBossEventPageManager>();
+        EngineLoop.RunFor(2);
 
         EventTest.ServerTime("2000-01-03 00:05:00");
         Assert.True(boss.GetHaveFreeChest());
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+
+    // The Brown card's lucky gift (its row: 100 coins) is sold for money: refused unpaid, its coins once approved.
+    [Fact]
+    public void TheBrownLuckyGiftGivesItsCoinsOnlyPaid()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
+        HuoBiDataService money = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService();
+        int coins = money.GetCoinCount();
+        JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
+        var page = EventTest.Window<HolidayBossEventPageManager>();
+        PageWiring.Tap(page, "OnClickBrownMingPian");
+        var gift = PageWiring.Get<System.Collections.Generic.List<BrownLuckyItem>>(PageWiring.Get<BrownWindowUIViewModel>(page, "brownWindow"), "LuckyItems")[0];
+        Assert.True(gift.gameObject.activeInHierarchy);
+        PageWiring.Tap(gift, "OnClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        Assert.Equal(coins, money.GetCoinCount());
+
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_4");
+        PageWiring.Tap(gift, "OnClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal(coins + 100, money.GetCoinCount());
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
