@@ -22,6 +22,13 @@ static class HomePlayer
     }
 
 
+    // A tap on one of the game's own buttons (MyButton), which the player reaches only while it shows.
+    public static void Tap(MyButton button)
+    {
+        Assert.True(button.gameObject.activeInHierarchy && !MyButton.isFreeze, button.name + " is not shown");
+        button.SendMessage();
+    }
+
     public static JinXHomeUiController Home => JinXHomeUiController.ShareInstance;
     // A run's result: the player has travelled far enough for the events to open (travel 4).
     public static void HasTravelled() => Services.GetGameStatisticsService().SetMaxTravel(FaLaoHuHang.JiaFaLao(4), "NORMALTRAVEL");
@@ -56,6 +63,23 @@ public class HeiDongGachaTests
         Assert.True(HomePlayer.Services.GetUserIconDataService().GetUserIconIsOwn("a528"));
         Assert.Equal("90" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongExchangeCoinCount()));
         HomePlayer.Click(HomePlayer.Shown<HeiDongEventManager>(), "CloseEvent");
+        EngineLoop.Frames(5);
+
+        PageWiring.Tap(HomePlayer.Home, "ShowHeiDongShop");   // again, with no coins: the ten-draw button offers the paid packs
+        HomePlayer.Click(HomePlayer.Shown<HeiDongChouJiangManager>(), "OnClickTen");
+        var popup = HomePlayer.Shown<HeiDongPopupCuXiaoManager>();
+        Assert.True(TestGame.Wait(() => popup.gameObject.activeInHierarchy));
+        var packs = popup.GetComponentsInChildren<HeiDongCuXiaoItemUIViewModel>();
+        Assert.Equal(2, packs.Length);
+        HomePlayer.Click(packs[0], "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
+        HomePlayer.Click(packs[0], "ClickBuyButton");
+        TestGame.TakeRewards();
+        Assert.Equal("200" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()));   // the first buy's double
+        HomePlayer.Click(HomePlayer.Shown<HeiDongEventManager>(), "CloseEvent");
+        EngineLoop.Frames(5);
+        TheRun.Start();   // home unloads for a run
         HomePlayer.NoException(home);
     }
 
@@ -211,6 +235,26 @@ public class SpecialSignInTests
         HomePlayer.Click(HomePlayer.Shown<AdCoinQianDaoManager>(), "ClickGetButton");
         TestGame.TakeRewards();
         Assert.Equal(3, HomePlayer.Services.GetGameStatisticsService().GetOwnGuangGaoBiCount());
+        HomePlayer.NoException(home);
+    }
+
+    // The free sign-in (the home's ShowFreeQianDao, PrimitiveObjects/BigEvent/2022YR/AweiQianDao): today's button pays
+    // today's prize once; signed, the day shows as done and its buttons are gone.
+    [Fact]
+    public void TheFreeSignInPaysTodaysPrizeOnce()
+    {
+        using var home = TestGame.Home();
+        int coins = HomePlayer.Coins;
+        PageWiring.Tap(HomePlayer.Home, "ShowFreeQianDao");
+        var day = HomePlayer.Shown<FreeQianDaoItemUIViewModel>();
+        MyButton today = day.transform.Find("Gobj_WeiQianDao/Gobj_TodayQianDao").GetComponent<MyButton>();
+        Assert.False(day.transform.Find("Gobj_WeiQianDao/Gobj_BuQiadao").gameObject.activeSelf);
+        HomePlayer.Tap(today);
+        TestGame.TakeRewards();
+        Assert.Equal(coins + 100, HomePlayer.Coins);
+        Assert.True(TestGame.Wait(() => day.gameObject.activeInHierarchy));
+        Assert.True(day.transform.Find("Gobj_YiQianDao").gameObject.activeInHierarchy);
+        Assert.False(today.gameObject.activeInHierarchy);   // nothing left to tap today
         HomePlayer.NoException(home);
     }
 

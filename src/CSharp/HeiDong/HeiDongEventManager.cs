@@ -105,6 +105,7 @@ public class HeiDongEventManager : MonoBehaviour
 
     public async Task ShowEvent(Action onCloseEvent)
     {
+        base.gameObject.SetActive(value: true);
         MonoSingleton<HeiDongObjectPool>.ShareSingleTon.ActivePool();
         gobjPaPa.SetLocalVector3_X(10000f);
         HeiDongDataManager.RegisterOnGuideFinishEvent(OnGuideFinishCallback);
