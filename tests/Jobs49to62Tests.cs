@@ -231,7 +231,7 @@ public class SpecialSignInTests
         TestGame.TakeRewards();
         Assert.Equal(coins + 200, HomePlayer.Coins);
 
-        HomePlayer.Home.ShowNewbieAdCoinWindow();
+        HomePlayer.Click(PageWiring.Get<HomeShouNaControlModel>(HomePlayer.Home, "ShouNaControl"), "ShowNewbieAdCoinWindow");   // the home's ad-coin button
         HomePlayer.Click(HomePlayer.Shown<AdCoinQianDaoManager>(), "ClickGetButton");
         TestGame.TakeRewards();
         Assert.Equal(3, HomePlayer.Services.GetGameStatisticsService().GetOwnGuangGaoBiCount());
@@ -291,7 +291,7 @@ public class FreeCoinTests
         using var home = TestGame.Home();
         EventTest.ServerTime("2000-01-01 12:00:00");
         int coins = HomePlayer.Coins;
-        HomePlayer.Home.ShowFreeCoinWindow(false);
+        HomePlayer.Click(PageWiring.Get<JinXInferface.FreeCoinHomeButtonViewModel>(HomePlayer.Home, "FreeCoinBth"), "FreeCoinClickBtn2View");   // the home's free-coin button
         HomePlayer.Click(HomePlayer.Shown<FreeCoinWindowViewModel>(), "ClickNomalGetIT");
         TestGame.TakeRewards();
         Assert.Equal(coins + 170, HomePlayer.Coins);   // the base price, 100, and 10 for each of the starter weapon, outfit and hair owned

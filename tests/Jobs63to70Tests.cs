@@ -132,18 +132,31 @@ public class ElephontEventTests
     public void DonationOfferPopsFirstThenAfterThreeDaysThenNever()
     {
         using var home = EventTest.Home("2000-01-01 10:00:00");
-        var elephont = JinxServiceFactory.SharedJinxServiceFactory().GetElephontDataManager();
-        Assert.True(elephont.CanPopupJuanZengWindow());
-        PageWiring.Tap(JinXHomeUiController.ShareInstance, "OpenElephontEvent");
-        Assert.True(EventTest.Window<ElephontJuanZengWindow>().gameObject.activeInHierarchy);
+        bool Visit()   // the player opens the event page, closes the offer if it pops up, and closes the page
+        {
+            PageWiring.Tap(JinXHomeUiController.ShareInstance, "OpenElephontEvent");
+            var page = EventTest.Window<ElephontEventManager>();
+            EngineLoop.Frames(5);
+            var offer = page.GetComponentInChildren<ElephontJuanZengWindow>(true);
+            bool popped = offer.gameObject.activeInHierarchy;
+            if (popped)
+            {
+                PageWiring.Tap(offer, "CloseWindow");
+                PageWiring.Tap(offer, "ComfirmCloseWindow");
+            }
+            PageWiring.Tap(page, "CloseWindow");
+            EngineLoop.Frames(5);
+            return popped;
+        }
+        Assert.True(Visit());
         EventTest.ServerTime("2000-01-03 23:00:00");
-        Assert.False(elephont.CanPopupJuanZengWindow());
+        Assert.False(Visit());
         EventTest.ServerTime("2000-01-04 00:30:00");
-        Assert.True(elephont.CanPopupJuanZengWindow());
-        elephont.PopupJuanZengWindow();
+        Assert.True(Visit());
         EventTest.ServerTime("2000-01-07 10:00:00");
-        Assert.False(elephont.CanPopupJuanZengWindow());
+        Assert.False(Visit());
         EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
     }
 
     // A donation is bought with money: unpaid it gives nothing; paid, its avatar (a591), and a third free hammer a day.
@@ -551,26 +564,34 @@ public class HolidaySaleTests
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         HolidaySaleDataManager holiday = factory.GetHolidaySaleDataService();
         HolidayLeiChongData leiChong = holiday.GetLeiChongDataByID("HolidayLeiChong");
-        holiday.AddLeiChong(FaLaoHuHang.JiaFaLao(30));   // a purchase before the holiday
+        Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("GEMS_MARKET_GOODS_1") != null));
+        void BuyPoints()   // the market's points pack (30), paid
+        {
+            StandInStore.Approve("GEMS_MARKET_GOODS_1");
+            Shop.HomePage.HomeToMarket();
+            Shop.Opened<MarketUiJump>().ShowDianQuanSalePage();
+            PageWiring.Tap(Shop.Opened<DianQuanSaleItemUIViewModel>(), "ClickBuyButton");
+            Shop.TakeRewards();
+        }
+        BuyPoints();   // a purchase before the holiday
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "OnClickHolidayLeiChongBtn", leiChong);
         Assert.StartsWith("HolidaySale_OpenTips", EventTest.Tip());
 
         EventTest.ServerTime("2000-01-02 10:00:00");
-        holiday.AddLeiChong(FaLaoHuHang.JiaFaLao(20));
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "OnClickHolidayLeiChongBtn", leiChong);
         var banner = EventTest.Window<HolidayLeiChongBannerUIViewModel_Ice>();
         banner.OnClickLingQu();
         Assert.Equal(CanGetState.NotCanGet, holiday.LingQuLeiChong(leiChong));
-        holiday.AddLeiChong(FaLaoHuHang.JiaFaLao(10));
+        BuyPoints();
         Assert.Equal(30, FaLaoHuHang.JieFaLaoZheng(holiday.GetHolidayLeiChongJinDu("HolidayLeiChong")));
         banner.OnClickLingQu();
         EventTest.TakeRewards();
-        Assert.Equal(10, Shop.Points(factory));
+        Assert.Equal(210, Shop.Points(factory));   // two packs and the reward
         Assert.False(banner);   // the page closes with the reward page
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "OnClickHolidayLeiChongBtn", leiChong);
         EventTest.Window<HolidayLeiChongBannerUIViewModel_Ice>().OnClickLingQu();
         Assert.Equal("LeiJiDianQuanBuyNum_YiLingQu", EventTest.Tip());
-        Assert.Equal(10, Shop.Points(factory));
+        Assert.Equal(210, Shop.Points(factory));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
