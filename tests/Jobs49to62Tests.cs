@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -83,15 +84,19 @@ public class HeiDongGachaTests
         HomePlayer.NoException(home);
     }
 
-    // The draw's coroutine on the frame loop, as HeiDongEventManager starts it (on the start's service object).
-    static List<HeiDongKaiJiangRewardData> Draw(HeiDongDataManager heiDong, HeiDongOpenType type, out HeiDongRewardLevel best)
+    // A ten-draw tapped on the page (the guided draw's button or the ten-draw button): the ten rewards its show holds.
+    static List<HeiDongKaiJiangRewardData> Draw(string button)
     {
+        var kaiJiang = PageWiring.Get<HeiDongKaiJiangManager>(HomePlayer.Shown<HeiDongEventManager>(), "KaiJiangManager");
+        var show = PageWiring.Get<HeiDongShowTenJiangLiManager>(PageWiring.Get<HeiDongNormalKaiJiangManager>(kaiJiang, "NormalKaiJiangManager"), "TenJiangLiManager");
+        List<HeiDongKaiJiangRewardData> Shown() =>
+            PageWiring.Get<List<HeiDongKaiJiangItemManager>>(show, "TenJiangLiList")?.ConvertAll(item => PageWiring.Get<HeiDongKaiJiangRewardData>(item, "CurData"));
+        var before = Shown();
+        HomePlayer.Click(HomePlayer.Shown<HeiDongChouJiangManager>(), button);
         List<HeiDongKaiJiangRewardData> drawn = null;
-        HeiDongRewardLevel level = HeiDongRewardLevel.C;
-        bool done = false;
-        HomePlayer.Services.StartCoroutine(heiDong.RandomReward(type, false, (rewards, top) => { drawn = rewards; level = top; done = true; }));
-        Assert.True(EngineLoop.RunUntil(() => done, 600));
-        best = level;
+        Assert.True(EngineLoop.RunUntil(() => (drawn = Shown()) != null && drawn.Count == 10 && drawn.TrueForAll(r => r != null && before?.Contains(r) != true), 600));
+        Assert.True(EngineLoop.RunUntil(() => show.gameObject.activeInHierarchy, 600));   // the black hole's clip over, the show
+        HomePlayer.Click(kaiJiang, "ClickCloseBtn");   // the show's back button: the draw page again
         return drawn;
     }
 
@@ -103,15 +108,19 @@ public class HeiDongGachaTests
         using var home = TestGame.Home();
         EventTest.ServerTime("2000-01-01 12:00:00");
         HeiDongDataManager heiDong = HomePlayer.Services.GetHeiDongDataManager();
-        int gold = HomePlayer.Coins;
+        HomePlayer.Services.GetJinxRoleService().SetCharacterExpNew("c000", 100);   // a run's experience: level 2
         heiDong.AddHeiDongHuoBi(FaLaoHuHang.JiaFaLao("CJHeiDongBi"), FaLaoHuHang.JiaFaLao("9000" + UserId), "test", "test");
+        PageWiring.Tap(HomePlayer.Home, "ShowHeiDongShop");
+        HomePlayer.Shown<HeiDongEventManager>();
+        TestGame.TakeRewards();   // the guide's coins: 10800 in all, six ten-draws
+        int gold = HomePlayer.Coins;
 
         bool gotSS = false;
         int drawnGold = 0, exchangeCoins = 0;
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < 6; i++)
         {
-            var rewards = Draw(heiDong, HeiDongOpenType.Ten, out HeiDongRewardLevel best);
-            Assert.Equal(10, rewards.Count);
+            var rewards = Draw(i == 0 ? "OnClickGuide" : "OnClickTen");
+            HeiDongRewardLevel best = rewards.Min(r => r.Level);
             Assert.True(best <= HeiDongRewardLevel.S);
             gotSS |= best == HeiDongRewardLevel.SS;
             foreach (var reward in rewards)
@@ -122,10 +131,12 @@ public class HeiDongGachaTests
         }
         Assert.True(gotSS);
         Assert.Equal("0" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()));
-        Assert.Null(Draw(heiDong, HeiDongOpenType.One, out _));   // no coins left for a draw
+        HomePlayer.Click(HomePlayer.Shown<HeiDongChouJiangManager>(), "OnClickTen");   // no coins left: the paid packs
+        Assert.True(TestGame.Wait(() => HomePlayer.Shown<HeiDongPopupCuXiaoManager>().gameObject.activeInHierarchy));
         Assert.Equal(gold + drawnGold, HomePlayer.Coins);
         Assert.Equal(exchangeCoins, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongExchangeCoinCount()).Replace(UserId, "").Parse());
         EventTest.LetSavesEnd();
+        HomePlayer.NoException(home);
     }
 
     // Coins spent, the market's black-hole promotion (FuPin) sells 100 more with money: none unpaid.
