@@ -161,7 +161,7 @@ public class HeiDongGachaTests
 }
 
 // Job 51: the daily sign-in, the home's sign-in button's calendar (##FengMoQianDao): today's prize once a server day,
-// the next day's after the server's day has moved on. Then the seven-day mode's rules: the first run registers one claim
+// the next day's after the server's day has moved on, none past the calendar's last day. Then the seven-day mode's rules: the first run registers one claim
 // a day, today's claim counts once; the prizes are the current group's week.
 public class DailySignInTests
 {
@@ -184,8 +184,19 @@ public class DailySignInTests
 
         EventTest.ServerTime("2000-01-02 08:00:00");   // the server's next day
         PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
-        HomePlayer.Click(HomePlayer.Shown<SSQDWindowUIViewMode>(), "ClickSign");
+        calendar = HomePlayer.Shown<SSQDWindowUIViewMode>();
+        HomePlayer.Click(calendar, "ClickSign");
         TestGame.TakeRewards();
+        Assert.Equal(coins + 200, HomePlayer.Coins);
+        HomePlayer.Click(calendar, "CloseWindow");
+        EngineLoop.Frames(2);
+
+        EventTest.ServerTime("2000-01-03 12:00:00");   // past the calendar's last day (its table holds two)
+        PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
+        EngineLoop.Frames(30);
+        if (Object.FindObjectOfType<SSQDWindowUIViewMode>() is { } last) HomePlayer.Click(last, "ClickSign");
+        EngineLoop.Frames(30);
+        Assert.Null(Object.FindObjectOfType<ChestPlayingUIController>());
         Assert.Equal(coins + 200, HomePlayer.Coins);
         HomePlayer.NoException(home);
     }
@@ -221,11 +232,9 @@ public class DailySignInTests
 }
 
 // Job 52: the special calendars: the equipment sign-in and the holiday sign-in (the home's entries) and the ad-ticket
-// sign-in give today's prize; the thirty-day (SSQD) calendar signs one day per server day, up to the table's last day.
+// sign-in give today's prize; the free sign-in pays today's prize once.
 public class SpecialSignInTests
 {
-    const int CanSign = 475, AllSigned = 470;
-
     [Fact]
     public void TheEquipmentHolidayAndAdTicketCalendarsGiveTodaysPrize()
     {
@@ -267,27 +276,6 @@ public class SpecialSignInTests
         Assert.True(day.transform.Find("Gobj_YiQianDao").gameObject.activeInHierarchy);
         Assert.False(today.gameObject.activeInHierarchy);   // nothing left to tap today
         HomePlayer.NoException(home);
-    }
-
-    [Fact]
-    public void OneDayIsSignedPerServerDayUntilTheCalendarsLastDay()
-    {
-        var factory = EventTest.Start("2000-01-01 12:00:00");
-        SSQDManager calendar = factory.GetThirtyDaysSignManager();
-        Assert.Equal(2, calendar.GetThirtyDaysSignConfigs().Count);
-        Assert.Equal(FaLaoHuHang.JiaFaLao(CanSign), calendar.GetTodayIsSigned());
-        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(calendar.GetTodaySignDayIndex()));
-        calendar.SetTodayIsSign(true);
-        Assert.NotEqual(FaLaoHuHang.JiaFaLao(CanSign), calendar.GetTodayIsSigned());   // done for today
-        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(calendar.GetTodaySignDayIndex()));
-
-        EventTest.ServerTime("2000-01-02 00:10:00");
-        Assert.Equal(FaLaoHuHang.JiaFaLao(CanSign), calendar.GetTodayIsSigned());
-        Assert.Equal(2, FaLaoHuHang.JieFaLaoZheng(calendar.GetTodaySignDayIndex()));
-        calendar.SetTodayIsSign(true);
-        Assert.True(calendar.IsSignedAllDay());
-        EventTest.ServerTime("2000-01-03 12:00:00");
-        Assert.Equal(FaLaoHuHang.JiaFaLao(AllSigned), calendar.GetTodayIsSigned());
     }
 }
 
