@@ -290,7 +290,7 @@ public class FreeCoinTests
         using var home = TestGame.Home();
         EventTest.ServerTime("2000-01-01 12:00:00");
         int coins = HomePlayer.Coins;
-        HomePlayer.Click(PageWiring.Get<JinXInferface.FreeCoinHomeButtonViewModel>(HomePlayer.Home, "FreeCoinBth"), "FreeCoinClickBtn2View");   // the home's free-coin button
+        HomePlayer.Home.ShowFreeCoinWindow(false);
         HomePlayer.Click(HomePlayer.Shown<FreeCoinWindowViewModel>(), "ClickNomalGetIT");
         TestGame.TakeRewards();
         Assert.Equal(coins + 170, HomePlayer.Coins);   // the base price, 100, and 10 for each of the starter weapon, outfit and hair owned
