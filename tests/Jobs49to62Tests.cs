@@ -63,11 +63,8 @@ public class HeiDongGachaTests
         Assert.Equal("0" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()));
         Assert.True(HomePlayer.Services.GetUserIconDataService().GetUserIconIsOwn("a528"));
         Assert.Equal("90" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongExchangeCoinCount()));
-        HomePlayer.Click(HomePlayer.Shown<HeiDongEventManager>(), "CloseEvent");
-        EngineLoop.Frames(5);
-
-        PageWiring.Tap(HomePlayer.Home, "ShowHeiDongShop");   // again, with no coins: the ten-draw button offers the paid packs
-        HomePlayer.Click(HomePlayer.Shown<HeiDongChouJiangManager>(), "OnClickTen");
+        HomePlayer.Click(PageWiring.Get<HeiDongKaiJiangManager>(HomePlayer.Shown<HeiDongEventManager>(), "KaiJiangManager"), "ClickCloseBtn");   // the show's back button
+        HomePlayer.Click(HomePlayer.Shown<HeiDongChouJiangManager>(), "OnClickTen");   // no coins left: the paid packs
         var popup = HomePlayer.Shown<HeiDongPopupCuXiaoManager>();
         Assert.True(TestGame.Wait(() => popup.gameObject.activeInHierarchy));
         var packs = popup.GetComponentsInChildren<HeiDongCuXiaoItemUIViewModel>();
