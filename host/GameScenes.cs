@@ -184,7 +184,8 @@ public static class GameScenes
         {
             GameObject line = Child(tip, tips);
             Child("desc", line).AddComponent<UILabel>();
-            Child("index", Child("badge", Child("number", line))).AddComponent<UILabel>();
+            GameObject number = Child("number", line);
+            Child("index", tip == "task" ? Child("badge", number) : number).AddComponent<UILabel>();   // (the rank's without a badge)
         }
         rewards.trafRewardTips = tips.transform;
         rewards.trafRewardList = Child("trafRewardList", rewards.container).AddComponent<UIGrid>().transform;

@@ -60,8 +60,25 @@ public class JinxEventTests
         int coins = factory.GetHuoBiDataService().GetCoinCount();
         PageWiring.Tap(rewards, "CloseEventRewardPage");
         TestGame.TakeRewards();
-        Assert.True(factory.GetHuoBiDataService().GetCoinCount() > coins);   // the first landmark's coins, its step rewarded
+        // the first landmark's 100 coins, paid twice by the first commit's code: the reward page's chest page collects
+        // them, then its callback's CollectRewardByTask
+        Assert.Equal(coins + 200, factory.GetHuoBiDataService().GetCoinCount());
         Assert.True(events.GetPlayerEventUserRankInfoById(201).IsRwdedProgress(1));
+
+        JinxServerStandIn.ClockOffset = TimeSpan.FromDays(3);   // the player comes back after the event's end
+        TestGame.Relaunch();
+        Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); return HostPlayer.HomeSettled(); }, 1800));
+        rewards = PageWiring.Get<JinxEventRewardPageController>(JinxCommonPopup.jinxCommonPopupInstance, "jinxEventRewardPageController");
+        coins = factory.GetHuoBiDataService().GetCoinCount();
+        PageWiring.Tap(Object.FindObjectOfType<HomeUIJump>(), "HomeToEvent");   // the event list: it asks for the ended event's final ranking
+        Assert.True(TestGame.Wait(() => events.GetDownLoadEventRankStatusAfterEventFinished(201) && !MyButton.isFreeze));
+        PageWiring.Tap(JinxEventFooterPageController.jinxEventFooterPageControllerInstance, "CloseEventFooterPage");   // back home
+        Assert.True(TestGame.Wait(() => !MyButton.isFreeze && Object.FindObjectOfType<JinxEventListPageController>() == null));
+        PageWiring.Tap(Object.FindObjectOfType<HomeUIJump>(), "HomeToEvent");   // the list again, the ranking in: the final rank's prize
+        Assert.True(TestGame.Wait(() => rewards.container.activeSelf && !MyButton.isFreeze), string.Join("\n", home.Exceptions));
+        PageWiring.Tap(rewards, "CloseEventRewardPage");
+        TestGame.TakeRewards();
+        Assert.Equal(coins + 200, factory.GetHuoBiDataService().GetCoinCount());   // its 100 coins, paid twice as the landmark's
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
@@ -374,7 +391,7 @@ static class SocialJobs
         {
             ["id"] = id, ["event_type"] = 0, ["event_type_count"] = 0, ["event_name"] = "k000", ["pic_name"] = "w332",
             ["target_id"] = TaskService.TARGET_TYPE_TOTAL_SCORE, ["rank_type"] = TaskService.TARGET_TYPE_TOTAL_SCORE,
-            ["limit_atk"] = 1000, ["limit_addscroe"] = 100000, ["dogs"] = "", ["land_rank_des"] = "", ["final_rank_des"] = "",
+            ["event_reward_Level"] = 4, ["limit_atk"] = 1000, ["limit_addscroe"] = 100000, ["dogs"] = "", ["land_rank_des"] = "", ["final_rank_des"] = "",
             ["show_time"] = start.AddDays(-2).ToString(format), ["start_time"] = start.ToString(format),
             ["end_time"] = end.ToString(format), ["delet_time"] = end.AddDays(3).ToString(format),
             ["eventFinalRankRewardList"] = new JArray(new JObject { ["id"] = 1, ["event_id"] = id, ["start_num"] = 1, ["end_num"] = 10, ["rewards"] = "q000,100" }),
