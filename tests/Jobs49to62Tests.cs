@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,6 +22,13 @@ static class HomePlayer
         return found;
     }
 
+
+    // A tap on one of the game's own buttons (MyButton), which the player reaches only while it shows.
+    public static void Tap(MyButton button)
+    {
+        Assert.True(button.gameObject.activeInHierarchy && !MyButton.isFreeze, button.name + " is not shown");
+        button.SendMessage();
+    }
 
     public static JinXHomeUiController Home => JinXHomeUiController.ShareInstance;
     // A run's result: the player has travelled far enough for the events to open (travel 4).
@@ -55,19 +63,37 @@ public class HeiDongGachaTests
         Assert.Equal("0" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()));
         Assert.True(HomePlayer.Services.GetUserIconDataService().GetUserIconIsOwn("a528"));
         Assert.Equal("90" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongExchangeCoinCount()));
+        HomePlayer.Click(PageWiring.Get<HeiDongKaiJiangManager>(HomePlayer.Shown<HeiDongEventManager>(), "KaiJiangManager"), "ClickCloseBtn");   // the show's back button
+        HomePlayer.Click(HomePlayer.Shown<HeiDongChouJiangManager>(), "OnClickTen");   // no coins left: the paid packs
+        var popup = HomePlayer.Shown<HeiDongPopupCuXiaoManager>();
+        Assert.True(TestGame.Wait(() => popup.gameObject.activeInHierarchy));
+        var packs = popup.GetComponentsInChildren<HeiDongCuXiaoItemUIViewModel>();
+        Assert.Equal(2, packs.Length);
+        HomePlayer.Click(packs[0], "ClickBuyButton");
+        Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
+        HomePlayer.Click(packs[0], "ClickBuyButton");
+        TestGame.TakeRewards();
+        Assert.Equal("200" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()));   // the first buy's double
         HomePlayer.Click(HomePlayer.Shown<HeiDongEventManager>(), "CloseEvent");
+        EngineLoop.Frames(5);
+        TheRun.Start();   // home unloads for a run
         HomePlayer.NoException(home);
     }
 
-    // The draw's coroutine on the frame loop, as HeiDongEventManager starts it (on the start's service object).
-    static List<HeiDongKaiJiangRewardData> Draw(HeiDongDataManager heiDong, HeiDongOpenType type, out HeiDongRewardLevel best)
+    // A ten-draw tapped on the page (the guided draw's button or the ten-draw button): the ten rewards its show holds.
+    static List<HeiDongKaiJiangRewardData> Draw(string button)
     {
+        var kaiJiang = PageWiring.Get<HeiDongKaiJiangManager>(HomePlayer.Shown<HeiDongEventManager>(), "KaiJiangManager");
+        var show = PageWiring.Get<HeiDongShowTenJiangLiManager>(PageWiring.Get<HeiDongNormalKaiJiangManager>(kaiJiang, "NormalKaiJiangManager"), "TenJiangLiManager");
+        List<HeiDongKaiJiangRewardData> Shown() =>
+            PageWiring.Get<List<HeiDongKaiJiangItemManager>>(show, "TenJiangLiList")?.ConvertAll(item => PageWiring.Get<HeiDongKaiJiangRewardData>(item, "CurData"));
+        var before = Shown();
+        HomePlayer.Click(HomePlayer.Shown<HeiDongChouJiangManager>(), button);
         List<HeiDongKaiJiangRewardData> drawn = null;
-        HeiDongRewardLevel level = HeiDongRewardLevel.C;
-        bool done = false;
-        HomePlayer.Services.StartCoroutine(heiDong.RandomReward(type, false, (rewards, top) => { drawn = rewards; level = top; done = true; }));
-        Assert.True(EngineLoop.RunUntil(() => done, 600));
-        best = level;
+        Assert.True(EngineLoop.RunUntil(() => (drawn = Shown()) != null && drawn.Count == 10 && drawn.TrueForAll(r => r != null && before?.Contains(r) != true), 600));
+        Assert.True(EngineLoop.RunUntil(() => show.gameObject.activeInHierarchy, 600));   // the black hole's clip over, the show
+        HomePlayer.Click(kaiJiang, "ClickCloseBtn");   // the show's back button: the draw page again
         return drawn;
     }
 
@@ -79,15 +105,19 @@ public class HeiDongGachaTests
         using var home = TestGame.Home();
         EventTest.ServerTime("2000-01-01 12:00:00");
         HeiDongDataManager heiDong = HomePlayer.Services.GetHeiDongDataManager();
-        int gold = HomePlayer.Coins;
+        HomePlayer.Services.GetJinxRoleService().SetCharacterExpNew("c000", 100);   // a run's experience: level 2
         heiDong.AddHeiDongHuoBi(FaLaoHuHang.JiaFaLao("CJHeiDongBi"), FaLaoHuHang.JiaFaLao("9000" + UserId), "test", "test");
+        PageWiring.Tap(HomePlayer.Home, "ShowHeiDongShop");
+        HomePlayer.Shown<HeiDongEventManager>();
+        TestGame.TakeRewards();   // the guide's coins: 10800 in all, six ten-draws
+        int gold = HomePlayer.Coins;
 
         bool gotSS = false;
         int drawnGold = 0, exchangeCoins = 0;
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < 6; i++)
         {
-            var rewards = Draw(heiDong, HeiDongOpenType.Ten, out HeiDongRewardLevel best);
-            Assert.Equal(10, rewards.Count);
+            var rewards = Draw(i == 0 ? "OnClickGuide" : "OnClickTen");
+            HeiDongRewardLevel best = rewards.Min(r => r.Level);
             Assert.True(best <= HeiDongRewardLevel.S);
             gotSS |= best == HeiDongRewardLevel.SS;
             foreach (var reward in rewards)
@@ -98,10 +128,12 @@ public class HeiDongGachaTests
         }
         Assert.True(gotSS);
         Assert.Equal("0" + UserId, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongCoinCount()));
-        Assert.Null(Draw(heiDong, HeiDongOpenType.One, out _));   // no coins left for a draw
+        HomePlayer.Click(HomePlayer.Shown<HeiDongChouJiangManager>(), "OnClickTen");   // no coins left: the paid packs
+        Assert.True(TestGame.Wait(() => HomePlayer.Shown<HeiDongPopupCuXiaoManager>().gameObject.activeInHierarchy));
         Assert.Equal(gold + drawnGold, HomePlayer.Coins);
         Assert.Equal(exchangeCoins, FaLaoHuHang.JieFaLaoZi(HeiDongDataService.GetHeiDongExchangeCoinCount()).Replace(UserId, "").Parse());
         EventTest.LetSavesEnd();
+        HomePlayer.NoException(home);
     }
 
     // Coins spent, the market's black-hole promotion (FuPin) sells 100 more with money: none unpaid.
@@ -126,7 +158,7 @@ public class HeiDongGachaTests
 }
 
 // Job 51: the daily sign-in, the home's sign-in button's calendar (##FengMoQianDao): today's prize once a server day,
-// the next day's after the server's day has moved on. Then the seven-day mode's rules: the first run registers one claim
+// the next day's after the server's day has moved on, none past the calendar's last day. Then the seven-day mode's rules: the first run registers one claim
 // a day, today's claim counts once; the prizes are the current group's week.
 public class DailySignInTests
 {
@@ -149,8 +181,19 @@ public class DailySignInTests
 
         EventTest.ServerTime("2000-01-02 08:00:00");   // the server's next day
         PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
-        HomePlayer.Click(HomePlayer.Shown<SSQDWindowUIViewMode>(), "ClickSign");
+        calendar = HomePlayer.Shown<SSQDWindowUIViewMode>();
+        HomePlayer.Click(calendar, "ClickSign");
         TestGame.TakeRewards();
+        Assert.Equal(coins + 200, HomePlayer.Coins);
+        HomePlayer.Click(calendar, "CloseWindow");
+        EngineLoop.Frames(2);
+
+        EventTest.ServerTime("2000-01-03 12:00:00");   // past the calendar's last day (its table holds two)
+        PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
+        EngineLoop.Frames(30);
+        if (Object.FindObjectOfType<SSQDWindowUIViewMode>() is { } last) HomePlayer.Click(last, "ClickSign");
+        EngineLoop.Frames(30);
+        Assert.Null(Object.FindObjectOfType<ChestPlayingUIController>());
         Assert.Equal(coins + 200, HomePlayer.Coins);
         HomePlayer.NoException(home);
     }
@@ -186,11 +229,9 @@ public class DailySignInTests
 }
 
 // Job 52: the special calendars: the equipment sign-in and the holiday sign-in (the home's entries) and the ad-ticket
-// sign-in give today's prize; the thirty-day (SSQD) calendar signs one day per server day, up to the table's last day.
+// sign-in give today's prize; the free sign-in pays today's prize once.
 public class SpecialSignInTests
 {
-    const int CanSign = 475, AllSigned = 470;
-
     [Fact]
     public void TheEquipmentHolidayAndAdTicketCalendarsGiveTodaysPrize()
     {
@@ -207,32 +248,31 @@ public class SpecialSignInTests
         TestGame.TakeRewards();
         Assert.Equal(coins + 200, HomePlayer.Coins);
 
-        HomePlayer.Home.ShowNewbieAdCoinWindow();
+        HomePlayer.Click(PageWiring.Get<HomeShouNaControlModel>(HomePlayer.Home, "ShouNaControl"), "ShowNewbieAdCoinWindow");   // the home's ad-coin button
         HomePlayer.Click(HomePlayer.Shown<AdCoinQianDaoManager>(), "ClickGetButton");
         TestGame.TakeRewards();
         Assert.Equal(3, HomePlayer.Services.GetGameStatisticsService().GetOwnGuangGaoBiCount());
         HomePlayer.NoException(home);
     }
 
+    // The free sign-in (the home's ShowFreeQianDao, PrimitiveObjects/BigEvent/2022YR/AweiQianDao): today's button pays
+    // today's prize once; signed, the day shows as done and its buttons are gone.
     [Fact]
-    public void OneDayIsSignedPerServerDayUntilTheCalendarsLastDay()
+    public void TheFreeSignInPaysTodaysPrizeOnce()
     {
-        var factory = EventTest.Start("2000-01-01 12:00:00");
-        SSQDManager calendar = factory.GetThirtyDaysSignManager();
-        Assert.Equal(2, calendar.GetThirtyDaysSignConfigs().Count);
-        Assert.Equal(FaLaoHuHang.JiaFaLao(CanSign), calendar.GetTodayIsSigned());
-        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(calendar.GetTodaySignDayIndex()));
-        calendar.SetTodayIsSign(true);
-        Assert.NotEqual(FaLaoHuHang.JiaFaLao(CanSign), calendar.GetTodayIsSigned());   // done for today
-        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(calendar.GetTodaySignDayIndex()));
-
-        EventTest.ServerTime("2000-01-02 00:10:00");
-        Assert.Equal(FaLaoHuHang.JiaFaLao(CanSign), calendar.GetTodayIsSigned());
-        Assert.Equal(2, FaLaoHuHang.JieFaLaoZheng(calendar.GetTodaySignDayIndex()));
-        calendar.SetTodayIsSign(true);
-        Assert.True(calendar.IsSignedAllDay());
-        EventTest.ServerTime("2000-01-03 12:00:00");
-        Assert.Equal(FaLaoHuHang.JiaFaLao(AllSigned), calendar.GetTodayIsSigned());
+        using var home = TestGame.Home();
+        int coins = HomePlayer.Coins;
+        PageWiring.Tap(HomePlayer.Home, "ShowFreeQianDao");
+        var day = HomePlayer.Shown<FreeQianDaoItemUIViewModel>();
+        MyButton today = day.transform.Find("Gobj_WeiQianDao/Gobj_TodayQianDao").GetComponent<MyButton>();
+        Assert.False(day.transform.Find("Gobj_WeiQianDao/Gobj_BuQiadao").gameObject.activeSelf);
+        HomePlayer.Tap(today);
+        TestGame.TakeRewards();
+        Assert.Equal(coins + 100, HomePlayer.Coins);
+        Assert.True(TestGame.Wait(() => day.gameObject.activeInHierarchy));
+        Assert.True(day.transform.Find("Gobj_YiQianDao").gameObject.activeInHierarchy);
+        Assert.False(today.gameObject.activeInHierarchy);   // nothing left to tap today
+        HomePlayer.NoException(home);
     }
 }
 
