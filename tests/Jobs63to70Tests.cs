@@ -348,13 +348,7 @@ public class HolidayBossEventTests
         var page = EventTest.Window<HolidayBossEventPageManager>();
         PageWiring.Tap(page, "ClickSalePage");
         var daily = PageWiring.Get<HolidayBossDailySaleItem>(PageWiring.Get<HolidayBossSaleUIViewMode>(page, "saleUiMode"), "DailySale");
-        PageWiring.Tap(daily, "ClickBuyButton");
-        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
-        Assert.True(boss.GetTodayDailySaleCanBuy(1));
-
-        StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
-        PageWiring.Tap(daily, "ClickBuyButton");
-        EventTest.TakeRewards();
+        BuyRefusedUnpaidThenPaid(daily, "ClickBuyButton", "EVENT_ADDITION_EQUIP_3", () => Assert.True(boss.GetTodayDailySaleCanBuy(1)));
         Assert.Equal(coins + 100, money.GetCoinCount());
         Assert.False(boss.GetTodayDailySaleCanBuy(1));
         EventTest.LetSavesEnd();
@@ -410,6 +404,19 @@ public class HolidayBossEventTests
         EventTest.NoExceptions(home);
     }
 
+    // A sale of the page bought with money: the unpaid purchase is refused (refused() checks what it left), then, approved,
+    // it is paid and its rewards taken.
+    static void BuyRefusedUnpaidThenPaid(Component item, string buy, string product, Action refused)
+    {
+        PageWiring.Tap(item, buy);
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
+        refused();
+
+        StandInStore.Approve(product);
+        PageWiring.Tap(item, buy);
+        EventTest.TakeRewards();
+    }
+
     // The Brown card's lucky gift (its row: 100 coins) is sold for money: refused unpaid, its coins once approved.
     [Fact]
     public void TheBrownLuckyGiftGivesItsCoinsOnlyPaid()
@@ -423,13 +430,7 @@ public class HolidayBossEventTests
         PageWiring.Tap(page, "OnClickBrownMingPian");
         var gift = PageWiring.Get<System.Collections.Generic.List<BrownLuckyItem>>(PageWiring.Get<BrownWindowUIViewModel>(page, "brownWindow"), "LuckyItems")[0];
         Assert.True(gift.gameObject.activeInHierarchy);
-        PageWiring.Tap(gift, "OnClickBuyButton");
-        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
-        Assert.Equal(coins, money.GetCoinCount());
-
-        StandInStore.Approve("EVENT_ADDITION_EQUIP_4");
-        PageWiring.Tap(gift, "OnClickBuyButton");
-        EventTest.TakeRewards();
+        BuyRefusedUnpaidThenPaid(gift, "OnClickBuyButton", "EVENT_ADDITION_EQUIP_4", () => Assert.Equal(coins, money.GetCoinCount()));
         Assert.Equal(coins + 100, money.GetCoinCount());
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
