@@ -345,14 +345,8 @@ public class NewbieGuideTests
         Assert.True(EngineLoop.RunUntil(() => (result = UnityEngine.Object.FindObjectOfType<ResultNewPageModel>()) != null, 3000));
         PageWiring.Tap(result, "ClickHome");
         Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Home", 300));
-        JinXRankingUIController ranking = null;   // the run's score to upload: the arrival shows the weekly ranking over the home
-        Assert.True(EngineLoop.RunUntil(() => (ranking = UnityEngine.Object.FindObjectOfType<JinXRankingUIController>()) != null, 600));
-        EngineLoop.Frames(60);
-        Transform container = PageWiring.Get<Transform>(JinXHomeUiController.ShareInstance, "container");
-        Assert.False(container.gameObject.activeSelf);
-        ranking.RankingUIHide();   // closed, the home page shows
-        EngineLoop.Frames(10);
-        Assert.True(container.gameObject.activeSelf);
+        EngineLoop.Frames(60);   // a guide level's score is not ranked: the home page shows
+        Assert.True(PageWiring.Get<Transform>(JinXHomeUiController.ShareInstance, "container").gameObject.activeSelf);
         Assert.False(PageWiring.Get<GameObject>(JinXHomeUiController.ShareInstance, "GobjGuideHome").activeSelf);
 
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowLeiLiPage");   // the medal button
@@ -517,6 +511,42 @@ public class HomePopupTests
         Assert.True(TestGame.Wait(() => tip.activeSelf));   // then the rating: the review flow fails without the Play Store
         Assert.Equal(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("JinxCommonPopup_SimplePopup_CheckNetWork"), tip.GetComponentInChildren<UILabel>().text);
         Assert.True(grade.GetGradeIsPushed());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
+    // A new player plays the guide run instead of skipping it; the first of four runs from the home page scores, and the
+    // weekly ranking that covers the home on its return closes by its home button; the next launch pops the sign-in.
+    [Fact]
+    public void APlayerWhoPlayedTheGuideRunGetsTheSignInOnTheNextDaysLaunch()
+    {
+        using var home = TestGame.Home(skipGuide: false);
+        var guide = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService();
+        PageWiring.Tap(UnityEngine.Object.FindObjectOfType<HomeUIJump>(), "StartGame");
+        Assert.True(EngineLoop.RunUntil(() => Player.sharedPlayer() && guide.GetGuideIndex() == 0
+            && guide.GetGuideStepData().inputName == "RightSlice" && Player.sharedPlayer().isCanDoUserInput(1), 1500));
+        TheRun.Swipe(300, 0);
+        TheRun.GoHome(TheRun.Result(3000));
+        for (int run = 0; run < 4; run++)   // each quit from the pause page, the first after a while on the road
+        {
+            TheRun.Start();
+            EngineLoop.Frames(run == 0 ? 300 : 5);
+            PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
+            EngineLoop.Frames(5);
+            typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
+                | System.Reflection.BindingFlags.NonPublic).Invoke(UnityEngine.Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);
+            TheRun.GoHome(TheRun.Result(300));
+            if (run > 0) continue;
+            JinXRankingUIController ranking = null;   // the run's score to upload: the weekly ranking covers the home
+            Assert.True(EngineLoop.RunUntil(() => (ranking = UnityEngine.Object.FindObjectOfType<JinXRankingUIController>()) != null, 600));
+            EngineLoop.Frames(60);
+            Transform container = PageWiring.Get<Transform>(JinXHomeUiController.ShareInstance, "container");
+            Assert.False(container.gameObject.activeSelf);
+            HomePlayer.Tap(ranking.transform.Find("BtnHome").GetComponent<MyButton>());
+            EngineLoop.Frames(10);
+            Assert.True(container.gameObject.activeSelf);
+        }
+        TestGame.Relaunch();   // the next launch
+        Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); Thread.Sleep(1); return UnityEngine.Object.FindObjectOfType<SSQDWindowUIViewMode>() != null; }, 5000));   // after the announcements, today's sign-in
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
