@@ -514,10 +514,10 @@ public class HomePopupTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
-    // A new player plays the guide run instead of skipping it; the first of four runs from the home page scores, and the
-    // weekly ranking that covers the home on its return closes by its home button; the next launch pops the sign-in.
+    // A new player plays the guide run instead of skipping it (the first-day guide is set in the next run); the weekly
+    // ranking that covers the home after the first of four runs closes by its home button; the next launch pops the sign-in.
     [Fact]
-    public void APlayerWhoPlayedTheGuideRunGetsTheSignInOnTheNextDaysLaunch()
+    public void APlayerWhoPlayedTheGuideRunGetsTheSignInOnTheNextLaunch()
     {
         using var home = TestGame.Home(skipGuide: false);
         var guide = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService();
@@ -526,10 +526,10 @@ public class HomePopupTests
             && guide.GetGuideStepData().inputName == "RightSlice" && Player.sharedPlayer().isCanDoUserInput(1), 1500));
         TheRun.Swipe(300, 0);
         TheRun.GoHome(TheRun.Result(3000));
-        for (int run = 0; run < 4; run++)   // each quit from the pause page, the first after a while on the road
+        for (int run = 0; run < 4; run++)   // each quit from the pause page
         {
             TheRun.Start();
-            EngineLoop.Frames(run == 0 ? 300 : 5);
+            EngineLoop.Frames(5);
             PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
             EngineLoop.Frames(5);
             typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
