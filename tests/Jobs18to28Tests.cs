@@ -60,22 +60,24 @@ public class RunnerMovementTests
     public void ASwipeMovesTheRunnerOneLaneIn018SecondsNeverPastTheOuterLaneAndFeverNarrowsTheRoad()
     {
         using var home = TestGame.Home();
-        Player runner = TheRun.Start();
+        var (runner, feverButton) = FeverTests.FullEnergyBar();   // in the left lane
         BasicLeftRigthMovement lanes = runner.basicLeftRigthMovement;
         System.Func<float> x = () => runner.transform.localPosition.x;
 
         TheRun.Swipe(-300, 0);
         EngineLoop.Frames(3);
-        Assert.InRange(x(), -2.9f, -0.1f);   // on its way
+        Assert.InRange(x(), -5.9f, -3.1f);   // on its way
         EngineLoop.Frames(9);
-        Assert.Equal(-3f, x());
-        Assert.Equal(-1, lanes.GetNowRoadIndex());
+        Assert.Equal(-6f, x());
+        Assert.Equal(-2, lanes.GetNowRoadIndex());
 
-        for (int i = 0; i < 3; i++) { TheRun.Swipe(-300, 0); EngineLoop.Frames(12); }
+        for (int i = 0; i < 2; i++) { TheRun.Swipe(-300, 0); EngineLoop.Frames(12); }
         Assert.Equal(-3, lanes.GetNowRoadIndex());   // the outer lane
         Assert.Equal(-9f, x());
 
-        runner.isFever = true;
+        PageWiring.Tap(feverButton, "FeverEnter");   // the fever's road, its middle lane, once the runner runs there
+        Assert.True(EngineLoop.RunUntil(() => runner.isFever && !runner.isStop, 600));
+        Assert.Equal(0f, x());
         for (int i = 0; i < 6; i++) { TheRun.Swipe(300, 0); EngineLoop.Frames(12); }
         Assert.Equal(2, lanes.GetNowRoadIndex());
         Assert.Equal(6f, x());
@@ -123,12 +125,11 @@ public class PreGameToolTests
 // the second road), and the runner comes back to the road at the revive point ahead of where it left.
 public class FeverTests
 {
-    [Fact]
-    public void AFullEnergyBarsButtonEntersTheFeverWhoseRoadsAndLevelsLeadToItsEndAndTheRunnerComesBackToTheRoadAndRunsOn()
+    // Easy travel completed (which opens normal travel and the fever), a travel run in the left lane until the bar is full.
+    internal static (Player, GameFeverJinRuViewModel) FullEnergyBar()
     {
-        using var home = TestGame.Home();
         Player runner = TheRun.Start(() => PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickBtn"));
-        Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1200));   // easy travel completed: normal travel, and the fever, open
+        Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1200));
         TheRun.GoHome(TheRun.Result(900));
         runner = TheRun.Start();
         Assert.True(EngineLoop.RunUntil(() => !runner.isInPreGameToolPage && TheRun.OnGround(runner), 300));
@@ -136,6 +137,22 @@ public class FeverTests
         var button = PageWiring.Get<GameFeverJinRuViewModel>(GameBattleManager.instance, "_CurFeverBtnVM");
         Assert.True(EngineLoop.RunUntil(() => runner.ingamedatamanager.getEnergy() >= runner.ingamedatamanager.GetCurMaxEnergy(), 1800));
         Assert.True(runner.alive && button.gameObject.activeSelf);   // the bar full, in the second level: the fever's button
+        return (runner, button);
+    }
+
+    // Back from a fever the runner stands only on the levels' road pieces, on every lane, road after road.
+    static void RunsOnOverThreeRoads(Player runner)
+    {
+        float from = runner.transform.position.z;
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > from + 3 * 116, 1500));
+        Assert.True(runner.alive && TheRun.OnGround(runner), runner.transform.position.ToString());
+    }
+
+    [Fact]
+    public void AFullEnergyBarsButtonEntersTheFeverWhoseRoadsAndLevelsLeadToItsEndAndTheRunnerComesBackToTheRoadAndRunsOn()
+    {
+        using var home = TestGame.Home();
+        var (runner, button) = FullEnergyBar();
         float left = runner.transform.position.z;
         PageWiring.Tap(button, "FeverEnter");
         Assert.True(runner.feverModeManager.isInFever);
@@ -154,8 +171,31 @@ public class FeverTests
         Assert.Equal("road-vvv", runner.roadFollower.pathScript.transform.parent.name);   // back on the road,
         Assert.Equal(232 + 130, runner.transform.position.z, 1);   // at the revive point ahead on the road it left (lv_Travel_02's)
         Assert.True(left < 232 + 130);
-        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > 7 * 116, 1200));   // and runs on, on the level's
-        Assert.True(runner.alive && TheRun.OnGround(runner));   // road pieces laid again from that road and the next, then level after level
+        Assert.True(EngineLoop.RunUntil(() => TheRun.OnGround(runner) && !runner.isStop, 300));
+        for (int i = 0; i < 4; i++) { TheRun.Swipe(300, 0); EngineLoop.Frames(12); }
+        Assert.Equal(9f, runner.transform.localPosition.x);   // the outer lane: the level's road pieces laid again from that
+        RunsOnOverThreeRoads(runner);                           // road and the next, then level after level, cover every lane
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
+    // A fever tapped at a road's start comes back at the revive point at that road's end (lv_Travel_03's, 110 into its
+    // first road); one tapped in a road's last metres, at the revive point on the next road (130 in): the level is laid
+    // again from the road the runner comes back to, and the road after next, laid as the runner reaches the next one, gets
+    // its road pieces too.
+    [Theory]
+    [InlineData(464f, 464 + 110)]
+    [InlineData(464 + 111.5f, 464 + 130)]
+    public void AFeverTappedAnywhereInARoadComesBackAtTheRevivePointAheadAndRunsOn(float tap, float back)
+    {
+        using var home = TestGame.Home();
+        var (runner, button) = FullEnergyBar();
+        Assert.True(EngineLoop.RunUntil(() => runner.transform.position.z >= tap, 900));
+        PageWiring.Tap(button, "FeverEnter");
+        Assert.True(EngineLoop.RunUntil(() => runner.isFever, 300));
+        Assert.True(EngineLoop.RunUntil(() => !runner.isFever, 1200));
+        Assert.True(EngineLoop.RunUntil(() => runner.isControl && runner.transform.position.x < 1, 600));
+        Assert.Equal(back, runner.transform.position.z, 1);
+        RunsOnOverThreeRoads(runner);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }

@@ -2888,9 +2888,6 @@ public class Player : MonoBehaviour
         roadFollower = underRoadFollower;
         basicMovement.roadFollower = underRoadFollower;
         basicMovement.roadFollower.speed = basicMovement.roadFollower.speedBackup;
-        // the reset obstacle manager lays the level again from the road the runner comes back to, and the road after it (as after TransferToXiang's reset)
-        roadFollower.GetComponent<PatternManager>().OnNextRoadReady(roadFollower.pathScript);
-        roadFollower.GetComponent<PatternManager>().OnNextRoadReady(roadFollower.nextPathScript != null ? roadFollower.nextPathScript : roadFollower.pathAhead);
 
         justReturnedToRoad = true;
         justReturnedFrameCount = 0;

@@ -388,6 +388,11 @@ public class FeverModeManager : MonoBehaviour
 
                 playerScript.basicMovement.SetGravity(enterFeverGravity);
             }
+            // the reset obstacle manager lays the level again from the road the runner comes back to (a revive point's, which may be
+            // the next road, or the one it left) and the road after it, as after TransferToXiang's reset
+            RoadFollower follower = playerScript.roadFollower;
+            follower.GetComponent<PatternManager>().OnNextRoadReady(follower.pathScript);
+            follower.GetComponent<PatternManager>().OnNextRoadReady(follower.nextPathScript != null ? follower.nextPathScript : follower.pathAhead);
 
             if (ToolManager.sharedToolManager.jinxElectricKnief.GetisStartDaoJiShi())
             {
