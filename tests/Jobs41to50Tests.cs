@@ -135,7 +135,8 @@ public class BagSaleTests
         Shop.NoException(home);
     }
 
-    // The offer counts down on its page and closes at its end; the bag page does not open it again before four days.
+    // The offer counts down on its page and closes at its end; the bag page does not open it again before four days, then
+    // the next offer counts down and closes the same way.
     [Fact]
     public void TheBagOfferClosesAtTheEndOfItsFiveMinutes()
     {
@@ -143,17 +144,21 @@ public class BagSaleTests
         Shop.HomePage.HomeToMarket();
         YeQianUIView bagTab = Shop.Opened<MarketUiJump>().XiongMaoSaleButton;
         PageWiring.Tap(bagTab, "ClickDo");
-        PageWiring.Tap(bagTab, "ClickDo");
-        Shop.Opened<BagLimitSaleManager>();
-        EngineLoop.RunFor(2f);
-        Assert.NotNull(Shop.Showing<BagLimitSaleManager>());
+        DateTime start = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
+        foreach (DateTime visit in new[] { start, start.Date.AddDays(4).AddHours(12) })
+        {
+            EventTest.ServerTime(visit.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
+            PageWiring.Tap(bagTab, "ClickDo");
+            UILabel left = Shop.Opened<BagLimitSaleManager>().GetComponentInChildren<DaoJishiTool>().GetComponent<UILabel>();
+            EventTest.ServerTime(visit.AddMinutes(2).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
+            Assert.True(EngineLoop.RunUntil(() => left.gameObject.activeInHierarchy && (left.text == "00:03:00" || left.text == "00:02:59"), 300), left.text);   // it counts down
 
-        DateTime later = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime())).AddMinutes(6);
-        EventTest.ServerTime(later.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
-        Assert.True(EngineLoop.RunUntil(() => Shop.Showing<BagLimitSaleManager>() == null, 300));
-        PageWiring.Tap(bagTab, "ClickDo");   // a third visit
-        EngineLoop.Frames(10);
-        Assert.Null(Shop.Showing<BagLimitSaleManager>());
+            EventTest.ServerTime(visit.AddMinutes(6).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
+            Assert.True(EngineLoop.RunUntil(() => Shop.Showing<BagLimitSaleManager>() == null, 300));
+            PageWiring.Tap(bagTab, "ClickDo");   // another visit the same day
+            EngineLoop.Frames(10);
+            Assert.Null(Shop.Showing<BagLimitSaleManager>());
+        }
         Shop.NoException(home);
     }
 }
