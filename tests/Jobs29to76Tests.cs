@@ -55,7 +55,7 @@ public class JinxEventTests
         Assert.Equal(1, events.GeEventRank(201));
 
         var rewards = PageWiring.Get<JinxEventRewardPageController>(JinxCommonPopup.jinxCommonPopupInstance, "jinxEventRewardPageController");
-        PageWiring.Tap(Object.FindObjectOfType<HomeUIJump>(), "HomeToEvent");   // the event page again: the landmark reached
+        PageWiring.Tap(rank, "CloseEventRankPage");   // the rank page's back button: the event's page, the landmark reached
         Assert.True(TestGame.Wait(() => rewards.container.activeSelf && !MyButton.isFreeze), string.Join("\n", home.Exceptions));
         int coins = factory.GetHuoBiDataService().GetCoinCount();
         PageWiring.Tap(rewards, "CloseEventRewardPage");
@@ -79,6 +79,8 @@ public class JinxEventTests
         PageWiring.Tap(rewards, "CloseEventRewardPage");
         TestGame.TakeRewards();
         Assert.Equal(coins + 200, factory.GetHuoBiDataService().GetCoinCount());   // its 100 coins, paid twice as the landmark's
+        Assert.True(factory.GetUserIconDataService().GetUserIconIsOwn("a400"));   // and rank 1's avatar of reward level 0
+        Assert.False(rewards.container.activeSelf);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
@@ -391,7 +393,7 @@ static class SocialJobs
         {
             ["id"] = id, ["event_type"] = 0, ["event_type_count"] = 0, ["event_name"] = "k000", ["pic_name"] = "w332",
             ["target_id"] = TaskService.TARGET_TYPE_TOTAL_SCORE, ["rank_type"] = TaskService.TARGET_TYPE_TOTAL_SCORE,
-            ["event_reward_Level"] = 4, ["limit_atk"] = 1000, ["limit_addscroe"] = 100000, ["dogs"] = "", ["land_rank_des"] = "", ["final_rank_des"] = "",
+            ["event_reward_Level"] = 0, ["limit_atk"] = 1000, ["limit_addscroe"] = 100000, ["dogs"] = "", ["land_rank_des"] = "", ["final_rank_des"] = "",
             ["show_time"] = start.AddDays(-2).ToString(format), ["start_time"] = start.ToString(format),
             ["end_time"] = end.ToString(format), ["delet_time"] = end.AddDays(3).ToString(format),
             ["eventFinalRankRewardList"] = new JArray(new JObject { ["id"] = 1, ["event_id"] = id, ["start_num"] = 1, ["end_num"] = 10, ["rewards"] = "q000,100" }),
