@@ -12,8 +12,8 @@ using Object = UnityEngine.Object;
 
 // Job 29: the online ranked event (JinxEvent) from the home page's event button: the event pages (UI/Event/Event) list
 // the server's open event, its page joins the player and starts the run; the run's result goes up as the result page
-// sends it, and the home, back from the run, shows the event's ranking with the player on it; the event page, opened
-// again, pays the landmark the run reached on the events' reward page.
+// sends it, and the home, back from the run, shows the event's ranking with the player on it; the rank page, closed, opens
+// the event's page, which pays the landmark the run reached on the events' reward page.
 public class JinxEventTests
 {
     [Fact]
@@ -384,7 +384,7 @@ static class SocialJobs
     }
 
     // an event row as the game server keeps it (gm_gameevent_info): named after its prize skin, picturing its prize weapon,
-    // ranked and marked by the total score, one final-rank reward, four landmarks (the last a weapon, which the run
+    // ranked and marked by the total score, reward level 0 (rank 1's avatar a400), one final-rank reward, four landmarks (the last a weapon, which the run
     // preloads), one bonus, and its level map
     public static JObject Event(int id, DateTime start, DateTime end)
     {
