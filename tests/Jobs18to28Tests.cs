@@ -234,7 +234,8 @@ public class SavePointTests
 
 // Job 25: a death with no diamonds: the revive window's diamond button opens the revive's diamond sale (the day's
 // diamonds, UI/NewRebirth/DiamondDaliy); unpaid, the store refuses it, and the sale closes itself on the revive window,
-// whose count-down ends the run on the result page; approved, the sale pays its diamonds, which buy the revive.
+// whose count-down ends the run on the result page; approved, the sale pays its diamonds, which buy the revive. The next
+// revive (200 diamonds) offers a diamond pack (HuoBiSaleData, UI/NewRebirth/DiamondNormal), refused unpaid, paid approved.
 public class DiamondReviveTests
 {
     // The player's address is in Japan, where a travel run's first revive is free and the next one costs diamonds.
@@ -286,7 +287,7 @@ public class DiamondReviveTests
     }
 
     [Fact]
-    public void AnApprovedPurchaseOfTheDaysDiamondsPaysThemAndTheyBuyTheRevive()
+    public void AnApprovedPurchaseOfTheDaysDiamondsBuysTheReviveAndThe200DiamondReviveOffersItsPackRefusedUnpaidPaidApproved()
     {
         using var home = Home();
         var (runner, revive, sale) = DieAndOpenTheDiamondSale();
@@ -295,6 +296,20 @@ public class DiamondReviveTests
         var wallet = TheRun.Factory.GetHuoBiDataService();
         Assert.True(TestGame.Wait(() => runner.alive && runner.isControl));   // revived by the day's 100 diamonds,
         Assert.Equal(0, wallet.GetDiamondCount());   // all spent on it (100 after a free one)
+
+        // The next revive costs 200 and the day's diamonds are taken: the diamond page offers the first pack of 200 or more.
+        TapFirstButton(ReviveWindow(runner));
+        RebirthPauseNormalDamondViewModel pack = null;
+        Assert.True(EngineLoop.RunUntil(() => (pack = Object.FindObjectOfType<RebirthPauseNormalDamondViewModel>()) != null, 60));
+        EngineLoop.Frame();
+        Assert.Equal("300", PageWiring.Get<UILabel>(pack.GetComponent<RebirthPauseNormalDamondView>(), "_labZuanShiCount").text);
+        PageWiring.Tap(pack, "DiamondNormalOnclick");   // unpaid: refused
+        Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed"), 60));
+        Assert.Equal(0, wallet.GetDiamondCount());
+        UnityEngine.Purchasing.StandInStore.Approve("GEMS_MARKET_GOODS_1");
+        PageWiring.Tap(pack, "DiamondNormalOnclick");
+        Assert.True(TestGame.Wait(() => runner.alive && runner.isControl));   // revived:
+        Assert.Equal(100, wallet.GetDiamondCount());   // the pack's 300 less the revive's 200
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
@@ -474,12 +489,13 @@ public class LevelGiftTests
 }
 
 // Jobs 19 and 72: once easy travel is completed, the play list's easy button offers its gift: the gift's window
-// (UI/EasyModeRewardDisplay) dresses the role in the prize outfit, its take button pays the rewards on the reward page,
-// and the rating prompt follows (this build's channel, Google: the Play review flow, which finds no Play Store here).
+// (UI/EasyModeRewardDisplay) dresses the role in the prize outfit and shows its texts, its take button pays the rewards
+// (the outfit and the avatar) on the reward page, the play list no longer offers it, and the rating prompt follows
+// (this build's channel, Google: the Play review flow, which finds no Play Store here).
 public class EasyTravelGiftTests
 {
     [Fact]
-    public void CompletingEasyTravelOpensThePlayListsGiftWhichPaysItsRewardAndTheRatingPromptFollows()
+    public void CompletingEasyTravelOpensThePlayListsGiftWhichPaysItsOutfitAndAvatarOnceAndTheRatingPromptFollows()
     {
         using var home = TestGame.Home();
         Player runner = TheRun.Start(() => PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickBtn"));
@@ -491,11 +507,18 @@ public class EasyTravelGiftTests
         PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickGift");
         EasyModeRewardRoleModelDisplayController gift = null;
         Assert.True(TestGame.Wait(() => (gift = Object.FindObjectOfType<EasyModeRewardRoleModelDisplayController>()) != null && !MyButton.isFreeze));
-        int coins = TheRun.Factory.GetHuoBiDataService().GetCoinCount();
+        var view = gift.GetComponent<EasyModeRewardRoleModelDisplayUIView>();
+        Assert.Equal("Easy Travel Outfit", PageWiring.Get<UILabel>(view, "labelSuitName").text);   // its texts, localised
+        Assert.StartsWith("Complete Easy Travel", PageWiring.Get<UILabel>(view, "labelIntro").text);
         PageWiring.Tap(gift, "ClickGetButton");
         TestGame.TakeRewards();
-        Assert.Equal(1, TheRun.Factory.GetHuoBiDataService().GetCoinCount() - coins);   // EasyTravelCompleteReward: one coin
+        Assert.True(TheRun.Factory.GetUserIconDataService().GetUserIconIsOwn("a010"));   // its avatar (IconId1), now owned
         Assert.True(rating.GetGradeIsPushed());   // the rating prompt, once
+        runner = TheRun.Start(() => PageWiring.Tap(Object.FindObjectOfType<EasyTravelModeButton>(), "ClickBtn"));   // a run more:
+        Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1200));
+        TheRun.GoHome(TheRun.Result(900));
+        PageWiring.Tap(Object.FindObjectOfType<HomePageTravalButton>(), "InitChooseModeBtn");   // the play list
+        Assert.False(PageWiring.Get<GameObject>(Object.FindObjectOfType<EasyTravelModeButton>(), "gobjGift").activeSelf);   // no gift
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 }
