@@ -336,9 +336,10 @@ public class HolidayBossEventTests
         EventTest.NoExceptions(home);
     }
 
-    // The sale page's daily sale (its row: 100 coins), bought with money: nothing unpaid; paid, its coins, and once a day.
+    // The sale page's daily sale (its row: 100 coins, 300 boss coins, a boss chest, two A bombs), bought with money: nothing
+    // unpaid; paid, the reward page shows each as itself (no hair or weapon of the id) and pays it, once a day.
     [Fact]
-    public void TheDailySaleGivesItsCoinsOnlyPaid()
+    public void TheDailySaleGivesItsCoinsChestAndBombsOnlyPaid()
     {
         using var home = EventTest.Home("2000-01-02 10:00:00");
         HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
@@ -346,18 +347,25 @@ public class HolidayBossEventTests
         int coins = money.GetCoinCount();
         JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
         var page = EventTest.Window<HolidayBossEventPageManager>();
+        int bossCoins = FaLaoHuHang.JieFaLaoZheng(boss.NaCC());
         PageWiring.Tap(page, "ClickSalePage");
         var daily = PageWiring.Get<HolidayBossDailySaleItem>(PageWiring.Get<HolidayBossSaleUIViewMode>(page, "saleUiMode"), "DailySale");
-        BuyRefusedUnpaidThenPaid(daily, "ClickBuyButton", "EVENT_ADDITION_EQUIP_3", () => Assert.True(boss.GetTodayDailySaleCanBuy(1)));
+        string[] shown = null;
+        BuyRefusedUnpaidThenPaid(daily, "ClickBuyButton", "EVENT_ADDITION_EQUIP_3", () => Assert.True(boss.GetTodayDailySaleCanBuy(1)), () =>
+            EngineLoop.RunUntil(() => (shown = PageWiring.Get<System.Collections.Generic.List<JinxReward>>(chestPlayingUIManager.chestPlayingUIManagerInstance,
+                "duplicateResultRewardList").Select(r => r.rewardType).ToArray()).Length > 0));
+        Assert.Equal(new[] { "q000", "JokerBossBi", "JokerBossChest" }, shown);   // behind the bombs, shown first (the list's end)
         Assert.Equal(coins + 100, money.GetCoinCount());
+        Assert.Equal((bossCoins + 300, 2), (FaLaoHuHang.JieFaLaoZheng(boss.NaCC()), FaLaoHuHang.JieFaLaoZheng(boss.NaT("A1"))));
         Assert.False(boss.GetTodayDailySaleCanBuy(1));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
 
-    // The sale tab's free chest of the day pays its bombs (four draws of the HolidayBossChest group) once; a second open
+    // The sale tab's free chest of the day pays its bombs (four draws of the JokerBossChest group) once; a second open
     // wants chests the player has not. Thrown at the boss, the bombs bring it down: its damage is cleared and the next boss
-    // comes on. The next day brings a new free chest.
+    // comes on; the page closes and opens again (its guide on to the A bomb), and its Reward tab opens. The next day brings
+    // a new free chest.
     [Fact]
     public void TheDaysFreeChestPaysItsBombsOnceAndTheyBringTheBossDownForTheNext()
     {
@@ -395,8 +403,10 @@ public class HolidayBossEventTests
         PageWiring.Tap(page, "DoHide");   // the page closes, and opens again on the next boss
         EngineLoop.Frames(5);
         JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
-        EventTest.Window<HolidayBossEventPageManager>();
+        page = EventTest.Window<HolidayBossEventPageManager>();   // its guide goes on to the A bomb of Xuan
         EngineLoop.RunFor(2);
+        PageWiring.Tap(page, "ClickRewardPage");   // the Reward tab, with its first visit's guide
+        EngineLoop.RunFor(1);
 
         EventTest.ServerTime("2000-01-03 00:05:00");
         Assert.True(boss.GetHaveFreeChest());
@@ -405,8 +415,8 @@ public class HolidayBossEventTests
     }
 
     // A sale of the page bought with money: the unpaid purchase is refused (refused() checks what it left), then, approved,
-    // it is paid and its rewards taken.
-    static void BuyRefusedUnpaidThenPaid(Component item, string buy, string product, Action refused)
+    // it is paid (paid() looks at the reward page) and its rewards taken.
+    static void BuyRefusedUnpaidThenPaid(Component item, string buy, string product, Action refused, Action paid = null)
     {
         PageWiring.Tap(item, buy);
         Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
@@ -414,24 +424,23 @@ public class HolidayBossEventTests
 
         StandInStore.Approve(product);
         PageWiring.Tap(item, buy);
+        paid?.Invoke();
         EventTest.TakeRewards();
     }
 
-    // The Brown card's lucky gift (its row: 100 coins) is sold for money: refused unpaid, its coins once approved.
+    // The Brown card's lucky gift (its row: ten B bombs of Xuan) is sold for money: refused unpaid, its bombs once approved.
     [Fact]
-    public void TheBrownLuckyGiftGivesItsCoinsOnlyPaid()
+    public void TheBrownLuckyGiftGivesItsBombsOnlyPaid()
     {
         using var home = EventTest.Home("2000-01-02 10:00:00");
         HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
-        HuoBiDataService money = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService();
-        int coins = money.GetCoinCount();
         JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
         var page = EventTest.Window<HolidayBossEventPageManager>();
         PageWiring.Tap(page, "OnClickBrownMingPian");
         var gift = PageWiring.Get<System.Collections.Generic.List<BrownLuckyItem>>(PageWiring.Get<BrownWindowUIViewModel>(page, "brownWindow"), "LuckyItems")[0];
         Assert.True(gift.gameObject.activeInHierarchy);
-        BuyRefusedUnpaidThenPaid(gift, "OnClickBuyButton", "EVENT_ADDITION_EQUIP_4", () => Assert.Equal(coins, money.GetCoinCount()));
-        Assert.Equal(coins + 100, money.GetCoinCount());
+        BuyRefusedUnpaidThenPaid(gift, "OnClickBuyButton", "EVENT_ADDITION_EQUIP_4", () => Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaT("B4"))));
+        Assert.Equal(10, FaLaoHuHang.JieFaLaoZheng(boss.NaT("B4")));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
