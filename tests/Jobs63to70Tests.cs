@@ -739,3 +739,30 @@ public class PandaBagSaleTests
         EventTest.NoExceptions(home);
     }
 }
+
+// Job 69: the bag page's bunny tab sells the bunny bag for points (60): one bunny piece (hair h00_3, part e03_0-3, pose
+// Pose_e03) or enough of its fragments, shown on the reward page with no model error recorded; the page's six piece bars
+// start empty (each piece costs 10 fragments) and the paid piece's fills.
+public class BunnyBagSaleTests
+{
+    [Fact]
+    public void TheBunnyBagIsBoughtWithPointsAndPaysABunnyPiece()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        JinXHomeUiController.ShareInstance.HomeToMarket();
+        PageWiring.Tap(Shop.Opened<MarketUiJump>().XiongMaoSaleButton, "ClickDo");
+        PageWiring.Tap(PageWiring.Get<YeQianUIView>(Shop.Opened<BagSalePageManager>(), "bunnyYeQian"), "ClickDo");
+        var bunny = Shop.Opened<BunnySaleManager>();
+        string[] bars = { "isFinishTouJinDu", "isFinishYiJinDu", "isFinishShouJinDu", "isFinishKuJinDu", "isFinishXieJinDu", "isFinishZiTaiJinDu" };
+        int Full() => bars.Count(bar => PageWiring.Get<bool>(bunny, bar));
+        Assert.Equal(0, Full());
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 60 }, true, "Test", "Start");
+        HomePlayer.Click(PageWiring.Get<BunnyBagSaleItemUIViewModel>(bunny, "NormalBag"), "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal((0, 1), (Shop.Points(factory), Full()));
+        Assert.Equal("error", ((JinxRewardServiceImpl)factory.GetJinxRewardService()).GetRecordErrorModelName());   // no model failed
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+}

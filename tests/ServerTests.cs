@@ -133,11 +133,12 @@ public class ServerTests
     }
 
     // Job 75: the settings page's CDKEY button opens the code window (UI/CD-KEY): an unknown code is refused, a code the
-    // server holds gives its rewards (coins, and q002, whose model the page shows) through the reward page and the window closes.
+    // server holds gives its rewards (coins, q002, whose model the page shows, and WuSuoPu's battle coins) through the reward
+    // page and the window closes.
     [Fact]
     public void CdKeyWindowRefusesAnUnknownCodeAndAKnownCodesRewardComesThroughTheRewardPage()
     {
-        using var home = TestGame.Home(onServer: () => JinxServerStandIn.RegisterCdKey("GIFT2024", "q000,100;q002,1"));
+        using var home = TestGame.Home(onServer: () => JinxServerStandIn.RegisterCdKey("GIFT2024", "q000,100;q002,1;ZhanChangBi_WSP,10"));
         GameObject message = JinxCommonPopup.jinxCommonPopupInstance.transform.Find("simplePopupContiner").gameObject;
         UILabel tip = message.GetComponentInChildren<UILabel>(true);
         int coins = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount();
@@ -157,6 +158,7 @@ public class ServerTests
         Assert.True(TestGame.Wait(() => Object.FindObjectOfType<ChestPlayingUIController>() != null));
         TestGame.TakeRewards();
         Assert.Equal(coins + 100, JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount());
+        Assert.Equal(10, PageWiring.Get<BindableProperty<int>>(JinxServiceFactory.SharedJinxServiceFactory().GetWuSuoPuDataManager(), "ZhanChangBiCount").Value);
         Assert.True(closed);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
