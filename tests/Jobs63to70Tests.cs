@@ -364,8 +364,8 @@ public class HolidayBossEventTests
 
     // The sale tab's free chest of the day pays its bombs (four draws of the JokerBossChest group) once; a second open
     // wants chests the player has not. Thrown at the boss, the bombs bring it down: its damage is cleared and the next boss
-    // comes on; the page closes and opens again (its guide on to the A bomb), and its Reward tab opens. The next day brings
-    // a new free chest.
+    // comes on, and the guide's chest gives the A bomb of Xuan; the page closes and opens again, its guide on that bomb, and
+    // its Reward tab opens. The next day brings a new free chest.
     [Fact]
     public void TheDaysFreeChestPaysItsBombsOnceAndTheyBringTheBossDownForTheNext()
     {
@@ -388,23 +388,28 @@ public class HolidayBossEventTests
         Assert.Equal(bombs + 20, Bombs());
 
         PageWiring.Tap(page, "ClickBossPage");
-        for (int i = 0; i < 30 && boss.GetCurrentBossConfig().Index == 1; i++)
+        void Throw(string tool)
         {
-            string tool = tools.First(id => FaLaoHuHang.JieFaLaoZheng(boss.NaT(id)) > 0);
             PageWiring.Tap(page.transform.Find("Boss/Tools/" + tool).GetComponent<HolidayBossToolItemMode>(), "ClickItem");
             EngineLoop.RunFor(1);
         }
+        foreach (string tool in new[] { "C1", "C3", "C2", "C4" }) Throw(tool);   // one of each, as the guide rings them
+        for (int i = 0; i < 30 && boss.GetCurrentBossConfig().Index == 1; i++)   // then any, whatever the boss's property
+            Throw(tools.First(id => FaLaoHuHang.JieFaLaoZheng(boss.NaT(id)) > 0));
         Assert.Equal(2, boss.GetCurrentBossConfig().Index);
         Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
         Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.NaSha()));
         Assert.Equal(2000, FaLaoHuHang.JieFaLaoZheng(boss.GetCurrentBossConfig().BossMaxHp));
         EngineLoop.RunFor(2);   // the kill's reward change plays to its end
         EventTest.TakeRewards();
+        PageWiring.Tap(chestWindow, "ComfirmReward");   // the guide's chest: the A bomb of Xuan
+        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.NaT("A4")));
         PageWiring.Tap(page, "DoHide");   // the page closes, and opens again on the next boss
         EngineLoop.Frames(5);
         JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
-        page = EventTest.Window<HolidayBossEventPageManager>();   // its guide goes on to the A bomb of Xuan
+        page = EventTest.Window<HolidayBossEventPageManager>();   // its guide rings the A bomb of Xuan
         EngineLoop.RunFor(2);
+        Throw("A4");
         PageWiring.Tap(page, "ClickRewardPage");   // the Reward tab, with its first visit's guide
         EngineLoop.RunFor(1);
 
