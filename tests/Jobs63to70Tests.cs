@@ -336,9 +336,10 @@ public class HolidayBossEventTests
         EventTest.NoExceptions(home);
     }
 
-    // The sale page's daily sale (its row: 100 coins), bought with money: nothing unpaid; paid, its coins, and once a day.
+    // The sale page's daily sale (its row: 100 coins, 300 boss coins, a boss chest, two A bombs), bought with money: nothing
+    // unpaid; paid, the reward page shows each as itself (no hair or weapon of the id) and pays it, once a day.
     [Fact]
-    public void TheDailySaleGivesItsCoinsOnlyPaid()
+    public void TheDailySaleGivesItsCoinsChestAndBombsOnlyPaid()
     {
         using var home = EventTest.Home("2000-01-02 10:00:00");
         HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
@@ -346,18 +347,25 @@ public class HolidayBossEventTests
         int coins = money.GetCoinCount();
         JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
         var page = EventTest.Window<HolidayBossEventPageManager>();
+        int bossCoins = FaLaoHuHang.JieFaLaoZheng(boss.NaCC());
         PageWiring.Tap(page, "ClickSalePage");
         var daily = PageWiring.Get<HolidayBossDailySaleItem>(PageWiring.Get<HolidayBossSaleUIViewMode>(page, "saleUiMode"), "DailySale");
-        BuyRefusedUnpaidThenPaid(daily, "ClickBuyButton", "EVENT_ADDITION_EQUIP_3", () => Assert.True(boss.GetTodayDailySaleCanBuy(1)));
+        string[] shown = null;
+        BuyRefusedUnpaidThenPaid(daily, "ClickBuyButton", "EVENT_ADDITION_EQUIP_3", () => Assert.True(boss.GetTodayDailySaleCanBuy(1)), () =>
+            EngineLoop.RunUntil(() => (shown = PageWiring.Get<System.Collections.Generic.List<JinxReward>>(chestPlayingUIManager.chestPlayingUIManagerInstance,
+                "duplicateResultRewardList").Select(r => r.rewardType).ToArray()).Length > 0));
+        Assert.Equal(new[] { "q000", "JokerBossBi", "JokerBossChest" }, shown);   // behind the bombs, shown first (the list's end)
         Assert.Equal(coins + 100, money.GetCoinCount());
+        Assert.Equal((bossCoins + 300, 2), (FaLaoHuHang.JieFaLaoZheng(boss.NaCC()), FaLaoHuHang.JieFaLaoZheng(boss.NaT("A1"))));
         Assert.False(boss.GetTodayDailySaleCanBuy(1));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
 
-    // The sale tab's free chest of the day pays its bombs (four draws of the HolidayBossChest group) once; a second open
+    // The sale tab's free chest of the day pays its bombs (four draws of the JokerBossChest group) once; a second open
     // wants chests the player has not. Thrown at the boss, the bombs bring it down: its damage is cleared and the next boss
-    // comes on. The next day brings a new free chest.
+    // comes on, and the guide's chest gives the A bomb of Xuan; the page closes and opens again, its guide on that bomb, and
+    // its Reward tab opens. The next day brings a new free chest.
     [Fact]
     public void TheDaysFreeChestPaysItsBombsOnceAndTheyBringTheBossDownForTheNext()
     {
@@ -380,23 +388,30 @@ public class HolidayBossEventTests
         Assert.Equal(bombs + 20, Bombs());
 
         PageWiring.Tap(page, "ClickBossPage");
-        for (int i = 0; i < 30 && boss.GetCurrentBossConfig().Index == 1; i++)
+        void Throw(string tool)
         {
-            string tool = tools.First(id => FaLaoHuHang.JieFaLaoZheng(boss.NaT(id)) > 0);
             PageWiring.Tap(page.transform.Find("Boss/Tools/" + tool).GetComponent<HolidayBossToolItemMode>(), "ClickItem");
             EngineLoop.RunFor(1);
         }
+        foreach (string tool in new[] { "C1", "C3", "C2", "C4" }) Throw(tool);   // one of each, as the guide rings them
+        for (int i = 0; i < 30 && boss.GetCurrentBossConfig().Index == 1; i++)   // then any, whatever the boss's property
+            Throw(tools.First(id => FaLaoHuHang.JieFaLaoZheng(boss.NaT(id)) > 0));
         Assert.Equal(2, boss.GetCurrentBossConfig().Index);
         Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaHai()));
         Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.NaSha()));
         Assert.Equal(2000, FaLaoHuHang.JieFaLaoZheng(boss.GetCurrentBossConfig().BossMaxHp));
         EngineLoop.RunFor(2);   // the kill's reward change plays to its end
         EventTest.TakeRewards();
+        PageWiring.Tap(chestWindow, "ComfirmReward");   // the guide's chest: the A bomb of Xuan
+        Assert.Equal(1, FaLaoHuHang.JieFaLaoZheng(boss.NaT("A4")));
         PageWiring.Tap(page, "DoHide");   // the page closes, and opens again on the next boss
         EngineLoop.Frames(5);
         JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
-        EventTest.Window<HolidayBossEventPageManager>();
+        page = EventTest.Window<HolidayBossEventPageManager>();   // its guide rings the A bomb of Xuan
         EngineLoop.RunFor(2);
+        Throw("A4");
+        PageWiring.Tap(page, "ClickRewardPage");   // the Reward tab, with its first visit's guide
+        EngineLoop.RunFor(1);
 
         EventTest.ServerTime("2000-01-03 00:05:00");
         Assert.True(boss.GetHaveFreeChest());
@@ -405,8 +420,8 @@ public class HolidayBossEventTests
     }
 
     // A sale of the page bought with money: the unpaid purchase is refused (refused() checks what it left), then, approved,
-    // it is paid and its rewards taken.
-    static void BuyRefusedUnpaidThenPaid(Component item, string buy, string product, Action refused)
+    // it is paid (paid() looks at the reward page) and its rewards taken.
+    static void BuyRefusedUnpaidThenPaid(Component item, string buy, string product, Action refused, Action paid = null)
     {
         PageWiring.Tap(item, buy);
         Assert.True(EngineLoop.RunUntil(() => EventTest.Tip() == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
@@ -414,24 +429,23 @@ public class HolidayBossEventTests
 
         StandInStore.Approve(product);
         PageWiring.Tap(item, buy);
+        paid?.Invoke();
         EventTest.TakeRewards();
     }
 
-    // The Brown card's lucky gift (its row: 100 coins) is sold for money: refused unpaid, its coins once approved.
+    // The Brown card's lucky gift (its row: ten B bombs of Xuan) is sold for money: refused unpaid, its bombs once approved.
     [Fact]
-    public void TheBrownLuckyGiftGivesItsCoinsOnlyPaid()
+    public void TheBrownLuckyGiftGivesItsBombsOnlyPaid()
     {
         using var home = EventTest.Home("2000-01-02 10:00:00");
         HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
-        HuoBiDataService money = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService();
-        int coins = money.GetCoinCount();
         JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
         var page = EventTest.Window<HolidayBossEventPageManager>();
         PageWiring.Tap(page, "OnClickBrownMingPian");
         var gift = PageWiring.Get<System.Collections.Generic.List<BrownLuckyItem>>(PageWiring.Get<BrownWindowUIViewModel>(page, "brownWindow"), "LuckyItems")[0];
         Assert.True(gift.gameObject.activeInHierarchy);
-        BuyRefusedUnpaidThenPaid(gift, "OnClickBuyButton", "EVENT_ADDITION_EQUIP_4", () => Assert.Equal(coins, money.GetCoinCount()));
-        Assert.Equal(coins + 100, money.GetCoinCount());
+        BuyRefusedUnpaidThenPaid(gift, "OnClickBuyButton", "EVENT_ADDITION_EQUIP_4", () => Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaT("B4"))));
+        Assert.Equal(10, FaLaoHuHang.JieFaLaoZheng(boss.NaT("B4")));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
@@ -726,6 +740,33 @@ public class PandaBagSaleTests
         EventTest.TakeRewards();
         Assert.Equal(0, Shop.Points(factory));
         Assert.Equal(1, factory.GetPandaSaleDataManager().GetBuyXiongMao100BagSaleTimes());
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+}
+
+// Job 69: the bag page's bunny tab sells the bunny bag for points (60): one bunny piece (hair h00_3, part e03_0-3, pose
+// Pose_e03) or enough of its fragments, shown on the reward page with no model error recorded; the page's six piece bars
+// start empty (each piece costs 10 fragments) and the paid piece's fills.
+public class BunnyBagSaleTests
+{
+    [Fact]
+    public void TheBunnyBagIsBoughtWithPointsAndPaysABunnyPiece()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        JinXHomeUiController.ShareInstance.HomeToMarket();
+        PageWiring.Tap(Shop.Opened<MarketUiJump>().XiongMaoSaleButton, "ClickDo");
+        PageWiring.Tap(PageWiring.Get<YeQianUIView>(Shop.Opened<BagSalePageManager>(), "bunnyYeQian"), "ClickDo");
+        var bunny = Shop.Opened<BunnySaleManager>();
+        string[] bars = { "isFinishTouJinDu", "isFinishYiJinDu", "isFinishShouJinDu", "isFinishKuJinDu", "isFinishXieJinDu", "isFinishZiTaiJinDu" };
+        int Full() => bars.Count(bar => PageWiring.Get<bool>(bunny, bar));
+        Assert.Equal(0, Full());
+        factory.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "q004", rewardCount = 60 }, true, "Test", "Start");
+        HomePlayer.Click(PageWiring.Get<BunnyBagSaleItemUIViewModel>(bunny, "NormalBag"), "ClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal((0, 1), (Shop.Points(factory), Full()));
+        Assert.Equal("error", ((JinxRewardServiceImpl)factory.GetJinxRewardService()).GetRecordErrorModelName());   // no model failed
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
