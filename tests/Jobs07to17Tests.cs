@@ -515,7 +515,7 @@ public class HomePopupTests
     }
 
     // A new player plays the guide run instead of skipping it (the first-day guide is set in the next run); the weekly
-    // ranking that covers the home after the first of four runs closes by its home button; the next launch pops the sign-in.
+    // ranking that covers the home after the first of four runs closes by its home button; the next day's launch pops the sign-in.
     [Fact]
     public void APlayerWhoPlayedTheGuideRunGetsTheSignInOnTheNextLaunch()
     {
@@ -545,7 +545,8 @@ public class HomePopupTests
             EngineLoop.Frames(10);
             Assert.True(container.gameObject.activeSelf);
         }
-        TestGame.Relaunch();   // the next launch
+        JinxServerStandIn.ClockOffset = TimeSpan.FromDays(1);   // the next day's launch: the servers' clock a day on
+        TestGame.Relaunch();
         Assert.True(EngineLoop.RunUntil(() => { HostPlayer.Tap(); Thread.Sleep(1); return UnityEngine.Object.FindObjectOfType<SSQDWindowUIViewMode>() != null; }, 5000));   // after the announcements, today's sign-in
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
