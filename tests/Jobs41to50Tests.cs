@@ -271,6 +271,44 @@ public class PremiumPointsTests
         Assert.Equal(100, Shop.Points());
         Shop.NoException(home);
     }
+
+    // The top-up popup's points tab (the home page's currency bar): points bought past 6888 (its 3280 pack, paid) claim
+    // h00_75 and outfit 46's parts, once; past 12888 the weapon w324. Each prize's reward page closes.
+    [Fact]
+    public void ThePointsPagesCumulativePrizesAreClaimedOnceEachPastTheirTargets()
+    {
+        using var home = TestGame.Home();
+        PageWiring.Tap(PageWiring.Get<HomeCurrencyContorlModel>(Shop.HomePage, "CurrencyContorl"), "ClickBuyCurrencyBtn");
+        Transform page = Shop.Opened<HuoBiSalePopupWindowManager>().transform.Find("DianQuan");
+        var pack = page.Find("List/Items/Sale2").GetComponent<DianQuanSaleItemUIViewModel>();
+        void Buy(int times)
+        {
+            for (int i = 0; i < times; i++)
+            {
+                StandInStore.Approve("GEMS_MARKET_GOODS_3");
+                PageWiring.Tap(pack, "ClickBuyButton");
+                Shop.TakeRewards();
+            }
+        }
+        MyButton Claim(string item) => page.Find("JinLi/" + item + "/LingQu").GetComponent<MyButton>();
+
+        Buy(3);
+        Assert.Equal("9840 / 6888", page.Find("JinLi/JinLiItem/label").GetComponent<UILabel>().text);
+        HomePlayer.Tap(Claim("JinLiItem"));
+        Shop.TakeRewards();
+        Assert.True(Shop.Factory.GetGameStatisticsService().GetRewardIsOwn("h00_75"));
+        Assert.All(new[] { "e46_0", "e46_1", "e46_2", "e46_3" }, part => Assert.True(Shop.Owns(part), part));
+        HomePlayer.Tap(Claim("JinLiItem"));   // claimed: a second tap pays nothing
+        EngineLoop.Frames(10);
+        Assert.Null(Object.FindObjectOfType<ChestPlayingUIController>());
+
+        ZuoLuoData weapon = Shop.Factory.GetZuoLuoDataService().GetZuoLuoData(324);
+        Buy(1);
+        HomePlayer.Tap(Claim("QiLinLuoItem"));
+        Shop.TakeRewards();
+        Assert.Equal("w324_8888", weapon.IsOwn.JieFaLaoZi());
+        Shop.NoException(home);
+    }
 }
 
 // Job 46: the coin top-up popup of the home page: a coin pack bought with money, refused until the store is paid.
@@ -311,7 +349,7 @@ public class CurrencyTopUpTests
         PageWiring.Tap(WeaponPage.Item(weapon), "OnClickItem");
         PageWiring.Tap(detail, "OnClickGetIt");
         var pack = Shop.Opened<JinBiSaleItemUIViewModel>();
-        Assert.Single(Object.FindObjectsOfType<DianQuanSaleItemUIViewModel>());   // and the points page's row
+        Assert.Equal(2, Object.FindObjectsOfType<DianQuanSaleItemUIViewModel>().Length);   // and the points page's two rows
         PageWiring.Tap(pack, "ClickBuyButton");
         Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
         Assert.Equal(coins, huoBi.GetCoinCount());
