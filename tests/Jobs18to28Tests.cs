@@ -198,6 +198,35 @@ public class FeverTests
         RunsOnOverThreeRoads(runner);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
+
+    // Every fever after a run's first takes the difficulty table's fallback (6), whose roads lead to its end too: back
+    // from the first, the bar fills again in the left lane (to 200 now), the second fever comes back to the road, and the
+    // run, its runner dead in the right lane's monsters, ends on its own on the result page.
+    [Fact]
+    public void ASecondFeverInARunEndsLikeTheFirstAndTheRunEndsOnItsResultPage()
+    {
+        using var home = TestGame.Home();
+        var (runner, button) = FullEnergyBar();
+        for (int fever = 1; fever <= 2; fever++)
+        {
+            if (fever == 2)
+            {
+                TheRun.Swipe(-300, 0);   // from the middle lane to the left lane's energy
+                Assert.True(EngineLoop.RunUntil(() => runner.ingamedatamanager.getEnergy() >= 200, 1800));
+                Assert.True(button.gameObject.activeSelf);
+            }
+            PageWiring.Tap(button, "FeverEnter");
+            Assert.True(EngineLoop.RunUntil(() => runner.isFever, 300));
+            float feverEnd = 0;
+            Assert.True(EngineLoop.RunUntil(() => { feverEnd = runner.transform.position.z; return !runner.isFever; }, 1200));
+            Assert.InRange(feverEnd, 116 + 20, 116 + 30);   // lv_fever_02's end, on the second fever road
+            Assert.True(EngineLoop.RunUntil(() => runner.isControl && runner.transform.position.x < 1 && TheRun.OnGround(runner), 600));
+        }
+        for (int i = 0; i < 2; i++) { TheRun.Swipe(300, 0); EngineLoop.Frames(12); }   // the right lane's monsters
+        TheRun.Result(1800);
+        Assert.False(runner.alive);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
 }
 
 // Job 24: the run's HUD: the combo counter, its level names and the score bonus a combo gives.
