@@ -133,12 +133,12 @@ public class ServerTests
     }
 
     // Job 75: the settings page's CDKEY button opens the code window (UI/CD-KEY): an unknown code is refused, a code the
-    // server holds gives its rewards (coins, q002, whose model the page shows, and WuSuoPu's battle coins) through the reward
-    // page and the window closes.
+    // server holds gives its rewards (coins, q002, whose model the page shows, WuSuoPu's battle coins and the weapon w336, the
+    // rating window's prize, whose model the page places) through the reward page, which closes, and the window closes.
     [Fact]
     public void CdKeyWindowRefusesAnUnknownCodeAndAKnownCodesRewardComesThroughTheRewardPage()
     {
-        using var home = TestGame.Home(onServer: () => JinxServerStandIn.RegisterCdKey("GIFT2024", "q000,100;q002,1;ZhanChangBi_WSP,10"));
+        using var home = TestGame.Home(onServer: () => JinxServerStandIn.RegisterCdKey("GIFT2024", "q000,100;q002,1;ZhanChangBi_WSP,10;w336,1"));
         GameObject message = JinxCommonPopup.jinxCommonPopupInstance.transform.Find("simplePopupContiner").gameObject;
         UILabel tip = message.GetComponentInChildren<UILabel>(true);
         int coins = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount();
@@ -159,6 +159,7 @@ public class ServerTests
         TestGame.TakeRewards();
         Assert.Equal(coins + 100, JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount());
         Assert.Equal(10, PageWiring.Get<BindableProperty<int>>(JinxServiceFactory.SharedJinxServiceFactory().GetWuSuoPuDataManager(), "ZhanChangBiCount").Value);
+        Assert.Equal("w336_8888", JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetZuoLuoData(336).IsOwn.JieFaLaoZi());
         Assert.True(closed);
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
