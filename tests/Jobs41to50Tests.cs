@@ -135,8 +135,8 @@ public class BagSaleTests
         Shop.NoException(home);
     }
 
-    // The offer counts down on its page and closes at its end; the bag page does not open it again before four days, then
-    // the next offer counts down and closes the same way.
+    // The offer counts down on its page and on the bag page's own timer, and closes at its end; the bag page does not open
+    // it again before four days, then the next offer counts down and closes the same way.
     [Fact]
     public void TheBagOfferClosesAtTheEndOfItsFiveMinutes()
     {
@@ -150,11 +150,13 @@ public class BagSaleTests
             EventTest.ServerTime(visit.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
             PageWiring.Tap(bagTab, "ClickDo");
             UILabel left = Shop.Opened<BagLimitSaleManager>().GetComponentInChildren<DaoJishiTool>().GetComponent<UILabel>();
+            UILabel page = Shop.Opened<BagSaleLimitUIViewModel>().GetComponentInChildren<UILabel>(true);   // the bag page's timer
             EventTest.ServerTime(visit.AddMinutes(2).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
-            Assert.True(EngineLoop.RunUntil(() => left.gameObject.activeInHierarchy && (left.text == "00:03:00" || left.text == "00:02:59"), 300), left.text);   // it counts down
+            Assert.True(EngineLoop.RunUntil(() => new[] { left, page }.All(label => label.gameObject.activeInHierarchy
+                && (label.text == "00:03:00" || label.text == "00:02:59")), 300), left.text + " " + page.text);   // they count down
 
             EventTest.ServerTime(visit.AddMinutes(6).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
-            Assert.True(EngineLoop.RunUntil(() => Shop.Showing<BagLimitSaleManager>() == null, 300));
+            Assert.True(EngineLoop.RunUntil(() => Shop.Showing<BagLimitSaleManager>() == null && !page.gameObject.activeSelf, 300));
             PageWiring.Tap(bagTab, "ClickDo");   // another visit the same day
             EngineLoop.Frames(10);
             Assert.Null(Shop.Showing<BagLimitSaleManager>());
