@@ -274,6 +274,29 @@ public class SpecialSignInTests
         Assert.False(today.gameObject.activeInHierarchy);   // nothing left to tap today
         HomePlayer.NoException(home);
     }
+
+    // The 30-day sign-in's preview (the e51 outfit and hair h00_84) and a guide's dialog (its speaker's hair h100_4, the
+    // hair h00_100) find their hairs in the hair table: no missing hair is logged.
+    [Fact]
+    public void TheSignInPreviewAndAGuidesDialogLogNoMissingHair()
+    {
+        var missing = new List<string>();
+        Application.LogCallback record = (message, stack, type) => { if (message.StartsWith("没有配置发型")) missing.Add(message); };
+        Application.logMessageReceived += record;
+        try
+        {
+            using var home = TestGame.Home();
+            PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
+            HomePlayer.Shown<SSQDYuLanWindow>();
+            EngineLoop.Frames(30);
+            HomePlayer.Click(HomePlayer.Shown<SSQDWindowUIViewMode>(), "CloseWindow");
+            PageWiring.Tap(Object.FindObjectOfType<HomeUIJump>(), "HomeToEvent");
+            NewbieGuideTests.Talk("EventMode_StartGuide");
+            HomePlayer.NoException(home);
+        }
+        finally { Application.logMessageReceived -= record; }
+        Assert.Empty(missing);
+    }
 }
 
 // Job 55: free coins: the home's free-coin window gives its coins (the base price) and starts the wait for the next; six
