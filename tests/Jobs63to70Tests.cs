@@ -316,6 +316,62 @@ public class PiggyBankTests
 // Job 65: the Holiday Boss event (its page BigEvent/HolidayBoss through home's ShowHuoDong; HolidayBossServiceManager).
 public class HolidayBossEventTests
 {
+    // The guide's first boss down (the guide's bombs and the day's free chest) and its chest's A bomb of Xuan taken, the
+    // page closes at the guide's step on that bomb and opens again: the bomb's ring shows; thrown, the guide waits for the
+    // second boss, which the next two days' free chests bring down, and ends (its last step, 13).
+    [Fact]
+    public void ThePageReopenedAtTheGuidesABombStepRingsItAndTheGuideGoesOnToItsEnd()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
+        JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
+        var page = EventTest.Window<HolidayBossEventPageManager>();
+        EngineLoop.RunFor(2);
+        var tools = new[] { "C1", "C2", "C3", "C4" };
+        HolidayBossToolItemMode Tool(string id) => page.transform.Find("Boss/Tools/" + id).GetComponent<HolidayBossToolItemMode>();
+        void Throw(string tool)
+        {
+            PageWiring.Tap(Tool(tool), "ClickItem");
+            EngineLoop.RunFor(1);
+        }
+        void ThrowTheDaysChestAt(int index)
+        {
+            PageWiring.Tap(page, "ClickSalePage");
+            PageWiring.Tap(PageWiring.Get<HolidayBossSaleUIViewMode>(page, "saleUiMode"), "OpenOnce");
+            EngineLoop.RunFor(2);
+            PageWiring.Tap(PageWiring.Get<HolidayBossChestRewardWindowUIViewMode>(page, "ChestRewardWindow"), "ComfirmReward");
+            PageWiring.Tap(page, "ClickBossPage");
+            for (int i = 0; i < 30 && boss.GetCurrentBossConfig().Index == index && tools.Any(id => FaLaoHuHang.JieFaLaoZheng(boss.NaT(id)) > 0); i++)
+                Throw(tools.First(id => FaLaoHuHang.JieFaLaoZheng(boss.NaT(id)) > 0));
+        }
+        foreach (string tool in new[] { "C1", "C3", "C2", "C4" }) Throw(tool);   // as the guide rings them
+        ThrowTheDaysChestAt(1);
+        Assert.Equal(2, boss.GetCurrentBossConfig().Index);
+        EngineLoop.RunFor(2);
+        EventTest.TakeRewards();
+        PageWiring.Tap(PageWiring.Get<HolidayBossChestRewardWindowUIViewMode>(page, "ChestRewardWindow"), "ComfirmReward");   // the guide's A4
+        Assert.Equal(11, ElmeTiaNeiHan.GetXiaoBaiSte(ElmeTiaXiaoBaiModule.HolidayBoss));
+        PageWiring.Tap(page, "DoHide");
+        EngineLoop.Frames(5);
+
+        JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
+        page = EventTest.Window<HolidayBossEventPageManager>();
+        EngineLoop.RunFor(2);
+        Assert.True(PageWiring.Get<GameObject>(Tool("A4").GetComponent<HolidayBossToolItem>(), "GuideQuanQuan").activeSelf);
+        Throw("A4");
+        Assert.Equal(12, ElmeTiaNeiHan.GetXiaoBaiSte(ElmeTiaXiaoBaiModule.HolidayBoss));
+        EventTest.ServerTime("2000-01-03 10:00:00");
+        ThrowTheDaysChestAt(2);
+        EventTest.ServerTime("2000-01-04 10:00:00");
+        ThrowTheDaysChestAt(2);
+        EngineLoop.RunFor(2);
+        EventTest.TakeRewards();
+        Assert.Equal(13, ElmeTiaNeiHan.GetXiaoBaiSte(ElmeTiaXiaoBaiModule.HolidayBoss));
+        Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.HolidayBoss));
+        EventTest.LetSavesEnd();
+        EventTest.NoExceptions(home);
+    }
+
     // The first visit's guide hands one bomb of each property; a bomb hits the boss for its damage.
     [Fact]
     public void TheGuidesBombsHitTheBoss()
@@ -631,6 +687,35 @@ public class YuRenMarketTests
         Assert.Equal(Shop.Language("JinxCommonPopup_NeedMoreeYuRen_Tips"), EventTest.Tip());
         Assert.Equal(5, FaLaoHuHang.JieFaLaoZheng(shop.GetYuRenCoinCount()));
         Assert.False(shop.GetOwnMarketDuiHuanInfoInPrefs(normal.DuiHuanID));
+        EventTest.NoExceptions(home);
+    }
+
+    // The market's first visit's guide rings the chest; the day's free chest opened and taken, it rings the exchange tab
+    // (its second step, 3). The market closed there and opened again rings the exchange tab again, and the tab's tap takes
+    // the guide to its last step (5).
+    [Fact]
+    public void TheGuideClosedAfterItsSecondStepGoesOnToItsLastOnTheNextVisit()
+    {
+        using var home = EventTest.Home("2000-01-02 10:00:00");
+        JinXHomeUiController.ShareInstance.ShowYuRenMarket();
+        var market = EventTest.Window<JinxMarketYuRen>();
+        Assert.True(PageWiring.Get<GameObject>(market, "GobjOpenGuidePoint").activeSelf);
+        PageWiring.Tap(PageWiring.Get<YuRenChestUIViewModel>(market, "chestVM"), "OpenYuRenChest");   // the day's free chest
+        var chest = EventTest.Window<ChestPlayingUIController>();
+        Assert.True(TestGame.Wait(() => !MyButton.isFreeze && PageWiring.Get<GameObject>(chest, "openChestButton").activeSelf));
+        PageWiring.Tap(chest, "OpenTreasureChest");
+        EventTest.TakeRewards();
+        Assert.Equal(3, ElmeTiaNeiHan.GetXiaoBaiSte(ElmeTiaXiaoBaiModule.YuRenMarket));
+        Assert.True(PageWiring.Get<GameObject>(market, "GobjDuiHuanMarkGuidePoint").activeSelf);
+        PageWiring.Tap(market, "CloseYuRenSale");
+        EngineLoop.Frames(5);
+
+        JinXHomeUiController.ShareInstance.ShowYuRenMarket();
+        market = EventTest.Window<JinxMarketYuRen>();
+        Assert.True(PageWiring.Get<GameObject>(market, "GobjDuiHuanMarkGuidePoint").activeSelf);
+        PageWiring.Tap(market, "ShowYuRenDuiHuan");
+        Assert.Equal(5, ElmeTiaNeiHan.GetXiaoBaiSte(ElmeTiaXiaoBaiModule.YuRenMarket));
+        Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.YuRenMarket));
         EventTest.NoExceptions(home);
     }
 }
