@@ -336,10 +336,10 @@ public class HolidayBossEventTests
         EventTest.NoExceptions(home);
     }
 
-    // The sale page's daily sale (its row: 100 coins, 300 boss coins, a boss chest, two A bombs), bought with money: nothing
-    // unpaid; paid, the reward page shows each as itself (no hair or weapon of the id) and pays it, once a day.
+    // The sale page's daily sale (its row: 100 coins, 300 boss coins, a lucky chest, two A bombs), bought with money: nothing
+    // unpaid; paid, the reward page shows each as itself (no hair or weapon of the id) and each is kept in the counts, once a day.
     [Fact]
-    public void TheDailySaleGivesItsCoinsChestAndBombsOnlyPaid()
+    public void TheDailySaleGivesItsCoinsLuckyChestAndBombsOnlyPaid()
     {
         using var home = EventTest.Home("2000-01-02 10:00:00");
         HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
@@ -354,9 +354,10 @@ public class HolidayBossEventTests
         BuyRefusedUnpaidThenPaid(daily, "ClickBuyButton", "EVENT_ADDITION_EQUIP_3", () => Assert.True(boss.GetTodayDailySaleCanBuy(1)), () =>
             EngineLoop.RunUntil(() => (shown = PageWiring.Get<System.Collections.Generic.List<JinxReward>>(chestPlayingUIManager.chestPlayingUIManagerInstance,
                 "duplicateResultRewardList").Select(r => r.rewardType).ToArray()).Length > 0));
-        Assert.Equal(new[] { "q000", "JokerBossBi", "JokerBossChest" }, shown);   // behind the bombs, shown first (the list's end)
+        Assert.Equal(new[] { "q000", "JokerBossBi", "JokerBossLuckyChest" }, shown);   // behind the bombs, shown first (the list's end)
         Assert.Equal(coins + 100, money.GetCoinCount());
-        Assert.Equal((bossCoins + 300, 2), (FaLaoHuHang.JieFaLaoZheng(boss.NaCC()), FaLaoHuHang.JieFaLaoZheng(boss.NaT("A1"))));
+        Assert.Equal((bossCoins + 300, 1, 2), (FaLaoHuHang.JieFaLaoZheng(boss.NaCC()), FaLaoHuHang.JieFaLaoZheng(boss.GetLuckyChestCount()),
+            FaLaoHuHang.JieFaLaoZheng(boss.NaT("A1"))));
         Assert.False(boss.GetTodayDailySaleCanBuy(1));
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
@@ -433,19 +434,47 @@ public class HolidayBossEventTests
         EventTest.TakeRewards();
     }
 
-    // The Brown card's lucky gift (its row: ten B bombs of Xuan) is sold for money: refused unpaid, its bombs once approved.
+    // The Brown card's lucky gift (its row: ten lucky chests) is sold for money: refused unpaid, its chests once approved.
+    // Brown's window opens ten, then one with none left (nothing paid); a second gift's chests open one, then all. Each
+    // chest opened pays bombs (15 of the lucky draw, unless it draws a boss skip, two in 20000).
     [Fact]
-    public void TheBrownLuckyGiftGivesItsBombsOnlyPaid()
+    public void TheBrownLuckyGiftGivesLuckyChestsOnlyPaidThatBrownsWindowOpens()
     {
         using var home = EventTest.Home("2000-01-02 10:00:00");
         HolidayBossServiceManager boss = JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService();
         JinXHomeUiController.ShareInstance.ShowHuoDong(boss);
         var page = EventTest.Window<HolidayBossEventPageManager>();
         PageWiring.Tap(page, "OnClickBrownMingPian");
-        var gift = PageWiring.Get<System.Collections.Generic.List<BrownLuckyItem>>(PageWiring.Get<BrownWindowUIViewModel>(page, "brownWindow"), "LuckyItems")[0];
+        var brown = PageWiring.Get<BrownWindowUIViewModel>(page, "brownWindow");
+        var gift = PageWiring.Get<System.Collections.Generic.List<BrownLuckyItem>>(brown, "LuckyItems")[0];
         Assert.True(gift.gameObject.activeInHierarchy);
-        BuyRefusedUnpaidThenPaid(gift, "OnClickBuyButton", "EVENT_ADDITION_EQUIP_4", () => Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(boss.NaT("B4"))));
-        Assert.Equal(10, FaLaoHuHang.JieFaLaoZheng(boss.NaT("B4")));
+        int Chests() => FaLaoHuHang.JieFaLaoZheng(boss.GetLuckyChestCount());
+        int Bombs() => boss.BossBombToolConfigs.Sum(t => FaLaoHuHang.JieFaLaoZheng(boss.NaT(t.ID)));
+        BuyRefusedUnpaidThenPaid(gift, "OnClickBuyButton", "EVENT_ADDITION_EQUIP_4", () => Assert.Equal(0, Chests()));
+        Assert.Equal(10, Chests());
+        void Open(string button, int chestsLeft, bool paysBombs)
+        {
+            int bombs = Bombs();
+            PageWiring.Tap(brown, button);
+            Assert.Equal(chestsLeft, Chests());
+            if (paysBombs)
+            {
+                Assert.True(Bombs() > bombs);
+                EventTest.TakeRewards();   // a boss skip's reward, if drawn
+                var chestWindow = PageWiring.Get<HolidayBossChestRewardWindowUIViewMode>(page, "ChestRewardWindow");
+                EngineLoop.RunFor(2);
+                PageWiring.Tap(chestWindow, "ComfirmReward");   // back to Brown's window
+            }
+            else Assert.Equal(bombs, Bombs());
+        }
+        Open("ClickTen", 0, true);
+        Open("ClickOnce", 0, false);
+        StandInStore.Approve("EVENT_ADDITION_EQUIP_4");   // a second gift
+        PageWiring.Tap(gift, "OnClickBuyButton");
+        EventTest.TakeRewards();
+        Assert.Equal(10, Chests());
+        Open("ClickOnce", 9, true);
+        Open("ClickAll", 0, true);
         EventTest.LetSavesEnd();
         EventTest.NoExceptions(home);
     }
