@@ -42,10 +42,13 @@ static class JobHome
     }
 
     // The exceptions logged while the action runs.
-    public static List<string> Exceptions(System.Action action)
+    public static List<string> Exceptions(System.Action action) => Logged((message, type) => type == LogType.Exception, action);
+
+    // The messages logged while the action runs that `which` picks, with their stacks.
+    public static List<string> Logged(System.Func<string, LogType, bool> which, System.Action action)
     {
         var logged = new List<string>();
-        Application.LogCallback record = (message, stack, type) => { if (type == LogType.Exception) logged.Add(message + stack); };
+        Application.LogCallback record = (message, stack, type) => { if (which(message, type)) logged.Add(message + stack); };
         Application.logMessageReceived += record;
         try { action(); }
         finally { Application.logMessageReceived -= record; }

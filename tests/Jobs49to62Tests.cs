@@ -280,10 +280,7 @@ public class SpecialSignInTests
     [Fact]
     public void TheSignInPreviewAndAGuidesDialogLogNoMissingHair()
     {
-        var missing = new List<string>();
-        Application.LogCallback record = (message, stack, type) => { if (message.StartsWith("没有配置发型")) missing.Add(message); };
-        Application.logMessageReceived += record;
-        try
+        List<string> missing = JobHome.Logged((message, type) => message.StartsWith("没有配置发型"), () =>
         {
             using var home = TestGame.Home();
             PageWiring.Tap(HomePlayer.Home, "ShowSignIn");
@@ -293,8 +290,7 @@ public class SpecialSignInTests
             PageWiring.Tap(Object.FindObjectOfType<HomeUIJump>(), "HomeToEvent");
             NewbieGuideTests.Talk("EventMode_StartGuide");
             HomePlayer.NoException(home);
-        }
-        finally { Application.logMessageReceived -= record; }
+        });
         Assert.Empty(missing);
     }
 }
