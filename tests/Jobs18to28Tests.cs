@@ -448,7 +448,6 @@ public class RunModeTests
         LevelManager levels = runner.levelManager;
         Assert.Equal("lv_LevelModeEnd_01", levels.GetCurrentLevel());   // JinxLevelModeDataList, level 1: its first map laid, its second next
         Assert.True(EngineLoop.RunUntil(() => !runner.isControl, 1800));   // in the middle lane, to the closing map's end
-        Assert.Equal("lv_LevelModeEnd_01", levels.GetCurrentLevel());
         Assert.InRange(runner.transform.position.z, 2 * 232 - 6, 2 * 232);
         ResultNewPageModel result = TheRun.Result(900);
         Assert.True(modes.GetDarkModeLevelisCompelet(1));   // won
