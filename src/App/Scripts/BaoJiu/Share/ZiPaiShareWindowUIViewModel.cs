@@ -32,6 +32,15 @@ public class ZiPaiShareWindowUIViewModel : ShareWindowUIViewModel
             StartX = 0;
         }
 
+        if (StartX + width > Screen.width)
+        {
+            width = Screen.width - StartX;
+        }
+        if (StartY + height > Screen.height)
+        {
+            height = Screen.height - StartY;
+        }
+
         mShareTexture2D = new Texture2D((int)width, (int)height, TextureFormat.RGB24, false);
         yield return new WaitForEndOfFrame();
         mShareTexture2D.ReadPixels(new Rect(StartX, StartY, width, height), 0, 0, false);

@@ -234,6 +234,14 @@ public class PaiZhaoCameraUIViewModel : ViewModeBase<PaiZhaoCameraUIView>
         {
             StartX = 0;
         }
+        if (StartX + width > Screen.width)
+        {
+            width = Screen.width - StartX;
+        }
+        if (StartY + height > Screen.height)
+        {
+            height = Screen.height - StartY;
+        }
         Texture2D t2d = new Texture2D((int)width, (int)height, TextureFormat.RGB24, false);//创建图片
         yield return new WaitForSeconds(0.30f);
         yield return new WaitForEndOfFrame();
