@@ -202,7 +202,7 @@ public class ShiChuanDataService
         {
             string hairTryiedId = GetCurTringHairID();
             IPartData hairTriedPartData = _equipmentService.GetPartDataByEquipPathId(hairTryiedId);
-            SetItemISTring(hairTriedPartData.UniqueId, true); // 设置新的试用过得有发型的装备为试用中
+            SetItemISTring(hairTriedPartData.UniqueId, false); // 设置试用过得有发型的装备不是试用中
             if (FaLaoHuHang.JieFaLaoZi(hairTriedPartData.IsTry).Equals(hairTriedPartData.UniqueId + "_7777"))
             {
                 _equipmentService.SetYiFuBuJToYouYiKu(FaLaoHuHang.JiaFaLao(21), hairTriedPartData.UniqueId, 0);
