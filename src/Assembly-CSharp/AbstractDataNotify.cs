@@ -12,7 +12,7 @@ public abstract class AbstractDataNotify<T>:BrireRel.SingleTon<T> where T : Brir
 {
     public void RemoveAllListeningByObject(object target)
     {
-        var temps = this.GetType().GetFields(BindingFlags.Instance);
+        var temps = this.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         foreach (var temp in temps)
         {
             ///获取该类型的数据
@@ -64,7 +64,7 @@ public abstract class AbstractDataNotify<T>:BrireRel.SingleTon<T> where T : Brir
 
     public void RemoveAllListening()
     {
-        var temps = this.GetType().GetFields(BindingFlags.Instance);
+        var temps = this.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         foreach (var temp in temps)
         {
             ///获取该类型的数据
