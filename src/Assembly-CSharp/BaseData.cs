@@ -22,16 +22,16 @@ public class BaseData<T>:BindablePropertyBase<T>,IBindDataBase
 
     private void ValueChanged(T newValue)
     {
-        foreach (var Delegates in mValueChangedCallBacks) //每一个监听者
+        foreach (var Delegates in new List<KeyValuePair<object, List<BindablePropertyValueChangeDelegate<T>>>>(mValueChangedCallBacks)) //每一个监听者
         {
-            List<BindablePropertyValueChangeDelegate<T>> mValueChangedCallBacksList = Delegates.Value;
+            List<BindablePropertyValueChangeDelegate<T>> mValueChangedCallBacksList = new List<BindablePropertyValueChangeDelegate<T>>(Delegates.Value);
             //存储需要移除的监听方法
             for (int i = mValueChangedCallBacksList.Count - 1; i >= 0; i--)
             {
                 //为true时需要移除的监听方法
                 if (mValueChangedCallBacksList[i].Execute(newValue))
                 {
-                    mValueChangedCallBacksList.RemoveAt(i);
+                    Delegates.Value.Remove(mValueChangedCallBacksList[i]);
                 }
             }
         }
