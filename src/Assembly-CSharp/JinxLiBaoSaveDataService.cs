@@ -263,6 +263,10 @@ public class JinxLiBaoSaveDataService
                 result = libaoData;
                 break;
             case MarketSaleType.RichIcon:
+                if (mRich != null && mRich.SaleID != data.MarketSaleID)
+                {
+                    mRich = null;
+                }
                 mRich ??= new JinxMarketSaleDataBase
                 {
                     SaleID = data.MarketSaleID,
