@@ -142,7 +142,7 @@ public class JinxMarketLiBaoService : SingleTon<JinxMarketLiBaoService>
 
     public JinxMarketLiBaoData GetNextDayShowXianShiSpecialPriceLiBaoDataFromSaleID(string SaleID)
     {
-        JinxMarketLiBaoData result = new JinxMarketLiBaoData();
+        JinxMarketLiBaoData result = null;
         if (this.XianShiHomePageShowLiBaoDataNotOwnerList == null)
         {
             this.IniteNotOwnXianShiLibao();
