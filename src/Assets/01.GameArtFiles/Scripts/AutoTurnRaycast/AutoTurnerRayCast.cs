@@ -75,7 +75,7 @@ public class AutoTurnerRayCast : MonoBehaviour {
         }
         else
         {
-            for (int i = 0; i < nowIndex + left_rigth; i++)
+            for (int i = 0; i < left_rigth - nowIndex; i++)
             {
                 rigthForwardCheck.origin = go.transform.GetChild(0).position + go.transform.right * (i + 1) * Player.WIDTH_RIGHT;
 
@@ -336,7 +336,7 @@ public class AutoTurnerRayCast : MonoBehaviour {
         }
         else
         {
-            for (int i = 0; i < nowIndex + left_rigth; i++)
+            for (int i = 0; i < left_rigth - nowIndex; i++)
             {
                 rigthForwardCheck.origin = go.transform.GetChild(0).position + go.transform.right * (i + 1) * Player.WIDTH_RIGHT;
 
