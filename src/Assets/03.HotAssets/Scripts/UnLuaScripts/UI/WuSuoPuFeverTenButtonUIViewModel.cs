@@ -131,6 +131,7 @@ public class WuSuoPuFeverTenButtonUIViewModel : ViewModeBase<WuSuoPuFeverTenButt
 
     private void WatchADFailed(string msg)
     {
+        dataManager.CheckPauseFeverGuaJi();
         mOnFinishWatchAd?.Invoke();
     }
 
