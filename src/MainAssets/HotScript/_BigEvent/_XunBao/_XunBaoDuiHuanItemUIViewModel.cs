@@ -71,6 +71,11 @@ public class XunBaoDuiHuanItemUIViewModel : HuoDongDuiHuanItemUIViewModel<XunBao
         dataManager.UnregisterBaiMaoBiCountEvent(OnChangeDuiHuanBiCount);
     }
 
+    public void OnCloseEvent()
+    {
+        UnregisterDuiHuanBiCountEvent();
+    }
+
     private void OnChangeDuiHuanBiCount(long count)
     {
         canDuiHuan.Value = (count >= _curDuiHuanData.UICostCount);

@@ -23,6 +23,7 @@ public class XunBaoDuiHuanPageManager : MonoBehaviour
         {
             for (int j = 0; j < curDuiHuanItemPaPaList[i].childCount; j++)
             {
+                curDuiHuanItemPaPaList[i].GetChild(j).GetComponent<XunBaoDuiHuanItemUIViewModel>().OnCloseEvent();
                 ObjectPool.DefaultObjectPool.returnObjectToPool(curDuiHuanItemPaPaList[i].GetChild(j).gameObject);
             }
         }

@@ -76,6 +76,11 @@ public class WuSuoPuDuiHuanItemUIViewModel : HuoDongDuiHuanItemUIViewModel<WuSuo
         dataManager.UnregisterDuiHuanBiCountEvent(OnChangeDuiHuanBiCount);
     }
 
+    private void OnDestroy()
+    {
+        UnregisterDuiHuanBiCountEvent();
+    }
+
     private void OnChangeDuiHuanBiCount(int count)
     {
         canDuiHuan.Value = count >= _curDuiHuanData.UICostCount;
