@@ -184,6 +184,8 @@ public class ParticleActiveManager : MonoBehaviour
         feverjinru = nullObj;
         PreGameToolShield2 = nullObj;
         _gobjHuGanPartical = nullObj;
+        rollAttackParticle = nullObj;
+        speedLine = nullObj;
         DefaultBaiDaoGuang = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetDefaultBaiDaoGuang();
         ZuoLuoData zuoLuoData;
         IHuoDongInGameConfig huoDongInGameConfig = null;
@@ -683,6 +685,10 @@ public class ParticleActiveManager : MonoBehaviour
         {
             Player.sharedPlayer().feverModeManager.feverStorageInput.EndStorageOperate();
             Player.sharedPlayer().feverModeManager.feverTimeScaleManager.SetTimeScaleToSlow();
+        }
+        if (rollAttackParticle == nullObj)
+        {
+            return;
         }
         rollAttackParticle.transform.localScale = Vector3.one;
         rollAttackParticle.transform.localPosition = Vector3.zero;
@@ -1343,7 +1349,10 @@ public class ParticleActiveManager : MonoBehaviour
 
     public void ReturnFeverSpeedLineParticle()
     {
-        ObjectPool.DefaultObjectPool.returnObjectToPool(speedLine);
+        if (speedLine != nullObj)
+        {
+            ObjectPool.DefaultObjectPool.returnObjectToPool(speedLine);
+        }
         ObjectPool.DefaultObjectPool.returnObjectToPool(feverBlankPoint);
     }
 
