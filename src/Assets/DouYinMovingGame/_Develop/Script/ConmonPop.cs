@@ -65,7 +65,9 @@ public class ConmonPop : MonoBehaviour {
 	}
 
 	public void GeneralPopClose() {
-		messages.RemoveFirst();
+		if (messages.Count > 0) {
+			messages.RemoveFirst();
+		}
 		if (messages.Count == 0) {
 			transform.GetChild(0).gameObject.SetActive(false);
 		}
@@ -75,6 +77,7 @@ public class ConmonPop : MonoBehaviour {
 	}
 	
 	public static void GeneralPopCloseInPushMap() {
+		messages.Clear();
 		thisObj.transform.GetChild(0).gameObject.SetActive(false);
 	}
 
