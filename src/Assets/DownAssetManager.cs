@@ -289,7 +289,7 @@ public class DownAssetManager : MonoBehaviour
             if (!string.IsNullOrEmpty(gameVer))
             {
                 var platformVer = new TrackedBundleVersion().current.version;
-                if (gameVer.CompareTo(platformVer) > 0)
+                if (CompareVersionText(gameVer, platformVer.ToString()) > 0)
                 {
                     ShowDownNewPackage();
                     return;
@@ -298,6 +298,25 @@ public class DownAssetManager : MonoBehaviour
 
             StartPreGameLoading();
         }
+    }
+
+    private static int CompareVersionText(string a, string b)
+    {
+        var pa = a.Trim().Split('.');
+        var pb = b.Trim().Split('.');
+        int count = Mathf.Max(pa.Length, pb.Length);
+        for (int i = 0; i < count; i++)
+        {
+            string sa = i < pa.Length ? pa[i].Trim() : "0";
+            string sb = i < pb.Length ? pb[i].Trim() : "0";
+            int c;
+            if (int.TryParse(sa, out int na) && int.TryParse(sb, out int nb))
+                c = na.CompareTo(nb);
+            else
+                c = sa.CompareTo(sb);
+            if (c != 0) return c;
+        }
+        return 0;
     }
 
     void ShowDownNewPackage()
