@@ -847,6 +847,10 @@ public class JinXHomePageRankUIManager : MonoBehaviour
     public void RankLoadingHide()
     {
         JinxCommonPopup.JuhuaHide();
+        if (homePageRankUI == null)
+        {
+            return;
+        }
         homePageRankUI.ShowBthHome(true);
         homePageRankUI.ShowBtnCard(true);
     }
