@@ -37,9 +37,10 @@ public class SwitchLaneParticleTurner : MonoBehaviour
 
         turnBackSeq = DOTween.Sequence();
 
-        turnBackSeq.AppendCallback(turnBackComplete);
+        turnBackSeq.OnComplete(turnBackComplete);
 
         turnBackSeq.SetAutoKill(false);
+        turnBackSeq.Pause();
 
         Vector3 rot = new Vector3(-30, -170, 0.0f);
 
