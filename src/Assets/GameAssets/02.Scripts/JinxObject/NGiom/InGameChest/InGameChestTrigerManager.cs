@@ -53,6 +53,12 @@ public class InGameChestTrigerManager : PathAwareObject
 
     public override void ResetDatas()
     {
+        if (unDown != null)
+        {
+            unDown.Kill(false);
+            unDown = null;
+        }
+
         //destory old chest model
         if (transform.childCount > 0)
         {
