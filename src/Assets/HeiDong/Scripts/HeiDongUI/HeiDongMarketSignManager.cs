@@ -87,7 +87,7 @@ public class HeiDongMarketSignManager : MonoBehaviour
         {
             endTimeDaoJishiTool.enabled = true;
             endTimeDaoJishiTool.StartRefreshDaoJiShi(
-                JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetNextDate().AddSeconds(1),
+                destinTime,
                 OnHuoDongTimeOut);
             endTimeDaoJishiTool.gameObject.SetActive(true);
         }
