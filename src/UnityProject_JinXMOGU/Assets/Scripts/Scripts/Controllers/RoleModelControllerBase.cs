@@ -243,12 +243,12 @@ public class RoleModelControllerBase : MonoBehaviour
 
 
     //显示隐藏袜子
-    public void SetNeedShowShanZhiSiWa(IPartData KuZi, IPartData XieZi, bool needShow)
+    public async void SetNeedShowShanZhiSiWa(IPartData KuZi, IPartData XieZi, bool needShow)
     {
         mShanZhiManager.SetNeedShowSiWa(KuZi, needShow);
         var defCharacterID = JinxServiceFactory.SharedJinxServiceFactory().GetJinxPlayerService().GetDefaultCharacterID();
-        JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, defCharacterID, KuZi, false);
-        JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, defCharacterID, XieZi, false);
+        await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, defCharacterID, KuZi, false);
+        await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, defCharacterID, XieZi, false);
         var def = mRoleService.GetCharacterDefaultLuFei("");
         ModelNodeAttrs.changeCharacterSkin(roleModel, def, (ILuFeiDetailData)null, (ILuFeiDetailData)null, (ILuFeiDetailData)null, (ILuFeiDetailData)null);
     }

@@ -178,7 +178,7 @@ public abstract class HeiDongShanZhiYuLanModelBase<T, TView> : HeiDongYuLanModel
         }
     }
 
-    protected void OnClickShowSiWa()
+    protected async void OnClickShowSiWa()
     {
         foreach (var item in mAllPartData.Values)
         {
@@ -187,8 +187,8 @@ public abstract class HeiDongShanZhiYuLanModelBase<T, TView> : HeiDongYuLanModel
                 NeedShowShanZhiSiWa = !NeedShowShanZhiSiWa;
                 mShanZhiManager.SetNeedShowSiWa(item, NeedShowShanZhiSiWa);
                 int characterId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxPlayerService().GetDefaultCharacterID();
-                JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, characterId, item, false, false);
-                JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, characterId, mAllPartData[item.NeeCheckPart], false, false);
+                await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, characterId, item, false, false);
+                await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, characterId, mAllPartData[item.NeeCheckPart], false, false);
                 ModelNodeAttrs.changeCharacterSkin(mModel, dbskin);
             }
         }
