@@ -532,7 +532,7 @@ public class BasicMovement : MonoBehaviour
                 NotifiTreadOver();
             }
 
-            if (perent >= 1f)
+            else if (perent >= 1f)
             {
                 if (Mathf.Abs(transform.localPosition.y - GetCurrentGroundLevel()) < 1)
                 {
@@ -1161,8 +1161,8 @@ public class BasicMovement : MonoBehaviour
                                 serachNum = i;
                             }
                         }
+                        specialRoadPool.Insert(serachNum, specialRoadPath);
                     }
-                    specialRoadPool.Insert(serachNum, specialRoadPath);
                     return;
                 }
             }
