@@ -20,6 +20,8 @@ public class HeiDongYuLanLinkedList<T> where T : IHeiDongYuLanConfig
         {
             First = newNode;
             Last = newNode;
+            newNode.Next = newNode;
+            newNode.Previous = newNode;
         }
         else
         {
@@ -103,9 +105,15 @@ public class HeiDongYuLanLinkedList<T> where T : IHeiDongYuLanConfig
         if (node != null)
         {
             var curTick = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime2().Ticks;
+            var start = node;
             while (!node.CheckCanShow(curTick))
             {
                 node = node.Next;
+                if (node == start)
+                {
+                    node = null;
+                    break;
+                }
             }
         }
         return node;
@@ -118,9 +126,15 @@ public class HeiDongYuLanLinkedList<T> where T : IHeiDongYuLanConfig
         if (node != null)
         {
             var curTick = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime2().Ticks;
+            var start = node;
             while (!node.CheckCanShow(curTick))
             {
                 node = node.Next;
+                if (node == start)
+                {
+                    node = null;
+                    break;
+                }
             }
         }
 
@@ -134,9 +148,15 @@ public class HeiDongYuLanLinkedList<T> where T : IHeiDongYuLanConfig
         if (first != null)
         {
             var curTick = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime2().Ticks;
+            var start = first;
             while (!first.CheckCanShow(curTick))
             {
                 first = first.Next;
+                if (first == start)
+                {
+                    first = null;
+                    break;
+                }
             }
         }
 

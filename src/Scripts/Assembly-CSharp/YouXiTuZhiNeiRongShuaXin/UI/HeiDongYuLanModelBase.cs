@@ -104,7 +104,7 @@ public abstract class HeiDongYuLanModelBase<T, TView> : ViewModeBase<TView>, IHe
         }
         var nextNode = CurYuLanConfigNode.Next;
         var curTicks = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime2().Ticks;
-        while (nextNode != null && !nextNode.CheckCanShow(curTicks))
+        while (nextNode != null && nextNode != CurYuLanConfigNode && !nextNode.CheckCanShow(curTicks))
         {
             nextNode = nextNode.Next;
         }
@@ -125,7 +125,7 @@ public abstract class HeiDongYuLanModelBase<T, TView> : ViewModeBase<TView>, IHe
         }
         var preNode = CurYuLanConfigNode.Previous;
         var curTicks = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime2().Ticks;
-        while (preNode != null && !preNode.CheckCanShow(curTicks))
+        while (preNode != null && preNode != CurYuLanConfigNode && !preNode.CheckCanShow(curTicks))
         {
             preNode = preNode.Previous;
         }
