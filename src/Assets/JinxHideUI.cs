@@ -32,6 +32,8 @@ public class JinxHideUI : MonoBehaviour
 
         GameBattleManager.instance.BattleUiShow();
         GameBattleManager.instance.RefreshZhunXinKeDu();
+        AudioMixerManager.ShareSingleTon.MuteBgmVolume(false);
+        AudioMixerManager.ShareSingleTon.MutePeiYinVolume(false);
     }
 
     public void HideBattleUI()
