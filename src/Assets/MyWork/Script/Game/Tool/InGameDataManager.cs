@@ -971,7 +971,7 @@ public class InGameDataManager : MonoBehaviour {
 				CurWeaponHitAudioKeyName = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetZuoLuoData(id).AttackAudio;			
 			}
 			CjTimePlusMaxTimes =  mWuSuoPuInGameConfig.GetHuoWenCanAddShijianCishu();
-		}else
+		}else if(string.IsNullOrEmpty(CurWeaponHitAudioKeyName))
 		{
 			CurWeaponHitAudioKeyName = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetDefaultZuoLuo().AttackAudio;			
 		}
@@ -1677,7 +1677,7 @@ public class InGameDataManager : MonoBehaviour {
 	
 	//使用能量.
 	public void useEnergy(int tempenergy){
-		if (tempenergy < Energy) {
+		if (tempenergy <= Energy) {
 			Energy -= tempenergy;
 		}else if(tempenergy > Energy){
 			Debug.LogError("out of enerfy");
