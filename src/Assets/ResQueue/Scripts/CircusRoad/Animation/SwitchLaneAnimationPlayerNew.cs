@@ -1092,7 +1092,7 @@ public class SwitchLaneAnimationPlayerNew : MonoBehaviour, ISwitchAnimationPlaye
     void OnClimbLeftEnd()
     {
         if (!stateInfo.IsName("R_upRise") && !stateInfo.IsName("L_upRise") && !stateInfo.IsName("rightAttack") &&
-            !stateInfo.IsName("rightJumpAttack") && !stateInfo.IsName("lefttAttack") &&
+            !stateInfo.IsName("rightJumpAttack") && !stateInfo.IsName("leftAttack") &&
             !stateInfo.IsName("leftJumpAttack") && !stateInfo.IsName("wallBumperLeft"))
         {
             Player.sharedPlayer().animationPlayer.ChangeRightHad();
@@ -1135,7 +1135,7 @@ public class SwitchLaneAnimationPlayerNew : MonoBehaviour, ISwitchAnimationPlaye
     void OnClimbRightEnd()
     {
         if (!stateInfo.IsName("R_upRise") && !stateInfo.IsName("L_upRise") && !stateInfo.IsName("rightAttack") &&
-            !stateInfo.IsName("rightJumpAttack") && !stateInfo.IsName("lefttAttack") &&
+            !stateInfo.IsName("rightJumpAttack") && !stateInfo.IsName("leftAttack") &&
             !stateInfo.IsName("leftJumpAttack") && !stateInfo.IsName("wallBumperRight"))
         {
             Player.sharedPlayer().animationPlayer.ChangeLeftHad();
