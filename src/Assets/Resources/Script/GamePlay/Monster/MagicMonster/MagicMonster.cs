@@ -457,7 +457,7 @@ public class MagicMonster : Monster
         MonsterAttackMonsterTrigger.enabled = true;
         //返回先直接回到下个Z点的X轴位置
         float currentZ;
-        if (null != newPointList)
+        if (null != newPointList && pointIndex < newPointList.Count)
         {
             currentZ = newPointList[pointIndex].x;
             transform.GetChild(0).localPosition = new Vector3(currentZ, transform.GetChild(0).localPosition.y, transform.GetChild(0).localPosition.z);
