@@ -142,7 +142,7 @@ public class AdCoinTipsWindow : WindowManagerBase
         LabCoinCount.SetActiveEx(true);
         Tips.SetActive(true);
         NoADtips.SetActive(true);
-        foreach (var transform in curAnimator.transform.GetComponentsInChildren<Transform>())
+        foreach (var transform in curAnimator.transform.GetComponentsInChildren<Transform>(true))
         {
             transform.gameObject.SetActive(true);
         }
