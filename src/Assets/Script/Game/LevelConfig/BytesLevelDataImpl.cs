@@ -60,7 +60,7 @@ public class BytesLevelDataImpl : LevelMapDataService
         else
         {
             byte[] buffer = AssetBundelPool.GetBytesWithName("p" + levelMapName);
-            Type targetItemType = buffer.GetType();
+            Type targetItemType = dataForBytes.GetType();
             dataForBytes = (LevelMapDataForBytes)Serializer.BytesToObjectFastNew(buffer, targetItemType, 0, buffer.Length);
         }
         levelMapData = new LevelMapData();
