@@ -705,7 +705,7 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
             } else {
                 ZuoLuoData loLuoData2 =
                     JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService()
-                        .GetZuoLuoData(int.Parse(_JinxReward.rewardType.Substring(1)));
+                        .GetZuoLuoData(int.Parse(_JinxReward.rewardType.Substring(2)));
                 if (FaLaoHuHang.JieFaLaoZi(loLuoData2.IsOwn).Equals(loLuoData2.UniqueId + "_8888") && NeedChange) {
                     jinxReward.rewardType = "q001";
                     jinxReward.rewardCount = 10 * _JinxReward.rewardCount;
@@ -1086,6 +1086,9 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
         }else if (JinxServiceFactory.SharedJinxServiceFactory().GetXunBaoDataManager().IsHuoDongReward(CollectrewardId))
         {
             JinxServiceFactory.SharedJinxServiceFactory().GetXunBaoDataManager().AddHuoDongReward(CollectrewardId, haoDuo, className, funName);
+        }else if (JinxServiceFactory.SharedJinxServiceFactory().GetWuSuoPuDataManager().IsHuoDongReward(CollectrewardId))
+        {
+            JinxServiceFactory.SharedJinxServiceFactory().GetWuSuoPuDataManager().AddHuoDongReward(CollectrewardId, haoDuo, className, funName);
         }else if (JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService().IsHuoDongReward(CollectrewardId))
         {
             JinxServiceFactory.SharedJinxServiceFactory().GetHolidayBossService().AddHuoDongReward(CollectrewardId, haoDuo, className, funName);
@@ -1096,10 +1099,19 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
             JinxServiceFactory.SharedJinxServiceFactory().GetFenChenDataManager().AddShanZhiFenChenCount(key, className, funName, false);
         }else if (CollectrewardId.StartsWith("Pose"))
         {
-            var userIdEncry = FaLaoHuHang.JiaFaLao(userId + CollectrewardId);
-            var CollectrewardIdEncry = FaLaoHuHang.JiaFaLao(CollectrewardId + userId);
-            JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().SetIsGotShanZhiPose(userIdEncry, CollectrewardIdEncry, false);
-            JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().SetIsNewPose(CollectrewardId, true, flushNow);
+            var posePartId = CollectrewardId.Replace("_SuiPian", "");
+            if (CollectrewardId.EndsWith("_SuiPian"))
+            {
+                var shanzhiPoseConfig = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetShanZhiZiTaiConfig(posePartId);
+                JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().AddOwnShanZhiPoseSuiPianCount(shanzhiPoseConfig, haoDuo, flushNow);
+            }
+            else
+            {
+                var userIdEncry = FaLaoHuHang.JiaFaLao(userId + CollectrewardId);
+                var CollectrewardIdEncry = FaLaoHuHang.JiaFaLao(CollectrewardId + userId);
+                JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().SetIsGotShanZhiPose(userIdEncry, CollectrewardIdEncry, false);
+                JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().SetIsNewPose(CollectrewardId, true, flushNow);
+            }
         }else if (CollectrewardId.StartsWith("DaoGuang_"))
         {
             var userIdEncry = FaLaoHuHang.JiaFaLao(userId + CollectrewardId);
