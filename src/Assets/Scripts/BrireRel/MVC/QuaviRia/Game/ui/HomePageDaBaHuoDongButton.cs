@@ -63,6 +63,7 @@ public class HomePageDaBaHuoDongButton : HomePageChooseModeUIBtnBase
             daoJiShi.SetActiveEx(true);
             HuoBiIcon.spriteName_UIAtlas(dataManager.GetHuoBiGoodsInfo());
 
+            HuoBiJinDu.DoShow();
             RefreshCurJinDu();
             RefreshAdJinDu();
         }
