@@ -532,7 +532,7 @@ public class LevelTaskPageControllerNew : MonoBehaviour
             return;
         }
         ObjectPool.DefaultObjectPool.returnObjectToPool(weaponPart_Obj);
-        weaponPart_Obj = nullObj;
+        weaponPart_Obj = null;
     }
     private void RecycleEquipPartGameobj()
     {
@@ -541,7 +541,7 @@ public class LevelTaskPageControllerNew : MonoBehaviour
             return;
         }
        ObjectPool.DefaultObjectPool.returnObjectToPool(equipPart_Obj);
-        equipPart_Obj = nullObj;
+        equipPart_Obj = null;
     }
 
     IEnumerator waitforanimtion()
