@@ -354,7 +354,7 @@ public class PostEffectNormal : ViewBase
                 ShowHueFocus(isNeedShow);
                 break;
             case LvJingType.RadialBlur:
-                ShowHueSatur(isNeedShow);
+                ShowRadialBlur(isNeedShow);
                 break;
             case LvJingType.Pixelate:
                 ShowmPixelate(isNeedShow);
