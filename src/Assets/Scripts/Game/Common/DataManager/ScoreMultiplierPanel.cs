@@ -40,7 +40,7 @@ public class ScoreMultiplierPanel : MonoBehaviour
 
         if (!labMutiplier)
         {
-            gobjContainer = gobjContainer.transform.GetChild(0).gameObject;
+            labMutiplier = gobjContainer.transform.GetChild(0).GetComponent<UILabel>();
         }
 
         ShowWindow(false);
