@@ -104,6 +104,7 @@ public class RebirthPauseBaseViewModel : ViewModeBase<RebirthPauseView>
             SetRebirthDaoJiShi(1.0f - reliveWaitTime / reliveWaitBaseTime);
             if (reliveWaitTime >= reliveWaitBaseTime)
             {
+                startReduceTime = false;
                 ClickCloseRebirthWindows();
             }
         }
@@ -374,6 +375,7 @@ public class RebirthPauseBaseViewModel : ViewModeBase<RebirthPauseView>
         }
         else
         {
+            RebirthDailyDiamondVM.IniteDiamondOnclickCallBack(BuyDiamondSuccessCallBack, BuyDiamondFailCallBack);
             RebirthDailyDiamondVM.ShowView();
         }
     }
@@ -392,6 +394,7 @@ public class RebirthPauseBaseViewModel : ViewModeBase<RebirthPauseView>
         }
         else
         {
+            RebirthNormalDiamond.IniteNomarlDiamond(NeedDianmondCount, BuyDiamondSuccessCallBack, BuyDiamondFailCallBack);
             RebirthNormalDiamond.ShowView();
         }
     }
