@@ -19,6 +19,8 @@ public class zhangaimainTexture : MonoBehaviour
     }
     void OnEnable()
     {
+        if (m_render == null) m_render = gameObject.GetComponent<Renderer>();
+        if (m_render == null) m_render = gameObject.GetComponentInChildren<Renderer>(true);
         var tex=MgrSceneColor.instance.zhangaiTexture;
         ChangezhangaiTexture(tex);
     }
