@@ -1159,7 +1159,11 @@ public class TaskService : MonoBehaviour, ITaskService
     private void ActualReduceUnactiveTask(JinxTask reduceJinxTask)
     {
         if (reduceJinxTask != null)
-            currentActiveTasks[reduceJinxTask.targetType].Remove(reduceJinxTask);
+        {
+            IList<JinxTask> taskList;
+            if (currentActiveTasks.TryGetValue(reduceJinxTask.targetType, out taskList))
+                taskList.Remove(reduceJinxTask);
+        }
     }
 
     public void AddActiveTask(IList<int> AddTasksIdList)
@@ -1324,7 +1328,7 @@ public class TaskService : MonoBehaviour, ITaskService
         }
         int curTargetMode = 1 << 0 | 1 << 1;//1, pow(2,i)按位与==>return pow(2,j) (i==j), else return 0.  if(ret > 0) sucess else fail
         int mul = 1;
-        bool tempBool = false, tempBool2 = false;
+        bool tempBool = false, tempBool2 = false, tempBool3 = false;
         for (int i = 0; i < taskList.Count; i++)
         {
             if (JinxServiceFactory.SharedJinxServiceFactory().GetFunctionOpenService().GetFunctionIsOpen("s009"))
@@ -1350,8 +1354,12 @@ public class TaskService : MonoBehaviour, ITaskService
                     if (taskList[i].JinxTaskType != JinxTaskType.EVENT_PROCESS_TASK)
                         continue;
 
-                    mul = Player.sharedPlayer().GetAddtionMutiple();
-                    amount = amount * mul;
+                    if (!tempBool3)
+                    {
+                        mul = Player.sharedPlayer().GetAddtionMutiple();
+                        amount = amount * mul;
+                        tempBool3 = true;
+                    }
 
                     if (!tempBool)
                     {
