@@ -180,6 +180,7 @@ public class RoleDetailData
         AddShieldTimes = 0;
         IsSpecialLevelModel = false;
         level = 1;
+        exp = 0;
         TaskTreeCurOpenLevel = 1;
     }
 
