@@ -41,6 +41,7 @@ public class GameDataLocalImpl : MonoBehaviour, GameDataLocal
     public const string K_LL_RBR = "K_LL_RBR";//累礼会长按钮红点
     public const string K_LL_SMB = "K_LL_SMB";//累礼说明按钮红点
     public const string K_AGPP = "K_AGPP";//同意游戏隐私政策
+    const string K_CESRP = "K_CESRP";//是否检查过外部存储读取权限
     public const string K_SSCAP = "K_SSCAP";
     public const string K_LLTHPT = "K_LLTHPT";
     public const string K_CSHDSSP = "K_CSHDSSP";//是否显示黑洞售卖红点
@@ -518,11 +519,11 @@ public class GameDataLocalImpl : MonoBehaviour, GameDataLocal
 
     public bool GetIsCheckExternalStorageReadPermission()
     {
-        return PlayerPrefs.HasKey(K_AGPP) && PlayerPrefs.GetInt(K_AGPP) == 1;
+        return PlayerPrefs.HasKey(K_CESRP) && PlayerPrefs.GetInt(K_CESRP) == 1;
     }
     public void SetIsCheckExternalStorageReadPermission()
     {
-        PlayerPrefs.SetInt(K_AGPP, 1);
+        PlayerPrefs.SetInt(K_CESRP, 1);
     }
 
     public bool GetScreenshotCanAskPermission()
