@@ -66,9 +66,11 @@ public class GuoQiMangHeBoxItemUIViewModel : ViewModeBase<GuoQiMangHeBoxItemUIVi
             UnityEngine.Debug.LogError("代码错误UDERID为空无法加密"); return;
         }
 
+        bool countParsed = false;
         try
         {
             int BoxCount = IntTool.Parse(FaLaoHuHang.JieFaLaoZi(mBlindBoxService.NaJiBieHeMaoTai(CurBoxData.Level)).Replace(UserID, ""));
+            countParsed = true;
             if (BoxCount < 0)
             {
                 return;//跳过
@@ -184,6 +186,10 @@ public class GuoQiMangHeBoxItemUIViewModel : ViewModeBase<GuoQiMangHeBoxItemUIVi
 
             }
 
+            this.mBoxCount.Value = 0;
+            string be = FaLaoHuHang.JiaFaLao($"{-BoxCount}{UserID}");
+            mBlindBoxService.ZengJiBieHeMaoTai(FaLaoHuHang.JiaFaLao(CurBoxData.Level.ToString()), be, "JinxBlindBoxOpenBoxPage", "OpenBox", fUserData: true);
+
             foreach (var key in finalRewardDic)
             {
                 JinxServiceFactory.SharedJinxServiceFactory().GetJinxRewardService().CollectRewardPure(key.Value, false, "JinxBlindBoxShopBoxPage", $"QuickOpenBox-{CurBoxData.Level}");
@@ -197,16 +203,16 @@ public class GuoQiMangHeBoxItemUIViewModel : ViewModeBase<GuoQiMangHeBoxItemUIVi
             }
 
             mOpenAllCallback?.Invoke(OpenData);
-
-            this.mBoxCount.Value = 0;
-            string be = FaLaoHuHang.JiaFaLao($"{-BoxCount}{UserID}");
-            mBlindBoxService.ZengJiBieHeMaoTai(FaLaoHuHang.JiaFaLao(CurBoxData.Level.ToString()), be, "JinxBlindBoxOpenBoxPage", "OpenBox", fUserData: true);
             FlurryStatisticsGame.SuperBox_OpenBox(CurBoxData.Level, BoxCount);
             JinxServiceFactory.SharedJinxServiceFactory().GetBlindBoxService().SetCurBaoDiCost(this.CurBoxData.Level, baoDiCount);
         }
         catch (System.Exception e)
         {
-            SetPlayerZuoBi();
+            UnityEngine.Debug.LogException(e);
+            if (!countParsed)
+            {
+                SetPlayerZuoBi();
+            }
         }
 
         int GetFishCount(string rewardType)

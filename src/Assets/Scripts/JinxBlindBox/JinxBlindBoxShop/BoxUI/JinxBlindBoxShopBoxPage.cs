@@ -341,11 +341,13 @@ public class JinxBlindBoxShopBoxPage : MonoBehaviour {
             return;
         }
 
+        bool countParsed = false;
         try
         {
             int returnFishCount = 0;
             int returnBlackACount = 0;
             int CurOpenCount = IntTool.Parse(mBlindBoxService.NaJiBieHeMaoTai(data.Level).JieFaLaoZi().Replace(UserID, ""));
+            countParsed = true;
             int OpenCount = Mathf.Clamp(CurOpenCount, 10, 50);
             if (CurOpenCount < OpenCount) return;
             IList<JinxReward> rewards = JinxServiceFactory.SharedJinxServiceFactory().GetJinxRewardService().GetChestProbability(data.ChestId);
@@ -451,6 +453,9 @@ public class JinxBlindBoxShopBoxPage : MonoBehaviour {
                 }
             }
 
+            var Conts = FaLaoHuHang.JiaFaLao($"{-OpenCount}{UserID}");
+            mBlindBoxService.ZengJiBieHeMaoTai(data.Level.ToString().JiaFaLao(), Conts, "JinxBlindBoxOpenBoxPage", "OpenBox");
+
             foreach (var key in collectReward)
                 JinxServiceFactory.SharedJinxServiceFactory().GetJinxRewardService().CollectRewardPure(key.Value, false, "JinxBlindBoxShopBoxPage", $"QuickOpenBox-{data.Level}");
 
@@ -491,15 +496,14 @@ public class JinxBlindBoxShopBoxPage : MonoBehaviour {
             tempRow = null;
             StartCoroutine(StartShowLianChouList(rewardQueue, 0));
 
-            var Conts = FaLaoHuHang.JiaFaLao($"{-OpenCount}{UserID}");
-            mBlindBoxService.ZengJiBieHeMaoTai(data.Level.ToString().JiaFaLao(), Conts, "JinxBlindBoxOpenBoxPage", "OpenBox");
-
             FlurryStatisticsGame.SuperBox_OpenBox(data.Level,OpenCount);
             
             JinxServiceFactory.SharedJinxServiceFactory().GetBlindBoxService().SetCurBaoDiCost(data.Level,baoDiCount);
         }
         catch (System.Exception e)
         {
+            Debug.LogException(e);
+            if (countParsed) return;
             Debug.Log("作弊了:修改supercoin");
             var yy = FaLaoHuHang.JiaFaLao($"{0}{UserID}");
             mBlindBoxService.ZengJiBieHeMaoTai(data.Level.ToString().JiaFaLao(), yy, "JinxBlindBoxOpenBoxPage", "QuickOpenBoxZuoBi");
