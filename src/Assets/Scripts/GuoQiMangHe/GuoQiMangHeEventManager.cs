@@ -72,6 +72,10 @@ public class GuoQiMangHeEventManager : MonoBehaviour
     {
         while (true)
         {
+            if (rewards.Count <= 0)
+            {
+                LianChouList.ShowConfirmButton(true); break;
+            }
             var reward = rewards.Peek();
             if (reward.NeedShowChestUI)
             {
