@@ -25,6 +25,7 @@ public class HeiDongChouJiangManager : MonoBehaviour
     Action mShowMeiZhouLimitSalePopupWindow;
     DingGuiBtnUIViewModel dingGuiBtn;
     HeiDongKvWindowControl kvWindow;
+    bool mIsLockingButton;
     HeiDongDataManager dataManager
     {
         get
@@ -63,6 +64,11 @@ public class HeiDongChouJiangManager : MonoBehaviour
     {
         HeiDongDataManager.UnregisterOnGuideFinishEvent(OnGuideFinishCallback);
         StopCoroutine("LockButton");
+        if (mIsLockingButton)
+        {
+            mIsLockingButton = false;
+            MyButton.isFreeze = false;
+        }
     }
 
     async Task LoadDingGuiBtn()
@@ -83,9 +89,11 @@ public class HeiDongChouJiangManager : MonoBehaviour
 
     IEnumerator LockButton()
     {
+        mIsLockingButton = true;
         MyButton.isFreeze = true;
         yield return new WaitForSeconds(2f);
         MyButton.isFreeze = false;
+        mIsLockingButton = false;
     }
 
     async void ShowKvWindow()
