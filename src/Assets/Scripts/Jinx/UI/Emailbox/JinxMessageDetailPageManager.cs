@@ -61,7 +61,7 @@ public class JinxMessageDetailPageManager : MonoBehaviour
 
         lab_title.text = Title;
         lab_title.gameObject.name = _msg.id.ToString();
-        lab_timeinfo.text = DateTime.Parse(_msg.show_time)
+        lab_timeinfo.text = DateTime.Parse(_msg.show_time, JinxServerTimeServiceImpl.cultureInfo)
             .ToString("yyyy/MM/dd HH:mm", JinxServerTimeServiceImpl.cultureInfo);
         lab_detailContentText.text = Info;
         showReward(JinxServiceFactory.SharedJinxServiceFactory().GetJinxMessageService()
@@ -118,8 +118,8 @@ public class JinxMessageDetailPageManager : MonoBehaviour
     private void SetGetAllButton(MsgInfo _msg)
     {
         bool isHaveReward = _msg.listRwds != null && _msg.listRwds.Count > 0 && !_msg._IsGotReward;
-        ReadButton.gameObject.SetActive(isHaveReward);
-        GetButton.gameObject.SetActive(!isHaveReward);
+        ReadButton.gameObject.SetActive(!isHaveReward);
+        GetButton.gameObject.SetActive(isHaveReward);
     }
 
 
