@@ -422,6 +422,7 @@ public class JinxSingleModel : MonoBehaviour
         {
             m_monModel.ClearMats();
             GameObject.Destroy(m_monModel.gameObject);
+            m_monModel = null;
             m_strWeapoen = "";
             m_list.Clear();
             m_lFaces.Clear();
