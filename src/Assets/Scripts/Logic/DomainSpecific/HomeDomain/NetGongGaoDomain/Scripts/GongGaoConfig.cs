@@ -53,7 +53,7 @@ public class GongGaoConfig : MonoBehaviour
         int year = Year;
         int month = Month;
         int day = Day;
-        int hour = m_HourType == HourType.AM ? Hour : Hour + 12;
+        int hour = m_HourType == HourType.AM ? Hour : Hour % 12 + 12;
         return new DateTime(year, month, day, hour, 0, 0, DateTimeKind.Utc).AddHours(-8);
     }
     
