@@ -346,7 +346,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
                         if (GetPlayerEventUserRankInfoById(all[i].id) == null)
                         {
                             DeletLocalEventRank(all[i].id);
-                            return false;
+                            continue;
                         }
                         int rank = GeEventRank(all[i].id);
                         List<EventFinalRankReward> eventFinalRankRewardList = all[i].eventFinalRankRewardList;
@@ -503,6 +503,8 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
             JObject retJsonObject = JObject.Parse(result);
             if (retJsonObject["code"] != null)
             {
+                SetDownLoadingEventListStatus(false);
+                NotificationCenter.DefaultCenter.PostNotification(this, JinXNotificationConstant.DOWNLOAD_EVENT_INFO_LIST_COMPLETE_KEY);
                 return;
             }
             this.SetAllEventList(retJsonObject);
@@ -1529,7 +1531,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
         {
             for (int i = 0; i < JinxEventInfoList.Count; i++)
             {
-                if (JinxEventInfoList[i].event_type_count > JoinEventTravel)
+                if (JinxEventInfoList[i].event_type_count <= JoinEventTravel && (jinxeventinfoNow == null || JinxEventInfoList[i].event_type_count >= jinxeventinfoNow.event_type_count))
                 {
                     if (i == 0)
                     {
@@ -1537,7 +1539,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
                     }
                     else
                     {
-                        jinxeventinfoNow = JinxEventInfoList[i - 1];
+                        jinxeventinfoNow = JinxEventInfoList[i];
                     }
                 }
             }
