@@ -19,13 +19,13 @@ public class HugeMonsterStartAttackTrigger : MonoBehaviour {
             if (Input.touchCount > 0) {
                 if (Input.GetTouch(0).phase == TouchPhase.Began) {
                     monster.ReturnToNormalTimeScale();
+                    isSlowCamar = false;
                 }
             }
             if (Input.GetKeyDown("left") || Input.GetKeyDown("right") || Input.GetKeyDown("up") || Input.GetKeyDown("down")) {
                 monster.ReturnToNormalTimeScale();
+                isSlowCamar = false;
             }
-
-            isSlowCamar = false;
         }
     }
 
