@@ -168,7 +168,7 @@ public class HugeMonster : Monster
         {
             if (ChangeRoadNum > 1){
                 for (int i = 1; i < ChangeRoadNum; i++){
-                    if (GetRightWall(i * 3) == null && GetCurrentGroudHasRoad((i + 1) * 3))
+                    if (GetRightWall((i - 1) * 3) == null && GetCurrentGroudHasRoad(i * 3))
                     {
                         changeCount ++;
                     }else
