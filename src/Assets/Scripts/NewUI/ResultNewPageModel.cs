@@ -1161,6 +1161,10 @@ public class ResultNewPageModel : BrireRel.ViewModeBase<ResultNewPage>
         {
             resultNewExpPanelMode.SkipExpUp();
         }
+        if (mRoleModel == null)
+        {
+            LoadRoleModel();
+        }
         var CPC = mRoleModel.GetComponent<CharacterPrefabComponents>();
         if (!IsFinishRoleModelIn)
         {
