@@ -120,6 +120,7 @@ public class ObstacleManager : MonoBehaviour
 
         }
         usedObjects.Clear();
+        VelveRenZoubi.Clear();
 
         foreach (var childObj in usedRealRoadObjects)
         {
@@ -156,7 +157,7 @@ public class ObstacleManager : MonoBehaviour
         {
             return;
         }
-        if (Player.sharedPlayer() != null && Player.sharedPlayer().justReturnedToRoad)
+        if (Player.sharedPlayer() == null || Player.sharedPlayer().justReturnedToRoad)
         {
             return;
         }
