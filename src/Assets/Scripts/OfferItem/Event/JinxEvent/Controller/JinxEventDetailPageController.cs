@@ -535,7 +535,7 @@ public class JinxEventDetailPageController:MonoBehaviour
         }
         else
         {
-            if (NeedUpdateScroe)
+            if (NeedUpdateScroe && _jinxEventService.GetEventStatus(_eventinstance) == JinxEventStatus.OPEN)
             {
                 UpDataEventResult(_tmpEventResult, _eventinstance, success =>
                     {
@@ -549,6 +549,7 @@ public class JinxEventDetailPageController:MonoBehaviour
                         }
                     }
                     );
+                return;
             }
         }
 
@@ -843,6 +844,7 @@ public class JinxEventDetailPageController:MonoBehaviour
             else
             {
                 
+                isStart = true;
                 if (nowTime >= startTime )
                 {
                     if((int) (endTime - nowTime).TotalSeconds - 180 > 0)
@@ -1103,6 +1105,10 @@ public class JinxEventDetailPageController:MonoBehaviour
             JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopup(JinxServiceFactory.SharedJinxServiceFactory()
                                               .GetQuaviRiaDataService()
                                               .GetLanguage("Event_EventDetailPage_UpScoreFail_Tips"));
+            if (callBack != null)
+            {
+                callBack(false);
+            }
         }
     }
 
