@@ -1229,7 +1229,7 @@ public class TemporarySavePointDataManager : MonoBehaviour
         {
             GainCoin(totalCoin);
         }
-        else if (totalKappa > 0)
+        if (totalKappa > 0)
         {
             GainYuRenbi(totalKappa);
         }
