@@ -300,6 +300,10 @@ public class JinxEventListPageController : MonoBehaviour
             }
             else
             {
+                if (eventInfoList == null)
+                {
+                    eventInfoList = _jinxEventService.LoadLocalAllEvents() ?? new List<JinxEventInfo>();
+                }
                 if (eventInfoList.Count <= 0)
                 {
                     if (_jinxEventService.GetDownLoadingEventListSuccessStatus() && Application.internetReachability != NetworkReachability.NotReachable)
@@ -388,7 +392,10 @@ public class JinxEventListPageController : MonoBehaviour
         {
             NoConnectTips.text = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("Event_EventListPage_NoEvent_Tips");
         }
-        NoConnectTips.gameObject.SetActive(NeedShowEventList.Count <= 0);
+        if (Eventstatus == JinxEventStatus.OPEN)
+        {
+            NoConnectTips.gameObject.SetActive(NeedShowEventList.Count <= 0);
+        }
         YestDayButton.SetActive(NeedShowEventList.Count > 0);
         ToDayButton.SetActive(NeedShowEventList.Count > 0);
         EndTime.SetActive(NeedShowEventList.Count > 0);
