@@ -540,7 +540,7 @@ public class RoadFollower : MonoBehaviour {
             rootGameobject.transform.rotation = rotation;
         }
 
-        rootGameobject.transform.position -= roadWidth / currentRoadWidthFactor * Vector3.right;
+        rootGameobject.transform.position += roadWidth / currentRoadWidthFactor * pathScript.transform.parent.right;
 
         if (roadChanged && pathScript.height > 0) {
             adjustHeightUp = true;
