@@ -683,6 +683,7 @@ public class BlindBoxServiceImpl
             {
                 CurDuiHuanList[removeIndex[i]].CopyData(strReward[i], false);
             }
+            SaveCurDuiHuanList();
         }
     }
 
@@ -727,12 +728,13 @@ public class BlindBoxServiceImpl
 
     private List<BoxDuihuanRewardData> RandomDuiHuanRewardData(int needCount, List<string> forceExcept = null)
     {
-        SunnyPlayerPrefs.DeleteKey(USER_BLINDBOX_EXCHANGE_DUIHUANLIST_NEW);
+        if (forceExcept == null)
+            SunnyPlayerPrefs.DeleteKey(USER_BLINDBOX_EXCHANGE_DUIHUANLIST_NEW);
 
         List<BoxDuihuanRewardData> tempBoxRewardDataList = new List<BoxDuihuanRewardData>();
         BoxRewardRondDataListNEW = GetBoxRewardRondDataList();
         {
-            for (int i = 0; i < needCount; i++)
+            for (int i = 0; i < needCount && BoxRewardRondDataListNEW.Count > 0; i++)
             {
                 int index = RandomEx.ForLoopNext(0, BoxRewardRondDataListNEW.Count);
                 BlindBoxRewardData _tempBoxRewardData = BoxRewardRondDataListNEW[index];
@@ -760,7 +762,7 @@ public class BlindBoxServiceImpl
     void RefreshBoxRewardDataList(BoxDuihuanRewardData _tempBoxRewardData)
     {
         bool hiddenRemoveByType = false;
-        for (int i = BoxRewardRondDataListNEW.Count - 1; i > 0; i--)
+        for (int i = BoxRewardRondDataListNEW.Count - 1; i >= 0; i--)
         {
             if (_tempBoxRewardData.reward.rewardType == BoxRewardRondDataListNEW[i].reward.rewardType
                 && _tempBoxRewardData.reward.rewardCount == BoxRewardRondDataListNEW[i].reward.rewardCount)
