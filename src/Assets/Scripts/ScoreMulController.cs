@@ -27,7 +27,7 @@ public class ScoreMulController : MonoBehaviour
     {
         while (true)
         {
-            if(_animation.GetCurrentAnimatorStateInfo(0).length <= _animation.GetCurrentAnimatorStateInfo(0).normalizedTime)
+            if(1f <= _animation.GetCurrentAnimatorStateInfo(0).normalizedTime)
             {
                 CB();
                 Destroy(this.gameObject);
