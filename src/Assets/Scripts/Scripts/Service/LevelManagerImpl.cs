@@ -344,7 +344,7 @@ public class LevelManagerImpl : LevelManager
 				levelGroupIdx = 0;
 				if (bigGroupIdx >= levelMap.Count)
 				{
-					if (levelMap.Count >= loopBackGroundIdx)
+					if (levelMap.Count > loopBackGroundIdx)
 					{
 						bigGroupIdx = loopBackGroundIdx;
 						levelGroupIdx = 0;
