@@ -246,7 +246,10 @@ public class ReadPatternData : MonoBehaviour
         }
 
         Debug.LogError("Get patterndata in scene is compelet..............");
-        Debug.LogError("patternDatas[0].patternNodeName   " + LevelDataForBytesList[0].patternNodeName.ToString());
+        if (LevelDataForBytesList.Count > 0)
+        {
+            Debug.LogError("patternDatas[0].patternNodeName   " + LevelDataForBytesList[0].patternNodeName.ToString());
+        }
 
 
         WrritePatterDataWithLevelName(LevelDataForBytesList, levelMapName);
