@@ -201,11 +201,12 @@ public class BasicLeftRigthMovement : MonoBehaviour
         }
 
         float turnTime = GetTurnTime(rigthTurnTime);
-        if ((currentLeftRightIndex + index) > RIGHT_BOUND)
+        int rightBound = TempPlayer.isFever ? feverModeRoadBound : RIGHT_BOUND;
+        if ((currentLeftRightIndex + index) > rightBound)
         {
-            int fixedIndex = RIGHT_BOUND - currentLeftRightIndex;
+            int fixedIndex = rightBound - currentLeftRightIndex;
             turnTime = turnTime * fixedIndex;
-            currentLeftRightIndex = RIGHT_BOUND;
+            currentLeftRightIndex = rightBound;
         }
         else
         {
@@ -236,11 +237,12 @@ public class BasicLeftRigthMovement : MonoBehaviour
         }
 
         float turnTime = GetTurnTime(leftTurnTime);
-        if ((currentLeftRightIndex - index) < LEFT_BOUND)
+        int leftBound = TempPlayer.isFever ? -feverModeRoadBound : LEFT_BOUND;
+        if ((currentLeftRightIndex - index) < leftBound)
         {
-            int fixedIndex = Mathf.Abs(currentLeftRightIndex - LEFT_BOUND);
+            int fixedIndex = Mathf.Abs(currentLeftRightIndex - leftBound);
             turnTime = turnTime * fixedIndex;
-            currentLeftRightIndex = LEFT_BOUND;
+            currentLeftRightIndex = leftBound;
         }
         else
         {
