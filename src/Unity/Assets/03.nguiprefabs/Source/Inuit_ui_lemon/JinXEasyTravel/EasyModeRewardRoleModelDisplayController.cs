@@ -169,17 +169,17 @@ public class EasyModeRewardRoleModelDisplayController : ViewModeBase<EasyModeRew
     /// <summary>
     /// 剔除丝袜
     /// </summary>
-    void OnClickShowSiWa()
+    async void OnClickShowSiWa()
     {
+        NeedShowShanZhiSiWa = !NeedShowShanZhiSiWa;
         foreach (var tempData in mAllPartData.Values)
         {
             if (tempData.isSiWa)
             {
-                NeedShowShanZhiSiWa = !NeedShowShanZhiSiWa;
                 mShanZhiManager.SetNeedShowSiWa(tempData, NeedShowShanZhiSiWa);
                 int characterId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxPlayerService().GetDefaultCharacterID();
-                JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, characterId, tempData, false, false);
-                JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, characterId, mAllPartData[tempData.NeeCheckPart], false, false);
+                await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, characterId, tempData, false, false);
+                await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, characterId, mAllPartData[tempData.NeeCheckPart], false, false);
                 ModelNodeAttrs.changeCharacterSkin(roleModel, dbskin, null, null, null, null);
             }
         }

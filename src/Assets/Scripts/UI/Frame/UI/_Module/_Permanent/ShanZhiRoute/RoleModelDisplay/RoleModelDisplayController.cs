@@ -343,20 +343,20 @@ public class RoleModelDisplayController : ViewModeBase<RoleModelDisplayUIView>
     }
     
     /// <summary> 试穿丝袜（黑、白丝、无丝袜） </summary>
-    protected void OnClickShowSiWa()
+    protected async void OnClickShowSiWa()
     {
         if (roleModel == null) return;
 
+        NeedShowShanZhiSiWa = !NeedShowShanZhiSiWa;
         foreach (var partData in mAllPartData.Values)
         {
             if (!partData.isSiWa) continue;
         
-            NeedShowShanZhiSiWa = !NeedShowShanZhiSiWa;
             mShanZhiManager.SetNeedShowSiWa(partData, NeedShowShanZhiSiWa);
             
             var chanaracterId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxPlayerService().GetDefaultCharacterID();
-            JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, partData, false);
-            JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, mAllPartData[partData.NeeCheckPart], false);
+            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, partData, false);
+            await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(roleModel, chanaracterId, mAllPartData[partData.NeeCheckPart], false);
             ModelNodeAttrs.changeCharacterSkin(roleModel, dbskin);
         }
     }
