@@ -78,6 +78,10 @@ public class RainbowColorTween : MonoBehaviour
                 {
                     materiaAlpha.Add(_Materials[i].GetColor(CaiZhiYanSeName[i]).a);
                 }
+                else
+                {
+                    materiaAlpha.Add(1f);
+                }
             }
         }
     }
