@@ -477,8 +477,12 @@ public class JinxPushNotificationService : MonoBehaviour {
 				Convert.ToDateTime(nextWeek.Month + "/" + nextWeek.Day + "/" + nextWeek.Year + Clock, cultureInfo);
 			int nextWeek7PmSeconds = (int) GetTimeSpan(now, nextWeek7Pm).TotalSeconds;
 			
-			ScheduleLocalNotificationisRepeatDay(PushIdex, PushTitle, PushINFO,
-				nextWeek7PmSeconds);
+			DateTime fireTime = UnbiasedTime.Instance.Now().AddSeconds(nextWeek7PmSeconds);
+			if (IsIOS)
+				IOSLocalNotification.NotificationMessage(PushIdex.ToString(), PushTitle, PushINFO, fireTime, false);
+			else
+				AndroidNotificationCenter.SendNotificationWithExplicitID(
+					new AndroidNotification(PushTitle, PushINFO, fireTime, TimeSpan.FromDays(7)), PUSH_CHANNEL_ID, PushIdex);
 		}
 		catch (Exception ex)
 		{
