@@ -53,5 +53,10 @@ public class MyLableFix_ZZ : MonoBehaviour
             }
             transform.localPosition = new Vector3(TranLoPo.x - Fix, TranLoPo.y, TranLoPo.z);
         }
+        else if (Fix != 0)
+        {
+            Fix = 0;
+            transform.localPosition = new Vector3(TranLoPo.x, TranLoPo.y, TranLoPo.z);
+        }
     }
 }

@@ -54,6 +54,11 @@ public class Mylablefix_SYMEVIO : ViewBase
             }
             base.transform.localPosition = new Vector3(TranLoPo.x - Fix, TranLoPo.y, TranLoPo.z);
         }
+        else if (Fix != 0)
+        {
+            Fix = 0;
+            base.transform.localPosition = new Vector3(TranLoPo.x, TranLoPo.y, TranLoPo.z);
+        }
     }
 
 }
