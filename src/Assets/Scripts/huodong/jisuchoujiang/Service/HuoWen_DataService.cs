@@ -57,7 +57,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     {
         if (SunnyPlayerPrefs.HasKey("K_HW_BI_5"))
         {
-            string value = FaLaoHuHang.JiaFaLao(GanSiNiGeSB.DecrypToInt(SunnyPlayerPrefs.GetString(YouChouJiangBi)));
+            string value = FaLaoHuHang.JiaFaLao(GanSiNiGeSB.DecrypToInt(SunnyPlayerPrefs.GetString("K_HW_BI_5")));
             SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(YouChouJiangBi, value, true);
 
             SunnyPlayerPrefs.DeleteKey("K_HW_BI_5", true);
@@ -84,7 +84,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     }
     public void ClearHuoWenBi()
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(YouChouJiangBi, GanSiNiGeSB.Encryp(0), true);
+        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(YouChouJiangBi, FaLaoHuHang.JiaFaLao(0), true);
     }
     public void ShanChouJiangBi()
     {
