@@ -340,11 +340,11 @@ public class MgrSceneColor : ViewBase
 	{
 		get
 		{
-			int skyboxcount = BgNames.Length + 1;
-			int roadcout = BgNames.Length + 1;
-			int zhangaicout = BgNames.Length + 1;
-			int motsterm12 = MonsterTXNames.Length + 1;
-			int montserm14 = MonsterTXNames.Length + 1;
+			int skyboxcount = BgNames.Length + 2;
+			int roadcout = BgNames.Length + 2;
+			int zhangaicout = BgNames.Length + 2;
+			int motsterm12 = MonsterTXNames.Length + 2;
+			int montserm14 = MonsterTXNames.Length + 2;
 			return skyboxcount + roadcout + zhangaicout + motsterm12 + montserm14;
 		}
 	}
@@ -368,6 +368,12 @@ public class MgrSceneColor : ViewBase
 			CallBack?.Invoke();
 		});
 
+		ResourceManager.LoadTexture(string.Format(fmtTexture_skybox, GoldCityModlBossBgNames), (Texture texture) =>
+		{
+			SkyboxTextureList.TryAdd(GoldCityModlBossBgNames, texture);
+			CallBack?.Invoke();
+		});
+
 		return BgNames.Length + 1;
 	}
 
@@ -385,6 +391,12 @@ public class MgrSceneColor : ViewBase
 		ResourceManager.LoadTexture(string.Format(fmtTexture_road, DarkModlBossMonsterTXNames), (Texture texture) =>
 		{
 			RoadTextureList.TryAdd(DarkModlBossMonsterTXNames, texture);
+			CallBack?.Invoke();
+		});
+
+		ResourceManager.LoadTexture(string.Format(fmtTexture_road, GoldCityModlBossBgNames), (Texture texture) =>
+		{
+			RoadTextureList.TryAdd(GoldCityModlBossBgNames, texture);
 			CallBack?.Invoke();
 		});
 		
@@ -408,6 +420,12 @@ public class MgrSceneColor : ViewBase
 			zhangaiTextureList.TryAdd(DarkModlBossMonsterTXNames, texture);
 			CallBack?.Invoke();
 		});
+
+		ResourceManager.LoadTexture(string.Format(fmtTexture_zhangai, GoldCityModlBossBgNames), (Texture texture) =>
+		{
+			zhangaiTextureList.TryAdd(GoldCityModlBossBgNames, texture);
+			CallBack?.Invoke();
+		});
 		
 		return BgNames.Length + 1;
 	}
@@ -428,6 +446,13 @@ public class MgrSceneColor : ViewBase
 			(Texture texture) =>
 			{
 				Monsterm12TextureList.TryAdd(DarkModlBossMonsterTXNames, texture);
+				CallBack?.Invoke();
+			});
+
+		ResourceManager.LoadTexture(string.Format(fmtTexture_monsterm12, GoldCityModlBossMonsterTXNames),
+			(Texture texture) =>
+			{
+				Monsterm12TextureList.TryAdd(GoldCityModlBossMonsterTXNames, texture);
 				CallBack?.Invoke();
 			});
 		
@@ -465,6 +490,13 @@ public class MgrSceneColor : ViewBase
 			(Texture texture) =>
 			{
 				Monsterm14TextureList.TryAdd(DarkModlBossMonsterTXNames, texture);
+				CallBack?.Invoke();
+			});
+
+		ResourceManager.LoadTexture(string.Format(fmtTexture_monsterm14, GoldCityModlBossMonsterTXNames),
+			(Texture texture) =>
+			{
+				Monsterm14TextureList.TryAdd(GoldCityModlBossMonsterTXNames, texture);
 				CallBack?.Invoke();
 			});
 
