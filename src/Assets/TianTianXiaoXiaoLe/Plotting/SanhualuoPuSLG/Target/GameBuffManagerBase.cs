@@ -7,7 +7,7 @@ using UnityEngine;
 public class GameBuffManagerBase : MonoBehaviour
 {
     //当前已经产生的Buff的集合
-    private Dictionary<int, GameBuffDataBase> DicCurBuff;
+    private Dictionary<int, GameBuffDataBase> DicCurBuff = new Dictionary<int, GameBuffDataBase>();
 
     /// <summary>
     /// 清理所有Buff
