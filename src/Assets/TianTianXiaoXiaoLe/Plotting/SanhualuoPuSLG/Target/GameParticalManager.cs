@@ -29,6 +29,7 @@ public class GameParticalManager:MonoBehaviour
             //如果字典已经存在,进行替换,否则进行新增:
             if (DicPartical.TryGetValue(ParticalData.PrefabPath, out GameObject Test))
             {
+                ObjectPool.DefaultObjectPool.returnObjectToPool(Test);
                 DicPartical[ParticalData.PrefabPath] = TestPool;
             }
             else
