@@ -56,6 +56,8 @@ public class JinxTiaoZhanArenItem : MonoBehaviour
         GobjNorRewardList.SetActive (true);
 
         SetCompleteICON (TempTravelRewardData);
+
+        SetAreaName (rowindex);
     }
 
     public void ResetGuideSpecialItem ()
