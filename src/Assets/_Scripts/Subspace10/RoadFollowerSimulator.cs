@@ -39,6 +39,9 @@ public class RoadFollowerSimulator : MonoBehaviour
 
         }
         proportion = Mathf.Clamp(proportion, 0, 1);
+        float scaledPosition = proportion * (pathScript.GetPathLength() - 1);
+        index = Mathf.Min(Mathf.FloorToInt(scaledPosition) + 1, Mathf.Max(pathScript.GetPathLength() - 1, 1));
+        lerpTime = Mathf.Clamp01(scaledPosition - (index - 1));
         if (index >= pathScript.GetPathLength())
         {
             return;
