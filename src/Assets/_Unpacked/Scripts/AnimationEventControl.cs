@@ -42,6 +42,7 @@ public class AnimationEventControl : MonoBehaviour
         {
             TempOnPlayEvent -= PAnimaitonFuc;
             TempOnPlayEvent += PAnimaitonFuc;
+            DicOnPlayEvent[time] = TempOnPlayEvent;
         }
         else
         {
@@ -174,7 +175,9 @@ public class AnimationEventControl : MonoBehaviour
             {
                 if (needClearOld)
                 {
-                    ClearAnimationEvent(NeedAddAnimaitionEvent);
+                    var TempEvents = NeedCheckAnimaitonClip.events.ToList((x) => x);
+                    TempEvents.RemoveAt(i);
+                    NeedCheckAnimaitonClip.events = TempEvents.ToArray();
                     return true;
                 }
                 return false;
@@ -209,7 +212,7 @@ public class AnimationEventControl : MonoBehaviour
             if (NeedSetAnimaitonClip.name != PClipName)
             {
                 NeedSetAnimaitonClip = null;
-                HaveAnimationClip(PClipName);
+                return HaveAnimationClip(PClipName);
             }
         }
         return true;
