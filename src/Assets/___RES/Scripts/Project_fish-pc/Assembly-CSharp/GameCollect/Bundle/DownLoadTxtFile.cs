@@ -23,6 +23,7 @@ public class DownLoadTxtFile : MonoBehaviour
 
     IEnumerator DownLoadGameObjectNew(List<string> needDownLists)
     {
+        hasDownLoadList.Clear();
         for (int i = 0; i < needDownLists.Count; i++)
         {
             string[] pathParts = needDownLists[i].Split('/');
