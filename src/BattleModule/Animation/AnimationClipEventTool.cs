@@ -50,6 +50,7 @@ public class AnimationClipEventTool : MonoBehaviour
         {
 			TempOnPlayEvent -= PAnimaitonFuc;
 			TempOnPlayEvent += PAnimaitonFuc;
+			DicOnPlayEvent[time] = TempOnPlayEvent;
 		}
         else
         {
