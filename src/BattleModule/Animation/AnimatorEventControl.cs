@@ -48,6 +48,7 @@ public class AnimatorEventControl : MonoBehaviour
         {
             TempOnPlayEvent -= PAnimaitonFuc;
             TempOnPlayEvent += PAnimaitonFuc;
+            DicOnPlayEvent[Key] = TempOnPlayEvent;
         }
         else
         {
@@ -127,17 +128,18 @@ public class AnimatorEventControl : MonoBehaviour
     {
         if (NeedSetAnimator == null)
         {
-            if (this.gameObject.GetComponent<Animator>() == null)
+            NeedSetAnimator = this.gameObject.GetComponent<Animator>();
+            if (NeedSetAnimator == null)
             {
                 Log("宝贝，没有animator搞不成！");
                 return false;
             }
+        }
           
-            if (this.gameObject.GetComponent<Animator>().GetClip(PClipName) == null)
-            {
-                Log("宝贝，有animation,但是没有对应名字的anmationClip，请检查是名字传错，还是没有改文件，ClipName:" + PClipName);
-                return false;
-            }
+        if (NeedSetAnimator.GetClip(PClipName) == null)
+        {
+            Log("宝贝，有animation,但是没有对应名字的anmationClip，请检查是名字传错，还是没有改文件，ClipName:" + PClipName);
+            return false;
         }
         
         return true;
