@@ -32,6 +32,7 @@ public class ShanZhiManager {
 
     private Dictionary<ZBPartType, IPartData> MoRenPartList;
     private Dictionary<ZBPartType, IPartData> DefaultPartList;
+    private int DefaultPartCharacterId;
     
     public const int MoRenShanZhiId = 0;
     public const string MoRenFXId = "h00_0";
@@ -756,6 +757,7 @@ public class ShanZhiManager {
         
         // 合计
         void CheckShanZhiGetAll() {
+            bool wasGetAll = equip.IsGetALL;
             equip.IsGetALL = true;
             for (int i = 0; i < equip.PartDataList.Count; i++) {
                 if (equip.PartDataList[i].PartType == ZBPartType.FaXing) continue;
@@ -768,16 +770,21 @@ public class ShanZhiManager {
             if (equip.IsGetALL) {
                 // 给服装添加BUFF
                 SetShanZhiGetFunc("e" + equip.ShanZhiId.ToString(), equip.ShanZhiBuffType, equip.BuffAddCount);
-                // 至尊套装计数
-                TaskService.SharedTaskService.OnKPIChanged(TaskService.TARGET_TYPE_COLLECT_SUIT, 1);
-                // 时装计分
-                float cur = JieFaLaoFu(AllTZFSJC);
-                float FSJC = JieFaLaoFu(equip.FenShuJiaCheng);
-                AllTZFSJC = (cur + FSJC).JiaFaLao();
+                if (!wasGetAll) {
+                    // 至尊套装计数
+                    TaskService.SharedTaskService.OnKPIChanged(TaskService.TARGET_TYPE_COLLECT_SUIT, 1);
+                    // 时装计分
+                    float cur = JieFaLaoFu(AllTZFSJC);
+                    float FSJC = JieFaLaoFu(equip.FenShuJiaCheng);
+                    AllTZFSJC = (cur + FSJC).JiaFaLao();
+                }
             }
             else {
                 // 脱对应部分时，对应的BUFF也脱
                 ResetShanZhiGetFunc("e" + equip.ShanZhiId.ToString(), equip.ShanZhiBuffType, equip.BuffAddCount);
+                if (wasGetAll) {
+                    AllTZFSJC = (JieFaLaoFu(AllTZFSJC) - JieFaLaoFu(equip.FenShuJiaCheng)).JiaFaLao();
+                }
             }
         }
     }
@@ -1185,7 +1192,8 @@ public class ShanZhiManager {
     #endregion
     #region 部套装的件默认装备状态
     public Dictionary<ZBPartType, IPartData> GetDefaultEquipmentParts(int characterId = 0) {
-        if (DefaultPartList == null) {
+        if (DefaultPartList == null || DefaultPartCharacterId != characterId) {
+            DefaultPartCharacterId = characterId;
             DefaultPartList = new Dictionary<ZBPartType, IPartData>();
             foreach (ZBPartType e in Enum.GetValues(typeof(ZBPartType))) {
                 string partid = dataService.GetDefaultPartIdInPrefs(e, characterId);
