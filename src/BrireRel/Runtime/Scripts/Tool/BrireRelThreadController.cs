@@ -47,7 +47,14 @@ public class BrireRelThreadController : DoOnMainThread
         }
         for (int i = 0; i < mRunningTasks.Count; i++)
         {
-            mRunningTasks[i].Invoke();
+            try
+            {
+                mRunningTasks[i].Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
         }
         mRunningTasks.Clear();
     }
