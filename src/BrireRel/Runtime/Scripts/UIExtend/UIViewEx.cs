@@ -560,9 +560,12 @@ namespace BrireRel
         {
             var comList = gobj.GetComponentsInChildren<T>(includeInactive).ToList(x => x);
             var curCom = gobj.GetComponent<T>();
-            if (includeSelf && curCom != null)
+            if (!includeSelf && curCom != null)
             {
-                comList.Add(curCom);
+                foreach (var selfCom in gobj.GetComponents<T>())
+                {
+                    comList.Remove(selfCom);
+                }
             }
             return comList;
         }
@@ -714,7 +717,7 @@ namespace BrireRel
             }
             else
             {
-                clip.events = clip.events.Select(x => x.functionName != functionName || x.time != time);
+                clip.events = clip.events.Where(x => x.functionName != functionName || x.time != time).ToArray();
             }
         }
         #endregion
