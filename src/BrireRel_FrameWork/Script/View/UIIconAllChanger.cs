@@ -45,7 +45,7 @@ public class UIIconAllChanger : MonoBehaviour
             Changers = new List<Changer>();
         }
 
-        Changers.Add(new Changer());
+        Changers.Add(new Changer { Icons = new List<UISprite>() });
     }
 
     public void AddChangerSprite(int index)
