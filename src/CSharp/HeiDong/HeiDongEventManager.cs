@@ -321,12 +321,32 @@ public class HeiDongEventManager : MonoBehaviour
         ShowNanacoCuXiaoManager(SetAndroidBackBtn);
     }
 
+    private bool mIsDelayPopupFreezing;
+
     private IEnumerator DelayShowMeiZhouLimitSalePopupWindow()
     {
         MyButton.isFreeze = true;
+        mIsDelayPopupFreezing = true;
         yield return new WaitForSeconds(2f);
         ShowMeiZhouLimitSalePopupWindow();
         MyButton.isFreeze = false;
+        mIsDelayPopupFreezing = false;
+    }
+
+    private void OnDisable()
+    {
+        if (mIsDelayPopupFreezing)
+        {
+            MyButton.isFreeze = false;
+        }
+    }
+
+    private void OnEnable()
+    {
+        if (mIsDelayPopupFreezing)
+        {
+            StartCoroutine("DelayShowMeiZhouLimitSalePopupWindow");
+        }
     }
 
     private async Task InitDuiHuanManager()
