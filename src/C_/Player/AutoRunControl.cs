@@ -17,7 +17,7 @@ public class AutoRunControl : MonoBehaviour
 
     void Update()
     {
-        if (player == null || !player.isZiDongRun || !player.isZiDongDaGuai)
+        if (player == null || (!player.isZiDongRun && !player.isZiDongDaGuai))
         {
             return;
         }
