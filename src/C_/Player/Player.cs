@@ -2041,11 +2041,13 @@ public class Player : MonoBehaviour
 			if(isJumpingByAutoPilot)
 			{
 			    crashDie = false;
+			    alive = true;
 				return;
             }
 			if (obstacle==null)
 			{
 			    crashDie = false;
+			    alive = true;
                 return;
             }
 			Transform transParent=obstacle.transform;
@@ -2059,6 +2061,7 @@ public class Player : MonoBehaviour
 				transParent.GetComponentInChildren<RoadFollower>().enabled = false;
 			}
 		    crashDie = false;
+		    alive = true;
 			return;
 		}
 
@@ -2471,7 +2474,7 @@ public class Player : MonoBehaviour
 				break;
 			}
 			GameObject nextWall = rayCastManager.GetRightWall(m_trsfSelf.position.z + wallLength + wallEndLength);
-			if (nextWall && wallGameObject.GetComponent<LittleObstacleSide>() != null && nextWall.GetComponent<LittleObstacleSide>().canClimb && Mathf.Abs(wall.transform.position.y - nextWall.transform.position.y)<2) {
+			if (nextWall && nextWall.GetComponent<LittleObstacleSide>() != null && nextWall.GetComponent<LittleObstacleSide>().canClimb && Mathf.Abs(wall.transform.position.y - nextWall.transform.position.y)<2) {
 				wallLength += nextWall.GetComponent<BoxCollider>().size.z;
 			}
 		}
@@ -2564,7 +2567,7 @@ public class Player : MonoBehaviour
 				break;
 			}
 			GameObject nextWall = rayCastManager.GetLeftWall(m_trsfSelf.position.z + wallLength + wallEndLength);
-			if (nextWall && wallGameObject.GetComponent<LittleObstacleSide>() != null && nextWall.GetComponent<LittleObstacleSide>().canClimb) {
+			if (nextWall && nextWall.GetComponent<LittleObstacleSide>() != null && nextWall.GetComponent<LittleObstacleSide>().canClimb) {
 				wallLength += nextWall.GetComponent<BoxCollider>().size.z;
 			}
 		}
@@ -4097,7 +4100,7 @@ public class Player : MonoBehaviour
             StopCoroutine(curDelayRemoveJinShen3);
             RemoveJinShen3();
         }
-        isJinShen = true;
+        isJinShen3 = true;
         particleActiveManager.ShowJinShen3Partical();
         curDelayRemoveJinShen3 = StartCoroutine(DelayRemoveJinShen3(ChiXuTimes));
     }
