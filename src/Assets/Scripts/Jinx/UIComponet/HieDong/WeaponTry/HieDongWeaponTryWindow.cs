@@ -101,6 +101,7 @@ public class HieDongWeaponTryWindow : MonoBehaviour
     IEnumerator ShowWeaponTryAnimation()
     {
         yield return null;
+        modelNodeAttm.trsfRootDaoGuang.SetActiveEx(true);
         weaponPointChanger.StartPlayWeaponTry(switchAnimationPlayerInUI.objAnimator, () =>
         {
             mAudioService.PlayYinXiao(CurZuoLuoData.AttackAudio.StartsWith("SFX_Attack") ? "SFX_Attack1" : CurZuoLuoData.AttackAudio);

@@ -231,6 +231,7 @@ public class DaoGuangWindowRoleModelController : MonoBehaviour
 
         XinZBManager.GetDaoGuangPerfeb(_tempConfig, (gameobject) =>
         {
+            UIViewEx.SetActiveEx(modelNodeAttm.trsfRootDaoGuang, true);
             var temp = modelNodeAttm.trsfRootDaoGuang.AddChildEx<DaoGuangVectorControl>(gameobject);
             if (temp == null)
             {
