@@ -28,6 +28,7 @@ public class GuideGuangQuanControl:MonoBehaviour
 
 
         //如果传入列表，则变更使用列表
+        if (enabled) TurnOff();
         CanUseMyButton = newlist;
 
         if (!enabled)
