@@ -1139,6 +1139,7 @@ public class HuoWen_MarketHomeUIModel : ViewModeBase<HuoWen_MarketHomeUI>, IHuoD
                         }
                         yield return waitForSeconds_LianChouGet;
                         OpenChest();
+                        yield break;
                     }
                     break;
             }
@@ -1151,6 +1152,7 @@ public class HuoWen_MarketHomeUIModel : ViewModeBase<HuoWen_MarketHomeUI>, IHuoD
     /// <param name="count"></param>
     private void ChouJiang(int count)
     {
+        list_CanRandomUIIndex = null;
         list_RandRewardIndex.Clear();
         list_Rewards.Clear();
 
