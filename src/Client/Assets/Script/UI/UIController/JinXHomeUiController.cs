@@ -1863,6 +1863,11 @@ public class JinXHomeUiController : MonoBehaviour
 
     private void ShowSalePageWindows(JinxMarketLiBaoData _curMarketSale, bool isAutoPopup, Action paySuccessCallBack = null, Action CloseWindowCallBack = null)
     {
+        if (GobjSaleItem != null && GobjSaleItem.name != _curMarketSale.HomePerfeabName)
+        {
+            Destroy(GobjSaleItem);
+            GobjSaleItem = null;
+        }
         if (GobjSaleItem == null)
         {
             JinxCommonPopup.JuhuaShow();
