@@ -100,10 +100,11 @@ public class HuoBiDataService
 
 			if (YanZhengOfDValue + GetMailCoinCount() < 0)
 			{
+				int mailDecreaseCount = YanZhengOfDValue + GetMailCoinCount();
 				//扣除整型邮件的钱
 				AddMailCoinCountPrefs(-GetMailCoinCount());
 				//扣除正常字段的钱
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_COIN_KEY, GetNomarlCoin() + (YanZhengOfDValue + GetMailCoinCount()));
+				SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_COIN_KEY, GetNomarlCoin() + mailDecreaseCount);
 			} else {
 				AddMailCoinCountPrefs(YanZhengOfDValue);
 			}
@@ -256,10 +257,11 @@ public class HuoBiDataService
 
 			if (YanZhengOfDValue + GetMailDiamondCount() < 0)
 			{
+				int mailDecreaseCount = YanZhengOfDValue + GetMailDiamondCount();
 				//扣除整型邮件的钱
 				AddMailDiaPrefs(-GetMailDiamondCount());
 				//扣除正常字段的钱
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_DIAMOND_KEY, GetNormalDiamondCount() + (YanZhengOfDValue + GetMailDiamondCount()));
+				SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_DIAMOND_KEY, GetNormalDiamondCount() + mailDecreaseCount);
 			} else {
 				AddMailDiaPrefs(YanZhengOfDValue);
 			}
