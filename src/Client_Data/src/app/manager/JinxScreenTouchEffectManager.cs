@@ -10,6 +10,7 @@ public class JinxScreenTouchEffectManager : MonoBehaviour {
 
     //粒子速度改成变速组件修改因为在变速写入会被受时间影响再乘就不对
     private ParticleSystem [] _ClickEffectPartical;
+    private float[] _BaseSimulationSpeed;
 
     // Use this for initialization
     void Start ()
@@ -20,6 +21,9 @@ public class JinxScreenTouchEffectManager : MonoBehaviour {
 
         //粒子速度改成变速组件修改因为在变速写入会被受时间影响再乘就不对
         _ClickEffectPartical=transform.GetComponentsInChildren<ParticleSystem>();
+        _BaseSimulationSpeed = new float[_ClickEffectPartical.Length];
+        for (int i = 0; i < _ClickEffectPartical.Length; i++)
+            _BaseSimulationSpeed[i] = _ClickEffectPartical[i].main.simulationSpeed;
         
         NotificationCenter.DefaultCenter.AddObserver(this, JinXNotificationConstant.JINX_UI_SHOW_CLICK_EFFECT);
         NotificationCenter.DefaultCenter.AddObserver(this, JinXNotificationConstant.JINX_UI_RFRESH_CLICK_EFFECT_SPEED);
@@ -47,13 +51,14 @@ public class JinxScreenTouchEffectManager : MonoBehaviour {
 
     void RefreshParticalSpeed()
     {
+        if (Time.timeScale <= 0f) return;
         for (int i = 0; i < _ClickEffectPartical.Length; i++)
         {
             var main = _ClickEffectPartical[i].main;
             
             //插入变速组件时还需要处理的TimeScale
             
-             main.simulationSpeed = main.simulationSpeed / Time.timeScale; 
+             main.simulationSpeed = _BaseSimulationSpeed[i] / Time.timeScale; 
             
         }
     }
