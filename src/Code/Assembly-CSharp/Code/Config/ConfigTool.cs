@@ -59,7 +59,6 @@ public static class ConfigTool
 		PropertyInfo[] allFieldInfos = typeof(T).GetProperties(BindingFlags.Instance | BindingFlags.Public);
 		PropertyInfo _key;
 		PropertyInfo keyInfo = typeof(T).GetProperty(KeyPropertyName, BindingFlags.Instance | BindingFlags.Public);
-		int index;
 		System.Int32 key;
 		string[] lines = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load(configName).Split('\n');
 		for (var i = skipFirst ? 1 : 0; i < lines.Length; i++)
@@ -68,14 +67,13 @@ public static class ConfigTool
 			string[] datas = lines[i].Split('\t', ' ');
 			datas = DeleteStringBlank.DeleteBlank(datas);
 			config = new T();
-			index = 0;
 			key = int.Parse(datas[System.Array.IndexOf(allFieldInfos, keyInfo)]);
 			for (var j = 0; j < allFieldInfos.Length; j++)
 			{
 				_key = allFieldInfos[j];
 				if (!_key.Equals(keyInfo))
 				{
-					_key.SetValue(config, datas[index++].JiaFaLao());
+					_key.SetValue(config, datas[j].JiaFaLao());
 				}
 			}
 			configList.Add(key, config);
@@ -91,7 +89,6 @@ public static class ConfigTool
 		PropertyInfo[] allFieldInfos = typeof(T).GetProperties(BindingFlags.Instance | BindingFlags.Public);
 		PropertyInfo _key;
 		PropertyInfo keyInfo = typeof(T).GetProperty(KeyPropertyName, BindingFlags.Instance | BindingFlags.Public);
-		int index;
 		string key;
 		string[] lines = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load(configName).Split('\n');
 		for (var i = skipFirst ? 1 : 0; i < lines.Length; i++)
@@ -100,14 +97,13 @@ public static class ConfigTool
 			string[] datas = lines[i].Split('\t', ' ');
 			datas = DeleteStringBlank.DeleteBlank(datas);
 			config = new T();
-			index = 0;
 			key = datas[System.Array.IndexOf(allFieldInfos, keyInfo)];
 			for (var j = 0; j < allFieldInfos.Length; j++)
 			{
 				_key = allFieldInfos[j];
 				if (!_key.Equals(keyInfo))
 				{
-					_key.SetValue(config, datas[index++].JiaFaLao());
+					_key.SetValue(config, datas[j].JiaFaLao());
 				}
 			}
 			configList.Add(key, config);
