@@ -131,7 +131,10 @@ public class JinxBlindBoxShopManager : MonoBehaviour
         changeCoinTips.SetActive(NeedAutoShowChangTips);
         NeedAutoShowChangTips = false;
         mBlindBoxService.StartEndDaoJiShi();
-        GoSalePage();
+        if (!IsInGuide)
+        {
+            GoSalePage();
+        }
     }
     private static bool NeedAutoShowChangTips = true;
     public void SetClickAndBackBthCloseShop()
