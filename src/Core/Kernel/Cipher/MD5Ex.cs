@@ -24,7 +24,7 @@ namespace Core.Kernel.Cipher
         {
             var hashBytes = MD5.ComputeHash(val);
             StringBuilder sb = new StringBuilder();
-            for (var i = 0; i < hashBytes.Length - 1; i++)
+            for (var i = 0; i < hashBytes.Length; i++)
             {
                 sb.Append(hashBytes[i].ToString("x").PadLeft(2, '0'));
             }
