@@ -124,7 +124,11 @@ public class ItemNormalUIControllerBase : MonoBehaviour
     {
         for (int i = 0, len = GobjModelPoint.transform.childCount; i < len; i++)
         {
-            GameObject.Destroy(GobjModelPoint.transform.GetChild(i).gameObject);
+            GameObject child = GobjModelPoint.transform.GetChild(i).gameObject;
+            if (child != model)
+            {
+                GameObject.Destroy(child);
+            }
         }
     }
     protected Dictionary<string, EquipmentLocate> _locateDic;
