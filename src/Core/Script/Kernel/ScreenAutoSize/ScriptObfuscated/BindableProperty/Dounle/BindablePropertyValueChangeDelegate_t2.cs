@@ -192,6 +192,7 @@ public class BindablePropertyValueChangeDelegate<T1, T2>
         }
         catch (Exception ex)
         {
+            Debug.LogException(ex);
             return true;
         }
     }
@@ -214,6 +215,10 @@ public class BindablePropertyValueChangeDelegate<T1, T2>
         }
 
         var del = obj as BindablePropertyValueChangeDelegate<T1, T2>;
+        if (del != null && (mRawDelegate || del.mRawDelegate))
+        {
+            return Equals(mCallBack, del.mCallBack);
+        }
         return (del != null) && (mTarget == del.mTarget && string.Equals(mMethodName, del.mMethodName));
     }
 

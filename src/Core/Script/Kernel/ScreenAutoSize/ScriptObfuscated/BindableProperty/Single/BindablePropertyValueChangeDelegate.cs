@@ -212,6 +212,10 @@ public class BindablePropertyValueChangeDelegate<T>
         }
 
         var del = obj as BindablePropertyValueChangeDelegate<T>;
+        if (del != null && (mRawDelegate || del.mRawDelegate))
+        {
+            return Equals(mCallBack, del.mCallBack);
+        }
         return del != null && mTarget == del.mTarget && string.Equals(mMethodName, del.mMethodName);
     }
 
