@@ -227,9 +227,12 @@ public class BindablePropertyValueChangeDelegate<T1, T2>
     /// </summary>
     public override int GetHashCode()
     {
-        int hash = mMethodName.GetHashCode();
+        int hash = mMethodName != null ? mMethodName.GetHashCode() : 0;
 
-        hash |= mTarget.GetHashCode();
+        if (mTarget != null)
+        {
+            hash |= mTarget.GetHashCode();
+        }
         return hash;
     }
 }

@@ -224,9 +224,12 @@ public class BindablePropertyValueChangeDelegate<T>
     /// </summary>
     public override int GetHashCode()
     {
-        int hash = mMethodName.GetHashCode();
+        int hash = mMethodName != null ? mMethodName.GetHashCode() : 0;
 
-        hash |= mTarget.GetHashCode();
+        if (mTarget != null)
+        {
+            hash |= mTarget.GetHashCode();
+        }
         return hash;
     }
 }
