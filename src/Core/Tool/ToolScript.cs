@@ -72,9 +72,12 @@ public class ToolScript : MonoBehaviour
     private Dictionary<InvokeHandler.Handler, InvokeHandler> handlerList = new Dictionary<InvokeHandler.Handler, InvokeHandler>();
     private void Update()
     {
-        foreach (var dic in handlerList)
+        foreach (var dic in new List<KeyValuePair<InvokeHandler.Handler, InvokeHandler>>(handlerList))
         {
-            dic.Value.AddTime(Time.deltaTime);
+            if (handlerList.TryGetValue(dic.Key, out var handler) && handler == dic.Value)
+            {
+                dic.Value.AddTime(Time.deltaTime);
+            }
         }
         DeleteComplete();
     }
@@ -131,7 +134,7 @@ public class ToolScript : MonoBehaviour
         {
             get
             {
-                return repeat < 1;
+                return repeat == 0;
             }
         }
         /// <summary>
@@ -158,11 +161,14 @@ public class ToolScript : MonoBehaviour
         /// </summary>
         private void execute()
         {
-            if (repeat > 0 && method != null)
+            if (repeat != 0 && method != null)
             {
                 method();
             }
-            repeat -= 1;
+            if (repeat > 0)
+            {
+                repeat -= 1;
+            }
         }
     }
 
