@@ -226,7 +226,7 @@ public class PlayerInfoDetail
     private void SetOtherEyesball(string value, LuFeiData locDBSkin)
     {
         ILuFeiDetailData curEyeBallData = JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetLuFeiDetailDataByGoodsId(value);
-        if (curEyeBallData == null || !locDBSkin.SkinCanUseThisSkinChild(curEyeBallData) || curEyeBallData.DetailType != LuFeiDetailType.EyeBall)
+        if (curEyeBallData == null || locDBSkin == null || !locDBSkin.SkinCanUseThisSkinChild(curEyeBallData) || curEyeBallData.DetailType != LuFeiDetailType.EyeBall)
         {
             PlayerCureEyeGoodsListID = locDBSkin?.DetailPreference?.EyeBalls1?.GoodListID;
         }
@@ -238,7 +238,7 @@ public class PlayerInfoDetail
     private void SetOtherEyesball2(string value, LuFeiData locDBSkin)
     {
         ILuFeiDetailData curEyeBallData = JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetLuFeiDetailDataByGoodsId(value);
-        if (curEyeBallData == null || !locDBSkin.SkinCanUseThisSkinChild(curEyeBallData) || curEyeBallData.DetailType != LuFeiDetailType.EyeBall)
+        if (curEyeBallData == null || locDBSkin == null || !locDBSkin.SkinCanUseThisSkinChild(curEyeBallData) || curEyeBallData.DetailType != LuFeiDetailType.EyeBall)
         {
             PlayerCureEye2GoodsListID = locDBSkin?.DetailPreference?.EyeBalls3?.GoodListID;
         }
@@ -250,7 +250,7 @@ public class PlayerInfoDetail
     private void SetOtherMouth(string value, LuFeiData locDBSkin)
     {
         ILuFeiDetailData curMouthData = JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetLuFeiDetailDataByGoodsId(value);
-        if (curMouthData == null || !locDBSkin.SkinCanUseThisSkinChild(curMouthData) || curMouthData.DetailType != LuFeiDetailType.Mouth)
+        if (curMouthData == null || locDBSkin == null || !locDBSkin.SkinCanUseThisSkinChild(curMouthData) || curMouthData.DetailType != LuFeiDetailType.Mouth)
         {
             PlayerCureMouthGoodsListID = locDBSkin?.DetailPreference?.Mouth2?.GoodListID;
         }
@@ -262,7 +262,7 @@ public class PlayerInfoDetail
     private void SetOtherEyeShadow(string value, LuFeiData locDBSkin)
     {
         ILuFeiDetailData curShadowData = JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetLuFeiDetailDataByGoodsId(value);
-        if (curShadowData == null || !locDBSkin.SkinCanUseThisSkinChild(curShadowData) || curShadowData.DetailType != LuFeiDetailType.EyeShadow)
+        if (curShadowData == null || locDBSkin == null || !locDBSkin.SkinCanUseThisSkinChild(curShadowData) || curShadowData.DetailType != LuFeiDetailType.EyeShadow)
         {
             PlayerCurEyeShadowGoodsListID = locDBSkin?.DetailPreference?.EyeShadow0?.GoodListID;
         }
