@@ -27,6 +27,10 @@ public class LeaderboardCardConfigService : SingleTon<LeaderboardCardConfigServi
         string[] Contents = strContent.Split('\n');
         for (int i = 1; i < Contents.Length; i++)
         {
+            if (string.IsNullOrWhiteSpace(Contents[i]))
+            {
+                continue;
+            }
             string[] columns = Contents[i].Split('\t', ' ');
             columns = DeleteStringBlank.DeleteBlank(columns);
 
