@@ -298,14 +298,14 @@ public class XinZBRoleModelManager : MonoBehaviour
     public void MakeUpChangeHair(LuFeiData luFeiData,  ILuFeiDetailData EyeBalls1, ILuFeiDetailData Mouth2, ILuFeiDetailData EyeShadow0)
     {
         CloseMakeUpNeedResetHair = true;
-        RefreshSingleJinxModel(ZBPartType.FaXing, "h01_4");         
+        RefreshSingleJinxModel(ZBPartType.FaXing, "h01_4", false);         
         ModelNodeAttrs.changeCharacterSkin(jinxModel, luFeiData,EyeBalls1,Mouth2,EyeShadow0);
     }
 
     public void MakeUpResetHair(LuFeiData luFeiData,  ILuFeiDetailData EyeBalls1 = null, ILuFeiDetailData Mouth2 = null, ILuFeiDetailData EyeShadow0 = null)
     {
         CloseMakeUpNeedResetHair = false;
-        RefreshSingleJinxModel(ZBPartType.FaXing, "");         
+        RefreshSingleJinxModel(ZBPartType.FaXing, "", false);         
         ModelNodeAttrs.changeCharacterSkin(jinxModel, luFeiData, EyeBalls1,Mouth2,EyeShadow0);
     }
 
