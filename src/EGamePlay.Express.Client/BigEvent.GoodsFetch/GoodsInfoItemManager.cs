@@ -191,7 +191,10 @@ public class GoodsInfoItemManager : MonoBehaviour
 
     private void SetOnClickDetailBtn()
     {
-        ZuoLuoInfoVM.SetOnClickDetailBtn(OnClickWeaponDetailBtn);
+        if (ZuoLuoInfoVM != null)
+        {
+            ZuoLuoInfoVM.SetOnClickDetailBtn(OnClickWeaponDetailBtn);
+        }
         if (ShanZhiInfoVM != null)
         {
             ShanZhiInfoVM.SetOnClickDetailBtn(OnClickShanZhiDetailBtn);

@@ -65,7 +65,10 @@ public abstract class
         }
 
         isInit = true;
-        ZuoLuoInfoVM.SetOnClickDetailBtn((data) => { OnClickWeaponDetailBtn(data); });
+        if (ZuoLuoInfoVM != null)
+        {
+            ZuoLuoInfoVM.SetOnClickDetailBtn((data) => { OnClickWeaponDetailBtn(data); });
+        }
         if (ShanZhiInfoVM != null)
         {
             ShanZhiInfoVM.SetOnClickDetailBtn((data, equipmentName) => { OnClickShanZhiDetailBtn(data, equipmentName); });
