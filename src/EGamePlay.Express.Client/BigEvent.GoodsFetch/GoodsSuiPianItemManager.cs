@@ -105,9 +105,9 @@ public class GoodsSuiPianItemManager : MonoBehaviour
         await infoVM.SetRewardInfo(reward);
         ZuoLuoInfoVM.ShowView(infoVM.Equals(ZuoLuoInfoVM));
         ShanZhiInfoVM.ShowView(infoVM.Equals(ShanZhiInfoVM));
-        ShanZhi1InfoVM.ShowView(infoVM.Equals(ShanZhi1InfoVM));
-        ShanZhi2InfoVM.ShowView(infoVM.Equals(ShanZhi2InfoVM));
-        ShanZhi3InfoVM.ShowView(infoVM.Equals(ShanZhi3InfoVM));
+        if (ShanZhi1InfoVM != null) ShanZhi1InfoVM.ShowView(infoVM.Equals(ShanZhi1InfoVM));
+        if (ShanZhi2InfoVM != null) ShanZhi2InfoVM.ShowView(infoVM.Equals(ShanZhi2InfoVM));
+        if (ShanZhi3InfoVM != null) ShanZhi3InfoVM.ShowView(infoVM.Equals(ShanZhi3InfoVM));
         HairInfoVM.ShowView(infoVM.Equals(HairInfoVM));
         ZiTaiInfoVM.ShowView(infoVM.Equals(ZiTaiInfoVM));
     }
