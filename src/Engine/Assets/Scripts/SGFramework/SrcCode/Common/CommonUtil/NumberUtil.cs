@@ -58,7 +58,17 @@ public static class NumberUtil
         while (number > 0)
         {
             int digit = number % 10;
-            result.Insert(0, chineseDigits[digit] + chineseUnits[index]);
+            if (digit == 0)
+            {
+                if (result.Length > 0 && result[0] != chineseDigits[0][0])
+                {
+                    result.Insert(0, chineseDigits[0]);
+                }
+            }
+            else
+            {
+                result.Insert(0, chineseDigits[digit] + chineseUnits[index]);
+            }
             number /= 10;
             index++;
         }
