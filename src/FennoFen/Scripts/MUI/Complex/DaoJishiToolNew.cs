@@ -65,7 +65,9 @@ public class DaoJishiToolNew : MonoBehaviour
             isShowVo = false;
             if (TimeUpDoCallBack != null)
             {
-                TimeUpDoCallBack();
+                System.Action callBack = TimeUpDoCallBack;
+                TimeUpDoCallBack = null;
+                callBack();
             }
         }
         else
