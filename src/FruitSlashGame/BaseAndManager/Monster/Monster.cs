@@ -1713,7 +1713,7 @@ public class Monster : MonoBehaviour
             float monsterFinalScore = GetMonsterFinalScore();
             playerScript.ingamedatamanager.AddScoreByKillMonster(monsterFinalScore, isPerfectAttack, perfectComboCount);
         }
-        if (!playerScript.isFever && !isAddKillEnergy && playerScript.isEnegyMax)
+        if (!playerScript.isFever && !isAddKillEnergy && !playerScript.isEnegyMax)
         {
             playerScript.ingamedatamanager.addEnergyByKillMonster(isPerfectAttack);
             playerScript.particleActiveManager.CreatePlayerAddEnergyByKill(0.08f);
