@@ -125,7 +125,10 @@ public class HolidaySaleBannerUIViewModel_Equipment :
     private async void OnCompleteInitRole()
     {
         int chanaracterId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxPlayerService().GetDefaultCharacterID();
-        await roleModel.SetRoleShanZhi(mShanZhi.PartDataList, chanaracterId);
+        if (mShanZhi != null)
+        {
+            await roleModel.SetRoleShanZhi(mShanZhi.PartDataList, chanaracterId);
+        }
         await roleModel.SetRoleWeapon(mWeapon, chanaracterId);
         roleModel.SetRoleSkin(roleInfo.skinId,
             roleInfo.yanId,
@@ -133,7 +136,10 @@ public class HolidaySaleBannerUIViewModel_Equipment :
             roleInfo.yanYingId,
             roleInfo.yan2Id);
         ShowView(true);
-        roleModel.ChangeZiTai(roleInfo.ziTaiId, mShanZhi.PartDataList);
+        if (mShanZhi != null)
+        {
+            roleModel.ChangeZiTai(roleInfo.ziTaiId, mShanZhi.PartDataList);
+        }
     }
 
     private void ShowKvWin()
