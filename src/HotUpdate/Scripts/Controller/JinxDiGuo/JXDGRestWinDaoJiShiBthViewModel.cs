@@ -17,6 +17,8 @@ public class JXDGRestWinDaoJiShiBthViewModel : ViewModeBase<JXDGChongZhiWinDaoJi
 
     private System.Action callBack;
 
+    private bool isWaitingAd;
+
     public void IniteRestADBth(System.Action curWatchSuccessCallBack)
     {
         callBack = curWatchSuccessCallBack;
@@ -72,8 +74,10 @@ public class JXDGRestWinDaoJiShiBthViewModel : ViewModeBase<JXDGChongZhiWinDaoJi
     IEnumerator WatchAD()
     {
         MyButton.isFreeze = true;
+        isWaitingAd = true;
         JinxCommonPopup.jinxCommonPopupInstance.JuhuaShow(false);
         yield return new WaitForSeconds(SDKADTotalManager.ADwaitTime);
+        isWaitingAd = false;
         JinxCommonPopup.jinxCommonPopupInstance.JuhuaHide(false);
         MyButton.isFreeze = false;
         
@@ -95,6 +99,11 @@ public class JXDGRestWinDaoJiShiBthViewModel : ViewModeBase<JXDGChongZhiWinDaoJi
     private void OnDestroy()
     {
         StopAllCoroutines();
+        if (isWaitingAd)
+        {
+            JinxCommonPopup.jinxCommonPopupInstance.JuhuaHide(false);
+            MyButton.isFreeze = false;
+        }
     }
 
 }
