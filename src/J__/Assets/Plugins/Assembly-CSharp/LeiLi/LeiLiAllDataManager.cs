@@ -343,6 +343,7 @@ public class LeiLiAllDataManager
 
     public List<JinxReward> GetHuiZhangRewardIsGotNotOwerList()
     {
+        IniteRewardListIsGotNotOwer();
         return WaitGetRewards;
         
     }
