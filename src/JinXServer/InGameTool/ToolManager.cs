@@ -96,6 +96,7 @@ public class ToolManager : MonoBehaviour
 	{
 		KillDoubleCoin();
 		KillAttackAccure();
+		KillATKUP();
 		KillLifeAdd();
 		KillScoreMulter();
 		KillPreShield();
