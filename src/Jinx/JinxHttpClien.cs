@@ -471,6 +471,10 @@ public class JinxHttpClien : ViewBase
             WWWMgr.instance.StartUWRPost(EncryptServiceImpl.sharedInstance.UrlGameServer + "/Jinx/servlet/UpdateUserDataServlet", post,
             (www, pars) =>
             {
+                if (isShowTip)
+                {
+                    JinxCommonPopup.jinxCommonPopupInstance.JuhuaHide(false);
+                }
                 string _value = www.downloadHandler.text;
                 try
                 {
