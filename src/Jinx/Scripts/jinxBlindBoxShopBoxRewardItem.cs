@@ -113,6 +113,7 @@ public class jinxBlindBoxShopBoxRewardItem : ViewBase
            JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopup("Erro:108");
            return;
        }
+       bool hasKouChu = false;
        try
        {
            int playerHasIntegral =
@@ -130,6 +131,7 @@ public class jinxBlindBoxShopBoxRewardItem : ViewBase
            //扣除筹码
            var UserShuJu = FaLaoHuHang.JiaFaLao(string.Format("{0}{1}", -isZheng, UserID));
            mBlindBoxService.ZengYuBiMaoTai(UserShuJu, "jinxBlindBoxShopBoxRewardItem", "ClickButton", true);
+           hasKouChu = true;
            //设置奖励已兑换
            mBlindBoxService.SetIsExchangeCurBoxReward(CurReward.Index, true);
            //日积月累
@@ -142,6 +144,11 @@ public class jinxBlindBoxShopBoxRewardItem : ViewBase
        }
        catch (Exception e)
        {
+           if (hasKouChu)
+           {
+               Debug.LogException(e);
+               return;
+           }
            SetPlayerZuoBi();
        }
    }
