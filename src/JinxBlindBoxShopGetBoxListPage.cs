@@ -136,6 +136,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
         }
 
         this.isGuide = isGuide;
+        this.ReturnBoxPageGuide = null;
         this.isPopupWindow = isPop;
         CloseAllList();
         ClosePageFunc = ClosePageCallBack;
@@ -613,10 +614,13 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
     private IEnumerator StartReturnBoxPageGuide()
     {
         yield return new WaitForSeconds(1);
-        ReturnBoxPageGuide(() =>
+        if (ReturnBoxPageGuide != null)
         {
-            GobjClosePageGuidePoint.SetActive(true);
-        });
+            ReturnBoxPageGuide(() =>
+            {
+                GobjClosePageGuidePoint.SetActive(true);
+            });
+        }
     }
 
 
