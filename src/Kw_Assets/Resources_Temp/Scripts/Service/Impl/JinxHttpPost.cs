@@ -33,6 +33,7 @@ public class JinxHttpPost : MonoBehaviour
                 {
                     JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopupCheckNetwork();
                 }
+                _ExecuteCall("-1", false);
             });
             return;
         }
