@@ -175,7 +175,7 @@ namespace BrireRel
         {
             var temp = source.ToArray();
             if (length < 0)
-                length = temp.Length;
+                length = temp.Length - startIndex;
             var target = new T[length];
             Array.Copy(temp, startIndex, target, 0, length);
             return target;
