@@ -88,7 +88,7 @@ namespace BrireRel
             {
                 if (IsDefined(pars[i]))
                 {
-                    result.Add((TEnum)Enum.ToObject(type, pars[i]));
+                    result.Add(pars[i] is string s ? (TEnum)Enum.Parse(type, s) : (TEnum)Enum.ToObject(type, pars[i]));
                 }
                 else
                 {
