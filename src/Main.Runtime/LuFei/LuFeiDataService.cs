@@ -36,7 +36,7 @@ public class LuFeiDataService : SingleTon<LuFeiDataService>
             return false;
         }
         string skinchildstring = SunnyPlayerPrefs.GetString(OwnSkinChild_Memory);
-        return skinchildstring.Contains(SkinChildId);
+        return ("," + skinchildstring).Contains("," + SkinChildId + ",");
     }
     /// <summary>
     /// 设置是否拥有皮肤
@@ -50,7 +50,7 @@ public class LuFeiDataService : SingleTon<LuFeiDataService>
         }
         if (IsOwn)
         {
-            if (!skinchildstring.Contains(SkinChildid))
+            if (!("," + skinchildstring).Contains("," + SkinChildid + ","))
             {
                 skinchildstring = skinchildstring + SkinChildid + ",";
                 SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(OwnSkinChild_Memory, skinchildstring, isFlush);
@@ -60,9 +60,9 @@ public class LuFeiDataService : SingleTon<LuFeiDataService>
         {
             if (!string.IsNullOrEmpty(skinchildstring))
             {
-                if (skinchildstring.Contains(SkinChildid))
+                if (("," + skinchildstring).Contains("," + SkinChildid + ","))
                 {
-                    skinchildstring = skinchildstring.Replace(SkinChildid + ",", "");
+                    skinchildstring = ("," + skinchildstring).Replace("," + SkinChildid + ",", ",").Substring(1);
                     SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(OwnSkinChild_Memory, skinchildstring, isFlush);
                 }
             }
