@@ -5,7 +5,7 @@ public class GameRoleDataBuffDataManager : MonoBehaviour
 {
    
     //角色身上存储的属性存储，存储的数据为整型 对应枚举缓存好的buff 类
-    Dictionary<int, GameBuffDataBase> DicCurBuff;
+    Dictionary<int, GameBuffDataBase> DicCurBuff = new Dictionary<int, GameBuffDataBase>();
     public void ClearDicBuffDatas()
     {
         DicCurBuff.Clear();
