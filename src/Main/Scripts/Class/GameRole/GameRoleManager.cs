@@ -11,7 +11,7 @@ public class GameRoleManager : MonoBehaviour
     void Awake()
     {
         IniteVariable();
-        InitePlayerStateManager();
+        IniteFun();
     }
 
 
