@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class MonsterStateManagerBase : StateMachieManagerBase
 {
-    Dictionary<NomarlMonsterState, MonsterBaseState> cureAllZhuangTai;
+    Dictionary<NomarlMonsterState, MonsterBaseState> cureAllZhuangTai = new Dictionary<NomarlMonsterState, MonsterBaseState>();
     public bool IsLeftHand;
     public virtual void IniteMonsterState()
     {
