@@ -6,6 +6,7 @@ public class GameRoleDataSpeedDataManager : GameSpeedDataManagerBase
 {
     //tween相关
     Tween _tweenJiaSuDu;
+    Tween _tweenSuDu;
     Tween _tweenPos;
 
 
@@ -68,25 +69,25 @@ public class GameRoleDataSpeedDataManager : GameSpeedDataManagerBase
         switch (TargetSpeedData.CurSpeedDirection)
         {
             case SpeedDirection.XAxis:
-                if (_tweenJiaSuDu != null)
+                if (_tweenSuDu != null)
                 {
-                    _tweenJiaSuDu.Kill();
+                    _tweenSuDu.Kill();
                 }
-                _tweenJiaSuDu = DOTween.To(() => { return _CurSpeedData.Speed.x; }, (float x) => { _CurSpeedData.Speed.x = x; }, TargetSpeedData.SpeedValue, jiaSuDuTweenTotalTime);
+                _tweenSuDu = DOTween.To(() => { return _CurSpeedData.Speed.x; }, (float x) => { _CurSpeedData.Speed.x = x; }, TargetSpeedData.SpeedValue, jiaSuDuTweenTotalTime);
                 break;
             case SpeedDirection.YAxis:
-                if (_tweenJiaSuDu != null)
+                if (_tweenSuDu != null)
                 {
-                    _tweenJiaSuDu.Kill();
+                    _tweenSuDu.Kill();
                 }
-                _tweenJiaSuDu = DOTween.To(() => { return _CurSpeedData.Speed.y; }, (float x) => { _CurSpeedData.Speed.y = x; }, TargetSpeedData.SpeedValue, jiaSuDuTweenTotalTime);
+                _tweenSuDu = DOTween.To(() => { return _CurSpeedData.Speed.y; }, (float x) => { _CurSpeedData.Speed.y = x; }, TargetSpeedData.SpeedValue, jiaSuDuTweenTotalTime);
                 break;
             case SpeedDirection.ZAxis:
-                if (_tweenJiaSuDu != null)
+                if (_tweenSuDu != null)
                 {
-                    _tweenJiaSuDu.Kill();
+                    _tweenSuDu.Kill();
                 }
-                _tweenJiaSuDu = DOTween.To(() => { return _CurSpeedData.Speed.z; }, (float x) => { _CurSpeedData.Speed.z = x; }, TargetSpeedData.SpeedValue, jiaSuDuTweenTotalTime);
+                _tweenSuDu = DOTween.To(() => { return _CurSpeedData.Speed.z; }, (float x) => { _CurSpeedData.Speed.z = x; }, TargetSpeedData.SpeedValue, jiaSuDuTweenTotalTime);
                 break;
         }
     }
@@ -95,6 +96,10 @@ public class GameRoleDataSpeedDataManager : GameSpeedDataManagerBase
         if (_tweenJiaSuDu != null)
         {
             _tweenJiaSuDu.Kill();
+        }
+        if (_tweenSuDu != null)
+        {
+            _tweenSuDu.Kill();
         }
     }
 }
