@@ -877,6 +877,8 @@ public partial class HeiDongDataManager
                     baoDiValue++;
                     toNowValue++;
                     everyOneToNowValue++;
+                    HeiDongDataService.SetHeiDongLastGetSongBaoDiToNowValue(FaLaoHuHang.JiaFaLao($"{toNowValue}{userId}"), false);
+                    HeiDongDataService.SetHeiDongLastGetSongBaoDiEveryOneToNowValue(FaLaoHuHang.JiaFaLao($"{everyOneToNowValue}{userId}"), false);
                     if (RefreshSpecialSongTimes())
                     {
                         everyOneToNowValue = 0;
@@ -1476,8 +1478,8 @@ public partial class HeiDongDataManager
             return;
         }
         HeiDongLimitCuXiaoConfig config = GetSpecialCuXiaoConfig();
-        long finishTimes = FaLaoHuHang.JieFaLaoChang(HeiDongDataService.GetSpecialSaleStartTime(config.SaleID.ToString()));
-        DateTime finishDateTime = new DateTime(finishTimes).AddSeconds(config.XianShiMiao);
+        long finishTimes = GetSpecialCuXiaoEndTime(config);
+        DateTime finishDateTime = new DateTime(finishTimes);
         DateTime curDateTime = new DateTime(FaLaoHuHang.JieFaLaoChang(mCurSvTime));
         if (curDateTime.Ticks < finishDateTime.Ticks)
         {
@@ -1559,7 +1561,12 @@ public partial class HeiDongDataManager
         {
             limitBuyTimes = FaLaoHuHang.JieFaLaoZi(GetSpecialCuXiaoGouMaiCiShu()).Replace(userId, "").Parse();
         }
-        int globalLimitTimes = FaLaoHuHang.JieFaLaoZheng(GetSpecialCuXiaoConfig().LimitTimes);
+        HeiDongLimitCuXiaoConfig config = GetSpecialCuXiaoConfig();
+        if (config == null)
+        {
+            return false;
+        }
+        int globalLimitTimes = FaLaoHuHang.JieFaLaoZheng(config.LimitTimes);
         bool canBuy = false;
         if (limitBuyTimes < globalLimitTimes && FaLaoHuHang.JieFaLaoChang(mCurSvTime) < mSpecialSaleEndTime.Value)
         {
