@@ -54,6 +54,8 @@ public class MiniAudioManager : MonoSingleton<MiniAudioManager>, AudioService
 
         tempWeaponAudio = AudioGameObject.AddComponent<AudioSource>();
         tempWeaponAudio.outputAudioMixerGroup = AudioMixerManager.ShareSingleTon.GetSoundGroup();
+        YuYinSource = AudioGameObject.AddComponent<AudioSource>();
+        YuYinSource.outputAudioMixerGroup = AudioMixerManager.ShareSingleTon.GetPeiYinGroup();
         YinXiaoSource = new Dictionary<string, AudioSource>();
 
         ReloadAudioSource();
