@@ -155,6 +155,9 @@ public class SdkAdMax : BaseSDKads {
         MaxSdkCallbacks.Interstitial.OnAdDisplayFailedEvent += (string  adUnitId, MaxSdkBase.ErrorInfo  errorInfo, MaxSdkBase.AdInfo  adInfo) => {
             Log($"全屏视频广告视频播放失败 : 错误码 === {errorInfo.Code}, 错误信息 === {errorInfo}");
             isSuccessed4Instl = FaLaoHuHang.JiaFaLao(897);
+            isLoadFullScreenAd = false;
+            _CBackMsg(isSuccessed4Instl, AdsModeType.InterstitialVideoAD);
+            OnClosedAD();
         };
     }
 
