@@ -80,6 +80,10 @@ public class UnlockFunctionImpl :UnlockFunctionService
 
             string[] tempstr = temptext[i].Split(new char[]{'\t',' '});
 			tempstr = DeleteStringBlank.DeleteBlank(tempstr);
+            if (tempstr.Length < 5)
+            {
+                continue;
+            }
             Function tempfun = new Function();
             tempfun.functionID = tempstr[0];
             tempfun.functionLockdes = tempstr[1].Replace("\\n", "\n");	
