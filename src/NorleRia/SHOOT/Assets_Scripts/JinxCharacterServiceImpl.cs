@@ -100,9 +100,15 @@ public class JinxCharacterServiceImpl : JinxCharacterService
     {
         if(CurrcectCharacter.characterId != characterId)
         {
-            if(DiccharacterData.TryGetValue(characterId, out CurrcectCharacter))
+            JinxCharacterData foundCharacter;
+            if(DiccharacterData.TryGetValue(characterId, out foundCharacter))
             {
+                CurrcectCharacter = foundCharacter;
                 CurrectCharacterID = characterId;
+            }
+            else
+            {
+                return null;
             }
         }
         return CurrcectCharacter;
