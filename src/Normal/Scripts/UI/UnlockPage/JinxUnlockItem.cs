@@ -293,12 +293,12 @@ public class JinxUnlockItem : JinxHomeUnlockItem
     if (Playercurrectvalue >= M_NextLevelValue)
     {
       UnlockCount++;
-      DOTween.To(() => GapVaule, x => GapVaule = x, 0, upGradeTweenBarTime).OnUpdate(TweenGapNextUnlockVauleInTweenGapVauleMode).OnComplete(TweenGapfullComplete);
+      DOTween.To(() => GapVaule, x => GapVaule = x, 0, upGradeTweenBarTime).SetTarget(this).OnUpdate(TweenGapNextUnlockVauleInTweenGapVauleMode).OnComplete(TweenGapfullComplete);
     }
     else
     {
       var gapvalue = M_NextLevelValue - Playercurrectvalue;
-      DOTween.To(() => GapVaule, x => GapVaule = x, gapvalue, upGradeTweenBarTime).OnUpdate(TweenGapNextUnlockVauleInTweenGapVauleMode).OnComplete(TweenComplete);
+      DOTween.To(() => GapVaule, x => GapVaule = x, gapvalue, upGradeTweenBarTime).SetTarget(this).OnUpdate(TweenGapNextUnlockVauleInTweenGapVauleMode).OnComplete(TweenComplete);
     }
   }
 
@@ -379,7 +379,7 @@ public class JinxUnlockItem : JinxHomeUnlockItem
     if (Playercurrectvalue >= M_NextLevelValue)
     {
       UnlockCount++;
-      DOTween.To(() => UnlockItemSlider.value, x => UnlockItemSlider.value = x, 1, upGradeTweenBarTime).OnUpdate(TweenGapNextUnlockVaule).OnComplete(TweenSliderfullComplete);
+      DOTween.To(() => UnlockItemSlider.value, x => UnlockItemSlider.value = x, 1, upGradeTweenBarTime).SetTarget(this).OnUpdate(TweenGapNextUnlockVaule).OnComplete(TweenSliderfullComplete);
     }
     else
     {
@@ -394,7 +394,7 @@ public class JinxUnlockItem : JinxHomeUnlockItem
       }
       if (progressvalue > 0)
       {
-        DOTween.To(() => UnlockItemSlider.value, x => UnlockItemSlider.value = x, progressvalue, upGradeTweenBarTime).OnUpdate(TweenGapNextUnlockVaule).OnComplete(TweenComplete);
+        DOTween.To(() => UnlockItemSlider.value, x => UnlockItemSlider.value = x, progressvalue, upGradeTweenBarTime).SetTarget(this).OnUpdate(TweenGapNextUnlockVaule).OnComplete(TweenComplete);
       }
       else if (progressvalue == 0)
       {
