@@ -487,7 +487,12 @@ public class JinxModeCompounder : MonoBehaviour {
 	/// </summary>
 	private async Task<GameObject> GetEquipPrefab(string prefabName)
 	{
-		var equipPrefab = Instantiate(await SingleTon<ObjectPoolAssetManager>.ShareSingleTon.IniteZiYuanLuJin(prefabName));
+		var equipAsset = await SingleTon<ObjectPoolAssetManager>.ShareSingleTon.IniteZiYuanLuJin(prefabName);
+		if (equipAsset == null)
+		{
+			return null;
+		}
+		var equipPrefab = Instantiate(equipAsset);
 		equipPrefab.name = prefabName;
       ObjectPool.DefaultObjectPool.DisableGameObject(equipPrefab);
       return equipPrefab;
@@ -536,9 +541,9 @@ public class JinxModeCompounder : MonoBehaviour {
 	{
 			var mna = roleMod.GetComponent<ModelNodeAttrs>();
 			//当前武器节点
-			trans = mna.trsfRootWeapon;
+			var trans = mna.trsfRootWeapon;
 			//查找当前在武器节点下面的武器
-			partName = "W" + equipmentId.ToString("D3");
+			var partName = "W" + equipmentId.ToString("D3");
 			//这边请求过特效之后，若玩家装备的卷轴数据没有更新那么玩家装备的特效不刷新
 			if (changeWeaponTask != null)
 			{
@@ -561,7 +566,10 @@ public class JinxModeCompounder : MonoBehaviour {
 
 			if (trsfWeapon == null)
 			{
-				changeWeaponTask = new TaskCompletionSource<object>();
+				var weaponTask = new TaskCompletionSource<object>();
+				changeWeaponTask = weaponTask;
+				try
+				{
 				//加载新武器
 				var testSkin = await ObjectPool.DefaultObjectPool.GetWeaponFromPool("Weapon/" + partName, false);
 				if (testSkin == null)
@@ -581,7 +589,11 @@ public class JinxModeCompounder : MonoBehaviour {
 
 					await Change();
 				}
-				changeWeaponTask.SetResult(null);
+				}
+				finally
+				{
+					weaponTask.SetResult(null);
+				}
 			}
 			else
 			{
@@ -658,13 +670,13 @@ public class JinxModeCompounder : MonoBehaviour {
       /// 换人
       /// </summary>
       //帆船奖励界面时候切换 人物模型和宠物问题
-      public void VwInResultPage(Transform trsf, int id, Vector3 locPos, Vector3 locScale)
+      public async void VwInResultPage(Transform trsf, int id, Vector3 locPos, Vector3 locScale)
 	{
 		if (playingRole != null)
 		{
 			ObjectPool.DefaultObjectPool.returnObjectToPool(playingRole);
 		}
-		ChangeCharacter(id, trsf, CharacterFrom.Result);
+		await ChangeCharacterAsync(id, trsf, CharacterFrom.Result);
 		playingRole.transform.parent = trsf;
 		playingRole.transform.localPosition = locPos;
 		playingRole.transform.localEulerAngles = new Vector3(0, -180, 0);
@@ -686,6 +698,10 @@ public class JinxModeCompounder : MonoBehaviour {
     /// 换角色(从ui页面点击列表进来的需要校验格挡)
     /// </summary>
     public async void ChangeCharacter(int chanaracterId, Transform node, CharacterFrom from = CharacterFrom.UI) {
+        await ChangeCharacterAsync(chanaracterId, node, from);
+    }
+
+    private async Task ChangeCharacterAsync(int chanaracterId, Transform node, CharacterFrom from) {
         ShowPlayer();
         if (node.childCount > 0)
         {
@@ -849,14 +865,14 @@ public class JinxModeCompounder : MonoBehaviour {
 	/// <summary>
 	/// 切换角色带装备
 	/// </summary>
-	private void RefreshHomePlayer()
+	private async void RefreshHomePlayer()
 	{
 		ShowPlayer();
 		var currentCharacterId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxPlayerService().GetDefaultCharacterID();
 		// 跟角色id映射
 		if (lastCharacterId != currentCharacterId)
 		{
-			ChangeCharacter(currentCharacterId, Player.sharedPlayer().transform.GetChild(3).GetChild(0));
+			ChangeCharacter(currentCharacterId, (Player.sharedPlayer() != null ? Player.sharedPlayer().transform : UiPlayer.sharedPlayer().transform).GetChild(3).GetChild(0));
 			lastCharacterId = currentCharacterId;
 		}
 		else
@@ -868,11 +884,11 @@ public class JinxModeCompounder : MonoBehaviour {
 			for (int i = 0; i < tempList.Count; i++)
 			{
 				var item = tempList[i];
-				 ChangeTargetEquiptPart(mod, currentCharacterId, item);
+				await ChangeTargetEquiptPart(mod, currentCharacterId, item);
 			}
 			// 换装配置
 
-			 ChangeTargetEquiptPart(mod, currentCharacterId, 6, zuoLuoService.GetDefaultZuoLuo().UniqueIdInt.ToString());
+			await ChangeTargetEquiptPart(mod, currentCharacterId, 6, zuoLuoService.GetDefaultZuoLuo().UniqueIdInt.ToString());
 			ModelNodeAttrs modelNodeAttrs = mod.GetComponent<ModelNodeAttrs>();
 			modelNodeAttrs.CheckNeedPlayShanZhiAnimator((canShowWeapon) =>
 			{
