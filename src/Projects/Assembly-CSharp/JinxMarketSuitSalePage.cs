@@ -36,7 +36,10 @@ public class JinxMarketSuitSalePage : MonoBehaviour
                 {
                     NeedAddItem.transform.localScale = Vector3.one;
                     NeedAddItem.transform.localEulerAngles = Vector3.zero;
-                    RefreshBannerPos();
+                    if (gridContainer.childCount >= TempSaleList.Count)
+                    {
+                        RefreshBannerPos();
+                    }
                 }, null);
             }
             return;
