@@ -165,7 +165,8 @@ public class GuideTriggeAoeMonster : VwFabs4TriggerGuide
 		if(!CanSkipGuide)
 		{
 			GuideStopPlayerMove("GuideStop");
-			MyButton.isFreeze = true;
+			if (nmGobj.IndexOf("GuideTriggerAoeMonsterEND") < 0)
+				MyButton.isFreeze = true;
 		}
 	}
 
