@@ -97,7 +97,8 @@ public class GuideTriggeHugeMonster : VwFabs4TriggerGuide
 		if(!CanSkipGuide)
 		{
 			GuideStopPlayerMove("GuideStop");
-			MyButton.isFreeze = true;
+			if(nmGobj.IndexOf("GuideTriggerHugeMonsterEND") < 0)
+				MyButton.isFreeze = true;
 		}
 	}
 

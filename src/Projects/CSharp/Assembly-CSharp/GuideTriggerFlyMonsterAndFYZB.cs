@@ -96,7 +96,8 @@ public class GuideTriggerFlyMonsterAndFYZB : VwFabs4TriggerGuide
 		if(!CanSkipGuide)
 		{
 			GuideStopPlayerMove("GuideStop");
-			MyButton.isFreeze = true;
+			if(nmGobj.IndexOf("GuideTriggerFlyMonsterAndFYZBEND") < 0)
+				MyButton.isFreeze = true;
 		}
 	}
 
