@@ -8,7 +8,7 @@ public static class MathTool
         int TmpNumber = Random.Range(RandoMinNumber, RandoMaxNumber+1);
         //不能重复但是之前有出现过，就重新获取随机数
         int i = 0;
-        if (RandoMaxNumber - RandoMinNumber > CurYiCunZaiNuamb.Count)
+        if (RandoMaxNumber - RandoMinNumber >= CurYiCunZaiNuamb.Count)
         {
             for (; i < CurYiCunZaiNuamb.Count; i++)
                 if (CurYiCunZaiNuamb[i] == TmpNumber)
