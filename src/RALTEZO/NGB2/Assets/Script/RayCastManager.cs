@@ -1109,7 +1109,7 @@ public class RayCastManager : MonoBehaviour
         hitPosition = Vector3.zero;
         beCrashObj_1 = null;
         beCrashObj_2 = null;
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < rayNum; i++)
         {
             jumppingRay = GetRayByTimeCurve(2f * i / rayNum, jumpHeigth, jumpTime);
             if (i == rayNum - 1)
