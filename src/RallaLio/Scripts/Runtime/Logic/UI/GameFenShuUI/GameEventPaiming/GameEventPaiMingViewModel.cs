@@ -202,7 +202,7 @@ public class GameEventPaiMingViewModel : ViewModeBase<GameEventPaiMingView>
         NeedRefreshMinciUIData = ChangePlayerMingciAndGetMingciUIinfo();
         CurGameStaticService.SetCurrentEventSelfPaiMing(NeedRefreshMinciUIData.SelfPaiMing);
          mUIView.ChangePaiMingUIInfo(NeedRefreshMinciUIData);
-         if (NeedRefreshMinciUIData.SelfPaiMing > HistoryBestMingCi)
+         if (HistoryBestMingCi <= 0 || NeedRefreshMinciUIData.SelfPaiMing < HistoryBestMingCi)
          {
              mUIView.SetUIBestMingCiTips(NeedRefreshMinciUIData.SelfPaiMing);
          }
