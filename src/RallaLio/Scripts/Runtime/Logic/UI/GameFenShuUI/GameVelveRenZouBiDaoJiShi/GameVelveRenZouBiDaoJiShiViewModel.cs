@@ -16,6 +16,6 @@ public class GameVelveRenZouBiDaoJiShiViewModel : ViewModeBase<GameVelveRenZouBi
     {
         var Val = (totalTime - curTime) / totalTime;
         mUIView.SetSlider(Val);
-        mUIView.SetFenShuLab(Val);
+        mUIView.SetFenShuLab(totalTime - curTime);
     }
 }
