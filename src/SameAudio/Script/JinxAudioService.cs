@@ -263,7 +263,7 @@ public class JinxAudioService : MonoBehaviour, AudioService
 
             var bgmSource = GetAudioSourceByType(tempData.SourceType);
             bgmSource.clip = Temp;
-            if (!bgmSource.loop & isloop)
+            if (bgmSource.loop != isloop)
             {
                 bgmSource.loop = isloop;
             }
@@ -873,8 +873,8 @@ public class JinxAudioService : MonoBehaviour, AudioService
             source.Play();
 
             float delayTime = source.clip.length;
-            SetVolumeByName(sourceNameKey, 0);
-            string ResName = sourceNameKey;
+            SetVolumeByName(CurBgm, 0);
+            string ResName = CurBgm;
             float ResVol = _playAudioVolume * BGMYinLiang;
 
             if (CurDelayResuceBGM != null)
