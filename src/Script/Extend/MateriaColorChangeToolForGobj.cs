@@ -11,6 +11,11 @@ public class MateriaColorChangeToolForGobj
 
     GameObject ChangeDuiXiang;
 
+    private static int OrigColorKey(Material mat, string colorName)
+    {
+        return unchecked(mat.GetHashCode() * 31 + colorName.GetHashCode());
+    }
+
     public void RestOrigColor(string[] colorNames)
     {
         if (ChangeDuiXiang == null)
@@ -37,7 +42,7 @@ public class MateriaColorChangeToolForGobj
                     for (int j = 0; j < colorNames.Length; j++)
                     {
                         Color32 origColor;
-                        if (nms[i].HasProperty(colorNames[j]) && SkinneMatireOrigColors.TryGetValue(nms[i].GetHashCode(), out origColor))
+                        if (nms[i].HasProperty(colorNames[j]) && SkinneMatireOrigColors.TryGetValue(OrigColorKey(nms[i], colorNames[j]), out origColor))
                         { 
                             nms[i].SetColor(colorNames[j], origColor);
                         }
@@ -58,7 +63,7 @@ public class MateriaColorChangeToolForGobj
                     for (int j = 0; j < colorNames.Length; j++)
                     {
                         Color32 origColor;
-                        if (nms[i].HasProperty(colorNames[j]) && MeshMatireOrigColors.TryGetValue(nms[i].GetHashCode(), out origColor))
+                        if (nms[i].HasProperty(colorNames[j]) && MeshMatireOrigColors.TryGetValue(OrigColorKey(nms[i], colorNames[j]), out origColor))
                         { 
                             nms[i].SetColor(colorNames[j], origColor);
                         }
@@ -103,11 +108,11 @@ public class MateriaColorChangeToolForGobj
                     if (tmpMat.HasProperty(SetName))
                     {
                         //储存原有颜色
-                        if (!SkinneMatireOrigColors.ContainsKey(tmpMat.GetHashCode()))
+                        if (!SkinneMatireOrigColors.ContainsKey(OrigColorKey(tmpMat, SetName)))
                         { 
                             Color32 oldColor = (Color32)tmpMat.GetColor(SetName);
                             curColor.a = oldColor.a / 255f;
-                            SkinneMatireOrigColors.Add(tmpMat.GetHashCode(), oldColor);
+                            SkinneMatireOrigColors.Add(OrigColorKey(tmpMat, SetName), oldColor);
                         }
                         tmpMat.SetColor(SetName, curColor);
                     }
@@ -124,11 +129,11 @@ public class MateriaColorChangeToolForGobj
                     if (tmpMat.HasProperty(SetName))
                     {
                         //储存原有颜色
-                        if (!MeshMatireOrigColors.ContainsKey(tmpMat.GetHashCode()))
+                        if (!MeshMatireOrigColors.ContainsKey(OrigColorKey(tmpMat, SetName)))
                         {
                             Color32 oldColor = (Color32)tmpMat.GetColor(SetName);
                             curColor.a = oldColor.a / 255f;
-                            MeshMatireOrigColors.Add(tmpMat.GetHashCode(), oldColor);
+                            MeshMatireOrigColors.Add(OrigColorKey(tmpMat, SetName), oldColor);
                         }
                         tmpMat.SetColor(SetName, curColor);
                     }
