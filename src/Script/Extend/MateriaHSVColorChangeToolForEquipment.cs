@@ -27,7 +27,7 @@ public class MateriaHSVColorChangeToolForEquipment
         //被替换对象存储的颜色还原
         if (SkinneMatireOrigColors.Count > 0)
         {
-            SkinnedMeshRenderer[] renders = ChangeDuiXiang.GetComponentsInChildren<SkinnedMeshRenderer>();
+            SkinnedMeshRenderer[] renders = ChangeDuiXiang.GetComponentsInChildren<SkinnedMeshRenderer>(true);
             foreach (var nd in renders)
             {
                 Material[] nms = nd.materials;
@@ -53,7 +53,7 @@ public class MateriaHSVColorChangeToolForEquipment
 
         if (MeshMatireOrigColors.Count > 0)
         {
-            MeshRenderer[] renders = ChangeDuiXiang.GetComponentsInChildren<MeshRenderer>();
+            MeshRenderer[] renders = ChangeDuiXiang.GetComponentsInChildren<MeshRenderer>(true);
             foreach (var nd in renders)
             {
                 Material[] nms = nd.materials;
