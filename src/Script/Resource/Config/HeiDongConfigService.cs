@@ -707,6 +707,10 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
             columns = DeleteStringBlank.DeleteBlank(columns);
 			
             int index = 0;
+            if (rows[i].Trim().Length == 0)
+            {
+                break;
+            }
             var config = new HeiDongRandomRewardConfig();
 			
             config.UniqueId = FaLaoHuHang.JiaFaLao(columns[index++]);
@@ -797,6 +801,10 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
 			
             int index = 0;
             
+            if (rows[i].Trim().Length == 0)
+            {
+                break;
+            }
             var config = new HeiDongChestProbabilityConfig();
             config.UpStartTime = columns[index++].Replace("_", " ").TryParse2DateTimeEx();
             config.UpEndTime = columns[index++].Replace("_", " ").TryParse2DateTimeEx();
@@ -830,6 +838,10 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
                 var columns = rows[i].Split('\t', ' ');
                 columns = DeleteStringBlank.DeleteBlank(columns);
 
+                if (rows[i].Trim().Length == 0)
+                {
+                    break;
+                }
                 int reIndex = 0;
                 var Index = IntTool.Parse(columns[reIndex++]);
                 if (!groupConfig.TryGetValue(Index, out var rewardSet))
@@ -861,6 +873,10 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
                 columns = DeleteStringBlank.DeleteBlank(columns);
 			
                 int index = 0;
+                if (rows[i].Trim().Length == 0)
+                {
+                    break;
+                }
                 var config = new HeiDongRandomRewardConfig();
 			
                 config.UniqueId = FaLaoHuHang.JiaFaLao(columns[index++]);
@@ -937,6 +953,7 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
     {
         DateTime curSvTime = new DateTime(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()
             .JieFaLaoChang());
+        currentHeiDongChestProbabilityConfig = null;
         for (int i = 0; i < HeiDongChestProbabilityConfigs.Count; i++)
         {
             var config = HeiDongChestProbabilityConfigs[i];
@@ -959,7 +976,7 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
         
         var heiDongShanZhiGaiLvUpNode = HeiDongShanZhiYuLanConfigs.GetFirst();
 
-        while (! HeiDongShanZhiYuLanConfigs.IsFirst(heiDongShanZhiGaiLvUpNode.Next))
+        do
         {
             heiDongShanZhiGaiLvUpNode.Value.IsUp = GetIsGaiLvUpReward(heiDongShanZhiGaiLvUpNode.Value.hair);
             if (heiDongShanZhiGaiLvUpNode.Value.IsUp)
@@ -968,7 +985,7 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
             }
 
             heiDongShanZhiGaiLvUpNode = heiDongShanZhiGaiLvUpNode.Next;
-        }
+        } while (!HeiDongShanZhiYuLanConfigs.IsFirst(heiDongShanZhiGaiLvUpNode));
     }
     
     private void ReloadGaiLvUpZuoLuoYuLanConfig()
@@ -983,7 +1000,7 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
 
         var heiDongZuoLuoUpNode = HeiDongZuoLuoYuLanConfigs.GetFirst();
         
-        while (!HeiDongZuoLuoYuLanConfigs.IsFirst(heiDongZuoLuoUpNode.Next))
+        do
         {
             heiDongZuoLuoUpNode.Value.IsUp = GetIsGaiLvUpReward($"w{heiDongZuoLuoUpNode.Value.WeaponId}");
             if (heiDongZuoLuoUpNode.Value.IsUp)
@@ -991,7 +1008,7 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
                 HeiDongUpZuoLuoYuLanConfigs.Add(heiDongZuoLuoUpNode.Value);
             }
             heiDongZuoLuoUpNode = heiDongZuoLuoUpNode.Next;
-        }
+        } while (!HeiDongZuoLuoYuLanConfigs.IsFirst(heiDongZuoLuoUpNode));
     }
     
     private void ReloadGaiLvUpBothYuLanConfig()
@@ -1007,7 +1024,7 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
         var heiDongBothUpNode = HeiDongBothYuLanConfigs.GetFirst();
 
         
-        while (!HeiDongBothYuLanConfigs.IsFirst(heiDongBothUpNode.Next))
+        do
         {
             heiDongBothUpNode.Value.IsUp = GetIsGaiLvUpReward($"w{heiDongBothUpNode.Value.WeaponId}");
             if (heiDongBothUpNode.Value.IsUp)
@@ -1016,7 +1033,7 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
             }
 
             heiDongBothUpNode = heiDongBothUpNode.Next;
-        }
+        } while (!HeiDongBothYuLanConfigs.IsFirst(heiDongBothUpNode));
     }
     
     private void ReloadGaiLvUpRewardConfig()
@@ -1253,6 +1270,7 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
         mAllUpRewardListByTag = null;
         
         InitHeiDongUpChestProbabilityConfig();
+        InitUpGroupConfigs();
         ReloadGaiLvUpShanZhiYuLanConfig();
         ReloadGaiLvUpZuoLuoYuLanConfig();
         ReloadGaiLvUpBothYuLanConfig();
