@@ -110,7 +110,7 @@ public class UnityResourcesLoad : IResourceLoad
 
             if (asyncOperation.asset is GameObject go)
             {
-                GameObject temp = GameObject.Instantiate(go);
+                GameObject temp = GameObject.Instantiate(go, parent);
                 completeCallBack?.Invoke(temp.GetComponent<T>());
             }
             else
@@ -133,7 +133,7 @@ public class UnityResourcesLoad : IResourceLoad
 
             if (asyncOperation.asset is GameObject go)
             {
-                GameObject temp = GameObject.Instantiate(go);
+                GameObject temp = GameObject.Instantiate(go, parent);
                 completeCallBack?.Invoke(temp, _customerData);
             }
             else
@@ -151,7 +151,7 @@ public class UnityResourcesLoad : IResourceLoad
 
             if (asyncOperation.asset is GameObject go)
             {
-                GameObject temp = GameObject.Instantiate(go);
+                GameObject temp = GameObject.Instantiate(go, parent);
                 completeCallBack?.Invoke(temp, _customerData);
             }
             else
@@ -169,7 +169,7 @@ public class UnityResourcesLoad : IResourceLoad
        
             if (asyncOperation.asset is GameObject go)
             {
-                GameObject temp = GameObject.Instantiate(go);
+                GameObject temp = GameObject.Instantiate(go, parent);
 
                 _finishCallback?.Invoke(temp.GetComponent<T>(), _customerData);
             }
