@@ -128,7 +128,7 @@ public class IOSHelper : MonoBehaviour
         {
             var timeService = gmTime;
             //当记录时间超过24小时
-            if (timeService.IsAfterLastTime(JinxSavePhotoShare.JINX_SHARE_GET_GIFT_DATETIME_KEY))
+            if (_isSuccess && timeService.IsAfterLastTime(JinxSavePhotoShare.JINX_SHARE_GET_GIFT_DATETIME_KEY))
             {
 
                 //获取签到的次数增加1
@@ -145,7 +145,7 @@ public class IOSHelper : MonoBehaviour
                 FlurryStatisticsGame.Share_Get_GoldTicks();
 
             }
-            else if (_cbFuncSaveImg != null)
+            if (_cbFuncSaveImg != null)
             {
                 _cbFuncSaveImg(_isSuccess);
                 _cbFuncSaveImg = null;
