@@ -261,7 +261,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
     /// <returns></returns>
     public int GetBossLuXian()
     {
-        if (!HasMkEY(_curKillBossLevelKey))
+        if (!HasMkEY(_curBossLuXianTypeKey))
         {
             SetBossLuXian();
         }
