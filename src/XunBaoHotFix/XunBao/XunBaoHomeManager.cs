@@ -124,6 +124,7 @@ public class XunBaoHomeManager : MonoBehaviour
     {
         dataManager.UnregisterMapStateEvent(OnChangeXunBaoMapState);
         dataManager.UnregisterZaiXianGuaJiAddReward(AddGuaJiReward);
+        dataManager.UnregisterOnGuideFinishEvent(OnGuideFinish);
 
         BaiTianDiTuManager.OnCloseEvent();
         YeWanDiTuManager.OnCloseEvent();

@@ -30,6 +30,7 @@ public class XunBaoBeiBaoUIViewModel : ViewModeBase<XunBaoBeiBaoUIView> {
 	public void OnCloseEvent() {
 		dataManager.UnregisterJiNengLevelEvent(XunBaoJiNengType.CangKu,OnBeiBaoJiNengLevelUp);
 		dataManager.UnregisterBeiBaoValueEvent(RefreshValue);
+		dataManager.UnregisterOnGuideFinishEvent(OnGuideFinish);
 	}
 	private void OnBeiBaoJiNengLevelUp(XunBaoJiNengConfig config) {
 		mOnUpgradeJiNengLevel?.Invoke(mUIView.GetUpgradeTeXiaoParent());

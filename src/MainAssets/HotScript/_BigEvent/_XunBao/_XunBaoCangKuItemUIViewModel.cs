@@ -32,6 +32,7 @@ public class XunBaoCangKuItemUIViewModel : XunBaoYuItemUIViewModel<XunBaoCangKuI
         KillTweener();
         dataManager.UnregisterJiNengLevelEvent(XunBaoJiNengType.YuPu, OnChangeYuPuLevel);
         dataManager.UnregisterBeiBaoIsMaxEvent(mUIView.ShowMaxBeiBaoRedPoint);
+        dataManager.UnregisterOnGuideFinishEvent(OnGuideFinish);
     }
 
     public void SetTenState(bool isTen)

@@ -42,6 +42,8 @@ public class XunBaoTiLiUIViewModel : ViewModeBase<XunBaoTiLiUIView> {
 	{
 		dataManager.UnregisterJiNengLevelEvent(XunBaoJiNengType.ShiChang, OnTiLiLevelUp);
 		dataManager.UnregisterTiLiLessEvent(SetLessTiLi);
+		dataManager.UnregisterOnGuideFinishEvent(OnTiLiGuideFinish);
+		dataManager.UnregisterOnGuideFinishEvent(OnFuMoGuideFinish);
 	}
 
 	private void OnTiLiLevelUp(XunBaoJiNengConfig config)

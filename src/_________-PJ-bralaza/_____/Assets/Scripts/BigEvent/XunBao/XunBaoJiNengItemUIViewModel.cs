@@ -36,6 +36,7 @@ public abstract class XunBaoJiNengItemUIViewModel : ViewModeBase<XunBaoJiNengIte
     public void OnCloseEvent() {
         dataManager.UnregisterZhanChangBiCountEvent(OnChangeOwnZhanChangBi);
         dataManager.UnregisterJiNengLevelEvent(curJiNengType, OnChangeJiNengLevel);
+        dataManager.UnregisterOnGuideFinishEvent(OnGuideFinish);
     }
 
     private void OnChangeJiNengLevel(XunBaoJiNengConfig config) {

@@ -116,6 +116,7 @@ public class XunBaoEventManager : HuoDongManagerBase
 
         dataManager.UnregisterMapStateEvent(OnChangeMapState);
         dataManager.UnregisterZaiXianGuaJiGaiTiemZuoBi(OnXiuTimeZuoBi);
+        dataManager.UnregisterOnGuideFinishEvent(OnGuideFinish);
     }
 
     protected override void RestartUIBgm()
