@@ -68,7 +68,7 @@ public class GongChangShengChanTimeViewModel : ViewModeBase<GongChangShengChanTi
         KeLingQuDuiHuanBiCount = CurGongChangData.LessCanLingQuDuiHuanBi();
         if (CurGongChangData.IsEndBattle() || KeLingQuDuiHuanBiCount <= 0)
         {
-            isRefreshTimes = true;
+            isRefreshTimes = false;
             mUIView.SetDaoJiShiLabel(_onceShenChanTime, false);
             mUIView.SetJinDuSlider(0, false);
             mUIView.SetTimeState(ShengChanShiJianType.Normal);
