@@ -151,7 +151,7 @@ public class FlyMonster : Monster
         if (gameObject.activeSelf)
         {
             StopCoroutine("DelayShowCllider");
-            StartCoroutine(DelayShowCllider());
+            StartCoroutine("DelayShowCllider");
         }
     }
 

@@ -478,8 +478,8 @@ public class HugeMonster : Monster
     {
         if (gameObject.activeSelf)
         {
-            StopCoroutine("DelayShowCllider");
-            StartCoroutine(DelayShowCllider(state, isfromPlayer));
+            if (delayShowClliderCoroutine != null) StopCoroutine(delayShowClliderCoroutine);
+            delayShowClliderCoroutine = StartCoroutine(DelayShowCllider(state, isfromPlayer));
         }
     }
     IEnumerator DelayShowCllider(MonsterState state, bool isHideMonster = true)

@@ -2155,12 +2155,14 @@ public class Monster : MonoBehaviour
         monsterTrigger.enabled = true;
     }
 
+    protected Coroutine delayShowClliderCoroutine;
+
     public virtual void CloseColliderWithDelay(MonsterState state, bool isfromPlayer = false)
     {
         if (base.transform.gameObject.activeSelf)
         {
-            base.StopCoroutine("DelayShowCllider");
-            StartCoroutine(DelayShowCllider(state, isfromPlayer));
+            if (delayShowClliderCoroutine != null) base.StopCoroutine(delayShowClliderCoroutine);
+            delayShowClliderCoroutine = StartCoroutine(DelayShowCllider(state, isfromPlayer));
         }
     }
 
