@@ -64,6 +64,7 @@ public class SettingPageChangeAppIcon : MonoBehaviour
 
                     curChooseBtn = btn;
                     curChooseBtn.SetOnChoose(true);
+                    JinxCommonPopup.jinxCommonPopupInstance.JuhuaHide(false);
                     JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopupByLocalKey("ChangeAppIcon_success");
                 }
                 else
