@@ -82,7 +82,7 @@ public class SwitchLaneAnimation : MonoBehaviour
         }
 
         AnimatorStateInfo currentState = animator.GetCurrentAnimatorStateInfo(0);
-        if (currentState.fullPathHash == Animator.StringToHash("Base Layer.Take 001") && Player.sharedPlayer().isStarted)
+        if (currentState.fullPathHash == Animator.StringToHash("Base Layer.Take 001") && Player.sharedPlayer() != null && Player.sharedPlayer().isStarted)
         {
             animator.SetBool("GoDownEnd", false);
             if (Player.sharedPlayer().isFever)
