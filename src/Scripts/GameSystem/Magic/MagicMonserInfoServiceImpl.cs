@@ -24,6 +24,8 @@ public class MagicMonsterInfoServiceImpl:MagicMonsterInfoService
         magicMontserPointDic = new Dictionary<string, IDictionary<string, List<Vector3>>>();
         for (int i = 0; i < lineArr.Length; i++)
 		{
+            if (lineArr[i].Trim().Length == 0)
+                continue;
 			//有一个空格就分割
             string[] ss = DeleteStringBlank.DeleteBlank(lineArr[i].Split('\t', ' '));
 
@@ -75,6 +77,8 @@ public class MagicMonsterInfoServiceImpl:MagicMonsterInfoService
         lineArr = str.Split('\n');
         for (int i = 0; i < lineArr.Length; i++)
         {
+            if (lineArr[i].Trim().Length == 0)
+                continue;
             //有一个空格就分割
             string[] ss = DeleteStringBlank.DeleteBlank(lineArr[i].Split('\t', ' '));
             //关卡数
