@@ -43,7 +43,7 @@ public class JinxTryClothItem : MonoBehaviour
     {
         if (_uisprite != null)
         {
-            _uisprite.name = Spirname;
+            _uisprite.spriteName = Spirname;
         }
     }
 
