@@ -447,10 +447,11 @@ public class HolidayBossEventPageManager : BrireRel.ViewBase,IHuoDongManager
     }
 
 
+    private Coroutine mUpdateCDCoroutine;
     public void StartUpdateCD(Action<string,float> onUpdate,Action onFinish)
     {
-        StopCoroutine("UpdateCD");
-        StartCoroutine(UpdateCD(onUpdate,onFinish));
+        if (mUpdateCDCoroutine != null) StopCoroutine(mUpdateCDCoroutine);
+        mUpdateCDCoroutine = StartCoroutine(UpdateCD(onUpdate,onFinish));
     }
 
     IEnumerator UpdateCD(Action<string,float> onUpdate,Action onFinish)
