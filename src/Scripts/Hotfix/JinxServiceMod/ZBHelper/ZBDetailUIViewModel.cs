@@ -63,10 +63,20 @@ public class ZBDetailUIViewModel : ZBDetailUIViewModelBase<ZBDetailUIView, IPart
 
         if (this.partModel != null) {
             MonoSingleton<ShanZhiObjectPool>.ShareSingleTon.RemoveShanZhi(this.partModel);
+            this.partModel = null;
         }
 
         var partPath = partData.PartPrefabPath;
         var model = await MonoSingleton<ShanZhiObjectPool>.ShareSingleTon.LoadShanZhi(partPath);
+
+        if (curData != partData) {
+            MonoSingleton<ShanZhiObjectPool>.ShareSingleTon.RemoveShanZhi(model);
+            return;
+        }
+
+        if (this.partModel != null) {
+            MonoSingleton<ShanZhiObjectPool>.ShareSingleTon.RemoveShanZhi(this.partModel);
+        }
 
         this.partModel = model;
         NGUITools.SetLayer(model, 8);
