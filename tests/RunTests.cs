@@ -157,6 +157,26 @@ public class RunTests
         }
     }
 
+    // The result page's skip button, tapped as soon as the page shows (before its role model is in): the page skips its
+    // count-up, shows its buttons and goes home.
+    [Fact]
+    public void TheResultPagesSkipTappedAtOnceShowsItsButtonsAndGoesHome()
+    {
+        using var home = TestGame.Home();
+        TheRun.Start();
+        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
+        EngineLoop.Frames(5);
+        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
+            | System.Reflection.BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);   // the pause page's quit
+        ResultNewPageModel result = TheRun.Result(300);
+        PageWiring.Tap(result, "SkipLiuCheng");
+        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<UIGrid>(result.GetComponent<ResultNewPage>(), "ButtonParent").gameObject.activeSelf, 900),
+            string.Join("\n", home.Exceptions));
+        PageWiring.Tap(result, "ClickHome");
+        Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Home", 300));
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
     // Job 21: the movement strategy of the level's monsters keeps a standing one in place, lets a fleeing one move, and
     // lets one fallen to its death fall on.
     [Fact]
