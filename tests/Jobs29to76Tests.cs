@@ -220,10 +220,12 @@ public class MailboxTests
 
         row.Onclick();
         var detail = Object.FindObjectOfType<JinxMessageDetailPageManager>();
+        Assert.Equal((true, false), (detail.GetButton.activeSelf, detail.ReadButton.activeSelf));   // not claimed: the claim button
         PageWiring.Tap(detail, "GetAllMessageReward");   // the mail's claim button
         TestGame.TakeRewards();
         Assert.Equal((coins + 100, payTimes + 2), (factory.GetHuoBiDataService().GetCoinCount(), factory.GetJinxUserInfoService().GetUserPayTimes()));
         row.Onclick();
+        Assert.Equal((false, true), (detail.GetButton.activeSelf, detail.ReadButton.activeSelf));
         PageWiring.Tap(detail, "GetAllMessageReward");   // claimed: only read
         Assert.Null(Object.FindObjectOfType<ChestPlayingUIController>());
         Assert.Equal(payTimes + 2, factory.GetJinxUserInfoService().GetUserPayTimes());
