@@ -82,6 +82,23 @@ public class ServerTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
+    // Job 6: the account window's save button uploads the save; once the server has answered, its tip says so and the
+    // loading spinner shown for the request is gone.
+    [Fact]
+    public void TheAccountWindowsSaveButtonUploadsTheSaveAndTheSpinnerGoesOnTheServersAnswer()
+    {
+        using var home = TestGame.Home();
+        AccountWindowTests.SignUp("player01", "secret1");
+        TestGame.TakeRewards();
+        SettingUiController settings = UnityEngine.Object.FindObjectOfType<SettingUiController>();
+        PageWiring.Tap(settings, "AccountControl");
+        PageWiring.Tap(settings.GetComponentInChildren<AccountControlWindow>(), "ClickSaveData");
+        string saved = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("Setting_SavedataSuccess_Tips");
+        Assert.True(TestGame.Wait(() => Tip().text == saved && Tip().transform.parent.gameObject.activeSelf));
+        Assert.False(PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "juhuaPanel").activeSelf);
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
     // Job 6: the settings' bind button binds the platform account signed in (Play Games); with none, the tip says so.
     [Fact]
     public void TheSignedInPlatformAccountIsBoundToThePlayerAndWithNoneSignedInNothingIsBound()
