@@ -168,7 +168,7 @@ public class HugeMonster : Monster
         {
             if (ChangeRoadNum > 1){
                 for (int i = 1; i < ChangeRoadNum; i++){
-                    if (GetRightWall(i * 3) == null && GetCurrentGroudHasRoad((i + 1) * 3))
+                    if (GetRightWall((i - 1) * 3) == null && GetCurrentGroudHasRoad(i * 3))
                     {
                         changeCount ++;
                     }else
@@ -478,8 +478,8 @@ public class HugeMonster : Monster
     {
         if (gameObject.activeSelf)
         {
-            StopCoroutine("DelayShowCllider");
-            StartCoroutine(DelayShowCllider(state, isfromPlayer));
+            if (delayShowClliderCoroutine != null) StopCoroutine(delayShowClliderCoroutine);
+            delayShowClliderCoroutine = StartCoroutine(DelayShowCllider(state, isfromPlayer));
         }
     }
     IEnumerator DelayShowCllider(MonsterState state, bool isHideMonster = true)

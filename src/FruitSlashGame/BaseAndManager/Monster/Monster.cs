@@ -1713,7 +1713,7 @@ public class Monster : MonoBehaviour
             float monsterFinalScore = GetMonsterFinalScore();
             playerScript.ingamedatamanager.AddScoreByKillMonster(monsterFinalScore, isPerfectAttack, perfectComboCount);
         }
-        if (!playerScript.isFever && !isAddKillEnergy && playerScript.isEnegyMax)
+        if (!playerScript.isFever && !isAddKillEnergy && !playerScript.isEnegyMax)
         {
             playerScript.ingamedatamanager.addEnergyByKillMonster(isPerfectAttack);
             playerScript.particleActiveManager.CreatePlayerAddEnergyByKill(0.08f);
@@ -2155,12 +2155,14 @@ public class Monster : MonoBehaviour
         monsterTrigger.enabled = true;
     }
 
+    protected Coroutine delayShowClliderCoroutine;
+
     public virtual void CloseColliderWithDelay(MonsterState state, bool isfromPlayer = false)
     {
         if (base.transform.gameObject.activeSelf)
         {
-            base.StopCoroutine("DelayShowCllider");
-            StartCoroutine(DelayShowCllider(state, isfromPlayer));
+            if (delayShowClliderCoroutine != null) base.StopCoroutine(delayShowClliderCoroutine);
+            delayShowClliderCoroutine = StartCoroutine(DelayShowCllider(state, isfromPlayer));
         }
     }
 

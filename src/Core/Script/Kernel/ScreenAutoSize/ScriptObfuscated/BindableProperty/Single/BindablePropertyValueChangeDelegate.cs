@@ -212,6 +212,10 @@ public class BindablePropertyValueChangeDelegate<T>
         }
 
         var del = obj as BindablePropertyValueChangeDelegate<T>;
+        if (del != null && (mRawDelegate || del.mRawDelegate))
+        {
+            return Equals(mCallBack, del.mCallBack);
+        }
         return del != null && mTarget == del.mTarget && string.Equals(mMethodName, del.mMethodName);
     }
 
@@ -220,9 +224,12 @@ public class BindablePropertyValueChangeDelegate<T>
     /// </summary>
     public override int GetHashCode()
     {
-        int hash = mMethodName.GetHashCode();
+        int hash = mMethodName != null ? mMethodName.GetHashCode() : 0;
 
-        hash |= mTarget.GetHashCode();
+        if (mTarget != null)
+        {
+            hash |= mTarget.GetHashCode();
+        }
         return hash;
     }
 }
