@@ -300,7 +300,7 @@ public class DownAssetManager : MonoBehaviour
         }
     }
 
-    private static int CompareVersionText(string a, string b)
+    internal static int CompareVersionText(string a, string b)
     {
         var pa = a.Trim().Split('.');
         var pb = b.Trim().Split('.');

@@ -1304,28 +1304,9 @@ public class GameGate : ViewBase
             }
             else
             {
-                return CompareVersionStr((new TrackedBundleVersion()).current.version, newVersion) < 0;
+                return DownAssetManager.CompareVersionText((new TrackedBundleVersion()).current.version, newVersion) < 0;
             }
         }
-    }
-
-    private static int CompareVersionStr(string a, string b)
-    {
-        string[] pa = a.Split('.');
-        string[] pb = b.Split('.');
-        int n = Math.Max(pa.Length, pb.Length);
-        for (int i = 0; i < n; i++)
-        {
-            string sa = i < pa.Length ? pa[i] : "0";
-            string sb = i < pb.Length ? pb[i] : "0";
-            int ia, ib;
-            int c = (int.TryParse(sa, out ia) && int.TryParse(sb, out ib)) ? ia.CompareTo(ib) : string.CompareOrdinal(sa, sb);
-            if (c != 0)
-            {
-                return c;
-            }
-        }
-        return 0;
     }
 
     /// <summary>
@@ -1586,7 +1567,7 @@ public class GameGate : ViewBase
             {
                 return true;
             }
-            return CompareVersionStr(mVersion.current.version, OpenCDKeyVersion) > 0;
+            return DownAssetManager.CompareVersionText(mVersion.current.version, OpenCDKeyVersion) > 0;
         }
     }
 
