@@ -255,12 +255,18 @@ public class JinxPushNotificationService : MonoBehaviour {
 
 	public void ScheduleLocalNotificationisRepeatDay(int _id, string _title, string _body, int _delay = 5)
 	{
+		ScheduleRepeatingNotification(_id, _title, _body, _delay, TimeSpan.FromDays(1));
+	}
+
+	// iOS's calendar trigger repeats only daily: a longer interval fires once there
+	private void ScheduleRepeatingNotification(int _id, string _title, string _body, int _delay, TimeSpan _interval)
+	{
 		DateTime fireTime = UnbiasedTime.Instance.Now().AddSeconds(_delay);
 		if (IsIOS)
-			IOSLocalNotification.NotificationMessage(_id.ToString(), _title, _body, fireTime, true);
+			IOSLocalNotification.NotificationMessage(_id.ToString(), _title, _body, fireTime, _interval == TimeSpan.FromDays(1));
 		else
 			AndroidNotificationCenter.SendNotificationWithExplicitID(
-				new AndroidNotification(_title, _body, fireTime, TimeSpan.FromDays(1)), PUSH_CHANNEL_ID, _id);
+				new AndroidNotification(_title, _body, fireTime, _interval), PUSH_CHANNEL_ID, _id);
 	}
 
 	public void CancelActiveLocalNotification(int _id)
@@ -477,12 +483,7 @@ public class JinxPushNotificationService : MonoBehaviour {
 				Convert.ToDateTime(nextWeek.Month + "/" + nextWeek.Day + "/" + nextWeek.Year + Clock, cultureInfo);
 			int nextWeek7PmSeconds = (int) GetTimeSpan(now, nextWeek7Pm).TotalSeconds;
 			
-			DateTime fireTime = UnbiasedTime.Instance.Now().AddSeconds(nextWeek7PmSeconds);
-			if (IsIOS)
-				IOSLocalNotification.NotificationMessage(PushIdex.ToString(), PushTitle, PushINFO, fireTime, false);
-			else
-				AndroidNotificationCenter.SendNotificationWithExplicitID(
-					new AndroidNotification(PushTitle, PushINFO, fireTime, TimeSpan.FromDays(7)), PUSH_CHANNEL_ID, PushIdex);
+			ScheduleRepeatingNotification(PushIdex, PushTitle, PushINFO, nextWeek7PmSeconds, TimeSpan.FromDays(7));
 		}
 		catch (Exception ex)
 		{
