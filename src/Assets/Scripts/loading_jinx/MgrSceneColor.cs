@@ -374,7 +374,7 @@ public class MgrSceneColor : ViewBase
 			CallBack?.Invoke();
 		});
 
-		return BgNames.Length + 1;
+		return BgNames.Length + 2;
 	}
 
 	private int SetRoadTextureList(Action CallBack)
@@ -400,7 +400,7 @@ public class MgrSceneColor : ViewBase
 			CallBack?.Invoke();
 		});
 		
-		return BgNames.Length + 1;
+		return BgNames.Length + 2;
 	}
 
 	private int SetZhangaiTextureList(Action CallBack)
@@ -427,7 +427,7 @@ public class MgrSceneColor : ViewBase
 			CallBack?.Invoke();
 		});
 		
-		return BgNames.Length + 1;
+		return BgNames.Length + 2;
 	}
 
 	private int SetMonsterm12TextureList(Action CallBack)
@@ -456,7 +456,7 @@ public class MgrSceneColor : ViewBase
 				CallBack?.Invoke();
 			});
 		
-		return MonsterTXNames.Length + 1;
+		return MonsterTXNames.Length + 2;
 	}
 
 	private int SetrMonsterm14armorTextureList(Action CallBack)
@@ -500,7 +500,7 @@ public class MgrSceneColor : ViewBase
 				CallBack?.Invoke();
 			});
 
-		return MonsterTXNames.Length + 1;
+		return MonsterTXNames.Length + 2;
 	}
 	
 	
