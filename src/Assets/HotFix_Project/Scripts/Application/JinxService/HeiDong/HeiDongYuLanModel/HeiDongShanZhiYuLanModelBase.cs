@@ -180,11 +180,11 @@ public abstract class HeiDongShanZhiYuLanModelBase<T, TView> : HeiDongYuLanModel
 
     protected async void OnClickShowSiWa()
     {
+        NeedShowShanZhiSiWa = !NeedShowShanZhiSiWa;
         foreach (var item in mAllPartData.Values)
         {
             if (item.isSiWa)
             {
-                NeedShowShanZhiSiWa = !NeedShowShanZhiSiWa;
                 mShanZhiManager.SetNeedShowSiWa(item, NeedShowShanZhiSiWa);
                 int characterId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxPlayerService().GetDefaultCharacterID();
                 await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(mModel, characterId, item, false, false);
