@@ -211,7 +211,10 @@ public class JinxServerTimeServiceImpl : MonoBehaviour, JinxServerTimeService
 			DateTime dateTime = new DateTime(FaLaoHuHang.JieFaLaoChang(this.GetCurSvDateTime()));
 			DayOfWeek dayOfWeek = dateTime.DayOfWeek;
 			int num = 1 - (int)dayOfWeek;
-			num += 7;
+			if (num <= 0)
+			{
+				num += 7;
+			}
 			return new DateTime(dateTime.Year, dateTime.Month, dateTime.Day).AddDays((double)num);
 		}
 		return UnbiasedTime.Instance.ToSvTime(SunnyPlayerPrefs.GetLong(this.KEY_RANKREFRESHTIME));
