@@ -94,6 +94,19 @@ public class AudioManager : MonoSingleton<AudioManager>, AudioService
 
     public void ReloadAudioSource()
     {
+        if (audioClipList != null)
+        {
+            foreach (var oldData in audioClipList.Values)
+            {
+                var oldSource = oldData.GetAudioSource();
+                if (oldSource)
+                {
+                    oldSource.Stop();
+                    UnityEngine.Object.Destroy(oldSource);
+                }
+            }
+        }
+
         audioClipList = new Dictionary<string, AudioData>();
 
 
@@ -824,9 +837,10 @@ public class AudioManager : MonoSingleton<AudioManager>, AudioService
 
             if (_source.clip == null)
             {
-                await _handle.Task;
-                _source.clip = _handle.AssetObject;
-                if (_handle.AssetObject == null)
+                var handle = _handle;
+                await handle.Task;
+                _source.clip = handle.AssetObject;
+                if (handle.AssetObject == null)
                 {Debug.LogWarning("加载音效失败===" + LuJing);}
                 _handle = null;
             }
