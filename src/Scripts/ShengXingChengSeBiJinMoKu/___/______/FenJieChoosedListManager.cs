@@ -29,7 +29,7 @@ public class FenJieChoosedListManager : MonoBehaviour
     public void IniteListManager(Action<string> clickJianShaoButtonCallBack,Action<bool> listItemISFullCallBack)
     {
         _freeChooseItem= new List<FenJieXinPianChooseItemViewModel>();
-        _freeChooseItem = _listFJChooseItem;
+        _freeChooseItem = new List<FenJieXinPianChooseItemViewModel>(_listFJChooseItem);
         _dicFenJieYiChoose = new Dictionary<string, FenJieXinPianChooseItemViewModel>();
 
         _clickJianShaoButtonCallBack = clickJianShaoButtonCallBack;
@@ -104,6 +104,7 @@ public class FenJieChoosedListManager : MonoBehaviour
 			item.Value.Reset(false);
 		}
 		_freeChooseItem.Clear();
+		_freeChooseItem.AddRange(_listFJChooseItem);
 		_dicFenJieYiChoose.Clear();
 		FullStateChangeDo(false);
 	}
