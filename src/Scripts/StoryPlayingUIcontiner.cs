@@ -29,7 +29,7 @@ public class StoryPlayingUIcontiner : MonoBehaviour {
         }
     }
     void Start () {
-        AlneNorADManager.SetonClickAndBackBth(ClosetheStory);
+        AlneNorADManager.SetonClickAndBackBth(closestoryui);
         SkipButton.SetActive(false);
         if (GameGate.sharedInstance.GetResolutionType == ResolutionType.Samsun  ||
             GameGate.sharedInstance.GetResolutionType == ResolutionType.iPX)
