@@ -144,7 +144,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
         var isTry = FaLaoHuHang.JieFaLaoZi(YouBu).Equals(part.UniqueId + "_7777");
         if (part.PartType == ZBPartType.FaXing)
         {
-            var istrry_key = FX_KEY + part.UniqueId;
+            var istrry_key = FX_IS_TRY_KET + part.UniqueId;
             if (PreviewLabs.SunnyPlayerPrefs.HasKey(istrry_key) | isTry)
             {
                 PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(FX_IS_TRY_KET + part.UniqueId, isTry, true);
