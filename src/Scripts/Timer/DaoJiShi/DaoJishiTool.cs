@@ -77,6 +77,11 @@ public class DaoJishiTool : MonoBehaviour
 		endTime = _endtime;
 		isInvokedCloseCallback = false;
 		TimeUpDoCallBack = _TimeUpDoCallBack;
+		if (isActiveAndEnabled)
+		{
+			StopCoroutine("RefreshEventPanelTimeInfo");
+			StartCoroutine("RefreshEventPanelTimeInfo");
+		}
 	}
 
 	public void AddEndTime(long haoMiao)
@@ -86,10 +91,8 @@ public class DaoJishiTool : MonoBehaviour
 
 	public void StartRefreshDaoJiShi(string refreshTimeFormat, DateTime _endtime, Action _TimeUpDoCallBack)
 	{
-		endTime = _endtime;
-		isInvokedCloseCallback = false;
-		TimeUpDoCallBack = _TimeUpDoCallBack;
 		mRefreshTimeFormat = refreshTimeFormat;
+		StartRefreshDaoJiShi(_endtime, _TimeUpDoCallBack);
 	}
 
 	public void Pause(bool pause)
