@@ -20,6 +20,11 @@ public class DaoJishiToolNoLabel : MonoBehaviour
 	{
 		endTime = _endtime;
 		TimeUpDoCallBack = _TimeUpDoCallBack;
+		if (isActiveAndEnabled)
+		{
+			StopCoroutine("RefreshEventPanelTimeInfo");
+			StartCoroutine("RefreshEventPanelTimeInfo");
+		}
 	}
 
 	private void OnDisable()
