@@ -188,6 +188,10 @@ public class MyButton : MonoBehaviour
 				iMyButtonStrategyService.ShowClicleEffect (ClickPos);
 			}
 			ButtonDownEeffect();
+			if (CurMyButtonType == MyButtonClickType.Click_Down || CurMyButtonType == MyButtonClickType.ChangAnAndClick_Down)
+			{
+				DoMyButtonEvent();
+			}
 		}
 	}
 	private void ClickUp(Vector3 ClickPos)
@@ -195,7 +199,8 @@ public class MyButton : MonoBehaviour
 		
 		if (this.gameObject == UICamera.selectedObject&& isTouching&&StartTouchPosition!=null)
 		{
-			if (  Vector3.Distance((Vector3) StartTouchPosition,ClickPos)<=PublicMaxTouchMoveDis)
+			if (  Vector3.Distance((Vector3) StartTouchPosition,ClickPos)<=PublicMaxTouchMoveDis
+				&& (CurMyButtonType == MyButtonClickType.Click_Up || (CurMyButtonType == MyButtonClickType.ChangAnAndClick_Up && !isStartTween)))
 			{			
 				DoMyButtonEvent();
 			}
