@@ -182,6 +182,7 @@ public class UiParticleActiveManager : MonoBehaviour
                 weaponEvolustion.SetActive(false);
                 weaponEvolustion.SetActive(true);
                 ObjectPool.DefaultObjectPool.returnObjectToPoolWithDelay(weaponEvolustion, 2f);
+                weaponEvolustion = null;
             });
             return;
         }
