@@ -210,6 +210,8 @@ public class HttpClient : MonoSingleton<HttpClient>
         string rs = SVJiaMiTool.GetRandon32string();
         form1.AddField("nonceStr", rs);
         canshuliebiao.Add(new CanShuData("nonceStr", rs));
+        string jiamistring = SVJiaMiTool.GetMiYao20Mi(canshuliebiao);
+        form1.AddField("sign", jiamistring);
 
         Action<UnityWebRequest, object> handle1 = (www, pars) =>
         {
