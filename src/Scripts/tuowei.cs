@@ -83,7 +83,7 @@ public class tuowei : MonoBehaviour {
                 ps = gold.GetChild(0).gameObject.GetComponentsInChildren<ParticleSystem>();
                 break;
             case 5:
-                ps = purple.GetChild(0).gameObject.GetComponentsInChildren<ParticleSystem>();
+                ps = YR.GetChild(0).gameObject.GetComponentsInChildren<ParticleSystem>();
                 break;
         }
         return ps;
