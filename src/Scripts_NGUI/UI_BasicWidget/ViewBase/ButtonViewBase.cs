@@ -171,6 +171,10 @@ namespace BrireRel
         {
             if (isFreezeClick)
             {
+                if (!isPressed)
+                {
+                    this.StopCoroutine("DelayInvokeHandler");
+                }
                 return;
             }
             if (enabled)
