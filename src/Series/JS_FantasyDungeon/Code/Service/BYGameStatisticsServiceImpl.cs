@@ -332,7 +332,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public string GetCurrentRoundReward() {
-        return currentRoundReward.ToString();
+        return string.Join(",", currentRoundReward.Select(kv => kv.Key + ":" + kv.Value));
     }
 
     public int GetCurrentRoundRewardCount(string rewardType) {
