@@ -165,6 +165,22 @@ public static class Serializer
                 objDatas[i].SetValue(obj, res);
                 index += 4;
             }
+            else if (datas[i].FieldType == typeof(DateTime))
+            {
+                var timeLength = new byte[8];
+                Array.Copy(importBytes, index, timeLength, 0, 8);
+
+                if (BitConverter.IsLittleEndian)
+                    Array.Reverse(timeLength);
+                var BytesValue = ((BitConverter.ToInt64(timeLength, 0) + 28800000) * 10000);
+
+                TimeSpan spanTime = new TimeSpan(BytesValue);
+                DateTime startTime = new DateTime(1970, 1, 1);
+                DateTime foreverTime = startTime.Add(spanTime);
+
+                objDatas[i].SetValue(obj, foreverTime);
+                index += 8;
+            }
             else if (datas[i].FieldType == typeof(Single))
             {
                  Array.Copy(importBytes, index, dataByteFast, 0, 4);
