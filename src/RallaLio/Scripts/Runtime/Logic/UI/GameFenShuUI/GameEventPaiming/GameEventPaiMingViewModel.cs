@@ -170,7 +170,7 @@ public class GameEventPaiMingViewModel : ViewModeBase<GameEventPaiMingView>
                             {
                                 var hehe = EventPlayerInfoDetail.BuildOtherEventPlayerInfoDetail(tempitem);
 
-                                tempstr = hehe.YueKaId;
+                                tempstr = hehe != null ? hehe.YueKaId : "";
                             }
                             else
                             {

@@ -161,9 +161,12 @@ public class RankItemUIViewModel : ViewModeBase<RankItemUIView>
             else if (!string.IsNullOrEmpty(rankResult.exts))
             {
                 PlayerInfoDetail playerInfoDetail = EventPlayerInfoDetail.BuildOtherEventPlayerInfoDetail(rankResult);
-                userGender = playerInfoDetail.UserGender;
-                yuekaId = playerInfoDetail.YueKaId;
-                leaderboardCardData = LeaderboardCardDataManager.GetLeaderboardCardData(playerInfoDetail.RankCardId);
+                if (playerInfoDetail != null)
+                {
+                    userGender = playerInfoDetail.UserGender;
+                    yuekaId = playerInfoDetail.YueKaId;
+                    leaderboardCardData = LeaderboardCardDataManager.GetLeaderboardCardData(playerInfoDetail.RankCardId);
+                }
             }
             else
             {
