@@ -921,7 +921,7 @@ public class HolidayBossServiceManager : IHuoDongService, IHuoDongHomeRuKou, ILi
     {
         //找到当前击杀列表的下一个大奖
         HolidayBossRewardConfig config = this.GetHolidayBossRewardConfigByJiShaCount(JiShaCount);
-        for (int index = HolidayBossRewardConfigs.IndexOf(config); index < HolidayBossRewardConfigs.Count; index++) {
+        for (int index = HolidayBossRewardConfigs.IndexOf(config); index >= 0 && index < HolidayBossRewardConfigs.Count; index++) {
             if (HolidayBossRewardConfigs[index].IsBig) {
                 return HolidayBossRewardConfigs[index];
             }

@@ -419,7 +419,7 @@ public class HolidayBossViewMode: HolidayBossPageViewModeBase<HolidayBossView>
         else
         {
 	        RewardChange.SetActiveEx(false);
-	        bool isBigReward = mDataService.GetHolidayBossRewardConfigByJiShaCount(mCurrentConfig.Index).IsBig;
+	        bool isBigReward = mDataService.GetHolidayBossRewardConfigByJiShaCount(mCurrentConfig.Index)?.IsBig == true;
 	        var bigReward = mDataService.GetSelfNexttHolidayBossBigRewardConfigByJiShaCount(mCurrentConfig.Index);
 	        //奖励刷新
 	        mUIView.SetBigRewardUI(bigReward.Reward);
