@@ -655,7 +655,7 @@ public class JinxGuideChoose : MonoBehaviour
     {
         if (WindowsTweenPos != null)
         {
-            WindowsTweenPos.Kill();
+            WindowsTweenPos.Kill(true);
         }
 
         Vector3 Oldpos = new Vector3();
