@@ -58,7 +58,7 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
         }
 
         addCount = FaLaoHuHang.JieFaLaoZheng(GetCurJiNengConfig(WuSuoPuJiNengType.ChanNeng, false).NowLevelValue);
-        addCount = addCount * multiple;
+        addCount = addCount * multiple * (isTenMode ? 30 : 1);
         if (addCount > maxGuaJiBi) //如果掉落数量大于最大掉落值
         {
             addCount = maxGuaJiBi;
@@ -66,7 +66,7 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
 
         if (addCount > 0)
         {
-            GaoGuaJiBi(addCount * (isTenMode ? 30 : 1), ClassName, FunName, needRefreshBindData, needSave);
+            GaoGuaJiBi(addCount, ClassName, FunName, needRefreshBindData, needSave);
         }
 
         return true;
