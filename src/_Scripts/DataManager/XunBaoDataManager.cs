@@ -1945,7 +1945,7 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
 
     public void SetIsGetLastBattleSpecialReward()
     {
-        WuSuoPuDataService.SetLastBattleSpecialRewardIsGet(("a588").JiaFaLao(), true);
+        XunBaoDataService.SetLastBattleSpecialRewardIsGet(("a588").JiaFaLao(), true);
     }
 
     public GoodsInfo GetHuoBiGoodsInfo()
