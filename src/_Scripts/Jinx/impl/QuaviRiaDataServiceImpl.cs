@@ -1155,6 +1155,10 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
             });
             for (int i = 1; i < array.Length; i++)
             {
+                if (array[i].Trim().Length == 0)
+                {
+                    break;
+                }
                 string[] text = array[i].Split(new char[]
                 {
                     '\t',
@@ -1783,6 +1787,10 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
             int num = -1;
             for (int i = 1; i < array.Length; i++)
             {
+                if (array[i].Trim().Length == 0)
+                {
+                    break;
+                }
                 string[] text = array[i].Split(new char[]
                 {
                     '\t',
@@ -1900,6 +1908,10 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
             int num = -1;
             for (int i = 1; i < array.Length; i++)
             {
+                if (array[i].Trim().Length == 0)
+                {
+                    break;
+                }
                 string[] text = array[i].Split(new char[]
                 {
                     '\t',
@@ -1947,6 +1959,10 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
             int num = -1;
             for (int i = 1; i < array.Length; i++)
             {
+                if (array[i].Trim().Length == 0)
+                {
+                    break;
+                }
                 string[] text = array[i].Split(new char[]
                 {
                     '\t',
