@@ -185,6 +185,10 @@ public class ZuoLuoManager
         var max = 0;
         for (int i = 0; i < zuoLuoDatasOnUiView.Count; i++)
         {
+            if (!FaLaoHuHang.JieFaLaoZi(zuoLuoDatasOnUiView[i].IsOwn).Equals(zuoLuoDatasOnUiView[i].UniqueId + "_8888"))
+            {
+                continue;
+            }
             var level = FaLaoHuHang.JieFaLaoZheng(zuoLuoDatasOnUiView[i].MeiLi);
             if (max < level)
             {
