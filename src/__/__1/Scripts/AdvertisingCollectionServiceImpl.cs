@@ -442,7 +442,7 @@ public class AdvertisingCollectionServiceImpl
                 dateTime = GetWatchADGetItemDaoJiShiEndTime(WATCHAD_GET_JINYAO_DATETIME, GetWatchADGetJinYaoCount);
                 break;
             case DailyADType.FreeChest:
-                dateTime = GetWatchADGetItemDaoJiShiEndTime(GET_FREECHEST_BYAD_TIME_KEY, FreechestbyADMaxTimesAday);
+                dateTime = GetWatchADGetItemDaoJiShiEndTime(GET_FREECHEST_BYAD_TIME_KEY, GetCanGetFreeChestByADTimes);
                 break;
             case DailyADType.YuRenCoin:
                 dateTime = GetWatchADGetItemDaoJiShiEndTime(GET_YUREN_WATCHADGETCOIN_TIME_KEY, GetCanGetYuRenCoinTimes);
