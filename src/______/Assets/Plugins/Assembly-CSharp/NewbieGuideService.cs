@@ -262,7 +262,7 @@ public class NewbieGuideService : INewbieGuideService
 			} else {
 				SetGuideIndex (-1);
 			}
-			return 0;
+			return SunnyPlayerPrefs.GetInt (GUIDE_INDEX_KEY);
 		}
 		int result = SunnyPlayerPrefs.GetInt (GUIDE_INDEX_KEY);
 		if (result == 0) {
@@ -357,7 +357,7 @@ public class NewbieGuideService : INewbieGuideService
 	public void ActivateGuide (string[] idxs)
 	{
 		int newGuideIndex = GetMostPriorityGuide (idxs);
-		NewbieGuideStepData newStepData = GetGuideStepData ();
+		NewbieGuideStepData newStepData = guideDatas [newGuideIndex] [0];
 
 		if (newStepData.isRecycleGuide) {
 			if (IsGuideOccured (newGuideIndex) && GetRecycleList ().Contains (newGuideIndex.ToString ())) {
@@ -370,7 +370,7 @@ public class NewbieGuideService : INewbieGuideService
 				SetGuideIndex (newGuideIndex);
 			}
 		} else {
-			if (IsGuideOccured (newGuideIndex)) {
+			if (!IsGuideOccured (newGuideIndex)) {
 				SetGuideIndex (newGuideIndex);
 			}
 		}
