@@ -1897,7 +1897,7 @@ public class chestPlayingUIManager : MonoBehaviour
 
 				this.mAudioService.PlaytAudio("SFX_F_GetChest", 1.0f);
 
-				await ShowUnlockResultRewardPage(currectreward); 
+				await ShowUnlockResultRewardPage(currectreward, false); 
 				
 				UnlockRewardlist.RemoveAt (0);
 
@@ -2156,6 +2156,8 @@ public class chestPlayingUIManager : MonoBehaviour
 			if (ObjrewardModel == null)
 			{
 				DeleteRewardList (IsOpenChest, isUnlcok);
+
+				MyButton.isFreeze = false;
 
 				return;
 			}
@@ -2748,7 +2750,7 @@ public class chestPlayingUIManager : MonoBehaviour
 				if (chestName != null && !_IsUnlock) {
 					NurseEventAddChest ();
 				}
-			} else {
+			} else if (!_IsUnlock) {
 				if (duplicateResultRewardList.Count > 0) {
 					duplicateResultRewardList.RemoveAt (duplicateResultRewardList.Count - 1);
 				}
@@ -2923,6 +2925,8 @@ public class chestPlayingUIManager : MonoBehaviour
 
 			if (ObjrewardModel == null)
 			{
+				MyButton.isFreeze = false;
+
 				return;
 			}
 			
