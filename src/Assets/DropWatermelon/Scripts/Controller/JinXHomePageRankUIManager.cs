@@ -782,14 +782,14 @@ public class JinXHomePageRankUIManager : MonoBehaviour
     {
         if (re == null)
         {
-            ExecuteOnMainThread.Enqueue(() =>
+            lock (ExecuteOnMainThread) ExecuteOnMainThread.Enqueue(() =>
             {
                 StartCoroutine(ThrowRankingResultToMainThread(null));
             });
         }
         else
         {
-            ExecuteOnMainThread.Enqueue(() =>
+            lock (ExecuteOnMainThread) ExecuteOnMainThread.Enqueue(() =>
             {
                 StartCoroutine(
                     ThrowRankingResultToMainThread(re.eventRewardInfo));

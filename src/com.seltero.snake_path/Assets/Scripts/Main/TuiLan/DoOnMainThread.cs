@@ -11,9 +11,15 @@ public class DoOnMainThread : MonoBehaviour
 
     public virtual void Update()
     {
-        while (ExecuteOnMainThread.Count > 0)
+        while (true)
         {
-            ExecuteOnMainThread.Dequeue().Invoke();
+            Action action;
+            lock (ExecuteOnMainThread)
+            {
+                if (ExecuteOnMainThread.Count == 0) break;
+                action = ExecuteOnMainThread.Dequeue();
+            }
+            action.Invoke();
         }
     }
 }
