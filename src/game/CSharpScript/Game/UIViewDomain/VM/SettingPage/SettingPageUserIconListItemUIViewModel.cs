@@ -49,7 +49,8 @@ public class SettingPageUserIconListItemUIViewModel : UserIconBaseUIViewModel<Se
     public void SetCallback(Action<UserIcon> equipIconCallBack, Action moveOutSettingPage, Action moveInSettingPage, Action buySuccCallBack)
     {
         BuySuccCallBack = buySuccCallBack;
-
+        MoveOutSettingPage = moveOutSettingPage;
+        MoveInSettingPage = moveInSettingPage;
         EquipIconCallBack = equipIconCallBack;
     }
     private void BuySaleSuccCallBack()
