@@ -33,7 +33,7 @@ public class MakeUpSaleDataManager
 
     public bool MakeUpSaleIsEnd()
     {
-        if (MakeUpSaleIsStartDaoJiShi()) return false;
+        if (!MakeUpSaleIsStartDaoJiShi()) return false;
         var endTicks = MakeUpSaleEndTime().Ticks;
         var curTicks = FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime());
 
