@@ -222,6 +222,9 @@ public class JinxRoleServiceImpl : RoleService {
             }
 
             needaddExp = SetCharacterExp(defaultCharacterId, needaddExp, true);
+            if (needaddExp < 0) {
+                break;
+            }
             UpGradeLastTurn();
         }
         SetNeedAddExp(0);
@@ -1018,6 +1021,20 @@ public class JinxRoleServiceImpl : RoleService {
                     curCharactorRoleSkinSeverData.InjuredGetShield -= AddCount;
                 } else {
                     curCharactorRoleSkinSeverData.InjuredGetShield = 0;
+                }
+                break;
+            case NewBuffType.AddElectricKniefTimes:
+                if (curCharactorRoleSkinSeverData.AddElectricKniefTimes > AddCount) {
+                    curCharactorRoleSkinSeverData.AddElectricKniefTimes -= AddCount;
+                } else {
+                    curCharactorRoleSkinSeverData.AddElectricKniefTimes = 0;
+                }
+                break;
+            case NewBuffType.AddShieldTimes:
+                if (curCharactorRoleSkinSeverData.AddShieldTimes > AddCount) {
+                    curCharactorRoleSkinSeverData.AddShieldTimes -= AddCount;
+                } else {
+                    curCharactorRoleSkinSeverData.AddShieldTimes = 0;
                 }
                 break;
         }
