@@ -33,6 +33,10 @@ public class ShanZhiGoodsInfo<IReward> : ZBGoodsInfoBase<IReward> where IReward 
         SetGoodsTypeIcon(partData);
         //加载模型
         await SetItemModel(partData);
+        if (!partData.Equals(data))
+        {
+            return;
+        }
         //缓存预览数据
         CacheYuLanData(partData);
     }
@@ -68,6 +72,11 @@ public class ShanZhiGoodsInfo<IReward> : ZBGoodsInfoBase<IReward> where IReward 
     private async Task SetItemModel(IPartData partData)
     {
         GameObject go = await LoadItemModel(partData);
+        if (!partData.Equals(data))
+        {
+            ObjectPool.DefaultObjectPool.returnObjectToPool(go);
+            return;
+        }
         RecycleItemModel();
         partModel = go;
         if (partData.PartType == ZBPartType.FaXing) {
