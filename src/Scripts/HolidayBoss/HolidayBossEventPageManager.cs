@@ -892,7 +892,10 @@ public class HolidayBossEventPageManager : BrireRel.ViewBase,IHuoDongManager
                         rewardType = pairRewardType,
                         rewardCount = 1
                     };
-                    boomToolRewards.Add(curReward.rewardType, curReward);
+                    if (!boomToolRewards.TryAdd(curReward.rewardType, curReward))
+                    {
+                        boomToolRewards[pairRewardType].rewardCount += 1;
+                    }
                 }
             }
 

@@ -437,12 +437,19 @@ public class HolidayBossRewardViewMode : HolidayBossPageViewModeBase<HolidayBoss
 			if (reward.rewardType.StartsWith("FD_yanying00"))
 			{
 				string pairedType = reward.rewardType.Replace("FD_yanying00", "FD_yanying01");
-				reward = new JinxReward
+				if (rewards.TryGetValue(pairedType, out reward))
 				{
-					rewardType = pairedType,
-					rewardCount = 1
-				};
-				rewards.Add(reward.rewardType, reward);
+					reward.rewardCount += 1;
+				}
+				else
+				{
+					reward = new JinxReward
+					{
+						rewardType = pairedType,
+						rewardCount = 1
+					};
+					rewards.Add(reward.rewardType, reward);
+				}
 			}
 			mDataService.SetJinDuRewardIsGot(item.Config.ID, true);
 			item.SetStatus(true, true);
