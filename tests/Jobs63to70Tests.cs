@@ -594,7 +594,7 @@ public class HolidaySaleTests
     [Fact]
     public void SpringFestivalSalesUnpaidGiveNothing()
     {
-        using var home = EventTest.Home("2000-01-02 10:00:00");
+        using var home = EventTest.Home("2000-01-01 10:00:00");
         Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("CHUNJIE2025SALE") != null));
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieSalePage");
         var sale = EventTest.Window<ChunJieSaleManager>();
@@ -603,7 +603,10 @@ public class HolidaySaleTests
         Assert.False(JinxServiceFactory.SharedJinxServiceFactory().GetHolidaySaleDataService().GetChunJieSaleIsBuy());
         Assert.True(sale.gameObject.activeSelf);
         PageWiring.Tap(JinXHomeUiController.ShareInstance, "ShowChunJieWeaponSalePage");
-        EventTest.Window<ChunJieWeaponSaleManager>();
+        // the window counts down to the event's end (the next midnight)
+        var view = EventTest.Window<ChunJieWeaponSaleManager>().GetComponent<LiBaoBannerUIView_Weapon>();
+        string left = PageWiring.Get<UILabel>(PageWiring.Get<DaoJishiTool>(view, "DaoJiShi"), "LabLeftTime").text;
+        Assert.InRange(TimeSpan.Parse(left), TimeSpan.Parse("13:50:00"), TimeSpan.Parse("14:00:01"));
         EventTest.NoExceptions(home);
     }
 
@@ -612,7 +615,7 @@ public class HolidaySaleTests
     [Fact]
     public void SpringFestivalSalesPaidGiveTheirOutfitsAndWeapon()
     {
-        using var home = EventTest.Home("2000-01-02 10:00:00");
+        using var home = EventTest.Home("2000-01-01 10:00:00");
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         HolidaySaleDataManager holiday = factory.GetHolidaySaleDataService();
         Assert.True(EngineLoop.RunUntil(() => SDKPurchase.SDKUnityIAP.shareInstance.GetProduct("CHUNJIE2025SALE") != null));
