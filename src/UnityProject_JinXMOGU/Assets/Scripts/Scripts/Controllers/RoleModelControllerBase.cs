@@ -181,6 +181,11 @@ public class RoleModelControllerBase : MonoBehaviour
     {
         this.modelNodeAttm.TSMGWorldJoint.GetChild(0).SetActiveEx(false);
         this.switchAnimationPlayerInUI.SetAnimationControllerToRankPage(true);
+        if (weaponModel != null)
+        {
+            ObjectPool.DefaultObjectPool.returnObjectToPool(weaponModel);
+            weaponModel = null;
+        }
     }
 
     //直接设置动画类型
