@@ -141,6 +141,7 @@ public class AudioTests
             var playing = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying).ToList();
             Assert.Contains(playing, s => s.clip.name == "c000_VO_GetFree_CN" && s.outputAudioMixerGroup.name == "PeiYin");
             Assert.Contains(playing, s => s.clip.name == "BGM_UIJinx" && s.outputAudioMixerGroup.name == "Bgm" && s.loop);
+            Assert.Single(playing, s => s.clip.name == "BGM_UIJinx");   // the reload stopped the home page's
             Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
         }
         finally
