@@ -419,7 +419,13 @@ public class AvatarTests : JobHomeTest
         PageWiring.Tap(items["a002"], "SelectNewUserIcon");   // not owned yet: its mission window
         JinxGetUserICONByMissonTips tips = null;
         Assert.True(EngineLoop.RunUntil(() => (tips = Object.FindObjectOfType<JinxGetUserICONByMissonTips>()) != null, 60));
-        JobHome.ShowReward(tips.ClickButton);
+        Transform container = PageWiring.Get<GameObject>(settings, "container").transform;
+        JobHome.ShowReward(() =>
+        {
+            tips.ClickButton();
+            Assert.Equal(10000f, container.localPosition.x);   // the settings move out of the reward page's way
+        });
+        Assert.Equal(0f, container.localPosition.x);   // and back once it is gone
         Assert.True(avatars.GetUserIconIsOwn("a002"));
         Assert.Equal("a002", avatars.GetUserIconList()[1].UniqueId);   // listed among the owned ones
         Assert.Equal("2 / " + avatars.GetUserIconList().Count, owned.text);
