@@ -167,18 +167,7 @@ public static class Serializer
             }
             else if (datas[i].FieldType == typeof(DateTime))
             {
-                var timeLength = new byte[8];
-                Array.Copy(importBytes, index, timeLength, 0, 8);
-
-                if (BitConverter.IsLittleEndian)
-                    Array.Reverse(timeLength);
-                var BytesValue = ((BitConverter.ToInt64(timeLength, 0) + 28800000) * 10000);
-
-                TimeSpan spanTime = new TimeSpan(BytesValue);
-                DateTime startTime = new DateTime(1970, 1, 1);
-                DateTime foreverTime = startTime.Add(spanTime);
-
-                objDatas[i].SetValue(obj, foreverTime);
+                objDatas[i].SetValue(obj, GetDateTimeFromBytes(importBytes, index));
                 index += 8;
             }
             else if (datas[i].FieldType == typeof(Single))
@@ -299,18 +288,7 @@ public static class Serializer
             }
             else if (datas[i].FieldType == typeof(DateTime))
             {
-                var timeLength = new byte[8];
-                Array.Copy(importBytes, index, timeLength, 0, 8);
-
-                if (BitConverter.IsLittleEndian)
-                    Array.Reverse(timeLength);
-                var BytesValue = ((BitConverter.ToInt64(timeLength, 0) + 28800000) * 10000);
-
-                TimeSpan spanTime = new TimeSpan(BytesValue);
-                DateTime startTime = new DateTime(1970, 1, 1);
-                DateTime foreverTime = startTime.Add(spanTime);
-
-                objDatas[i].SetValue(obj, foreverTime);
+                objDatas[i].SetValue(obj, GetDateTimeFromBytes(importBytes, index));
                 index += 8;
             }
             else if (datas[i].FieldType == typeof(string))
@@ -371,6 +349,20 @@ public static class Serializer
             }
         }
         return obj;
+    }
+
+    static DateTime GetDateTimeFromBytes(byte[] importBytes, int index)
+    {
+        var timeLength = new byte[8];
+        Array.Copy(importBytes, index, timeLength, 0, 8);
+
+        if (BitConverter.IsLittleEndian)
+            Array.Reverse(timeLength);
+        var BytesValue = ((BitConverter.ToInt64(timeLength, 0) + 28800000) * 10000);
+
+        TimeSpan spanTime = new TimeSpan(BytesValue);
+        DateTime startTime = new DateTime(1970, 1, 1);
+        return startTime.Add(spanTime);
     }
 
     static int GetLengthFromBytes(byte[] importBytes, int index)
