@@ -360,19 +360,7 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
             JinxServiceFactory.SharedJinxServiceFactory().GetFenChenDataManager().AddShanZhiFenChenCount(key, className, funName, false);
         }else if (CollectrewardId.StartsWith("Pose"))
         {
-            var posePartId = CollectrewardId.Replace("_SuiPian", "");
-            if (CollectrewardId.EndsWith("_SuiPian"))
-            {               
-                var shanzhiPoseConfig = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetShanZhiZiTaiConfig(posePartId);
-                JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().AddOwnShanZhiPoseSuiPianCount(shanzhiPoseConfig,haoDuo, true);
-            }
-            else
-            {              
-                var userIdEncry = FaLaoHuHang.JiaFaLao(userId + CollectrewardId);
-                var CollectrewardIdEncry = FaLaoHuHang.JiaFaLao(CollectrewardId + userId);
-                JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().SetIsGotShanZhiPose(userIdEncry, CollectrewardIdEncry, true);
-                JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().SetIsNewPose(CollectrewardId, true, true);
-            }
+            CollectPoseReward(CollectrewardId, haoDuo, userId, true, true);
         }else if (CollectrewardId.StartsWith("DaoGuang_"))
         {
             var userIdEncry = FaLaoHuHang.JiaFaLao(userId + CollectrewardId);
@@ -854,6 +842,23 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
         return jinxReward;
     }
 
+    //姿态或姿态碎片（_SuiPian）：两条领奖链只在存档刷新上不同
+    private void CollectPoseReward(string CollectrewardId, string haoDuo, string userId, bool gotFlush, bool flushNow)
+    {
+        if (CollectrewardId.EndsWith("_SuiPian"))
+        {
+            var shanzhiPoseConfig = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetShanZhiZiTaiConfig(CollectrewardId.Replace("_SuiPian", ""));
+            JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().AddOwnShanZhiPoseSuiPianCount(shanzhiPoseConfig, haoDuo, flushNow);
+        }
+        else
+        {
+            var userIdEncry = FaLaoHuHang.JiaFaLao(userId + CollectrewardId);
+            var CollectrewardIdEncry = FaLaoHuHang.JiaFaLao(CollectrewardId + userId);
+            JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().SetIsGotShanZhiPose(userIdEncry, CollectrewardIdEncry, gotFlush);
+            JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().SetIsNewPose(CollectrewardId, true, flushNow);
+        }
+    }
+
     public void NewCollectRewardPure(string CollectrewardId, string haoDuo, bool flushNow, bool SaveDataNow,string className,string funName) {
         var userId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
         if (string.IsNullOrEmpty(userId) || "-1".Equals(userId)) {
@@ -1099,19 +1104,7 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
             JinxServiceFactory.SharedJinxServiceFactory().GetFenChenDataManager().AddShanZhiFenChenCount(key, className, funName, false);
         }else if (CollectrewardId.StartsWith("Pose"))
         {
-            var posePartId = CollectrewardId.Replace("_SuiPian", "");
-            if (CollectrewardId.EndsWith("_SuiPian"))
-            {
-                var shanzhiPoseConfig = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetShanZhiZiTaiConfig(posePartId);
-                JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().AddOwnShanZhiPoseSuiPianCount(shanzhiPoseConfig, haoDuo, flushNow);
-            }
-            else
-            {
-                var userIdEncry = FaLaoHuHang.JiaFaLao(userId + CollectrewardId);
-                var CollectrewardIdEncry = FaLaoHuHang.JiaFaLao(CollectrewardId + userId);
-                JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().SetIsGotShanZhiPose(userIdEncry, CollectrewardIdEncry, false);
-                JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().SetIsNewPose(CollectrewardId, true, flushNow);
-            }
+            CollectPoseReward(CollectrewardId, haoDuo, userId, false, flushNow);
         }else if (CollectrewardId.StartsWith("DaoGuang_"))
         {
             var userIdEncry = FaLaoHuHang.JiaFaLao(userId + CollectrewardId);
