@@ -151,11 +151,7 @@ public class RoleModelControllerBase : MonoBehaviour
             await JinxModeCompounder.sharedModeCompounder().ChangeTargetEquiptPart(this.roleModel, characterId, 6, zuoLuoData.RoleModelEquipPrefabId, false);
             if (OtherWeaponPoint != null)
             {
-                if (weaponModel != null)
-                {
-                    ObjectPool.DefaultObjectPool.returnObjectToPool(weaponModel);
-                    weaponModel = null;
-                }
+                RecycleWeaponModel();
                 var result = await ObjectPool.DefaultObjectPool.GetWeaponFromPool(zuoLuoData.PartPrefabPath);
                 weaponModel = result;
                 weaponModel.SetLayerEx(8, true);
@@ -181,6 +177,11 @@ public class RoleModelControllerBase : MonoBehaviour
     {
         this.modelNodeAttm.TSMGWorldJoint.GetChild(0).SetActiveEx(false);
         this.switchAnimationPlayerInUI.SetAnimationControllerToRankPage(true);
+        RecycleWeaponModel();
+    }
+
+    void RecycleWeaponModel()
+    {
         if (weaponModel != null)
         {
             ObjectPool.DefaultObjectPool.returnObjectToPool(weaponModel);
