@@ -1,6 +1,6 @@
 // Stand-in for LitJson (LitJson.JsonData, JsonType, IJsonWrapper): the JSON tree that JsonMapper.ToObject(string) gives.
 // A node holds an object (keys in order), an array, a string, an int, a long, a double or a bool, as LitJson keeps them.
-// The rest of LitJson's JsonData.cs (OrderedDictionaryEnumerator, ObjectMetadata) is in src/Core/Kernel/Cipher/LitJson.
+// The rest of LitJson's JsonData.cs (OrderedDictionaryEnumerator, ObjectMetadata) is in src/LitJson.
 
 namespace LitJson
 {
