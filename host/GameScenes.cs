@@ -73,36 +73,36 @@ public static class GameScenes
         var home = Inactive("JinXHomeUiController");
         var page = home.AddComponent<JinXHomeUiController>();
         Child("RedPoint", Child("Button", Set(page, "GobjRole", Child("GobjRole", home))));   // the role button and its red point
-        // Job 42: the pushed gift pack's button in the home's right-hand sale list: one view a pack (the table's
+        // The pushed gift pack's button in the home's right-hand sale list: one view a pack (the table's
         // HomeBtnIndex), each with its countdown label
         GameObject right = Child("RightBtn", home);
         var sales = Set(Set(page, "m_jinxHomeUiRightBtn", right.AddComponent<JinxHomeUiRightBtn>()), "SpecialSaleList",
             Child("SpecialSaleList", right).AddComponent<HomeSpecialSaleList>());
         var packs = Set(sales, "LimitLiBaoBtn", Child("LimitLiBaoBtn", sales.gameObject).AddComponent<LiBaoHomeBthViewModel>());
         Set(packs, "BtnViews", new System.Collections.Generic.List<LiBaoHomeBthView> { PackButton(packs, 0), PackButton(packs, 1) });
-        // The home's two holiday sale buttons (job 67) each name a sale of the holiday sale table, which they look up once the
+        // The home's two holiday sale buttons each name a sale of the holiday sale table, which they look up once the
         // home guide is past (10202): KaMen's its namesake, the pirate one (HaiDao) the table's first (neutral)
         var holiday = Set(page, "gobjNewCuXiao", Child("HolidayCuXiao", home).AddComponent<HomeHolidayCuXiaoList>());
         foreach (var (button, sale) in new[] { ("holidaySaleHomeBtn_KaMen", "KaMen"), ("holidaySaleHomeBtn_HaiDao", "MeiMo") })
             Set(Set(holiday, button, Child(button, holiday.gameObject).AddComponent<HolidaySaleHomeBtn>()), "saleId", sale);
-        // jobs 7, 14: the player's name (its view's one label); job 27: the guide's tap-to-play hint, whose first child it hides
+        // The player's name (its view's one label); the guide's tap-to-play hint, whose first child it hides
         var nickName = Child("NickName", home);
         nickName.AddComponent<NickNameItemUIView>();
         Set(nickName.GetComponent<NickNameItemUIView>(), "LabNickName", new List<UILabel> { Child("LabNickName", nickName).AddComponent<UILabel>() });
         Set(page, "NickNameVM", nickName.AddComponent<NickNameItemUIViewModel>());
         Child("Tip", Set(page, "GobjGuide_TapToPlay", Child("GobjGuide_TapToPlay", home)));
-        GameObject play = Scene<UIStartGameCountDown>();   // jobs 18-28: the play button (HomeUIJump), which starts the run
+        GameObject play = Scene<UIStartGameCountDown>();   // the play button (HomeUIJump), which starts the run
         Child("HomeUIJump", play).AddComponent<HomeUIJump>();
         ContentPlaceholders.FillAll(home);   // and the play list's travel modes (TravelModeListControl's buttons)
         TravelModeListControl modes = home.GetComponentInChildren<TravelModeListControl>(true);
         Set(modes, "buttons", new List<HomeChooseTravelModeBtn> { Child("EasyTravel", modes.gameObject).AddComponent<EasyTravelModeButton>(),
             Child("NormalTravel", modes.gameObject).AddComponent<NormalTravelModeButton>(), Child("HardTravel", modes.gameObject).AddComponent<HardTravelModeButton>() });
-        GameObject huoWenEntry = Scene<HomePageHuoDongButton>();   // job 64: the HuoWen event's battle entry on the mode panel
+        GameObject huoWenEntry = Scene<HomePageHuoDongButton>();   // the HuoWen event's battle entry on the mode panel
         Set(huoWenEntry.GetComponent<HomePageHuoDongButton>(), "GobjGo", Child("GobjGo", huoWenEntry)).AddComponent<UILabel>();   // its label ("END!" once the battle ends)
-        // jobs 57, 58: each event entry's countdown is off until the entry starts it
+        // Each event entry's countdown is off until the entry starts it
         foreach (HolidayRuKouBtn entry in home.GetComponentsInChildren<HolidayRuKouBtn>(true))
             entry.HideDaoJiShi();
-        // jobs 35 and 71: the announcement window (GongGaoWindow.ShowGongGao) with its banners (scene content: two, each
+        // The announcement window (GongGaoWindow.ShowGongGao) with its banners (scene content: two, each
         // shown until its date, one of them ended), the share window's loader (ShareWindowManagerController) and the UI
         // root whose camera frames a photo (JinxRootController)
         GameObject announcements = Scene<GongGaoWindow>();
@@ -119,9 +119,9 @@ public static class GameScenes
         var root = Inactive("UIRoot");
         Child("Camera", root).AddComponent<Camera>();
         root.AddComponent<JinxRootController>();
-        GameObject settings = Scene<SettingUIManager>();   // jobs 7, 12-14: the home's settings button opens its window under it
-        GameObject screenshots = Scene<ScreenshotTool>();   // job 15: the device's screenshot listener reports to it
-        GameObject antiAddiction = Scene<FangChenMiManager>();   // job 74: its windows open under it
+        GameObject settings = Scene<SettingUIManager>();   // the home's settings button opens its window under it
+        GameObject screenshots = Scene<ScreenshotTool>();   // the device's screenshot listener reports to it
+        GameObject antiAddiction = Scene<FangChenMiManager>();   // its windows open under it
         Wake(popup, play, Scene<chestPlayingUIManager>(), Scene<ShouYeTanChuang>(), Scene<JinXHomePageRankUIManager>(),
             Scene<XinZBManager>(), Scene<JinxMarketUiController>(),
             Scene<DianQuanXianShiLeiChongLingQuManager>(), Scene<SwitchSceneLoadingCover>(), huoWenEntry, root,

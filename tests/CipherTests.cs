@@ -2,7 +2,7 @@ using System.Security.Cryptography;
 using Core.Kernel.Cipher;
 using Xunit;
 
-// Job 8: the save-data ciphers of Core.Kernel.Cipher.
+// The save-data ciphers of Core.Kernel.Cipher.
 public class CipherTests
 {
     [Fact]

@@ -3,10 +3,10 @@ using PreviewLabs;
 using UnityEngine;
 using Xunit;
 
-// Issue 11: the game's core services (local store, notifications, value protection) as the game's classes use them.
+// The game's core services (local store, notifications, value protection) as the game's classes use them.
 public class CoreServicesTests
 {
-    // Job 8: coins edited in the save, past the value that guards them, while the game was away: the home's arrival reads
+    // Coins edited in the save, past the value that guards them, while the game was away: the home's arrival reads
     // them, puts the guarded count back, shows the cheat window (UI/EN_CN/EN/ZuoBi_Win) and logs the player out.
     [Fact]
     public void CoinsEditedInTheSaveAreTakenBackOnArrivalAndTheCheatWindowLogsThePlayerOut()

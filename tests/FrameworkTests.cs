@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // The game's own UI and service framework (BrireRel): a view model shown and hidden over its view,
-// and a service singleton (issue 10).
+// and a service singleton.
 public class FrameworkTests
 {
     [Fact]

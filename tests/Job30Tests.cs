@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Job 30: the leaderboard from the home page's rank button: a run's score past the rank's unlock (3001), which its
+// The leaderboard from the home page's rank button: a run's score past the rank's unlock (3001), which its
 // result page keeps, opens the weekly list (UI/HomePageRankUI); the list uploads the score to the stand-in of the game
 // server and shows the player ranked on it; the player's own row opens the player info popup (UI/Home/Home_PlayerInfo).
 public class LeaderboardTests

@@ -88,7 +88,7 @@ sealed class OutsideService : IDisposable
     public void Dispose() => listener.Close();
 }
 
-// Job 12: texts by key in the player's language; the language list in the settings and the switch to another language.
+// Texts by key in the player's language; the language list in the settings and the switch to another language.
 public class LocalisationTests
 {
     [Fact]
@@ -118,7 +118,7 @@ public class LocalisationTests
     }
 }
 
-// Job 13: BGM and voice lines through the mixer groups, the volumes of the audio settings, the voice-over language.
+// BGM and voice lines through the mixer groups, the volumes of the audio settings, the voice-over language.
 public class AudioTests
 {
     [Fact]
@@ -184,7 +184,7 @@ public class AudioTests
     }
 }
 
-// Job 15: the privacy agreement on the first start, before anything else runs; the permission windows.
+// The privacy agreement on the first start, before anything else runs; the permission windows.
 public class PrivacyTests
 {
     static bool WaitFor(string scene, bool taps = false) =>
@@ -248,7 +248,7 @@ public class PrivacyTests
     }
 }
 
-// Job 14: the settings window: its button page, each button's page under its title, the back button.
+// The settings window: its button page, each button's page under its title, the back button.
 public class SettingsTests
 {
     // The home's settings button: the settings window opens (UI/Setting/SettingContainer_new under the scene's
@@ -317,7 +317,7 @@ public class SettingsTests
     }
 }
 
-// Job 16: the step-by-step guide of a page, shown once; the guide flags kept in the save.
+// The step-by-step guide of a page, shown once; the guide flags kept in the save.
 public class NewbieGuideTests
 {
     // A new player's home page shows the guide's home; its play button starts the guide run on the tutorial level, whose
@@ -390,7 +390,7 @@ public class NewbieGuideTests
     }
 }
 
-// Job 7: the account windows of the settings: the sign-up form, the account control window, the rename window.
+// The account windows of the settings: the sign-up form, the account control window, the rename window.
 public class AccountWindowTests
 {
     // The user info's name button opens the rename window; the new name goes to the server, shows on the page and on the
@@ -475,10 +475,10 @@ public class AccountWindowTests
     }
 }
 
-// Job 17: the home's popup queue on arriving from the loading page (HomePopupControl_LoadToHome, which the arrival's check
+// The home's popup queue on arriving from the loading page (HomePopupControl_LoadToHome, which the arrival's check
 // asks once GameInitComplete has run): for a returning player past the first day with four runs played and a rating prompt
 // due, the next launch pops up today's sign-in, whose reward the player takes, then, in the table's order, the rating, which
-// on the build's channel, Google Play, asks for the review flow (job 72). (The free coins, between them in the table, can't
+// on the build's channel, Google Play, asks for the review flow. (The free coins, between them in the table, can't
 // come on a launch: FreeCoinWindowViewModel.CanGetFreeCoin starts false in a new process, and the last day's coins are
 // off, GameGate.CloseLastDayFreeCoin.)
 public class HomePopupTests
@@ -553,7 +553,7 @@ public class HomePopupTests
     }
 }
 
-// Job 9: events reported to the studio's own stats endpoint (GameLanguageIP.urlStatisticsSelf).
+// Events reported to the studio's own stats endpoint (GameLanguageIP.urlStatisticsSelf).
 public class StatisticsTests
 {
     // A guest's first opening of the settings starts the page's guide, whose step the guide table marks for statistics.

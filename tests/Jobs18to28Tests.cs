@@ -3,9 +3,9 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 19-28 as the player reaches them: each from the home page, most in a run started by its play button (TheRun).
+// The run's parts as the player reaches them: each from the home page, most in a run started by its play button (TheRun).
 
-// Job 19: the levels of a run: the roads the rig lays ahead come from the level's road list, level after level.
+// The levels of a run: the roads the rig lays ahead come from the level's road list, level after level.
 public class LevelSelectionTests
 {
     [Fact]
@@ -30,7 +30,7 @@ public class LevelSelectionTests
     }
 }
 
-// Jobs 19 and 27: the play list's easy travel runs its mode's level groups; hard travel stays locked with a tip until
+// The play list's easy travel runs its mode's level groups; hard travel stays locked with a tip until
 // the dark mode's last level is won.
 public class TravelModeLevelTests
 {
@@ -53,7 +53,7 @@ public class TravelModeLevelTests
     }
 }
 
-// Job 20: the runner's lane changes from swipes, a lane in 0.18 s, bounded by the outer lanes (narrower in fever).
+// The runner's lane changes from swipes, a lane in 0.18 s, bounded by the outer lanes (narrower in fever).
 public class RunnerMovementTests
 {
     [Fact]
@@ -85,7 +85,7 @@ public class RunnerMovementTests
     }
 }
 
-// Job 22: the pre-game tools of a dark run (the dark page's start): the attack boost costs its price in diamonds and
+// The pre-game tools of a dark run (the dark page's start): the attack boost costs its price in diamonds and
 // raises the runner's attack; without enough diamonds the page asks for gems.
 public class PreGameToolTests
 {
@@ -119,7 +119,7 @@ public class PreGameToolTests
     }
 }
 
-// Job 23: fever, open once easy travel is completed: a travel run's left lane holds the levels' energy, which fills the
+// Fever, open once easy travel is completed: a travel run's left lane holds the levels' energy, which fills the
 // bar in the second level; the full bar's fever button carries the runner onto the fever's road, in the fever's world; the
 // fever's roads are laid there, its levels in turn (lv_fever_01, then lv_fever_02, whose end trigger ends the fever on
 // the second road), and the runner comes back to the road at the revive point ahead of where it left.
@@ -229,7 +229,7 @@ public class FeverTests
     }
 }
 
-// Job 24: the run's HUD: the combo counter, its level names and the score bonus a combo gives.
+// The run's HUD: the combo counter, its level names and the score bonus a combo gives.
 public class HudTests
 {
     [Fact]
@@ -260,7 +260,7 @@ public class HudTests
     }
 }
 
-// Job 25: the save point at the level's end lifts the run's level (where a revive restarts); the pause button stops the
+// The save point at the level's end lifts the run's level (where a revive restarts); the pause button stops the
 // run on the pause page, whose resume runs it on.
 public class SavePointTests
 {
@@ -301,7 +301,7 @@ public class SavePointTests
     }
 }
 
-// Job 25: a death with no diamonds: the revive window's diamond button opens the revive's diamond sale (the day's
+// A death with no diamonds: the revive window's diamond button opens the revive's diamond sale (the day's
 // diamonds, UI/NewRebirth/DiamondDaliy); unpaid, the store refuses it, and the sale closes itself on the revive window,
 // whose count-down ends the run on the result page; approved, the sale pays its diamonds, which buy the revive. The next
 // revive (200 diamonds) offers a diamond pack (HuoBiSaleData, UI/NewRebirth/DiamondNormal), refused unpaid, paid approved.
@@ -383,7 +383,7 @@ public class DiamondReviveTests
     }
 }
 
-// Job 27: the run modes: normal travel, in the play list, opens once easy travel is completed; the dark page's start
+// The run modes: normal travel, in the play list, opens once easy travel is completed; the dark page's start
 // runs the dark level's maps in turn; Gold City levels open at their travel record.
 public class RunModeTests
 {
@@ -515,7 +515,7 @@ public class RunModeTests
     }
 }
 
-// Job 28: the level gifts: the home's level-gift button opens the window, which offers a new character's level-1 gift;
+// The level gifts: the home's level-gift button opens the window, which offers a new character's level-1 gift;
 // its claim opens the gift's chest (b100) on the reward page, whose rewards pay, and the window then names the next
 // gift's level, not reached yet.
 public class LevelGiftTests
@@ -556,7 +556,7 @@ public class LevelGiftTests
     }
 }
 
-// Jobs 19 and 72: once easy travel is completed, the play list's easy button offers its gift: the gift's window
+// Once easy travel is completed, the play list's easy button offers its gift: the gift's window
 // (UI/EasyModeRewardDisplay) dresses the role in the prize outfit and shows its texts, its take button pays the rewards
 // (the outfit and the avatar) on the reward page, the play list no longer offers it, and the rating prompt follows
 // (this build's channel, Google: the Play review flow, which finds no Play Store here).

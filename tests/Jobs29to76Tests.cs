@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Job 29: the online ranked event (JinxEvent) from the home page's event button: the event pages (UI/Event/Event) list
+// The online ranked event (JinxEvent) from the home page's event button: the event pages (UI/Event/Event) list
 // the server's open event, its page joins the player and starts the run; the run's result goes up as the result page
 // sends it, and the home, back from the run, shows the event's ranking with the player on it; the rank page, closed, opens
 // the event's page, which pays the landmark the run reached on the events' reward page.
@@ -122,7 +122,7 @@ public class JinxEventTests
     }
 }
 
-// Job 31: leaderboard cards: the leaderboard's card button opens the card page; a card the player owns (as a reward grants
+// Leaderboard cards: the leaderboard's card button opens the card page; a card the player owns (as a reward grants
 // it) is picked as the one shown on the leaderboard and dropped again; a card not owned only tells how to get it.
 public class LeaderboardCardTests
 {
@@ -156,7 +156,7 @@ public class LeaderboardCardTests
     }
 }
 
-// Job 32: the platform game center. There is no Game Center / Play Games account here: the sign-in fails and the
+// The platform game center. There is no Game Center / Play Games account here: the sign-in fails and the
 // game goes on with the player a guest (reports wait for a signed-in player); a signed-in player's progress is reported.
 public class GameCenterTests
 {
@@ -197,7 +197,7 @@ public class GameCenterTests
     }
 }
 
-// Job 33: system mail comes with the sign-in; the home's mail button opens the mailbox (UI/EmailBox, a UI/EmailPanle row a
+// System mail comes with the sign-in; the home's mail button opens the mailbox (UI/EmailBox, a UI/EmailPanle row a
 // mail), the row opens the mail and its claim button gives its rewards: coins through the reward page, pay times at once,
 // a piggy bank to the current event.
 public class MailboxTests
@@ -254,7 +254,7 @@ public class MailboxTests
     };
 }
 
-// Job 34: the chat room. The home page turns its chat button off (no chat service is joined to this build), so the room is
+// The chat room. The home page turns its chat button off (no chat service is joined to this build), so the room is
 // not reached from the home; the room's own list takes a text sent, newest first.
 public class ChatRoomTests
 {
@@ -274,7 +274,7 @@ public class ChatRoomTests
     }
 }
 
-// Job 35: the announcements (GongGao): the home scene's announcement window holds two banners, each shown until its date,
+// The announcements (GongGao): the home scene's announcement window holds two banners, each shown until its date,
 // one of them ended. The arrival pops the window up while a banner is new (the host closes it); the home's announcement
 // button opens it again on the one banner still running, read (its id kept on the device), with nothing new; there is no
 // other banner to page to, and the window's close returns home.
@@ -308,7 +308,7 @@ public class AnnouncementTests
     }
 }
 
-// Job 71: the role page's photo button opens the selfie page (UI/~~ZiPaiWin); with the camera allowed, the shutter takes
+// The role page's photo button opens the selfie page (UI/~~ZiPaiWin); with the camera allowed, the shutter takes
 // the photo and the share window (UI/ShareWin) offers it; with no Instagram app the share fails with Instagram's answer.
 public class ShareTests
 {
@@ -332,7 +332,7 @@ public class ShareTests
     }
 }
 
-// Job 76: the mini-game platforms. This build runs on no WeChat or Douyin: the home's welfare entry opens the window
+// The mini-game platforms. This build runs on no WeChat or Douyin: the home's welfare entry opens the window
 // (UI/DouYinFuLiWin) with only the desktop-shortcut page; a third-party (WeChat) id is bound through the gate, once per id.
 public class MiniGamePlatformTests
 {

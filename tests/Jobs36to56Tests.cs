@@ -4,7 +4,7 @@ using PreviewLabs;
 using UnityEngine;
 using Xunit;
 
-// Jobs 36-56: equipment, characters, dress-up, try-on, avatars, daily tasks, LeiLi medals, rewards and unlocks.
+// Equipment, characters, dress-up, try-on, avatars, daily tasks, LeiLi medals, rewards and unlocks.
 // The game's services come from the service factory as the home page's windows get them; a reward goes the way the
 // reward popup (chestPlayingUIManager) sends it: a duplicate is converted first, then collected.
 static class JobHome
@@ -64,7 +64,7 @@ public abstract class JobHomeTest : System.IDisposable
     public void Dispose() => EventTest.LetSavesEnd();
 }
 
-// Job 36: weapons are owned, equipped and upgraded (in coins or diamonds); their attack-score bonus grows; duplicates break down
+// Weapons are owned, equipped and upgraded (in coins or diamonds); their attack-score bonus grows; duplicates break down
 // into currency; star-up fragments are kept for breakdown and star-up.
 public class EquipmentTests : JobHomeTest
 {
@@ -224,7 +224,7 @@ static class WeaponPage
     }
 }
 
-// Job 37: the compounder dresses the default character's model part by part, as the try-on window (UI/ShiChuanAA) shows it in
+// The compounder dresses the default character's model part by part, as the try-on window (UI/ShiChuanAA) shows it in
 // its outfit; the run's experience levels the character up to its top level and opens each level's function.
 public class CharacterTests : JobHomeTest
 {
@@ -265,7 +265,7 @@ public class CharacterTests : JobHomeTest
     }
 }
 
-// Job 38: a new player's face creation (UI/EN_CN/EN/NieLianWin, which the new player's arrival opens after the theme) shows the model in the default
+// A new player's face creation (UI/EN_CN/EN/NieLianWin, which the new player's arrival opens after the theme) shows the model in the default
 // outfit and is done once confirmed; a whole outfit given through the reward page gives its score bonus and its parts are
 // worn; a new skin is worn.
 public class DressUpTests : JobHomeTest
@@ -357,7 +357,7 @@ public class DressUpTests : JobHomeTest
     }
 }
 
-// Job 39: the home page's try-on window (UI/ShiChuanAA) dresses the outfit for the configured number of runs, then it ends.
+// The home page's try-on window (UI/ShiChuanAA) dresses the outfit for the configured number of runs, then it ends.
 public class TryOnTests : JobHomeTest
 {
     [Fact]
@@ -389,7 +389,7 @@ public class TryOnTests : JobHomeTest
     }
 }
 
-// Job 40: the settings' avatar button opens the avatar page (SettingPageUserIconListManager), which lists the avatars; a
+// The settings' avatar button opens the avatar page (SettingPageUserIconListManager), which lists the avatars; a
 // tap on one that a weapon's top level unlocks shows its mission window, whose button gets it through the reward page; a
 // tap on an owned avatar chooses it as the player's icon. A tampered count is refused.
 public class AvatarTests : JobHomeTest
@@ -437,7 +437,7 @@ public class AvatarTests : JobHomeTest
     }
 }
 
-// Job 53: the runs count toward today's task and the achievement counters; on the daily-coffee page (UI/DailyMission, the
+// The runs count toward today's task and the achievement counters; on the daily-coffee page (UI/DailyMission, the
 // home drawer's button) the task's coffee is claimed once it is done, and the coffee buys the page's weapon through the reward page.
 public class DailyTaskTests : JobHomeTest
 {
@@ -482,7 +482,7 @@ public class DailyTaskTests : JobHomeTest
     }
 }
 
-// Job 54: a LeiLi task done in runs is claimed on the medal page (UI/LeiLi/App/~~LeiLi, the home's medal button) for its
+// A LeiLi task done in runs is claimed on the medal page (UI/LeiLi/App/~~LeiLi, the home's medal button) for its
 // experience; the medal's rewards are claimed in turn through the reward page, into coins and diamonds, then the next tier opens.
 public class LeiLiTests : JobHomeTest
 {
@@ -525,7 +525,7 @@ public class LeiLiTests : JobHomeTest
     }
 }
 
-// Job 56: a reward goes through the reward page of the home scene (chestPlayingUIManager, its page UI/chestPlayingController)
+// A reward goes through the reward page of the home scene (chestPlayingUIManager, its page UI/chestPlayingController)
 // into the player's data; the player's tap on the result closes the page. A duplicate weapon is shown as the coins it turns into;
 // an unlocked part is shown behind the lock (PrimitiveObjects/ingame_suo) until the player opens it.
 public class RewardTests : JobHomeTest

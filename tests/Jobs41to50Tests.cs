@@ -6,12 +6,12 @@ using UnityEngine.Purchasing;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 41-50: the shops, each opened as the player opens it: from the program's start (TestGame.Home) through the home
+// The shops, each opened as the player opens it: from the program's start (TestGame.Home) through the home
 // page's handler, the window through its placeholder, then its buttons. Buying with the game's own currencies (coins,
 // diamonds, points) takes the price and gives the item; anything bought with money goes through the store, which answers
 // unpaid unless the test approves the purchase; what is bought comes out of the reward page into the player's data.
 
-// Job 41: the market's function items, bought with coins, diamonds or money.
+// The market's function items, bought with coins, diamonds or money.
 public class MarketTests
 {
     [Fact]
@@ -66,7 +66,7 @@ public class MarketTests
     }
 }
 
-// Job 42: the home page pushes the gift packs one after another, each on sale for a limited time; its banner sells it.
+// The home page pushes the gift packs one after another, each on sale for a limited time; its banner sells it.
 public class GiftPackTests
 {
     [Fact]
@@ -100,7 +100,7 @@ public class GiftPackTests
     }
 }
 
-// Job 43: the market's bag page: the second visit starts the limited bag offer, five minutes on sale, bought with money only.
+// The market's bag page: the second visit starts the limited bag offer, five minutes on sale, bought with money only.
 public class BagSaleTests
 {
     [Fact]
@@ -165,7 +165,7 @@ public class BagSaleTests
     }
 }
 
-// Job 44: the home page's first-recharge window: its gift waits for a first payment; the payment also counts towards the
+// The home page's first-recharge window: its gift waits for a first payment; the payment also counts towards the
 // cumulative recharge's levels.
 public class FirstRechargeTests
 {
@@ -232,7 +232,7 @@ public class FirstRechargeTests
     }
 }
 
-// Job 45: premium points (DianQuan) pay for what their price table lists, before the store is asked.
+// Premium points (DianQuan) pay for what their price table lists, before the store is asked.
 public class PremiumPointsTests
 {
     [Fact]
@@ -313,7 +313,7 @@ public class PremiumPointsTests
     }
 }
 
-// Job 46: the coin top-up popup of the home page: a coin pack bought with money, refused until the store is paid.
+// The coin top-up popup of the home page: a coin pack bought with money, refused until the store is paid.
 public class CurrencyTopUpTests
 {
     [Fact]
@@ -366,7 +366,7 @@ public class CurrencyTopUpTests
     }
 }
 
-// Job 47: the month card: unpaid by default; bought with money, its points at once, then claimed day by day.
+// The month card: unpaid by default; bought with money, its points at once, then claimed day by day.
 public class MonthCardTests
 {
     [Fact]
@@ -396,7 +396,7 @@ public class MonthCardTests
     }
 }
 
-// Job 48: the blind-box shop, its event over: the leftover blind-box coins are exchanged, two black-hole coins each.
+// The blind-box shop, its event over: the leftover blind-box coins are exchanged, two black-hole coins each.
 public class BlindBoxShopTests
 {
     [Fact]
@@ -494,7 +494,7 @@ public class BlindBoxOpeningTests
     }
 }
 
-// Job 50: the nurse shop opens at character level 11; its exchange page turns pills into its prizes.
+// The nurse shop opens at character level 11; its exchange page turns pills into its prizes.
 public class NurseShopTests
 {
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine.Purchasing;
 using Object = UnityEngine.Object;
 using Xunit;
 
-// Jobs 49 to 62: the HeiDong gacha, the sign-ins, free coins, the activity framework and its timed events.
+// The HeiDong gacha, the sign-ins, free coins, the activity framework and its timed events.
 
 // The player on the home page: taps on a window's buttons (a button's onClick names the view model's method, as NGUI's
 // buttons do) and on the reward page the window opens, and the windows the home page opened.
@@ -43,7 +43,7 @@ static class HomePlayer
     }
 }
 
-// Job 49: the HeiDong gacha from the home's HeiDong button, open once the character has reached level 2: the first visit's
+// The HeiDong gacha from the home's HeiDong button, open once the character has reached level 2: the first visit's
 // guide gives the 1800 coins of a guided ten-draw (180 a draw), whose first avatar is owned and whose duplicates turn into
 // exchange coins (10 each). Then the rules of a draw: a ten-draw holds an S or better, no fifty draws go without an SS.
 public class HeiDongGachaTests
@@ -157,7 +157,7 @@ public class HeiDongGachaTests
     }
 }
 
-// Job 51: the daily sign-in, the home's sign-in button's calendar (##FengMoQianDao): today's prize once a server day,
+// The daily sign-in, the home's sign-in button's calendar (##FengMoQianDao): today's prize once a server day,
 // the next day's after the server's day has moved on, none past the calendar's last day. Then the seven-day mode's rules: the first run registers one claim
 // a day, today's claim counts once; the prizes are the current group's week.
 public class DailySignInTests
@@ -228,7 +228,7 @@ public class DailySignInTests
     }
 }
 
-// Job 52: the special calendars: the equipment sign-in and the holiday sign-in (the home's entries) and the ad-ticket
+// The special calendars: the equipment sign-in and the holiday sign-in (the home's entries) and the ad-ticket
 // sign-in give today's prize; the free sign-in pays today's prize once.
 public class SpecialSignInTests
 {
@@ -295,7 +295,7 @@ public class SpecialSignInTests
     }
 }
 
-// Job 55: free coins: the home's free-coin window gives its coins (the base price) and starts the wait for the next; six
+// Free coins: the home's free-coin window gives its coins (the base price) and starts the wait for the next; six
 // a day, the first at once, then one five minutes and four ten minutes after the previous claim; a new server day starts
 // the count again.
 public class FreeCoinTests
@@ -357,7 +357,7 @@ public class FreeCoinTests
     }
 }
 
-// Job 57: the server's time runs the countdowns: the home's entry of the current event counts down to its close.
+// The server's time runs the countdowns: the home's entry of the current event counts down to its close.
 public class ServerTimeCountdownTests
 {
     [Fact]
@@ -376,7 +376,7 @@ public class ServerTimeCountdownTests
     }
 }
 
-// Job 58: the activity framework: the home's entries open the current (GongChang) and the previous (XunBao) event inside
+// The activity framework: the home's entries open the current (GongChang) and the previous (XunBao) event inside
 // their dates and say an event is closed after; the current event starts for the player inside its dates, ends after
 // its days and its exchange some days later.
 public class HuoDongFrameworkTests
@@ -424,7 +424,7 @@ public class HuoDongFrameworkTests
     }
 }
 
-// Job 60: the JXDG event's idle battle pays its income into the coins that upgrade the attacks. (No home entry opens JXDG
+// The JXDG event's idle battle pays its income into the coins that upgrade the attacks. (No home entry opens JXDG
 // in this build: the service factory names GongChang and XunBao the current and previous events.)
 public class JXDGEventTests
 {
@@ -453,7 +453,7 @@ public class JXDGEventTests
     }
 }
 
-// Job 61: the XunBao event from the home's previous-event entry, its manager made by the program's start (the event's
+// The XunBao event from the home's previous-event entry, its manager made by the program's start (the event's
 // dates long past; the server's clock then goes inside them): the hunt page's cat fishes on its clip's events, a catch costing
 // stamina lands in the warehouse after its interval, the warehouse's fish sell for black-cat coins once the sale's effect
 // ends, a thousand of which make a white-cat coin that pays for the exchange.
@@ -496,7 +496,7 @@ public class XunBaoEventTests
     }
 }
 
-// Job 62 (no home entry opens it in this build, as job 60): the WuSuoPu event: each tap gives a chip per unlocked role, each chip pays the output skill's coins into a
+// The WuSuoPu event (no home entry opens it in this build, as for JXDG): each tap gives a chip per unlocked role, each chip pays the output skill's coins into a
 // warehouse of fixed size; coins and energy, a hundred each, trade for an exchange coin.
 public class WuSuoPuEventTests
 {
@@ -530,7 +530,7 @@ public class WuSuoPuEventTests
     }
 }
 
-// Job 59: the GongChang (factory) event from the home's current-event entry: the page's first step collects the full
+// The GongChang (factory) event from the home's current-event entry: the page's first step collects the full
 // pool into an exchange coin and the guide gives its building coins; the exchange tab's prize takes the coin once. The
 // guide's last steps level up the battle building for its cost once its ten minutes have passed; then the guide has
 // ended and the next collect gives no more building coins. The factory fills its pool up to the container's size while

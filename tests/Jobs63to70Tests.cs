@@ -7,7 +7,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 63-70: the timed events (Elephont, HuoWen, Holiday Boss, lucky number), the holiday sales, the YuRen market,
+// The timed events (Elephont, HuoWen, Holiday Boss, lucky number), the holiday sales, the YuRen market,
 // the FenChen exchange, each from the program's start through the home page's handler and the
 // window its placeholder stands for. The events' dates in the tables lie in January 2000: the servers' clock is set
 // inside them before the start.
@@ -84,7 +84,7 @@ static class EventTest
     public static void NoExceptions(TestGame.HomeSession home) => Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
 }
 
-// Job 63: the Elephont event (home's OpenElephontEvent, BigEvent/Elephont): the day's free hammers open the card's
+// The Elephont event (home's OpenElephontEvent, BigEvent/Elephont): the day's free hammers open the card's
 // numbers, each reward given through the reward page; no hammer, no number; the next day brings new hammers.
 public class ElephontEventTests
 {
@@ -185,7 +185,7 @@ public class ElephontEventTests
     }
 }
 
-// Job 64: the HuoWen event's battle entry on home (HomePageHuoDongButton): a few runs a day, more by watching ads (its
+// The HuoWen event's battle entry on home (HomePageHuoDongButton): a few runs a day, more by watching ads (its
 // window UI/HuoWenJoinTimesADWindow), more again in the sprint days, until the player's battle days end. Its run is the
 // event's timed battle (the question-box battle: most monsters turn into boxes, the clock of HuoDongBattleConfig, 60 s
 // counted in real time), which a monster or the clock ends; its revive window offers more time.
@@ -313,7 +313,7 @@ public class PiggyBankTests
     }
 }
 
-// Job 65: the Holiday Boss event (its page BigEvent/HolidayBoss through home's ShowHuoDong; HolidayBossServiceManager).
+// The Holiday Boss event (its page BigEvent/HolidayBoss through home's ShowHuoDong; HolidayBossServiceManager).
 public class HolidayBossEventTests
 {
     // The guide's first boss down (the guide's bombs and the day's free chest) and its chest's A bomb of Xuan taken, the
@@ -536,7 +536,7 @@ public class HolidayBossEventTests
     }
 }
 
-// Job 66: the lucky-number event (home's ShowLuckyNumberWindow, PrimitiveObjects/BigEvent/2023YuRen): three draws a day.
+// The lucky-number event (home's ShowLuckyNumberWindow, PrimitiveObjects/BigEvent/2023YuRen): three draws a day.
 public class LuckyNumberEventTests
 {
     [Fact]
@@ -588,7 +588,7 @@ public class LuckyNumberEventTests
     }
 }
 
-// Job 67: the Spring-Festival sales and the holiday cumulative recharge, from home's sale buttons.
+// The Spring-Festival sales and the holiday cumulative recharge, from home's sale buttons.
 public class HolidaySaleTests
 {
     [Fact]
@@ -700,7 +700,7 @@ public class HolidaySaleTests
     }
 }
 
-// Job 68: the YuRen market's exchange (home's ShowYuRenMarket, UI/EN_CN/EN/YR_MARKET_NeiGou) is paid with YuRen coins.
+// The YuRen market's exchange (home's ShowYuRenMarket, UI/EN_CN/EN/YR_MARKET_NeiGou) is paid with YuRen coins.
 public class YuRenMarketTests
 {
     [Fact]
@@ -752,7 +752,7 @@ public class YuRenMarketTests
     }
 }
 
-// Job 69: the FenChen (dust) exchange (home's ShowHeiTaoAPage, UI/__DuiHuan) and the makeup sale
+// The FenChen (dust) exchange (home's ShowHeiTaoAPage, UI/__DuiHuan) and the makeup sale
 // (ShowMakeUpSalePage, UI/MakeUpSale/##MakeUpSalePage).
 public class FenChenExchangeTests
 {
@@ -834,7 +834,7 @@ public class FenChenExchangeTests
     }
 }
 
-// Job 69: the market's bag page sells the panda bag for points only (PANDASALE_NORMAL, 60 in CfgDianJuan): short, the
+// The market's bag page sells the panda bag for points only (PANDASALE_NORMAL, 60 in CfgDianJuan): short, the
 // points window opens; with the points, a part of the panda set (16) or its fragments.
 public class PandaBagSaleTests
 {
@@ -862,7 +862,7 @@ public class PandaBagSaleTests
     }
 }
 
-// Job 69: the bag page's bunny tab sells the bunny bag for points (60): one bunny piece (hair h00_3, part e03_0-3, pose
+// The bag page's bunny tab sells the bunny bag for points (60): one bunny piece (hair h00_3, part e03_0-3, pose
 // Pose_e03) or enough of its fragments, shown on the reward page with no model error recorded; the page's six piece bars
 // start empty (each piece costs 10 fragments) and the paid piece's fills.
 public class BunnyBagSaleTests

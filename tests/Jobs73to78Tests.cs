@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Job 77: notch-safe layouts on tall screens: the settings page's adaptation window (UI/ShiPeiKongZhiQi) keeps the player's
+// Notch-safe layouts on tall screens: the settings page's adaptation window (UI/ShiPeiKongZhiQi) keeps the player's
 // own offset; the dark / light / colour UI theme, asked once on the home page (PrimitiveObjects/DarkLightChoose) and kept.
 public class ScreenAdaptationTests
 {
@@ -76,7 +76,7 @@ public class ScreenAdaptationTests
     }
 }
 
-// Job 78: a link that opens the game takes the home page to the page it names; the player's country, looked up by IP at the
+// A link that opens the game takes the home page to the page it names; the player's country, looked up by IP at the
 // start (the address echo and the country lookup of the server stand-in), sets the player's market.
 public class DeepLinkAndLocationTests
 {
@@ -134,7 +134,7 @@ public class DeepLinkAndLocationTests
     }
 }
 
-// Job 73: local push notifications: the home's arrival starts the service, and its check schedules the comeback
+// Local push notifications: the home's arrival starts the service, and its check schedules the comeback
 // notifications once (the seven-day one six days on at 8 PM, one each evening for 35 days) and the daily noon one each
 // time, on the device's notification system, with their texts.
 public class PushNotificationTests

@@ -2,7 +2,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-// Job 10 (purchases): BuyRecordsOpt keeps the purchases still being delivered in PlayerPrefs, as LitJson text.
+// Purchases: BuyRecordsOpt keeps the purchases still being delivered in PlayerPrefs, as LitJson text.
 public class JsonTests
 {
     [Fact]

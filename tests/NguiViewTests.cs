@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The game's windows over the NGUI stand-in: the anti-addiction recharge tips (job 74).
+// The game's windows over the NGUI stand-in: the anti-addiction recharge tips.
 public class NguiViewTests
 {
     // The home scene's anti-addiction manager shows the recharge tips (UI/ChongZhiTips) as the channel's recharge limit

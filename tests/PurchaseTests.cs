@@ -5,8 +5,8 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// Job 10: the game's purchase flow (JinxBillingService over SDKUnityIAP and its receipt check), the store answering
-// unpaid unless a test approves the purchase: job 41's no-ads gift bought on the market opened from the home page.
+// The game's purchase flow (JinxBillingService over SDKUnityIAP and its receipt check), the store answering
+// unpaid unless a test approves the purchase: the no-ads gift bought on the market opened from the home page.
 public class PurchaseTests
 {
     static JinxMarketNoAdGiftUIViewModel NoAdsGiftInTheMarket()

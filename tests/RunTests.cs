@@ -57,7 +57,7 @@ static class TheRun
     public static int Coins(Player runner) => runner.ingamedatamanager.temporarySavePointDataManager.GetCurrentTrophyData().coinCount.JieFaLaoZheng();
 }
 
-// Jobs 18, 20, 25, 26 and 32: the whole run, from the home page back to it.
+// The whole run, from the home page back to it.
 public class RunTests
 {
     // The level's road has four coins in the right lane, then three monsters in it, 40 apart (a hit takes 2 of the
@@ -177,7 +177,7 @@ public class RunTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
-    // Job 21: the movement strategy of the level's monsters keeps a standing one in place, lets a fleeing one move, and
+    // The movement strategy of the level's monsters keeps a standing one in place, lets a fleeing one move, and
     // lets one fallen to its death fall on.
     [Fact]
     public void ALevelsMonsterStandingStillHoldsItsPlaceUntilItRunsAndOneFallenToDeathDoesNotLandAgain()

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Issue 9: the game's jobs that run through an SDK stand-in reach their result on the stand-in's answer.
+// The game's jobs that run through an SDK stand-in reach their result on the stand-in's answer.
 public class SdkTests
 {
-    // Job 11: on the home page, the ads SDK that the start initialised (SC_Load's GameEntranceAndInitAD) is asked for a
+    // On the home page, the ads SDK that the start initialised (SC_Load's GameEntranceAndInitAD) is asked for a
     // rewarded ad, as a watch-ad button asks it: no network has an ad, so the failure callback runs and never the reward.
     [Fact]
     public void RewardedAdWithNoAdFromAnyNetworkRunsTheFailureCallbackAndNeverTheReward()
@@ -22,7 +22,7 @@ public class SdkTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
-    // Job 72: the home's arrival popup queue for a player whose rating prompt is due (the reward page the arrival showed
+    // The home's arrival popup queue for a player whose rating prompt is due (the reward page the arrival showed
     // allows it), on the home scene's next load (HomePopupControl_HomeToHome, in the table HomePopupOrder_Home's order),
     // on the build's channel, Google Play: the in-app review flow is asked for; with no Play Store it fails and the network
     // tip shows. The prompt counts as pushed.
@@ -45,7 +45,7 @@ public class SdkTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
-    // Job 10: a Russian player's purchase (as the market's no-ads gift buys it) first asks the way to pay
+    // A Russian player's purchase (as the market's no-ads gift buys it) first asks the way to pay
     // (UI/PayWayPopupWindow); the store's way goes to the store, which answers unpaid: the failure callback runs and
     // nothing is paid.
     [Fact]

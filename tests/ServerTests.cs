@@ -8,8 +8,8 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 2, 6, 57 and 75: the game's own HTTP clients against the stand-in of its servers (stubs/JinxServer); job 6 from the
-// program's start through the settings window.
+// The game's own HTTP clients against the stand-in of its servers (stubs/JinxServer); the account's log-in from
+// the program's start through the settings window.
 public class ServerTests
 {
     static void StartServer()
@@ -51,7 +51,7 @@ public class ServerTests
     // The common popup's one-line message box (its first child holds the label).
     static UILabel Tip() => PageWiring.Get<GameObject>(JinxCommonPopup.jinxCommonPopupInstance, "simplePopupContiner").GetComponentInChildren<UILabel>(true);
 
-    // Job 6: a guest signs up in the settings, logs out there (the save goes up first), and logs in again on the fresh
+    // A guest signs up in the settings, logs out there (the save goes up first), and logs in again on the fresh
     // start that follows: the account's save comes down and the game restarts with it.
     [Fact]
     public void ASignedUpAccountsSaveIsUploadedOnLogOutAndDownloadedOnLogIn()
@@ -82,7 +82,7 @@ public class ServerTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
-    // Job 6: the account window's save button uploads the save; once the server has answered, its tip says so and the
+    // The account window's save button uploads the save; once the server has answered, its tip says so and the
     // loading spinner shown for the request is gone.
     [Fact]
     public void TheAccountWindowsSaveButtonUploadsTheSaveAndTheSpinnerGoesOnTheServersAnswer()
@@ -99,7 +99,7 @@ public class ServerTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
-    // Job 6: the settings' bind button binds the platform account signed in (Play Games); with none, the tip says so.
+    // The settings' bind button binds the platform account signed in (Play Games); with none, the tip says so.
     [Fact]
     public void TheSignedInPlatformAccountIsBoundToThePlayerAndWithNoneSignedInNothingIsBound()
     {
@@ -122,7 +122,7 @@ public class ServerTests
         finally { Social.SignIn(null); }
     }
 
-    // Job 6: with the game's servers out of reach, the sign-up form shows the no-network window (UI/Home/Pop_NoWifi).
+    // With the game's servers out of reach, the sign-up form shows the no-network window (UI/Home/Pop_NoWifi).
     [Fact]
     public void SigningUpWithTheServersOutOfReachShowsTheNoNetworkWindow()
     {
@@ -149,7 +149,7 @@ public class ServerTests
         JinxServerStandIn.Stop();
     }
 
-    // Job 75: the settings page's CDKEY button opens the code window (UI/CD-KEY): an unknown code is refused, a code the
+    // The settings page's CDKEY button opens the code window (UI/CD-KEY): an unknown code is refused, a code the
     // server holds gives its rewards (coins, q002, whose model the page shows, WuSuoPu's battle coins and the weapon w336, the
     // rating window's prize, whose model the page places) through the reward page, which closes, and the window closes.
     [Fact]

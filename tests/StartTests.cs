@@ -16,7 +16,7 @@ public class StartTests
         Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "SC_Load", 600));
     }
 
-    // Job 1: GameInitialize reads the config tables into the text pool, loads the font holder, starts the services
+    // GameInitialize reads the config tables into the text pool, loads the font holder, starts the services
     // and opens the loading scene.
     [Fact]
     public void TheLauncherReadsTheTablesAndOpensTheLoadingScene()
@@ -28,7 +28,7 @@ public class StartTests
         Assert.Single(Object.FindObjectsOfType<JinxServiceFactory>());
     }
 
-    // Job 3: the scene switcher, as the player reaches it: the home page's play button goes to the game scene, the run's
+    // The scene switcher, as the player reaches it: the home page's play button goes to the game scene, the run's
     // result page's home button back home; each time the old scene's objects go.
     [Fact]
     public void ThePlayButtonSwitchesToTheGameSceneAndTheResultPagesHomeButtonBackHome()
@@ -49,7 +49,7 @@ public class StartTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
-    // Job 4: one service locator, one instance of each service, filled from the shipped tables (the default
+    // One service locator, one instance of each service, filled from the shipped tables (the default
     // character's default skin is owned as LuFeiConfig says).
     [Fact]
     public void TheServiceFactoryHandsOutTheSameServicesInitialisedFromTheTables()
@@ -65,7 +65,7 @@ public class StartTests
         Assert.True(skin.IsOwn);
     }
 
-    // Job 5: a table and a prefab come through ResourceManager's YooAsset loader; the prefab's references are in place.
+    // A table and a prefab come through ResourceManager's YooAsset loader; the prefab's references are in place.
     [Fact]
     public void ATableAndAPrefabLoadThroughResourceManagerAndTheObjectPool()
     {
@@ -79,7 +79,7 @@ public class StartTests
         Assert.Equal("GongChang", holder.HuoDongConfig.CurConfig.GameRuKouNameKey);
     }
 
-    // Job 2: the start as the program runs it, each scene set up by the host (GameScenes): a new player reaches the
+    // The start as the program runs it, each scene set up by the host (GameScenes): a new player reaches the
     // home page, which shows the guide; skipped, the home scene loads again for a player who has been through it, and
     // that arrival (GameInitComplete, once the scene's preloader has pooled the home's prefabs) plays the home's track,
     // checks the rewards and chests left and frees the home buttons without an error.
