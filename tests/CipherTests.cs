@@ -19,8 +19,7 @@ public class CipherTests
     [Fact]
     public void Base64RoundTripsAndGivesDamagedInputBack()
     {
-        string encoded = Base64Ex.Encode("金币 1200");
-        Assert.Equal("金币 1200", Base64Ex.Decode(encoded));
+        Assert.Equal("金币 1200", Base64Ex.Decode(Base64Ex.Encode("金币 1200")));
         Assert.Equal("not*base64", Base64Ex.Decode("not*base64"));
     }
 

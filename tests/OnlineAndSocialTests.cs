@@ -99,8 +99,7 @@ public class JinxEventTests
     public void WithTheDaysTicketsUsedTheEventsStartOffersTheTicketWindowWhoseGoldTicketIsBoughtWithPoints()
     {
         using var home = TestGame.Home(onServer: () => JinxServerStandIn.AddEvent(SocialJobs.Event(201, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(2))));
-        GameObject panel = OpenEvents();
-        PageWiring.Tap(panel.GetComponent<JinxEventPanelController>(), "ClickToEventDetailPage");
+        PageWiring.Tap(OpenEvents().GetComponent<JinxEventPanelController>(), "ClickToEventDetailPage");
         Assert.True(TestGame.Wait(() => !MyButton.isFreeze));
         JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().SetEventCanJoinCount(0);   // today's free runs played
         PageWiring.Tap(Object.FindObjectOfType<JinxEventDetailPageController>(), "StartEventMactch");

@@ -338,8 +338,7 @@ public class FreeCoinTests
     [Fact]
     public void SixFreeCoinsADayEachAfterItsWaitAndANewDayStartsAgain()
     {
-        var factory = EventTest.Start("2000-01-01 12:00:00");
-        AdvertisingCollectionServiceImpl ads = factory.GetAdvertisingCollectionService();
+        AdvertisingCollectionServiceImpl ads = EventTest.Start("2000-01-01 12:00:00").GetAdvertisingCollectionService();
         Assert.True(ads.GetFreeCoinIsAfterLastDay());   // the home button's first look today
         Assert.False(ads.GetFreeCoinIsAfterLastDay());
         Assert.Equal(6, ads.GetWatchADGetItemTimesByDailyADType(DailyADType.FreeCoin));
@@ -431,8 +430,7 @@ public class JXDGEventTests
     [Fact]
     public void IdleBattleKillsABossAMinuteAndItsIncomeBuysAnAttackLevel()
     {
-        var factory = EventTest.Start("2000-01-01 12:00:00");
-        JXDGDataLoginManager jxdg = factory.GetJXDGDataLoginManager();
+        JXDGDataLoginManager jxdg = EventTest.Start("2000-01-01 12:00:00").GetJXDGDataLoginManager();
         Assert.True(jxdg.IsActiveEvent());
         Assert.Equal(0, FaLaoHuHang.JieFaLaoZheng(jxdg.GetCurGuaJiCount()));
         jxdg.RefreshLiXianShouYi();
@@ -503,8 +501,7 @@ public class WuSuoPuEventTests
     [Fact]
     public void ChipsFillTheWarehouseUpToItsSizeAndCoinsWithEnergyTradeForAnExchangeCoin()
     {
-        var factory = EventTest.Start("2000-01-01 12:00:00");
-        WuSuoPuDataManager wuSuoPu = factory.GetWuSuoPuDataManager();
+        WuSuoPuDataManager wuSuoPu = EventTest.Start("2000-01-01 12:00:00").GetWuSuoPuDataManager();
         Assert.True(wuSuoPu.IsActiveEvent());
         wuSuoPu.JinRuHuoDong();
         int got = -1;
@@ -630,8 +627,7 @@ public class GongChangEventTests
     [Fact]
     public void TheFactoryFillsItsPoolUpToTheContainerSizeWhileTheEventRunsAndMakesNothingAfter()
     {
-        var factory = EventTest.Start("2000-01-01 12:00:00");
-        GongChangHDDataService gongChang = factory.GetCurGongChangHuodong();
+        GongChangHDDataService gongChang = EventTest.Start("2000-01-01 12:00:00").GetCurGongChangHuodong();
         Assert.True(gongChang.IsActiveEvent());
         Assert.Equal(100, Count(gongChang.GetWaitGetDuiHuanCoin()));   // the pool starts full
         gongChang.ClearGongChangWaitGetDuiHuanCoin();
