@@ -20,7 +20,7 @@ static class EventTest
         var home = TestGame.Home(serverClock: Time(serverTime));
         var factory = JinxServiceFactory.SharedJinxServiceFactory();
         factory.GetGameStatisticsService().SetMaxTravel(FaLaoHuHang.JiaFaLao(4), "NORMALTRAVEL");
-        factory.GetNewbieGuideService().BanGuideOccurrence(12);
+        factory.GetNewbieGuideService().BanGuideOccurrence(NewbieGuideService.GUIDE_EVENT_END);
         return home;
     }
 

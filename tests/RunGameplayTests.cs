@@ -17,7 +17,7 @@ public class LevelSelectionTests
         Assert.Equal("lv_Travel_02", levels.GetCurrentLevel());   // the first level's two roads are laid, the second's are next
         Assert.True(EngineLoop.RunUntil(() => levels.GetCurrentLevel() == "lv_Travel_03", 900));   // in the middle lane, past them
         Assert.True(runner.alive);
-        Assert.InRange(runner.transform.position.z, 2 * 116 - 8, 2 * 116);   // at the end of the second road, as the fourth is laid
+        Assert.InRange(runner.transform.position.z, 2 * Path.roadLength - 8, 2 * Path.roadLength);   // at the end of the second road, as the fourth is laid
         var next = Enumerable.Range(0, 6).Select(_ =>   // each laid as the runner nears the last one's end
         {
             string laid = levels.GetCurrentLevel();
@@ -144,7 +144,7 @@ public class FeverTests
     static void RunsOnOverThreeRoads(Player runner)
     {
         float from = runner.transform.position.z;
-        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > from + 3 * 116, 1500));
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive || runner.transform.position.z > from + 3 * Path.roadLength, 1500));
         Assert.True(runner.alive && TheRun.OnGround(runner), runner.transform.position.ToString());
     }
 
@@ -166,7 +166,7 @@ public class FeverTests
             feverEnd = runner.transform.position.z;
             return !runner.isFever;
         }, 1200));
-        Assert.InRange(feverEnd, 116 + 20, 116 + 30);   // lv_fever_02's end, on the second fever road
+        Assert.InRange(feverEnd, Path.roadLength + 20, Path.roadLength + 30);   // lv_fever_02's end, on the second fever road
         Assert.True(EngineLoop.RunUntil(() => runner.isControl && runner.transform.position.x < 1, 600));
         Assert.Equal("road-vvv", runner.roadFollower.pathScript.transform.parent.name);   // back on the road,
         Assert.Equal(232 + 130, runner.transform.position.z, 1);   // at the revive point ahead on the road it left (lv_Travel_02's)
@@ -219,7 +219,7 @@ public class FeverTests
             Assert.True(EngineLoop.RunUntil(() => runner.isFever, 300));
             float feverEnd = 0;
             Assert.True(EngineLoop.RunUntil(() => { feverEnd = runner.transform.position.z; return !runner.isFever; }, 1200));
-            Assert.InRange(feverEnd, 116 + 20, 116 + 30);   // lv_fever_02's end, on the second fever road
+            Assert.InRange(feverEnd, Path.roadLength + 20, Path.roadLength + 30);   // lv_fever_02's end, on the second fever road
             Assert.True(EngineLoop.RunUntil(() => runner.isControl && runner.transform.position.x < 1 && TheRun.OnGround(runner), 600));
         }
         for (int i = 0; i < 2; i++) { TheRun.Swipe(300, 0); EngineLoop.Frames(12); }   // the right lane's monsters

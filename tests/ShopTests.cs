@@ -73,7 +73,7 @@ public class GiftPackTests
     public void APushedPackWhoseSaleIsOverGivesWayToTheNextWhoseBannerSellsItsOutfit()
     {
         using var home = TestGame.Home();
-        Shop.Factory.GetNewbieGuideService().BanGuideOccurrence(10202);   // the home guide is over: packs are pushed
+        Shop.Factory.GetNewbieGuideService().BanGuideOccurrence(NewbieGuideService.UNLOCK_WEAPON_UPGRADE);   // the home guide is over: packs are pushed
         JinxLiBaoSaveDataService packs = Shop.Factory.GetJinxLiBaoSaveDataService();
         JinxHomeShowLiBaoData first = packs.GetCurPushLiBaoID();
         Assert.Equal(1, first.LiBaoID);

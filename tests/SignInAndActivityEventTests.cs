@@ -330,7 +330,7 @@ public class FreeCoinTests
         Assert.True(PageWiring.Get<GameObject>(view, "gobjGuideGetbottonQuanQuan").activeSelf);
         HomePlayer.Click(window, "ClickGuideWacth");
         TestGame.TakeRewards();
-        Assert.True(HomePlayer.Services.GetNewbieGuideService().IsGuideOccured(10200));
+        Assert.True(HomePlayer.Services.GetNewbieGuideService().IsGuideOccured(NewbieGuideService.UNLOCK_FREECOIN_GET));
         Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(ElmeTiaXiaoBaiModule.Freecoin));
         HomePlayer.NoException(home);
     }
