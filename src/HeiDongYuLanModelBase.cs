@@ -7,19 +7,6 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 
 
-public interface IHeiDongYuLanModel
-{
-    public bool CheckHaveGaiLvUpDataByPinJie(ItemPinJie pinJie, bool isGaiLvUp);
-    public bool TryOpenGaiLvUpYuLan(out ItemPinJie pinJie);
-    public void RefreshData(ItemPinJie pinJie, bool isGaiLvUp);
-    public void ChangeToNext(Action<ItemPinJie> onDataChanged);
-    public void ChangeToPrevious(Action<ItemPinJie> onDataChanged);
-    public void CloseYuLan();
-    public void ShowYuLan();
-    public void ShowNotPinJieTips(bool isGaiLvUp);
-    public void ShowNotGaiLvUpTips();
-}
-
 public abstract class HeiDongYuLanModelBase<T, TView> : ViewModeBase<TView>, IHeiDongYuLanModel where T : IHeiDongYuLanConfig
     where TView: HeiDongYuLanModelUIBase
 {
