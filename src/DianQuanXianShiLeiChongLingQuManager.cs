@@ -28,7 +28,7 @@ public class DianQuanXianShiLeiChongLingQuManager : MonoBehaviour
     /// <returns></returns>
     public bool CheckQiaoYeXianShiLeiChong(Action onCloseWindow)
     {
-        QiaoYeXianShiLeiChongBaseData data = mManager.SetCurXianShiLeiChongBaseData();
+        QiaoYeXianShiLeiChongBaseData data = mManager.GetCurXianShiLeiChongBaseData();
 
         if (data != null)
         {

@@ -99,7 +99,7 @@ public class DianQuanXianShiLeiChongLingQuWindow : MonoBehaviour
     {
         if (!have)
         {
-            QiaoYeXianShiLeiChongBaseData data = mManager.SetCurXianShiLeiChongBaseData();
+            QiaoYeXianShiLeiChongBaseData data = mManager.GetCurXianShiLeiChongBaseData();
             mManager.SetCurXianShiLeiChongEventName(data.EventName, data.EndTime.Ticks);
             mManager.ClearXianShiLeiChongData();
             mOnCloseWindow?.Invoke();

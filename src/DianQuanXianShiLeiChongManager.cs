@@ -142,7 +142,7 @@ public class DianQuanXianShiLeiChongManager : MonoBehaviour
         if (daoJishiTool)
         {
             daoJishiTool.enabled = true;
-            daoJishiTool.StartRefreshDaoJiShi(mManager.SetCurXianShiLeiChongBaseData().EndTime, OnEndEvent);
+            daoJishiTool.StartRefreshDaoJiShi(mManager.GetCurXianShiLeiChongBaseData().EndTime, OnEndEvent);
             daoJishiTool.gameObject.SetActive(true);
         }
     }

@@ -868,7 +868,7 @@ public class QiaoYeBiManager
         SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(QiaoGeNiuBi.BoJiBan("K_RM_CXSLCN" + UnicId), $"{EventName};{endTime}");
     }
 
-    public QiaoYeXianShiLeiChongBaseData SetCurXianShiLeiChongBaseData()
+    public QiaoYeXianShiLeiChongBaseData GetCurXianShiLeiChongBaseData()
     {
         return XianShiLeiChongBaseData;
     }
