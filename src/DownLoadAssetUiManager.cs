@@ -78,7 +78,7 @@ public class DownLoadAssetUiManager : MonoBehaviour
     {
         RefreshLogo();
         LoadingCover.ShowTips();
-        banBen.ShowShiling();
+        banBen.HideShiling();
         banBen.CheckAPPChannel();
     }
 

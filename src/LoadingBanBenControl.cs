@@ -15,7 +15,7 @@ public class LoadingBanBenControl : MonoBehaviour
         labBanBen.text = $"Version:{StartLoadAssetResource.PackageVersion}";
     }
 
-    public void ShowShiling()
+    public void HideShiling()
     {
         ShiLing.SetActive(false);
         Code.SetActive(false);

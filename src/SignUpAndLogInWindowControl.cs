@@ -78,7 +78,7 @@ public class SignUpAndLogInWindowControl : MonoBehaviour {
         SetGameObjShow(GobjChangeNewPswd, false);
         SetGameObjShow(GobjSignUpAndLogIn, true);
         DiSanfang.InitThirdButtons(OnClickedThird);
-        ShowShiling();
+        HideShiling();
         RefreshPasswardInputType(ChooseType == UserChooseAccountType.SignIn || ChooseType== UserChooseAccountType.ResetAccount);
         CloseShilingWin();
     }
@@ -280,7 +280,7 @@ public class SignUpAndLogInWindowControl : MonoBehaviour {
         ShiLingWin.SetActive(false);
     }
 
-    private void ShowShiling()
+    private void HideShiling()
     {
         ShiLing.SetActive(false);
     }
