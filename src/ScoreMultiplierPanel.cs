@@ -5,7 +5,7 @@ using BrireRel;
 using UnityEngine;
 
 /// <summary>
-/// #56822 无尽鸟蛋界面
+/// 无尽鸟蛋界面
 /// </summary>
 public class ScoreMultiplierPanel : MonoBehaviour
 {
@@ -70,7 +70,7 @@ public class ScoreMultiplierPanel : MonoBehaviour
 
 
     /// <summary>
-    /// #56822 播放茧加分动画
+    /// 播放茧加分动画
     /// </summary>
     public void ShowPopup(int up, Action callBack, int where)
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// #56822 无尽茧界面大背景发光圈
+/// 无尽茧界面大背景发光圈
 /// </summary>
 public class ScoreMultiplierRoate : MonoBehaviour {
     public float speed = 20;

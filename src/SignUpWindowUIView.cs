@@ -2,7 +2,7 @@ using BrireRel;
 using UnityEngine;
 
 /// <summary>
-/// #55311 用户名注册界面
+/// 用户名注册界面
 /// </summary>
 public class SignUpWindowUIView : ViewBase
 {

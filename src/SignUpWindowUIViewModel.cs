@@ -5,7 +5,7 @@ using BrireRel;
 using UnityEngine;
 
 /// <summary>
-/// #55311 用户名注册界面
+/// 用户名注册界面
 /// </summary>
 [RequireComponent(typeof(SignUpWindowUIView))]
 public class SignUpWindowUIViewModel : ViewModeBase<SignUpWindowUIView>
