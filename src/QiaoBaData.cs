@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public class QiaoBaData : IPartData<QiaoBaConfig>
+public class QiaoBaData : PartData<QiaoBaConfig>
 {
     public QiaoBaData(QiaoBaConfig config) : base(config)
     {}

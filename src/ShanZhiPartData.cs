@@ -1,4 +1,4 @@
-public class ShanZhiPartData : IPartData<ShanZhiPartConfig>
+public class ShanZhiPartData : PartData<ShanZhiPartConfig>
 {
     public ShanZhiPartData(ShanZhiPartConfig config) : base(config)
     {

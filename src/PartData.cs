@@ -1,6 +1,6 @@
-public abstract class IPartData<T> : ZBBaseData<T>, IPartData where T : ShanZhiPartConfig
+public abstract class PartData<T> : ZBBaseData<T>, IPartData where T : ShanZhiPartConfig
 {
-    public IPartData(T config) : base(config)
+    public PartData(T config) : base(config)
     {}
 
     public int ShanZhiId
