@@ -23,7 +23,7 @@ public class LiaoTianMessage
 
     public LiaoTianMessageType MsgType { get; }
 
-    public abstract class IBuilder
+    public abstract class BuilderBase
     {
         protected bool Builder_IsSelf = true;
 
@@ -36,31 +36,31 @@ public class LiaoTianMessage
         protected LiaoTianPlayerInfoDetail Builder_UserInfo;
 
 
-        public IBuilder SetIsSelf(bool isSelf)
+        public BuilderBase SetIsSelf(bool isSelf)
         {
             Builder_IsSelf = isSelf;
             return this;
         }
 
-        public IBuilder SetId(string id)
+        public BuilderBase SetId(string id)
         {
             Builder_Id = id;
             return this;
         }
 
-        public IBuilder SetChannel(SunnyChannel channel)
+        public BuilderBase SetChannel(SunnyChannel channel)
         {
             Builder_Channel = channel;
             return this;
         }
 
-        public IBuilder SetSentTime(string sentTime)
+        public BuilderBase SetSentTime(string sentTime)
         {
             Builder_SentTime = sentTime;
             return this;
         }
 
-        public IBuilder SetUserInfo(LiaoTianPlayerInfoDetail userInfo)
+        public BuilderBase SetUserInfo(LiaoTianPlayerInfoDetail userInfo)
         {
             Builder_UserInfo = userInfo;
             return this;

@@ -23,7 +23,7 @@ public class LiaoTianTextMessage : LiaoTianMessage
         return Context;
     }
 
-    public class Builder : IBuilder
+    public class Builder : BuilderBase
     {
         protected string Builder_Context;
 
