@@ -612,14 +612,14 @@ public class FreeCoinWindowViewModel : ViewModeBase<FreeCoinWindowView>
             {
                 StartCoroutine(WatchAdGetFreeCoin(() =>
                 {
-                    buy(false);
-                }, buz));
+                    GetFreeCoinAfterAd(false);
+                }, IgnoreMessage));
             },
             () =>
             {
                 FlurryWatchAd(0, true, false);
-                buy(true);
-            }, buz, true, () =>
+                GetFreeCoinAfterAd(true);
+            }, IgnoreMessage, true, () =>
             {
                 ShowView(true);
             });
@@ -670,14 +670,14 @@ public class FreeCoinWindowViewModel : ViewModeBase<FreeCoinWindowView>
     #endregion
 
     //看广告后获得金币
-    void buy(bool ifAdCoin)
+    void GetFreeCoinAfterAd(bool ifAdCoin)
     {
         FlurryWatchAd(1, ifAdCoin, false);
         GetFreeCoin(FaLaoHuHang.JiaFaLao(3));
 
         FlurryStatisticsGame.WatchAD_FreeCoin(true);
     }
-    internal static void buz(string Message)
+    internal static void IgnoreMessage(string Message)
     {
     }
 }

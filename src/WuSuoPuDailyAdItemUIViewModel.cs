@@ -85,9 +85,9 @@ public class WuSuoPuDailyAdItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<WuSu
             {
                 StartCoroutine(WatchAD(() =>
                 {
-                    che(false);
+                    OnAdRewardSuccess(false);
                 }));
-            }, () => { che(true); }, null, false, null);
+            }, () => { OnAdRewardSuccess(true); }, null, false, null);
         }
         else
         {
@@ -114,7 +114,7 @@ public class WuSuoPuDailyAdItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<WuSu
     {
         FlurryWatchAd(0, false);
     }
-    private void che(bool isUseJuan)
+    private void OnAdRewardSuccess(bool isUseJuan)
     {
         if (isUseJuan)
         {
