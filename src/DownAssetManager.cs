@@ -116,7 +116,7 @@ public class DownAssetManager : MonoBehaviour
             {
                 PermissionUtil.CheckExternalStorageWritePermission(_ =>
                 {
-                    coo();
+                    InitAfterPermission();
 
                 });
                 
@@ -354,7 +354,7 @@ public class DownAssetManager : MonoBehaviour
 
 
 
-    private void coo()
+    private void InitAfterPermission()
     {
         IOSHelper.shareInstance.Init();
         StartCoroutine("DelayIniteALLDate");

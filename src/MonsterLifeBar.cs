@@ -42,7 +42,7 @@ public class MonsterLifeBar : MonoBehaviour
                 }
 
                 lifeBarContainer.transform.parent = panel.transform.GetChild(0);
-                dbz();
+                FinishReset();
             });
 
         }
@@ -61,7 +61,7 @@ public class MonsterLifeBar : MonoBehaviour
 
             lifeBarContainer.transform.parent = panel.transform.GetChild(0);
 
-            dbz();
+            FinishReset();
 
         }
 
@@ -207,7 +207,7 @@ public class MonsterLifeBar : MonoBehaviour
         return true;
     }
 
-    void dbz()
+    void FinishReset()
     {
         lifePoint = gameObject;
         isShowing = false;

@@ -245,7 +245,7 @@ public class RechargeLevelTittle : MonoBehaviour
     {
         OnCloseRoleWindow = callBack;
     }
-    private void del()
+    private void RefreshCurTitleBg()
     {
         if (curTitleBg != null)
         {

@@ -324,7 +324,7 @@ public class YuRenChestUIViewModel : ViewModeBase<YuRenChestUIView>
                     if (JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService()
                             .isYYHaoinfo(goodsData) || SingleReward.Contains(tempReward.rewardType))
                     {
-                        daj(tempReward);
+                        ChangeToReturnXinPian(tempReward);
                         
                         returnCoinCount += tempReward.rewardCount;
                     }
@@ -376,7 +376,7 @@ public class YuRenChestUIViewModel : ViewModeBase<YuRenChestUIView>
         return 0;
     }
 
-    internal static void daj(JinxReward tempReward)
+    internal static void ChangeToReturnXinPian(JinxReward tempReward)
     {
         //武器
         if (tempReward.rewardType.StartsWith("w"))
