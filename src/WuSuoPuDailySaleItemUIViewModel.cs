@@ -38,7 +38,7 @@ public class WuSuoPuDailySaleItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<Wu
                     return;
                 }
                 FlurryStatisticsGame.DianQuan_DianQuanZhiFu(mSaleData.PurchaseID, "WuSuoPuDailySaleItemUIViewModel", "ClickBuyButton");
-                chi();
+                DoBuyEvent();
             },
             msg =>
             {
@@ -52,7 +52,7 @@ public class WuSuoPuDailySaleItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<Wu
                             return;
                         }
                         FlurryStatisticsGame.GaoChengGGetReward(_msg, "WuSuoPuDailySaleItemUIViewModel", "ClickBuyButton");
-                        chi();
+                        DoBuyEvent();
                     },
                     BuyFailCallBack);
                 FlurryStatisticsGame.PurchaseInfo(mSaleData.PurchaseID, "WuSuoPuDailySaleItemUIViewModel", "ClickBuyButton");
@@ -65,7 +65,7 @@ public class WuSuoPuDailySaleItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<Wu
         RefreshBuyBtn();
     }
 
-    private void chi()
+    private void DoBuyEvent()
     {
         dataManager.AddGouMaiCiShu(mSaleData.SaleID, "WuSuoPuDailySaleItemUIViewModel", "ClickBuyButton", false);
         chestPlayingUIManager.chestPlayingUIManagerInstance.SetLaiYuan("WuSuoPuDailySaleItemUIViewModel", "ClickBuyButton");

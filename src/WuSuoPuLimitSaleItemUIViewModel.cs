@@ -87,7 +87,7 @@ public class WuSuoPuLimitSaleItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<Wu
                     }
 
                     FlurryStatisticsGame.DianQuan_DianQuanZhiFu(mSaleData.PurchaseID, "WuSuoPuLimitSaleItemUIViewModel", "ClickBuyButton");
-                    chm();
+                    DoBuyEvent();
                 }
                 , msg =>
                 {
@@ -108,7 +108,7 @@ public class WuSuoPuLimitSaleItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<Wu
                         }
 
                         FlurryStatisticsGame.GaoChengGGetReward(_msg, "WuSuoPuLimitSaleItemUIViewModel", "ClickBuyButton");
-                        chm();
+                        DoBuyEvent();
                     }
                     , failMsg =>
                     {
@@ -119,7 +119,7 @@ public class WuSuoPuLimitSaleItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<Wu
         }
     }
 
-    void chm()
+    void DoBuyEvent()
     {
         OnFinishBuy();
 

@@ -40,7 +40,7 @@ public class WuSuoPuSaleItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<WuSuoPu
 
                FlurryStatisticsGame.DianQuan_DianQuanZhiFu(mSaleData.PurchaseID, "WuSuoPuSaleItemUIViewModel", "ClickBuyButton");
 
-               chq();
+               DoBuyEvent();
            }
            , msg =>
            {
@@ -58,7 +58,7 @@ public class WuSuoPuSaleItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<WuSuoPu
                        }
 
                        FlurryStatisticsGame.GaoChengGGetReward(_msg, "WuSuoPuSaleItemUIViewModel", "ClickBuyButton");
-                       chq();
+                       DoBuyEvent();
                    }
                    , failMsg =>
                    {
@@ -74,7 +74,7 @@ public class WuSuoPuSaleItemUIViewModel : WuSuoPuSaleItemUIViewModelBase<WuSuoPu
         RefreshShuangBeiTag();
     }
 
-    void chq()
+    void DoBuyEvent()
     {
         int gouMaiCiShu = FaLaoHuHang.JieFaLaoZheng(dataManager.GetGouMaiCiShu(mSaleData.SaleID, false));
         bool canSongShuangBei = gouMaiCiShu < FaLaoHuHang.JieFaLaoZheng(mSaleData.MaxSongTimes);

@@ -47,7 +47,7 @@ public class XunBaoDailySaleItemUIViewModel : XunBaoSaleItemUIViewModelBase<XunB
 
                 //数据埋点
                 FlurryStatisticsGame.DianQuan_DianQuanZhiFu(mSaleData.PurchaseID, this.GetType().Name, "ClickBuyButton");
-                todoSomething();
+                DoBuyEvent();
             }, (msg) =>
             {
                 //购买失败，再请求一次人民币消费
@@ -64,7 +64,7 @@ public class XunBaoDailySaleItemUIViewModel : XunBaoSaleItemUIViewModelBase<XunB
                     //数据埋点
                     FlurryStatisticsGame.GaoChengGGetReward(_msg, "WuSuoPuLimitSaleItemUIViewModel", "ClickBuyButton");
 
-                    todoSomething();
+                    DoBuyEvent();
                 }, BuyFailCallBack);
 
                 FlurryStatisticsGame.PurchaseInfo(mSaleData.PurchaseID, "WuSuoPuLimitSaleItemUIViewModel", "ClickBuyButton");
@@ -79,7 +79,7 @@ public class XunBaoDailySaleItemUIViewModel : XunBaoSaleItemUIViewModelBase<XunB
         RefreshBuyBtn();
     }
 
-    void todoSomething()
+    void DoBuyEvent()
     {
         //增加购买次数
         dataManager.AddGouMaiCiShu(mSaleData.SaleID, this.GetType().Name, "ClickBuyButton");

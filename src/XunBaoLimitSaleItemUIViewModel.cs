@@ -93,7 +93,7 @@ public class XunBaoLimitSaleItemUIViewModel : XunBaoSaleItemUIViewModelBase<XunB
                 //数据埋点
                 FlurryStatisticsGame.DianQuan_DianQuanZhiFu(mSaleData.PurchaseID, "WuSuoPuLimitSaleItemUIViewModel", "ClickBuyButton");
 
-                todoSomething();
+                DoBuyEvent();
             }, (msg) =>
             {
                 //购买失败，再请求一次人民币消费
@@ -111,7 +111,7 @@ public class XunBaoLimitSaleItemUIViewModel : XunBaoSaleItemUIViewModelBase<XunB
                     //数据埋点
                     FlurryStatisticsGame.GaoChengGGetReward(_msg, "WuSuoPuLimitSaleItemUIViewModel", "ClickBuyButton");
 
-                    todoSomething();
+                    DoBuyEvent();
                 }, BuyFailCallBack);
 
                 FlurryStatisticsGame.PurchaseInfo(mSaleData.PurchaseID, "WuSuoPuLimitSaleItemUIViewModel", "ClickBuyButton");
@@ -157,7 +157,7 @@ public class XunBaoLimitSaleItemUIViewModel : XunBaoSaleItemUIViewModelBase<XunB
         this.mOnFinishBuy?.Invoke(miao);
     }
 
-    void todoSomething()
+    void DoBuyEvent()
     {
         //调用购买成功的回调
         OnFinishBuy();

@@ -44,7 +44,7 @@ public class XunBaoSaleItemUIViewModel : XunBaoSaleItemUIViewModelBase<XunBaoCuX
 
             //数据埋点
             FlurryStatisticsGame.DianQuan_DianQuanZhiFu(mSaleData.PurchaseID, "JXDGSaleItemViewModel", "ZhiFuChengGong");
-            todoSomething();
+            DoBuyEvent();
         }, (msg) =>
         {
             //购买失败，再请求一次人民币消费
@@ -61,7 +61,7 @@ public class XunBaoSaleItemUIViewModel : XunBaoSaleItemUIViewModelBase<XunBaoCuX
                 //数据埋点
                 FlurryStatisticsGame.GaoChengGGetReward(_msg, "WuSuoPuLimitSaleItemUIViewModel", "ClickBuyButton");
 
-                todoSomething();
+                DoBuyEvent();
             }, BuyFailCallBack);
 
             FlurryStatisticsGame.PurchaseInfo(mSaleData.PurchaseID, "WuSuoPuLimitSaleItemUIViewModel", "ClickBuyButton");
@@ -76,7 +76,7 @@ public class XunBaoSaleItemUIViewModel : XunBaoSaleItemUIViewModelBase<XunBaoCuX
         RefreshShuangBeiTag();
     }
 
-    void todoSomething()
+    void DoBuyEvent()
     {
         //判断是否是双倍的
         //购买次数是否达到上限
