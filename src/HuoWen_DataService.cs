@@ -136,7 +136,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
         string keyStr = Key_HuoWen_Inventory + KeyInventory;
         if (SunnyPlayerPrefs.HasKey(keyStr))
         {
-            inventory = int.Parse(SecretKeyFactory.jndael(SunnyPlayerPrefs.GetString(keyStr)));
+            inventory = int.Parse(SecretKeyFactory.AESDeCode(SunnyPlayerPrefs.GetString(keyStr)));
         }
         return inventory;
     }
@@ -146,7 +146,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// <param name="inventory"></param>
     public void SetInventory(string KeyInventory, int inventory)
     {
-        string v = SecretKeyFactory.elMana(inventory.ToString());
+        string v = SecretKeyFactory.AESEnCode(inventory.ToString());
         SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_HuoWen_Inventory + KeyInventory, v, true);
     }
     /// <summary>

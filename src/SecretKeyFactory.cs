@@ -6,7 +6,7 @@ using Core.Kernel.Cipher;
 
 /// <summary>
 /// 与服务器往来数据的加解密：DESEnCode/DESDeCode（DES，Base64 文本）；
-/// 本地数值的 elMana（加密）/jndael（解密）用 AESCode。
+/// 本地数值的 AESEnCode（加密）/AESDeCode（解密）用 AESCode。
 /// </summary>
 public static class SecretKeyFactory
 {
@@ -40,7 +40,7 @@ public static class SecretKeyFactory
         }
     }
 
-    public static string elMana(string source) { return aes.Encrypt(source); }
+    public static string AESEnCode(string source) { return aes.Encrypt(source); }
 
-    public static string jndael(string source) { return aes.Decrypt(source); }
+    public static string AESDeCode(string source) { return aes.Decrypt(source); }
 }
