@@ -39,7 +39,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
     private Action ClosePageFunc;//关闭页面时的触发方法
     private Action<Action> ReturnBoxPageGuide;//结束引导时的触发方法
 
-    private int IsOpenBoxCount;//已经打开箱子数量，到总数之后，显示继续按钮
+    private int OpenedBoxCount;//已经打开箱子数量，到总数之后，显示继续按钮
     private bool IsOpenningAllBox;//是否正在打开全部
     private int AplusBoxCount = 0;//已经抽取了几个礼包过B和s的箱子 最多3个
 
@@ -168,7 +168,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
                     
             }
 
-            OneBox.InitItem(BoxShowName, AddIsOpenBoxCount, NeedOpenInShow);
+            OneBox.InitItem(BoxShowName, AddOpenedBoxCount, NeedOpenInShow);
             OneBoxParent.gameObject.SetActive(true);
             StarShakeOneBox();
         }
@@ -197,7 +197,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
                         break;
                         
                 }
-                SmallList[i].InitItem(BoxShowName, AddIsOpenBoxCount, false);
+                SmallList[i].InitItem(BoxShowName, AddOpenedBoxCount, false);
             }
             ThreeBoxParent.gameObject.SetActive(true);
             StarShakeThreeBox();
@@ -302,7 +302,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
             m_BlindBoxService.ZengJiBieHeMaoTai(FaLaoHuHang.JiaFaLao(boxLv.ToString()), FaLaoHuHang.JiaFaLao(1), "JinxBlindBoxShopGetBoxListPage", "SetBoxItem", false);
             
             BoxList.Add(boxName);
-            SmallList[i].InitItem(boxName, AddIsOpenBoxCount);
+            SmallList[i].InitItem(boxName, AddOpenedBoxCount);
         }
         m_BlindBoxService.SetOpenBoxNotSBoxCount(baodi);
         PushBoxUpFlurry(OpenBoxType.Small, BoxList);
@@ -405,7 +405,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
                 string multiplier = FaLaoHuHang.JiaFaLao(string.Format("{0}{1}", 1, UserId));
                 m_BlindBoxService.ZengJiBieHeMaoTai(FaLaoHuHang.JiaFaLao(boxLv.ToString()), FaLaoHuHang.JiaFaLao(1), "JinxBlindBoxShopGetBoxListPage", "SetBoxItem", false);
 
-                BigList[i].InitItem(boxName, AddIsOpenBoxCount);
+                BigList[i].InitItem(boxName, AddOpenedBoxCount);
                 BoxList.Add(boxName);
             }
             m_BlindBoxService.SetOpenBoxNotSBoxCount(baodi);
@@ -419,7 +419,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
             m_BlindBoxService.ZengJiBieHeMaoTai(FaLaoHuHang.JiaFaLao(boxLv.ToString()), FaLaoHuHang.JiaFaLao(1),
                 "JinxBlindBoxShopGetBoxListPage", "SetBoxItem", true);
 
-            SpecialBox.InitItem(BoxShowName, AddIsOpenBoxCount, true);
+            SpecialBox.InitItem(BoxShowName, AddOpenedBoxCount, true);
 
             GiftBoxUpFlurry("push_15_give", BoxShowName, _SpecialBoxCount);
         }
@@ -515,7 +515,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
             string multiplier = FaLaoHuHang.JiaFaLao(string.Format("{0}{1}", boxNum, UserId));
             m_BlindBoxService.ZengJiBieHeMaoTai(FaLaoHuHang.JiaFaLao(boxLv.ToString()), FaLaoHuHang.JiaFaLao(boxNum), "JinxBlindBoxShopGetBoxListPage", "InitMultipluerBigBoxList", false);
 
-            item.InitItem(boxName, AddIsOpenBoxCount, true);
+            item.InitItem(boxName, AddOpenedBoxCount, true);
             item.SetLabCount(NumberDict[boxName]);
         }
         AllBoxParent.SetActiveEx(true);
@@ -575,7 +575,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
         {
             return;
         }
-        IsOpenBoxCount = 0;
+        OpenedBoxCount = 0;
         AllBoxCount = 0;
         StopAllCoroutines();
         if (ClosePageFunc != null)
@@ -594,10 +594,10 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
     /// <summary>
     /// 每次增加完一次箱子，都触发一次方法
     /// </summary>
-    private void AddIsOpenBoxCount()
+    private void AddOpenedBoxCount()
     {
-        IsOpenBoxCount += 1;
-        if (IsOpenBoxCount >= AllBoxCount)
+        OpenedBoxCount += 1;
+        if (OpenedBoxCount >= AllBoxCount)
         {
             RefreshOpenAllBtnAndCloseBtn(true);
             if (isGuide)
@@ -634,7 +634,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
             return;
         }
 
-        if (IsOpenBoxCount >= AllBoxCount)
+        if (OpenedBoxCount >= AllBoxCount)
         {
             return;
         }
@@ -660,7 +660,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
         {
             return;
         }
-        if (IsOpenBoxCount >= AllBoxCount)
+        if (OpenedBoxCount >= AllBoxCount)
         {
             return;
         }
@@ -681,7 +681,7 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
         {
             return;
         }
-        if (IsOpenBoxCount >= AllBoxCount)
+        if (OpenedBoxCount >= AllBoxCount)
         {
             return;
         }
