@@ -249,7 +249,7 @@ public class HuoWen_Manager : IHuoDongService, IHuoDongHomeRuKou, ILimitTimesBat
     {
         get
         {
-            return JinxServiceFactory.SharedJinxServiceFactory().GetAdvertisingCollectionService() as AdvertisingCollectionServiceImpl;
+            return JinxServiceFactory.SharedJinxServiceFactory().GetAdvertisingCollectionService();
         }
     }
 

@@ -415,7 +415,7 @@ public class JinxMessageServiceImpl : MonoBehaviour, JinxMessageService
         postForm.AddField("language", languageSys);
         postForm.AddField("user_id", userID);
 
-        httpGetAllMsgInfoList = gameObject.AddComponent<JinxHttpPost>() as JinxHttpPost;
+        httpGetAllMsgInfoList = gameObject.AddComponent<JinxHttpPost>();
         httpGetAllMsgInfoList.StartPostData("/Jinx/servlet/GetAllMsgInfoServlet", postForm,
             GetAllMsgInfoListCallBack);
     }

@@ -784,7 +784,7 @@ public class ObstacleManager : MonoBehaviour
     {
         ObjectPool.DefaultObjectPool.GetObjectFromPool(gameObjectName, (gameobject) =>
         {
-            GameObject childObj = gameobject as GameObject;
+            GameObject childObj = gameobject;
             if (childObj == null)
             {
                 gameObjectTransform.gameObject.SetActive(false);

@@ -134,7 +134,7 @@ public class ResultNewPageManager : MonoBehaviour
         NotificationCenter.DefaultCenter.PostNotification(this, JinXNotificationConstant.JINX_INGAME_TASK_PAGE_HIDE);
         mAudioService.StopAudio("SFX_Heartbeat");
 
-        GameObject resultPage = Instantiate(obj, transform) as GameObject;
+        GameObject resultPage = Instantiate(obj, transform);
         resultPage.transform.localPosition = Vector3.zero;
         resultPage.transform.localScale = Vector3.one;
         resultPage.transform.rotation = Quaternion.identity;

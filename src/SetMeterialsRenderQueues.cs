@@ -29,7 +29,7 @@ public class SetMeterialsRenderQueues : MonoBehaviour
             mMats = new Material[renderer.materials.Length];
             for (int i = 0; i < renderer.sharedMaterials.Length; i++)
             {
-                mMats[i] = Instantiate(renderer.materials[i]) as Material;
+                mMats[i] = Instantiate(renderer.materials[i]);
                 mMats[i].renderQueue = renderQueue;
             }
 

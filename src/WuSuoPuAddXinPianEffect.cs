@@ -32,7 +32,7 @@ public class WuSuoPuAddXinPianEffect : MonoBehaviour
 
     private async static Task<WuSuoPuAddXinPianEffect> GetWuSuoPuAddXinPianEffect(Transform parent)
     {
-        var gobj = await ObjectPool.DefaultObjectPool.GetObjectFromPool(PrefabName) as GameObject;
+        var gobj = await ObjectPool.DefaultObjectPool.GetObjectFromPool(PrefabName);
         gobj.SetActive(false);
         gobj.transform.parent = parent;
         gobj.transform.localPosition = Vector3.zero;

@@ -73,7 +73,7 @@ public class ZiTaiWindowManager : MonoBehaviour
 			}
 			else
 			{
-				GameObject newItem = Instantiate(originalItem, btnListParent) as GameObject;
+				GameObject newItem = Instantiate(originalItem, btnListParent);
 				scrollItem = newItem.GetComponent<ZiTaiButtonUIViewModel>();
 			}
 

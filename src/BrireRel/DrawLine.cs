@@ -85,8 +85,8 @@ namespace BrireRel
         protected override void InitPrefab()
         {
             mPrefab = new GameObject("Line");
-            var mLineProgress = mPrefab.AddComponent<UISlider>() as UISlider;
-            var backSpr = new GameObject("background").AddComponent<UISprite>() as UISprite;
+            var mLineProgress = mPrefab.AddComponent<UISlider>();
+            var backSpr = new GameObject("background").AddComponent<UISprite>();
             backSpr.transform.parent = mPrefab.transform;
             if (atlas != null)
             {
@@ -100,7 +100,7 @@ namespace BrireRel
             backSpr.type = mType;
             mLineProgress.backgroundWidget = backSpr;
 
-            var foregroundSpr = new GameObject("foreground").AddComponent<UISprite>() as UISprite;
+            var foregroundSpr = new GameObject("foreground").AddComponent<UISprite>();
             foregroundSpr.transform.parent = mPrefab.transform;
             if (foregroundAtlas != null)
             {
@@ -114,7 +114,7 @@ namespace BrireRel
             foregroundSpr.type = foregroundType;
             mLineProgress.foregroundWidget = foregroundSpr;
 
-            var groundSpr = new GameObject("ground").AddComponent<UISprite>() as UISprite;
+            var groundSpr = new GameObject("ground").AddComponent<UISprite>();
             groundSpr.transform.parent = mPrefab.transform;
             if (groundAtlas != null)
             {
@@ -185,7 +185,7 @@ namespace BrireRel
         protected override void InitPrefab()
         {
             mPrefab = new GameObject("Line");
-            var lineSprite = mPrefab.AddComponent<UISprite>() as UISprite;
+            var lineSprite = mPrefab.AddComponent<UISprite>();
             if (atlas != null)
             {
                 lineSprite.atlas = atlas as INGUIAtlas;

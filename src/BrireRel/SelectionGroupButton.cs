@@ -53,7 +53,7 @@ namespace BrireRel
 						int size = list.size;
 						while (num < size)
 						{
-							SelectionGroupButton selectionGroupButton = list.buffer[num] as SelectionGroupButton;
+							SelectionGroupButton selectionGroupButton = list.buffer[num];
 							if (selectionGroupButton != this && selectionGroupButton.Group == Group)
 							{
 								selectionGroupButton.Set(false);
