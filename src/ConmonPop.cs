@@ -112,7 +112,7 @@ public class ConmonPop : MonoBehaviour {
 		if (messages.Count == 1) {
 			GameObject panel = transform.GetChild(0).gameObject;
 			if (notif != null && notif.data != null) {
-				panel.transform.GetChild(0).GetComponent<UILabel>().text = (string) notif.data[GENERAL_MESSAGE_KEY].ToString();
+				panel.transform.GetChild(0).GetComponent<UILabel>().text = notif.data[GENERAL_MESSAGE_KEY].ToString();
 			}
 			else {
 				panel.transform.GetChild(0).GetComponent<UILabel>().text = "官人别急嘛，还没做完...";
@@ -157,7 +157,7 @@ public class ConmonPop : MonoBehaviour {
 
 
 		//第三步，设置好文字内容，还有其实大小
-		simplePanel.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = (string) notif.data[SIMPLE_MESSAGE_KEY].ToString();
+		simplePanel.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text = notif.data[SIMPLE_MESSAGE_KEY].ToString();
 		simplePanel.transform.GetChild(0).GetChild(1).GetComponent<UISprite>().width = simplePanel.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().width - 49;
 		simplePanel.transform.GetChild(0).GetChild(1).GetComponent<UISprite>().height = simplePanel.transform.GetChild(0).GetChild(0).GetComponent<UILabel>().height + 12;
 		UILabel label = simplePanel.transform.GetChild(0).GetChild(0).transform.GetComponent<UILabel>();
@@ -181,7 +181,7 @@ public class ConmonPop : MonoBehaviour {
 	public void GeneralNoticeShow(Notification notif) {
 		if (notif == null || notif.data == null)
 			return;
-		string message = (string) notif.data[GENERAL_MESSAGE_KEY].ToString();
+		string message = notif.data[GENERAL_MESSAGE_KEY].ToString();
 		transform.GetChild(2).GetChild(1).GetChild(1).GetComponent<UILabel>().text = message;
 		transform.GetChild(2).gameObject.SetActive(true);
 	}

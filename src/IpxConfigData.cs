@@ -103,7 +103,7 @@ public static class IpxConfigData
         get
         {
             float curScreenKuanGaoBi = (float)Screen.width / (float)Screen.height;
-            return ((float)MoRenKuan / (float)MoRenGao > curScreenKuanGaoBi);
+            return (MoRenKuan / MoRenGao > curScreenKuanGaoBi);
         }
     }
 

@@ -23,7 +23,7 @@ public class NGUIAnimationContral : MonoBehaviour
 
     void SetTexcutrueColor()
     {
-        ContralUITexture.color = (Vector4)(new Vector4(CurrenctColor.x / 255f, CurrenctColor.y / 255f, CurrenctColor.z / 255f, CurrenctColor.w / 255f));
+        ContralUITexture.color = new Vector4(CurrenctColor.x / 255f, CurrenctColor.y / 255f, CurrenctColor.z / 255f, CurrenctColor.w / 255f);
     }
     void StartTweenColor()
     {

@@ -39,7 +39,7 @@ public class ShareWindowUIView : ViewBase
     public void IniteShiPei()
     {
         int sourceKuan = showTexture.width;
-        float bi = (IpxConfigData.MoRenGao * IpxConfigData.ScreenKuanGaoBi * 1.0f / (float)IpxConfigData.MoRenKuan);
+        float bi = (IpxConfigData.MoRenGao * IpxConfigData.ScreenKuanGaoBi * 1.0f / IpxConfigData.MoRenKuan);
         
         // 超长屏幕的需要一些特殊配置
         if( bi > 1 )
