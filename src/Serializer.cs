@@ -40,7 +40,7 @@ public static class Serializer
                 var time = (DateTime)data;
                 TimeSpan ts = default(TimeSpan);
                 ts = time.Subtract(new DateTime(1970, 1, 1));
-                var t = (Int64)(ts.Ticks / 10000) - 28800000;
+                var t = (ts.Ticks / 10000) - 28800000;
 
                 bytes[i] = BitConverter.GetBytes(t);
                 if (BitConverter.IsLittleEndian)
@@ -367,7 +367,7 @@ public static class Serializer
 
     static int GetLengthFromBytes(byte[] importBytes, int index)
     {
-        return GetIntFromByte((byte)importBytes[index], (byte)importBytes[index + 1], (byte)importBytes[index + 2], (byte)importBytes[index + 3]);
+        return GetIntFromByte(importBytes[index], importBytes[index + 1], importBytes[index + 2], importBytes[index + 3]);
     }
     static int GetIntFromByte(byte firstPostion, byte secondPostion, byte thirdPostion, byte forthPostion)
     {

@@ -62,7 +62,7 @@ public class YooAssetResourcesLoad : IResourceLoad
 
                     config.Name = composeByName[num++];
                     config.Path = composeByName[num++] + "/" + config.Name;
-                    config.ResourceType = (ResourceType)BrireRel.EnumGetter<ResourceType>.GetEnum(composeByName[num++]);
+                    config.ResourceType = BrireRel.EnumGetter<ResourceType>.GetEnum(composeByName[num++]);
 
                     m_ResourceConfigMap.TryAdd(config.Path, config);
                 }
@@ -275,7 +275,7 @@ public class YooAssetResourcesLoad : IResourceLoad
         {
             GameObject temp = Resources.Load(path) as GameObject;
 
-            GameObject go = GameObject.Instantiate(temp) as GameObject;
+            GameObject go = GameObject.Instantiate(temp);
             if (parent != null)
             {
                 go.transform.parent = parent;
