@@ -1281,7 +1281,7 @@ public class HuoWen_MarketHomeUIModel : ViewModeBase<HuoWen_MarketHomeUI>, IHuoD
         int randomIndex = randUIItem.index;
         isChouFinish = false;
         //计算抽出数量
-        int gep = (int)(mHuoWenManager.Get_Inventory(randUIItem.huoWenReward_Item.keyInventory) + 1);
+        int gep = mHuoWenManager.Get_Inventory(randUIItem.huoWenReward_Item.keyInventory) + 1;
         mHuoWenManager.Set_Inventory(randUIItem.huoWenReward_Item.keyInventory, gep);
         //如何抽出数量满了就从库中移除
         if (randUIItem.huoWenReward_Item.goodInventory <= gep)

@@ -109,7 +109,7 @@ public class XinZBRoleModelManager : MonoBehaviour
     //播放装备部件所对应的动画
     public void PlayEquipPartDongHua(ZBPartType PartType)
     {
-        audioService.PlayYuYin($"MakeUpVo-{UnityEngine.Random.Range((int) 1, (int) 6)}");
+        audioService.PlayYuYin($"MakeUpVo-{UnityEngine.Random.Range(1, 6)}");
         switch (PartType)
         {
             case ZBPartType.YiFu:
@@ -135,7 +135,7 @@ public class XinZBRoleModelManager : MonoBehaviour
     private void PlayPart4Animation()
     {
         var randomManager = JinxServiceFactory.SharedJinxServiceFactory().GetAudioService();
-        randomManager.PlayYuYin($"MakeUpVo-{UnityEngine.Random.Range((int) 1, (int) 6)}");
+        randomManager.PlayYuYin($"MakeUpVo-{UnityEngine.Random.Range(1, 6)}");
     }
 
     public void SetRoleModelToEquipmentPage(Action<GameObject, BraControllerButton> changeParent)
@@ -357,7 +357,7 @@ public class XinZBRoleModelManager : MonoBehaviour
 
         if (playAudio)
         {
-            audioService.PlayYuYin($"MakeUpVo-{UnityEngine.Random.Range((int) 1, (int) 6)}");
+            audioService.PlayYuYin($"MakeUpVo-{UnityEngine.Random.Range(1, 6)}");
         }
     }
     
@@ -396,7 +396,7 @@ public class XinZBRoleModelManager : MonoBehaviour
 
         if (playAudio)
         {
-            audioService.PlayYuYin($"MakeUpVo-{UnityEngine.Random.Range((int) 1, (int) 6)}");
+            audioService.PlayYuYin($"MakeUpVo-{UnityEngine.Random.Range(1, 6)}");
         }
     }
 

@@ -120,7 +120,7 @@ public class XunBaoDailyAdItemUIViewModel : XunBaoSaleItemUIViewModelBase<XunBao
     
     private void FlurryWatchAd(int step, bool ifAdCoin)
     {
-        FlurryStatisticsGame.FlurryWatchAd((int)step, "摸鱼猫活动每日广告奖励", ifAdCoin, false);
+        FlurryStatisticsGame.FlurryWatchAd(step, "摸鱼猫活动每日广告奖励", ifAdCoin, false);
     }
 
     

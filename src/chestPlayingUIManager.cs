@@ -460,7 +460,7 @@ public class chestPlayingUIManager : MonoBehaviour
 			}
 		
 			if (this.NeedShowChestCountLab) {
-				this.mUiController.SetChestCountLab ("x " + IntTool.ToStringEX ((int)ChestList.Count));
+				this.mUiController.SetChestCountLab ("x " + IntTool.ToStringEX (ChestList.Count));
 			}
 
 			await ShowRemainingTreasureChest (chest_name, ChestList.Count);
@@ -1494,7 +1494,7 @@ public class chestPlayingUIManager : MonoBehaviour
 				
 				float topMult = curzuoluodata.UITopFenShuJiaCheng;
 
-				this.mUiController.SetScMultiLab ("+" + IntTool.ToStringEX ((int)Convert.ToInt32(topMult*100)) + "%");
+				this.mUiController.SetScMultiLab ("+" + IntTool.ToStringEX (Convert.ToInt32(topMult*100)) + "%");
 			
 				this.mUiController.SetATKLab (string.Format ("[ffffff]{0}[-][c0c0c0FF] / {1}[-]", curzuoluodata.UIChuShiMeiLi, curzuoluodata.UITopMeiLi));
 				
@@ -2795,13 +2795,13 @@ public class chestPlayingUIManager : MonoBehaviour
 	
 		private void ShowJiShuLab ()
 		{
-			mUiController.SetLianKaiJiShu (IntTool.ToStringEX ((int)duplicateResultRewardList.Count));
+			mUiController.SetLianKaiJiShu (IntTool.ToStringEX (duplicateResultRewardList.Count));
 		}
 	
 		private void ShowUnlockJiShuLab ()
 		{
 			if (UnlockRewardlist.Count > 0) {
-				mUiController.SetUnlockJiShu ("x " + IntTool.ToStringEX ((int)UnlockRewardlist.Count));
+				mUiController.SetUnlockJiShu ("x " + IntTool.ToStringEX (UnlockRewardlist.Count));
 			} else {
 				
 				mUiController.SetUnlockJiShu ("");
