@@ -21,7 +21,7 @@ public class FenJieXinPianItemViewModelBase<T> : ViewModeBase<T>
     {
         _equipCaiLiaoID = ShowData.SXSuiPianGoodID;
         IniteItem_model(_equipCaiLiaoID);
-        ((FenJieXinPianItemView)mUIView).SetItemPinJie(ShowData.pinJie);
+        mUIView.SetItemPinJie(ShowData.pinJie);
         RefreshFenJieItemCount(ShowData.ShowCount);
         RefreshFenJieItemState(ShowData.ItemState);
     }
@@ -34,12 +34,12 @@ public class FenJieXinPianItemViewModelBase<T> : ViewModeBase<T>
             JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(EquipID);
         if (AnalysPartData.PartType == ZBPartType.FaXing)
         {
-            ((FenJieXinPianItemView)mUIView).IniteModel(AnalysPartData.PartPrefabPath, UnityEngine.Vector3.one * 3f,
+            mUIView.IniteModel(AnalysPartData.PartPrefabPath, UnityEngine.Vector3.one * 3f,
                 new UnityEngine.Vector3(0, 0, -30), new UnityEngine.Vector3(0, 30, 0));
         }
         else
         {
-            ((FenJieXinPianItemView)mUIView).IniteModel(AnalysPartData.PartPrefabPath, AnalysPartData.Locate.IconScale,
+            mUIView.IniteModel(AnalysPartData.PartPrefabPath, AnalysPartData.Locate.IconScale,
                 AnalysPartData.Locate.IconPocation, AnalysPartData.Locate.IconAngles);
         }
     }
@@ -47,7 +47,7 @@ public class FenJieXinPianItemViewModelBase<T> : ViewModeBase<T>
     public void RefreshFenJieItemState(FenJieItemState ItemState)
     {
         _itemState = ItemState;
-        ((FenJieXinPianItemView)mUIView).SetCaiLiaoState(ItemState);
+        mUIView.SetCaiLiaoState(ItemState);
     }
 
     public void RefreshFenJieItemCount(int ChoosCount)

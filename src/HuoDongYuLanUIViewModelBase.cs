@@ -47,7 +47,7 @@ public abstract class HuoDongYuLanUIViewModelBase<TView> : ViewModeBase<TView> w
     {
         mSetAndroidBackBtn = callBack;
         CheckRoleInfoConfig();
-        ((HuoDongYuLanUIView)mUIView).SetEquipName(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(HuoDongRoleConfig.DuiHuaName));
+        mUIView.SetEquipName(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(HuoDongRoleConfig.DuiHuaName));
         int chanaracterId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxPlayerService().GetDefaultCharacterID();
         await LoadRoleModel();
         await SetRoleShanZhi(chanaracterId);
@@ -58,10 +58,10 @@ public abstract class HuoDongYuLanUIViewModelBase<TView> : ViewModeBase<TView> w
         }
         
         //控制面板
-        mBraController = await BraControllerButton.InstantiateButton(((HuoDongYuLanUIView)mUIView).BraButtonParent, false);
+        mBraController = await BraControllerButton.InstantiateButton(mUIView.BraButtonParent, false);
         mBraController.SetOnControllRoleModels(roleModel, skinId);
         kvWindow.ShowGobjWindow(false);
-        ((HuoDongYuLanUIView)mUIView).ShowSpecialBoneBtn(mCanControllSpecialBone);
+        mUIView.ShowSpecialBoneBtn(mCanControllSpecialBone);
         
     }
 
@@ -85,7 +85,7 @@ public abstract class HuoDongYuLanUIViewModelBase<TView> : ViewModeBase<TView> w
         string characterId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter().characterId;
         var mJinxCharacterData = JinxServiceFactory.SharedJinxServiceFactory().GetJinxCharacterData().GetCharacterData(characterId);
         roleModel = await ObjectPool.DefaultObjectPool.GetObjectFromPool(mJinxCharacterData.characterPrefabName);
-        roleModel.transform.parent = ((HuoDongYuLanUIView)mUIView).ModelParent;
+        roleModel.transform.parent = mUIView.ModelParent;
         roleModel.transform.localPosition = Vector3.zero;
         roleModel.transform.localEulerAngles = Vector3.zero;
         roleModel.transform.localScale = Vector3.one;
@@ -200,11 +200,11 @@ public abstract class HuoDongYuLanUIViewModelBase<TView> : ViewModeBase<TView> w
     {
         if (CurZuoLuoData != null)
         {
-            ((HuoDongYuLanUIView)mUIView).ModelParent.SetActiveEx(false);
+            mUIView.ModelParent.SetActiveEx(false);
             var equipmentDic = mShanZhiPartDatas.ToDictionaryEx(x => x.PartType, x => x);
             JinxCommonPopup.jinxCommonPopupInstance.ShowLiBaoBannerTryWeaponWindow(equipmentDic, CurZuoLuoData, JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(CurZuoLuoData.PartName), () =>
             {
-                ((HuoDongYuLanUIView)mUIView).ModelParent.SetActiveEx(true);
+                mUIView.ModelParent.SetActiveEx(true);
                 SetAndroidBackBtn();
             });
         }

@@ -8,6 +8,6 @@ public abstract class LiaoTianMessageItemUIViewModelBase<T, TMsg> : ViewModeBase
 
     public virtual void SetUIWidgetAnchors(Transform target, int offset)
     {
-        ((ILiaoTianTextMessageItemUIView) mUIView).SetUIWidgetAnchors(target, offset);
+        mUIView.SetUIWidgetAnchors(target, offset);
     }
 }
