@@ -28,7 +28,7 @@ public class HeiDongKaiJiangItemRewardUIViewModel : HeiDongKaiJiangItemRewardUIV
 	{
 		if (!changeRewardAnima.IsPlaying() && isPlayedChangeRewardAnima && !isInvokeFinishChangeReward)
 		{
-			Debug.Log((object)"where");
+			Debug.Log("where");
 			OnFinishChangeReward();
 		}
 	}

@@ -38,20 +38,20 @@ public class HeiDongKaiJiangManager : MonoBehaviour
 	public void StartShowKaiJiang(HeiDongRewardLevel maxLevel, List<HeiDongKaiJiangRewardData> configs, Action onFinishInit)
 	{
 		GuidePanleSFX.ForceStopNoise = true;
-		((Component)this).gameObject.SetActive(true);
+		this.gameObject.SetActive(true);
 		NormalKaiJiangManager.StartShowKaiJiang(maxLevel, configs, onFinishInit);
 	}
 
 	public void StartShowKaiJiang(HeiDongKaiJiangRewardData data, Action onFinishInit)
 	{
 		GuidePanleSFX.ForceStopNoise = true;
-		((Component)this).gameObject.SetActive(true);
+		this.gameObject.SetActive(true);
 		NormalKaiJiangManager.StartShowKaiJiang(data, onFinishInit);
 	}
 
 	private void ClickCloseBtn()
 	{
-		((Component)this).gameObject.SetActive(false);
+		this.gameObject.SetActive(false);
 		GuidePanleSFX.ForceStopNoise = false;
 		HeiDongKaiJiangAnimaController.ShareKaiJiangAnimaManager.HideKaiJiangAnima();
 		mOnCloseKaiJiangPage?.Invoke();

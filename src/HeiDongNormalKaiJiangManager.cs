@@ -129,8 +129,8 @@ public class HeiDongNormalKaiJiangManager : MonoBehaviour
 		gobjReturnBtn.SetActive(false);
 		BaoDiVM.HideView();
 		skipDongHuaBtn.HideView();
-		((Component)TenJiangLiManager).gameObject.SetActive(false);
-		((Component)OneJiangLiManager).gameObject.SetActive(false);
+		TenJiangLiManager.gameObject.SetActive(false);
+		OneJiangLiManager.gameObject.SetActive(false);
 		BgGobj.SetActive(false);
 	}
 

@@ -34,7 +34,7 @@ public abstract class HeiDongShowJiangLiManagerBase : MonoBehaviour
 
 	public virtual void ShowJiangLiManager()
 	{
-		((Component)this).gameObject.SetActive(true);
+		this.gameObject.SetActive(true);
 		gobjOneMoreTimeBtn.SetActive(false);
 	}
 

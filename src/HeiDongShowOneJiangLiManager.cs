@@ -37,7 +37,7 @@ public class HeiDongShowOneJiangLiManager : HeiDongShowJiangLiManagerBase
 
 	public override void ShowJiangLiManager()
 	{
-		((UITweener)rewardUiTweener).AddOnFinished(OnFinishShowReward);
+		rewardUiTweener.AddOnFinished(OnFinishShowReward);
 		base.ShowJiangLiManager();
 	}
 
