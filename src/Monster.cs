@@ -1397,7 +1397,7 @@ public class Monster : MonoBehaviour
 
     public void ChangeToPerfectShader()
     {
-        if (!((UnityEngine.Object)gameObject).name.StartsWith("E_N_N"))
+        if (!gameObject.name.StartsWith("E_N_N"))
         {
             return;
         }
@@ -1415,7 +1415,7 @@ public class Monster : MonoBehaviour
 
     public void ChangeToNormalShader()
     {
-        if (!((UnityEngine.Object)gameObject).name.StartsWith("E_N_N"))
+        if (!gameObject.name.StartsWith("E_N_N"))
         {
             return;
         }
@@ -2476,7 +2476,7 @@ public class Monster : MonoBehaviour
         {
             monsterLifeBar.ReturnLifeBar();
         }
-        if (((UnityEngine.Object)m_trsfSelf).name.StartsWith("E_F"))
+        if (m_trsfSelf.name.StartsWith("E_F"))
         {
             m_trsfSelf.position = new Vector3(100f, 100f, -200 - UnityEngine.Random.Range(1, 20) * 5);
         }

@@ -1047,7 +1047,7 @@ public class Player : MonoBehaviour
 			
 			//怪物在空中
 			bool attackAir = AttackAir(toTargetTime);
-			if(crashObjLevel < ((MonoBehaviour)basicMovement).transform.localPosition.y && !attackAir && crashObjLevel > 0)
+			if(crashObjLevel < basicMovement.transform.localPosition.y && !attackAir && crashObjLevel > 0)
 			{
                 PlayJump(-(m_trsfSelf.localPosition.y - crashObjLevel), toTargetTime);
 			}
@@ -1105,7 +1105,7 @@ public class Player : MonoBehaviour
 		rayCastManager.TrySetisPerfect(false);
 		//获取怪物离地面的距离
 		float crashObjLevel = rayCastManager.GetCrashobjGroundLevel();
-		float crashObjDis = crashObjLevel - ((MonoBehaviour)basicMovement).transform.localPosition.y;
+		float crashObjDis = crashObjLevel - basicMovement.transform.localPosition.y;
 		if (toTargetTime - 0.08f > leftRightTime)
 		{
 			turnLeft(toTargetTime, true);
@@ -1182,7 +1182,7 @@ public class Player : MonoBehaviour
 		rayCastManager.TrySetisPerfect(false);
 		//获取怪物离地面的距离
 		float crashObjLevel = rayCastManager.GetCrashobjGroundLevel();
-		float crashObjDis = crashObjLevel - ((MonoBehaviour)basicMovement).transform.localPosition.y;
+		float crashObjDis = crashObjLevel - basicMovement.transform.localPosition.y;
 		if (toTargetTime - 0.08f > leftRightTime)
 		{
 			turnRight(toTargetTime, true);
@@ -1309,7 +1309,7 @@ public class Player : MonoBehaviour
         playerAttackStatus = PlayerAttackStatus.JUMP_ATTACK;
 
         float crashObjLevel = rayCastManager.GetCrashobjGroundLevel();
-        float crashObjDis = crashObjLevel - ((MonoBehaviour)basicMovement).transform.localPosition.y;
+        float crashObjDis = crashObjLevel - basicMovement.transform.localPosition.y;
         
         if(time > 0.1f)
         {
@@ -1370,7 +1370,7 @@ public class Player : MonoBehaviour
 			rayCastManager.TrySetisPerfect(false);
 			//获取怪物离地面的距离
 			float crashObjLevel = rayCastManager.GetCrashobjGroundLevel();
-			float crashObjDis = crashObjLevel - ((MonoBehaviour)basicMovement).transform.localPosition.y;
+			float crashObjDis = crashObjLevel - basicMovement.transform.localPosition.y;
 			
 			rayCastManager.jumpAttackType = JumpAttackType.MIDDLE;
             if (result > 0.1f)
@@ -1582,7 +1582,7 @@ public class Player : MonoBehaviour
 		{
 			//获取怪物离地面的距离
 			float crashObjLevel = rayCastManager.GetCrashobjGroundLevel();
-			float attackHeight = crashObjLevel - ((MonoBehaviour)basicMovement).transform.localPosition.y;
+			float attackHeight = crashObjLevel - basicMovement.transform.localPosition.y;
             PlayJump(attackHeight, toTargetTime);
 			return true;
 		}
@@ -2825,7 +2825,7 @@ public class Player : MonoBehaviour
 
 		basicLeftRigthMovement.StopLeftRigthMovement();
         playerGroundLevel = basicMovement.GetCurrentGroundLevel();
-        playerGroundLevelHeigth = ((MonoBehaviour)basicMovement).transform.localPosition.y;
+        playerGroundLevelHeigth = basicMovement.transform.localPosition.y;
         enterFeverZPosition = m_trsfSelf.parent.position.z;
         basicMovement.SetNowSpecialRoadPath(null);
 		
