@@ -102,7 +102,7 @@ public class HolidayBossRewardView : ViewBase
 
 	public void SetSprRefreshButtonCD(float value)
 	{
-		((UIBasicSprite)sprRefreshButtonCD).fillAmount = value;
+		sprRefreshButtonCD.fillAmount = value;
 	}
 
 	public void ShowGobjQuanFuTipsBtn(bool show)

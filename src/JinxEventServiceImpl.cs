@@ -1273,7 +1273,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
                 Reward reward = new Reward();
                 reward.rewardType = dataReward[k]["rewardType"].ToObject<string>();
                 reward.rewardCount = dataReward[k]["rewardCount"].ToObject<int>();
-                (task.rewards as ICollection<Reward>).Add(reward);
+                task.rewards.Add(reward);
             }
             tasksFormat.Add(task);
 
@@ -1304,7 +1304,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
                 EventReward eventReward = new EventReward();
                 eventReward.rewardType = dataReward[k]["rewardType"].ToObject<string>();
                 eventReward.rewardCount = dataReward[k]["rewardCount"].ToObject<int>();
-                (eventTask.rewards as ICollection<EventReward>).Add(eventReward);
+                eventTask.rewards.Add(eventReward);
 
             }
             eventTask.desc = data[j]["desc"].ToObject<string>();

@@ -292,7 +292,7 @@ public class ShanZhiPageUIViewModel : ZBPageUIViewModelBase<ShanZhiPageUIView>
                 CurChooseList = isOpenList ? ZBOpenList : ZBList;
                 MoveListX(CurChooseList.MyTransform, moveInStarX, 0, 0.1f, null);
                 CurChooseList.SetIsShowing(true);
-                ((IZBListBase)CurChooseList).ResetPanel(0, null);
+                CurChooseList.ResetPanel(0, null);
                 CurChooseList.RefreshListNotChangeData();
                 RefreshType();
             });
