@@ -191,10 +191,10 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
                 ' '
             });
             text = DeleteStringBlank.DeleteBlank(text);
-            string[] array2 = text[1].Split(',', StringSplitOptions.None);
-            equipmentLocate.IconPocation = new Vector3(float.Parse(array2[0], new CultureInfo("en-US")), float.Parse(array2[1], new CultureInfo("en-US")), float.Parse(array2[2], new CultureInfo("en-US")));
-            array2 = text[2].Split(',', StringSplitOptions.None);
-            equipmentLocate.IconAngles = new Vector3(float.Parse(array2[0], new CultureInfo("en-US")), float.Parse(array2[1], new CultureInfo("en-US")), float.Parse(array2[2], new CultureInfo("en-US")));
+            string[] coordinates = text[1].Split(',', StringSplitOptions.None);
+            equipmentLocate.IconPocation = new Vector3(float.Parse(coordinates[0], new CultureInfo("en-US")), float.Parse(coordinates[1], new CultureInfo("en-US")), float.Parse(coordinates[2], new CultureInfo("en-US")));
+            coordinates = text[2].Split(',', StringSplitOptions.None);
+            equipmentLocate.IconAngles = new Vector3(float.Parse(coordinates[0], new CultureInfo("en-US")), float.Parse(coordinates[1], new CultureInfo("en-US")), float.Parse(coordinates[2], new CultureInfo("en-US")));
             float num = float.Parse(text[3], new CultureInfo("en-US"));
             equipmentLocate.IconScale = new Vector3(num, num, num);
             this.equipmentLocateDic[text[0]] = equipmentLocate;
@@ -684,73 +684,73 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
         {
             this.chestProbabilityGroups = new Dictionary<string, IList<JinxReward>>();
             this.chestProbabilityGroupsNotIncludeEquipment = new Dictionary<string, IList<JinxReward>>();
-            string[] array2 = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("ChestProbabilityGroups", true).Split(new char[]
+            string[] groupLines = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("ChestProbabilityGroups", true).Split(new char[]
             {
                 '\n'
             });
-            int num = 1;
-            for (int k = 0; k < array2.Length; k++)
+            int weight = 1;
+            for (int k = 0; k < groupLines.Length; k++)
             {
-                if (array2[k].Trim().Length == 0)
+                if (groupLines[k].Trim().Length == 0)
                 {
                     break;
                 }
-                string[] text2 = array2[k].Split(new char[]
+                string[] groupFields = groupLines[k].Split(new char[]
                 {
                     '\t',
                     ' '
                 });
-                text2 = DeleteStringBlank.DeleteBlank(text2);
-                IList<JinxReward> list2 = new List<JinxReward>();
-                IList<JinxReward> list3 = new List<JinxReward>();
-                for (int l = 2; l < text2.Length; l += 3)
+                groupFields = DeleteStringBlank.DeleteBlank(groupFields);
+                IList<JinxReward> groupRewards = new List<JinxReward>();
+                IList<JinxReward> groupRewardsWithoutEquipment = new List<JinxReward>();
+                for (int l = 2; l < groupFields.Length; l += 3)
                 {
                     JinxReward jinxReward = new JinxReward();
-                    jinxReward.rewardType = text2[l];
-                    this.CheckGroupsTextIsRight(text2[l]);
-                    jinxReward.rewardCount = Convert.ToInt32(text2[l + 1]);
-                    num = Convert.ToInt32(text2[l + 2]);
-                    for (int m = 0; m < num; m++)
+                    jinxReward.rewardType = groupFields[l];
+                    this.CheckGroupsTextIsRight(groupFields[l]);
+                    jinxReward.rewardCount = Convert.ToInt32(groupFields[l + 1]);
+                    weight = Convert.ToInt32(groupFields[l + 2]);
+                    for (int m = 0; m < weight; m++)
                     {
-                        list2.Add(jinxReward);
+                        groupRewards.Add(jinxReward);
                     }
                     if (jinxReward.rewardType.Substring(0, 1) != "e")
                     {
-                        for (int n = 0; n < num; n++)
+                        for (int n = 0; n < weight; n++)
                         {
-                            list3.Add(jinxReward);
+                            groupRewardsWithoutEquipment.Add(jinxReward);
                         }
                     }
                 }
-                this.chestProbabilityGroups.Add(text2[1], list2);
-                this.chestProbabilityGroupsNotIncludeEquipment.Add(text2[1], list3);
+                this.chestProbabilityGroups.Add(groupFields[1], groupRewards);
+                this.chestProbabilityGroupsNotIncludeEquipment.Add(groupFields[1], groupRewardsWithoutEquipment);
             }
         }
         if (this.levelChestConfiguration == null)
         {
             this.levelChestConfiguration = new Dictionary<string, IList<string>>();
-            string[] array3 = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("LevelChestConfiguration", true).Split(new char[]
+            string[] levelChestLines = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("LevelChestConfiguration", true).Split(new char[]
             {
                 '\n'
             });
-            for (int num2 = 1; num2 < array3.Length; num2++)
+            for (int lineIndex = 1; lineIndex < levelChestLines.Length; lineIndex++)
             {
-                if (array3[num2].Trim().Length == 0)
+                if (levelChestLines[lineIndex].Trim().Length == 0)
                 {
                     break;
                 }
-                string[] text3 = array3[num2].Split(new char[]
+                string[] levelChestFields = levelChestLines[lineIndex].Split(new char[]
                 {
                     '\t',
                     ' '
                 });
-                text3 = DeleteStringBlank.DeleteBlank(text3);
-                IList<string> list4 = new List<string>();
-                for (int num3 = 1; num3 < text3.Length; num3++)
+                levelChestFields = DeleteStringBlank.DeleteBlank(levelChestFields);
+                IList<string> chestIds = new List<string>();
+                for (int column = 1; column < levelChestFields.Length; column++)
                 {
-                    list4.Add(text3[num3]);
+                    chestIds.Add(levelChestFields[column]);
                 }
-                this.levelChestConfiguration.Add(text3[0], list4);
+                this.levelChestConfiguration.Add(levelChestFields[0], chestIds);
             }
         }
     }
@@ -859,10 +859,10 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
             {
                 '\n'
             });
-            int num = array.Length;
+            int lineCount = array.Length;
             string[] text;
 
-            for (int i = 1; i < num; i++)
+            for (int i = 1; i < lineCount; i++)
             {
                 if (array[i].Trim().Length == 0)
                 {
@@ -874,30 +874,30 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
                     ' '
                 });
                 text = DeleteStringBlank.DeleteBlank(text);
-                int num2 = 0;
-                string text2 = text[num2++];
-                if (this.Language.ContainsKey(text2))
+                int column = 0;
+                string key = text[column++];
+                if (this.Language.ContainsKey(key))
                 {
-                    Debug.LogError("JinxLocalizationData相同的数据 key = " + text2);
+                    Debug.LogError("JinxLocalizationData相同的数据 key = " + key);
                 }
                 else
                 {
                     JinxLocalization jinxLocalization = new JinxLocalization();
-                    jinxLocalization.KEY = text2;
-                    jinxLocalization.English = text[num2++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.KEY = key;
+                    jinxLocalization.English = text[column++].Replace("_", " ").Replace("\\n", "\n");
 
-                    jinxLocalization.ChineseSimplified = text[num2++].Replace("_", " ").Replace("\\n", "\n");
-                    jinxLocalization.ChineseTraditional = text[num2++].Replace("_", " ").Replace("\\n", "\n");
-                    jinxLocalization.Korean = text[num2++].Replace("_", " ").Replace("\\n", "\n");
-                    jinxLocalization.Japanese = text[num2++].Replace("_", " ").Replace("\\n", "\n");
-                    jinxLocalization.German = text[num2++].Replace("_", " ").Replace("\\n", "\n");
-                    jinxLocalization.French = text[num2++].Replace("_", " ").Replace("\\n", "\n");
-                    jinxLocalization.Portuguese = text[num2++].Replace("_", " ").Replace("\\n", "\n");
-                    jinxLocalization.Spanish = text[num2++].Replace("_", " ").Replace("\\n", "\n");
-                    jinxLocalization.Arabic = text[num2++].Replace("_", " ").Replace("\\n", "\n");
-                    jinxLocalization.Russian = text[num2++].Replace("_", " ").Replace("\\n", "\n");
-                    jinxLocalization.Vietnamese = text[num2].Replace("_", " ").Replace("\\n", "\n");
-                    this.Language[text2] = jinxLocalization;
+                    jinxLocalization.ChineseSimplified = text[column++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.ChineseTraditional = text[column++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.Korean = text[column++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.Japanese = text[column++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.German = text[column++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.French = text[column++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.Portuguese = text[column++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.Spanish = text[column++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.Arabic = text[column++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.Russian = text[column++].Replace("_", " ").Replace("\\n", "\n");
+                    jinxLocalization.Vietnamese = text[column].Replace("_", " ").Replace("\\n", "\n");
+                    this.Language[key] = jinxLocalization;
                 }
             }
         }
@@ -999,33 +999,33 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
         {
             '\n'
         });
-        int num = array.Length;
-        int num2 = -1;
-        int num3 = -1;
+        int lineCount = array.Length;
+        int weaponAtk = -1;
+        int column = -1;
         string text = "";
         JinxFreeChestData jinxFreeChestData = null;
-        for (int i = 1; i < num; i++)
+        for (int i = 1; i < lineCount; i++)
         {
             if (array[i].Trim().Length == 0)
             {
                 break;
             }
-            string[] text2 = DeleteStringBlank.DeleteBlank(array[i].Split(',', StringSplitOptions.None));
-            num3 = 0;
-            text = text2[num3++];
-            num2 = int.Parse(text);
+            string[] fields = DeleteStringBlank.DeleteBlank(array[i].Split(',', StringSplitOptions.None));
+            column = 0;
+            text = fields[column++];
+            weaponAtk = int.Parse(text);
             jinxFreeChestData = new JinxFreeChestData();
-            jinxFreeChestData.WeaponATK = num2;
-            text = text2[num3++];
+            jinxFreeChestData.WeaponATK = weaponAtk;
+            text = fields[column++];
             if (!string.IsNullOrEmpty(text) && !"-1".Equals(text))
             {
                 jinxFreeChestData.ChestID = text;
             }
-            if (num2 > this.maxWeaponATK)
+            if (weaponAtk > this.maxWeaponATK)
             {
-                this.maxWeaponATK = num2;
+                this.maxWeaponATK = weaponAtk;
             }
-            this.FreeChestConfig[num2] = jinxFreeChestData;
+            this.FreeChestConfig[weaponAtk] = jinxFreeChestData;
         }
     }
 
@@ -1038,33 +1038,33 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
             {
                 '\n'
             });
-            int num = array.Length;
-            int num2 = -1;
-            string[] array2 = null;
+            int lineCount = array.Length;
+            int column = -1;
+            string[] fields = null;
             jinxmarketDaimondDaily jinxmarketDaimondDaily = null;
-            for (int i = 1; i < num; i++)
+            for (int i = 1; i < lineCount; i++)
             {
                 if (array[i].Trim().Length == 0)
                 {
                     break;
                 }
-                array2 = array[i].Split(new char[]
+                fields = array[i].Split(new char[]
                 {
                     '\t',
                     ' '
                 });
-                array2 = DeleteStringBlank.DeleteBlank(array2);
-                num2 = 0;
+                fields = DeleteStringBlank.DeleteBlank(fields);
+                column = 0;
                 jinxmarketDaimondDaily = new jinxmarketDaimondDaily();
-                jinxmarketDaimondDaily.BG1 = array2[num2++];
-                jinxmarketDaimondDaily.BG2 = array2[num2++];
-                jinxmarketDaimondDaily.Describe1 = array2[num2++];
-                jinxmarketDaimondDaily.Describe2 = array2[num2++];
-                jinxmarketDaimondDaily.Type = array2[num2++];
-                jinxmarketDaimondDaily.Count = array2[num2++];
-                jinxmarketDaimondDaily.costType = array2[num2++];
-                jinxmarketDaimondDaily.price = array2[num2++];
-                jinxmarketDaimondDaily.ZheKou = float.Parse(array2[num2++], new CultureInfo("en-US"));
+                jinxmarketDaimondDaily.BG1 = fields[column++];
+                jinxmarketDaimondDaily.BG2 = fields[column++];
+                jinxmarketDaimondDaily.Describe1 = fields[column++];
+                jinxmarketDaimondDaily.Describe2 = fields[column++];
+                jinxmarketDaimondDaily.Type = fields[column++];
+                jinxmarketDaimondDaily.Count = fields[column++];
+                jinxmarketDaimondDaily.costType = fields[column++];
+                jinxmarketDaimondDaily.price = fields[column++];
+                jinxmarketDaimondDaily.ZheKou = float.Parse(fields[column++], new CultureInfo("en-US"));
                 this.marketDaimondDailyList.Add(jinxmarketDaimondDaily);
             }
         }
@@ -1082,29 +1082,29 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
         {
             '\n'
         });
-        int num = array.Length;
-        int num2 = -1;
-        string[] array2 = null;
+        int lineCount = array.Length;
+        int column = -1;
+        string[] fields = null;
         GameParticalInfo gameParticalInfo = null;
-        for (int i = 1; i < num; i++)
+        for (int i = 1; i < lineCount; i++)
         {
             if (array[i].Trim().Length == 0)
             {
                 break;
             }
-            array2 = array[i].Split(new char[]
+            fields = array[i].Split(new char[]
             {
                 '\t',
                 ' '
             });
-            array2 = DeleteStringBlank.DeleteBlank(array2);
-            num2 = 0;
+            fields = DeleteStringBlank.DeleteBlank(fields);
+            column = 0;
             gameParticalInfo = new GameParticalInfo();
-            gameParticalInfo.GameObjecName = array2[num2++];
-            gameParticalInfo.NormalParticaName = array2[num2++];
-            gameParticalInfo.FeverParticaName = array2[num2++];
-            gameParticalInfo.SpecialParticaName = array2[num2++];
-            this.GameParticalInfoList.Add(array2[0], gameParticalInfo);
+            gameParticalInfo.GameObjecName = fields[column++];
+            gameParticalInfo.NormalParticaName = fields[column++];
+            gameParticalInfo.FeverParticaName = fields[column++];
+            gameParticalInfo.SpecialParticaName = fields[column++];
+            this.GameParticalInfoList.Add(fields[0], gameParticalInfo);
         }
     }
 
@@ -1188,7 +1188,7 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
         {
             '\n'
         });
-        int num = -1;
+        int level = -1;
         JinxLevelUpConfiguredData jinxLevelUpConfiguredData = null;
         for (int i = 1; i < array.Length; i++)
         {
@@ -1203,30 +1203,30 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
             });
             text = DeleteStringBlank.DeleteBlank(text);
             jinxLevelUpConfiguredData = new JinxLevelUpConfiguredData();
-            int num2 = 0;
-            num = int.Parse(text[num2++]);
-            jinxLevelUpConfiguredData.level = num;
-            jinxLevelUpConfiguredData.upGradeExp = int.Parse(text[num2++]);
-            jinxLevelUpConfiguredData.scoreMultiper = float.Parse(text[num2++], new CultureInfo("en-US"));
-            jinxLevelUpConfiguredData.upGradeCostDiamondCount = int.Parse(text[num2++]);
-            jinxLevelUpConfiguredData.upGradeCostCoinCount = int.Parse(text[num2++]);
-            jinxLevelUpConfiguredData.upgradeUnlockFunctionId = text[num2++];
-            jinxLevelUpConfiguredData.diamondCount = int.Parse(text[num2++]);
-            string text2 = text[num2++];
-            if (!string.IsNullOrEmpty(text2) && !"-1".Equals(text2))
+            int column = 0;
+            level = int.Parse(text[column++]);
+            jinxLevelUpConfiguredData.level = level;
+            jinxLevelUpConfiguredData.upGradeExp = int.Parse(text[column++]);
+            jinxLevelUpConfiguredData.scoreMultiper = float.Parse(text[column++], new CultureInfo("en-US"));
+            jinxLevelUpConfiguredData.upGradeCostDiamondCount = int.Parse(text[column++]);
+            jinxLevelUpConfiguredData.upGradeCostCoinCount = int.Parse(text[column++]);
+            jinxLevelUpConfiguredData.upgradeUnlockFunctionId = text[column++];
+            jinxLevelUpConfiguredData.diamondCount = int.Parse(text[column++]);
+            string rewardBoxId = text[column++];
+            if (!string.IsNullOrEmpty(rewardBoxId) && !"-1".Equals(rewardBoxId))
             {
-                jinxLevelUpConfiguredData.rwd_box_id = text2;
-                this.listLvlGives.Add(num);
-                if (num > this.maxLevelGive)
+                jinxLevelUpConfiguredData.rwd_box_id = rewardBoxId;
+                this.listLvlGives.Add(level);
+                if (level > this.maxLevelGive)
                 {
-                    this.maxLevelGive = num;
+                    this.maxLevelGive = level;
                 }
             }
-            jinxLevelUpConfiguredData.freeCoin = int.Parse(text[num2++]);
-            this.dicLevelUpConfiguredData[num] = jinxLevelUpConfiguredData;
-            if (num > this.maxLevelUpLevel)
+            jinxLevelUpConfiguredData.freeCoin = int.Parse(text[column++]);
+            this.dicLevelUpConfiguredData[level] = jinxLevelUpConfiguredData;
+            if (level > this.maxLevelUpLevel)
             {
-                this.maxLevelUpLevel = num;
+                this.maxLevelUpLevel = level;
             }
         }
     }
@@ -1303,18 +1303,18 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
 
     public IList<int> CurLevelList()
     {
-        List<int> list = new List<int>();
+        List<int> levelIndexes = new List<int>();
         if (this.JinxDarkLevelModeDataList == null)
         {
             this.InitJinxDarkModeLevelModeData();
         }
 
-        IList<JinxLevelModeData> list2 = this.JinxDarkLevelModeDataList;
-        for (int i = 0; i < list2.Count; i++)
+        IList<JinxLevelModeData> levelModeDataList = this.JinxDarkLevelModeDataList;
+        for (int i = 0; i < levelModeDataList.Count; i++)
         {
-            list.Add(list2[i].Index);
+            levelIndexes.Add(levelModeDataList[i].Index);
         }
-        return list;
+        return levelIndexes;
     }
 
     public JinxLevelModeData GetCurJinxLevelModeData()
@@ -1606,13 +1606,13 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
                     {
                         break;
                     }
-                    string[] text2 = array[i].Split(new char[]
+                    string[] fields = array[i].Split(new char[]
                     {
                         '\t',
                         ' '
                     });
-                    text2 = DeleteStringBlank.DeleteBlank(text2);
-                    this.assetBunleInfoList.Add(text2[0], text2[1]);
+                    fields = DeleteStringBlank.DeleteBlank(fields);
+                    this.assetBunleInfoList.Add(fields[0], fields[1]);
                 }
             }
         }
@@ -1928,13 +1928,13 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
                 jinxMarketVipSaleData.AddFreeChestTimes = int.Parse(text[num++]);
                 List<JinxReward> list = new List<JinxReward>();
                 JinxReward jinxReward;
-                string[] array2 = text[num++].Split(';', StringSplitOptions.None);
-                for (int j = 0; j < array2.Length; j++)
+                string[] rewardEntries = text[num++].Split(';', StringSplitOptions.None);
+                for (int j = 0; j < rewardEntries.Length; j++)
                 {
                     jinxReward = new JinxReward();
-                    string[] array3 = array2[j].Split(',', StringSplitOptions.None);
-                    jinxReward.rewardType = array3[0];
-                    jinxReward.rewardCount = int.Parse(array3[1]);
+                    string[] rewardParts = rewardEntries[j].Split(',', StringSplitOptions.None);
+                    jinxReward.rewardType = rewardParts[0];
+                    jinxReward.rewardCount = int.Parse(rewardParts[1]);
                     list.Add(jinxReward);
                 }
                 jinxMarketVipSaleData.SaleRewardlist = list;
@@ -1974,11 +1974,11 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
                 toolBtnItem.GameObjName = text[num++];
                 toolBtnItem.ButtonName = text[num++];
                 toolBtnItem.OnClickName = text[num++];
-                string[] array2 = text[num++].Split(',', StringSplitOptions.None);
-                int r = int.Parse(array2[0]);
-                int g = int.Parse(array2[1]);
-                int b = int.Parse(array2[2]);
-                int a = int.Parse(array2[3]);
+                string[] rgba = text[num++].Split(',', StringSplitOptions.None);
+                int r = int.Parse(rgba[0]);
+                int g = int.Parse(rgba[1]);
+                int b = int.Parse(rgba[2]);
+                int a = int.Parse(rgba[3]);
                 toolBtnItem.ButtonBgColor = new Color32((byte)r, (byte)g, (byte)b, (byte)a);
                 toolBtnItem.FontSize_En = int.Parse(text[num++]);
                 toolBtnItem.FontSize_Cn = int.Parse(text[num++]);
@@ -2049,17 +2049,17 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
 
     public IList<int> CurGoldCityLevelList()
     {
-        List<int> list = new List<int>();
+        List<int> levelIndexes = new List<int>();
         if (this.JinxGoldCityLevelModeDataList == null)
         {
             this.InitJinxGoldCityLevelModeData();
         }
-        IList<JinxLevelModeData> list2 = this.JinxGoldCityLevelModeDataList;
-        for (int i = 0; i < list2.Count; i++)
+        IList<JinxLevelModeData> levelModeDataList = this.JinxGoldCityLevelModeDataList;
+        for (int i = 0; i < levelModeDataList.Count; i++)
         {
-            list.Add(list2[i].Index);
+            levelIndexes.Add(levelModeDataList[i].Index);
         }
-        return list;
+        return levelIndexes;
     }
 
     public JinxLevelModeData GetCurGoldCityJinxLevelModeData()
@@ -2084,46 +2084,46 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
         {
             '\n'
         });
-        int num = array.Length;
-        int num2;
-        string[] array2;
+        int lineCount = array.Length;
+        int column;
+        string[] fields;
         JinxLevelModeRewardData jinxLevelModeRewardData;
         JinxReward jinxReward;
-        for (int i = 1; i < num; i++)
+        for (int i = 1; i < lineCount; i++)
         {
             if (array[i].Trim().Length == 0)
             {
                 break;
             }
-            array2 = array[i].Split(new char[]
+            fields = array[i].Split(new char[]
             {
                 '\t',
                 ' '
             });
-            array2 = DeleteStringBlank.DeleteBlank(array2);
-            num2 = 0;
+            fields = DeleteStringBlank.DeleteBlank(fields);
+            column = 0;
             jinxLevelModeRewardData = new JinxLevelModeRewardData();
             jinxReward = new JinxReward();
-            jinxLevelModeRewardData.LevelModeRewardID = int.Parse(array2[num2++]);
-            jinxLevelModeRewardData.UnlockTravel = int.Parse(array2[num2++]);
-            jinxLevelModeRewardData.LevelIndex = int.Parse(array2[num2++]);
-            jinxLevelModeRewardData.iSBigReward = bool.Parse(array2[num2++]);
-            jinxReward.rewardType = array2[num2++];
-            jinxReward.rewardCount = int.Parse(array2[num2++]);
-            if (!string.IsNullOrEmpty(array2[num2]))
+            jinxLevelModeRewardData.LevelModeRewardID = int.Parse(fields[column++]);
+            jinxLevelModeRewardData.UnlockTravel = int.Parse(fields[column++]);
+            jinxLevelModeRewardData.LevelIndex = int.Parse(fields[column++]);
+            jinxLevelModeRewardData.iSBigReward = bool.Parse(fields[column++]);
+            jinxReward.rewardType = fields[column++];
+            jinxReward.rewardCount = int.Parse(fields[column++]);
+            if (!string.IsNullOrEmpty(fields[column]))
             {
-                jinxLevelModeRewardData.LocalPos = GetVcetor3fromStrings(array2[num2++]);
+                jinxLevelModeRewardData.LocalPos = GetVcetor3fromStrings(fields[column++]);
             }
-            if (!string.IsNullOrEmpty(array2[num2]))
+            if (!string.IsNullOrEmpty(fields[column]))
             {
-                jinxLevelModeRewardData.localRot = GetVcetor3fromStrings(array2[num2++]);
+                jinxLevelModeRewardData.localRot = GetVcetor3fromStrings(fields[column++]);
             }
-            if (!string.IsNullOrEmpty(array2[num2]))
+            if (!string.IsNullOrEmpty(fields[column]))
             {
-                jinxLevelModeRewardData.localScale = GetVcetor3fromStrings(array2[num2++]);
+                jinxLevelModeRewardData.localScale = GetVcetor3fromStrings(fields[column++]);
             }
             jinxLevelModeRewardData.levelRewards = jinxReward;
-            jinxLevelModeRewardData.Area = int.Parse(array2[num2++]);
+            jinxLevelModeRewardData.Area = int.Parse(fields[column++]);
             dictionary.Add(jinxLevelModeRewardData.LevelIndex, jinxLevelModeRewardData);
         }
         return dictionary;
@@ -2136,28 +2136,28 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
         {
             '\n'
         });
-        int num = array.Length;
-        int num2;
-        string[] array2;
+        int lineCount = array.Length;
+        int column;
+        string[] fields;
         JinxLevelModeGongLueData jinxLevelModeGongLueData;
-        for (int i = 1; i < num; i++)
+        for (int i = 1; i < lineCount; i++)
         {
             if (array[i].Trim().Length == 0)
             {
                 break;
             }
-            array2 = array[i].Split(new char[]
+            fields = array[i].Split(new char[]
             {
                 '\t',
                 ' '
             });
-            array2 = DeleteStringBlank.DeleteBlank(array2);
-            num2 = 0;
+            fields = DeleteStringBlank.DeleteBlank(fields);
+            column = 0;
             jinxLevelModeGongLueData = new JinxLevelModeGongLueData();
-            jinxLevelModeGongLueData.LevelIndex = int.Parse(array2[num2++]);
-            jinxLevelModeGongLueData.TapMomentId = array2[num2++];
-            jinxLevelModeGongLueData.TapMomentUrl = array2[num2++];
-            jinxLevelModeGongLueData.FBUrl = array2[num2++];
+            jinxLevelModeGongLueData.LevelIndex = int.Parse(fields[column++]);
+            jinxLevelModeGongLueData.TapMomentId = fields[column++];
+            jinxLevelModeGongLueData.TapMomentUrl = fields[column++];
+            jinxLevelModeGongLueData.FBUrl = fields[column++];
             dictionary.Add(jinxLevelModeGongLueData.LevelIndex, jinxLevelModeGongLueData);
         }
         return dictionary;
@@ -2202,14 +2202,14 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
             jinxLevelModeData.Index = int.Parse(text[num++]);
             if (!string.IsNullOrEmpty(text[num]))
             {
-                string[] array2 = text[num++].Split(';', StringSplitOptions.None);
-                int num2 = array2.Length;
-                List<string> list2 = new List<string>();
-                for (int j = 0; j < num2; j++)
+                string[] levelNameParts = text[num++].Split(';', StringSplitOptions.None);
+                int levelNameCount = levelNameParts.Length;
+                List<string> levelNames = new List<string>();
+                for (int j = 0; j < levelNameCount; j++)
                 {
-                    list2.Add(array2[j]);
+                    levelNames.Add(levelNameParts[j]);
                 }
-                jinxLevelModeData.LevelName = list2;
+                jinxLevelModeData.LevelName = levelNames;
             }
             jinxLevelModeData.LevelSpeed = float.Parse(text[num++], new CultureInfo("en-US"));
             jinxLevelModeData.MonsterBlood = int.Parse(text[num++]);
@@ -2218,14 +2218,14 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
             jinxLevelModeData.CheckPointCoin = int.Parse(text[num++]);
             if (!string.IsNullOrEmpty(text[num]))
             {
-                string[] array3 = text[num++].Split(';', StringSplitOptions.None);
-                int num3 = array3.Length;
-                List<string> list3 = new List<string>();
-                for (int k = 0; k < num3; k++)
+                string[] fudaoNameParts = text[num++].Split(';', StringSplitOptions.None);
+                int fudaoNameCount = fudaoNameParts.Length;
+                List<string> fudaoNames = new List<string>();
+                for (int k = 0; k < fudaoNameCount; k++)
                 {
-                    list3.Add(array3[k]);
+                    fudaoNames.Add(fudaoNameParts[k]);
                 }
-                jinxLevelModeData.FudaoNames = list3;
+                jinxLevelModeData.FudaoNames = fudaoNames;
             }
             bool.TryParse(text[num], out jinxLevelModeData.isBigLevel);
             list.Add(jinxLevelModeData);
@@ -2274,18 +2274,18 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
     //得到格式为X;X;X的严格Vector3格式
     public static Vector3 GetVcetor3fromStrings(string m_arrColumns)
     {
-        string[] array = m_arrColumns.Split(';', StringSplitOptions.None);
-        float[] array2 = null;
-        int num = array.Length;
+        string[] parts = m_arrColumns.Split(';', StringSplitOptions.None);
+        float[] values = null;
+        int count = parts.Length;
         Vector3 vector = Vector3.zero;
-        if (num > 2)
+        if (count > 2)
         {
-            array2 = new float[num];
-            for (int i = 0; i < num; i++)
+            values = new float[count];
+            for (int i = 0; i < count; i++)
             {
-                array2[i] = float.Parse(array[i], new CultureInfo("en-US"));
+                values[i] = float.Parse(parts[i], new CultureInfo("en-US"));
             }
-            vector = new Vector3(array2[0], array2[1], array2[2]);
+            vector = new Vector3(values[0], values[1], values[2]);
         }
         return vector;
     }
@@ -2328,13 +2328,13 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
             jinxMarketIosSubscriptionData.HomeICONName = text[num++];
             List<JinxReward> list = new List<JinxReward>();
             JinxReward jinxReward;
-            string[] array2 = text[num++].Split(';', StringSplitOptions.None);
-            for (int j = 0; j < array2.Length; j++)
+            string[] rewardEntries = text[num++].Split(';', StringSplitOptions.None);
+            for (int j = 0; j < rewardEntries.Length; j++)
             {
                 jinxReward = new JinxReward();
-                string[] array3 = array2[j].Split(',', StringSplitOptions.None);
-                jinxReward.rewardType = array3[0];
-                jinxReward.rewardCount = int.Parse(array3[1]);
+                string[] rewardParts = rewardEntries[j].Split(',', StringSplitOptions.None);
+                jinxReward.rewardType = rewardParts[0];
+                jinxReward.rewardCount = int.Parse(rewardParts[1]);
                 list.Add(jinxReward);
             }
             jinxMarketIosSubscriptionData.OneTimeReward = list;
@@ -2452,62 +2452,62 @@ public class QuaviRiaDataServiceImpl : MonoBehaviour, QuaviRiaDataService
         text = DeleteStringBlank.DeleteBlank(text);
         int num = 0;
         mEasyTravelCompleteConfig.EquipmentName = text[num++];
-        string text2 = text[num++];
-        string text3 = text[num++];
-        string text4 = text[num++];
-        string text5 = text[num++];
-        string text6 = text[num++];
-        string text7 = text[num++];
-        string text8 = text[num++];
-        string text9 = text[num++];
+        string hairPartId = text[num++];
+        string topPartId = text[num++];
+        string handsPartId = text[num++];
+        string bottomsPartId = text[num++];
+        string shoesPartId = text[num++];
+        string weaponId = text[num++];
+        string iconId1 = text[num++];
+        string iconId2 = text[num++];
         mEasyTravelCompleteConfig.Des = text[num++];
         mEasyTravelCompleteConfig.Rewards = new List<JinxReward>();
-        if (!text2.Equals("none"))
+        if (!hairPartId.Equals("none"))
         {
-            IPartData partData = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(text2);
-            mEasyTravelCompleteConfig.HairID = partData.RoleModelEquipPrefabId;
-            int num2 = int.Parse(text2.Substring(1, 2));
-            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(text2, 1));
+            IPartData hairPart = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(hairPartId);
+            mEasyTravelCompleteConfig.HairID = hairPart.RoleModelEquipPrefabId;
+            int num2 = int.Parse(hairPartId.Substring(1, 2));
+            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(hairPartId, 1));
         }
-        if (!text3.Equals("none"))
+        if (!topPartId.Equals("none"))
         {
-            IPartData partData2 = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(text3);
-            mEasyTravelCompleteConfig.Equip_Top = partData2.RoleModelEquipPrefabId;
-            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(text3, 1));
+            IPartData topPart = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(topPartId);
+            mEasyTravelCompleteConfig.Equip_Top = topPart.RoleModelEquipPrefabId;
+            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(topPartId, 1));
         }
-        if (!text4.Equals("none"))
+        if (!handsPartId.Equals("none"))
         {
-            IPartData partData3 = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(text4);
-            mEasyTravelCompleteConfig.Equip_Hands = partData3.RoleModelEquipPrefabId;
-            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(text4, 1));
+            IPartData handsPart = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(handsPartId);
+            mEasyTravelCompleteConfig.Equip_Hands = handsPart.RoleModelEquipPrefabId;
+            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(handsPartId, 1));
         }
-        if (!text5.Equals("none"))
+        if (!bottomsPartId.Equals("none"))
         {
-            IPartData partData4 = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(text5);
-            mEasyTravelCompleteConfig.Equip_Bottons = partData4.RoleModelEquipPrefabId;
-            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(text5, 1));
+            IPartData bottomsPart = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(bottomsPartId);
+            mEasyTravelCompleteConfig.Equip_Bottons = bottomsPart.RoleModelEquipPrefabId;
+            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(bottomsPartId, 1));
         }
-        if (!text6.Equals("none"))
+        if (!shoesPartId.Equals("none"))
         {
-            IPartData partData5 = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(text6);
-            mEasyTravelCompleteConfig.Equip_Shose = partData5.RoleModelEquipPrefabId;
-            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(text6, 1));
+            IPartData shoesPart = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetPartDataByPartId(shoesPartId);
+            mEasyTravelCompleteConfig.Equip_Shose = shoesPart.RoleModelEquipPrefabId;
+            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(shoesPartId, 1));
         }
-        if (!text7.Equals("none"))
+        if (!weaponId.Equals("none"))
         {
-            ZuoLuoData zuoLuoData = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetZuoLuoData(text7);
+            ZuoLuoData zuoLuoData = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetZuoLuoData(weaponId);
             mEasyTravelCompleteConfig.WeaponId = zuoLuoData.RoleModelEquipPrefabId;
-            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(text7, 1));
+            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(weaponId, 1));
         }
-        if (!text8.Equals("none"))
+        if (!iconId1.Equals("none"))
         {
-            mEasyTravelCompleteConfig.IconId1 = text8;
-            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(text8, 1));
+            mEasyTravelCompleteConfig.IconId1 = iconId1;
+            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(iconId1, 1));
         }
-        if (!text9.Equals("none"))
+        if (!iconId2.Equals("none"))
         {
-            mEasyTravelCompleteConfig.IconId2 = text9;
-            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(text9, 1));
+            mEasyTravelCompleteConfig.IconId2 = iconId2;
+            mEasyTravelCompleteConfig.Rewards.Add(BuildReward(iconId2, 1));
         }
     }
 
