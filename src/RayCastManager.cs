@@ -204,24 +204,24 @@ public class RayCastManager : MonoBehaviour
             jumpAfterAttackParam.distZ = -1f;
         }
 
-        float num;
-        float num2;
+        float distH;
+        float distZ;
         if (beCrashObj_1 != null)
         {
-            num = beCrashObj_1.transform.GetChild(2).localPosition.y - playerScript.transform.localPosition.y;
-            num2 = beCrashObj_1.transform.position.z - playerScript.transform.position.z;
-            jumpAfterAttackParam.distH = num;
-            jumpAfterAttackParam.distZ = num2;
+            distH = beCrashObj_1.transform.GetChild(2).localPosition.y - playerScript.transform.localPosition.y;
+            distZ = beCrashObj_1.transform.position.z - playerScript.transform.position.z;
+            jumpAfterAttackParam.distH = distH;
+            jumpAfterAttackParam.distZ = distZ;
         }
 
         if (beCrashObj_2 != null)
         {
-            num = beCrashObj_2.transform.GetChild(2).localPosition.y - playerScript.transform.localPosition.y;
-            num2 = beCrashObj_2.transform.position.z - playerScript.transform.position.z;
-            if (num2 - jumpAfterAttackParam.distZ >= 2f)
+            distH = beCrashObj_2.transform.GetChild(2).localPosition.y - playerScript.transform.localPosition.y;
+            distZ = beCrashObj_2.transform.position.z - playerScript.transform.position.z;
+            if (distZ - jumpAfterAttackParam.distZ >= 2f)
             {
-                jumpAfterAttackParam.distH = num;
-                jumpAfterAttackParam.distZ = num2;
+                jumpAfterAttackParam.distH = distH;
+                jumpAfterAttackParam.distZ = distZ;
             }
         }
 
@@ -587,20 +587,20 @@ public class RayCastManager : MonoBehaviour
         float x = playerScript.basicLeftRigthMovement.GetNowRoadIndex() * 3f;
         float x2 = playerScript.transform.localPosition.x;
         float f = Mathf.Abs(x - x2);
-        float num = (jumpingCheck ? 3 : 0);
+        float rayLift = (jumpingCheck ? 3 : 0);
         rayLeft.origin = playerScript.transform.GetChild(0).position +
-            playerScript.transform.right * (Player.WIDTH_LEFT - f) + playerScript.transform.up * num;
+            playerScript.transform.right * (Player.WIDTH_LEFT - f) + playerScript.transform.up * rayLift;
         rayLeftMore.origin = playerScript.transform.GetChild(0).position +
-            playerScript.transform.right * (Player.WIDTH_LEFT * 2f - f) + playerScript.transform.up * num;
+            playerScript.transform.right * (Player.WIDTH_LEFT * 2f - f) + playerScript.transform.up * rayLift;
         rayLeftMore.direction = (rayLeft.direction = playerScript.transform.parent.forward.normalized);
         if (originGround)
         {
-            float num2 = playerScript.basicMovement.GetCurrentGroudLevelByRay();
-            num2 = ((playerScript.transform.localPosition.y - num2 > 4.2f)
+            float groundY = playerScript.basicMovement.GetCurrentGroudLevelByRay();
+            groundY = ((playerScript.transform.localPosition.y - groundY > 4.2f)
                 ? (playerScript.transform.localPosition.y - 4.2f)
-                : num2);
-            rayLeft.origin = new Vector3(rayLeft.origin.x, num2, rayLeft.origin.z + 1f);
-            rayLeftMore.origin = new Vector3(rayLeftMore.origin.x, num2, rayLeftMore.origin.z + 1f);
+                : groundY);
+            rayLeft.origin = new Vector3(rayLeft.origin.x, groundY, rayLeft.origin.z + 1f);
+            rayLeftMore.origin = new Vector3(rayLeftMore.origin.x, groundY, rayLeftMore.origin.z + 1f);
             rayCastLength -= 1f;
         }
 
@@ -631,64 +631,64 @@ public class RayCastManager : MonoBehaviour
 
         if (beCrashObj_1 != null && beCrashObj_2 != null)
         {
-            float num3 = 0f;
-            float num4 = 0f;
+            float firstDistance = 0f;
+            float secondDistance = 0f;
             commonMonsterScript = beCrashObj_1.GetComponent<Monster>();
             if (CheckCanAttacked(commonMonsterScript))
             {
-                num3 = ReadAttackAndGetPlayerWithTargetDistance(commonMonsterScript, AttackType.LEFT_ATTACK);
+                firstDistance = ReadAttackAndGetPlayerWithTargetDistance(commonMonsterScript, AttackType.LEFT_ATTACK);
             }
 
             commonMonsterScript = beCrashObj_2.GetComponent<Monster>();
             if (CheckCanAttacked(commonMonsterScript))
             {
-                num4 = ReadAttackAndGetPlayerWithTargetDistance(commonMonsterScript, AttackType.LEFT_ATTACK);
+                secondDistance = ReadAttackAndGetPlayerWithTargetDistance(commonMonsterScript, AttackType.LEFT_ATTACK);
             }
 
-            GameObject gameObject;
-            float num5;
-            if (Mathf.Abs(num3 - num4) > 7f)
+            GameObject target;
+            float targetDistance;
+            if (Mathf.Abs(firstDistance - secondDistance) > 7f)
             {
-                if (num3 < num4)
+                if (firstDistance < secondDistance)
                 {
-                    num5 = num3;
+                    targetDistance = firstDistance;
                     beCrashObj_2 = null;
-                    gameObject = beCrashObj_1;
+                    target = beCrashObj_1;
                 }
                 else
                 {
-                    num5 = num4;
+                    targetDistance = secondDistance;
                     beCrashObj_1 = null;
-                    gameObject = beCrashObj_2;
+                    target = beCrashObj_2;
                 }
             }
             else
             {
-                num5 = num3;
-                gameObject = beCrashObj_1;
+                targetDistance = firstDistance;
+                target = beCrashObj_1;
             }
 
             if (playerScript.isFever)
             {
-                playerScript.SetplayerIsAttacking(gameObject, true);
+                playerScript.SetplayerIsAttacking(target, true);
             }
 
-            endDistance = GetDisTance(num5, gameObject.GetComponent<Monster>());
+            endDistance = GetDisTance(targetDistance, target.GetComponent<Monster>());
             result = endDistance;
             return result;
         }
 
-        bool flag = false;
+        bool canAttack = false;
         if (beCrashObj_1 != null)
         {
             commonMonsterScript = beCrashObj_1.GetComponent<Monster>();
             if (CheckCanAttacked(commonMonsterScript))
             {
-                flag = true;
+                canAttack = true;
             }
             else
             {
-                flag = false;
+                canAttack = false;
                 beCrashObj_1 = null;
             }
         }
@@ -698,16 +698,16 @@ public class RayCastManager : MonoBehaviour
             commonMonsterScript = beCrashObj_2.GetComponent<Monster>();
             if (CheckCanAttacked(commonMonsterScript))
             {
-                flag = true;
+                canAttack = true;
             }
             else
             {
-                flag = false;
+                canAttack = false;
                 beCrashObj_2 = null;
             }
         }
 
-        if (flag)
+        if (canAttack)
         {
             if (commonMonsterScript.GetType().ToString() == "SpecialMonster")
             {
@@ -734,15 +734,15 @@ public class RayCastManager : MonoBehaviour
 
     public float JumpAttakGroundMonsterOffset(float distance, Monster monsterDis)
     {
-        string text = monsterDis.GetType().ToString();
+        string monsterType = monsterDis.GetType().ToString();
         if (distance > 0f && playerScript.isFever)
         {
-            if (distance - 2.3f > 0f && text != "FerverFlyMonster")
+            if (distance - 2.3f > 0f && monsterType != "FerverFlyMonster")
             {
                 distance -= 2.3f;
             }
 
-            if (distance - 4.5f > 0f && text == "FerverFlyMonster")
+            if (distance - 4.5f > 0f && monsterType == "FerverFlyMonster")
             {
                 distance -= 4.5f;
             }
@@ -771,20 +771,20 @@ public class RayCastManager : MonoBehaviour
         float x = PlayerbasicLeftRigthMovement.GetNowRoadIndex() * 3f;
         float x2 = playerScript.transform.localPosition.x;
         float f = Mathf.Abs(x - x2);
-        float num = (jumpingCheck ? 3 : 0);
+        float rayLift = (jumpingCheck ? 3 : 0);
         rayRight.origin = playerScript.transform.GetChild(0).position +
-            playerScript.transform.right * (Player.WIDTH_RIGHT + f) + playerScript.transform.up * num;
+            playerScript.transform.right * (Player.WIDTH_RIGHT + f) + playerScript.transform.up * rayLift;
         rayRightMore.origin = playerScript.transform.GetChild(0).position +
-            playerScript.transform.right * (Player.WIDTH_RIGHT * 2f + f) + playerScript.transform.up * num;
+            playerScript.transform.right * (Player.WIDTH_RIGHT * 2f + f) + playerScript.transform.up * rayLift;
         rayRight.direction = (rayRightMore.direction = playerScript.transform.parent.forward.normalized);
         if (originGround)
         {
-            float num2 = playerScript.basicMovement.GetCurrentGroudLevelByRay();
-            num2 = ((playerScript.transform.localPosition.y - num2 > 4.2f)
+            float groundY = playerScript.basicMovement.GetCurrentGroudLevelByRay();
+            groundY = ((playerScript.transform.localPosition.y - groundY > 4.2f)
                 ? (playerScript.transform.localPosition.y - 4.2f)
-                : num2);
-            rayRight.origin = new Vector3(rayRight.origin.x, num2, rayRight.origin.z + 1f);
-            rayRightMore.origin = new Vector3(rayRightMore.origin.x, num2, rayRightMore.origin.z + 1f);
+                : groundY);
+            rayRight.origin = new Vector3(rayRight.origin.x, groundY, rayRight.origin.z + 1f);
+            rayRightMore.origin = new Vector3(rayRightMore.origin.x, groundY, rayRightMore.origin.z + 1f);
             rayCastLength -= 1f;
         }
 
@@ -816,23 +816,23 @@ public class RayCastManager : MonoBehaviour
 
         if (beCrashObj_1 != null && beCrashObj_2 != null)
         {
-            float num3 = 0f;
-            float num4 = 0f;
+            float firstDistance = 0f;
+            float secondDistance = 0f;
             commonMonsterScript = beCrashObj_1.GetComponent<Monster>();
             if (CheckCanAttacked(commonMonsterScript))
             {
-                num3 = ReadAttackAndGetPlayerWithTargetDistance(commonMonsterScript, AttackType.RIGHT_ATTACK);
+                firstDistance = ReadAttackAndGetPlayerWithTargetDistance(commonMonsterScript, AttackType.RIGHT_ATTACK);
             }
 
             commonMonsterScript = beCrashObj_2.GetComponent<Monster>();
             if (CheckCanAttacked(commonMonsterScript))
             {
-                num4 = ReadAttackAndGetPlayerWithTargetDistance(commonMonsterScript, AttackType.RIGHT_ATTACK);
+                secondDistance = ReadAttackAndGetPlayerWithTargetDistance(commonMonsterScript, AttackType.RIGHT_ATTACK);
             }
 
-            if (Mathf.Abs(num3 - num4) > 7f)
+            if (Mathf.Abs(firstDistance - secondDistance) > 7f)
             {
-                if (num3 < num4)
+                if (firstDistance < secondDistance)
                 {
                     beCrashObj_2 = null;
                     if (playerScript.isFever)
@@ -840,9 +840,9 @@ public class RayCastManager : MonoBehaviour
                         playerScript.SetplayerIsAttacking(beCrashObj_1, true);
                     }
 
-                    endDistance = GetDisTance(num3, beCrashObj_1.GetComponent<Monster>());
-                    num3 = endDistance;
-                    result = num3;
+                    endDistance = GetDisTance(firstDistance, beCrashObj_1.GetComponent<Monster>());
+                    firstDistance = endDistance;
+                    result = firstDistance;
                     return result;
                 }
 
@@ -852,9 +852,9 @@ public class RayCastManager : MonoBehaviour
                     playerScript.SetplayerIsAttacking(beCrashObj_2, true);
                 }
 
-                endDistance = GetDisTance(num4, beCrashObj_2.GetComponent<Monster>());
-                num4 = endDistance;
-                result = num4;
+                endDistance = GetDisTance(secondDistance, beCrashObj_2.GetComponent<Monster>());
+                secondDistance = endDistance;
+                result = secondDistance;
                 return result;
             }
 
@@ -863,9 +863,9 @@ public class RayCastManager : MonoBehaviour
                 playerScript.SetplayerIsAttacking(beCrashObj_1, true);
             }
 
-            endDistance = GetDisTance(num3, beCrashObj_1.GetComponent<Monster>());
-            num3 = endDistance;
-            result = num3;
+            endDistance = GetDisTance(firstDistance, beCrashObj_1.GetComponent<Monster>());
+            firstDistance = endDistance;
+            result = firstDistance;
             return result;
         }
 
@@ -1235,9 +1235,9 @@ public class RayCastManager : MonoBehaviour
             beCrashObj_1 = null;
         }
 
-        float num = 3f;
+        float rayLift = 3f;
         rayJumpingClicleUp.origin = playerScript.transform.position +
-            playerScript.transform.up.normalized * num;
+            playerScript.transform.up.normalized * rayLift;
         rayJumpingClicleUp.direction = playerScript.transform.forward.normalized;
         if (Physics.Raycast(rayJumpingClicleUp, out hitInfo, rayCastLength, 1 << 21))
         {
@@ -1276,10 +1276,10 @@ public class RayCastManager : MonoBehaviour
     {
         playerScript.SetIsSuperJump(isSuperJumpState: false, isSetSpeed: true);
         yield return new WaitForSeconds(time * 0.5f);
-        string text = "";
+        string monsterType = "";
         if (beCrashObj_1 != null && playerScript.isRealLive())
         {
-            text = beCrashObj_1.GetComponent<Monster>().GetType().ToString();
+            monsterType = beCrashObj_1.GetComponent<Monster>().GetType().ToString();
         }
 
         yield return new WaitForSeconds(time * 0.3f);
@@ -1335,7 +1335,7 @@ public class RayCastManager : MonoBehaviour
         }
 
         playerScript.jinxSpeedManager.ReduceAttackMonsterSpeed();
-        AttackJumpMonsterDo(text);
+        AttackJumpMonsterDo(monsterType);
     }
 
     private void SetIsAoeAttackedMoster()
@@ -1411,18 +1411,18 @@ public class RayCastManager : MonoBehaviour
         rayCastLength = 22f;
         float x = PlayerbasicLeftRigthMovement.GetNowRoadIndex() * 3f;
         float x2 = playerScript.transform.localPosition.x;
-        float num = Mathf.Abs(x - x2);
-        float num2 = Mathf.Acos((Player.WIDTH_RIGHT + num) / rayCastLength);
-        float num3 = Mathf.Acos((Player.WIDTH_RIGHT * 2f + num) / rayCastLength);
-        float num4 = Mathf.Acos((Player.WIDTH_RIGHT - num) / rayCastLength);
-        float num5 = Mathf.Acos((Player.WIDTH_RIGHT * 2f - num) / rayCastLength);
+        float laneOffset = Mathf.Abs(x - x2);
+        float rightAngle = Mathf.Acos((Player.WIDTH_RIGHT + laneOffset) / rayCastLength);
+        float rightMoreAngle = Mathf.Acos((Player.WIDTH_RIGHT * 2f + laneOffset) / rayCastLength);
+        float leftAngle = Mathf.Acos((Player.WIDTH_RIGHT - laneOffset) / rayCastLength);
+        float leftMoreAngle = Mathf.Acos((Player.WIDTH_RIGHT * 2f - laneOffset) / rayCastLength);
         Transform transform = playerScript.transform;
         Vector3 rhs = new Vector3(0f, 0f, -4f);
-        rayRight.origin = transform.GetChild(0).position + transform.right * (Player.WIDTH_RIGHT + num) + rhs;
-        rayRightMore.origin = transform.GetChild(0).position + transform.right * (Player.WIDTH_RIGHT * 2f + num) + rhs;
+        rayRight.origin = transform.GetChild(0).position + transform.right * (Player.WIDTH_RIGHT + laneOffset) + rhs;
+        rayRightMore.origin = transform.GetChild(0).position + transform.right * (Player.WIDTH_RIGHT * 2f + laneOffset) + rhs;
         rayRight.direction = (rayRightMore.direction = transform.parent.forward.normalized);
-        rayLeft.origin = transform.GetChild(0).position + transform.right * (Player.WIDTH_LEFT - num) + rhs;
-        rayLeftMore.origin = transform.GetChild(0).position + transform.right * (Player.WIDTH_LEFT * 2f - num) + rhs;
+        rayLeft.origin = transform.GetChild(0).position + transform.right * (Player.WIDTH_LEFT - laneOffset) + rhs;
+        rayLeftMore.origin = transform.GetChild(0).position + transform.right * (Player.WIDTH_LEFT * 2f - laneOffset) + rhs;
         rayLeftMore.direction = (rayLeft.direction = transform.parent.forward.normalized);
         rayRoll.origin = transform.GetChild(0).position + rhs;
         rayRoll.direction = transform.parent.forward.normalized;
@@ -1434,22 +1434,22 @@ public class RayCastManager : MonoBehaviour
         SetKniefAoeMonster(AOEHits);
         SetIsAoeAttackedMoster();
         StartCoroutine(AttackAllHits(AOEHits));
-        AOEHits = Physics.RaycastAll(rayLeft, rayCastLength * Mathf.Sin(num4), 1 << 21);
+        AOEHits = Physics.RaycastAll(rayLeft, rayCastLength * Mathf.Sin(leftAngle), 1 << 21);
         TrySetisPerfect();
         SetKniefAoeMonster(AOEHits);
         SetIsAoeAttackedMoster();
         StartCoroutine(AttackAllHits(AOEHits));
-        AOEHits = Physics.RaycastAll(rayRight, rayCastLength * Mathf.Sin(num2), 1 << 21);
+        AOEHits = Physics.RaycastAll(rayRight, rayCastLength * Mathf.Sin(rightAngle), 1 << 21);
         TrySetisPerfect();
         SetKniefAoeMonster(AOEHits);
         SetIsAoeAttackedMoster();
         StartCoroutine(AttackAllHits(AOEHits));
-        AOEHits = Physics.RaycastAll(rayLeftMore, rayCastLength * Mathf.Sin(num5), 1 << 21);
+        AOEHits = Physics.RaycastAll(rayLeftMore, rayCastLength * Mathf.Sin(leftMoreAngle), 1 << 21);
         TrySetisPerfect();
         SetKniefAoeMonster(AOEHits);
         SetIsAoeAttackedMoster();
         StartCoroutine(AttackAllHits(AOEHits));
-        AOEHits = Physics.RaycastAll(rayRightMore, rayCastLength * Mathf.Sin(num3), 1 << 21);
+        AOEHits = Physics.RaycastAll(rayRightMore, rayCastLength * Mathf.Sin(rightMoreAngle), 1 << 21);
         TrySetisPerfect();
         SetKniefAoeMonster(AOEHits);
         SetIsAoeAttackedMoster();
@@ -1584,32 +1584,32 @@ public class RayCastManager : MonoBehaviour
         else
         {
             playerScript.basicMovement.GetCurrentGroundLevel();
-            float num;
+            float rayY;
             if (playerScript.basicMovement.GetVelocityY() > 0f)
             {
-                num = base.transform.GetChild(0).position.y;
+                rayY = base.transform.GetChild(0).position.y;
             }
             else if (playerScript.basicMovement.GetVelocityY() < 0f &&
                 base.transform.GetChild(0).position.y - playerScript.basicMovement.GetCurrentGroundLevel() >= 2f)
             {
-                num = base.transform.GetChild(0).position.y - 3.5f;
+                rayY = base.transform.GetChild(0).position.y - 3.5f;
             }
             else
             {
-                num = base.transform.GetChild(0).position.y;
+                rayY = base.transform.GetChild(0).position.y;
             }
 
             value = PlayerbasicLeftRigthMovement.GetFixIndex(base.transform.GetChild(0).position.x);
-            rayWallCheck.origin = new Vector3((float)value * Player.ROAD_WIDTH, num, base.transform.GetChild(0).position.z + 1.5f);
+            rayWallCheck.origin = new Vector3((float)value * Player.ROAD_WIDTH, rayY, base.transform.GetChild(0).position.z + 1.5f);
         }
 
-        float num2 = Player.ROAD_WIDTH;
+        float checkDistance = Player.ROAD_WIDTH;
         if (newZ != -1f)
         {
             rayWallCheck.origin = new Vector3(rayWallCheck.origin.x + 1f, rayWallCheck.origin.y, newZ + 1f);
         }
 
-        if (Physics.Raycast(rayWallCheck, out var hitInfo, num2, 1 << 25))
+        if (Physics.Raycast(rayWallCheck, out var hitInfo, checkDistance, 1 << 25))
         {
             result = hitInfo.transform.gameObject;
             PlayerbasicLeftRigthMovement.SetEnd((float)value * Player.ROAD_WIDTH);
@@ -1651,13 +1651,13 @@ public class RayCastManager : MonoBehaviour
         }
 
         rayWallCheck.direction = transform.right.normalized;
-        float num = Player.ROAD_WIDTH;
+        float checkDistance = Player.ROAD_WIDTH;
         if (newZ != -1f)
         {
             rayWallCheck.origin = new Vector3(rayWallCheck.origin.x - 1f, rayWallCheck.origin.y, newZ + 1f);
         }
 
-        if (Physics.Raycast(rayWallCheck, out var hitInfo, num, 1 << 25))
+        if (Physics.Raycast(rayWallCheck, out var hitInfo, checkDistance, 1 << 25))
         {
             result = hitInfo.transform.gameObject;
             PlayerbasicLeftRigthMovement.SetEnd((float)value * Player.ROAD_WIDTH);
@@ -1680,9 +1680,9 @@ public class RayCastManager : MonoBehaviour
 
     public float GetRollAttackZOffset(float distance, Monster monsterDis)
     {
-        string text = monsterDis.GetType().ToString();
+        string monsterType = monsterDis.GetType().ToString();
         if (distance > 0f && playerScript.isFever && distance - 0.3f > 0f &&
-            text != "FerverFlyMonster")
+            monsterType != "FerverFlyMonster")
         {
             distance -= 0.3f;
         }
@@ -1694,13 +1694,13 @@ public class RayCastManager : MonoBehaviour
     {
         if (distance > 0f && playerScript.isFever)
         {
-            string text = monsterDis.GetType().ToString();
-            if (distance - 2.4f > 0f && text != "FerverFlyMonster")
+            string monsterType = monsterDis.GetType().ToString();
+            if (distance - 2.4f > 0f && monsterType != "FerverFlyMonster")
             {
                 distance -= 2.4f;
             }
 
-            if (distance - 4.5f > 0f && text == "FerverFlyMonster")
+            if (distance - 4.5f > 0f && monsterType == "FerverFlyMonster")
             {
                 distance -= 4.5f;
             }
@@ -1766,19 +1766,19 @@ public class RayCastManager : MonoBehaviour
     private Ray GetRayByTimeCurve(float timeRate, float jumpHeigth, float jumpTime)
     {
         Ray result = default(Ray);
-        float num = -2f * jumpHeigth / (jumpTime * jumpTime);
-        float num2 = (0f - num) * jumpTime;
+        float gravity = -2f * jumpHeigth / (jumpTime * jumpTime);
+        float launchSpeed = (0f - gravity) * jumpTime;
         float speed = playerScript.basicMovement.roadFollower.speed;
         result.origin = playerScript.transform.GetChild(0).position;
         if (timeRate > 1.5f)
         {
             result.direction = (playerScript.transform.parent.forward * speed + playerScript.transform.parent.up *
-                (num2 + num * jumpTime * timeRate + 5f)).normalized;
+                (launchSpeed + gravity * jumpTime * timeRate + 5f)).normalized;
         }
         else
         {
             result.direction = (playerScript.transform.parent.forward * speed + playerScript.transform.parent.up *
-                (num2 + num * jumpTime * timeRate)).normalized;
+                (launchSpeed + gravity * jumpTime * timeRate)).normalized;
         }
 
         return result;
