@@ -43,10 +43,10 @@ public class JinxNurseConfigService : SingleTon<JinxNurseConfigService>
 
             var text = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("JinxNurseDuiHuan", true);
             string[] array = text.Split('\n');
-            int num = array.Length;
-            int num2 = -1;
-            string[] array2 = null;
-            for (int j = 1; j < num; j++)
+            int lineCount = array.Length;
+            int column = -1;
+            string[] fields = null;
+            for (int j = 1; j < lineCount; j++)
             {
                 JinxNurseDuiHuanItemInfo nurseDuiHuanItemInfo = new JinxNurseDuiHuanItemInfo();
                 JinxReward lReward = new JinxReward();
@@ -54,23 +54,23 @@ public class JinxNurseConfigService : SingleTon<JinxNurseConfigService>
                 {
                     break;
                 }
-                array2 = array[j].Split('\t', ' ');
-                array2 = DeleteStringBlank.DeleteBlank(array2);
-                num2 = 0;
-                nurseDuiHuanItemInfo.ID = array2[num2++];
+                fields = array[j].Split('\t', ' ');
+                fields = DeleteStringBlank.DeleteBlank(fields);
+                column = 0;
+                nurseDuiHuanItemInfo.ID = fields[column++];
 
-                lReward.rewardType = array2[num2++];
-                lReward.rewardCount = int.Parse(array2[num2++]);
+                lReward.rewardType = fields[column++];
+                lReward.rewardCount = int.Parse(fields[column++]);
                 nurseDuiHuanItemInfo.NurseDuiHuanReward = lReward;
-                nurseDuiHuanItemInfo.NeedLanYao = FaLaoHuHang.JiaFaLao(array2[num2++]);
-                nurseDuiHuanItemInfo.NeedHongYao = FaLaoHuHang.JiaFaLao(array2[num2++]);
-                nurseDuiHuanItemInfo.NeedJinYao = FaLaoHuHang.JiaFaLao(array2[num2++]);
-                nurseDuiHuanItemInfo.NeedLanHongYao = FaLaoHuHang.JiaFaLao(array2[num2++]);
-                nurseDuiHuanItemInfo.RewardLocalPos = QuaviRiaDataServiceImpl.GetVcetor3fromStrings(array2[num2++]);
-                nurseDuiHuanItemInfo.RewardLocalRot = QuaviRiaDataServiceImpl.GetVcetor3fromStrings(array2[num2++]);
-                nurseDuiHuanItemInfo.RewardLocalScale = QuaviRiaDataServiceImpl.GetVcetor3fromStrings(array2[num2++]);
-                nurseDuiHuanItemInfo.UnlockDescribe = array2[num2++];
-                nurseDuiHuanItemInfo.UnlockOrder = int.Parse(array2[num2++]);
+                nurseDuiHuanItemInfo.NeedLanYao = FaLaoHuHang.JiaFaLao(fields[column++]);
+                nurseDuiHuanItemInfo.NeedHongYao = FaLaoHuHang.JiaFaLao(fields[column++]);
+                nurseDuiHuanItemInfo.NeedJinYao = FaLaoHuHang.JiaFaLao(fields[column++]);
+                nurseDuiHuanItemInfo.NeedLanHongYao = FaLaoHuHang.JiaFaLao(fields[column++]);
+                nurseDuiHuanItemInfo.RewardLocalPos = QuaviRiaDataServiceImpl.GetVcetor3fromStrings(fields[column++]);
+                nurseDuiHuanItemInfo.RewardLocalRot = QuaviRiaDataServiceImpl.GetVcetor3fromStrings(fields[column++]);
+                nurseDuiHuanItemInfo.RewardLocalScale = QuaviRiaDataServiceImpl.GetVcetor3fromStrings(fields[column++]);
+                nurseDuiHuanItemInfo.UnlockDescribe = fields[column++];
+                nurseDuiHuanItemInfo.UnlockOrder = int.Parse(fields[column++]);
                 JinxNurseDuiHuanItemList.Add(nurseDuiHuanItemInfo);
             }
 
@@ -82,55 +82,55 @@ public class JinxNurseConfigService : SingleTon<JinxNurseConfigService>
     private void InitHuShiSaleData()
     {
         marketHushiSaleDataList = new List<TorsaVexShiSaleData>();
-        var text1 = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("JinxMarketHuShiSale", true);
-        string[] array = text1.Split('\n');
-        int num = -1;
-        string[] array2;
+        var saleTable = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("JinxMarketHuShiSale", true);
+        string[] array = saleTable.Split('\n');
+        int column = -1;
+        string[] fields;
         for (int i = 1; i < array.Length; i++)
         {
             if (array[i].Trim().Length == 0)
             {
                 break;
             }
-            array2 = array[i].Split('\t', ' ');
-            array2 = DeleteStringBlank.DeleteBlank(array2);
+            fields = array[i].Split('\t', ' ');
+            fields = DeleteStringBlank.DeleteBlank(fields);
             TorsaVexShiSaleData mJinxMarketSaleData = new TorsaVexShiSaleData();
             List<JinxReward> huShiSaleRewardlist = new List<JinxReward>();
             JinxReward lReward;
-            num = 0;
-            mJinxMarketSaleData.SaleID = array2[num++];
-            if (!string.IsNullOrEmpty(array2[num]))
+            column = 0;
+            mJinxMarketSaleData.SaleID = fields[column++];
+            if (!string.IsNullOrEmpty(fields[column]))
             {
-                string[] array3 = array2[num++].Split(';');
-                int num2 = array3.Length;
-                string[] array4 = null;
+                string[] rewardEntries = fields[column++].Split(';');
+                int rewardEntryCount = rewardEntries.Length;
+                string[] rewardParts = null;
                 int resultCount = 0;
-                for (int j = 0; j < num2; j++)
+                for (int j = 0; j < rewardEntryCount; j++)
                 {
-                    array4 = array3[j].Split(',');
-                    if (array4.Length >= 2 && int.TryParse(array4[1], NumberStyles.None, JinxServerTimeServiceImpl.cultureInfo, out resultCount))
+                    rewardParts = rewardEntries[j].Split(',');
+                    if (rewardParts.Length >= 2 && int.TryParse(rewardParts[1], NumberStyles.None, JinxServerTimeServiceImpl.cultureInfo, out resultCount))
                     {
                         lReward = new JinxReward();
-                        lReward.rewardType = array4[0];
+                        lReward.rewardType = rewardParts[0];
                         lReward.rewardCount = resultCount;
                         huShiSaleRewardlist.Add(lReward);
                     }
                 }
             }
             mJinxMarketSaleData.HuShiSaleRewardlist = huShiSaleRewardlist;
-            mJinxMarketSaleData.Reward1Name = array2[num++];
-            mJinxMarketSaleData.Reward1count = array2[num++];
-            mJinxMarketSaleData.Reward2Name = array2[num++];
-            mJinxMarketSaleData.Reward2count = array2[num++];
-            mJinxMarketSaleData.Reward3Name = array2[num++];
-            mJinxMarketSaleData.Reward3count = array2[num++];
-            mJinxMarketSaleData.Reward4Name = array2[num++];
-            mJinxMarketSaleData.Reward4count = array2[num++];
-            mJinxMarketSaleData.Reward5Name = array2[num++];
-            mJinxMarketSaleData.Reward5count = array2[num++];
-            mJinxMarketSaleData.costType = array2[num++];
-            mJinxMarketSaleData.price = array2[num++];
-            mJinxMarketSaleData.realmoneytype = array2[num++];
+            mJinxMarketSaleData.Reward1Name = fields[column++];
+            mJinxMarketSaleData.Reward1count = fields[column++];
+            mJinxMarketSaleData.Reward2Name = fields[column++];
+            mJinxMarketSaleData.Reward2count = fields[column++];
+            mJinxMarketSaleData.Reward3Name = fields[column++];
+            mJinxMarketSaleData.Reward3count = fields[column++];
+            mJinxMarketSaleData.Reward4Name = fields[column++];
+            mJinxMarketSaleData.Reward4count = fields[column++];
+            mJinxMarketSaleData.Reward5Name = fields[column++];
+            mJinxMarketSaleData.Reward5count = fields[column++];
+            mJinxMarketSaleData.costType = fields[column++];
+            mJinxMarketSaleData.price = fields[column++];
+            mJinxMarketSaleData.realmoneytype = fields[column++];
             marketHushiSaleDataList.Add(mJinxMarketSaleData);
         }
     }
