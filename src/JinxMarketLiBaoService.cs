@@ -26,76 +26,76 @@ public class JinxMarketLiBaoService : SingleTon<JinxMarketLiBaoService>
         {
             '\n'
         });
-        int num = -1;
+        int column = -1;
         for (int i = 1; i < array.Length; i++)
         {
             if (array[i].Trim().Length == 0)
             {
                 break;
             }
-            string[] array2 = array[i].Split(new char[]
+            string[] fields = array[i].Split(new char[]
             {
                 '\t',
                 ' '
             });
-            array2 = DeleteStringBlank.DeleteBlank(array2);
+            fields = DeleteStringBlank.DeleteBlank(fields);
             JinxMarketLiBaoData jinxMarketLiBaoData = new JinxMarketLiBaoData();
             List<JinxReward> list = new List<JinxReward>();
             JinxReward jinxReward = new JinxReward();
-            num = 0;
-            jinxMarketLiBaoData.SaleID = array2[num++];
-            jinxMarketLiBaoData.HomeICONName = array2[num++];
-            jinxMarketLiBaoData.BannerName = array2[num++];
-            if (!string.IsNullOrEmpty(array2[num]))
+            column = 0;
+            jinxMarketLiBaoData.SaleID = fields[column++];
+            jinxMarketLiBaoData.HomeICONName = fields[column++];
+            jinxMarketLiBaoData.BannerName = fields[column++];
+            if (!string.IsNullOrEmpty(fields[column]))
             {
-                string[] array3 = array2[num++].Split(new char[]
+                string[] rewardEntries = fields[column++].Split(new char[]
                 {
                     ';'
                 });
-                int num2 = array3.Length;
-                string[] array4 = null;
-                JinxReward jinxReward2 = null;
+                int rewardEntryCount = rewardEntries.Length;
+                string[] rewardParts = null;
+                JinxReward reward = null;
                 int rewardCount = 0;
-                for (int j = 0; j < num2; j++)
+                for (int j = 0; j < rewardEntryCount; j++)
                 {
-                    array4 = array3[j].Split(new char[]
+                    rewardParts = rewardEntries[j].Split(new char[]
                     {
                         ','
                     });
-                    if (array4.Length >= 2 && int.TryParse(array4[1], 0, JinxServerTimeServiceImpl.cultureInfo, out rewardCount))
+                    if (rewardParts.Length >= 2 && int.TryParse(rewardParts[1], 0, JinxServerTimeServiceImpl.cultureInfo, out rewardCount))
                     {
-                        jinxReward2 = new JinxReward();
-                        jinxReward2.rewardType = array4[0];
-                        jinxReward2.rewardCount = rewardCount;
-                        list.Add(jinxReward2);
+                        reward = new JinxReward();
+                        reward.rewardType = rewardParts[0];
+                        reward.rewardCount = rewardCount;
+                        list.Add(reward);
                     }
                 }
             }
-            jinxMarketLiBaoData.Icon1Name = array2[num++];
-            jinxMarketLiBaoData.Icon1count = array2[num++];
-            jinxMarketLiBaoData.Icon2Name = array2[num++];
-            jinxMarketLiBaoData.Icon2count = array2[num++];
-            jinxMarketLiBaoData.Icon3Name = array2[num++];
-            jinxMarketLiBaoData.Icon3count = array2[num++];
-            jinxMarketLiBaoData.Icon4Name = array2[num++];
-            jinxMarketLiBaoData.Icon4count = array2[num++];
-            jinxMarketLiBaoData.costType = array2[num++];
-            jinxMarketLiBaoData.Price = array2[num++];
-            jinxMarketLiBaoData.NormalMoneyType = array2[num++];
-            num++;
+            jinxMarketLiBaoData.Icon1Name = fields[column++];
+            jinxMarketLiBaoData.Icon1count = fields[column++];
+            jinxMarketLiBaoData.Icon2Name = fields[column++];
+            jinxMarketLiBaoData.Icon2count = fields[column++];
+            jinxMarketLiBaoData.Icon3Name = fields[column++];
+            jinxMarketLiBaoData.Icon3count = fields[column++];
+            jinxMarketLiBaoData.Icon4Name = fields[column++];
+            jinxMarketLiBaoData.Icon4count = fields[column++];
+            jinxMarketLiBaoData.costType = fields[column++];
+            jinxMarketLiBaoData.Price = fields[column++];
+            jinxMarketLiBaoData.NormalMoneyType = fields[column++];
+            column++;
             jinxMarketLiBaoData.SaleRewardlist = list;
-            jinxMarketLiBaoData.Zhekou = float.Parse(array2[num++], new CultureInfo("en-US"));
-            jinxMarketLiBaoData.isShowSpecialInfo = bool.Parse(array2[num++]);
-            jinxMarketLiBaoData.PerfeabName = array2[num++];
-            jinxMarketLiBaoData.HomePerfeabName = array2[num++];
-            jinxMarketLiBaoData.XianShiMiao = int.Parse(array2[num++]);
-            jinxMarketLiBaoData.inWhichPage = EnumGetter<SaleInWhichPage>.GetEnum(array2[num++], 0);
-            jinxMarketLiBaoData.SaleMoneytype = array2[num++];
-            jinxMarketLiBaoData.GoPage = EnumGetter<SaleBuyInHomeNeedGoPage>.GetEnum(array2[num++], 0);
-            jinxMarketLiBaoData.BannerWeaponInfo = array2[num++];
-            jinxMarketLiBaoData.PushOrder = int.Parse(array2[num++]);
-            jinxMarketLiBaoData.IsInHomeSaleList = bool.Parse(array2[num++]);
-            jinxMarketLiBaoData.SaleNameLocalKey = array2[num++];
+            jinxMarketLiBaoData.Zhekou = float.Parse(fields[column++], new CultureInfo("en-US"));
+            jinxMarketLiBaoData.isShowSpecialInfo = bool.Parse(fields[column++]);
+            jinxMarketLiBaoData.PerfeabName = fields[column++];
+            jinxMarketLiBaoData.HomePerfeabName = fields[column++];
+            jinxMarketLiBaoData.XianShiMiao = int.Parse(fields[column++]);
+            jinxMarketLiBaoData.inWhichPage = EnumGetter<SaleInWhichPage>.GetEnum(fields[column++], 0);
+            jinxMarketLiBaoData.SaleMoneytype = fields[column++];
+            jinxMarketLiBaoData.GoPage = EnumGetter<SaleBuyInHomeNeedGoPage>.GetEnum(fields[column++], 0);
+            jinxMarketLiBaoData.BannerWeaponInfo = fields[column++];
+            jinxMarketLiBaoData.PushOrder = int.Parse(fields[column++]);
+            jinxMarketLiBaoData.IsInHomeSaleList = bool.Parse(fields[column++]);
+            jinxMarketLiBaoData.SaleNameLocalKey = fields[column++];
             this.MarketAllLiBaoDataList.Add(jinxMarketLiBaoData);
             this.DicmarketLiBaoDataList.Add(jinxMarketLiBaoData.SaleID, jinxMarketLiBaoData);
             if (jinxMarketLiBaoData.XianShiMiao != 0 && jinxMarketLiBaoData.IsInHomeSaleList)

@@ -36,66 +36,66 @@ public class JinxMarketSuitPageLiBaoConfigService : SingleTon<JinxMarketSuitPage
             {
                 break;
             }
-            string[] array2 = array[i].Split(new char[]
+            string[] fields = array[i].Split(new char[]
             {
                 '\t',
                 ' '
             });
-            array2 = DeleteStringBlank.DeleteBlank(array2);
+            fields = DeleteStringBlank.DeleteBlank(fields);
             JinxMarketLiBaoData jinxMarketLiBaoData = new JinxMarketLiBaoData();
             List<JinxReward> list = new List<JinxReward>();
-            int num = 0;
-            jinxMarketLiBaoData.SaleID = array2[num++];
-            jinxMarketLiBaoData.HomeICONName = array2[num++];
-            jinxMarketLiBaoData.BannerName = array2[num++];
-            if (!string.IsNullOrEmpty(array2[num]))
+            int column = 0;
+            jinxMarketLiBaoData.SaleID = fields[column++];
+            jinxMarketLiBaoData.HomeICONName = fields[column++];
+            jinxMarketLiBaoData.BannerName = fields[column++];
+            if (!string.IsNullOrEmpty(fields[column]))
             {
-                string[] array3 = array2[num++].Split(new char[]
+                string[] rewardEntries = fields[column++].Split(new char[]
                 {
                     ';'
                 });
-                for (int j = 0; j < array3.Length; j++)
+                for (int j = 0; j < rewardEntries.Length; j++)
                 {
-                    string[] array4 = array3[j].Split(new char[]
+                    string[] rewardParts = rewardEntries[j].Split(new char[]
                     {
                         ','
                     });
                     int rewardCount;
-                    if (array4.Length >= 2 && int.TryParse(array4[1], 0, JinxServerTimeServiceImpl.cultureInfo, out rewardCount))
+                    if (rewardParts.Length >= 2 && int.TryParse(rewardParts[1], 0, JinxServerTimeServiceImpl.cultureInfo, out rewardCount))
                     {
                         list.Add(new JinxReward
                         {
-                            rewardType = array4[0],
+                            rewardType = rewardParts[0],
                             rewardCount = rewardCount
                         });
                     }
                 }
             }
-            jinxMarketLiBaoData.Icon1Name = array2[num++];
-            jinxMarketLiBaoData.Icon1count = array2[num++];
-            jinxMarketLiBaoData.Icon2Name = array2[num++];
-            jinxMarketLiBaoData.Icon2count = array2[num++];
-            jinxMarketLiBaoData.Icon3Name = array2[num++];
-            jinxMarketLiBaoData.Icon3count = array2[num++];
-            jinxMarketLiBaoData.Icon4Name = array2[num++];
-            jinxMarketLiBaoData.Icon4count = array2[num++];
-            jinxMarketLiBaoData.costType = array2[num++];
-            jinxMarketLiBaoData.Price = array2[num++];
-            jinxMarketLiBaoData.NormalMoneyType = array2[num++];
-            num++;
+            jinxMarketLiBaoData.Icon1Name = fields[column++];
+            jinxMarketLiBaoData.Icon1count = fields[column++];
+            jinxMarketLiBaoData.Icon2Name = fields[column++];
+            jinxMarketLiBaoData.Icon2count = fields[column++];
+            jinxMarketLiBaoData.Icon3Name = fields[column++];
+            jinxMarketLiBaoData.Icon3count = fields[column++];
+            jinxMarketLiBaoData.Icon4Name = fields[column++];
+            jinxMarketLiBaoData.Icon4count = fields[column++];
+            jinxMarketLiBaoData.costType = fields[column++];
+            jinxMarketLiBaoData.Price = fields[column++];
+            jinxMarketLiBaoData.NormalMoneyType = fields[column++];
+            column++;
             jinxMarketLiBaoData.SaleRewardlist = list;
-            jinxMarketLiBaoData.Zhekou = float.Parse(array2[num++], new CultureInfo("en-US"));
-            jinxMarketLiBaoData.isShowSpecialInfo = bool.Parse(array2[num++]);
-            jinxMarketLiBaoData.PerfeabName = array2[num++];
-            jinxMarketLiBaoData.HomePerfeabName = array2[num++];
-            jinxMarketLiBaoData.XianShiMiao = int.Parse(array2[num++]);
-            jinxMarketLiBaoData.inWhichPage = EnumGetter<SaleInWhichPage>.GetEnum(array2[num++], 0);
-            jinxMarketLiBaoData.SaleMoneytype = array2[num++];
-            jinxMarketLiBaoData.GoPage = EnumGetter<SaleBuyInHomeNeedGoPage>.GetEnum(array2[num++], 0);
-            jinxMarketLiBaoData.BannerWeaponInfo = array2[num++];
-            jinxMarketLiBaoData.PushOrder = int.Parse(array2[num++]);
-            jinxMarketLiBaoData.IsInHomeSaleList = bool.Parse(array2[num++]);
-            jinxMarketLiBaoData.SaleNameLocalKey = array2[num++];
+            jinxMarketLiBaoData.Zhekou = float.Parse(fields[column++], new CultureInfo("en-US"));
+            jinxMarketLiBaoData.isShowSpecialInfo = bool.Parse(fields[column++]);
+            jinxMarketLiBaoData.PerfeabName = fields[column++];
+            jinxMarketLiBaoData.HomePerfeabName = fields[column++];
+            jinxMarketLiBaoData.XianShiMiao = int.Parse(fields[column++]);
+            jinxMarketLiBaoData.inWhichPage = EnumGetter<SaleInWhichPage>.GetEnum(fields[column++], 0);
+            jinxMarketLiBaoData.SaleMoneytype = fields[column++];
+            jinxMarketLiBaoData.GoPage = EnumGetter<SaleBuyInHomeNeedGoPage>.GetEnum(fields[column++], 0);
+            jinxMarketLiBaoData.BannerWeaponInfo = fields[column++];
+            jinxMarketLiBaoData.PushOrder = int.Parse(fields[column++]);
+            jinxMarketLiBaoData.IsInHomeSaleList = bool.Parse(fields[column++]);
+            jinxMarketLiBaoData.SaleNameLocalKey = fields[column++];
             this.DicmarketLiBaoDataList.Add(jinxMarketLiBaoData.SaleID, jinxMarketLiBaoData);
             if (jinxMarketLiBaoData.SaleID == "HuGanGift")
             {

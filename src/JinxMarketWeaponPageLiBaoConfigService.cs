@@ -20,7 +20,7 @@ public class JinxMarketWeaponPageLiBaoConfigService : SingleTon<JinxMarketWeapon
         {
             this.marketWeaponSaleDataList = new List<JinxWeaponLiBaoData>();
             this.DicmarketWeaponSaleDataList = new Dictionary<string, JinxWeaponLiBaoData>();
-            int num = -1;
+            int column = -1;
             string text = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("JinxWeaponSaleData", true);
             string[] array = text.Split(new char[]
             {
@@ -32,41 +32,41 @@ public class JinxMarketWeaponPageLiBaoConfigService : SingleTon<JinxMarketWeapon
                 {
                     break;
                 }
-                string[] array2 = array[i].Split(new char[]
+                string[] fields = array[i].Split(new char[]
                 {
                     '\t',
                     ' '
                 });
-                array2 = DeleteStringBlank.DeleteBlank(array2);
+                fields = DeleteStringBlank.DeleteBlank(fields);
                 JinxWeaponLiBaoData jinxWeaponLiBaoData = new JinxWeaponLiBaoData();
-                num = 0;
-                jinxWeaponLiBaoData.SaleID = array2[num++];
-                jinxWeaponLiBaoData.WeaponID = int.Parse(array2[num++]);
-                jinxWeaponLiBaoData.Price = array2[num++];
-                jinxWeaponLiBaoData.SaleRewardlist = this.BuildRewards(array2[num++].Split(new char[]
+                column = 0;
+                jinxWeaponLiBaoData.SaleID = fields[column++];
+                jinxWeaponLiBaoData.WeaponID = int.Parse(fields[column++]);
+                jinxWeaponLiBaoData.Price = fields[column++];
+                jinxWeaponLiBaoData.SaleRewardlist = this.BuildRewards(fields[column++].Split(new char[]
                 {
                     ';'
                 }));
-                jinxWeaponLiBaoData.NormalMoneyType = array2[num++];
-                jinxWeaponLiBaoData.Zhekou = float.Parse(array2[num++], new CultureInfo("en-US"));
-                jinxWeaponLiBaoData.PerfeabName = array2[num++];
-                jinxWeaponLiBaoData.HomePerfeabName = array2[num++];
-                if (array2[num] == "NONE")
+                jinxWeaponLiBaoData.NormalMoneyType = fields[column++];
+                jinxWeaponLiBaoData.Zhekou = float.Parse(fields[column++], new CultureInfo("en-US"));
+                jinxWeaponLiBaoData.PerfeabName = fields[column++];
+                jinxWeaponLiBaoData.HomePerfeabName = fields[column++];
+                if (fields[column] == "NONE")
                 {
                     jinxWeaponLiBaoData.ShowRewardList = null;
-                    num++;
+                    column++;
                 }
                 else
                 {
-                    jinxWeaponLiBaoData.ShowRewardList = this.BuildRewards(array2[num++].Split(new char[]
+                    jinxWeaponLiBaoData.ShowRewardList = this.BuildRewards(fields[column++].Split(new char[]
                     {
                         ';'
                     }));
                 }
-                jinxWeaponLiBaoData.ShowICONSprName = array2[num++];
-                jinxWeaponLiBaoData.SaleMoneytype = array2[num++];
-                jinxWeaponLiBaoData.XianShiMiao = int.Parse(array2[num++]);
-                jinxWeaponLiBaoData.SaleNameLocalKey = array2[num++];
+                jinxWeaponLiBaoData.ShowICONSprName = fields[column++];
+                jinxWeaponLiBaoData.SaleMoneytype = fields[column++];
+                jinxWeaponLiBaoData.XianShiMiao = int.Parse(fields[column++]);
+                jinxWeaponLiBaoData.SaleNameLocalKey = fields[column++];
                 this.marketWeaponSaleDataList.Add(jinxWeaponLiBaoData);
                 this.DicmarketWeaponSaleDataList.Add(jinxWeaponLiBaoData.SaleID, jinxWeaponLiBaoData);
             }
