@@ -84,13 +84,13 @@ public class LevelManagerImpl : LevelManager
 			}
 			else
 			{
-				bool flag = false;
+				bool skippedPreLevel = false;
 				if (currentLevel.StartsWith("lv_preLevel") && (JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(8) || JinxServiceFactory.SharedJinxServiceFactory().testNeedHaveFeverGuideLevel == "0"))
 				{
 					currentLevel = "";
-					flag = true;
+					skippedPreLevel = true;
 				}
-				if (!flag)
+				if (!skippedPreLevel)
 				{
 					currentLevelGroupRandomIdx = 0;
 					lastBigGroupRandomIdx[0] = currentLevelGroupRandomIdx;
@@ -145,54 +145,54 @@ public class LevelManagerImpl : LevelManager
 			{
 				break;
 			}
-			string[] array2 = array[i].Split('\t', ' ');
-			int num = int.Parse(array2[0]);
-			if (levelMap.Count <= num)
+			string[] mapFields = array[i].Split('\t', ' ');
+			int bigGroupIndex = int.Parse(mapFields[0]);
+			if (levelMap.Count <= bigGroupIndex)
 			{
 				levelMap.Add(new List<IList<string>>());
 			}
-			int num2 = int.Parse(array2[1]);
-			if (levelMap[num].Count <= num2)
+			int groupIndex = int.Parse(mapFields[1]);
+			if (levelMap[bigGroupIndex].Count <= groupIndex)
 			{
-				levelMap[num].Add(new List<string>());
+				levelMap[bigGroupIndex].Add(new List<string>());
 			}
-			levelMap[num][num2].Add(array2[2].Trim());
+			levelMap[bigGroupIndex][groupIndex].Add(mapFields[2].Trim());
 		}
 		levelGroupToLevels = new Dictionary<string, IList<string>>();
-		string text = "level_groups";
+		string groupsTableName = "level_groups";
 		int isOpenSpecialLevelMapNomber = gameStatisticsService.GetIsOpenSpecialLevelMapNomber();
 		switch (isOpenSpecialLevelMapNomber)
 		{
 		case 1:
-			text = "level_groups_special1";
+			groupsTableName = "level_groups_special1";
 			break;
 		case 2:
-			text = "level_groups_special2";
+			groupsTableName = "level_groups_special2";
 			break;
 		case 3:
-			text = "level_groups_special3";
+			groupsTableName = "level_groups_special3";
 			break;
 		}
-		array = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load(text, true).Split('\n');
+		array = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load(groupsTableName, true).Split('\n');
 		for (int j = 0; j < array.Length; j++)
 		{
 			if (array[j].Trim().Length == 0)
 			{
 				break;
 			}
-			string[] array3 = array[j].Split('\t', ' ');
-			array3 = DeleteStringBlank.DeleteBlank(array3);
-			string key = array3[0].Trim();
-			if (!levelGroupToLevels.TryGetValue(key, out IList<string> value))
+			string[] groupFields = array[j].Split('\t', ' ');
+			groupFields = DeleteStringBlank.DeleteBlank(groupFields);
+			string groupName = groupFields[0].Trim();
+			if (!levelGroupToLevels.TryGetValue(groupName, out IList<string> groupLevels))
 			{
-				value = new List<string>();
-				levelGroupToLevels.Add(key, value);
+				groupLevels = new List<string>();
+				levelGroupToLevels.Add(groupName, groupLevels);
 			}
-			for (int k = 1; k < array3.Length; k++)
+			for (int k = 1; k < groupFields.Length; k++)
 			{
-				if (array3[k].Trim().Length > 0)
+				if (groupFields[k].Trim().Length > 0)
 				{
-					value.Add(array3[k].Trim());
+					groupLevels.Add(groupFields[k].Trim());
 				}
 			}
 		}
@@ -205,23 +205,23 @@ public class LevelManagerImpl : LevelManager
 			{
 				break;
 			}
-			string[] array4 = array[l].Split('\t', ' ');
-			array4 = DeleteStringBlank.DeleteBlank(array4);
-			string key2 = array4[0].Trim();
-			if (!level_DetailRoadCount.TryGetValue(key2, out IList<string> value2))
+			string[] detailFields = array[l].Split('\t', ' ');
+			detailFields = DeleteStringBlank.DeleteBlank(detailFields);
+			string levelName = detailFields[0].Trim();
+			if (!level_DetailRoadCount.TryGetValue(levelName, out IList<string> roadPieces))
 			{
-				value2 = new List<string>();
-				level_DetailRoadCount.Add(key2, value2);
+				roadPieces = new List<string>();
+				level_DetailRoadCount.Add(levelName, roadPieces);
 			}
-			if (!levelNameToLength.ContainsKey(key2))
+			if (!levelNameToLength.ContainsKey(levelName))
 			{
-				levelNameToLength[key2] = (float)(array4.Length - 1) * roadLength;
+				levelNameToLength[levelName] = (float)(detailFields.Length - 1) * roadLength;
 			}
-			for (int m = 1; m < array4.Length; m++)
+			for (int m = 1; m < detailFields.Length; m++)
 			{
-				if (array4[m].Trim().Length > 0)
+				if (detailFields[m].Trim().Length > 0)
 				{
-					value2.Add(array4[m].Trim());
+					roadPieces.Add(detailFields[m].Trim());
 				}
 			}
 		}
@@ -244,22 +244,22 @@ public class LevelManagerImpl : LevelManager
 	private void FirstLevelLoad()
 	{
 		isEventLevel = CurEventService.GetEventModeStatus();
-		bool flag = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0);
+		bool guideDone = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0);
 		if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY)
 		{
 			PatartCurLevelIndex = 0;
 			currentLevel = GetCurPaTaModeLevelGroup()[PatartCurLevelIndex];
 			firstLevelLoad = true;
 		}
-		else if (!flag && !isEventLevel)
+		else if (!guideDone && !isEventLevel)
 		{
 			bigGroupIdx = 0;
 			currentLevelGroupRandomIdx = Random.Range(0, levelMap[0].Count);
 			lastBigGroupRandomIdx[0] = currentLevelGroupRandomIdx;
-			string text = levelMap[0][currentLevelGroupRandomIdx][0];
-			int num = Random.Range(0, levelGroupToLevels[text].Count);
-			lastSmallGroupRandomIdx[text] = num;
-			currentLevel = levelGroupToLevels[text][num];
+			string groupName = levelMap[0][currentLevelGroupRandomIdx][0];
+			int levelIndex = Random.Range(0, levelGroupToLevels[groupName].Count);
+			lastSmallGroupRandomIdx[groupName] = levelIndex;
+			currentLevel = levelGroupToLevels[groupName][levelIndex];
 			levelLastTimestampDict[currentLevel] = levelTimestamp;
 		}
 		else
@@ -287,12 +287,12 @@ public class LevelManagerImpl : LevelManager
 				}
 				startGroupIndex = bigGroupIdx;
 			}
-			string text2 = levelMap[bigGroupIdx][currentLevelGroupRandomIdx][0];
-			int num2 = Random.Range(0, levelGroupToLevels[text2].Count);
-			lastSmallGroupRandomIdx[text2] = num2;
+			string groupName = levelMap[bigGroupIdx][currentLevelGroupRandomIdx][0];
+			int levelIndex = Random.Range(0, levelGroupToLevels[groupName].Count);
+			lastSmallGroupRandomIdx[groupName] = levelIndex;
 			if (GetCurrentDieLevel() == null)
 			{
-				currentLevel = levelGroupToLevels[text2][num2];
+				currentLevel = levelGroupToLevels[groupName][levelIndex];
 			}
 			else
 			{
@@ -313,7 +313,7 @@ public class LevelManagerImpl : LevelManager
 			return;
 		}
 		int loopBackGroundIdx;
-		string text;
+		string groupName;
 		if (CurPlayMode == GAMEPLAYMODE.DARK || CurPlayMode == GAMEPLAYMODE.GOLDCITY)
 		{
 			List<string> curPaTaModeLevelGroup = GetCurPaTaModeLevelGroup();
@@ -379,61 +379,61 @@ public class LevelManagerImpl : LevelManager
 				}
 				lastBigGroupRandomIdx[bigGroupIdx] = currentLevelGroupRandomIdx;
 			}
-			text = levelMap[bigGroupIdx][currentLevelGroupRandomIdx][levelGroupIdx];
-			levelGroupLastTimestampDict[text] = levelTimestamp;
+			groupName = levelMap[bigGroupIdx][currentLevelGroupRandomIdx][levelGroupIdx];
+			levelGroupLastTimestampDict[groupName] = levelTimestamp;
 		}
-		int num = 0;
-		if (!lastSmallGroupRandomIdx.ContainsKey(text))
+		int levelIndex = 0;
+		if (!lastSmallGroupRandomIdx.ContainsKey(groupName))
 		{
-			lastSmallGroupRandomIdx[text] = -1;
+			lastSmallGroupRandomIdx[groupName] = -1;
 		}
 		if (currentLevel == JinxServiceFactory.SharedJinxServiceFactory().feverlevelName || currentLevel.StartsWith("lv_preLevel"))
 		{
-			string key2 = levelMap[0][currentLevelGroupRandomIdx][0];
-			currentLevel = levelGroupToLevels[key2][num];
+			string startGroupName = levelMap[0][currentLevelGroupRandomIdx][0];
+			currentLevel = levelGroupToLevels[startGroupName][levelIndex];
 		}
 		for (int j = 0; j < 500; j++)
 		{
-			num = Random.Range(0, levelGroupToLevels[text].Count);
-			string text2 = levelGroupToLevels[text][num];
-			bool flag = false;
+			levelIndex = Random.Range(0, levelGroupToLevels[groupName].Count);
+			string candidateLevel = levelGroupToLevels[groupName][levelIndex];
+			bool levelAllowed = false;
 			if (JinxServiceFactory.SharedJinxServiceFactory().useNewLevelMapRule)
 			{
-				if (currentLevel != text2)
+				if (currentLevel != candidateLevel)
 				{
-					flag = true;
+					levelAllowed = true;
 				}
 			}
 			else
 			{
-				flag = (!levelLastTimestampDict.ContainsKey(text2) || Mathf.Abs(levelLastTimestampDict[text2] - levelTimestamp) > 2);
+				levelAllowed = (!levelLastTimestampDict.ContainsKey(candidateLevel) || Mathf.Abs(levelLastTimestampDict[candidateLevel] - levelTimestamp) > 2);
 			}
-			if (lastSmallGroupRandomIdx[text] != num && flag)
+			if (lastSmallGroupRandomIdx[groupName] != levelIndex && levelAllowed)
 			{
 				break;
 			}
 		}
-		lastSmallGroupRandomIdx[text] = num;
+		lastSmallGroupRandomIdx[groupName] = levelIndex;
 		if (GetCurrentDieLevel() != null && JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(0))
 		{
 			if (currentLevel == GetCurrentDieLevel() && JinxServiceFactory.SharedJinxServiceFactory().useNewLevelMapRule)
 			{
-				currentLevel = levelGroupToLevels[text][num];
+				currentLevel = levelGroupToLevels[groupName][levelIndex];
 			}
 			else
 			{
 				currentLevel = GetCurrentDieLevel();
 				gameStatisticsService.saveDieLevel(0);
 				gameStatisticsService.saveDieLevelName("");
-				if (!CanFindLevelInTheGroup(currentLevel, text))
+				if (!CanFindLevelInTheGroup(currentLevel, groupName))
 				{
-					currentLevel = levelGroupToLevels[text][num];
+					currentLevel = levelGroupToLevels[groupName][levelIndex];
 				}
 			}
 		}
 		else
 		{
-			currentLevel = levelGroupToLevels[text][num];
+			currentLevel = levelGroupToLevels[groupName][levelIndex];
 		}
 		levelLastTimestampDict[currentLevel] = levelTimestamp;
 		isSpecialLevel = false;
