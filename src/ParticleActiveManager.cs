@@ -232,13 +232,13 @@ public class ParticleActiveManager : MonoBehaviour
         GetDaoGuangPerfeb(delegate(GameObject gameobject)
         {
             attack = gameobject;
-            bool flag = false;
-            bool flag2 = false;
-            DaoGuangVectorControl component = attack.GetComponent<DaoGuangVectorControl>();
-            DaoGuangShowPrefeb component2 = attack.GetComponent<DaoGuangShowPrefeb>();
-            if (component2 != null)
+            bool needControl = false;
+            bool useMianBan = false;
+            DaoGuangVectorControl vectorControl = attack.GetComponent<DaoGuangVectorControl>();
+            DaoGuangShowPrefeb showPrefeb = attack.GetComponent<DaoGuangShowPrefeb>();
+            if (showPrefeb != null)
             {
-                component2.SetNeedShowPrefeb(DaoGuangType.left);
+                showPrefeb.SetNeedShowPrefeb(DaoGuangType.left);
             }
             if (Player.sharedPlayer().isFever)
             {
@@ -254,14 +254,14 @@ public class ParticleActiveManager : MonoBehaviour
             else
             {
                 attack.transform.parent = Player.sharedPlayer().transform.GetChild(4);
-                if (component != null)
+                if (vectorControl != null)
                 {
-                    flag = component.isNeedControlLeft();
-                    flag2 = component.isUesrMianBan();
+                    needControl = vectorControl.isNeedControlLeft();
+                    useMianBan = vectorControl.isUesrMianBan();
                 }
-                if (flag2)
+                if (useMianBan)
                 {
-                    if (!flag)
+                    if (!needControl)
                     {
                         attack.transform.localScale = Vector3.one;
                         attack.transform.GetChild(0).localEulerAngles = DaoGuangTongYonglocalEulerAngles;
@@ -271,8 +271,8 @@ public class ParticleActiveManager : MonoBehaviour
                     {
                         DaoGuangType eDaoGuang = DaoGuangType.left;
                         attack.transform.localScale = Vector3.one;
-                        attack.transform.GetChild(0).localEulerAngles = component.GetEulerAngles(eDaoGuang);
-                        attack.transform.GetChild(0).localPosition = component.GetLocPosition(eDaoGuang);
+                        attack.transform.GetChild(0).localEulerAngles = vectorControl.GetEulerAngles(eDaoGuang);
+                        attack.transform.GetChild(0).localPosition = vectorControl.GetLocPosition(eDaoGuang);
                     }
                 }
                 else
@@ -303,14 +303,14 @@ public class ParticleActiveManager : MonoBehaviour
         GetDaoGuangPerfeb(delegate(GameObject gameobject)
         {
             attack = gameobject;
-            bool flag = false;
-            bool flag2 = false;
+            bool needControl = false;
+            bool useMianBan = false;
             DaoGuangMode daoGuangMode = DaoGuangMode.JingXiangScale;
-            DaoGuangVectorControl component = attack.GetComponent<DaoGuangVectorControl>();
-            DaoGuangShowPrefeb component2 = attack.GetComponent<DaoGuangShowPrefeb>();
-            if (component2 != null)
+            DaoGuangVectorControl vectorControl = attack.GetComponent<DaoGuangVectorControl>();
+            DaoGuangShowPrefeb showPrefeb = attack.GetComponent<DaoGuangShowPrefeb>();
+            if (showPrefeb != null)
             {
-                component2.SetNeedShowPrefeb(DaoGuangType.Right);
+                showPrefeb.SetNeedShowPrefeb(DaoGuangType.Right);
             }
             if (Player.sharedPlayer().isFever)
             {
@@ -326,21 +326,21 @@ public class ParticleActiveManager : MonoBehaviour
             else
             {
                 attack.transform.parent = Player.sharedPlayer().transform.GetChild(4);
-                if (component != null)
+                if (vectorControl != null)
                 {
-                    flag = component.isNeedControlLeft();
-                    daoGuangMode = component.GetCurDaoGuangMode();
-                    flag2 = component.isUesrMianBan();
+                    needControl = vectorControl.isNeedControlLeft();
+                    daoGuangMode = vectorControl.GetCurDaoGuangMode();
+                    useMianBan = vectorControl.isUesrMianBan();
                 }
                 if (daoGuangMode == DaoGuangMode.JingXiangScale)
                 {
-                    if (!flag2)
+                    if (!useMianBan)
                     {
                         attack.transform.localScale = new Vector3(-1f, 1f, 1f);
                         attack.transform.GetChild(0).localEulerAngles = DaoGuangTongYonglocalEulerAngles;
                         attack.transform.GetChild(0).localPosition = DaoGuangTongYongPos;
                     }
-                    else if (!flag)
+                    else if (!needControl)
                     {
                         attack.transform.localScale = new Vector3(-1f, 1f, 1f);
                         attack.transform.GetChild(0).localEulerAngles = DaoGuangTongYonglocalEulerAngles;
@@ -350,16 +350,16 @@ public class ParticleActiveManager : MonoBehaviour
                     {
                         DaoGuangType eDaoGuang = DaoGuangType.left;
                         attack.transform.localScale = new Vector3(-1f, 1f, 1f);
-                        attack.transform.GetChild(0).localEulerAngles = component.GetEulerAngles(eDaoGuang);
-                        attack.transform.GetChild(0).localPosition = component.GetLocPosition(eDaoGuang);
+                        attack.transform.GetChild(0).localEulerAngles = vectorControl.GetEulerAngles(eDaoGuang);
+                        attack.transform.GetChild(0).localPosition = vectorControl.GetLocPosition(eDaoGuang);
                     }
                 }
-                else if (!flag2)
+                else if (!useMianBan)
                 {
                     attack.transform.GetChild(0).localEulerAngles = new Vector3(DaoGuangTongYonglocalEulerAngles.x, 0f - DaoGuangTongYonglocalEulerAngles.y, jiaodu - DaoGuangTongYonglocalEulerAngles.z);
                     attack.transform.GetChild(0).localPosition = new Vector3(0f - DaoGuangTongYongPos.x, DaoGuangTongYongPos.y, DaoGuangTongYongPos.z);
                 }
-                else if (!flag)
+                else if (!needControl)
                 {
                     attack.transform.GetChild(0).localEulerAngles = new Vector3(DaoGuangTongYonglocalEulerAngles.x, 0f - DaoGuangTongYonglocalEulerAngles.y, jiaodu - DaoGuangTongYonglocalEulerAngles.z);
                     attack.transform.GetChild(0).localPosition = new Vector3(0f - DaoGuangTongYongPos.x, DaoGuangTongYongPos.y, DaoGuangTongYongPos.z);
@@ -367,8 +367,8 @@ public class ParticleActiveManager : MonoBehaviour
                 else
                 {
                     DaoGuangType eDaoGuang2 = DaoGuangType.left;
-                    attack.transform.GetChild(0).localEulerAngles = component.GetEulerAngles(eDaoGuang2);
-                    attack.transform.GetChild(0).localPosition = component.GetLocPosition(eDaoGuang2);
+                    attack.transform.GetChild(0).localEulerAngles = vectorControl.GetEulerAngles(eDaoGuang2);
+                    attack.transform.GetChild(0).localPosition = vectorControl.GetLocPosition(eDaoGuang2);
                 }
             }
             if (Player.sharedPlayer().rayCastManager.GetMonsterIsInGround())
@@ -392,11 +392,11 @@ public class ParticleActiveManager : MonoBehaviour
         GetDaoGuangPerfeb(delegate(GameObject gameobject)
         {
             attackUp = gameobject;
-            bool flag = false;
-            bool flag2 = false;
-            DaoGuangVectorControl component = attackUp.GetComponent<DaoGuangVectorControl>();
+            bool needControl = false;
+            bool useMianBan = false;
+            DaoGuangVectorControl vectorControl = attackUp.GetComponent<DaoGuangVectorControl>();
             DaoGuangMode daoGuangMode = DaoGuangMode.JingXiangScale;
-            DaoGuangShowPrefeb component2 = attackUp.GetComponent<DaoGuangShowPrefeb>();
+            DaoGuangShowPrefeb showPrefeb = attackUp.GetComponent<DaoGuangShowPrefeb>();
             if (Player.sharedPlayer().isFever)
             {
                 if (Player.sharedPlayer().animationPlayer.GetIsLeftHand())
@@ -416,18 +416,18 @@ public class ParticleActiveManager : MonoBehaviour
             }
             else if (Player.sharedPlayer().animationPlayer.GetIsLeftHand())
             {
-                if (component2 != null)
+                if (showPrefeb != null)
                 {
-                    component2.SetNeedShowPrefeb(DaoGuangType.RightUp);
+                    showPrefeb.SetNeedShowPrefeb(DaoGuangType.RightUp);
                 }
-                if (component != null)
+                if (vectorControl != null)
                 {
-                    flag = component.isNeedControlLeftUp();
-                    flag2 = component.isUesrMianBan();
+                    needControl = vectorControl.isNeedControlLeftUp();
+                    useMianBan = vectorControl.isUesrMianBan();
                 }
-                if (flag2)
+                if (useMianBan)
                 {
-                    if (!flag)
+                    if (!needControl)
                     {
                         attackUp.transform.localScale = Vector3.one;
                         attackUp.transform.GetChild(0).localEulerAngles = DaoGuangTongYongUplocalEulerAngles;
@@ -437,8 +437,8 @@ public class ParticleActiveManager : MonoBehaviour
                     {
                         DaoGuangType eDaoGuang = DaoGuangType.LeftUp;
                         attackUp.transform.localScale = Vector3.one;
-                        attackUp.transform.GetChild(0).localEulerAngles = component.GetEulerAngles(eDaoGuang);
-                        attackUp.transform.GetChild(0).localPosition = component.GetLocPosition(eDaoGuang);
+                        attackUp.transform.GetChild(0).localEulerAngles = vectorControl.GetEulerAngles(eDaoGuang);
+                        attackUp.transform.GetChild(0).localPosition = vectorControl.GetLocPosition(eDaoGuang);
                     }
                 }
                 else
@@ -450,25 +450,25 @@ public class ParticleActiveManager : MonoBehaviour
             }
             else
             {
-                if (component2 != null)
+                if (showPrefeb != null)
                 {
-                    component2.SetNeedShowPrefeb(DaoGuangType.LeftUp);
+                    showPrefeb.SetNeedShowPrefeb(DaoGuangType.LeftUp);
                 }
-                if (component != null)
+                if (vectorControl != null)
                 {
-                    flag = component.isNeedControlLeftUp();
-                    daoGuangMode = component.GetCurDaoGuangMode();
-                    flag2 = component.isUesrMianBan();
+                    needControl = vectorControl.isNeedControlLeftUp();
+                    daoGuangMode = vectorControl.GetCurDaoGuangMode();
+                    useMianBan = vectorControl.isUesrMianBan();
                 }
                 if (daoGuangMode == DaoGuangMode.JingXiangScale)
                 {
-                    if (!flag2)
+                    if (!useMianBan)
                     {
                         attackUp.transform.localScale = new Vector3(-1f, 1f, 1f);
                         attackUp.transform.GetChild(0).localEulerAngles = DaoGuangTongYongUplocalEulerAngles;
                         attackUp.transform.GetChild(0).localPosition = DaoGuangTongYongUpPos;
                     }
-                    else if (!flag)
+                    else if (!needControl)
                     {
                         attackUp.transform.localScale = new Vector3(-1f, 1f, 1f);
                         attackUp.transform.GetChild(0).localEulerAngles = DaoGuangTongYongUplocalEulerAngles;
@@ -478,16 +478,16 @@ public class ParticleActiveManager : MonoBehaviour
                     {
                         DaoGuangType eDaoGuang2 = DaoGuangType.LeftUp;
                         attackUp.transform.localScale = new Vector3(-1f, 1f, 1f);
-                        attackUp.transform.GetChild(0).localEulerAngles = component.GetEulerAngles(eDaoGuang2);
-                        attackUp.transform.GetChild(0).localPosition = component.GetLocPosition(eDaoGuang2);
+                        attackUp.transform.GetChild(0).localEulerAngles = vectorControl.GetEulerAngles(eDaoGuang2);
+                        attackUp.transform.GetChild(0).localPosition = vectorControl.GetLocPosition(eDaoGuang2);
                     }
                 }
-                else if (!flag2)
+                else if (!useMianBan)
                 {
                     attackUp.transform.GetChild(0).localEulerAngles = new Vector3(DaoGuangTongYongUplocalEulerAngles.x, 0f - DaoGuangTongYongUplocalEulerAngles.y, jiaodu - DaoGuangTongYongUplocalEulerAngles.z);
                     attackUp.transform.GetChild(0).localPosition = new Vector3(0f - DaoGuangTongYongUpPos.x, DaoGuangTongYongUpPos.y, DaoGuangTongYongUpPos.z);
                 }
-                else if (!flag)
+                else if (!needControl)
                 {
                     attackUp.transform.GetChild(0).localEulerAngles = new Vector3(DaoGuangTongYongUplocalEulerAngles.x, 0f - DaoGuangTongYongUplocalEulerAngles.y, jiaodu - DaoGuangTongYongUplocalEulerAngles.z);
                     attackUp.transform.GetChild(0).localPosition = new Vector3(0f - DaoGuangTongYongUpPos.x, DaoGuangTongYongUpPos.y, DaoGuangTongYongUpPos.z);
@@ -495,8 +495,8 @@ public class ParticleActiveManager : MonoBehaviour
                 else
                 {
                     DaoGuangType eDaoGuang3 = DaoGuangType.LeftUp;
-                    attackUp.transform.GetChild(0).localEulerAngles = component.GetEulerAngles(eDaoGuang3);
-                    attackUp.transform.GetChild(0).localPosition = component.GetLocPosition(eDaoGuang3);
+                    attackUp.transform.GetChild(0).localEulerAngles = vectorControl.GetEulerAngles(eDaoGuang3);
+                    attackUp.transform.GetChild(0).localPosition = vectorControl.GetLocPosition(eDaoGuang3);
                 }
             }
             attackUp.transform.parent = Player.sharedPlayer().transform.GetChild(4);
@@ -504,9 +504,9 @@ public class ParticleActiveManager : MonoBehaviour
             {
                 attackUp.transform.localPosition = new Vector3(0f, 0f, 0f);
             }
-            else if (component != null)
+            else if (vectorControl != null)
             {
-                attackUp.transform.localPosition = component.GetKongZhongPos();
+                attackUp.transform.localPosition = vectorControl.GetKongZhongPos();
             }
             else
             {
@@ -524,11 +524,11 @@ public class ParticleActiveManager : MonoBehaviour
         GetDaoGuangPerfeb(delegate(GameObject gameobject)
         {
             attackUp = gameobject;
-            bool flag = false;
-            bool flag2 = false;
+            bool needControl = false;
+            bool useMianBan = false;
             DaoGuangMode daoGuangMode = DaoGuangMode.JingXiangScale;
-            DaoGuangVectorControl component = attackUp.GetComponent<DaoGuangVectorControl>();
-            DaoGuangShowPrefeb component2 = attackUp.GetComponent<DaoGuangShowPrefeb>();
+            DaoGuangVectorControl vectorControl = attackUp.GetComponent<DaoGuangVectorControl>();
+            DaoGuangShowPrefeb showPrefeb = attackUp.GetComponent<DaoGuangShowPrefeb>();
             if (Player.sharedPlayer().isFever)
             {
                 if (Player.sharedPlayer().animationPlayer.GetIsLeftHand())
@@ -548,18 +548,18 @@ public class ParticleActiveManager : MonoBehaviour
             }
             else if (Player.sharedPlayer().animationPlayer.GetIsLeftHand())
             {
-                if (component2 != null)
+                if (showPrefeb != null)
                 {
-                    component2.SetNeedShowPrefeb(DaoGuangType.RightDown);
+                    showPrefeb.SetNeedShowPrefeb(DaoGuangType.RightDown);
                 }
-                if (component != null)
+                if (vectorControl != null)
                 {
-                    flag = component.isNeedControlLeftDown();
-                    flag2 = component.isUesrMianBan();
+                    needControl = vectorControl.isNeedControlLeftDown();
+                    useMianBan = vectorControl.isUesrMianBan();
                 }
-                if (flag2)
+                if (useMianBan)
                 {
-                    if (!flag)
+                    if (!needControl)
                     {
                         attackUp.transform.localScale = Vector3.one;
                         attackUp.transform.GetChild(0).localEulerAngles = DaoGuangTongYongDownlocalEulerAngles;
@@ -569,8 +569,8 @@ public class ParticleActiveManager : MonoBehaviour
                     {
                         DaoGuangType eDaoGuang = DaoGuangType.LeftDown;
                         attackUp.transform.localScale = Vector3.one;
-                        attackUp.transform.GetChild(0).localEulerAngles = component.GetEulerAngles(eDaoGuang);
-                        attackUp.transform.GetChild(0).localPosition = component.GetLocPosition(eDaoGuang);
+                        attackUp.transform.GetChild(0).localEulerAngles = vectorControl.GetEulerAngles(eDaoGuang);
+                        attackUp.transform.GetChild(0).localPosition = vectorControl.GetLocPosition(eDaoGuang);
                     }
                 }
                 else
@@ -582,21 +582,21 @@ public class ParticleActiveManager : MonoBehaviour
             }
             else
             {
-                if (component2 != null)
+                if (showPrefeb != null)
                 {
-                    component2.SetNeedShowPrefeb(DaoGuangType.LeftDown);
+                    showPrefeb.SetNeedShowPrefeb(DaoGuangType.LeftDown);
                 }
-                if (component != null)
+                if (vectorControl != null)
                 {
-                    flag = component.isNeedControlLeftDown();
-                    daoGuangMode = component.GetCurDaoGuangMode();
-                    flag2 = component.isUesrMianBan();
+                    needControl = vectorControl.isNeedControlLeftDown();
+                    daoGuangMode = vectorControl.GetCurDaoGuangMode();
+                    useMianBan = vectorControl.isUesrMianBan();
                 }
                 if (daoGuangMode == DaoGuangMode.JingXiangScale)
                 {
-                    if (flag2)
+                    if (useMianBan)
                     {
-                        if (!flag)
+                        if (!needControl)
                         {
                             attackUp.transform.localScale = new Vector3(-1f, 1f, 1f);
                             attackUp.transform.GetChild(0).localEulerAngles = DaoGuangTongYongDownlocalEulerAngles;
@@ -606,8 +606,8 @@ public class ParticleActiveManager : MonoBehaviour
                         {
                             DaoGuangType eDaoGuang2 = DaoGuangType.LeftDown;
                             attackUp.transform.localScale = new Vector3(-1f, 1f, 1f);
-                            attackUp.transform.GetChild(0).localEulerAngles = component.GetEulerAngles(eDaoGuang2);
-                            attackUp.transform.GetChild(0).localPosition = component.GetLocPosition(eDaoGuang2);
+                            attackUp.transform.GetChild(0).localEulerAngles = vectorControl.GetEulerAngles(eDaoGuang2);
+                            attackUp.transform.GetChild(0).localPosition = vectorControl.GetLocPosition(eDaoGuang2);
                         }
                     }
                     else
@@ -617,9 +617,9 @@ public class ParticleActiveManager : MonoBehaviour
                         attackUp.transform.GetChild(0).localPosition = DaoGuangTongYongDownPos;
                     }
                 }
-                else if (flag2)
+                else if (useMianBan)
                 {
-                    if (!flag)
+                    if (!needControl)
                     {
                         attackUp.transform.GetChild(0).localEulerAngles = new Vector3(DaoGuangTongYongDownlocalEulerAngles.x, 0f - DaoGuangTongYongDownlocalEulerAngles.y, jiaodu - DaoGuangTongYongDownlocalEulerAngles.z);
                         attackUp.transform.GetChild(0).localPosition = new Vector3(0f - DaoGuangTongYongDownPos.x, DaoGuangTongYongDownPos.y, DaoGuangTongYongDownPos.z);
@@ -627,8 +627,8 @@ public class ParticleActiveManager : MonoBehaviour
                     else
                     {
                         DaoGuangType eDaoGuang3 = DaoGuangType.LeftDown;
-                        attackUp.transform.GetChild(0).localEulerAngles = component.GetEulerAngles(eDaoGuang3);
-                        attackUp.transform.GetChild(0).localPosition = component.GetLocPosition(eDaoGuang3);
+                        attackUp.transform.GetChild(0).localEulerAngles = vectorControl.GetEulerAngles(eDaoGuang3);
+                        attackUp.transform.GetChild(0).localPosition = vectorControl.GetLocPosition(eDaoGuang3);
                     }
                 }
                 else
@@ -659,12 +659,12 @@ public class ParticleActiveManager : MonoBehaviour
         if (!GameGate.sharedInstance.isSpecialEventTime())
         {
             string daoGuangPrefab = DaoGuangConfig.DaoGuangPrefab;
-            string text = "";
+            string defaultSuffix = "";
             if (DaoGuangConfig.DaoGuangId == "DaoGuang_Default_C")
             {
-                text = "-" + DefaultBaiDaoGuang;
+                defaultSuffix = "-" + DefaultBaiDaoGuang;
             }
-            ObjectPool.DefaultObjectPool.GetObjectFromPool("particles/DaoGuangPaPa/" + daoGuangPrefab + "/Daoguang_" + daoGuangPrefab + text, delegate(GameObject gameobject)
+            ObjectPool.DefaultObjectPool.GetObjectFromPool("particles/DaoGuangPaPa/" + daoGuangPrefab + "/Daoguang_" + daoGuangPrefab + defaultSuffix, delegate(GameObject gameobject)
             {
                 CallBack(gameobject);
             });
@@ -944,9 +944,9 @@ public class ParticleActiveManager : MonoBehaviour
             getHurtCover = gameobject;
             if (!Player.sharedPlayer().isFever)
             {
-                for (int num = 0; num < getHurtCover.transform.childCount; num++)
+                for (int childIndex = 0; childIndex < getHurtCover.transform.childCount; childIndex++)
                 {
-                    ParticleSystem.MainModule main = getHurtCover.transform.GetChild(num).GetComponent<ParticleSystem>().main;
+                    ParticleSystem.MainModule main = getHurtCover.transform.GetChild(childIndex).GetComponent<ParticleSystem>().main;
                     if (GameGate.LockByPower)
                     {
                         main.startColor = new Color32(173, 75, byte.MaxValue, byte.MaxValue);
@@ -986,12 +986,12 @@ public class ParticleActiveManager : MonoBehaviour
         else if (!GameGate.sharedInstance.isSpecialEventTime())
         {
             string daoGuangPrefab = DaoGuangConfig.DaoGuangPrefab;
-            string text = "";
+            string defaultSuffix = "";
             if (DaoGuangConfig.DaoGuangId == "DaoGuang_Default_C")
             {
-                text = "-" + DefaultBaiDaoGuang;
+                defaultSuffix = "-" + DefaultBaiDaoGuang;
             }
-            partical = "particles/DaoGuangPaPa/" + daoGuangPrefab + "/Daoguang_" + daoGuangPrefab + "_Aoe" + text;
+            partical = "particles/DaoGuangPaPa/" + daoGuangPrefab + "/Daoguang_" + daoGuangPrefab + "_Aoe" + defaultSuffix;
         }
         else
         {
