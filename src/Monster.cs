@@ -616,8 +616,8 @@ public class Monster : MonoBehaviour
             {
                 if (MonsterbasicMovement.specialRoadPool != null && MonsterbasicMovement.specialRoadPool.Count > 0)
                 {
-                    string name = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
-                    if (name.Contains("w1") || name.StartsWith("LM_RThin_Cube"))
+                    string roadName = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
+                    if (roadName.Contains("w1") || roadName.StartsWith("LM_RThin_Cube"))
                     {
                         isSpecialMonster = false;
                         return;
@@ -639,8 +639,8 @@ public class Monster : MonoBehaviour
                 {
                     if (RandomEx.ForLoopNext(0, 100) > 50)
                     {
-                        string name = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
-                        if (name.Contains("w1") || name.StartsWith("LM_RThin_Cube"))
+                        string roadName = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
+                        if (roadName.Contains("w1") || roadName.StartsWith("LM_RThin_Cube"))
                         {
                             isSpecialMonster = false;
                             return;
@@ -651,8 +651,8 @@ public class Monster : MonoBehaviour
                     }
                     else
                     {
-                        string name2 = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
-                        if (name2.Contains("w1") || name2.StartsWith("LM_RThin_Cube"))
+                        string roadName = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
+                        if (roadName.Contains("w1") || roadName.StartsWith("LM_RThin_Cube"))
                         {
                             isSpecialMonster = false;
                         }
@@ -822,18 +822,18 @@ public class Monster : MonoBehaviour
         }
         monsterRunVelcity = offSet + playerSpeed;
         monsterRunTotalTime = monsterRunTime;
-        int num = UnityEngine.Random.Range(1, 6);
+        int advanceIndex = UnityEngine.Random.Range(1, 6);
         if (advanceDistance == 10f)
         {
-            monsterAnimationController.SetAdvanceIndex(num);
+            monsterAnimationController.SetAdvanceIndex(advanceIndex);
         }
         else if (advanceDistance == 20f)
         {
-            monsterAnimationController.SetAdvanceIndex(num);
+            monsterAnimationController.SetAdvanceIndex(advanceIndex);
         }
         else if (advanceDistance == 30f)
         {
-            monsterAnimationController.SetAdvanceIndex(num);
+            monsterAnimationController.SetAdvanceIndex(advanceIndex);
         }
         int index;
         if (name.StartsWith("E_N_N"))
@@ -1075,8 +1075,8 @@ public class Monster : MonoBehaviour
 
     private void JinxRebirthAoe(Notification notif)
     {
-        float num = (float)notif.data["aoeLength"];
-        if (Mathf.Abs(modelContainer.transform.position.z - playerScript.transform.position.z) < num)
+        float aoeLength = (float)notif.data["aoeLength"];
+        if (Mathf.Abs(modelContainer.transform.position.z - playerScript.transform.position.z) < aoeLength)
         {
             SetIsPerfectAttack(true);
             SetBackDirection(modelContainer.transform.position - playerScript.transform.position);
@@ -1464,8 +1464,8 @@ public class Monster : MonoBehaviour
     private void JinxGetCanElectricMontser()
     {
         float inGameToolRange = JinxServiceFactory.SharedJinxServiceFactory().GetToolService().GetInGameToolRange(JINX_TOOL_TYPE.ELECTRIC_KNIFE);
-        float num = Vector3.Distance(ToolScripts.jinxElectricKnief.originMontser.GetPosition(), modelContainer.transform.position);
-        if (num <= inGameToolRange && m_trsfSelf.position.z >= ToolScripts.jinxElectricKnief.originMontser.transform.position.z && mosterState != MonsterState.DIEBACK && num > 0f && modelContainer.transform.localPosition.y - playerScript.transform.localPosition.y > electricRangYDownLenght && modelContainer.transform.localPosition.y - playerScript.transform.localPosition.y < electricRangYUpLength)
+        float distanceToOrigin = Vector3.Distance(ToolScripts.jinxElectricKnief.originMontser.GetPosition(), modelContainer.transform.position);
+        if (distanceToOrigin <= inGameToolRange && m_trsfSelf.position.z >= ToolScripts.jinxElectricKnief.originMontser.transform.position.z && mosterState != MonsterState.DIEBACK && distanceToOrigin > 0f && modelContainer.transform.localPosition.y - playerScript.transform.localPosition.y > electricRangYDownLenght && modelContainer.transform.localPosition.y - playerScript.transform.localPosition.y < electricRangYUpLength)
         {
             ToolScripts.jinxElectricKnief.AddAttackedMontser(this);
         }
@@ -2346,19 +2346,19 @@ public class Monster : MonoBehaviour
 
     public virtual void CheckPlayAttackAnimationDistance()
     {
-        bool flag = false;
+        bool onPlayerLayer = false;
         if (playerScript.feverModeManager.isInFever)
         {
             if (base.transform.position.y > 3000f)
             {
-                flag = true;
+                onPlayerLayer = true;
             }
         }
         else if (base.transform.position.y < 3000f)
         {
-            flag = true;
+            onPlayerLayer = true;
         }
-        if (distanceWithPlayer <= playAttackAnimationDistance && mosterState == MonsterState.WARNING && playerScript.ingamedatamanager.getBlood() > 0 && flag && (playerScript.isControl || NewbieGuideServiceScripts.GetGuideIndex() != -1) && playAttackAnimationDistance > 0f && !playerScript.fallDie && !playerScript.crashDie)
+        if (distanceWithPlayer <= playAttackAnimationDistance && mosterState == MonsterState.WARNING && playerScript.ingamedatamanager.getBlood() > 0 && onPlayerLayer && (playerScript.isControl || NewbieGuideServiceScripts.GetGuideIndex() != -1) && playAttackAnimationDistance > 0f && !playerScript.fallDie && !playerScript.crashDie)
         {
             ChangeStatusToAttacking();
         }
@@ -2987,10 +2987,10 @@ public class Monster : MonoBehaviour
 
     public bool CanAddBlood()
     {
-        int num = 100;
-        int num2 = (int)((float)JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter().XiXueOneBloodGailv / 100f * (float)num);
-        int num3 = UnityEngine.Random.Range(0, num);
-        if (num3 <= num2 && num3 > 0)
+        int rollRange = 100;
+        int threshold = (int)((float)JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter().XiXueOneBloodGailv / 100f * (float)rollRange);
+        int roll = UnityEngine.Random.Range(0, rollRange);
+        if (roll <= threshold && roll > 0)
         {
             return true;
         }
@@ -3007,33 +3007,33 @@ public class Monster : MonoBehaviour
         {
             return false;
         }
-        int num = 5;
-        int num2 = FaLaoHuHang.JieFaLaoZheng(nurseService.GetTotalGetNurseChestCount());
-        int num3 = 900 - num2;
-        if (num3 <= 0)
+        int maxChestsPerRun = 5;
+        int totalChests = FaLaoHuHang.JieFaLaoZheng(nurseService.GetTotalGetNurseChestCount());
+        int chestsLeft = 900 - totalChests;
+        if (chestsLeft <= 0)
         {
             return false;
         }
-        int num4 = FaLaoHuHang.JieFaLaoZheng(playerScript.ingamedatamanager.temporarySavePointDataManager.GetCurrentTrophyData().HushiChestCount);
-        if (num4 >= num3)
+        int runChests = FaLaoHuHang.JieFaLaoZheng(playerScript.ingamedatamanager.temporarySavePointDataManager.GetCurrentTrophyData().HushiChestCount);
+        if (runChests >= chestsLeft)
         {
             return false;
         }
-        if (num4 >= num)
+        if (runChests >= maxChestsPerRun)
         {
             return false;
         }
-        int num5 = CurrectGameLevel;
-        int num6 = (int)(-0.12f * (float)num5 * (float)num5 + 2.4f * (float)num5 + 10f);
-        if (num6 <= 10)
+        int level = CurrectGameLevel;
+        int chance = (int)(-0.12f * (float)level * (float)level + 2.4f * (float)level + 10f);
+        if (chance <= 10)
         {
-            num6 = 10;
+            chance = 10;
         }
         if (nurseService.GetIsGaiLvUp())
         {
-            num6 = (int)(((float)num6 + JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter().AddGetNurseBoxGailvBuff * 15f) * (1f + (float)GameGate.sharedInstance.NurseUpGaiLv * 0.1f));
+            chance = (int)(((float)chance + JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter().AddGetNurseBoxGailvBuff * 15f) * (1f + (float)GameGate.sharedInstance.NurseUpGaiLv * 0.1f));
         }
-        if (UnityEngine.Random.Range(0, 1000) <= num6)
+        if (UnityEngine.Random.Range(0, 1000) <= chance)
         {
             return true;
         }
@@ -3064,13 +3064,13 @@ public class Monster : MonoBehaviour
         }
         if(result)
         {
-            int num = CurrectGameLevel;
-            int num2 = (int)(-0.12f * (float)num * (float)num + 2.4f * (float)num + 15f);
-            if (num2 <= 25)
+            int level = CurrectGameLevel;
+            int chance = (int)(-0.12f * (float)level * (float)level + 2.4f * (float)level + 15f);
+            if (chance <= 25)
             {
-                num2 = 25;
+                chance = 25;
             }
-            if (UnityEngine.Random.Range(0, 1200) <= num2)
+            if (UnityEngine.Random.Range(0, 1200) <= chance)
             {
                 return true;
             }
