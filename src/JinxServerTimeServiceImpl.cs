@@ -210,12 +210,12 @@ public class JinxServerTimeServiceImpl : MonoBehaviour, JinxServerTimeService
 		{
 			DateTime dateTime = new DateTime(FaLaoHuHang.JieFaLaoChang(this.GetCurSvDateTime()));
 			DayOfWeek dayOfWeek = dateTime.DayOfWeek;
-			int num = 1 - (int)dayOfWeek;
-			if (num <= 0)
+			int daysToMonday = 1 - (int)dayOfWeek;
+			if (daysToMonday <= 0)
 			{
-				num += 7;
+				daysToMonday += 7;
 			}
-			return new DateTime(dateTime.Year, dateTime.Month, dateTime.Day).AddDays((double)num);
+			return new DateTime(dateTime.Year, dateTime.Month, dateTime.Day).AddDays((double)daysToMonday);
 		}
 		return UnbiasedTime.Instance.ToSvTime(SunnyPlayerPrefs.GetLong(this.KEY_RANKREFRESHTIME));
 	}
@@ -226,22 +226,22 @@ public class JinxServerTimeServiceImpl : MonoBehaviour, JinxServerTimeService
 		DateTime.TryParse(needChageTime, JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out result);
 		int hours = TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).Hours;
 		DateTime dateTime = new DateTime(FaLaoHuHang.JieFaLaoChang(this.GetCurSvDateTime()));
-		int num = Mathf.RoundToInt((float)dateTime.Subtract(DateTime.UtcNow).TotalHours);
-		int num2 = hours - num;
-		return result.AddHours((double)num2);
+		int serverUtcOffsetHours = Mathf.RoundToInt((float)dateTime.Subtract(DateTime.UtcNow).TotalHours);
+		int hoursToLocal = hours - serverUtcOffsetHours;
+		return result.AddHours((double)hoursToLocal);
 	}
 
 	public string GmtTime2LocalWeekTime(string CurTime)
 	{
 		DateTime dateTime = this.Time2Local(CurTime);
-        string text = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(dateTime.DayOfWeek.ToString());
-		string text2 = Convert.ToDateTime(dateTime.ToShortTimeString()).ToString("HH:mm", JinxServerTimeServiceImpl.cultureInfo);
+        string dayName = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(dateTime.DayOfWeek.ToString());
+		string clockTime = Convert.ToDateTime(dateTime.ToShortTimeString()).ToString("HH:mm", JinxServerTimeServiceImpl.cultureInfo);
 		string sysLanguage = GameLanguageIP.sysLanguage;
 		if (sysLanguage == "ChineseTraditional" || sysLanguage == "Chinese" || sysLanguage == "Korean" || sysLanguage == "Arabic")
 		{
-			return text + " " + text2;
+			return dayName + " " + clockTime;
 		}
-		return text2 + " " + text;
+		return clockTime + " " + dayName;
 	}
 
 	public static int GetTimeStamp(DateTime date)
@@ -309,14 +309,14 @@ public class JinxServerTimeServiceImpl : MonoBehaviour, JinxServerTimeService
 
 	public void SetBattleTimes(bool flush = true)
 	{
-		int num = this.TotalGameTimes();
-		if (num < 0)
+		int battleTimes = this.TotalGameTimes();
+		if (battleTimes < 0)
 		{
 			DateTime dateTime = new DateTime(FaLaoHuHang.JieFaLaoChang(this.GetCurSvDateTime()));
 			SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_T_SU, dateTime.AddDays(-1.0).ToString("yyyy-MM-dd HH:mm:ss", JinxServerTimeServiceImpl.cultureInfo), true);
-			num = this.TotalGameTimes();
+			battleTimes = this.TotalGameTimes();
 		}
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(GMKeys.K_F_T_SB, num, flush);
+		SunnyPlayerPrefs.HaiMianBaoBaoZShu(GMKeys.K_F_T_SB, battleTimes, flush);
 	}
 
 	public int GetBattleTimes()
