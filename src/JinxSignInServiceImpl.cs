@@ -100,17 +100,17 @@ public class JinxSignInServiceImpl : JinxSignInService
 	{
 		allSignInPrize = new List<SignInPrize>();
 		string[] array = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("SignInList", true).Split('\n');
-		int num = 0;
+		int tableEnd = 0;
 		for (int i = 0; i < array.Length; i++)
 		{
 			if (array[i].Length == 0)
 			{
-				num = ((i + 1 < array.Length) ? (i + 1) : array.Length);
+				tableEnd = ((i + 1 < array.Length) ? (i + 1) : array.Length);
 				break;
 			}
-			num = array.Length;
+			tableEnd = array.Length;
 		}
-		for (int j = 1; j < num; j++)
+		for (int j = 1; j < tableEnd; j++)
 		{
 			SignInPrize signInPrize = new SignInPrize();
 			if (array[j].Trim().Length == 0)
@@ -118,14 +118,14 @@ public class JinxSignInServiceImpl : JinxSignInService
 				break;
 			}
 			char[] separator = new char[2] { '\t', ' ' };
-			string[] array2 = array[j].Split(separator);
-			array2 = DeleteStringBlank.DeleteBlank(array2);
-			string text = array2[0];
-			signInPrize.prizeTypeNumber = text;
-			int num2 = int.Parse(array2[1]);
-			signInPrize.count = num2;
-			signInPrize.WatchADRewardType = array2[2];
-			signInPrize.WatchADRewardCount = int.Parse(array2[3]);
+			string[] fields = array[j].Split(separator);
+			fields = DeleteStringBlank.DeleteBlank(fields);
+			string prizeType = fields[0];
+			signInPrize.prizeTypeNumber = prizeType;
+			int prizeCount = int.Parse(fields[1]);
+			signInPrize.count = prizeCount;
+			signInPrize.WatchADRewardType = fields[2];
+			signInPrize.WatchADRewardCount = int.Parse(fields[3]);
 			allSignInPrize.Add(signInPrize);
 		}
 	}
@@ -203,12 +203,12 @@ public class JinxSignInServiceImpl : JinxSignInService
 		{
 			return false;
 		}
-		bool flag = timeService.GetDailyAmountOffSet(SIGN_IN_SEVEN_DAYS_MODE_CURRENT_DAY_IS_COMPLETE_KEY) > 0;
-		if (flag)
+		bool canSignIn = timeService.GetDailyAmountOffSet(SIGN_IN_SEVEN_DAYS_MODE_CURRENT_DAY_IS_COMPLETE_KEY) > 0;
+		if (canSignIn)
 		{
-			flag = timeService.IsAfterLastTime(SIGN_IN_SEVEN_DAYS_MODE_CURRENT_DAY_IS_COMPLETE_KEY);
+			canSignIn = timeService.IsAfterLastTime(SIGN_IN_SEVEN_DAYS_MODE_CURRENT_DAY_IS_COMPLETE_KEY);
 		}
-		return flag;
+		return canSignIn;
 	}
 
 	private bool GetSevenDayIsCanReset()
@@ -301,9 +301,9 @@ public class JinxSignInServiceImpl : JinxSignInService
 	public bool GetMonthModeTargetDayIsSignIn(int targetDay)
 	{
 		int signInRecordOfThisMonth = GetSignInRecordOfThisMonth();
-		int num = 1 & (signInRecordOfThisMonth >> targetDay - 1);
+		int daySignedBit = 1 & (signInRecordOfThisMonth >> targetDay - 1);
 		bool result = false;
-		if (num == 0)
+		if (daySignedBit == 0)
 		{
 			result = false;
 		}
@@ -365,69 +365,69 @@ public class JinxSignInServiceImpl : JinxSignInService
 
 	public void AddLianxuSigninDays(int WeaponID)
 	{
-		string text = LIANXU_SIGNIN_TOTAL_DAY;
+		string daysKey = LIANXU_SIGNIN_TOTAL_DAY;
 		if (WeaponID != 3)
 		{
-			text = LIANXU_SIGNIN_TOTAL_DAY + WeaponID.ToString();
+			daysKey = LIANXU_SIGNIN_TOTAL_DAY + WeaponID.ToString();
 		}
-		if (gmTime.DistanceDayLastTime(text) <= 1)
+		if (gmTime.DistanceDayLastTime(daysKey) <= 1)
 		{
-			int num = GetLianxuSigninDays(WeaponID) + 1;
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(text, num, true);
+			int days = GetLianxuSigninDays(WeaponID) + 1;
+			SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, days, true);
 		}
 		else
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(text, 1, true);
+			SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, 1, true);
 		}
-		gmTime.SetLastDateTime(text, true);
+		gmTime.SetLastDateTime(daysKey, true);
 	}
 
 	public int GetLianxuSigninDays(int WeaponID)
 	{
-		string text = LIANXU_SIGNIN_TOTAL_DAY;
+		string daysKey = LIANXU_SIGNIN_TOTAL_DAY;
 		if (WeaponID != 3)
 		{
-			text = LIANXU_SIGNIN_TOTAL_DAY + WeaponID.ToString();
+			daysKey = LIANXU_SIGNIN_TOTAL_DAY + WeaponID.ToString();
 		}
-		if (gmTime.DistanceDayLastTime(text) > 1)
+		if (gmTime.DistanceDayLastTime(daysKey) > 1)
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(text, 0, true);
+			SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, 0, true);
 		}
-		return SunnyPlayerPrefs.GetInt(text);
+		return SunnyPlayerPrefs.GetInt(daysKey);
 	}
 
 	public void AddLianXuLogInDays()
 	{
-		string text = LIANXU_LOGIN_TOTAL_DAY;
-		if (gmTime.IsAfterLastTime(text))
+		string daysKey = LIANXU_LOGIN_TOTAL_DAY;
+		if (gmTime.IsAfterLastTime(daysKey))
 		{
-			if (gmTime.DistanceDayLastTime(text) <= 1)
+			if (gmTime.DistanceDayLastTime(daysKey) <= 1)
 			{
-				int num = GetLianXuLogInDays() + 1;
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(text, num, true);
+				int days = GetLianXuLogInDays() + 1;
+				SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, days, true);
 			}
 			else
 			{
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(text, 1, true);
+				SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, 1, true);
 			}
 			if (GetLianXuLogInDays() > GetHistoryBestLianxuLoginDay())
 			{
 				SetHistoryBestLianxuLoginDay(GetLianXuLogInDays());
 				updataLianXuLOGInForAdjust(GetLianXuLogInDays(), GetHistoryBestLianxuLoginDay());
 			}
-			gmTime.SetLastDateTime(text, true);
+			gmTime.SetLastDateTime(daysKey, true);
 			mRenWuJianTingManager.AddLogInDays(FaLaoHuHang.JiaFaLao(1));
 		}
 	}
 
 	private int GetLianXuLogInDays()
 	{
-		string text = LIANXU_LOGIN_TOTAL_DAY;
-		if (!SunnyPlayerPrefs.HasKey(text))
+		string daysKey = LIANXU_LOGIN_TOTAL_DAY;
+		if (!SunnyPlayerPrefs.HasKey(daysKey))
 		{
 			return 1;
 		}
-		return SunnyPlayerPrefs.GetInt(text);
+		return SunnyPlayerPrefs.GetInt(daysKey);
 	}
 
 	private void SetHistoryBestLianxuLoginDay(int days)
