@@ -307,9 +307,9 @@ public class YuRenChestUIViewModel : ViewModeBase<YuRenChestUIView>
                 uiItem.NeedShowChestUI = false;
                 uiItem.IsBigReward = false;
                 
-                if (uiShowReward.TryGetValue(uiItem.reward.rewardType, out var item2))
+                if (uiShowReward.TryGetValue(uiItem.reward.rewardType, out var shownItem))
                 {
-                    item2.reward.rewardCount += uiItem.reward.rewardCount;
+                    shownItem.reward.rewardCount += uiItem.reward.rewardCount;
                 }
                 else
                 {
@@ -337,14 +337,14 @@ public class YuRenChestUIViewModel : ViewModeBase<YuRenChestUIView>
                     uiItem.IsBigReward = true;
                 }
                 
-                if (finalRewards.TryGetValue(tempReward.rewardType, out var item1))
+                if (finalRewards.TryGetValue(tempReward.rewardType, out var finalReward))
                 {
-                    item1.rewardCount += tempReward.rewardCount;
+                    finalReward.rewardCount += tempReward.rewardCount;
                 }
                 else
                 {
-                    item1 = new JinxReward(tempReward);
-                    finalRewards.Add(item1.rewardType, item1);
+                    finalReward = new JinxReward(tempReward);
+                    finalRewards.Add(finalReward.rewardType, finalReward);
                 }
 
                 yield return null;
