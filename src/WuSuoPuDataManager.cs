@@ -75,29 +75,29 @@ public class WuSuoPuDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDon
     public string GetUnitString(long temp, int fixedPoint = 2)
     {
         string result;
-        double num = 1000.0;
-        if (temp < num)
+        double thousand = 1000.0;
+        if (temp < thousand)
         {
             result = temp.ToString();
         }
         else
         {
             string format = string.Format("F{0}", fixedPoint);
-            double num2 = num * 1000.0;
-            if (temp < num2)
+            double million = thousand * 1000.0;
+            if (temp < million)
             {
-                result = floatTool.ToStringEX(temp / num, format) + " k";
+                result = floatTool.ToStringEX(temp / thousand, format) + " k";
             }
             else
             {
-                double num3 = num2 * 1000.0;
-                if (temp < num3)
+                double billion = million * 1000.0;
+                if (temp < billion)
                 {
-                    result = floatTool.ToStringEX(temp / num2, format) + " m";
+                    result = floatTool.ToStringEX(temp / million, format) + " m";
                 }
                 else
                 {
-                    result = floatTool.ToStringEX(temp / num3, format) + " b";
+                    result = floatTool.ToStringEX(temp / billion, format) + " b";
                 }
             }
         }
