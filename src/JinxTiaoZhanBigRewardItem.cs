@@ -168,51 +168,51 @@ public class JinxTiaoZhanBigRewardItem : MonoBehaviour
 
 	private void SetWeaponInfo(ZuoLuoData m_Weapon, TiaoZhanZhuangTai CurZhuangTai)
 	{
-		string text = string.Format("[FFFFFFFF]{0}/{1}", m_Weapon.UIChuShiMeiLi, m_Weapon.UITopMeiLi);
-		string text2 = "+" + floatTool.ToStringEX(m_Weapon.UITopFenShuJiaCheng, "P0");
+		string atkText = string.Format("[FFFFFFFF]{0}/{1}", m_Weapon.UIChuShiMeiLi, m_Weapon.UITopMeiLi);
+		string multipleText = "+" + floatTool.ToStringEX(m_Weapon.UITopFenShuJiaCheng, "P0");
 		switch (CurZhuangTai)
 		{
 		case TiaoZhanZhuangTai.NOW:
 			if (this.LabNowWeapnATK != null)
 			{
-				this.LabNowWeapnATK.text = text;
+				this.LabNowWeapnATK.text = atkText;
 			}
 			if (this.LabNowWeapnMutiPle != null)
 			{
-				this.LabNowWeapnMutiPle.text = text2;
+				this.LabNowWeapnMutiPle.text = multipleText;
 			}
 			XinZBExpansion.SetPinJieLabel(this.LabNowATKIcon, m_Weapon.PinJie);
 			break;
 		case TiaoZhanZhuangTai.COMPLETED:
 			if (this.LabGetItWeapnATK != null)
 			{
-				this.LabGetItWeapnATK.text = text;
+				this.LabGetItWeapnATK.text = atkText;
 			}
 			if (this.LabGetItWeapnMutiPle != null)
 			{
-				this.LabGetItWeapnMutiPle.text = text2;
+				this.LabGetItWeapnMutiPle.text = multipleText;
 			}
 			XinZBExpansion.SetPinJieLabel(this.LabGetItATKIcon, m_Weapon.PinJie);
 			break;
 		case TiaoZhanZhuangTai.PASS:
 			if (this.LabPassWeapnATK != null)
 			{
-				this.LabPassWeapnATK.text = text;
+				this.LabPassWeapnATK.text = atkText;
 			}
 			if (this.LabPassWeapnMutiPle != null)
 			{
-				this.LabPassWeapnMutiPle.text = text2;
+				this.LabPassWeapnMutiPle.text = multipleText;
 			}
 			XinZBExpansion.SetPinJieLabel(this.LabPassATKIcon, m_Weapon.PinJie);
 			break;
 		case TiaoZhanZhuangTai.FEATURE:
 			if (this.LabFeatureWeapnATK != null)
 			{
-				this.LabFeatureWeapnATK.text = text;
+				this.LabFeatureWeapnATK.text = atkText;
 			}
 			if (this.LabFeatureWeapnMutiPle != null)
 			{
-				this.LabFeatureWeapnMutiPle.text = text2;
+				this.LabFeatureWeapnMutiPle.text = multipleText;
 			}
 			XinZBExpansion.SetPinJieLabel(this.LabFeatureATKIcon, m_Weapon.PinJie);
 			break;
