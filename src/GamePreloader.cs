@@ -72,14 +72,14 @@ public class GamePreloader : ObjectPoolPreload
 			}
 		}
 		string DaoGuangPrefab = daoGuangConfig.DaoGuangPrefab;
-		string text = "";
+		string defaultSuffix = "";
 		if (daoGuangConfig.DaoGuangId == "DaoGuang_Default_C")
 		{
-			text = "-" + JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetDefaultBaiDaoGuang();
+			defaultSuffix = "-" + JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetDefaultBaiDaoGuang();
 		}
 		AddPrePrefabInfo("particles/DaoGuangPaPa/" + DaoGuangPrefab + "/Daoguang_" + DaoGuangPrefab + "_Caitou", 2);
-		AddPrePrefabInfo("particles/DaoGuangPaPa/" + DaoGuangPrefab + "/Daoguang_" + DaoGuangPrefab + "_Aoe" + text, 2);
-		AddPrePrefabInfo("particles/DaoGuangPaPa/" + DaoGuangPrefab + "/Daoguang_" + DaoGuangPrefab + text, 3);
+		AddPrePrefabInfo("particles/DaoGuangPaPa/" + DaoGuangPrefab + "/Daoguang_" + DaoGuangPrefab + "_Aoe" + defaultSuffix, 2);
+		AddPrePrefabInfo("particles/DaoGuangPaPa/" + DaoGuangPrefab + "/Daoguang_" + DaoGuangPrefab + defaultSuffix, 3);
 		AddPrePrefabInfo("particles/DaoGuangPaPa/" + DaoGuangPrefab + "/Daoguang_" + DaoGuangPrefab + "_Baodian", 3);
 		AddPrePrefabInfo("particles/DaoGuangPaPa/" + DaoGuangPrefab + "/Daoguang_" + DaoGuangPrefab + "_Chongci", 1);
 	}
@@ -351,14 +351,14 @@ public class GamePreloader : ObjectPoolPreload
 			}
 			else
 			{
-				bool flag = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(27);
-				bool flag2 = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(24);
-				bool flag3 = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(36);
-				if (!flag || !flag2 || !flag3)
+				bool flyMonsterGuideDone = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(27);
+				bool hugeMonsterGuideDone = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(24);
+				bool aoeMonsterGuideDone = JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(36);
+				if (!flyMonsterGuideDone || !hugeMonsterGuideDone || !aoeMonsterGuideDone)
 				{
 					AddPrePrefabInfo("GuideBattleEnd", 1);
 				}
-				if (!flag)
+				if (!flyMonsterGuideDone)
 				{
 					AddPrePrefabInfo("GuideTriggerFlyMonsterAndFYZBEND", 1);
 					AddPrePrefabInfo("FlyMonsterAndFYZBGuideTrigger_s", 5);
@@ -366,7 +366,7 @@ public class GamePreloader : ObjectPoolPreload
 					AddPrePrefabInfo("GuideTriggerFlyMonsterAndFYZBIntro", 1);
 					AddPrePrefabInfo("LVL_FYZBNFTutorial01_1", 1);
 				}
-				if (!flag2)
+				if (!hugeMonsterGuideDone)
 				{
 					AddPrePrefabInfo("GuideTriggerHugeMonsterEND", 1);
 					AddPrePrefabInfo("HugeMonsterGuideTrigger_s", 3);
@@ -374,7 +374,7 @@ public class GamePreloader : ObjectPoolPreload
 					AddPrePrefabInfo("GuideTriggerHugeMonsterIntro", 1);
 					AddPrePrefabInfo("LVL_NHTutorial01_1", 1);
 				}
-				if (!flag3)
+				if (!aoeMonsterGuideDone)
 				{
 					AddPrePrefabInfo("GuideTriggerAoeMonsterEND1", 1);
 					AddPrePrefabInfo("GuideTriggerAoeMonsterEND2", 1);

@@ -69,17 +69,17 @@ public class HomePreLoader : ObjectPoolPreload
 	{
 		Dictionary<string, int> dictionary = JinxServiceFactory.SharedJinxServiceFactory().GetHuoDongService().PoolItemRules(false);
 		AllPrefabJiaZaiCount += dictionary.Count;
-		foreach (KeyValuePair<string, int> item in dictionary)
+		foreach (KeyValuePair<string, int> poolRule in dictionary)
 		{
-			AddPrePrefabInfo(item.Key, item.Value);
+			AddPrePrefabInfo(poolRule.Key, poolRule.Value);
 		}
 		if (JinxServiceFactory.SharedJinxServiceFactory().GetHuoDongService().IsActiveEvent(true) && !JinxServiceFactory.SharedJinxServiceFactory().GetHuoDongService().IsRealEnd(true))
 		{
 			dictionary = JinxServiceFactory.SharedJinxServiceFactory().GetHuoDongService().PoolItemRules(true);
 			AllPrefabJiaZaiCount += dictionary.Count;
-			foreach (KeyValuePair<string, int> item2 in dictionary)
+			foreach (KeyValuePair<string, int> poolRule in dictionary)
 			{
-				AddPrePrefabInfo(item2.Key, item2.Value);
+				AddPrePrefabInfo(poolRule.Key, poolRule.Value);
 			}
 		}
 	}
