@@ -98,12 +98,12 @@ public class JinxLevelGiftWindow : MonoBehaviour
         }
         else
         {
-			string text1 = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("Gift_Windows_TipsLable_0");
-			string text2 = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("Gift_Windows_TipsLable_1");
-			TipsLable.text = string.Format(text1 + "[D1FF00FF]Lv.{0}" + text2, curLvl);
+			string tipsBefore = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("Gift_Windows_TipsLable_0");
+			string tipsAfter = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("Gift_Windows_TipsLable_1");
+			TipsLable.text = string.Format(tipsBefore + "[D1FF00FF]Lv.{0}" + tipsAfter, curLvl);
 			if (GameLanguageIP.isAR)
 			{
-				TipsLable.text = string.Format("[D1FF00FF]Lv.{0}" + text1 + "\n" + text2, curLvl);
+				TipsLable.text = string.Format("[D1FF00FF]Lv.{0}" + tipsBefore + "\n" + tipsAfter, curLvl);
 			}
         }
 
