@@ -88,17 +88,17 @@ namespace JinXInferface
 		{
 			DateTime dateTime = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
 			TimeSpan timeSpan = new DateTime(FaLaoHuHang.JieFaLaoChang(FreeCoinHomeButtonViewModel.nextDateTick)) - dateTime;
-			int num = (int)timeSpan.TotalSeconds;
-			if (num <= 0)
+			int secondsLeft = (int)timeSpan.TotalSeconds;
+			if (secondsLeft <= 0)
 			{
 				this.isRunning = false;
 				this.mUIView.SetFreeCoinButtonLab(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("Home_Freecoin_Title"));
 				FreeCoinHomeButtonViewModel.CangetFreecoin = FreeCoinStatu.CanGet;
 				return;
 			}
-			int num2 = num / 60;
-			int num3 = num % 60;
-			this.mUIView.SetFreeCoinButtonLab(string.Format(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("COINS") + "\n{0}:{1}", num2.ToString("00"), num3.ToString("00")));
+			int minutes = secondsLeft / 60;
+			int seconds = secondsLeft % 60;
+			this.mUIView.SetFreeCoinButtonLab(string.Format(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("COINS") + "\n{0}:{1}", minutes.ToString("00"), seconds.ToString("00")));
 			this.isRunning = true;
 			FreeCoinHomeButtonViewModel.CangetFreecoin = FreeCoinStatu.DaoJiShi;
 		}
