@@ -105,7 +105,7 @@ public class VwDialogs4ToolActivePage : ViewBtn
     private void InitePreGameListToolSettmentInDarkMode()
     {
         UISprite uisprite = null;
-        bool flag = false;
+        bool showTool = false;
         for (int i = 0; i < this.PreGameToolListParent.childCount; i++)
         {
             VwCells4PreUseBuff component = this.PreGameToolListParent.GetChild(i).GetComponent<VwCells4PreUseBuff>();
@@ -123,20 +123,20 @@ public class VwDialogs4ToolActivePage : ViewBtn
             {
                 component.transform.localPosition = new Vector3(-90f, component.transform.localPosition.y, component.transform.localPosition.z);
                 component.gameObject.SetActive(true);
-                flag = true;
+                showTool = true;
             }
             else if (toolTypeFromIconName == JINX_TOOL_TYPE.PREGAMESHIELD)
             {
                 component.transform.localPosition = new Vector3(90f, component.transform.localPosition.y, component.transform.localPosition.z);
                 component.gameObject.SetActive(true);
-                flag = true;
+                showTool = true;
             }
             else
             {
-                flag = false;
+                showTool = false;
                 component.gameObject.SetActive(false);
             }
-            if (flag)
+            if (showTool)
             {
                 component.ShowPreGameToolItem(toolTypeFromIconName, this.GetPreGameToolItemFun(toolTypeFromIconName));
             }
@@ -146,7 +146,7 @@ public class VwDialogs4ToolActivePage : ViewBtn
     private void InitePreGameListToolSettmentInLightMode()
     {
         UISprite uisprite = null;
-        bool flag = false;
+        bool showTool = false;
         for (int i = 0; i < this.PreGameToolListParent.childCount; i++)
         {
             VwCells4PreUseBuff component = this.PreGameToolListParent.GetChild(i).GetComponent<VwCells4PreUseBuff>();
@@ -164,20 +164,20 @@ public class VwDialogs4ToolActivePage : ViewBtn
             {
                 component.transform.localPosition = new Vector3(-90f, component.transform.localPosition.y, component.transform.localPosition.z);
                 component.gameObject.SetActive(true);
-                flag = true;
+                showTool = true;
             }
             else if (toolTypeFromIconName == JINX_TOOL_TYPE.COIN_MULTIPLIER)
             {
                 component.transform.localPosition = new Vector3(90f, component.transform.localPosition.y, component.transform.localPosition.z);
                 component.gameObject.SetActive(true);
-                flag = true;
+                showTool = true;
             }
             else
             {
-                flag = false;
+                showTool = false;
                 component.gameObject.SetActive(false);
             }
-            if (flag)
+            if (showTool)
             {
                 component.ShowPreGameToolItem(toolTypeFromIconName, this.GetPreGameToolItemFun(toolTypeFromIconName));
             }
@@ -187,7 +187,7 @@ public class VwDialogs4ToolActivePage : ViewBtn
     private void InitePreGameListToolSettmentInDefaltMode()
     {
         UISprite uisprite = null;
-        bool flag = false;
+        bool showTool = false;
         for (int i = 0; i < this.PreGameToolListParent.childCount; i++)
         {
             VwCells4PreUseBuff component = this.PreGameToolListParent.GetChild(i).GetComponent<VwCells4PreUseBuff>();
@@ -206,20 +206,20 @@ public class VwDialogs4ToolActivePage : ViewBtn
             case JINX_TOOL_TYPE.ATK_UP:
                 component.transform.localPosition = new Vector3(-62f, component.transform.localPosition.y, component.transform.localPosition.z);
                 component.gameObject.SetActive(true);
-                flag = true;
+                showTool = true;
                 break;
             case JINX_TOOL_TYPE.PREGAMESHIELD:
             case JINX_TOOL_TYPE.CHUNJIETIMEUP:
             case JINX_TOOL_TYPE.COIN_MULTIPLIER:
                 component.gameObject.SetActive(false);
-                flag = false;
+                showTool = false;
                 break;
             default:
                 component.gameObject.SetActive(true);
-                flag = true;
+                showTool = true;
                 break;
             }
-            if (flag)
+            if (showTool)
             {
                 component.ShowPreGameToolItem(toolTypeFromIconName, this.GetPreGameToolItemFun(toolTypeFromIconName));
             }
@@ -229,7 +229,7 @@ public class VwDialogs4ToolActivePage : ViewBtn
     private void InitePreGameListToolSettmentInHuoWenMode()
     {
         UISprite uisprite = null;
-        bool flag = false;
+        bool showTool = false;
         for (int i = 0; i < this.PreGameToolListParent.childCount; i++)
         {
             VwCells4PreUseBuff component = this.PreGameToolListParent.GetChild(i).GetComponent<VwCells4PreUseBuff>();
@@ -247,20 +247,20 @@ public class VwDialogs4ToolActivePage : ViewBtn
             {
                 component.transform.localPosition = new Vector3(-90f, component.transform.localPosition.y, component.transform.localPosition.z);
                 component.gameObject.SetActive(true);
-                flag = true;
+                showTool = true;
             }
             else if (toolTypeFromIconName == JINX_TOOL_TYPE.CHUNJIETIMEUP)
             {
                 component.transform.localPosition = new Vector3(90f, component.transform.localPosition.y, component.transform.localPosition.z);
                 component.gameObject.SetActive(true);
-                flag = true;
+                showTool = true;
             }
             else
             {
-                flag = false;
+                showTool = false;
                 component.gameObject.SetActive(false);
             }
-            if (flag)
+            if (showTool)
             {
                 component.ShowPreGameToolItem(toolTypeFromIconName, this.GetPreGameToolItemFun(toolTypeFromIconName));
             }
@@ -270,7 +270,7 @@ public class VwDialogs4ToolActivePage : ViewBtn
     private void InitePreGameListToolSettmentInDaBaMode()
     {
         UISprite uisprite = null;
-        bool flag = false;
+        bool showTool = false;
         for (int i = 0; i < this.PreGameToolListParent.childCount; i++)
         {
             VwCells4PreUseBuff component = this.PreGameToolListParent.GetChild(i).GetComponent<VwCells4PreUseBuff>();
@@ -288,14 +288,14 @@ public class VwDialogs4ToolActivePage : ViewBtn
             {
                 component.transform.localPosition = new Vector3(0f, component.transform.localPosition.y, component.transform.localPosition.z);
                 component.gameObject.SetActive(true);
-                flag = true;
+                showTool = true;
             }
             else
             {
-                flag = false;
+                showTool = false;
                 component.gameObject.SetActive(false);
             }
-            if (flag)
+            if (showTool)
             {
                 component.ShowPreGameToolItem(toolTypeFromIconName, this.GetPreGameToolItemFun(toolTypeFromIconName));
             }
@@ -354,19 +354,19 @@ public class VwDialogs4ToolActivePage : ViewBtn
     {
         if (this.m_Player != null)
         {
-            bool flag = false;
+            bool showTaskWindow = false;
             if (LevelTaskPageControllerNew.WuJinHasTask)
             {
                 if (this.m_Player.RealCurrectLevelName != this.m_UnlockFunctionService.GetFunctionLevelMapName(UnlockFunctionImpl.UNLOCK_FLYMONSTER_AND_FYZB_GUIDE) && this.m_Player.RealCurrectLevelName != this.m_UnlockFunctionService.GetFunctionLevelMapName(UnlockFunctionImpl.UNLOCK_HUGEMONSTER_GUIDE) && this.m_Player.RealCurrectLevelName != this.m_UnlockFunctionService.GetFunctionLevelMapName(UnlockFunctionImpl.UNLOCK_AOEMONSTER_GUIDE) && this.CurPlayMode != GAMEPLAYMODE.DARK && this.CurPlayMode != GAMEPLAYMODE.NORMAL && !this.isChunJieMode)
                 {
-                    flag = true;
+                    showTaskWindow = true;
                 }
             }
             else
             {
                 if (this.CurPlayMode == GAMEPLAYMODE.JINXEVENT)
                 {
-                    flag = true;
+                    showTaskWindow = true;
                 }
                 if (!JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(7))
                 {
@@ -374,7 +374,7 @@ public class VwDialogs4ToolActivePage : ViewBtn
                     JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().BanGuideOccurrence(7, true);
                 }
             }
-            if (flag)
+            if (showTaskWindow)
             {
                 NotificationCenter.DefaultCenter.PostNotification(this, JinXNotificationConstant.JINX_INGAME_NEW_LEVEL_TASK_SHOW);
             }
