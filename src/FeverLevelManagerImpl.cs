@@ -79,71 +79,71 @@ public class FeverLevelManagerImpl : FeverLevelManager
     private void ReadFeverLevelSmallGroupData()
     {
         feverLevelSmallGroup = new Dictionary<string, List<string>>();
-        string str = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("feverLevelSmallGroup", true);
-        string[] str1 = str.Split('\n');
-        for (int i = 0; i < str1.Length; i++)
+        string table = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("feverLevelSmallGroup", true);
+        string[] lines = table.Split('\n');
+        for (int i = 0; i < lines.Length; i++)
         {
-            if (str1[i].Trim().Length == 0)
+            if (lines[i].Trim().Length == 0)
             {
                 break;
             }
-            string[] str2 = str1[i].Split('\t', ' ');
-            str2 = DeleteStringBlank.DeleteBlank(str2);
+            string[] fields = lines[i].Split('\t', ' ');
+            fields = DeleteStringBlank.DeleteBlank(fields);
             List<string> thelist = new List<string>();
-            for (int j = 1; j < str2.Length; j++)
+            for (int j = 1; j < fields.Length; j++)
             {
-                if (str2[j].Trim().Length > 0)
+                if (fields[j].Trim().Length > 0)
                 {
-                    thelist.Add(str2[j].Trim());
+                    thelist.Add(fields[j].Trim());
                 }
             }
-            feverLevelSmallGroup.Add(str2[0].Trim(), thelist);
+            feverLevelSmallGroup.Add(fields[0].Trim(), thelist);
         }
     }
 
     private void ReadfeverLevelSuperGroupData()
     {
         feverLevelSuperGroup = new Dictionary<int, List<string>>();
-        string str = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("feverLevelSuperGroup", true);
-        string[] str1 = str.Split('\n');
-        for (int i = 0; i < str1.Length; i++)
+        string table = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("feverLevelSuperGroup", true);
+        string[] lines = table.Split('\n');
+        for (int i = 0; i < lines.Length; i++)
         {
-            if (str1[i].Trim().Length == 0)
+            if (lines[i].Trim().Length == 0)
             {
                 break;
             }
-            string[] str2 = str1[i].Split('\t', ' ');
-            str2 = DeleteStringBlank.DeleteBlank(str2);
+            string[] fields = lines[i].Split('\t', ' ');
+            fields = DeleteStringBlank.DeleteBlank(fields);
             List<string> thelist = new List<string>();
-            for (int j = 1; j < str2.Length; j++)
+            for (int j = 1; j < fields.Length; j++)
             {
-                if (str2[j].Trim().Length > 0)
+                if (fields[j].Trim().Length > 0)
                 {
-                    thelist.Add(str2[j].Trim());
+                    thelist.Add(fields[j].Trim());
                 }
             }
-            feverLevelSuperGroup.Add(int.Parse(str2[0]), thelist);
+            feverLevelSuperGroup.Add(int.Parse(fields[0]), thelist);
         }
     }
 
     private void ReadfeverDifficultyTableData()
     {
         feverDifficulty = new Dictionary<int, int>();
-        string str = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("feverDifficultyTable", true);
-        string[] str1 = str.Split('\n');
-        for (int i = 0; i < str1.Length; i++)
+        string table = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("feverDifficultyTable", true);
+        string[] lines = table.Split('\n');
+        for (int i = 0; i < lines.Length; i++)
         {
-            if (str1[i].Trim().Length == 0)
+            if (lines[i].Trim().Length == 0)
             {
                 break;
             }
-            string[] str2 = str1[i].Split('\t', ' ');
-            str2 = DeleteStringBlank.DeleteBlank(str2);
-            for (int j = 1; j < str2.Length; j++)
+            string[] fields = lines[i].Split('\t', ' ');
+            fields = DeleteStringBlank.DeleteBlank(fields);
+            for (int j = 1; j < fields.Length; j++)
             {
-                if (str2[j].Trim().Length > 0)
+                if (fields[j].Trim().Length > 0)
                 {
-                    feverDifficulty.Add(int.Parse(str2[j]), int.Parse(str2[0]));
+                    feverDifficulty.Add(int.Parse(fields[j]), int.Parse(fields[0]));
                 }
             }
         }
