@@ -1061,38 +1061,38 @@ public class Player : MonoBehaviour
 			basicMovement.StopClimb(false, true, true, false);
 		}
 		
-		float result = -1;
-		float result2 = -1;
-        float result3 = -1;
+		float distance = -1;
+		float jumpingDistance = -1;
+        float groundDistance = -1;
 		float toTargetTime;
 		//如果能攻击，将根据轨道位置切换后的位置判断，如果有怪物则攻击,将会往当前轨道的动，会摇晃
-		result = rayCastManager.MoveLeftRayCastCheck();
-        if (rayCastManager.GetMonsterIsInGround() && result > rayCastManager.GetNormalMonsterLength())
+		distance = rayCastManager.MoveLeftRayCastCheck();
+        if (rayCastManager.GetMonsterIsInGround() && distance > rayCastManager.GetNormalMonsterLength())
         {
-            result = -1;
+            distance = -1;
         }
 
-        if (result != -1)
+        if (distance != -1)
 		{
-			toTargetTime = result/AttackMonsterSpeed();
+			toTargetTime = distance/AttackMonsterSpeed();
 		}
 		else//不能攻击，根据当前轨道往右轨道判断，如果有怪物则攻击,将会往当前轨道右延长线的动，不会摇晃
 		{
-			result2 = rayCastManager.MoveLeftRayCastCheck(true);
-			toTargetTime = result2/AttackMonsterSpeed();
-            if (rayCastManager.GetMonsterIsInGround() && result2 > rayCastManager.GetNormalMonsterLength())
+			jumpingDistance = rayCastManager.MoveLeftRayCastCheck(true);
+			toTargetTime = jumpingDistance/AttackMonsterSpeed();
+            if (rayCastManager.GetMonsterIsInGround() && jumpingDistance > rayCastManager.GetNormalMonsterLength())
             {
-                result2 = -1;
+                jumpingDistance = -1;
             }
             
-            if (result2 == -1)
+            if (jumpingDistance == -1)
             {
-                result3 = rayCastManager.MoveLeftRayCastCheck(false, true);
-                toTargetTime = result3 / AttackMonsterSpeed();
+                groundDistance = rayCastManager.MoveLeftRayCastCheck(false, true);
+                toTargetTime = groundDistance / AttackMonsterSpeed();
             }
 		}
 		
-		if (result == -1 && result2 == -1 && result3 == -1)
+		if (distance == -1 && jumpingDistance == -1 && groundDistance == -1)
 		{
 			playerAttackStatus = PlayerAttackStatus.NOT_ATTACK;
 			turnLeft();
@@ -1137,39 +1137,39 @@ public class Player : MonoBehaviour
 		{
 			basicMovement.StopClimb(false, true, true, false);
 		}
-		float result = -1;
-		float result2 = -1;
-        float result3 = -1;
+		float distance = -1;
+		float jumpingDistance = -1;
+        float groundDistance = -1;
 		float toTargetTime;
 		//如果能攻击，将根据轨道位置切换后的位置判断，如果有怪物则攻击,将会往当前轨道的动，会摇晃
-		result = rayCastManager.MoveRightRayCastCheck();
-        if (rayCastManager.GetMonsterIsInGround() && result > rayCastManager.GetNormalMonsterLength())
+		distance = rayCastManager.MoveRightRayCastCheck();
+        if (rayCastManager.GetMonsterIsInGround() && distance > rayCastManager.GetNormalMonsterLength())
         {
-            result = -1;
+            distance = -1;
         }
 
-        if (result != -1)
+        if (distance != -1)
 		{
-			toTargetTime = result/AttackMonsterSpeed();
+			toTargetTime = distance/AttackMonsterSpeed();
 		}
 		else//不能攻击，根据当前轨道往右轨道判断，如果有怪物则攻击,将会往当前轨道右延长线的动，不会摇晃
 		{
-            result2 = rayCastManager.MoveRightRayCastCheck(true);
-			toTargetTime = result2/AttackMonsterSpeed();
+            jumpingDistance = rayCastManager.MoveRightRayCastCheck(true);
+			toTargetTime = jumpingDistance/AttackMonsterSpeed();
 
-            if (rayCastManager.GetMonsterIsInGround() && result2 > rayCastManager.GetNormalMonsterLength())
+            if (rayCastManager.GetMonsterIsInGround() && jumpingDistance > rayCastManager.GetNormalMonsterLength())
             {
-                result2 = -1;
+                jumpingDistance = -1;
             }
 
-			if (result2 == -1)
+			if (jumpingDistance == -1)
             {
-                result3 = rayCastManager.MoveRightRayCastCheck(false, true);
-                toTargetTime = result3 / AttackMonsterSpeed();
+                groundDistance = rayCastManager.MoveRightRayCastCheck(false, true);
+                toTargetTime = groundDistance / AttackMonsterSpeed();
             }
 		}
 		
-		if (result == -1 && result2 == -1 && result3 == -1)
+		if (distance == -1 && jumpingDistance == -1 && groundDistance == -1)
 		{
 			playerAttackStatus = PlayerAttackStatus.NOT_ATTACK;
 			turnRight();
