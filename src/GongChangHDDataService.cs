@@ -1315,18 +1315,18 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
     // 获取解锁活动入口提示信息
     public string RuKouButtonUnlockTips()
     {
-        string str;
-        string str2 = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("UNLOCK");
-        string str3 = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("FarTravel_Noramal");
+        string tips;
+        string unlockWord = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("UNLOCK");
+        string travelWord = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("FarTravel_Noramal");
         if (GameLanguageIP.isAR)
         {
-            str = str2 + " " + UnlockTravel().ToString() + " " + str3;
+            tips = unlockWord + " " + UnlockTravel().ToString() + " " + travelWord;
         }
         else
         {
-            str = str3 + " " + UnlockTravel().ToString() + " " + str2;
+            tips = travelWord + " " + UnlockTravel().ToString() + " " + unlockWord;
         }
-        return str;
+        return tips;
     }
 
     //获取FullDullTip提示  这里是活动结束的时候会显示给玩家的提示
@@ -1484,18 +1484,18 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     public string UnlockTips()
     {
-        string str;
-        string str2 = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("UNLOCK");
-        string str3 = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("FarTravel_Noramal");
+        string tips;
+        string unlockWord = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("UNLOCK");
+        string travelWord = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("FarTravel_Noramal");
         if (GameLanguageIP.isAR)
         {
-            str = string.Format("{0}[808080FF]  |  [FFE163FF]{1} [00F4FFFF]{2}", str2, UnlockTravel(), str3);
+            tips = string.Format("{0}[808080FF]  |  [FFE163FF]{1} [00F4FFFF]{2}", unlockWord, UnlockTravel(), travelWord);
         }
         else
         {
-            str = string.Format("[00F4FFFF]{0}[FFE163FF]{1}[808080FF]  |  [FFFFFFFF]{2}", str3, UnlockTravel(), str2);
+            tips = string.Format("[00F4FFFF]{0}[FFE163FF]{1}[808080FF]  |  [FFFFFFFF]{2}", travelWord, UnlockTravel(), unlockWord);
         }
-        return str;
+        return tips;
     }
 
     public string RealEndTips()
