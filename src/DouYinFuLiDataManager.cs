@@ -87,8 +87,8 @@ public class DouYinFuLiDataManager:SingleTon<DouYinFuLiDataManager>
 
      void MinigameLuanch(System.Collections.Generic.Dictionary<string, string> param)
      {
-          string value1, value2;
-          if(param.TryGetValue("launchFrom",out value1)&&param.TryGetValue("location",out value2)&&value1 == "homepage"&&value2 == "sidebar_card")
+          string launchFrom, location;
+          if(param.TryGetValue("launchFrom",out launchFrom)&&param.TryGetValue("location",out location)&&launchFrom == "homepage"&&location == "sidebar_card")
           {
                IsFromCeBianLan.Value = true;
           }
@@ -96,8 +96,8 @@ public class DouYinFuLiDataManager:SingleTon<DouYinFuLiDataManager>
 
      void MinigameOnShow(System.Collections.Generic.Dictionary<string, object> param)
      {
-          object value1, value2;
-          if(param.TryGetValue("launchFrom",out value1)&&param.TryGetValue("location",out value2)&&(string)value1 == "homepage"&&(string)value2 == "sidebar_card")
+          object launchFrom, location;
+          if(param.TryGetValue("launchFrom",out launchFrom)&&param.TryGetValue("location",out location)&&(string)launchFrom == "homepage"&&(string)location == "sidebar_card")
           {
                IsFromCeBianLan.Value = true;
           }
