@@ -11,30 +11,30 @@ public class HuoDongService  {
         mCurHuoDong.UpdateHuoDongConfig(ObjectHolder.Holder.HuoDongConfig.CurConfig);
         mLastHuoDong.UpdateHuoDongConfig(ObjectHolder.Holder.HuoDongConfig.LastConfig);
 
-        string key = "K_HB_CET";
-        string key0 = "K_HB_RSS";
+        string eventNameKey = "K_HB_CET";
+        string restartSalesKey = "K_HB_RSS";
         string curEventName = "";
-        if (SunnyPlayerPrefs.HasKey(key))
+        if (SunnyPlayerPrefs.HasKey(eventNameKey))
         {
-            curEventName = SunnyPlayerPrefs.GetString(key);
+            curEventName = SunnyPlayerPrefs.GetString(eventNameKey);
         }
 
         string name = curHuoDong.GetEventName();
         if (!name.Equals(curEventName))
         {
             curHuoDong.ClearEvent();
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, name, true);
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(key0, true, true);
+            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(eventNameKey, name, true);
+            SunnyPlayerPrefs.HaiMianBaoBaoBool(restartSalesKey, true, true);
             RestartHeiDongMarketSignDayIndex();
         }
 
-        bool flag = true;
-        if (SunnyPlayerPrefs.HasKey(key0))
+        bool needRestartSales = true;
+        if (SunnyPlayerPrefs.HasKey(restartSalesKey))
         {
-            flag = SunnyPlayerPrefs.GetBool(key0);
+            needRestartSales = SunnyPlayerPrefs.GetBool(restartSalesKey);
         }
 
-        if (flag)
+        if (needRestartSales)
         {
             CheckNeedRestartCuXiao();
             RestartAlphaSale();
@@ -42,7 +42,7 @@ public class HuoDongService  {
             RestartHolidaySale();
             RefreshHeiDongLimitFishCanStartTime();
             RestartMakeUpSale();
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(key0, false, true);
+            SunnyPlayerPrefs.HaiMianBaoBaoBool(restartSalesKey, false, true);
         }
     }
 
