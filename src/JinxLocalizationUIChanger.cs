@@ -77,15 +77,15 @@ public static class JinxLocalizationUIExtensions
 		{
 			return;
 		}
-		JinxLocalizationUIShow component = targetLab.GetComponent<JinxLocalizationUIShow>();
-		if (component != null)
+		JinxLocalizationUIShow localizationShow = targetLab.GetComponent<JinxLocalizationUIShow>();
+		if (localizationShow != null)
 		{
-			component.KEY = targetKey;
+			localizationShow.KEY = targetKey;
 		}
-		UILabelSuiJiStringToTarget component2 = targetLab.GetComponent<UILabelSuiJiStringToTarget>();
-		if (component2 != null)
+		UILabelSuiJiStringToTarget suiJiString = targetLab.GetComponent<UILabelSuiJiStringToTarget>();
+		if (suiJiString != null)
 		{
-			component2.SetTargetString(targetKey);
+			suiJiString.SetTargetString(targetKey);
 		}
 		targetLab.text = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(targetKey);
 	}
