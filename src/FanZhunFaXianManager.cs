@@ -30,13 +30,13 @@ public static class FanZhunFaXianManager
 	{
 
 		Mesh meshTemp = null;
-		if (gameObjects.TryGetComponent(out SkinnedMeshRenderer component))
+		if (gameObjects.TryGetComponent(out SkinnedMeshRenderer skinnedMesh))
 		{
-			meshTemp = component.sharedMesh;
+			meshTemp = skinnedMesh.sharedMesh;
 		}
-		else if (gameObjects.TryGetComponent(out MeshFilter component2))
+		else if (gameObjects.TryGetComponent(out MeshFilter meshFilter))
 		{
-			meshTemp = component2.sharedMesh;
+			meshTemp = meshFilter.sharedMesh;
 		}
 		
 		if (meshTemp != null)
