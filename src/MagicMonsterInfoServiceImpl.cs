@@ -88,7 +88,7 @@ public class MagicMonsterInfoServiceImpl:MagicMonsterInfoService
             String z = ss[3];
             //波数
             String wave = ss[4];
-            Vector3 vector3 = new Vector3(float.Parse(x,new CultureInfo("en-US")), float.Parse(y, new CultureInfo("en-US")), float.Parse(z, new CultureInfo("en-US")));
+            Vector3 point = new Vector3(float.Parse(x,new CultureInfo("en-US")), float.Parse(y, new CultureInfo("en-US")), float.Parse(z, new CultureInfo("en-US")));
             IDictionary<string,List<Vector3>> infos;
             if (!magicMontserPointDic.TryGetValue(lv, out infos))
             {
@@ -102,7 +102,7 @@ public class MagicMonsterInfoServiceImpl:MagicMonsterInfoService
                 points = new List<Vector3>();
                 infos.Add(wave,points);
             }
-            points.Add(vector3);
+            points.Add(point);
 
         }
 
