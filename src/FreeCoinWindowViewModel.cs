@@ -364,10 +364,10 @@ public class FreeCoinWindowViewModel : ViewModeBase<FreeCoinWindowView>
 
     private void UpdateTimeStr()
     {
-        System.DateTime dateTime = new System.DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
-        System.DateTime dateTime1 = new System.DateTime(FaLaoHuHang.JieFaLaoChang(FreeCoinHomeButtonViewModel.nextDateTick));
+        System.DateTime serverNow = new System.DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
+        System.DateTime nextFreeCoinTime = new System.DateTime(FaLaoHuHang.JieFaLaoChang(FreeCoinHomeButtonViewModel.nextDateTick));
 
-        System.TimeSpan timeSpan = dateTime1 - dateTime;
+        System.TimeSpan timeSpan = nextFreeCoinTime - serverNow;
         int sec = (int)timeSpan.TotalSeconds;
 
         if (sec <= 0)
