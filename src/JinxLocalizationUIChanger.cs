@@ -150,8 +150,8 @@ public class JinxLocalizationUIShow : MonoBehaviour
 
 	private void GetFrontSize()
 	{
-		string text = JinxLocalizationUIShow._sysLanguage();
-		switch (text)
+		string language = JinxLocalizationUIShow._sysLanguage();
+		switch (language)
 		{
 		case "English":
 			this.FrontSize = this.EnglishFrontSize;
@@ -219,26 +219,26 @@ public class JinxLocalizationUIShow : MonoBehaviour
 
 	private void GetFrontName()
 	{
-		bool flag = base.GetComponent<UILabel>().trueTypeFont.name.StartsWith("Normal");
-		string text = JinxLocalizationUIShow._sysLanguage();
-		switch (text)
+		bool isNormalFont = base.GetComponent<UILabel>().trueTypeFont.name.StartsWith("Normal");
+		string language = JinxLocalizationUIShow._sysLanguage();
+		switch (language)
 		{
 		case "Chinese":
 		case "Chines":
 		case "def_cn":
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalCN : ObjectHolder.Holder.commChinese);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalCN : ObjectHolder.Holder.commChinese);
 			return;
 		case "ChineseTraditional":
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalHK : ObjectHolder.Holder.commonChineseTraditional);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalHK : ObjectHolder.Holder.commonChineseTraditional);
 			return;
 		case "Korean":
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalKR : ObjectHolder.Holder.commKorea);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalKR : ObjectHolder.Holder.commKorea);
 			return;
 		case "Japanese":
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalJP : ObjectHolder.Holder.commJapanese);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalJP : ObjectHolder.Holder.commJapanese);
 			return;
 		case "Arabic":
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalAR : ObjectHolder.Holder.commArabic);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalAR : ObjectHolder.Holder.commArabic);
 			return;
 		case "Vietnamese":
 			if (this.isQiangZhiXiTi)
@@ -246,7 +246,7 @@ public class JinxLocalizationUIShow : MonoBehaviour
 				this.FrontName = ObjectHolder.Holder.commNormalVN;
 				return;
 			}
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalVN : ObjectHolder.Holder.commVietnamese);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalVN : ObjectHolder.Holder.commVietnamese);
 			return;
 		default:
 			if (this.isQiangZhiXiTi)
@@ -254,7 +254,7 @@ public class JinxLocalizationUIShow : MonoBehaviour
 				this.FrontName = ObjectHolder.Holder.commNormalEnglish;
 				return;
 			}
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalEnglish : ObjectHolder.Holder.commEnglish);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalEnglish : ObjectHolder.Holder.commEnglish);
 			return;
 		}
 	}
@@ -266,8 +266,8 @@ public class JinxLocalizationUIShow : MonoBehaviour
 
 	public static void SetFrontName(UILabel _lab)
 	{
-		string text = JinxLocalizationUIShow._sysLanguage();
-		switch (text)
+		string language = JinxLocalizationUIShow._sysLanguage();
+		switch (language)
 		{
 		case "Chinese":
 		case "ChineseSimplified":
