@@ -153,14 +153,14 @@ public class JinxEventAddtionItemController : ItemBar
 
     public void SetAddtionInfo(string _addcount, string _Type)
     {
-        var flag = "0".Equals(_Type);
+        var isPercent = "0".Equals(_Type);
         var localPosition = this.LabMainIntro.transform.localPosition;
-        localPosition.x = flag ? 98f : 107f;
-        var text = flag ? "+" + _addcount : "X" + _addcount;
-        this.SetLabAddtionCountText(text);
+        localPosition.x = isPercent ? 98f : 107f;
+        var countText = isPercent ? "+" + _addcount : "X" + _addcount;
+        this.SetLabAddtionCountText(countText);
         this.SetAddTypeICON(this.GetAddtionSprName(_Type));
         this.LabMainIntro.transform.localPosition = localPosition;
-        this.SprAddTypeBaifenhao.gameObject.SetActive(flag);
+        this.SprAddTypeBaifenhao.gameObject.SetActive(isPercent);
     }
 
     public void SetAdditionItemBg(bool _isown, bool _isTry, bool IsYestoday)
@@ -189,9 +189,9 @@ public class JinxEventAddtionItemController : ItemBar
     {
         if (_ItemID.Substring(0, 1) == "W" || _ItemID.Substring(0, 1) == "w")
         {
-            var num = int.Parse(_ItemID.Substring(1, _ItemID.Length - 1));
+            var weaponId = int.Parse(_ItemID.Substring(1, _ItemID.Length - 1));
             var zuoLuoData = JinxServiceFactory.SharedJinxServiceFactory()
-                .GetZuoLuoDataService().GetZuoLuoData(num);
+                .GetZuoLuoDataService().GetZuoLuoData(weaponId);
             Action<GameObject> action = delegate(GameObject gameobject)
             {
                 var gameObject = gameobject;
