@@ -111,8 +111,8 @@ public class UserIconDataManager
 	{
 		for (int i = 0; i < GetNeedBuyUserIconList().Count; i++)
 		{
-			string text = GetNeedBuyUserIconList()[i];
-			if (JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().GetUserIconisNew(text))
+			string iconId = GetNeedBuyUserIconList()[i];
+			if (JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().GetUserIconisNew(iconId))
 			{
 				return true;
 			}
@@ -124,10 +124,10 @@ public class UserIconDataManager
 	{
 		for (int i = 0; i < GetNeedBuyUserIconList().Count; i++)
 		{
-			string text = GetNeedBuyUserIconList()[i];
-			if (JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().GetUserIconisNew(text))
+			string iconId = GetNeedBuyUserIconList()[i];
+			if (JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().GetUserIconisNew(iconId))
 			{
-				JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().SetUserIconisNew(text, value: false);
+				JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().SetUserIconisNew(iconId, value: false);
 			}
 		}
 	}
@@ -220,16 +220,16 @@ public class UserIconDataManager
 			try
 			{
 				JsonData data = LitJson.JsonMapper.ToObject(jinxUserInfo);
-				string text = "";
+				string iconId = "";
 				if (data?["picString"] != null)
 				{
-					text = data["picString"].ToString();
+					iconId = data["picString"].ToString();
 				}
-				if (string.IsNullOrEmpty(text) || (!text.StartsWith("a") && !"touxiang_moren".Equals(text)))
+				if (string.IsNullOrEmpty(iconId) || (!iconId.StartsWith("a") && !"touxiang_moren".Equals(iconId)))
 				{
-					text = GetMoRenICON();
+					iconId = GetMoRenICON();
 				}
-				CurEquipedUserIconId.Value = text;
+				CurEquipedUserIconId.Value = iconId;
 			}
 			catch (Exception ex)
 			{
