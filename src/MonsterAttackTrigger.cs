@@ -84,10 +84,10 @@ public class MonsterAttackTrigger : MonoBehaviour
 
     private void CantrolPlayerBlood()
     {
-        bool flag = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
+        bool sameLane = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
         if (monster.GetType().ToString() == "SpecialMonster" || monster.GetType().ToString() == "ThiefMonster")
         {
-            if (flag)
+            if (sameLane)
             {
                 SubPlayerBlood();
             }
@@ -139,14 +139,14 @@ public class MonsterAttackTrigger : MonoBehaviour
         }
         if (monster.GetType().ToString() != "SpecialMonster")
         {
-            bool flag = monster.GetType().ToString() == "ThiefMonster";
+            bool isThief = monster.GetType().ToString() == "ThiefMonster";
             if (monster.monsterBlood > 0f)
             {
-                monster.MonsterBackMove(true, MonsterState.BEATTACKBACK, true, true, false, flag, true, false);
+                monster.MonsterBackMove(true, MonsterState.BEATTACKBACK, true, true, false, isThief, true, false);
             }
             else
             {
-                monster.MonsterBackMove(true, MonsterState.DIEBACK, true, true, false, flag, true, false);
+                monster.MonsterBackMove(true, MonsterState.DIEBACK, true, true, false, isThief, true, false);
             }
         }
     }
