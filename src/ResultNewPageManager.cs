@@ -783,8 +783,8 @@ public class ResultNewPageManager : MonoBehaviour
         //活动中不刷新排行榜
         if (!mEventService.GetEventModeStatus())
         {
-            bool flag = mGameStatistics.RefreshHistoryMaxScore(mCurScore);
-            if (flag)
+            bool newHighScore = mGameStatistics.RefreshHistoryMaxScore(mCurScore);
+            if (newHighScore)
             {
                 string Method = "DelayRefreshHighScore";
                 StopCoroutine(Method);
