@@ -20,17 +20,17 @@ public class MonsterBasicMovementStrategy : MonoBehaviour, BacicMovementStrategy
     /// <returns></returns>
     public bool GetIsCanLerpToGroundLevel()
     {
-        bool flag = true;
+        bool canLerp = true;
 
         if (transform.GetComponent<Monster>().isfalldie)
         {
-            flag = false;
+            canLerp = false;
         }
         else
         {
-            flag = true;
+            canLerp = true;
         }
-        return flag;
+        return canLerp;
     }
 
     //飞行怪始终更新位置
