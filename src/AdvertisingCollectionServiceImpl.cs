@@ -321,12 +321,12 @@ public class AdvertisingCollectionServiceImpl
 
     public bool GetFreeCoinIsAfterLastDay()
     {
-        bool flag = gmTime.IsAfterLastTime(key_ads_freecoin_day_jugde);
-        if (flag)
+        bool afterLastDay = gmTime.IsAfterLastTime(key_ads_freecoin_day_jugde);
+        if (afterLastDay)
         {
             SetFreeCoinIsAfterLastDay();
         }
-        return flag;
+        return afterLastDay;
     }
 
     public void SetFreeCoinIsAfterLastDay()
