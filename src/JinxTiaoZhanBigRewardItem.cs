@@ -20,10 +20,10 @@ public class JinxTiaoZhanBigRewardItem : MonoBehaviour
 	private void SetBigRewardItem(JinxLevelModeRewardData _CurJinxLevelModeRewardData, TiaoZhanZhuangTai CurZhuangTai, bool CanShowSkip)
 	{
 		string rewardType = _CurJinxLevelModeRewardData.levelRewards.rewardType;
-		bool flag = false;
+		bool isModelReward = false;
 		if (rewardType.StartsWith("w") || rewardType.StartsWith("W") || rewardType.StartsWith("e") || rewardType.StartsWith("E") || rewardType.StartsWith("h") || rewardType.StartsWith("H"))
 		{
-			flag = true;
+			isModelReward = true;
 			this.SetModelReward(_CurJinxLevelModeRewardData, CurZhuangTai);
 			if (rewardType.StartsWith("w") || rewardType.StartsWith("W"))
 			{
@@ -38,8 +38,8 @@ public class JinxTiaoZhanBigRewardItem : MonoBehaviour
 		this.SetRewrdPos(CurZhuangTai, rewardType);
 		this.SetItmeBth(CurZhuangTai, CanShowSkip, _CurJinxLevelModeRewardData.LevelIndex);
 		this.SetBannerInfo(CurZhuangTai, _CurJinxLevelModeRewardData.LevelIndex, rewardType);
-		this.SetGameobjectShow(this.GobjModelParent, flag);
-		this.SetGameobjectShow(this.GobjRewardICON, !flag);
+		this.SetGameobjectShow(this.GobjModelParent, isModelReward);
+		this.SetGameobjectShow(this.GobjRewardICON, !isModelReward);
 	}
 
 	private void SetItmeBth(TiaoZhanZhuangTai CurZhuangTai, bool CanShowSkip, int levelindex)
