@@ -1611,8 +1611,8 @@ public class Monster : MonoBehaviour
         MonsterAttackMonsterTrigger.enabled = false;
         MonsterbasicMovement.StartMove(monsterRunVelcity, false);
         monsterRunTotalTime = 0f;
-        int num = UnityEngine.Random.Range(2, 6);
-        monsterRunTime = num;
+        int runTime = UnityEngine.Random.Range(2, 6);
+        monsterRunTime = runTime;
         if (isRightNow)
         {
             mosterState = MonsterState.SCARERUN;
@@ -2447,17 +2447,17 @@ public class Monster : MonoBehaviour
 
     private int JianShiJianBeiShu()
     {
-        int num = playerScript.ingamedatamanager.GetAttackBeerTimes() - 2;
-        if (num >= 4)
+        int extraBeerTimes = playerScript.ingamedatamanager.GetAttackBeerTimes() - 2;
+        if (extraBeerTimes >= 4)
         {
             return 3;
         }
-        if (num < 0)
+        if (extraBeerTimes < 0)
         {
             return 0;
         }
-        num %= 4;
-        return num;
+        extraBeerTimes %= 4;
+        return extraBeerTimes;
     }
 
     public virtual float GetMonsterTotalBlood()
@@ -2521,8 +2521,8 @@ public class Monster : MonoBehaviour
     {
         if (playerScript.transform.parent.position.y < 3000f)
         {
-            int num = UnityEngine.Random.Range(1, 5);
-            mAudioService.PlayYuYin("VO_Enemy_warning" + num, 0.6f);
+            int voiceIndex = UnityEngine.Random.Range(1, 5);
+            mAudioService.PlayYuYin("VO_Enemy_warning" + voiceIndex, 0.6f);
         }
     }
 
@@ -2922,24 +2922,24 @@ public class Monster : MonoBehaviour
             }
             if (CurPlayMode == GAMEPLAYMODE.EASYTTRAVEL)
             {
-                int num = CurrectGameLevel / 2;
-                if (num <= 0)
+                int blood = CurrectGameLevel / 2;
+                if (blood <= 0)
                 {
-                    num = 1;
+                    blood = 1;
                 }
                 else
                 {
-                    num += CurrectGameLevel % 2;
+                    blood += CurrectGameLevel % 2;
                 }
                 if (MonsterName.StartsWith("E_N_H") && monsterParameter[MonsterName].haveBloodOffset == 0f)
                 {
-                    num = monsterParameter[MonsterName].monsterBlood;
+                    blood = monsterParameter[MonsterName].monsterBlood;
                 }
                 if (MonsterName.StartsWith("E_N_S") || MonsterName.StartsWith("E_N_T"))
                 {
-                    num += 3;
+                    blood += 3;
                 }
-                return num;
+                return blood;
             }
             if (CurPlayMode == GAMEPLAYMODE.CHUNJIE || CurPlayMode == GAMEPLAYMODE.CHUNJIE_LAST)
             {
@@ -3115,23 +3115,23 @@ public class Monster : MonoBehaviour
 
     private int GetJianTime()
     {
-        int num = 5 + (int)(1f * (float)JianShiJianBeiShu());
-        ToolManager.sharedToolManager.AddCJBattleT(-num, false);
-        return -num;
+        int seconds = 5 + (int)(1f * (float)JianShiJianBeiShu());
+        ToolManager.sharedToolManager.AddCJBattleT(-seconds, false);
+        return -seconds;
     }
 
     private int GetAddTime()
     {
-        int num = 2;
-        ToolManager.sharedToolManager.AddCJBattleT(num, false);
-        return num;
+        int seconds = 2;
+        ToolManager.sharedToolManager.AddCJBattleT(seconds, false);
+        return seconds;
     }
 
     private int GetHuoBi()
     {
-        int num = UnityEngine.Random.Range(10, 30);
-        Player.sharedPlayer().ingamedatamanager.GetHuodongBi(num, true);
-        return num;
+        int huoBiCount = UnityEngine.Random.Range(10, 30);
+        Player.sharedPlayer().ingamedatamanager.GetHuodongBi(huoBiCount, true);
+        return huoBiCount;
     }
 
     public MonsterXingXiangType GetMonsterXingxiang()
