@@ -91,12 +91,12 @@ public class VwFabs4TriggerGuide : ViewBase
 
 	public void GuideStopPlayerMove(string TriggerName)
 	{
-		bool num = nmGobj.IndexOf(TriggerName) >= 0;
-		if (!num)
+		bool isStopTrigger = nmGobj.IndexOf(TriggerName) >= 0;
+		if (!isStopTrigger)
 		{
-			num = nmGobj.IndexOf("Stop") >= 0;
+			isStopTrigger = nmGobj.IndexOf("Stop") >= 0;
 		}
-		if (!num)
+		if (!isStopTrigger)
 		{
 			return;
 		}
@@ -117,20 +117,20 @@ public class VwFabs4TriggerGuide : ViewBase
 
 	public void NextDriver(string TriggerName = null)
 	{
-		bool num = nmGobj.IndexOf("forntGuideTrigger") >= 0;
-		if (!num)
+		bool isGuideTrigger = nmGobj.IndexOf("forntGuideTrigger") >= 0;
+		if (!isGuideTrigger)
 		{
-			num = nmGobj.IndexOf("PlainDescGuideTrigger") >= 0;
+			isGuideTrigger = nmGobj.IndexOf("PlainDescGuideTrigger") >= 0;
 		}
-		if (!num)
+		if (!isGuideTrigger)
 		{
-			num = nmGobj.IndexOf("forntGuideUpSliceTrigger") >= 0;
+			isGuideTrigger = nmGobj.IndexOf("forntGuideUpSliceTrigger") >= 0;
 		}
-		if (!num && TriggerName != null)
+		if (!isGuideTrigger && TriggerName != null)
 		{
-			num = nmGobj.IndexOf(TriggerName) >= 0;
+			isGuideTrigger = nmGobj.IndexOf(TriggerName) >= 0;
 		}
-		if (num)
+		if (isGuideTrigger)
 		{
 			guideData.InputEvent("DoNotPremisson", InputType.SLICE);
 			curPlay.SetisPuaseCombTime(isPuase: true);
