@@ -91,9 +91,9 @@ public class VwFabs4TriggerEndBattle : VwFabs4TriggerGuide
 		}, minScore, durationSlowly).OnUpdate(updateTimeScore);
 		quenceGroup1.Append(t);
 		quenceGroup1.Play();
-		float num = 1f / Time.deltaTime;
-		count4UI = num * begShowEndUI;
-		count4EndUI = num * durationShowEndUI;
+		float framesPerSecond = 1f / Time.deltaTime;
+		count4UI = framesPerSecond * begShowEndUI;
+		count4EndUI = framesPerSecond * durationShowEndUI;
 		isCanShowUI = true;
 		switch (CurPlayMode)
 		{
@@ -275,9 +275,9 @@ public class VwFabs4TriggerEndBattle : VwFabs4TriggerGuide
 
 	private void PlayPataModeRondVo()
 	{
-		int num = UnityEngine.Random.Range(0, 4);
+		int voiceIndex = UnityEngine.Random.Range(0, 4);
 		mAudioService.StopAudio("SFX_Heartbeat");
-		mAudioService.PlayYuYin("c000_VO_Darkend_" + num.ToString());
+		mAudioService.PlayYuYin("c000_VO_Darkend_" + voiceIndex.ToString());
 		mAudioService.PlaytAudio("SFX_BoxOpen_Fever");
 		mAudioService.PlaytAudio("SFX_ElectircSword_Attack");
 	}
