@@ -23,8 +23,8 @@ public class VwFabs4TriggerGuidTips : MonoBehaviour
 	{
 		if (isComing)
 		{
-			string text = playerScript.GetRealContralTips().ToString();
-			if (CurFangXiang != text && !playerScript.rayCastManager.CheckHasTarget())
+			string direction = playerScript.GetRealContralTips().ToString();
+			if (CurFangXiang != direction && !playerScript.rayCastManager.CheckHasTarget())
 			{
 				NotificationCenter.DefaultCenter.PostNotification(this, JinXNotificationConstant.CLOSE_ALLHINT_ARROW);
 				ShowArrow();
@@ -100,24 +100,24 @@ public class VwFabs4TriggerGuidTips : MonoBehaviour
 	private void ShowArrow()
 	{
 		Hashtable hashtable = new Hashtable();
-		string text;
+		string direction;
 		if (!isUseMianBanContralTips)
 		{
-			text = playerScript.GetRealContralTips().ToString();
+			direction = playerScript.GetRealContralTips().ToString();
 		}
 		else
 		{
-			text = ContralTips.ToString();
+			direction = ContralTips.ToString();
 		}
-		hashtable["direction"] = text;
-		CurFangXiang = text;
+		hashtable["direction"] = direction;
+		CurFangXiang = direction;
 		if (JinxServiceFactory.SharedJinxServiceFactory().GuideModel != 2)
 		{
 			TimeScale = 1f;
 		}
 		hashtable["timescale"] = TimeScale.ToString();
 		NotificationCenter.DefaultCenter.PostNotification(this, JinXNotificationConstant.SHOW_ARROW_FOR_GUIDETIPS, hashtable);
-		UpdataForFlurry(text);
+		UpdataForFlurry(direction);
 	}
 
 	private void UpdataForFlurry(string Contral)
