@@ -121,8 +121,8 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 
 	public bool GetDarkModeLevelTraveliSUnlock(int LevelNumb)
 	{
-		int num = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetJinxCurLevelRewardData(LevelNumb).UnlockTravel;
-		if (JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetOwnMaxLevelZuoLuoMeiLi() >= num)
+		int unlockTravel = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetJinxCurLevelRewardData(LevelNumb).UnlockTravel;
+		if (JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetOwnMaxLevelZuoLuoMeiLi() >= unlockTravel)
 		{
 			return true;
 		}
