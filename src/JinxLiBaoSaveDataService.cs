@@ -299,9 +299,9 @@ public class JinxLiBaoSaveDataService
 
     public void AddHomeLiBaoAutoPopupTimes(int liBaoId)
     {
-        int num = GetHomeLiBaoAutoPopupTimes(liBaoId);
-        num++;
+        int popupTimes = GetHomeLiBaoAutoPopupTimes(liBaoId);
+        popupTimes++;
         string key = $"{AutoShowSaleTimes}{liBaoId}";
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, num, true);
+        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, popupTimes, true);
     }
 }
