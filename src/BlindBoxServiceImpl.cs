@@ -496,7 +496,7 @@ public class BlindBoxServiceImpl
             data.Index = int.Parse(temp[index++]);
             data.RewardLevel = GetBlindBoxLevelFormString(temp[index++]);
             string rewardType = temp[index++];
-            int num = int.Parse(temp[index++]);
+            int rewardCount = int.Parse(temp[index++]);
             data.DuiHuanProbability = FaLaoHuHang.JiaFaLao(temp[index++]);
             data.DuiHuanCostIntegral = FaLaoHuHang.JiaFaLao(temp[index++]);
             string modelIcon = temp[index++];
@@ -504,7 +504,7 @@ public class BlindBoxServiceImpl
             data.reward = new JinxReward()
             {
                 rewardType = rewardType,
-                rewardCount = num
+                rewardCount = rewardCount
             };
 
             data.RewardModelName = modelIcon;
