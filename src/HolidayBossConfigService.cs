@@ -586,12 +586,12 @@ public class HolidayBossConfigService : SingleTon<HolidayBossConfigService>
                     mHolidayBossRewardConfigs.Add(temp);
                     mDicSelfHolidayBossRewardConfig.Add(temp.Cost,temp);
                     //增加个人奖池权重
-                    var num=int.Parse(data[index++]);
-                    if (num <= 0)
+                    var weight=int.Parse(data[index++]);
+                    if (weight <= 0)
                     {
                         continue;
                     }
-                    for (int i = 0; i < num; i++)
+                    for (int i = 0; i < weight; i++)
                     {
                         LuckGiftPool.Add(temp.Cost);
                         //额外增加水晶权重
