@@ -366,10 +366,10 @@ public class MonsterAnimationController : MonoBehaviour
 
     public virtual void PlayRandomIdel()
     {
-        int num = Random.Range(0, 21);
+        int startPercent = Random.Range(0, 21);
         if (!base.name.StartsWith("E_F_N") && !base.name.StartsWith("E_F_F"))
         {
-            monsterAnimator.CrossFade("idle", 3E-2f, 0, (float)num * 0.01f);
+            monsterAnimator.CrossFade("idle", 3E-2f, 0, (float)startPercent * 0.01f);
         }
         monsterAnimator.SetBool("IsDie", false);
         isAdvance = false;
