@@ -22,7 +22,7 @@ public class JinxAudioConfigService : BrireRel.SingleTon<JinxAudioConfigService>
         DicAudioName = new Dictionary<string, AudioConfigData>();
         var tempDataList = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("AudioConfig", true).Split('\n');
 
-        int temp1;
+        int column;
 
         AudioConfigData Tempdata;
         for (int i = 1; i < tempDataList.Length; i++)
@@ -30,15 +30,15 @@ public class JinxAudioConfigService : BrireRel.SingleTon<JinxAudioConfigService>
             if (tempDataList[i].Trim().Length == 0) break;
             string[] _DialogueLine = tempDataList[i].Split(new[] { '\t', ' ' });
             _DialogueLine = DeleteStringBlank.DeleteBlank(_DialogueLine);
-            temp1 = 0;
+            column = 0;
 
             Tempdata = new AudioConfigData();
-            Tempdata.AudioConfigKey = _DialogueLine[temp1++];
+            Tempdata.AudioConfigKey = _DialogueLine[column++];
             Tempdata.DicAudioNameByType = new Dictionary<PeiYinType, string>();
-            Tempdata.DicAudioNameByType.Add(PeiYinType.EN, _DialogueLine[temp1++]);
-            Tempdata.DicAudioNameByType.Add(PeiYinType.SimpleCN, _DialogueLine[temp1++]);
-            Tempdata.CanShow = bool.Parse( _DialogueLine[temp1++]);
-            Tempdata.SourceType = EnumGetter<AudioSourceType>.GetEnum(_DialogueLine[temp1++], 0);
+            Tempdata.DicAudioNameByType.Add(PeiYinType.EN, _DialogueLine[column++]);
+            Tempdata.DicAudioNameByType.Add(PeiYinType.SimpleCN, _DialogueLine[column++]);
+            Tempdata.CanShow = bool.Parse( _DialogueLine[column++]);
+            Tempdata.SourceType = EnumGetter<AudioSourceType>.GetEnum(_DialogueLine[column++], 0);
 
             DicAudioName.Add(Tempdata.AudioConfigKey, Tempdata);
         }
@@ -51,7 +51,7 @@ public class JinxAudioConfigService : BrireRel.SingleTon<JinxAudioConfigService>
         var tempDataList = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("ChoosePeiYinConfig", true).Split('\n');
 
 
-        int temp1;
+        int column;
 
         PeiYinData Tempdata;
         for (int i = 1; i < tempDataList.Length; i++)
@@ -59,11 +59,11 @@ public class JinxAudioConfigService : BrireRel.SingleTon<JinxAudioConfigService>
             if (tempDataList[i].Trim().Length == 0) break;
             string[] _DialogueLine = tempDataList[i].Split(new[] { '\t', ' ' });
             _DialogueLine = DeleteStringBlank.DeleteBlank(_DialogueLine);
-            temp1 = 0;
+            column = 0;
 
             Tempdata = new PeiYinData();
-            Tempdata.CurPeiYinType = EnumGetter<PeiYinType>.GetEnum(_DialogueLine[temp1++], 0);
-            Tempdata.ShowNameKey = _DialogueLine[temp1++];
+            Tempdata.CurPeiYinType = EnumGetter<PeiYinType>.GetEnum(_DialogueLine[column++], 0);
+            Tempdata.ShowNameKey = _DialogueLine[column++];
 
 
             ListCanChoosePeiYinData.Add(Tempdata);
