@@ -281,29 +281,29 @@ public class SceneLevelDataImpl :MonoBehaviour,LevelMapDataService
     /// </summary>
     private LevelNode GetScondLayerLevelNodeData(GameObject obj)
     {
-        LevelNode levelNode2 = new LevelNode();
+        LevelNode secondLayerNode = new LevelNode();
         Transform curT = obj.transform;
         int curNodeNameIndex = GetDataKey(curT.gameObject.name);
-        levelNode2.levelNodeName = curNodeNameIndex;
+        secondLayerNode.levelNodeName = curNodeNameIndex;
         AddGameobjectNameToStringMap(curT.gameObject.name, curNodeNameIndex);
-        levelNode2.levelNodePostionX = curT.position.x;
-        levelNode2.levelNodePostionY = curT.position.y;
-        levelNode2.levelNodePostionZ = curT.position.z;
+        secondLayerNode.levelNodePostionX = curT.position.x;
+        secondLayerNode.levelNodePostionY = curT.position.y;
+        secondLayerNode.levelNodePostionZ = curT.position.z;
 
-        levelNode2.levelNodeLocalPostionX = curT.localPosition.x;
-        levelNode2.levelNodeLocalPostionY = curT.localPosition.y;
-        levelNode2.levelNodeLocalPostionZ = curT.localPosition.z;
+        secondLayerNode.levelNodeLocalPostionX = curT.localPosition.x;
+        secondLayerNode.levelNodeLocalPostionY = curT.localPosition.y;
+        secondLayerNode.levelNodeLocalPostionZ = curT.localPosition.z;
 
-        levelNode2.levelNodeRoationX = curT.eulerAngles.x;
-        levelNode2.levelNodeRoationY = curT.eulerAngles.y;
-        levelNode2.levelNodeRoationZ = curT.eulerAngles.z;
+        secondLayerNode.levelNodeRoationX = curT.eulerAngles.x;
+        secondLayerNode.levelNodeRoationY = curT.eulerAngles.y;
+        secondLayerNode.levelNodeRoationZ = curT.eulerAngles.z;
 
-        levelNode2.levelNodeScaleX = curT.lossyScale.x;
-        levelNode2.levelNodeScaleY = curT.lossyScale.y;
-        levelNode2.levelNodeScaleZ = curT.lossyScale.z;
+        secondLayerNode.levelNodeScaleX = curT.lossyScale.x;
+        secondLayerNode.levelNodeScaleY = curT.lossyScale.y;
+        secondLayerNode.levelNodeScaleZ = curT.lossyScale.z;
 
-        levelNode2.levelNodeChilds = new List<LevelNode>();
-        return levelNode2;
+        secondLayerNode.levelNodeChilds = new List<LevelNode>();
+        return secondLayerNode;
     }
     private int GetDataKey(string stringData)
     {
