@@ -738,10 +738,10 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
                 NeedGuide = false;
             }
             
-            string txt1 = columns[index++];
-            config.StartTime = txt1.Replace("_", " ").Parse2DateTimeEx();
-            string txt2 = columns[index++];
-            config.NeedHideTime = txt2.Replace("_", " ").Parse2DateTimeEx();
+            string startTimeText = columns[index++];
+            config.StartTime = startTimeText.Replace("_", " ").Parse2DateTimeEx();
+            string hideTimeText = columns[index++];
+            config.NeedHideTime = hideTimeText.Replace("_", " ").Parse2DateTimeEx();
 
 
             if (!RewardNormalPoolByLevel.TryGetValue(config.Level,out var normalPool))
@@ -899,10 +899,10 @@ public class HeiDongConfigService: SingleTon<HeiDongConfigService>
                 }
 
                 
-                string txt1 = columns[index++];
-                config.StartTime = txt1.Replace("_", " ").Parse2DateTimeEx();
-                string txt2 = columns[index++];
-                config.NeedHideTime = txt2.Replace("_", " ").Parse2DateTimeEx();
+                string startTimeText = columns[index++];
+                config.StartTime = startTimeText.Replace("_", " ").Parse2DateTimeEx();
+                string hideTimeText = columns[index++];
+                config.NeedHideTime = hideTimeText.Replace("_", " ").Parse2DateTimeEx();
 
 
                 if (!newConfig.RewardGaiLvUpPoolByLevel.TryGetValue(config.Level,out var normalPool))
