@@ -68,29 +68,29 @@ public class XunBaoHeiXiBaiWindow : MonoBehaviour
     private string GetUnitString(long temp)
     {
         string unitStr;
-        double unit = 1000f;
-        if (temp < unit) { unitStr = temp + ""; }
+        double thousand = 1000f;
+        if (temp < thousand) { unitStr = temp + ""; }
         else
         {
-            double unit2 = unit * unit;
-            if (temp < unit2)
+            double million = thousand * thousand;
+            if (temp < million)
             {
-                var ddd = (double)temp / unit;
-                unitStr = floatTool.ToStringEX(ddd, "F0") + " k";
+                var scaled = (double)temp / thousand;
+                unitStr = floatTool.ToStringEX(scaled, "F0") + " k";
             }
             else
             {
-                double unit3 = unit2 * unit;
-                if (temp < unit3)
+                double billion = million * thousand;
+                if (temp < billion)
                 {
 
-                    var ddd = (double)temp / unit2;
-                    unitStr = floatTool.ToStringEX(ddd, "F3") + " m";
+                    var scaled = (double)temp / million;
+                    unitStr = floatTool.ToStringEX(scaled, "F3") + " m";
                 }
                 else
                 {
-                    var ddd = (double)temp / unit3;
-                    unitStr = floatTool.ToStringEX(ddd, "F3") + " b";
+                    var scaled = (double)temp / billion;
+                    unitStr = floatTool.ToStringEX(scaled, "F3") + " b";
                 }
             }
         }
