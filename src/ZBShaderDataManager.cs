@@ -300,65 +300,65 @@ public class ZBShaderDataManager : MonoBehaviour
     }
     private void SetTweenState(bool isHide)
     {
-        var objs = gameObject.GetComponentsInChildren<TweenMaterialMainTexST>();
+        var textureTweens = gameObject.GetComponentsInChildren<TweenMaterialMainTexST>();
         if (isHide)
         {
-            for (int i = 0; i < objs.Length; i++)
+            for (int i = 0; i < textureTweens.Length; i++)
             {
-                objs[i].enabled = false;
+                textureTweens[i].enabled = false;
             }
         }
         else
         {
-            for (int i = 0; i < objs.Length; i++)
+            for (int i = 0; i < textureTweens.Length; i++)
             {
-                objs[i].enabled = true;
+                textureTweens[i].enabled = true;
             }
         }
 
-        var objs1 = gameObject.GetComponentsInChildren<TweenPosition>();
+        var positionTweens = gameObject.GetComponentsInChildren<TweenPosition>();
         if (isHide)
         {
-            for (int i = 0; i < objs1.Length; i++)
+            for (int i = 0; i < positionTweens.Length; i++)
             {
-                objs1[i].enabled = false;
+                positionTweens[i].enabled = false;
             }
         }
         else
         {
-            for (int i = 0; i < objs1.Length; i++)
+            for (int i = 0; i < positionTweens.Length; i++)
             {
-                objs1[i].enabled = true;
+                positionTweens[i].enabled = true;
             }
         }
-        var objs2 = gameObject.GetComponentsInChildren<TweenPosRandom>();
+        var randomPositionTweens = gameObject.GetComponentsInChildren<TweenPosRandom>();
         if (isHide)
         {
-            for (int i = 0; i < objs2.Length; i++)
+            for (int i = 0; i < randomPositionTweens.Length; i++)
             {
-                objs2[i].enabled = false;
+                randomPositionTweens[i].enabled = false;
             }
         }
         else
         {
-            for (int i = 0; i < objs2.Length; i++)
+            for (int i = 0; i < randomPositionTweens.Length; i++)
             {
-                objs2[i].enabled = true;
+                randomPositionTweens[i].enabled = true;
             }
         }
-        var objs3 = gameObject.GetComponentsInChildren<TweenRotation>();
+        var rotationTweens = gameObject.GetComponentsInChildren<TweenRotation>();
         if (isHide)
         {
-            for (int i = 0; i < objs3.Length; i++)
+            for (int i = 0; i < rotationTweens.Length; i++)
             {
-                objs3[i].enabled = false;
+                rotationTweens[i].enabled = false;
             }
         }
         else
         {
-            for (int i = 0; i < objs3.Length; i++)
+            for (int i = 0; i < rotationTweens.Length; i++)
             {
-                objs3[i].enabled = true;
+                rotationTweens[i].enabled = true;
             }
         }
     }
