@@ -611,7 +611,7 @@ public class XunBaoDataManager : IHuoDongAdWingConfig, IHuoDongService, IHuoDong
     private void SetTiLiLessBindData(int less, bool isInit)
     {
         TiLiLess.Value = less;
-        SetGuaJiState((GuaJiState)(TiLiLess.Value > 0 ? 0 : 1), isInit);
+        SetGuaJiState(TiLiLess.Value > 0 ? GuaJiState.XunBao : GuaJiState.TiLiEmpty, isInit);
     }
     #endregion
 
