@@ -126,7 +126,7 @@ public class InitGameData : MonoBehaviour
     private void SetRoadTexture()
     {
         string styleString = DarkModeTextureLuJin;
-        if((int)DarkLightTool.mColorType.Value != 0)
+        if(DarkLightTool.mColorType.Value != UIColorType.Dark)
         {
             styleString = LightModeTextureLuJin;
         }

@@ -221,7 +221,7 @@ public class Player : MonoBehaviour
     {
         get
         {
-            if ((int)DarkLightTool.mColorType.Value != 0)
+            if (DarkLightTool.mColorType.Value != UIColorType.Dark)
             {
                 return true;
             }
