@@ -470,7 +470,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
         var curCoutNub = maxCount.JieFaLaoZheng();
         if (toadyQuweiTask.DailyTaskType == targetType)
         {
-            if ((int)toadyQuweiTask.JiShuType == 0)
+            if (toadyQuweiTask.JiShuType == RenWuCollectType.Max)
             {
                 if (curCoutNub>GetCurQuWeiJindu())
                 {
@@ -480,7 +480,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
         }
         if (toadyPingGanTask.DailyTaskType == targetType)
         {
-            if ((int)toadyPingGanTask.JiShuType == 0)
+            if (toadyPingGanTask.JiShuType == RenWuCollectType.Max)
             {
                 if (curCoutNub>GetCurPingGanJindu())
                 {
