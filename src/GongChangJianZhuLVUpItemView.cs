@@ -79,7 +79,7 @@ public class GongChangJianZhuLVUpItemView : GongChangJiShiSliderView
 
         _gobCompleteLvUpButton.SetActive(CurState == JianZhuButtState.CompelteLvUp);
 
-        if (CurState == JianZhuButtState.LevelUping && CurJianZhuType != 0)
+        if (CurState == JianZhuButtState.LevelUping && CurJianZhuType != JianZhuType.Battle)
         {
             _gobIConPaPa.transform.localPosition = new Vector3(IConStartVector.x, 35, IConStartVector.z);
         }
