@@ -62,7 +62,7 @@ public class JinxMarketLiBaoService : SingleTon<JinxMarketLiBaoService>
                     {
                         ','
                     });
-                    if (rewardParts.Length >= 2 && int.TryParse(rewardParts[1], 0, JinxServerTimeServiceImpl.cultureInfo, out rewardCount))
+                    if (rewardParts.Length >= 2 && int.TryParse(rewardParts[1], NumberStyles.None, JinxServerTimeServiceImpl.cultureInfo, out rewardCount))
                     {
                         reward = new JinxReward();
                         reward.rewardType = rewardParts[0];

@@ -61,7 +61,7 @@ public class JinxMarketSuitPageLiBaoConfigService : SingleTon<JinxMarketSuitPage
                         ','
                     });
                     int rewardCount;
-                    if (rewardParts.Length >= 2 && int.TryParse(rewardParts[1], 0, JinxServerTimeServiceImpl.cultureInfo, out rewardCount))
+                    if (rewardParts.Length >= 2 && int.TryParse(rewardParts[1], NumberStyles.None, JinxServerTimeServiceImpl.cultureInfo, out rewardCount))
                     {
                         list.Add(new JinxReward
                         {
