@@ -42,7 +42,7 @@ public class FreeQianDaoUIViewModel : ViewModeBase<FreeQianDaoUIView>
       mUIView.ShowGobjClickCount(true);
       mUIView.SetLabClickCount(JinxServiceFactory.SharedJinxServiceFactory().GetFreeQianDaoDataService().GetClickPiPiTimes().ToString());
     }
-    if (ClosePageTimes == 7)
+    if (ClosePageTimes == CAN_SHOW_MISS_ME)
     {
       mUIView.ShowPiPi5();
     }
@@ -197,14 +197,14 @@ public class FreeQianDaoUIViewModel : ViewModeBase<FreeQianDaoUIView>
   {
     switch (ClosePageTimes)
     {
-      case 0:
+      case QUIT_BY_PIPI_BUTTON:
         if (!mCanCloseWindow)
         {
           mUIView.ShowPiPi2();
           mCanCloseWindow = true;
         }
         break;
-      case 1:
+      case QUIT_BY_CLOSE_BUTTON:
         if (mCanCloseWindow)
         {
           CloseWindow();
@@ -214,7 +214,7 @@ public class FreeQianDaoUIViewModel : ViewModeBase<FreeQianDaoUIView>
           mUIView.ShowPiPi7();
         }
         break;
-      case 2:
+      case QUIT_BY_BOTH:
         if (mCanCloseWindow)
         {
           CloseWindow();
@@ -235,7 +235,7 @@ public class FreeQianDaoUIViewModel : ViewModeBase<FreeQianDaoUIView>
   {
     switch (ClosePageTimes)
     {
-      case 0:
+      case QUIT_BY_PIPI_BUTTON:
         if (mCanCloseWindow)
         {
           CloseWindow();
@@ -245,14 +245,14 @@ public class FreeQianDaoUIViewModel : ViewModeBase<FreeQianDaoUIView>
           mUIView.ShowPiPi1();
         }
         break;
-      case 1:
+      case QUIT_BY_CLOSE_BUTTON:
         if (!mCanCloseWindow)
         {
           mUIView.ShowPiPi3();
           mCanCloseWindow = true;
         }
         break;
-      case 2:
+      case QUIT_BY_BOTH:
         if (mCanCloseWindow)
         {
           CloseWindow();
