@@ -32,7 +32,7 @@ public class VwDialogs4ToolActivePage : ViewBtn
         if (this.isOutShowTime && !isPause && !this._isPause)
         {
             this.curShowTime += Player.dt;
-            if (this.curShowTime >= 2f)
+            if (this.curShowTime >= ShowTime)
             {
                 this.EndEndChooseTool();
             }
@@ -41,7 +41,7 @@ public class VwDialogs4ToolActivePage : ViewBtn
 
     public void SetTimeScaleSlow()
     {
-        if (this.isSetTimeScalSlow || this.curShowTime >= 2f)
+        if (this.isSetTimeScalSlow || this.curShowTime >= ShowTime)
         {
             return;
         }
