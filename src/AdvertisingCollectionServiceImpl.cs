@@ -135,7 +135,7 @@ public class AdvertisingCollectionServiceImpl
 
     public void SetWatchADGetBlindBoxCount(int num)
     {
-        SetHaveMaxTimeCount(WATCHAD_GET_BLINDBOX_DATETIME, 1, num);
+        SetHaveMaxTimeCount(WATCHAD_GET_BLINDBOX_DATETIME, OnedayWatchADGetBlindBoxTimes, num);
     }
 
     public void SetWatchADGetBlindBoxIsAfterLastDay()
@@ -149,16 +149,16 @@ public class AdvertisingCollectionServiceImpl
         {
             if (gmTime.IsAfterLastTime(WATCHAD_GET_BLINDBOX_DATETIME))
             {
-                SetWatchADGetBlindBoxCount(1);
+                SetWatchADGetBlindBoxCount(OnedayWatchADGetBlindBoxTimes);
                 gmTime.SetLastDateTime(WATCHAD_GET_BLINDBOX_DATETIME, true);
             }
-            return GetHaveMaxTimeCount(WATCHAD_GET_BLINDBOX_DATETIME, 1);
+            return GetHaveMaxTimeCount(WATCHAD_GET_BLINDBOX_DATETIME, OnedayWatchADGetBlindBoxTimes);
         }
     }
 
     public void SetWatchADGetJinYaoCount(int num)
     {
-        SetHaveMaxTimeCount(WATCHAD_GET_JINYAO_DATETIME, 1, num);
+        SetHaveMaxTimeCount(WATCHAD_GET_JINYAO_DATETIME, OnedayWatchADGetJinYaoTimes, num);
     }
 
     public int GetWatchADGetJinYaoCount
@@ -171,10 +171,10 @@ public class AdvertisingCollectionServiceImpl
             }
             if (gmTime.IsAfterLastTime(WATCHAD_GET_JINYAO_DATETIME))
             {
-                SetWatchADGetJinYaoCount(1);
+                SetWatchADGetJinYaoCount(OnedayWatchADGetJinYaoTimes);
                 gmTime.SetLastDateTime(WATCHAD_GET_JINYAO_DATETIME, true);
             }
-            return GetHaveMaxTimeCount(WATCHAD_GET_JINYAO_DATETIME, 1);
+            return GetHaveMaxTimeCount(WATCHAD_GET_JINYAO_DATETIME, OnedayWatchADGetJinYaoTimes);
         }
     }
 
@@ -236,16 +236,16 @@ public class AdvertisingCollectionServiceImpl
         {
             if (gmTime.IsAfterLastTime(GET_YUREN_WATCHADGETCOIN_TIME_KEY))
             {
-                SetCanGetYuRenCoinTimes(1);
+                SetCanGetYuRenCoinTimes(onedayWatchADGetYRCoinTimes);
                 gmTime.SetLastDateTime(GET_YUREN_WATCHADGETCOIN_TIME_KEY, true);
             }
-            return GetHaveMaxTimeCount(GET_YUREN_WATCHADGETCOIN_TIME_KEY, 1);
+            return GetHaveMaxTimeCount(GET_YUREN_WATCHADGETCOIN_TIME_KEY, onedayWatchADGetYRCoinTimes);
         }
     }
 
     private void SetCanGetYuRenCoinTimes(int num)
     {
-        SetHaveMaxTimeCount(GET_YUREN_WATCHADGETCOIN_TIME_KEY, 1, num);
+        SetHaveMaxTimeCount(GET_YUREN_WATCHADGETCOIN_TIME_KEY, onedayWatchADGetYRCoinTimes, num);
     }
 
     public int GetNumFreecoin
@@ -359,16 +359,16 @@ public class AdvertisingCollectionServiceImpl
             }
             if (gmTime.IsAfterLastTime(key_CanGet_HuoWenCoinTimes))
             {
-                SetCanWatchADGetHuoWenCoinTimes(3);
+                SetCanWatchADGetHuoWenCoinTimes(WatchADGetHuoWenCoinMaxTimesOneDay);
                 gmTime.SetLastDateTime(key_CanGet_HuoWenCoinTimes, true);
             }
-            return GetHaveMaxTimeCount(key_CanGet_HuoWenCoinTimes, 3);
+            return GetHaveMaxTimeCount(key_CanGet_HuoWenCoinTimes, WatchADGetHuoWenCoinMaxTimesOneDay);
         }
     }
 
     private void SetCanWatchADGetHuoWenCoinTimes(int num)
     {
-        SetHaveMaxTimeCount(key_CanGet_HuoWenCoinTimes, 3, num);
+        SetHaveMaxTimeCount(key_CanGet_HuoWenCoinTimes, WatchADGetHuoWenCoinMaxTimesOneDay, num);
     }
 
     public int GetWatchADGetItemTimesByDailyADType(DailyADType type)
