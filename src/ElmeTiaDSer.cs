@@ -97,7 +97,7 @@ public static class ElmeTiaDSer
             return true;
         }
 
-        if (m_GameStaticService.GetMaxTravel("") >= 2)
+        if (m_GameStaticService.GetMaxTravel("") >= NeedConpleteGuideTravel)
         {
             return true;
         }
@@ -106,7 +106,7 @@ public static class ElmeTiaDSer
 	
 	public static bool isNeedShowGoldCityCompleteGuideBalaBala()
 	{
-		return (m_GameLevelModeStatisticsService.GetGoldCityModeLevelisCompelet(3) && !m_GameStaticService.GetisFirstTimeStartGame());
+		return (m_GameLevelModeStatisticsService.GetGoldCityModeLevelisCompelet(NeedCompleteGuideLeve) && !m_GameStaticService.GetisFirstTimeStartGame());
 	}
 	
 	public static bool isNeedShowTapToPlay()
