@@ -84,7 +84,7 @@ public class RayCastManager : MonoBehaviour
 
     private const float BaseRayCastLength = 20f;
 
-    public static float rayCastLength = 20f;
+    public static float rayCastLength = BaseRayCastLength;
 
     private Monster commonMonsterScript;
 
@@ -120,17 +120,17 @@ public class RayCastManager : MonoBehaviour
         {
             if (JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetStartGameMode() == GAMEPLAYMODE.EASYTTRAVEL)
             {
-                _startrayCastLength = 20f;
+                _startrayCastLength = BaseRayCastLength;
                 return _startrayCastLength;
             }
 
             if (MaxTravel > curTravel)
             {
-                _startrayCastLength = 20f - (float)MaxTravel * 0.7f;
+                _startrayCastLength = BaseRayCastLength - (float)MaxTravel * 0.7f;
             }
             else
             {
-                _startrayCastLength = 20f - (float)curTravel * 0.7f;
+                _startrayCastLength = BaseRayCastLength - (float)curTravel * 0.7f;
             }
 
             if (_startrayCastLength < 15f)
@@ -576,12 +576,12 @@ public class RayCastManager : MonoBehaviour
         rayCastLength = startrayCastLength;
         if (!originGround && !playerScript.isFever && !playerScript.basicMovement.isInMiddleLayer())
         {
-            rayCastLength += 6f;
+            rayCastLength += AirLRATKFlyMAdditionLength;
         }
 
         if (playerScript.isFever)
         {
-            rayCastLength = 20f;
+            rayCastLength = feverConstLength;
         }
 
         float x = playerScript.basicLeftRigthMovement.GetNowRoadIndex() * 3f;
@@ -615,7 +615,7 @@ public class RayCastManager : MonoBehaviour
 
         if (beCrashObj_1 == null)
         {
-            rayLeftMore.origin = new Vector3(rayLeftMore.origin.x, rayLeftMore.origin.y, rayLeftMore.origin.z + 0.55f);
+            rayLeftMore.origin = new Vector3(rayLeftMore.origin.x, rayLeftMore.origin.y, rayLeftMore.origin.z + rayMoreGeDaoSideZoffSet);
         }
 
         if (Physics.Raycast(rayLeftMore, out hitInfo, rayCastLength, 1 << 21))
@@ -647,7 +647,7 @@ public class RayCastManager : MonoBehaviour
 
             GameObject target;
             float targetDistance;
-            if (Mathf.Abs(firstDistance - secondDistance) > 7f)
+            if (Mathf.Abs(firstDistance - secondDistance) > notTogtherAttackDist)
             {
                 if (firstDistance < secondDistance)
                 {
@@ -737,14 +737,14 @@ public class RayCastManager : MonoBehaviour
         string monsterType = monsterDis.GetType().ToString();
         if (distance > 0f && playerScript.isFever)
         {
-            if (distance - 2.3f > 0f && monsterType != "FerverFlyMonster")
+            if (distance - feverJumpAttackGroundMonster > 0f && monsterType != "FerverFlyMonster")
             {
-                distance -= 2.3f;
+                distance -= feverJumpAttackGroundMonster;
             }
 
-            if (distance - 4.5f > 0f && monsterType == "FerverFlyMonster")
+            if (distance - feverAttackFlyZOffset > 0f && monsterType == "FerverFlyMonster")
             {
-                distance -= 4.5f;
+                distance -= feverAttackFlyZOffset;
             }
         }
 
@@ -760,12 +760,12 @@ public class RayCastManager : MonoBehaviour
         rayCastLength = startrayCastLength;
         if (!originGround && !playerScript.isFever && !playerScript.basicMovement.isInMiddleLayer())
         {
-            rayCastLength += 6f;
+            rayCastLength += AirLRATKFlyMAdditionLength;
         }
 
         if (playerScript.isFever)
         {
-            rayCastLength = 20f;
+            rayCastLength = feverConstLength;
         }
 
         float x = PlayerbasicLeftRigthMovement.GetNowRoadIndex() * 3f;
@@ -800,7 +800,7 @@ public class RayCastManager : MonoBehaviour
         if (beCrashObj_1 == null)
         {
             rayRightMore.origin = new Vector3(rayRightMore.origin.x, rayRightMore.origin.y,
-                rayRightMore.origin.z + 0.55f);
+                rayRightMore.origin.z + rayMoreGeDaoSideZoffSet);
         }
 
         if (Physics.Raycast(rayRightMore, out hitInfo, rayCastLength, 1 << 21))
@@ -830,7 +830,7 @@ public class RayCastManager : MonoBehaviour
                 secondDistance = ReadAttackAndGetPlayerWithTargetDistance(commonMonsterScript, AttackType.RIGHT_ATTACK);
             }
 
-            if (Mathf.Abs(firstDistance - secondDistance) > 7f)
+            if (Mathf.Abs(firstDistance - secondDistance) > notTogtherAttackDist)
             {
                 if (firstDistance < secondDistance)
                 {
@@ -1056,7 +1056,7 @@ public class RayCastManager : MonoBehaviour
 
         if (playerScript.isFever)
         {
-            rayCastLength = 20f;
+            rayCastLength = feverConstLength;
         }
 
         beCrashObj_1 = null;
@@ -1103,7 +1103,7 @@ public class RayCastManager : MonoBehaviour
         }
         else
         {
-            rayCastLength = 20f;
+            rayCastLength = feverConstLength;
         }
 
         hitPosition = Vector3.zero;
@@ -1164,7 +1164,7 @@ public class RayCastManager : MonoBehaviour
 
         jumppingRay.origin = playerScript.transform.GetChild(0).position;
         jumppingRay.direction = playerScript.transform.parent.forward.normalized;
-        if (Physics.Raycast(jumppingRay, out hitInfo, 16f, 1 << 21))
+        if (Physics.Raycast(jumppingRay, out hitInfo, jumpForWardAttackMonsterLength, 1 << 21))
         {
             beCrashObj_1 = hitInfo.transform.parent.gameObject;
             hitPosition = hitInfo.transform.position;
@@ -1202,7 +1202,7 @@ public class RayCastManager : MonoBehaviour
         rayCastLength = startrayCastLength;
         if (playerScript.isFever)
         {
-            rayCastLength = 20f;
+            rayCastLength = feverConstLength;
         }
 
         rayJumpingClicleUp.origin = playerScript.transform.position;
@@ -1235,7 +1235,7 @@ public class RayCastManager : MonoBehaviour
             beCrashObj_1 = null;
         }
 
-        float rayLift = 3f;
+        float rayLift = flyMonsterHeigthDisPlayerCanAttack;
         rayJumpingClicleUp.origin = playerScript.transform.position +
             playerScript.transform.up.normalized * rayLift;
         rayJumpingClicleUp.direction = playerScript.transform.forward.normalized;
@@ -1408,7 +1408,7 @@ public class RayCastManager : MonoBehaviour
         SetIsAttack();
         StopCoroutine("DelayCleanTarget");
         CleanTarget();
-        rayCastLength = 22f;
+        rayCastLength = AOERayCastLength;
         float x = PlayerbasicLeftRigthMovement.GetNowRoadIndex() * 3f;
         float x2 = playerScript.transform.localPosition.x;
         float laneOffset = Mathf.Abs(x - x2);
@@ -1417,7 +1417,7 @@ public class RayCastManager : MonoBehaviour
         float leftAngle = Mathf.Acos((Player.WIDTH_RIGHT - laneOffset) / rayCastLength);
         float leftMoreAngle = Mathf.Acos((Player.WIDTH_RIGHT * 2f - laneOffset) / rayCastLength);
         Transform transform = playerScript.transform;
-        Vector3 rhs = new Vector3(0f, 0f, -4f);
+        Vector3 rhs = new Vector3(0f, 0f, AOELRBackOffset);
         rayRight.origin = transform.GetChild(0).position + transform.right * (Player.WIDTH_RIGHT + laneOffset) + rhs;
         rayRightMore.origin = transform.GetChild(0).position + transform.right * (Player.WIDTH_RIGHT * 2f + laneOffset) + rhs;
         rayRight.direction = (rayRightMore.direction = transform.parent.forward.normalized);
@@ -1669,10 +1669,10 @@ public class RayCastManager : MonoBehaviour
 
     public float GetNormalMonsterLength()
     {
-        float result = 20f;
+        float result = BaseRayCastLength;
         if (playerScript.isFever)
         {
-            result = 20f;
+            result = feverConstLength;
         }
 
         return result;
@@ -1681,10 +1681,10 @@ public class RayCastManager : MonoBehaviour
     public float GetRollAttackZOffset(float distance, Monster monsterDis)
     {
         string monsterType = monsterDis.GetType().ToString();
-        if (distance > 0f && playerScript.isFever && distance - 0.3f > 0f &&
+        if (distance > 0f && playerScript.isFever && distance - feverRollAttackZOffset > 0f &&
             monsterType != "FerverFlyMonster")
         {
-            distance -= 0.3f;
+            distance -= feverRollAttackZOffset;
         }
 
         return distance;
@@ -1695,14 +1695,14 @@ public class RayCastManager : MonoBehaviour
         if (distance > 0f && playerScript.isFever)
         {
             string monsterType = monsterDis.GetType().ToString();
-            if (distance - 2.4f > 0f && monsterType != "FerverFlyMonster")
+            if (distance - feverAttackZOffset > 0f && monsterType != "FerverFlyMonster")
             {
-                distance -= 2.4f;
+                distance -= feverAttackZOffset;
             }
 
-            if (distance - 4.5f > 0f && monsterType == "FerverFlyMonster")
+            if (distance - feverAttackFlyZOffset > 0f && monsterType == "FerverFlyMonster")
             {
-                distance -= 4.5f;
+                distance -= feverAttackFlyZOffset;
             }
         }
 
