@@ -84,8 +84,7 @@ public static class DoTweenTool
         if (startValue != null)
             DuiXiang.position = startValue.Value;
 
-        var tp = DOTween.To(() => DuiXiang.position, x => DuiXiang.position = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
-        return tp;
+        return DOTween.To(() => DuiXiang.position, x => DuiXiang.position = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
     }
 
     /// <summary>
@@ -103,8 +102,7 @@ public static class DoTweenTool
         if (startValue != null)
             DuiXiang.localPosition = startValue.Value;
 
-        var tp = DOTween.To(() => DuiXiang.localPosition, x => DuiXiang.localPosition = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
-        return tp;
+        return DOTween.To(() => DuiXiang.localPosition, x => DuiXiang.localPosition = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
     }
     /// <summary>
     /// 移动X
@@ -153,8 +151,7 @@ public static class DoTweenTool
         if (startValue != null)
             DuiXiang.localPosition = startValue.Value;
 
-        var tp = DOTween.To(() => DuiXiang.localPosition, x => DuiXiang.localPosition = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
-        return tp;
+        return DOTween.To(() => DuiXiang.localPosition, x => DuiXiang.localPosition = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
     }
 
     /// <summary>
@@ -172,8 +169,7 @@ public static class DoTweenTool
         if (startValue != null)
             DuiXiang.localScale = startValue.Value;
 
-        var tp = DOTween.To(() => DuiXiang.localScale, x => DuiXiang.localScale = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
-        return tp;
+        return DOTween.To(() => DuiXiang.localScale, x => DuiXiang.localScale = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
     }
 
     /// <summary>
@@ -191,8 +187,7 @@ public static class DoTweenTool
         if (startValue != null)
             DuiXiang.localScale = startValue.Value;
 
-        var tp = DOTween.To(() => DuiXiang.localScale, x => DuiXiang.localScale = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
-        return tp;
+        return DOTween.To(() => DuiXiang.localScale, x => DuiXiang.localScale = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
     }
 
     /// <summary>
@@ -210,8 +205,7 @@ public static class DoTweenTool
         if (startValue != null)
             DuiXiang.localRotation = startValue.Value;
 
-        var tp = DOTween.To(() => DuiXiang.localRotation, x => DuiXiang.localRotation = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
-        return tp;
+        return DOTween.To(() => DuiXiang.localRotation, x => DuiXiang.localRotation = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
     }
     /// <summary>
     /// 我的角度
@@ -228,8 +222,7 @@ public static class DoTweenTool
         if (startValue != null)
             DuiXiang.localRotation = startValue.Value;
 
-        var tp = DOTween.To(() => DuiXiang.localRotation, x => DuiXiang.localRotation = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
-        return tp;
+        return DOTween.To(() => DuiXiang.localRotation, x => DuiXiang.localRotation = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
     }
 
     /// <summary>
@@ -247,7 +240,6 @@ public static class DoTweenTool
         if (startValue != null)
             DuiXiang.localEulerAngles = startValue.Value;
 
-        var tp = DOTween.To(() => DuiXiang.localEulerAngles, x => DuiXiang.localEulerAngles = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
-        return tp;
+        return DOTween.To(() => DuiXiang.localEulerAngles, x => DuiXiang.localEulerAngles = x, EndValue, Times).SetEase(DoTweenType).SetUpdate(No_TimeScale);
     }
 }

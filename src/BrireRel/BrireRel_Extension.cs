@@ -233,14 +233,12 @@ namespace BrireRel
         public static TweenerCore<float, float, FloatOptions> TweenVolume(this AudioSource target, float startValue, float endValue, float duration)
         {
             target.volume = startValue;
-            var tween = DOTween.To(() => target.volume, x => target.volume = x, endValue, duration);
-            return tween;
+            return DOTween.To(() => target.volume, x => target.volume = x, endValue, duration);
         }
 
         public static TweenerCore<float, float, FloatOptions> TweenToVolume(this AudioSource target, float endValue, float duration)
         {
-            var tween = DOTween.To(() => target.volume, x => target.volume = x, endValue, duration);
-            return tween;
+            return DOTween.To(() => target.volume, x => target.volume = x, endValue, duration);
         }
 
         public static IntPtr ObjectToIntPtr(object target)
