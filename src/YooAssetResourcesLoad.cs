@@ -405,24 +405,21 @@ public class YooAssetResourcesLoad : IResourceLoad
         #region 存储加载资源函数
         GameObject LoadFromResources()
         {
-            GameObject temp = Resources.Load(path) as GameObject;
-            return temp;
+            return Resources.Load(path) as GameObject;
         };
         #endregion
 
         ResourceConfig config = null;
         if (ResourceConfigMap.TryGetValue(path, out config) && config.ResourceType == ResourceType.Resource)
         {
-            GameObject temp = LoadFromResources();
-            return temp;
+            return LoadFromResources();
         }
 
         string PrefabLocaltionPath = JiaZaiPrefabTouLuJin + path + ".prefab";
 
         if (!S_mCurResourcePackage.CheckLocationValid(PrefabLocaltionPath))
         {
-            var temp = LoadFromResources();
-            return temp;
+            return LoadFromResources();
         }
 
         AssetHandle handle;
@@ -436,8 +433,7 @@ public class YooAssetResourcesLoad : IResourceLoad
             await handle.Task;
         }
 
-        var result = handle.AssetObject as GameObject;
-        return result;
+        return handle.AssetObject as GameObject;
         #endregion
 
 
