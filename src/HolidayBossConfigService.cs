@@ -673,12 +673,11 @@ public class HolidayBossConfigService : SingleTon<HolidayBossConfigService>
     }
     private JinxReward BuildRewardConfigs(string[] reward)
     {
-        var config = new JinxReward()
+        return new JinxReward()
         {
             rewardType = reward[0],
             rewardCount = int.Parse(reward[1])
         };
-        return config;
     }
 
     //初始化 摇输赢投注配置

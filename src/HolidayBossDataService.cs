@@ -774,8 +774,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
 
     public bool IsOpenDailyChest()
     {
-        bool result = mTimeService.IsAfterLastTime(Key_IsOpenDailyChest);
-        return result;
+        return mTimeService.IsAfterLastTime(Key_IsOpenDailyChest);
     }
 
     public void SetIsOpenedDailyChest()

@@ -254,8 +254,7 @@ public class HolidayBossServiceManager : IHuoDongService, IHuoDongHomeRuKou, ILi
     }
     public DateTime GetRuKouEndTime()
     {
-        DateTime endTime = this.GetBattleEndTime();
-        return endTime;
+        return this.GetBattleEndTime();
     }
     public string CheckLastBattleSpecialReward()
     {
@@ -1255,8 +1254,7 @@ public class HolidayBossServiceManager : IHuoDongService, IHuoDongHomeRuKou, ILi
     {
         var currentDate = this.GetBattleEndTime();
         var chongCiStartTime = new DateTime(FaLaoHuHang.JieFaLaoChang(this.ChongCiStartTime()));
-        var result = (currentDate - chongCiStartTime).TotalDays;
-        return result;
+        return (currentDate - chongCiStartTime).TotalDays;
     }
     public bool IsInChongCiQi()
     {
