@@ -185,7 +185,7 @@ public class HuoWenDuiHuanConfig
     public static HuoWenDuiHuanConfig GetConfig(string[] columns)
     {
         var index = 0;
-        var tempConfig = new HuoWenDuiHuanConfig
+        return new HuoWenDuiHuanConfig
         {
             ID = int.Parse(columns[index++]),
             DuiHuanReward = new JinxReward()
@@ -196,6 +196,5 @@ public class HuoWenDuiHuanConfig
             DuiHuanCost = int.Parse(columns[index++]),
             MaxDuiHuanTimes = int.Parse(columns[index++]),
         };
-        return tempConfig;
     }
 }

@@ -120,8 +120,7 @@ public class HuoWen_Manager : IHuoDongService, IHuoDongHomeRuKou, ILimitTimesBat
 
     public Dictionary<string, int> PoolItemRules()
     {
-        Dictionary<string, int> dict = new Dictionary<string, int>();
-        return dict;
+        return new Dictionary<string, int>();
     }
     #endregion
 
