@@ -1201,21 +1201,18 @@ public class BlindBoxServiceImpl
         string RandomBoxReturnTureBoxName()
         {
             int Index = RandomEx.ForLoopNext(0, BoxProbabilityGruop().Count);
-            string addBox = BoxProbabilityGruop()[Index];
-            return addBox;
+            return BoxProbabilityGruop()[Index];
         }
 
 		string RandomBoxReturnTureBoxName2()
         {
             int Index = RandomEx.ForLoopNext(0, BoxProbabilityGruop2().Count);
-            string addBox = BoxProbabilityGruop2()[Index];
-            return addBox;
+            return BoxProbabilityGruop2()[Index];
         }
         string RandomBoxReturnTureBoxNameNoSBox()
         {
             int Index = RandomEx.ForLoopNext(0, GetNoSBoxBoxProbabilityGruop().Count);
-            string addBox = GetNoSBoxBoxProbabilityGruop()[Index];
-            return addBox;
+            return GetNoSBoxBoxProbabilityGruop()[Index];
         }
 
         if (BoxName.EndsWith("5"))
