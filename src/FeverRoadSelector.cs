@@ -6,10 +6,9 @@ public class FeverRoadSelector : RoadSelector
 	public override IList<RoadSelectResult> GetNextRoads()
 	{
 		RoadSelectResult item = new RoadSelectResult("road-vvv-fever", 0, 0);
-		List<RoadSelectResult> list = new List<RoadSelectResult>
+		return new List<RoadSelectResult>
 		{
 			item
 		};
-		return list;
 	}
 }

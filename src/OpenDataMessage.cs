@@ -7,8 +7,7 @@ public class OpenDataMessageBase
 
     public string ToJsonMsg()
     {
-        string jsonData = JsonMapper.ToJson(this);
-        return jsonData;
+        return JsonMapper.ToJson(this);
     }
 }
 

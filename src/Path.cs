@@ -345,8 +345,7 @@ public class Path : MonoBehaviour, IComparer
     
     public Vector3 GetNormalElement(int idx)
     {
-        Vector3 result = this.transform.parent.TransformDirection(normals[idx]).normalized;
-        return result;
+        return this.transform.parent.TransformDirection(normals[idx]).normalized;
     }
 
     public void ClearPathDic()

@@ -244,8 +244,7 @@ public class TimeService : ITimeService
         TimeSpan now = new TimeSpan(UnbiasedTime.Instance.Now().Ticks);
         TimeSpan leftTimes = curSpan.Subtract(now).Duration();
         int total = (int)leftTimes.TotalSeconds;
-        int res = total / temp;
-        return res;
+        return total / temp;
     }
     void CheckKey(string key, int coolDown)
     {
