@@ -1595,8 +1595,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         DateTime now = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
         string d1str = olddate.ToString("yyyyMMdd", JinxServerTimeServiceImpl.cultureInfo);
         string d2str = now.ToString("yyyyMMdd", JinxServerTimeServiceImpl.cultureInfo);
-        int compareint = String.Compare(d2str, d1str, false, JinxServerTimeServiceImpl.cultureInfo);
-        return compareint;
+        return String.Compare(d2str, d1str, false, JinxServerTimeServiceImpl.cultureInfo);
     }
 
 

@@ -2214,8 +2214,7 @@ public class InGameDataManager : MonoBehaviour {
 
 	private int GetNowEnergyTransformToScoreCount()
 	{
-		int temScroe =  45*9;
-		return temScroe;
+		return 45*9;
 	}
 
 	public void AddNowEnergyTransformToScoreCount()

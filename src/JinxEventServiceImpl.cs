@@ -976,9 +976,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
 
         private string _RndHeadRob()
         {
-        String thisICON = JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().GetUserIconList().GetRandomItem().IconName;
-           
-        return thisICON  ;
+        return JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().GetUserIconList().GetRandomItem().IconName;
         }
 
     

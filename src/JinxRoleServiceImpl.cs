@@ -540,9 +540,8 @@ public class JinxRoleServiceImpl : RoleService {
 
     public bool GetIsCanNextLevel(string characterId) {
         RoleDetailData data = GetCharacter(characterId);
-        bool b = data.level < JinxServiceFactory.SharedJinxServiceFactory().GetJinxCharacterData()
+        return data.level < JinxServiceFactory.SharedJinxServiceFactory().GetJinxCharacterData()
                        .GetCharacterData(characterId).topLevel;
-        return b;
     }
 
     void RefreshCharacter() {
