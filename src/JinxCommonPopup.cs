@@ -242,8 +242,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!HuanHuaBuyWindows)
 		{
-			var window = await PopParentLoadWindow<JinxTempConfirmBuyWindows>("UI/Home/Pop_HUANHUA");
-			HuanHuaBuyWindows = window;
+			HuanHuaBuyWindows = await PopParentLoadWindow<JinxTempConfirmBuyWindows>("UI/Home/Pop_HUANHUA");
 		}
 
 		return HuanHuaBuyWindows;
@@ -254,8 +253,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!TempPartyInvite)
 		{
-			var window = await PopParentLoadWindow<PartyInvite>("UI/Home/Pop_PARTYyindao");
-			TempPartyInvite = window;
+			TempPartyInvite = await PopParentLoadWindow<PartyInvite>("UI/Home/Pop_PARTYyindao");
 		}
 
 		TempPartyInvite.ShowPartyInvitePage(guideType);
@@ -266,8 +264,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!UserICONByMissonTipsWindow)
 		{
-			var window = await PopParentLoadWindow<JinxGetUserICONByMissonTips>("UI/Home/Pop_iConMisson");
-			UserICONByMissonTipsWindow = window;
+			UserICONByMissonTipsWindow = await PopParentLoadWindow<JinxGetUserICONByMissonTips>("UI/Home/Pop_iConMisson");
 		}
 		UserICONByMissonTipsWindow.SetInfoSpr(Goods.spriteName,Goods.AtlasType);
 		UserICONByMissonTipsWindow.SetTitle(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(
@@ -296,8 +293,7 @@ public class JinxCommonPopup : MonoBehaviour
 		JuhuaShow();
 		if (!RankShowPlayerInfo)
 		{
-			var window = await transform.AddChildEx<JinxRankShowPlayerInfo>("UI/Home/Home_PlayerInfo");
-			RankShowPlayerInfo = window;
+			RankShowPlayerInfo = await transform.AddChildEx<JinxRankShowPlayerInfo>("UI/Home/Home_PlayerInfo");
 			RankShowPlayerInfo.HideUI(false);
 		}
 		await RankShowPlayerInfo.ShowPlayerInfoPage(_isSelf, data, onCloseWindow, onBuyYueKaSuccess);
@@ -310,8 +306,7 @@ public class JinxCommonPopup : MonoBehaviour
 		JuhuaShow();
 		if (!RankShowPlayerInfo)
 		{
-			var window = await transform.AddChildEx<JinxRankShowPlayerInfo>("UI/Home/Home_PlayerInfo");
-			RankShowPlayerInfo = window;
+			RankShowPlayerInfo = await transform.AddChildEx<JinxRankShowPlayerInfo>("UI/Home/Home_PlayerInfo");
 			RankShowPlayerInfo.HideUI(false);
 		}
 		await RankShowPlayerInfo.ShowPlayerInfoPage(info, _isSelf, onCloseWindow, onBuyYueKaSuccess);
@@ -324,8 +319,7 @@ public class JinxCommonPopup : MonoBehaviour
 		JuhuaShow();
 		if (!RankShowPlayerInfo)
 		{
-			var window = await transform.AddChildEx<JinxRankShowPlayerInfo>("UI/Home/Home_PlayerInfo");
-			RankShowPlayerInfo = window;
+			RankShowPlayerInfo = await transform.AddChildEx<JinxRankShowPlayerInfo>("UI/Home/Home_PlayerInfo");
 			RankShowPlayerInfo.HideUI(false);
 		}
 		await RankShowPlayerInfo.ShowPlayerInfoPage(Player, _isSelf, onCloseWindow, onBuyYueKaSuccess);
@@ -336,8 +330,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!scoreMultiplierPanel)
 		{
-			var window = await PopParentLoadWindow<ScoreMultiplierPanel>("UI/Home/Pop_ScoreMultiplier");
-			scoreMultiplierPanel = window;
+			scoreMultiplierPanel = await PopParentLoadWindow<ScoreMultiplierPanel>("UI/Home/Pop_ScoreMultiplier");
 		}
 		mAudioService.PlayYinXiao("SFX_Multiplier_Increase");
 		mAudioService.PlayYinXiao("SFX_Weapon_MAX");
@@ -404,8 +397,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!EventTipsWindows)
 		{
-			var window = await PopParentLoadWindow<JinxEventLimitTipsWindow>("UI/Home/Pop_EventLimitTips");
-			EventTipsWindows = window;
+			EventTipsWindows = await PopParentLoadWindow<JinxEventLimitTipsWindow>("UI/Home/Pop_EventLimitTips");
 		}
 
 		var A = _EVENTINFO.limit_addscroe.ToString();
@@ -455,8 +447,7 @@ public class JinxCommonPopup : MonoBehaviour
 		}
 		else
 		{
-			var go = await PopParentLoadWindow("UI/ChangeGender");
-			GenderObj = go;
+			GenderObj = await PopParentLoadWindow("UI/ChangeGender");
 			GenderObj.transform.localPosition = new Vector3(0, 0, -2000);
 			GenderObj.name = "ChangeGender";
 			GenderObj.SetActive(true);
@@ -534,8 +525,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!GuideTipsPopup)
 		{
-			var window = await PopParentLoadWindow<JinxGuideTipsPopup>("UI/Home/Pop_JiaoChengWin");
-			GuideTipsPopup = window;
+			GuideTipsPopup = await PopParentLoadWindow<JinxGuideTipsPopup>("UI/Home/Pop_JiaoChengWin");
 		}
 
 		GuideTipsPopup.ShowTheGuideTipsPopup(OnCloseWindow);
@@ -545,9 +535,8 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!CurWeaponFreeCoin)
 		{
-			var window = await PopParentLoadWindow<JinxWeaponFreeCoinWindowsController>(
+			CurWeaponFreeCoin = await PopParentLoadWindow<JinxWeaponFreeCoinWindowsController>(
 				"UI/Home/Pop_WeaponFreeCoin");
-			CurWeaponFreeCoin = window;
 		}
 
 		CurWeaponFreeCoin.SetNeedGetFreeCoin(Travel);
@@ -691,8 +680,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!m_jinxLevelGiftWindow)
 		{
-			var window = await PopParentLoadWindow<JinxLevelGiftWindow>("UI/Home/Pop_LevelGift");
-			m_jinxLevelGiftWindow = window;
+			m_jinxLevelGiftWindow = await PopParentLoadWindow<JinxLevelGiftWindow>("UI/Home/Pop_LevelGift");
 		}
 
 		m_jinxLevelGiftWindow.ShowLvGiftWindow(GetRewardSuccCallBack);
@@ -745,8 +733,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (GobjYinSiWindow == null)
 		{
-			var window = await PopParentLoadWindow<CommonPopupWindow>("UI/YinSiWindow");
-			GobjYinSiWindow = window;
+			GobjYinSiWindow = await PopParentLoadWindow<CommonPopupWindow>("UI/YinSiWindow");
 			GobjYinSiWindow.transform.localPosition = new Vector3(0, 0, -1000);
 			GobjYinSiWindow.ShowPopWindow();
 		}
@@ -825,8 +812,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!mRoleModelDisplayController)
 		{
-			var window = await PopParentLoadWindow<RoleModelDisplayController>("UI/RoleModelDisplay");
-			mRoleModelDisplayController = window;
+			mRoleModelDisplayController = await PopParentLoadWindow<RoleModelDisplayController>("UI/RoleModelDisplay");
 		}
 
 		onComplete?.Invoke(mRoleModelDisplayController);
@@ -839,9 +825,7 @@ public class JinxCommonPopup : MonoBehaviour
 		if (mEasyModeRewardRoleModelDisplayController == null)
 		{
 			JuhuaShow();
-			var window = await UIPopParent.AddChildEx<EasyModeRewardRoleModelDisplayController>("UI/EasyModeRewardDisplay");
-
-			mEasyModeRewardRoleModelDisplayController = window;
+			mEasyModeRewardRoleModelDisplayController = await UIPopParent.AddChildEx<EasyModeRewardRoleModelDisplayController>("UI/EasyModeRewardDisplay");
 
 			await mEasyModeRewardRoleModelDisplayController.InitDisplayWindow();
 			JuhuaHide();
@@ -921,8 +905,7 @@ public class JinxCommonPopup : MonoBehaviour
 			}
 			else
 			{
-				var window = await PopParentLoadWindow<GuangGaoJuanViewModel>("UI/GuangGaoQuan");
-				GuangGaoJuanWindows = window;
+				GuangGaoJuanWindows = await PopParentLoadWindow<GuangGaoJuanViewModel>("UI/GuangGaoQuan");
 				GuangGaoJuanWindows.transform.localPosition = new Vector3(0, 0, -5000);
 				ShowGuangGaoJuanWindows(PWatchADFun, PUseGuangGaoJuanCallBack, CloseWindowCallBack, needShowNoAdGift, buyNoAdSuccess);
 			}
@@ -939,8 +922,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (ZuoBiWindow == null)
 		{
-			var window = await PopParentLoadWindow<ZuoBiWindows>("UI/EN_CN/EN/ZuoBi_Win");
-			ZuoBiWindow = window;
+			ZuoBiWindow = await PopParentLoadWindow<ZuoBiWindows>("UI/EN_CN/EN/ZuoBi_Win");
 			ZuoBiWindow.transform.localPosition = new Vector3(0, 0, -6000);
 			ZuoBiWindow.ShowZuobiWindows(reason);
 		}
@@ -957,8 +939,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (TimeZuoBiWindow == null)
 		{
-			var window = await PopParentLoadWindow<TimeZuoBiWindows>("UI/EN_CN/EN/ZuoBi_WinTime");
-			TimeZuoBiWindow = window;
+			TimeZuoBiWindow = await PopParentLoadWindow<TimeZuoBiWindows>("UI/EN_CN/EN/ZuoBi_WinTime");
 			TimeZuoBiWindow.transform.localPosition = new Vector3(0, 0, -3000);
 			TimeZuoBiWindow.ShowTimeZuoBiWindows(time, onCloseWindow);
 		}
@@ -986,8 +967,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!mDaBaYiChuWindow)
 		{
-			var window = await PopParentLoadWindow<DaBaYiChuWindowManager>("UI/Home/Pop_DaBaYiChuWindow");
-			mDaBaYiChuWindow = window;
+			mDaBaYiChuWindow = await PopParentLoadWindow<DaBaYiChuWindowManager>("UI/Home/Pop_DaBaYiChuWindow");
 		}
 
 		mDaBaYiChuWindow.ShowWindow(isLastEvent, OnClickJiXu, OnClickQuXiao, isYiChuPopup);
@@ -1051,8 +1031,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (!jinxWeaponDetailWindow)
 		{
-			var window = await PopParentLoadWindow<JinxWeaponDetailWindowModel>("UI/Home/Pop_WeaponDetail");
-			jinxWeaponDetailWindow = window;
+			jinxWeaponDetailWindow = await PopParentLoadWindow<JinxWeaponDetailWindowModel>("UI/Home/Pop_WeaponDetail");
 		}
 		jinxWeaponDetailWindow.SetWeapon(zuoLuo, onCloswWindow);
 		jinxWeaponDetailWindow.ShowView(true);
@@ -1062,8 +1041,7 @@ public class JinxCommonPopup : MonoBehaviour
     {
 	    if (huoBiSaleWindow == null)
 	    {
-		    var window = await PopParentLoadWindow<HuoBiSalePopupWindowManager>("UI/HuoBiTanChuang");
-		    huoBiSaleWindow = window;
+		    huoBiSaleWindow = await PopParentLoadWindow<HuoBiSalePopupWindowManager>("UI/HuoBiTanChuang");
 	    }
 	    huoBiSaleWindow.ShowHuoBiSalePopup(HuoBiType.JinBi, onCloseChestUiCallBack, closeWindowCallBack);
     }
@@ -1072,8 +1050,7 @@ public class JinxCommonPopup : MonoBehaviour
     {
         if (huoBiSaleWindow==null)
         {
-	        var window = await PopParentLoadWindow<HuoBiSalePopupWindowManager>("UI/HuoBiTanChuang");
-	        huoBiSaleWindow = window;
+	        huoBiSaleWindow = await PopParentLoadWindow<HuoBiSalePopupWindowManager>("UI/HuoBiTanChuang");
         }
         huoBiSaleWindow.ShowHuoBiSalePopup(HuoBiType.ZuanShi, onCloseChestUiCallBack,closeWindowCallBack);
     }
@@ -1082,8 +1059,7 @@ public class JinxCommonPopup : MonoBehaviour
     {
 	    if (huoBiSaleWindow == null)
 	    {
-		    var window = await PopParentLoadWindow<HuoBiSalePopupWindowManager>("UI/HuoBiTanChuang");
-		    huoBiSaleWindow = window;
+		    huoBiSaleWindow = await PopParentLoadWindow<HuoBiSalePopupWindowManager>("UI/HuoBiTanChuang");
 	    }
 
 	    huoBiSaleWindow.ShowHuoBiSalePopup(HuoBiType.DianQuan, onCloseChestUiCallBack, closeWindowCallBack, needShowBuZuTips);
@@ -1147,8 +1123,7 @@ public class JinxCommonPopup : MonoBehaviour
     {
 	    if (screenshotPermissionWindow == null)
 	    {
-		    var window = await PopParentLoadWindow<ScreenshotPermissionWindow>("UI/ScreenshotPermission");
-		    screenshotPermissionWindow = window;
+		    screenshotPermissionWindow = await PopParentLoadWindow<ScreenshotPermissionWindow>("UI/ScreenshotPermission");
 		    screenshotPermissionWindow.ShowWindow(() => { AlneNorADManager.SetonClickAndBackBth(AlneNorADManager.beforeOnClickAndBackBthEvent); });
 	    }
 	    else
@@ -1217,8 +1192,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (YinPinSetting == null)
 		{
-			var window = await PopParentLoadWindow<YinPinSettingUIViewModel>("UI/YinPinSetting");
-			YinPinSetting = window;
+			YinPinSetting = await PopParentLoadWindow<YinPinSettingUIViewModel>("UI/YinPinSetting");
 			YinPinSetting.ShowYinPinSettingWindow(onCloseWindow);
 		}
 		else
@@ -1233,8 +1207,7 @@ public class JinxCommonPopup : MonoBehaviour
 		JuhuaShow();
 		if (_liBaoBannerTryWeaponWindow == null)
 		{
-			var window = await UIPopParent.AddChildEx<LiBaoBannerTryWeaponWindow>("UI/LiBaoBannerTryWeaponWindow");
-			_liBaoBannerTryWeaponWindow = window;
+			_liBaoBannerTryWeaponWindow = await UIPopParent.AddChildEx<LiBaoBannerTryWeaponWindow>("UI/LiBaoBannerTryWeaponWindow");
 		}
 		await _liBaoBannerTryWeaponWindow.ShowWeaponTrytWindow(shanZhiParts, zuoLuo, targetName, onCloseTryWindow);
 		JuhuaHide();
@@ -1257,8 +1230,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		if (_leaderboardCardManager == null)
 		{
-			var window = await PopParentLoadWindow<LeaderboardCardManager>("PrimitiveObjects/LeaderboardCard/XuanZeZhuangShiWin");
-			_leaderboardCardManager = window;
+			_leaderboardCardManager = await PopParentLoadWindow<LeaderboardCardManager>("PrimitiveObjects/LeaderboardCard/XuanZeZhuangShiWin");
 			_leaderboardCardManager.InitLeaderboardCardManager();
 			_leaderboardCardManager.ShowLeaderboardCardPage(onCloseWindow,onChangeCard);
 		}
