@@ -101,8 +101,7 @@ public class HeiDongChouJiangManager : MonoBehaviour
         if (kvWindow == null)
         {
             JinxCommonPopup.JuhuaShow();
-            var window = await ViewBaseEx.AddChildEx<HeiDongKvWindowControl>(kvWindowParent, "PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi_kvWindow");
-            kvWindow = window;
+            kvWindow = await ViewBaseEx.AddChildEx<HeiDongKvWindowControl>(kvWindowParent, "PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi_kvWindow");
             kvWindow.ShowGobjWindow(false);
             JinxCommonPopup.JuhuaHide();
         }

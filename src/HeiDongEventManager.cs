@@ -269,8 +269,7 @@ public class HeiDongEventManager : MonoBehaviour
     {
         if (YuLanManager == null)
         {
-            HeiDongYuLanRoleModelManager heiDongYuLanRoleModelManager = await YuLanManagerParent.AddChildEx<HeiDongYuLanRoleModelManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi-YuLan");
-            YuLanManager = heiDongYuLanRoleModelManager;
+            YuLanManager = await YuLanManagerParent.AddChildEx<HeiDongYuLanRoleModelManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi-YuLan");
             YuLanManager.InitYuLanManager(null, SetAndroidBackBtn, ShowRewardListPage);
         }
     }
@@ -280,8 +279,7 @@ public class HeiDongEventManager : MonoBehaviour
         if (RewardListManager == null)
         {
             JinxCommonPopup.JuhuaShow();
-            HeiDongRewardListManager heiDongRewardListManager = await RewardListManagerParent.AddChildEx<HeiDongRewardListManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi_GiftListWin");
-            RewardListManager = heiDongRewardListManager;
+            RewardListManager = await RewardListManagerParent.AddChildEx<HeiDongRewardListManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi_GiftListWin");
             await RewardListManager.InitRewardListManager();
             JinxCommonPopup.JuhuaHide();
         }
@@ -305,8 +303,7 @@ public class HeiDongEventManager : MonoBehaviour
     {
         if (ChouJiangManager == null)
         {
-            HeiDongChouJiangManager heiDongChouJiangManager = await ChouJiangManagerParent.AddChildEx<HeiDongChouJiangManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi-ChouJiang");
-            ChouJiangManager = heiDongChouJiangManager;
+            ChouJiangManager = await ChouJiangManagerParent.AddChildEx<HeiDongChouJiangManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi-ChouJiang");
             await ChouJiangManager.InitChouJiangManager(null, StartShowTenKaiJiang, StartShowOneKiaJiang, ChouJiangPageShowHeiDongHuoBiBuZuTips, SetAndroidBackBtn, OnNanacoCuXiaoTimeOut, ShowGaiLvTipsWindow, ShowMeiZhouLimitSalePopupWindow);
         }
     }
@@ -353,8 +350,7 @@ public class HeiDongEventManager : MonoBehaviour
     {
         if (DuiHuanManager == null)
         {
-            HeiDongDuiHuanManager heiDongDuiHuanManager = await DuiHuanManagerParent.AddChildEx<HeiDongDuiHuanManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi-DuiHuan");
-            DuiHuanManager = heiDongDuiHuanManager;
+            DuiHuanManager = await DuiHuanManagerParent.AddChildEx<HeiDongDuiHuanManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi-DuiHuan");
             DuiHuanManager.InitDuiHuanManager(SetAndroidBackBtn, OnCloseEquipDetail, OnDuiHuanBiBuZu, ShowLimitFishCuXiao, ShowSpecialCuXiao);
         }
     }
@@ -403,8 +399,7 @@ public class HeiDongEventManager : MonoBehaviour
     {
         if (CuXiaoManager == null)
         {
-            HeiDongCuXiaoManager heiDongCuXiaoManager = await CuXiaoManagerParent.AddChildEx<HeiDongCuXiaoManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi-CuXiao");
-            CuXiaoManager = heiDongCuXiaoManager;
+            CuXiaoManager = await CuXiaoManagerParent.AddChildEx<HeiDongCuXiaoManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi-CuXiao");
             CuXiaoManager.InitCuXiaoManager(SetAndroidBackBtn);
         }
     }
@@ -534,8 +529,7 @@ public class HeiDongEventManager : MonoBehaviour
     {
         if (gobjGaiLvTipsWindow == null)
         {
-            HeiDongGaiLvWindow heiDongGaiLvWindow = await gobjGaiLvTipsWindowParent.AddChildEx<HeiDongGaiLvWindow>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiDong_HaiWaiGailvWin");
-            gobjGaiLvTipsWindow = heiDongGaiLvWindow;
+            gobjGaiLvTipsWindow = await gobjGaiLvTipsWindowParent.AddChildEx<HeiDongGaiLvWindow>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiDong_HaiWaiGailvWin");
         }
         gobjGaiLvTipsWindow.ShowWindow(SetAndroidBackBtn);
     }
@@ -581,8 +575,7 @@ public class HeiDongEventManager : MonoBehaviour
     {
         if (HuoBiBuZuTips == null)
         {
-            HeiDongHuoBiBuZuTips heiDongHuoBiBuZuTips = await HuoBiBuZuTipsParent.AddChildEx<HeiDongHuoBiBuZuTips>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiDongHuoBiBuZuTips");
-            HuoBiBuZuTips = heiDongHuoBiBuZuTips;
+            HuoBiBuZuTips = await HuoBiBuZuTipsParent.AddChildEx<HeiDongHuoBiBuZuTips>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiDongHuoBiBuZuTips");
         }
         HuoBiBuZuTips.ShowHeiDongHuoBiBuZuTips(onClickComfirm, onCloseWindow);
     }

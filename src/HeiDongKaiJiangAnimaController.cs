@@ -20,8 +20,7 @@ public class HeiDongKaiJiangAnimaController : MonoBehaviour
         JinxCommonPopup.JuhuaShow();
         if (!instance)
         {
-            var temp = await transform.AddChildEx<HeiDongKaiJiangAnimaManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi_KaiJiang");
-            instance = temp;
+            instance = await transform.AddChildEx<HeiDongKaiJiangAnimaManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZi_KaiJiang");
         }
         await instance.RefreshKaiJiangPage(maxLevel);
         // 关闭加载中

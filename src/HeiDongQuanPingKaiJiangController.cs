@@ -20,8 +20,7 @@ public class HeiDongQuanPingKaiJiangController : MonoBehaviour
         {
             // 展示加载中
             JinxCommonPopup.JuhuaShow();
-            var temp = await transform.AddChildEx<HeiDongQuanPingKaiJiangManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZiSuperJiang");
-            instance = temp;
+            instance = await transform.AddChildEx<HeiDongQuanPingKaiJiangManager>("PrimitiveObjects/BigEvent/HeiHuZi/@@HeiHuZiSuperJiang");
             JinxCommonPopup.JuhuaHide();
         }
         instance.StartQuanPingKaiJiang(data, onFinishDongHua);
