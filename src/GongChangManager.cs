@@ -152,8 +152,7 @@ public class GongChangManager : MonoBehaviour, IHuoDongManager
 
     async Task InitYuLan()
     {
-        var YuLanViewModel = await YuLanPagePaPa.AddChildEx<GongChangYuLanUIViewModel>("PrimitiveObjects/BigEvent/LvShui/&&FuLanQi-YuLan");
-        YuLanPage = YuLanViewModel;
+        YuLanPage = await YuLanPagePaPa.AddChildEx<GongChangYuLanUIViewModel>("PrimitiveObjects/BigEvent/LvShui/&&FuLanQi-YuLan");
         await YuLanPage.InitRolePage(SetAndroidBackBtn);
     }
 
@@ -166,8 +165,7 @@ public class GongChangManager : MonoBehaviour, IHuoDongManager
 
     async Task InitDuiHuanItemList()
     {
-        var duiHuanManager = await DuiHuanPagePaPa.AddChildEx<GongChangDuiHuanPageUIViewModel>("PrimitiveObjects/BigEvent/LvShui/&&FuLanQi-DuiHuan");
-        DuiHuanPage = duiHuanManager;
+        DuiHuanPage = await DuiHuanPagePaPa.AddChildEx<GongChangDuiHuanPageUIViewModel>("PrimitiveObjects/BigEvent/LvShui/&&FuLanQi-DuiHuan");
         DuiHuanPage.SetFaJiangCallBack(GetDuiHuanReward, GetDuiHuanReward);
         DuiHuanPage.SetShuaXinDuiHuanYeQianHongDian(RefreshDuiHuanYeQian);
         DuiHuanPage.SetShowSimplePopupWindow(ShowSimpTips);
@@ -215,8 +213,7 @@ public class GongChangManager : MonoBehaviour, IHuoDongManager
 
     async Task InieteGongChangHomePage()
     {
-        var GongChangHomeManager = await _GongChangHomeManagerPaPa.AddChildEx<GongChangHomeManager>("PrimitiveObjects/BigEvent/LvShui/&&FuLanQi-HomePage");
-        _GongChangHomeManager = GongChangHomeManager;
+        _GongChangHomeManager = await _GongChangHomeManagerPaPa.AddChildEx<GongChangHomeManager>("PrimitiveObjects/BigEvent/LvShui/&&FuLanQi-HomePage");
         _GongChangHomeManager.IniteHomeManager(ShowNoBiNeedBuyYuanShiTips, ShowTipsPage, ShowLvUpWindows, SetBGState, RefreshHuoBiTitle, ShowDianLiangLiMaMaxWindows, RefreshShengChanYeQian, ShowSimpTips, SetBgIsTenMode);
         //领取废旧电池入口
         _GongChangHomeManager.SetOnClickShouJiLvShuiCallBack(ClickGetBthAddDuiHuanBi);

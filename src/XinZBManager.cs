@@ -135,8 +135,7 @@ public class XinZBManager : MonoBehaviour
         {
             //返回武器的页面
             var prefabPath = "UI/ZuoLuo/App/@@ZuoLuoUINew";
-            var uiView = await this.transform.AddChildEx<ZuoLuoPageUIViewModel>(prefabPath);
-            ZuoLuoPage = uiView;
+            ZuoLuoPage = await this.transform.AddChildEx<ZuoLuoPageUIViewModel>(prefabPath);
             ZuoLuoPage.SetXinZBManager(this);
             ZuoLuoPage.InitZuoLuoPage();
             ZuoLuoPage.HideView();
@@ -313,8 +312,7 @@ public class XinZBManager : MonoBehaviour
         if (!equipmentPage)
         {
             var prefabPath = "UI/ShanZhi/App/@@ShanZhiUINew";
-            var uiView = await this.transform.AddChildEx<ShanZhiPageUIViewModel>(prefabPath);
-            equipmentPage = uiView;
+            equipmentPage = await this.transform.AddChildEx<ShanZhiPageUIViewModel>(prefabPath);
             equipmentPage.SetXinZBManager(this);
             equipmentPage.InitShanZhiPage();
             equipmentPage.HideView();
@@ -325,8 +323,7 @@ public class XinZBManager : MonoBehaviour
     {
         if (!shanZhiYuShePage)
         {
-            var uiView = await this.transform.AddChildEx<ShanZhiYuSheWindowManager>("UI/ShanZhi/@@ShanZhiYuShe");
-            shanZhiYuShePage = uiView;
+            shanZhiYuShePage = await this.transform.AddChildEx<ShanZhiYuSheWindowManager>("UI/ShanZhi/@@ShanZhiYuShe");
             shanZhiYuShePage.InitYuSheWindow(this, ClickEquipToCurYuShe);
             shanZhiYuShePage.ShowWindow(false);
         }
@@ -1228,8 +1225,7 @@ public class XinZBManager : MonoBehaviour
         if (!LuFeiPage)
         {
             var prefabPath = "UI/LuFei/App/@@LuFeiUInEW";
-            var uiView = await this.transform.AddChildEx<LuFeiPageUIViewModel>(prefabPath);
-            LuFeiPage = uiView;
+            LuFeiPage = await this.transform.AddChildEx<LuFeiPageUIViewModel>(prefabPath);
             LuFeiPage.SetXinZBManager(this);
             LuFeiPage.SetRoleInfo(mRoleDetailData, characterData);
             LuFeiPage.HideView();
@@ -1240,8 +1236,7 @@ public class XinZBManager : MonoBehaviour
     {
         if (!ZiTaiWindow)
         {
-            var uiView = await this.transform.AddChildEx<ZiTaiWindowManager>("UI/LuFei/PoseChangeWin");
-            ZiTaiWindow = uiView;
+            ZiTaiWindow = await this.transform.AddChildEx<ZiTaiWindowManager>("UI/LuFei/PoseChangeWin");
             ZiTaiWindow.InitZiTaiWindow(this);
         }
     }

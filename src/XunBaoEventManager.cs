@@ -219,8 +219,7 @@ public class XunBaoEventManager : HuoDongManagerBase
 
     private async Task InitGuaJiPage()
     {
-        var result = await homeManagerParent.AddChildEx<XunBaoHomeManager>("PrimitiveObjects/BigEvent/XunBao/~~AiNiLu--GuaJiPage");
-        homeManager = result;
+        homeManager = await homeManagerParent.AddChildEx<XunBaoHomeManager>("PrimitiveObjects/BigEvent/XunBao/~~AiNiLu--GuaJiPage");
         await homeManager.InitHomeManager(SetAndroidBackBtn, ShowJiNengTipsWindow, ShowHeiXiBaiWindow, OnAutoPopupLiXianRewardWindow, ShowBuyFeverWindow, ClickUpHuoBiBuZuShowXinPianSale);
     }
 
@@ -233,8 +232,7 @@ public class XunBaoEventManager : HuoDongManagerBase
     #region DuiHuan
     private async Task IniteDuiHuanPage()
     {
-        var result = await duiHuanManagerParent.AddChildEx<XunBaoDuiHuanPageManager>("PrimitiveObjects/BigEvent/XunBao/~~AiNiLu--RewardListPage");
-        duiHuanManager = result;
+        duiHuanManager = await duiHuanManagerParent.AddChildEx<XunBaoDuiHuanPageManager>("PrimitiveObjects/BigEvent/XunBao/~~AiNiLu--RewardListPage");
         await duiHuanManager.IniteDuiHuanPage(SetAndroidBackBtn, curYeQianManager.SetDuiHuanQianRedPoint, ShowHeiXiBaiWindow);
     }
     #endregion
@@ -242,8 +240,7 @@ public class XunBaoEventManager : HuoDongManagerBase
     #region Sale
     private async Task InitSalePage()
     {
-        var result = await saleManagerParent.AddChildEx<XunBaoSalePageManager>("PrimitiveObjects/BigEvent/XunBao/~~AiNiLu--SalePage");
-        saleManager = result;
+        saleManager = await saleManagerParent.AddChildEx<XunBaoSalePageManager>("PrimitiveObjects/BigEvent/XunBao/~~AiNiLu--SalePage");
         saleManager.InitSaleManager(SetSaleQianRedPoint, SetAndroidBackBtn);
     }
 
@@ -257,8 +254,7 @@ public class XunBaoEventManager : HuoDongManagerBase
 
     private async Task InitLimitSalePage()
     {
-        var result = await limitSaleParnet.AddChildEx<XunBaoLimitSaleItemUIViewModel>("PrimitiveObjects/BigEvent/XunBao/~~AiNiLu--XianShiLiBao");
-        limitSaleManager = result;
+        limitSaleManager = await limitSaleParnet.AddChildEx<XunBaoLimitSaleItemUIViewModel>("PrimitiveObjects/BigEvent/XunBao/~~AiNiLu--XianShiLiBao");
         limitSaleManager.SetActiveEx(false);
         limitSaleManager.RefreshSaleData();
         limitSaleManager.SetOnBuySuccessCallback(() =>
@@ -377,8 +373,7 @@ public class XunBaoEventManager : HuoDongManagerBase
     #region YuLanVM
     private async Task InitYuLanPage()
     {
-        var result = await YuLanVMParent.AddChildEx<XunBaoYuLanUIViewModel>("PrimitiveObjects/BigEvent/XunBao/~~AiNiLu--ModelPage");
-        YuLanVM = result;
+        YuLanVM = await YuLanVMParent.AddChildEx<XunBaoYuLanUIViewModel>("PrimitiveObjects/BigEvent/XunBao/~~AiNiLu--ModelPage");
         await YuLanVM.InitRolePage(SetAndroidBackBtn);
     }
     #endregion
