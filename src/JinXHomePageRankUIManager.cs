@@ -146,10 +146,8 @@ public class JinXHomePageRankUIManager : MonoBehaviour
         {
             JinxCommonPopup.JuhuaShow();
 
-            var prefab = await ViewBaseEx.AddChildEx<JinXRankingUIController>(transform,
+            homePageRankUI = await ViewBaseEx.AddChildEx<JinXRankingUIController>(transform,
                 "UI/HomePageRankUI");
-
-            homePageRankUI = prefab;
             homePageRankUI.SetTryGetRankBthFun(TryGetRankListAgain);
             homePageRankUI.SetClickShowLeaderboardCardPageCallback(ClickShowLeaderboardCardPage);
             JinxServiceFactory.SharedJinxServiceFactory().GetLeaderboardCardDataManager().RegisterHaveNewCard(homePageRankUI.ShowGobjRedPoint, -1, true);

@@ -3195,8 +3195,7 @@ public class JinXHomeUiController : MonoBehaviour
             if (heiDongPage == null)
             {
                 var path = JinxServiceFactory.SharedJinxServiceFactory().GetHeiDongDataManager().GetPrefabPath();
-                var uiView = await ViewBaseEx.AddChildEx<HeiDongEventManager>(HomeWinPaPa, path);
-                heiDongPage = uiView;
+                heiDongPage = await ViewBaseEx.AddChildEx<HeiDongEventManager>(HomeWinPaPa, path);
             }
             await heiDongPage.ShowEvent(OnHideHeiDongPage);
 

@@ -104,8 +104,7 @@ public class JinxBlaBlaBla : MonoBehaviour
     {
         if (mRoleModel == null)
         {
-            var prefab = await ObjectPool.DefaultObjectPool.GetObjectFromPool("CharacterFramework0_UI");
-            mRoleModel = prefab;
+            mRoleModel = await ObjectPool.DefaultObjectPool.GetObjectFromPool("CharacterFramework0_UI");
             mRoleModel.transform.parent = CODEVXingXiang.transform;
             mRoleModel.transform.localPosition = Vector3.zero;
             mRoleModel.transform.localEulerAngles = Vector3.zero;

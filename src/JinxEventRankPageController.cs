@@ -89,8 +89,7 @@ public class JinxEventRankPageController : MonoBehaviour
         if (EventPanel == null)
         {
             JinxCommonPopup.JuhuaShow();
-            var eventPanel = await PanelGuazai.transform.AddChildEx("UI/EventPanel");
-            EventPanel = eventPanel;
+            EventPanel = await PanelGuazai.transform.AddChildEx("UI/EventPanel");
             JinxCommonPopup.JuhuaHide();
         }
     }

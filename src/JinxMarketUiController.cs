@@ -80,8 +80,7 @@ public class JinxMarketUiController : MonoBehaviour
         JinxCommonPopup.JuhuaShow();
         if (container == null)
         {
-            MarketUiJump marketUiJump = await ViewBaseEx.AddChildEx<MarketUiJump>(base.transform, MARKET_PREFAB_PATH);
-            container = marketUiJump;
+            container = await ViewBaseEx.AddChildEx<MarketUiJump>(base.transform, MARKET_PREFAB_PATH);
             container.SetActiveEx(false);
         }
         await container.RealShowMarket();

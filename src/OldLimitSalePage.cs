@@ -104,8 +104,7 @@ public class OldLimitSalePage : MonoBehaviour
         }
         var datas = _dataManager.GetOldHolidaySale();
         var saleData = _dataManager.GetSaleDataBySaleID(datas[OldHolidaySaleRuKouBtn.RandomIndex.Value]);
-        var go = await bannerParent.AddChildEx(saleData.HomePerfeabName, null, false);
-        curBanner = go;
+        curBanner = await bannerParent.AddChildEx(saleData.HomePerfeabName, null, false);
         var vm = curBanner.GetComponent<HolidaySaleBannerUIViewModel>();
         vm.SetHolidaySaleOpenType(HolidaySaleOpenType.OldSale);
         vm.ShowSaleBanner(saleData, null, OnCloseChestUi, CloseWindow);

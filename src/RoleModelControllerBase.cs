@@ -152,8 +152,7 @@ public class RoleModelControllerBase : MonoBehaviour
             if (OtherWeaponPoint != null)
             {
                 RecycleWeaponModel();
-                var result = await ObjectPool.DefaultObjectPool.GetWeaponFromPool(zuoLuoData.PartPrefabPath);
-                weaponModel = result;
+                weaponModel = await ObjectPool.DefaultObjectPool.GetWeaponFromPool(zuoLuoData.PartPrefabPath);
                 weaponModel.SetLayerEx(8, true);
                 weaponModel.transform.parent = OtherWeaponPoint;
                 if (zuoLuoData.Locate != null)
