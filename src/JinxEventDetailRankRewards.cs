@@ -170,8 +170,7 @@ public class JinxEventDetailRankRewards : MonoBehaviour
         }
         if (string.IsNullOrEmpty(useingameicon) || !useingameicon.StartsWith("a"))
         {
-            var localuserheadCfg = useringameiconservice.GetMoRenICON(0);
-            useingameicon = localuserheadCfg;
+            useingameicon = useringameiconservice.GetMoRenICON(0);
         }
         SprSelfUseicon.SetUserIcon(useingameicon, false, LayerEnum.Default);
         YueKaState yueKaState = YueKaState.None;

@@ -614,8 +614,7 @@ public class JinxModeCompounder : MonoBehaviour {
 				if (!string.IsNullOrEmpty(currentDaoguangId) && !string.IsNullOrEmpty(userModel) && !userModel.Equals("-1"))
 				{
 					currentDaoguangId = FaLaoHuHang.JieFaLaoZi(currentDaoguangId).Replace(userModel, "");
-					var type_daoguangconfig = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetDaoGuangConfig(currentDaoguangId);
-					curDaoguangConfigData = type_daoguangconfig;
+					curDaoguangConfigData = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetDaoGuangConfig(currentDaoguangId);
 				}
 				else
 				{

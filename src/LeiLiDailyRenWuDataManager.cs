@@ -93,9 +93,7 @@ public class LeiLiDailyRenWuDataManager : LeiLiHuiZhangRenWuDataManagerBase, IRe
             return RandomEx.GetBuChongFuRandomList<LeiLiRenWuConfigData>(CurCanRandomDailyTaskList, CanRandomDailyRenWuCount);
         }
 
-        List<LeiLiRenWuConfigData> list = GetRandomDailyTask();
-
-        CurRenWuList = list;
+        CurRenWuList = GetRandomDailyTask();
         SaveDailyRenWuList();
         RefreshCurRenWuListBattleType();
     }

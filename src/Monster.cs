@@ -1611,8 +1611,7 @@ public class Monster : MonoBehaviour
         MonsterAttackMonsterTrigger.enabled = false;
         MonsterbasicMovement.StartMove(monsterRunVelcity, false);
         monsterRunTotalTime = 0f;
-        int runTime = UnityEngine.Random.Range(2, 6);
-        monsterRunTime = runTime;
+        monsterRunTime = UnityEngine.Random.Range(2, 6);
         if (isRightNow)
         {
             mosterState = MonsterState.SCARERUN;
