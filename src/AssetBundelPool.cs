@@ -48,8 +48,7 @@ public static class AssetBundelPool
 
     public static void AddTxtFileWithName(string name, string text)
     {
-        string tempName = name;
-        TextPool[tempName] = text;
+        TextPool[name] = text;
     }
 
     public static void AddBytesWithName(string name, byte[] bytes)

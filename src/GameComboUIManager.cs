@@ -75,9 +75,8 @@ public class GameComboUIManager : MonoBehaviour
     int GetComboLevelByCount(int comboAmount)
     {
         int comboLevel = 0;
-        int x = comboAmount;
         
-        switch (x)
+        switch (comboAmount)
         {
             case 10:
                 comboLevel = 1;

@@ -386,12 +386,11 @@ public class TimeService : ITimeService
         {
             throw new System.Exception();
         }
-        int coolDown = cooldown;
         DateTime dt = Convert.ToDateTime(SunnyPlayerPrefs.GetString(countLastTime + key), JinxServerTimeServiceImpl.cultureInfo);
         TimeSpan curSpan = new TimeSpan(dt.Ticks);
         TimeSpan now = new TimeSpan(UnbiasedTime.Instance.Now().Ticks);
         TimeSpan _timespan = curSpan.Subtract(now).Duration();
-        int remainingTime = coolDown - (int)_timespan.TotalSeconds;
+        int remainingTime = cooldown - (int)_timespan.TotalSeconds;
         while (remainingTime < 0)
         {
             remainingTime += cooldown;
