@@ -1923,10 +1923,8 @@ public class InGameDataManager : MonoBehaviour {
 	// add score by attact monster
 	public void AddScore(int Score,bool isPefect = false)
 	{
-		int tempScore = Score;
-
 		GameAddScroeData myScoreData = new GameAddScroeData();
-		myScoreData.AddScroe = tempScore;
+		myScoreData.AddScroe = Score;
 		myScoreData.IsPerfect = isPefect;
 		myScoreData.CurScroeType = ScoreType.Score;
 

@@ -389,8 +389,7 @@ public class JinxEventRankPageController : MonoBehaviour
                 [trueindex - 1];
         if (resultInfo != null)
         {
-            var parent = go;
-            var childGo = parent.transform.GetChild(0).gameObject;
+            var childGo = go.transform.GetChild(0).gameObject;
             RefreshEventRankItem(trueindex, resultInfo, childGo);
         }
         else
