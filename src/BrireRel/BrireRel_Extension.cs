@@ -191,8 +191,7 @@ namespace BrireRel
         public static DateTime TryParse2DateTimeEx(this String target)
         {
             DateTime outResult;
-            bool result = DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult);
-            if (result)
+            if (DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult))
             {
                 return outResult;
             }
@@ -204,8 +203,7 @@ namespace BrireRel
         public static DateTime? Parse2DateTimeEx(this String target)
         {
             DateTime outResult;
-            bool result = DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult);
-            if (result)
+            if (DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult))
             {
                 return outResult;
             }
@@ -217,8 +215,7 @@ namespace BrireRel
         public static bool TryParse2DateTimeEx(this String target, out DateTime? dateTime)
         {
             DateTime outResult;
-            bool result = DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult);
-            if (result)
+            if (DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult))
             {
                 dateTime = outResult;
                 return true;
