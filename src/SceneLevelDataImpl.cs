@@ -16,8 +16,7 @@ public class SceneLevelDataImpl :MonoBehaviour,LevelMapDataService
     public static LevelMapDataService ShareSceneLevelDataImpl {
 	get{
 	if (_sharedInstance == null) {
-				GameObject obj = new GameObject ("sceneLevelDataImpl gameObject");
-				_sharedInstance = obj.AddComponent<SceneLevelDataImpl> ();
+				_sharedInstance = new GameObject ("sceneLevelDataImpl gameObject").AddComponent<SceneLevelDataImpl> ();
 
 			}
 			return _sharedInstance;

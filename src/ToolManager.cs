@@ -39,8 +39,7 @@ public class ToolManager : MonoBehaviour
 		{
 			if (toolManager == null)
 			{
-				GameObject go = new GameObject("toolManager");
-				toolManager = go.AddComponent<ToolManager>();
+				toolManager = new GameObject("toolManager").AddComponent<ToolManager>();
 			}
 			return toolManager;
 		}
