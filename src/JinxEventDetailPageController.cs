@@ -897,8 +897,7 @@ public class JinxEventDetailPageController:MonoBehaviour
     {
         if (!JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().IsGuideOccured(JinxEventListRaceRankController.GuideEnterEventRankIndex))
         {
-            JinxEventGuideWindows Temptwindow = guideObj.GetComponent<JinxEventGuideWindows>();
-            SetEventGuide(_GuideIndex,Temptwindow);
+            SetEventGuide(_GuideIndex,guideObj.GetComponent<JinxEventGuideWindows>());
 
             if (_GuideIndex == JinxEventListRaceRankController.GuideEnterEventRankIndex)
             {

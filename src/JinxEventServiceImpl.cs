@@ -736,8 +736,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
                                     }
                                     if (jobjD!=null && jobjD["event_id"] != null)
                                     {
-                                        int tempEventId = int.Parse(jobjD["event_id"].ToObject<string>());
-                                        CleanEventResultHistoryAmountKEY(tempEventId);
+                                        CleanEventResultHistoryAmountKEY(int.Parse(jobjD["event_id"].ToObject<string>()));
                                     }
                                 }
                                 GetUserJoinedEvtResults(userIdNow1, callBack);
@@ -796,9 +795,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
             if (EventResultString != "")
             {
                 JObject jobjD = JObject.Parse(EventResultString);
-                int TempEventID = int.Parse(jobjD["event_id"].ToObject<string>());
-
-                CheckEventResult(TempEventID, userIdNow, CheckEventResultCallBack,callback,isNeedNew);
+                CheckEventResult(int.Parse(jobjD["event_id"].ToObject<string>()), userIdNow, CheckEventResultCallBack,callback,isNeedNew);
             }
             else
             {
