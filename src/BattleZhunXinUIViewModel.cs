@@ -38,8 +38,7 @@ public class BattleZhunXinUIViewModel : ViewModeBase<BattleZhunXinUIView>
         }
         
         var len = ((maxValue - minValue)/10f);
-        var value = (30f + (keDu - 1) * len)/255f;
-        mUIView.SetPanelValue(value);
+        mUIView.SetPanelValue((30f + (keDu - 1) * len)/255f);
     }
 
     /// <summary>

@@ -14,8 +14,7 @@ public class GameVelveRenZouBiDaoJiShiViewModel : ViewModeBase<GameVelveRenZouBi
     }
     public void SetVelveRenZouBiUIVal(float curTime, float totalTime)
     {
-        var Val = (totalTime - curTime) / totalTime;
-        mUIView.SetSlider(Val);
+        mUIView.SetSlider((totalTime - curTime) / totalTime);
         mUIView.SetFenShuLab(totalTime - curTime);
     }
 }

@@ -25,8 +25,7 @@ public abstract class JXDGSaleUIViewModelBase<TView> : ViewModeBase<TView> where
 
         QiaoYeBiManager.RegisterUI2DianJuanCount(OnChangeDianQuanCount);
 
-        string text = data.NormalReward[0].rewardCount.ToString();
-        mUIView.SetZhanChangBiShuLiang(text);
+        mUIView.SetZhanChangBiShuLiang(data.NormalReward[0].rewardCount.ToString());
     }
     void OnChangeDianQuanCount(int count)
     {

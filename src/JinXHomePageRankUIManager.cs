@@ -234,8 +234,7 @@ public class JinXHomePageRankUIManager : MonoBehaviour
         {
             return;
         }
-        string str = GetScroeDuanwei(CurDuanwei);
-        homePageRankUI.SetLabDuanwei(str);
+        homePageRankUI.SetLabDuanwei(GetScroeDuanwei(CurDuanwei));
     }
 
     private void JinxRankingUIShow()

@@ -156,8 +156,7 @@ public class JinxEventAddtionItemController : ItemBar
         var isPercent = "0".Equals(_Type);
         var localPosition = this.LabMainIntro.transform.localPosition;
         localPosition.x = isPercent ? 98f : 107f;
-        var countText = isPercent ? "+" + _addcount : "X" + _addcount;
-        this.SetLabAddtionCountText(countText);
+        this.SetLabAddtionCountText(isPercent ? "+" + _addcount : "X" + _addcount);
         this.SetAddTypeICON(this.GetAddtionSprName(_Type));
         this.LabMainIntro.transform.localPosition = localPosition;
         this.SprAddTypeBaifenhao.gameObject.SetActive(isPercent);

@@ -64,9 +64,7 @@ public class JinxGuideChangeName : MonoBehaviour
         }
         else
         {
-            string s = quaviRiaDataService.GetLanguage("GiveUserName_UserNameEmpty_Tips");
-
-            JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopup(s);
+            JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopup(quaviRiaDataService.GetLanguage("GiveUserName_UserNameEmpty_Tips"));
         }
     }
 
@@ -104,9 +102,7 @@ public class JinxGuideChangeName : MonoBehaviour
         {
             Debug.Log("ex====" + ex);
 
-            string s = quaviRiaDataService.GetLanguage("JinxCommonPopup_Simptips_HavaSenstiveWord");
-
-            JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopup(s);
+            JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopup(quaviRiaDataService.GetLanguage("JinxCommonPopup_Simptips_HavaSenstiveWord"));
         }
     }
 
