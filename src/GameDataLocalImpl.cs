@@ -98,8 +98,7 @@ public class GameDataLocalImpl : MonoBehaviour, GameDataLocal
      /// <param name="isShowLvJing"></param>
      public void SetNeedShowLvJing(bool isShowLvJing)
      {
-         string value = isShowLvJing.ToString();
-         PlayerPrefs.SetString(K_SHOW_LJ, value);
+         PlayerPrefs.SetString(K_SHOW_LJ, isShowLvJing.ToString());
          PlayerPrefs.Save();
      }
     /// <summary>

@@ -1408,8 +1408,7 @@ public class Monster : MonoBehaviour
         Material material = centralPivotModel.transform.GetChild(1).GetChild(0).GetComponent<Renderer>().material;
         if ((bool)material)
         {
-            Vector4 value = new Vector4(1f, 0f, 0f, 1f);
-            material.SetVector("_OutlineColor", value);
+            material.SetVector("_OutlineColor", new Vector4(1f, 0f, 0f, 1f));
         }
     }
 
@@ -1426,8 +1425,7 @@ public class Monster : MonoBehaviour
         Material material = centralPivotModel.transform.GetChild(1).GetChild(0).GetComponent<Renderer>().material;
         if ((bool)material)
         {
-            Vector4 value = new Vector4(0f, 0f, 0f, 1f);
-            material.SetVector("_OutlineColor", value);
+            material.SetVector("_OutlineColor", new Vector4(0f, 0f, 0f, 1f));
         }
     }
 
