@@ -411,7 +411,7 @@ public class RoadFollower : MonoBehaviour {
         
 		float dt = 0;
 		if (!timeFreeze) {
-			dt = playerscript.isFixedDt() ? 0.022222222f	: Player.dt;
+			dt = playerscript.isFixedDt() ? Player.fixedDt	: Player.dt;
 
 		}
 		
