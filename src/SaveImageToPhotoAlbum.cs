@@ -19,8 +19,8 @@ public static class SaveImageToPhotoAlbum
         }
         PermissionCallbacks callbacks = new PermissionCallbacks();
         callbacks.PermissionGranted += permission => Save(picName, pngData, callback);
-        callbacks.PermissionDenied += permission => callback?.Invoke(-999, "permission denied");
-        callbacks.PermissionDeniedAndDontAskAgain += permission => callback?.Invoke(-999, "permission denied");
+        callbacks.PermissionDenied += permission => callback?.Invoke(AppConstant.SAVE_IMAGE_FAILED_PERSISSIONDENIED, "permission denied");
+        callbacks.PermissionDeniedAndDontAskAgain += permission => callback?.Invoke(AppConstant.SAVE_IMAGE_FAILED_PERSISSIONDENIED, "permission denied");
         Permission.RequestUserPermission(Permission.ExternalStorageWrite, callbacks);
     }
 
@@ -33,11 +33,11 @@ public static class SaveImageToPhotoAlbum
         }
         if (saved)
         {
-            callback?.Invoke(0, "");
+            callback?.Invoke(AppConstant.SAVE_IMAGE_SUCCESS, "");
         }
         else
         {
-            callback?.Invoke(-1, "save failed");
+            callback?.Invoke(AppConstant.SAVE_IMAGE_FAILED_ERROR, "save failed");
         }
     }
 }

@@ -192,14 +192,14 @@ public class ShareWindowManager : MonoBehaviour
 		    JuhuaShow(false);
 		    switch (err_code)
 		    {
-			    case -999:
+			    case AppConstant.SAVE_IMAGE_FAILED_PERSISSIONDENIED:
 				    // -999 : 未获得系统权限
 				    ShowSimplePopupByLocalKey("Save_Successfully_ChuCunNotOpen");
 				    break;
-			    case 0:
+			    case AppConstant.SAVE_IMAGE_SUCCESS:
 				    ShowSimplePopupByLocalKey("Save_Successfully_GoPhotoCheck");
 				    break;
-			    case -1:
+			    case AppConstant.SAVE_IMAGE_FAILED_ERROR:
 				    ShowSimplePopupByLocalKey("AR_FailSave_Tips");
 				    break;
 		    }
