@@ -197,8 +197,7 @@ public class JinxCommonPopup : MonoBehaviour
 	{
 		simplePopupContiner.SetActive(false);
 		mAudioService.PlayYinXiao("SFX_Window");
-		var str = simplePopupContiner.transform.GetChild(0).GetComponent<UILabel>();
-		str.text = simpleMessage;
+		simplePopupContiner.transform.GetChild(0).GetComponent<UILabel>().text = simpleMessage;
 		simplePopupContiner.SetActive(true);
 	}
 

@@ -79,8 +79,7 @@ public class ObjectPool : MonoBehaviour
         {
             if (!sharedObjectPool)
             {
-                GameObject go = new GameObject("Default Object Pool");
-                sharedObjectPool = go.AddComponent<ObjectPool>();
+                sharedObjectPool = new GameObject("Default Object Pool").AddComponent<ObjectPool>();
 
                 sleepObject = new GameObject("sleep object");
                 sleepObject.SetActive(false);
