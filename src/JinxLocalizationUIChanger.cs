@@ -150,8 +150,7 @@ public class JinxLocalizationUIShow : MonoBehaviour
 
 	private void GetFrontSize()
 	{
-		string language = JinxLocalizationUIShow._sysLanguage();
-		switch (language)
+		switch (JinxLocalizationUIShow._sysLanguage())
 		{
 		case "English":
 			this.FrontSize = this.EnglishFrontSize;
@@ -220,8 +219,7 @@ public class JinxLocalizationUIShow : MonoBehaviour
 	private void GetFrontName()
 	{
 		bool isNormalFont = base.GetComponent<UILabel>().trueTypeFont.name.StartsWith("Normal");
-		string language = JinxLocalizationUIShow._sysLanguage();
-		switch (language)
+		switch (JinxLocalizationUIShow._sysLanguage())
 		{
 		case "Chinese":
 		case "Chines":
@@ -266,8 +264,7 @@ public class JinxLocalizationUIShow : MonoBehaviour
 
 	public static void SetFrontName(UILabel _lab)
 	{
-		string language = JinxLocalizationUIShow._sysLanguage();
-		switch (language)
+		switch (JinxLocalizationUIShow._sysLanguage())
 		{
 		case "Chinese":
 		case "ChineseSimplified":
