@@ -372,8 +372,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 		}
 		if (gmTime.DistanceDayLastTime(daysKey) <= 1)
 		{
-			int days = GetLianxuSigninDays(WeaponID) + 1;
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, days, true);
+			SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, GetLianxuSigninDays(WeaponID) + 1, true);
 		}
 		else
 		{
@@ -403,8 +402,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 		{
 			if (gmTime.DistanceDayLastTime(daysKey) <= 1)
 			{
-				int days = GetLianXuLogInDays() + 1;
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, days, true);
+				SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, GetLianXuLogInDays() + 1, true);
 			}
 			else
 			{
