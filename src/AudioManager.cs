@@ -396,8 +396,7 @@ public class AudioManager : MonoSingleton<AudioManager>, AudioService
         {
             int temp = Player.sharedPlayer().feverModeManager.GetJinRuFeverTimes();
             temp = temp % 5;
-            string Tempbgm = "BGM_JinXFeever" + temp.ToString();
-            PlayBGM(Tempbgm, 1f, false, false);
+            PlayBGM("BGM_JinXFeever" + temp.ToString(), 1f, false, false);
         }
     }
 

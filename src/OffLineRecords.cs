@@ -137,8 +137,7 @@ public class BuyRecordsOpt
         {
             _list.Add(br);
         }
-        string str = JsonMapper.ToJson(_list);        
-        PlayerPrefs.SetString(m_key, str);
+        PlayerPrefs.SetString(m_key, JsonMapper.ToJson(_list));
     }
 
     public void NewRecord(string item_id, string transaction_id, string receipt, bool isSave = true)

@@ -61,8 +61,7 @@ public class PreGameDownAsset : MonoBehaviour
         Destroy(gameObject.GetComponent<DownLoadTxtFile>());
         if (isSuccessed == true)
         {
-            string text = AssetBundelPool.GetTxtFileWithName("versionInfoMd5");
-            nowBundleInfoList = GetBundleInfo(text);
+            nowBundleInfoList = GetBundleInfo(AssetBundelPool.GetTxtFileWithName("versionInfoMd5"));
 
             //nowBundleInfoList 与  oldBundleInfoList 比较
             needDownLoadList = new List<string>();

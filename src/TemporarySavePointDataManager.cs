@@ -1107,8 +1107,7 @@ public class TemporarySavePointDataManager : MonoBehaviour
         }
         finalTrophyData.trophyTreasureChest.Add(chestId);
 
-        var result = finalTrophyData.trophyTreasureChest.Count;
-        GameBattleManager.instance.AddUIZhanLiPinCount(result, false, ZhanLiPinType.FeverChest);
+        GameBattleManager.instance.AddUIZhanLiPinCount(finalTrophyData.trophyTreasureChest.Count, false, ZhanLiPinType.FeverChest);
     }
 
     public string GetLastTrophyTreasureChestLevel() {
