@@ -20,8 +20,7 @@ public class JXDGBaoZouJieSuanViewModel : ViewModeBase<JXDGBaoZouJieSuanView>
         JXDGShuXingConfigLevelData baozouShuXingData = curJXDGDataLoginManager.GetCurShuXingLevelDataByType(FaLaoHuHang.JiaFaLao(ShuXingType.BaoZouDiaoLuo.ToString()));
         int CountCoin = FaLaoHuHang.JieFaLaoZheng(curJXDGDataLoginManager.GetBaoZouLeiJiCoin());
         int baozouNowLevelValue = FaLaoHuHang.JieFaLaoZheng(baozouShuXingData.NowLevelValue);
-        int tmpCount = CountCoin / baozouNowLevelValue;
-        SetJieSuanInfo(CountCoin,tmpCount);
+        SetJieSuanInfo(CountCoin,CountCoin / baozouNowLevelValue);
     }
 
     public void IniteCloseWindowsCB(System.Action closeWindowCB)

@@ -16,8 +16,7 @@ public class WuSuoPuShouJiEffect : MonoBehaviour
     {
         ObjectPool.DefaultObjectPool.GetObjectFromPool("BigEvent/WuSuoPu/WuSuoPuFeiCao", gobj =>
         {
-            var tempEffect = parent.AddChildEx<WuSuoPuShouJiEffect>(gobj, true);
-            tempEffect.ShowShouJiEffect(totalDuiHuanBi, onFinishDongHua);
+            parent.AddChildEx<WuSuoPuShouJiEffect>(gobj, true).ShowShouJiEffect(totalDuiHuanBi, onFinishDongHua);
         });
     }
 

@@ -64,8 +64,7 @@ public class WuSuoPuXinNengViewModel : ViewModeBase<WuSuoPuXinNengUIView>
             else
             {
                 int addCoin = cur % totalXinNeng;
-                float value = (float)addCoin / totalXinNeng;
-                mUIView.SetSlider(value);
+                mUIView.SetSlider((float)addCoin / totalXinNeng);
                 mUIView.SetSliderLab(NumberUtil.GetUnitString(addCoin));
                 mUIView.ShowMaxRedPoint(false);
                 mUIView.SetLabXinNengCount(curXinNeng);
