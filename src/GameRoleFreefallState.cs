@@ -9,7 +9,7 @@ public class GameRoleFreefallState : GameRoleBaseState
     {
         DanZhouSpeedData typeData1 = new DanZhouSpeedData()
         {
-            SpeedValue = 0,
+            SpeedValue = YSpeed,
             CurSpeedDirection = SpeedDirection.YAxis
         };
 
