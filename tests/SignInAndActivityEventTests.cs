@@ -544,12 +544,12 @@ public class GongChangEventTests
         HomePlayer.HasTravelled();
         PageWiring.Tap(HomePlayer.Home, "ShowCurHuoDong");
         var page = HomePlayer.Shown<GongChangManager>();
-        GongChangHDDataService factory = HomePlayer.Services.GetCurGongChangHuodong();
-        Assert.Equal(100, Count(factory.GetWaitGetDuiHuanCoin()));   // the pool starts full
+        GongChangHDDataService gongChang = HomePlayer.Services.GetCurGongChangHuodong();
+        Assert.Equal(100, Count(gongChang.GetWaitGetDuiHuanCoin()));   // the pool starts full
         var production = HomePlayer.Shown<GongChangShengChanManager>();
         HomePlayer.Click(production, "ClickGetWaitCoinBth");
-        Assert.Equal(1, Count(factory.GetDuiHuanCoin()));   // 100 of the pool and 100 power
-        Assert.Equal((3000, 1000), (Count(factory.GetGongChangBattleBi()), Count(factory.GetGongChangShiJianCoi())));   // the guide's
+        Assert.Equal(1, Count(gongChang.GetDuiHuanCoin()));   // 100 of the pool and 100 power
+        Assert.Equal((3000, 1000), (Count(gongChang.GetGongChangBattleBi()), Count(gongChang.GetGongChangShiJianCoi())));   // the guide's
 
         HomePlayer.Click(page, "ShowDuiHuanPage");
         var prize = HomePlayer.Shown<GongChangeDuiHuanItemUIViewModel>();
@@ -557,23 +557,23 @@ public class GongChangEventTests
         int coins = HomePlayer.Coins;
         HomePlayer.Click(prize, "ClickDuiHuan");
         TestGame.TakeRewards();
-        Assert.Equal((0, coins + 100), (Count(factory.GetDuiHuanCoin()), HomePlayer.Coins));
+        Assert.Equal((0, coins + 100), (Count(gongChang.GetDuiHuanCoin()), HomePlayer.Coins));
         HomePlayer.Click(prize, "ClickDuiHuan");   // no coin left
         Assert.Equal(coins + 100, HomePlayer.Coins);
 
         HomePlayer.Click(page, "ShowGongChangHomePage");
         var battle = HomePlayer.Shown<GongChangBattleJianZhuLVUpItemViewModel>();   // the guide's step: the daily cap's building
         HomePlayer.Click(battle, "ClickLevelUp");
-        Assert.Equal(2900, Count(factory.GetGongChangBattleBi()));
+        Assert.Equal(2900, Count(gongChang.GetGongChangBattleBi()));
         EventTest.ServerTime("2000-01-01 12:10:30");   // its ten minutes are over
         EngineLoop.Frames(10);
         HomePlayer.Click(battle, "ClickCompleteLvUp");
-        Assert.Equal(2, Count(factory.GetJianZhuLevel(JianZhuType.Battle)));
-        Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(factory.GetXiaoBaiModule()));   // the guide has ended
+        Assert.Equal(2, Count(gongChang.GetJianZhuLevel(JianZhuType.Battle)));
+        Assert.True(ElmeTiaNeiHan.GetXiaoBaiAllWan(gongChang.GetXiaoBaiModule()));   // the guide has ended
 
         HomePlayer.Click(production, "ClickGetWaitCoinBth");   // the pool, full again
-        Assert.Equal(1, Count(factory.GetDuiHuanCoin()));
-        Assert.Equal((2900, 1000), (Count(factory.GetGongChangBattleBi()), Count(factory.GetGongChangShiJianCoi())));
+        Assert.Equal(1, Count(gongChang.GetDuiHuanCoin()));
+        Assert.Equal((2900, 1000), (Count(gongChang.GetGongChangBattleBi()), Count(gongChang.GetGongChangShiJianCoi())));
         HomePlayer.Click(page, "ShowSaleWindow");
         EngineLoop.Frames(5);
         HomePlayer.Click(page, "CloseWindow");
@@ -588,17 +588,17 @@ public class GongChangEventTests
         EventTest.ServerTime("2000-01-01 12:00:00");
         HomePlayer.HasTravelled();
         PageWiring.Tap(HomePlayer.Home, "ShowCurHuoDong");
-        GongChangHDDataService factory = HomePlayer.Services.GetCurGongChangHuodong();
+        GongChangHDDataService gongChang = HomePlayer.Services.GetCurGongChangHuodong();
         HomePlayer.Click(HomePlayer.Shown<GongChangManager>(), "ShowSaleWindow");
         var daily = HomePlayer.Shown<GCDailySaleUIViewModel>();
-        int battle = Count(factory.GetGongChangBattleBi()), time = Count(factory.GetGongChangShiJianCoi());
+        int battle = Count(gongChang.GetGongChangBattleBi()), time = Count(gongChang.GetGongChangShiJianCoi());
         HomePlayer.Click(daily, "ClickBuyButton");
         Assert.True(EngineLoop.RunUntil(() => Shop.Tip == Shop.Language("JinxCommonPopup_SimplePopup_PayFailed")));
 
         StandInStore.Approve("EVENT_ADDITION_EQUIP_3");
         HomePlayer.Click(daily, "ClickBuyButton");
         TestGame.TakeRewards();
-        Assert.Equal((battle + 100, time + 100), (Count(factory.GetGongChangBattleBi()), Count(factory.GetGongChangShiJianCoi())));
+        Assert.Equal((battle + 100, time + 100), (Count(gongChang.GetGongChangBattleBi()), Count(gongChang.GetGongChangShiJianCoi())));
         HomePlayer.NoException(home);
     }
 
@@ -610,17 +610,17 @@ public class GongChangEventTests
         EventTest.ServerTime("2000-01-01 12:00:00");
         HomePlayer.HasTravelled();
         PageWiring.Tap(HomePlayer.Home, "ShowCurHuoDong");
-        GongChangHDDataService factory = HomePlayer.Services.GetCurGongChangHuodong();
+        GongChangHDDataService gongChang = HomePlayer.Services.GetCurGongChangHuodong();
         HomePlayer.Services.GetJinxRewardService().CollectRewardPure(new JinxReward { rewardType = "GongChangDuiHuanBi", rewardCount = 80000 }, true, "Test", "Start");
-        int coins = Count(factory.GetDuiHuanCoin());
+        int coins = Count(gongChang.GetDuiHuanCoin());
         HomePlayer.Click(HomePlayer.Shown<GongChangManager>(), "ShowSaleWindow");
         var fund = HomePlayer.Shown<TouZiUIViewModel>();
         HomePlayer.Click(fund, "OnClickTouZiButton");
         TestGame.TakeRewards();
-        Assert.Equal(coins + 40000, Count(factory.GetDuiHuanCoin()));
+        Assert.Equal(coins + 40000, Count(gongChang.GetDuiHuanCoin()));
         HomePlayer.Click(fund, "OnClickTouZiButton");   // bought: not again
         EngineLoop.Frames(10);
-        Assert.Equal(coins + 40000, Count(factory.GetDuiHuanCoin()));
+        Assert.Equal(coins + 40000, Count(gongChang.GetDuiHuanCoin()));
         HomePlayer.NoException(home);
     }
 
