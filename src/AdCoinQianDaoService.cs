@@ -49,7 +49,7 @@ public class AdCoinQianDaoService : SingleTon<AdCoinQianDaoService>
 			if (AdCoinQianDaoConfig.TryGetValue(text, out var value))
 			{
 				timeService.SetLastDateTime(Key_DayIndex);
-				SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DayIndex, text, true);
+				SunnyPlayerPrefs.SetString(Key_DayIndex, text, true);
 				return value;
 			}
 		}

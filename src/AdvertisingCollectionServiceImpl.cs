@@ -121,7 +121,7 @@ public class AdvertisingCollectionServiceImpl
 
     private void SetHaveMaxTimeCount(string _KEY, int MaxNum, int num)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(_KEY, (num >= MaxNum) ? MaxNum : num, true);
+        SunnyPlayerPrefs.SetInt(_KEY, (num >= MaxNum) ? MaxNum : num, true);
     }
 
     private int GetHaveMaxTimeCount(string _KEY, int StartNum)
@@ -263,12 +263,12 @@ public class AdvertisingCollectionServiceImpl
 
     private void SetNumFreecoin(int num)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_ads_freecoin_num, num, false);
+        SunnyPlayerPrefs.SetInt(key_ads_freecoin_num, num, false);
     }
 
     public void SetNumFreecoin_Cheat(int num)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_ads_freecoin_num, num, false);
+        SunnyPlayerPrefs.SetInt(key_ads_freecoin_num, num, false);
     }
 
     public void AddNumFreeCoin()

@@ -37,7 +37,7 @@ public static class ChangQiLeiChongDataService
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao($"K_CQLC_JD{userId}"), jinDuMi, flushNow);
+        PreviewLabs.SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao($"K_CQLC_JD{userId}"), jinDuMi, flushNow);
     }
     public static void DeleteLeiChongJinDu()
     {
@@ -76,7 +76,7 @@ public static class ChangQiLeiChongDataService
         
         uniqueIdMi = FaLaoHuHang.JieFaLaoZi(uniqueIdMi);
         yiLingQuMi = FaLaoHuHang.JieFaLaoZi(yiLingQuMi);
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao($"K_CQLC_IG_{uniqueIdMi}{userId}"), FaLaoHuHang.JiaFaLao($"{userId}{uniqueIdMi}{yiLingQuMi}"), flushNow);
+        PreviewLabs.SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao($"K_CQLC_IG_{uniqueIdMi}{userId}"), FaLaoHuHang.JiaFaLao($"{userId}{uniqueIdMi}{yiLingQuMi}"), flushNow);
     }
     public static void DeleteIsGotLeiChongReward(string uniqueIdMi)
     {
@@ -113,7 +113,7 @@ public static class ChangQiLeiChongDataService
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao($"K_CQLC_CRL{userId}"), listMi, flushNow);
+        PreviewLabs.SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao($"K_CQLC_CRL{userId}"), listMi, flushNow);
     }
     public static void DeleteCurChangeRewardList()
     {

@@ -370,7 +370,7 @@ public class ChengJiuCunDataService
 
     void SaveKeyValue(string key, string value)
     {
-		PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, value, false);
+		PreviewLabs.SunnyPlayerPrefs.SetString(key, value, false);
     }
 
     /// <summary>

@@ -78,7 +78,7 @@ public class ChunJieQianDaoService
             if (toDayIndex == 8)
             {
                 timeService.SetLastDateTime(Key_DayIndex);
-                SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DayIndex, toDayKey, true);                
+                SunnyPlayerPrefs.SetString(Key_DayIndex, toDayKey, true);                
 				var shanDianData = JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetShanZhiData(77);
 				if (shanDianData.IsGetALL)
 				{
@@ -92,7 +92,7 @@ public class ChunJieQianDaoService
             else if (ChunJieQianDaoConfig.TryGetValue(toDayKey, out string count))
             {
                 timeService.SetLastDateTime(Key_DayIndex);
-                SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DayIndex, toDayKey, true);
+                SunnyPlayerPrefs.SetString(Key_DayIndex, toDayKey, true);
                 return new string[] { FaLaoHuHang.JiaFaLao("CJHeiDongBi"), count };
             }
             #endregion

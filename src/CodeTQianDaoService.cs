@@ -50,7 +50,7 @@ public class CodeTQianDaoService
         var shanzhiData= JinxServiceFactory.SharedJinxServiceFactory().GetShanZhiDataService().GetShanZhiData(127);
         if (zuoLuoData.IsOwnForSort && !shanzhiData.IsGetALL)
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsOpen, true, true);
+            SunnyPlayerPrefs.SetBool(Key_IsOpen, true, true);
         }
     }
 
@@ -68,13 +68,13 @@ public class CodeTQianDaoService
             if (toDayIndex == 5)
             {
                 timeService.SetLastDateTime(Key_DayIndex);
-                SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DayIndex, toDayKey, true);
+                SunnyPlayerPrefs.SetString(Key_DayIndex, toDayKey, true);
                 return new string[] { FaLaoHuHang.JiaFaLao(127), FaLaoHuHang.JiaFaLao(1) };
             }
             else if (CodeTQianDaoConfig.TryGetValue(toDayKey, out string count))
             {
                 timeService.SetLastDateTime(Key_DayIndex);
-                SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DayIndex, toDayKey, true);
+                SunnyPlayerPrefs.SetString(Key_DayIndex, toDayKey, true);
                 return new string[] { FaLaoHuHang.JiaFaLao("CJHeiDongBi"), count };
             }
             #endregion

@@ -110,7 +110,7 @@ public class DouYinFuLiDataManager:SingleTon<DouYinFuLiDataManager>
           if (!timeService.isHasLastDateTimeKey(Key_IsShareToday) || timeService.IsAfterLastTime(Key_IsShareToday))
           {
                timeService.SetLastDateTime(Key_IsShareToday);
-               SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsShareToday, false);
+               SunnyPlayerPrefs.SetBool(Key_IsShareToday, false);
                return false;
           }else
           {
@@ -120,7 +120,7 @@ public class DouYinFuLiDataManager:SingleTon<DouYinFuLiDataManager>
 
      public void SetIsShareToday()
      {
-          SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsShareToday, true);
+          SunnyPlayerPrefs.SetBool(Key_IsShareToday, true);
      }
 
      private bool IsAddedDesktop()
@@ -131,7 +131,7 @@ public class DouYinFuLiDataManager:SingleTon<DouYinFuLiDataManager>
      public void SetIsFinishAddedDesktop()
      {
           mIsAddDesktop.Value = true;
-          SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsAddedDesktop, true);
+          SunnyPlayerPrefs.SetBool(Key_IsAddedDesktop, true);
      }
      
      private bool TodaySanBuRewardIsGot()
@@ -139,7 +139,7 @@ public class DouYinFuLiDataManager:SingleTon<DouYinFuLiDataManager>
           if (!timeService.isHasLastDateTimeKey(Key_TodaySanBuRewardIsGot) || timeService.IsAfterLastTime(Key_TodaySanBuRewardIsGot))
           {
                timeService.SetLastDateTime(Key_TodaySanBuRewardIsGot);
-               SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_TodaySanBuRewardIsGot, false);
+               SunnyPlayerPrefs.SetBool(Key_TodaySanBuRewardIsGot, false);
                return false;
           }else
           {
@@ -150,7 +150,7 @@ public class DouYinFuLiDataManager:SingleTon<DouYinFuLiDataManager>
      public void SetTodaySanBuRewardIsGot()
      {
           mTodaySanBuRewardIsGot.Value = true;
-          SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_TodaySanBuRewardIsGot, true);
+          SunnyPlayerPrefs.SetBool(Key_TodaySanBuRewardIsGot, true);
      }
      
      private bool TodayLuPingRewardIsGot()
@@ -158,7 +158,7 @@ public class DouYinFuLiDataManager:SingleTon<DouYinFuLiDataManager>
           if (!timeService.isHasLastDateTimeKey(Key_TodayLuPingRewardIsGot) || timeService.IsAfterLastTime(Key_TodayLuPingRewardIsGot))
           {
                timeService.SetLastDateTime(Key_TodayLuPingRewardIsGot);
-               SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_TodayLuPingRewardIsGot, false);
+               SunnyPlayerPrefs.SetBool(Key_TodayLuPingRewardIsGot, false);
                return false;
           }else
           {
@@ -169,7 +169,7 @@ public class DouYinFuLiDataManager:SingleTon<DouYinFuLiDataManager>
      public void SetTodayLuPingRewardIsGot()
      {
           mTodayLuPingRewardIsGot.Value = true;
-          SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_TodayLuPingRewardIsGot, true);
+          SunnyPlayerPrefs.SetBool(Key_TodayLuPingRewardIsGot, true);
      }
      
      private bool ZhuoMianRewardIsGot()
@@ -180,6 +180,6 @@ public class DouYinFuLiDataManager:SingleTon<DouYinFuLiDataManager>
      public void SetZhuoMianRewardIsGot()
      {
           mZhuoMianRewardIsGot.Value = true;
-          SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_ZhuoMianRewardIsGot, true);
+          SunnyPlayerPrefs.SetBool(Key_ZhuoMianRewardIsGot, true);
      }
 }

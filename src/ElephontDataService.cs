@@ -92,7 +92,7 @@ public static class ElephontDataService
 
     public static void SetHuoDongId(string id, bool save)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(HuoDongId, id, save);
+        SunnyPlayerPrefs.SetString(HuoDongId, id, save);
     }
 
     /// <summary>
@@ -140,7 +140,7 @@ public static class ElephontDataService
             UnityEngine.Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao($"{Key_ItemIndexList}{userId}"), GaoDianHuo, needSaveData);
+        SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao($"{Key_ItemIndexList}{userId}"), GaoDianHuo, needSaveData);
     }
 
     public static string GetItemIndexList()
@@ -179,7 +179,7 @@ public static class ElephontDataService
             UnityEngine.Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao($"{Key_OpenedIndexList}{userId}"), GaoDianHuo, needSaveData);
+        SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao($"{Key_OpenedIndexList}{userId}"), GaoDianHuo, needSaveData);
     }
     public static string GetOpenedIndexList()
     {
@@ -311,7 +311,7 @@ public static class ElephontDataService
             return;
         }
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao($"{kk}{userId}"), JiaMiC, needSave);
+        SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao($"{kk}{userId}"), JiaMiC, needSave);
     }
 
     static string GetMi1Data(string kk, bool needSave)

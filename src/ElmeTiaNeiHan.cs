@@ -300,7 +300,7 @@ public static class ElmeTiaNeiHan
             LogWarning("此版块引导未配置，请先配置");
             return;
         }
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, step, true);
+        SunnyPlayerPrefs.SetInt(key, step, true);
     }
 
     public static void ChangeXiaoBaiSet(ElmeTiaXiaoBaiModule original, ElmeTiaXiaoBaiModule target)
@@ -355,7 +355,7 @@ public static class ElmeTiaNeiHan
             return;
         }
         int step = GetXiaoBaiSte(xiaoBaiM) + 1;
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, step, true);
+        SunnyPlayerPrefs.SetInt(key, step, true);
     }
 
     public static int GetXiaoBaiSte(ElmeTiaXiaoBaiModule xiaoBaiM)

@@ -24,7 +24,7 @@ public class EquipQDDataService
 
     public void SetCompletedSignDayCountEncrypted(string encryptedDayCount, bool saveImmediately)
     {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(KeyCompletedSignDays, encryptedDayCount, saveImmediately);
+        PreviewLabs.SunnyPlayerPrefs.SetString(KeyCompletedSignDays, encryptedDayCount, saveImmediately);
     }
 
     public void DeleteCompletedSignDayCount()
@@ -44,7 +44,7 @@ public class EquipQDDataService
 
     public void SetTodaySignStateEncrypted(string encryptedState, bool saveImmediately)
     {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(KeyTodaySignState, encryptedState, saveImmediately);
+        PreviewLabs.SunnyPlayerPrefs.SetString(KeyTodaySignState, encryptedState, saveImmediately);
     }
 
     public void DeleteTodaySignState()
@@ -79,7 +79,7 @@ public class EquipQDDataService
 
     public void SetSubstituteRewardMask(int mask, bool saveImmediately)
     {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(KeySubstituteRewardMask, FaLaoHuHang.JiaFaLao(mask), saveImmediately);
+        PreviewLabs.SunnyPlayerPrefs.SetString(KeySubstituteRewardMask, FaLaoHuHang.JiaFaLao(mask), saveImmediately);
     }
 
     public void DeleteSubstituteRewardMask()

@@ -32,7 +32,7 @@ public class FenChenDataService:BrireRel.SingleTon<FenChenDataService>
     /// <param name="flush"></param>
     public void SetYiDuiHuan(string list,bool flush=true)
     {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_YiDuiHuan,list,flush);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_YiDuiHuan,list,flush);
     }
     
     /// <summary>
@@ -106,7 +106,7 @@ public class FenChenDataService:BrireRel.SingleTon<FenChenDataService>
             return;
         }
         var realKey =QiaoGeNiuBi.BoJiBan("K_SZ_FC" + userId);
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(realKey, QiaoYEbC, flush);
+        PreviewLabs.SunnyPlayerPrefs.SetString(realKey, QiaoYEbC, flush);
     }
 
     public string GetCurMiYao()
@@ -137,7 +137,7 @@ public class FenChenDataService:BrireRel.SingleTon<FenChenDataService>
         var realMYKey = QiaoGeNiuBi.BoJiBan("K_SZ_FCMY" + userId);
         var rom = UnityEngine.Random.Range(0, 65535);
         var realValue = QiaoGeNiuBi.BoJiBan($"{userId}{rom}");
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(realMYKey, realValue, flush);
+        PreviewLabs.SunnyPlayerPrefs.SetString(realMYKey, realValue, flush);
         return realValue;
     }
 
@@ -158,7 +158,7 @@ public class FenChenDataService:BrireRel.SingleTon<FenChenDataService>
     /// <param name="flush"></param>
     public void SetDuiHuanListBiaoShi(string biaoShi,bool flush=true)
     {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DuiHuanListBiaoShi,biaoShi,flush);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_DuiHuanListBiaoShi,biaoShi,flush);
     }
 
     public string GetCurDuiHuanConfigMiYao()
@@ -183,7 +183,7 @@ public class FenChenDataService:BrireRel.SingleTon<FenChenDataService>
         var realMYKey = QiaoGeNiuBi.BoJiBan("K_SZ_DHMY" + "" + userId);
         var rom = UnityEngine.Random.Range(0, 65535);
         var realValue = QiaoGeNiuBi.BoJiBan($"{userId}{rom}");
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(realMYKey, realValue, flush);
+        PreviewLabs.SunnyPlayerPrefs.SetString(realMYKey, realValue, flush);
         return realValue;
     }
 }

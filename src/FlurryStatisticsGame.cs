@@ -344,14 +344,14 @@ public partial class FlurryStatisticsGame
     {
         if (SunnyPlayerPrefs.HasKey(key))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, 0);
+            SunnyPlayerPrefs.SetInt(key, 0);
         }
     }
     static public int SumTime(string key)
     {
         int time = GetSumTime(key);
         time++;
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, time);
+        SunnyPlayerPrefs.SetInt(key, time);
         return time;
     }
 
@@ -361,7 +361,7 @@ public partial class FlurryStatisticsGame
 
         time += sum;
 
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, time, true);
+        SunnyPlayerPrefs.SetInt(key, time, true);
 
         return time;
     }
@@ -514,7 +514,7 @@ public partial class FlurryStatisticsGame
             GetTotlGameTimes,
             GetSumTime(GMKeys.K_STAYHOME)
             );
-                SunnyPlayerPrefs.HaiMianBaoBaoBool(GMKeys.K_FS_NT, true, true);
+                SunnyPlayerPrefs.SetBool(GMKeys.K_FS_NT, true, true);
             }
             LogEvent("Home_Show_Buy_Power_By_NotEnough",
                   ShowNoTiliTimes,
@@ -1054,7 +1054,7 @@ public partial class FlurryStatisticsGame
             GetSumTime(GMKeys.K_STAYHOME)
             );
 
-                SunnyPlayerPrefs.HaiMianBaoBaoBool(GMKeys.K_F_AR, true, true);
+                SunnyPlayerPrefs.SetBool(GMKeys.K_F_AR, true, true);
             }
 
             LogEventNoLogSelf("AR_Click_AR_Info",
@@ -1456,7 +1456,7 @@ public partial class FlurryStatisticsGame
             if (!SunnyPlayerPrefs.HasKey(GMKeys.K_F_SHOP))
             {
                 ClickButtonDoCallBackOnlyClick(GMKeys.K_F_SHOP);
-                SunnyPlayerPrefs.HaiMianBaoBaoBool(GMKeys.K_F_SHOP, true, true);
+                SunnyPlayerPrefs.SetBool(GMKeys.K_F_SHOP, true, true);
             }
             #endregion
         }
@@ -3690,7 +3690,7 @@ public partial class FlurryStatisticsGame
                     GetTotlGameTimes,
                     GetSumTime(GMKeys.K_STAYHOME),
                     isLateFever, FeverMode, TestSuitPrice, testWeaponSalePrice, feverlevel);
-                SunnyPlayerPrefs.HaiMianBaoBaoBool(GMKeys.K_F_COST, true, true);
+                SunnyPlayerPrefs.SetBool(GMKeys.K_F_COST, true, true);
             }
         }
     }
@@ -3833,7 +3833,7 @@ public partial class FlurryStatisticsGame
             if (!SunnyPlayerPrefs.HasKey(FIRST_ENTRY_YUREN))
             {
                 LogEvent("YuRenShop_FirstEnter");
-                SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRST_ENTRY_YUREN, true, true);
+                SunnyPlayerPrefs.SetBool(FIRST_ENTRY_YUREN, true, true);
             }
         }
     }
@@ -4075,7 +4075,7 @@ public partial class FlurryStatisticsGame
             if (!SunnyPlayerPrefs.HasKey(FIRST_SHOW_HUSHI))
             {
                 LogEvent("HuShiEvent_FirstShowHushiPage");
-                SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRST_SHOW_HUSHI, true, true);
+                SunnyPlayerPrefs.SetBool(FIRST_SHOW_HUSHI, true, true);
             }
         }
     }
@@ -4087,7 +4087,7 @@ public partial class FlurryStatisticsGame
             if (!SunnyPlayerPrefs.HasKey(FIRST_ENTRY_HUSHI))
             {
                 LogEvent("HuShiEvent_FirstEntryHushiPage");
-                SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRST_ENTRY_HUSHI, true, true);
+                SunnyPlayerPrefs.SetBool(FIRST_ENTRY_HUSHI, true, true);
             }
         }
     }
@@ -4177,7 +4177,7 @@ public partial class FlurryStatisticsGame
 
     private static void SetFirstSeeHome()
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(FirstSeeHome, true, true);
+        SunnyPlayerPrefs.SetBool(FirstSeeHome, true, true);
     }
 
     private static int IsCompleteFeverGuide()
@@ -4313,7 +4313,7 @@ public partial class FlurryStatisticsGame
     {
         if (!SunnyPlayerPrefs.HasKey(FIRST_ENTER_DAILYTASK))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRST_ENTER_DAILYTASK, false, true);
+            SunnyPlayerPrefs.SetBool(FIRST_ENTER_DAILYTASK, false, true);
             return true;
         }
         return SunnyPlayerPrefs.GetBool(FIRST_ENTER_DAILYTASK);
@@ -4323,7 +4323,7 @@ public partial class FlurryStatisticsGame
     {
         if (!SunnyPlayerPrefs.HasKey(FIRST_COMPLETE_DAILYTASK))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRST_COMPLETE_DAILYTASK, false, true);
+            SunnyPlayerPrefs.SetBool(FIRST_COMPLETE_DAILYTASK, false, true);
             return true;
         }
         return SunnyPlayerPrefs.GetBool(FIRST_COMPLETE_DAILYTASK);
@@ -4333,7 +4333,7 @@ public partial class FlurryStatisticsGame
     {
         if (!SunnyPlayerPrefs.HasKey(FIRST_UNLOCK_DAILYTASK))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRST_UNLOCK_DAILYTASK, false, true);
+            SunnyPlayerPrefs.SetBool(FIRST_UNLOCK_DAILYTASK, false, true);
             return true;
         }
         return SunnyPlayerPrefs.GetBool(FIRST_UNLOCK_DAILYTASK);
@@ -4409,7 +4409,7 @@ public partial class FlurryStatisticsGame
     {
         if (!SunnyPlayerPrefs.HasKey(FIRST_ENTER_GOLDCITY))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRST_ENTER_GOLDCITY, false, true);
+            SunnyPlayerPrefs.SetBool(FIRST_ENTER_GOLDCITY, false, true);
             return true;
         }
         return SunnyPlayerPrefs.GetBool(FIRST_ENTER_GOLDCITY);
@@ -4419,7 +4419,7 @@ public partial class FlurryStatisticsGame
     {
         if (!SunnyPlayerPrefs.HasKey(FIRST_STAR_GOLDCITYLEVEL))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRST_STAR_GOLDCITYLEVEL, false, true);
+            SunnyPlayerPrefs.SetBool(FIRST_STAR_GOLDCITYLEVEL, false, true);
             return true;
         }
         return SunnyPlayerPrefs.GetBool(FIRST_STAR_GOLDCITYLEVEL);
@@ -4429,7 +4429,7 @@ public partial class FlurryStatisticsGame
     {
         if (!SunnyPlayerPrefs.HasKey(FIRST_UNLOCK_GOLDCITY))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRST_UNLOCK_GOLDCITY, false, true);
+            SunnyPlayerPrefs.SetBool(FIRST_UNLOCK_GOLDCITY, false, true);
             return true;
         }
         return SunnyPlayerPrefs.GetBool(FIRST_UNLOCK_GOLDCITY);
@@ -4513,7 +4513,7 @@ public partial class FlurryStatisticsGame
             {
                 FirstTime_EnterSuperBox();
             }
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(ENTER_BOXPAGE_TIMES, EnterSuperBoxPageTimes + 1, true);
+            SunnyPlayerPrefs.SetInt(ENTER_BOXPAGE_TIMES, EnterSuperBoxPageTimes + 1, true);
             LogEvent("EnterSuperBox",
                 m_roleDate.level,//玩家等级
                 m_GameStatistics.GetLogInTotalDays(),//登录次数
@@ -4542,7 +4542,7 @@ public partial class FlurryStatisticsGame
                 m_GameStatistics.GetLogInTotalDays(),//登录次数
                 FaLaoHuHang.JieFaLaoZheng(m_mgrWeapon.GetOwnMaxLevelZuoLuo().MeiLi),
                 m_GameStatistics.GetMaxTravel(""));
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(RECORD_UNLOCK_SUPERBOX, true, true);
+            SunnyPlayerPrefs.SetBool(RECORD_UNLOCK_SUPERBOX, true, true);
         }
     }
 
@@ -4550,7 +4550,7 @@ public partial class FlurryStatisticsGame
     {
         if (NeedRecFlurry)
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_PUSH + type.ToString(), GetUserTotalPushTimes(type) + 1, true);
+            SunnyPlayerPrefs.SetInt(USER_TOTAL_PUSH + type.ToString(), GetUserTotalPushTimes(type) + 1, true);
             string pushWay = "push_3";
             if (type == OpenBoxType.Big)
             {
@@ -4609,7 +4609,7 @@ public partial class FlurryStatisticsGame
 
     public static void SuperBox_OpenBox(BlindBoxLevel level, int OpenCount)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_OPENBOX + level.ToString(), GetUserTotalOpenBoxCount(level) + OpenCount, true);
+        SunnyPlayerPrefs.SetInt(USER_TOTAL_OPENBOX + level.ToString(), GetUserTotalOpenBoxCount(level) + OpenCount, true);
         LogEvent("SuperBox_OpenBox_" + level.ToString(),
             m_roleDate.level,//玩家等级
             m_GameStatistics.GetLogInTotalDays(),//登录次数
@@ -5242,7 +5242,7 @@ public partial class FlurryStatisticsGame
         if (!SunnyPlayerPrefs.HasKey(Key_EnterNianShou))
         {
             LogEvent("HolidayBoss_FirstEnter");
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_EnterNianShou, true, true);
+            SunnyPlayerPrefs.SetBool(Key_EnterNianShou, true, true);
         }
     }
 
@@ -5398,7 +5398,7 @@ public partial class FlurryStatisticsGame
         if (NeedRecFlurry && !SunnyPlayerPrefs.HasKey(HuoWenUnlockFlurry))
         {
             LogEvent("HuoWen_Unlock");
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(HuoWenUnlockFlurry, true, true);
+            SunnyPlayerPrefs.SetBool(HuoWenUnlockFlurry, true, true);
         }
     }
 

@@ -37,7 +37,7 @@ public class FreeQianDaoDataService
     
     public void SetDayIsYiQianDao(int ConfigID, bool yiQianDao)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_DayIsYiQianDao + ConfigID.ToString(), yiQianDao, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(Key_DayIsYiQianDao + ConfigID.ToString(), yiQianDao, true);
     }
 
     private string Key_EnterEventTimes = GMKeys.K_FQD_ET;
@@ -55,7 +55,7 @@ public class FreeQianDaoDataService
     
     public void AddClosePageTimes()
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_EnterEventTimes, GetClosePageTimes() + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(Key_EnterEventTimes, GetClosePageTimes() + 1, true);
     }
 
     private string Key_ClickPiPiTimes = GMKeys.K_FQD_CPT;
@@ -72,7 +72,7 @@ public class FreeQianDaoDataService
     
     public void AddClickPiPiTimes()
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_ClickPiPiTimes, GetClickPiPiTimes() + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(Key_ClickPiPiTimes, GetClickPiPiTimes() + 1, true);
     }
 
     private string Key_CloseAdWindowTimes = GMKeys.K_FQD_CAW;
@@ -91,7 +91,7 @@ public class FreeQianDaoDataService
     
     public void SetCloseAdWindowTimes(int times)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_CloseAdWindowTimes, times, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(Key_CloseAdWindowTimes, times, true);
     }
     
     public bool AllQianDaoIsDone

@@ -437,7 +437,7 @@ public class GameGate : ViewBase
 
         if (isSave)
         {
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_Loc_Val, JsonUtility.ToJson(_svdata), true);
+            SunnyPlayerPrefs.SetString(Key_Loc_Val, JsonUtility.ToJson(_svdata), true);
         }
 
         EncryptServiceImpl.mGameServer = string.IsNullOrEmpty(_svdata.host) ? _urlDefHost : _svdata.host;
@@ -894,7 +894,7 @@ public class GameGate : ViewBase
         JinxEventServiceImpl.ClearsharedInstance();
         
 
-        SunnyPlayerPrefs.HaiMianBaoBaoBool("FIRST_DELETE_ALL_KEY", true, true);
+        SunnyPlayerPrefs.SetBool("FIRST_DELETE_ALL_KEY", true, true);
 
         GameObject.Destroy(_mFac.gameObject);
         GameObject.Destroy(TaskService.SharedTaskService.GetObj());

@@ -141,7 +141,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 			ElmeTiaDSer.SetNeedShowFinishDarkAnimation(needShow: true);
 		}
 		SetDarkModeUnlockIndex(LevelNumb + 1);
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(DarkMode_Level_isComplete + LevelNumb, pTrue: true, IsSave: true);
+		SunnyPlayerPrefs.SetBool(DarkMode_Level_isComplete + LevelNumb, pTrue: true, IsSave: true);
 		MonoSingleton<SGGameCenter>.ShareSingleTon.ReportProgress(AchievementType.CompleteDarkLevel);
 	}
 
@@ -152,7 +152,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 
 	public void SetDarkModeRewardisGet(int LevelNumb)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(DarkMode_GetReward + LevelNumb, pTrue: true, IsSave: true);
+		SunnyPlayerPrefs.SetBool(DarkMode_GetReward + LevelNumb, pTrue: true, IsSave: true);
 	}
 
 	public TiaoZhanZhuangTai GetTiaoZhanZhuangTai(int LevelNumb)
@@ -187,7 +187,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 
 	public void SetHomeTipsDarkModeIndex(int Index)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(DarkMode_Complete_HOMETIPS_Number, Index, true);
+		SunnyPlayerPrefs.SetInt(DarkMode_Complete_HOMETIPS_Number, Index, true);
 	}
 
 	public int GetCompHomeTipsDarkModeIndex()
@@ -203,7 +203,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 	{
 		if (Index >= GetDarkModeUnlcokIndex() && Index <= GetDarkLevelModeMaxLevel() && GetDarkModeLevelTraveliSUnlock(Index))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(DarkMode_Unlock_Level_Number, Index, true);
+			SunnyPlayerPrefs.SetInt(DarkMode_Unlock_Level_Number, Index, true);
 		}
 	}
 
@@ -211,7 +211,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 	{
 		if (!SunnyPlayerPrefs.HasKey(DarkMode_Unlock_Level_Number))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(DarkMode_Unlock_Level_Number, GetcurDarkModeLevel(), true);
+			SunnyPlayerPrefs.SetInt(DarkMode_Unlock_Level_Number, GetcurDarkModeLevel(), true);
 		}
 		return SunnyPlayerPrefs.GetInt(DarkMode_Unlock_Level_Number);
 	}
@@ -262,7 +262,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 	{
 		if (GetDarkModeLevelStartTimes(level) < DarkModeCanSkipStartTimes)
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(DarkMode_Level_StartTimes + level, GetDarkModeLevelStartTimes(level) + 1, true);
+			SunnyPlayerPrefs.SetInt(DarkMode_Level_StartTimes + level, GetDarkModeLevelStartTimes(level) + 1, true);
 		}
 	}
 
@@ -327,7 +327,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 			ElmeTiaDSer.SetNeedShowFinishGoldCityAnimation(needShow: true);
 		}
 		SetGoldCityModeUnlockIndex(LevelNumb + 1);
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(GoldCityMode_Level_isComplete_ + LevelNumb, pTrue: true, IsSave: true);
+		SunnyPlayerPrefs.SetBool(GoldCityMode_Level_isComplete_ + LevelNumb, pTrue: true, IsSave: true);
 		FlurryStatisticsGame.GuideLightCompleteJindu(LevelNumb);
 	}
 
@@ -338,7 +338,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 
 	public void SetGoldCityModeRewardisGet(int LevelNumb)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(GoldCityMode_GetReward_ + LevelNumb, pTrue: true, IsSave: true);
+		SunnyPlayerPrefs.SetBool(GoldCityMode_GetReward_ + LevelNumb, pTrue: true, IsSave: true);
 	}
 
 	public void SetisFromGoldCityModeResult(bool isTrue)
@@ -353,7 +353,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 
 	public void SetHomeTipsGoldCityIndex(int Index)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(GoldCityMode_Complete_HOMETIPS_Number, Index, true);
+		SunnyPlayerPrefs.SetInt(GoldCityMode_Complete_HOMETIPS_Number, Index, true);
 	}
 
 	public int GetCompHomeTipsGoldCityIndex()
@@ -398,7 +398,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 	{
 		if (Index >= GetGoldCityModeUnlcokIndex() && Index <= GetGoldCityLevelModeMaxLevel() && GetGoldCityModeLevelTraveliSUnlock(Index))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(GoldCityMode_Unlock_Level_Number, Index, true);
+			SunnyPlayerPrefs.SetInt(GoldCityMode_Unlock_Level_Number, Index, true);
 			FlurryStatisticsGame.GuideLightUnlockJindu(Index);
 		}
 	}
@@ -407,7 +407,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 	{
 		if (!SunnyPlayerPrefs.HasKey(GoldCityMode_Unlock_Level_Number))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(GoldCityMode_Unlock_Level_Number, GetcurGoldCityModeLevel(), true);
+			SunnyPlayerPrefs.SetInt(GoldCityMode_Unlock_Level_Number, GetcurGoldCityModeLevel(), true);
 		}
 		return SunnyPlayerPrefs.GetInt(GoldCityMode_Unlock_Level_Number);
 	}
@@ -421,7 +421,7 @@ public class GameLevelModeStatisticsServiceImpl : MonoBehaviour, GameLevelModeSt
 	{
 		if (GetGoldCityModeLevelStartTimes(level) < GoldCityModeCanSkipStartTimes)
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(GoldCityMode_Level_StartTimes + level, GetGoldCityModeLevelStartTimes(level) + 1, true);
+			SunnyPlayerPrefs.SetInt(GoldCityMode_Level_StartTimes + level, GetGoldCityModeLevelStartTimes(level) + 1, true);
 		}
 	}
 

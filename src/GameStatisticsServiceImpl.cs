@@ -358,7 +358,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     public int GetDownLoadGameDays() {
         DateTime _date = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(DOWNLOAD_GAME_DATE_KEY) == false) {
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(DOWNLOAD_GAME_DATE_KEY, _date.Date.ToString(JinxServerTimeServiceImpl.cultureInfo), true);
+            PreviewLabs.SunnyPlayerPrefs.SetString(DOWNLOAD_GAME_DATE_KEY, _date.Date.ToString(JinxServerTimeServiceImpl.cultureInfo), true);
         }
         return Convert.ToInt32((_date.Date - Convert.ToDateTime(PreviewLabs.SunnyPlayerPrefs.GetString(DOWNLOAD_GAME_DATE_KEY), JinxServerTimeServiceImpl.cultureInfo)).TotalDays + 1);
     }
@@ -516,7 +516,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         } else {
             if (PreviewLabs.SunnyPlayerPrefs.HasKey(GMKeys.K_WJ_NEED_UP)) {
                 needupscore = FaLaoHuHang.JiaFaLao(PreviewLabs.SunnyPlayerPrefs.GetInt(GMKeys.K_WJ_NEED_UP));
-                PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_WUJIN_NEED_UPSCORE, needupscore, true);
+                PreviewLabs.SunnyPlayerPrefs.SetString(Key_WUJIN_NEED_UPSCORE, needupscore, true);
                 PreviewLabs.SunnyPlayerPrefs.DeleteKey(GMKeys.K_WJ_NEED_UP, true);
                 return needupscore;
             }
@@ -530,7 +530,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// 外部调用
     /// </summary>
     public void SetNeedUpScoreInLocal(string _score) {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_WUJIN_NEED_UPSCORE, _score, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_WUJIN_NEED_UPSCORE, _score, true);
     }
 
     /// <summary>
@@ -576,7 +576,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(NEED_SHOW_YIN_MONSTER);
     }
     public void SetNeedShowYinMonster(bool isShow) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(NEED_SHOW_YIN_MONSTER, isShow, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(NEED_SHOW_YIN_MONSTER, isShow, true);
     }
     private const int NoGuideZhunXinMaxTravel = 3;
     private const int NoGuideShouZhiMaxTravel = 2;
@@ -585,7 +585,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(NEED_SHOW_HEll_MONSTER);
     }
     public void SetNeedShowHellModeYinMonster(bool isShow) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(NEED_SHOW_HEll_MONSTER, isShow, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(NEED_SHOW_HEll_MONSTER, isShow, true);
     }
     private int GetMaxNormalTravel() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(MAX_NORMAL_TRAVEL_KEY)) {
@@ -660,19 +660,19 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         }
     }
     private void SetMaxNormalTravel(int _travel) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(MAX_NORMAL_TRAVEL_KEY, _travel, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(MAX_NORMAL_TRAVEL_KEY, _travel, true);
         PreviewLabs.SunnyPlayerPrefs.Flush();
     }
     private void SetMaxEasyTravel(int _travel) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(MAX_EASY_TRAVEL_KEY, _travel, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(MAX_EASY_TRAVEL_KEY, _travel, true);
         PreviewLabs.SunnyPlayerPrefs.Flush();
     }
     private void SetMaxHardTravel(int _travel) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(MAX_HARD_TRAVEL_KEY, _travel, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(MAX_HARD_TRAVEL_KEY, _travel, true);
         PreviewLabs.SunnyPlayerPrefs.Flush();
     }
     private void SetZhongHeMaxTravel(int _travel) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(MAX_TRAVEL_KEY, _travel, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(MAX_TRAVEL_KEY, _travel, true);
         PreviewLabs.SunnyPlayerPrefs.Flush();
     }
 
@@ -687,7 +687,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     public int GetEventMaxTravel() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(EVENT_MAX_TRAVEL_KEY)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(EVENT_MAX_TRAVEL_KEY, 1, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(EVENT_MAX_TRAVEL_KEY, 1, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(EVENT_MAX_TRAVEL_KEY);
     }
@@ -697,7 +697,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     /// <param name="_travel">最大前进次数</param>
     public void SetEventMaxTravel(int _travel) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(EVENT_MAX_TRAVEL_KEY, _travel, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(EVENT_MAX_TRAVEL_KEY, _travel, true);
         PreviewLabs.SunnyPlayerPrefs.Flush();
     }
     public int GetCurrentRoundScore() {
@@ -716,7 +716,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     public int GetHistoryMaxScore() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(HISTORY_MAX_SCORE_KEY)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(HISTORY_MAX_SCORE_KEY, 0, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(HISTORY_MAX_SCORE_KEY, 0, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(HISTORY_MAX_SCORE_KEY);
     }
@@ -731,7 +731,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         int currentRoundScore = FaLaoHuHang.JieFaLaoZheng(currentRoundScoreJiaMi);
         SGGameCenter.ShareSingleTon.ReportScore(LocalScoreType.Score, currentRoundScore);
         if (currentRoundScore > before) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(HISTORY_MAX_SCORE_KEY, currentRoundScore, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(HISTORY_MAX_SCORE_KEY, currentRoundScore, true);
             TaskService.SharedTaskService.OnKPIChanged(TaskService.TARGET_TYPE_HIGHEST_SCORE, currentRoundScore);
             return true;
         } else {
@@ -744,7 +744,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(AWEEK_MAX_SCORE_KEY)) {
             if (PreviewLabs.SunnyPlayerPrefs.HasKey(GMKeys.K_MAX_WS)) {
                 string aweek = FaLaoHuHang.JiaFaLao(PreviewLabs.SunnyPlayerPrefs.GetInt(GMKeys.K_MAX_WS));
-                PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(AWEEK_MAX_SCORE_KEY, aweek, true);
+                PreviewLabs.SunnyPlayerPrefs.SetString(AWEEK_MAX_SCORE_KEY, aweek, true);
                 PreviewLabs.SunnyPlayerPrefs.DeleteKey(GMKeys.K_MAX_WS, true);
                 return aweek;
             }
@@ -754,7 +754,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetAWeekMaxScore(string _scoreJiaMi) {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(AWEEK_MAX_SCORE_KEY, _scoreJiaMi, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(AWEEK_MAX_SCORE_KEY, _scoreJiaMi, true);
     }
 
     /// <summary>
@@ -762,7 +762,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     public int GetTotalScore() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(TOTAL_SCORE_KEY)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_SCORE_KEY, 0, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(TOTAL_SCORE_KEY, 0, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(TOTAL_SCORE_KEY);
     }
@@ -773,7 +773,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// <returns></returns>
     public int GetBeforeTotalScore() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(BEFORE_TOTAL_SCORE_KEY)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(BEFORE_TOTAL_SCORE_KEY, 0, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(BEFORE_TOTAL_SCORE_KEY, 0, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(BEFORE_TOTAL_SCORE_KEY);
     }
@@ -806,10 +806,10 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
             //当累计游戏分数将达到装备解锁最大分数的时候，赋值为最大值的分数
             if (before != MaxEquipScore) {
 
-                PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_SCORE_KEY, MaxEquipScore, true);
+                PreviewLabs.SunnyPlayerPrefs.SetInt(TOTAL_SCORE_KEY, MaxEquipScore, true);
             }
         } else {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_SCORE_KEY, total, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(TOTAL_SCORE_KEY, total, true);
         }
     }
 
@@ -818,7 +818,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     public void RefreshBeforeTotalScore() {
         int total = PreviewLabs.SunnyPlayerPrefs.GetInt(TOTAL_SCORE_KEY);
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(BEFORE_TOTAL_SCORE_KEY, total, false);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(BEFORE_TOTAL_SCORE_KEY, total, false);
     }
 
     #region Rebirth
@@ -874,11 +874,11 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     #region Count
     private void SaveMaxCount(string key, int sum) {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(key)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, sum, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key, sum, true);
             return;
         }
         if (PreviewLabs.SunnyPlayerPrefs.GetInt(key) < sum) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, sum, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key, sum, true);
         }
     }
     private int ReturnMaxCount(string key) {
@@ -889,13 +889,13 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
     private void SaveTotalCount(string _type, int count, int maxVal = int.MaxValue) {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(_type)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(_type, count, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(_type, count, true);
             return;
         }
         int before = PreviewLabs.SunnyPlayerPrefs.GetInt(_type);
         int total = CheckOverflow4Int(before, count, maxVal);
         if (total > before) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(_type, total, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(_type, total, true);
         }
     }
     private int CheckOverflow4Int(int bef_val, int add_val, int maxVal) {
@@ -944,7 +944,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     public void RefreshBeforeTotallCombo() {
         int total = PreviewLabs.SunnyPlayerPrefs.GetInt(TOTAL_COMBO_KEY);
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(BEFORE_TOTAL_COMBO_KEY, total, false);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(BEFORE_TOTAL_COMBO_KEY, total, false);
     }
     /// <summary>
     /// 最高连击数
@@ -998,7 +998,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     public void RefreshBeforeTotalPerfect() {
         int total = PreviewLabs.SunnyPlayerPrefs.GetInt(TOTAL_PERFECT_KEY);
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(BEFORE_TOTAL_PERFECT_KEY, total, false);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(BEFORE_TOTAL_PERFECT_KEY, total, false);
     }
     #endregion
     #region Kill
@@ -1032,7 +1032,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     public void RefreshBeforeTotalKill() {
         int total = PreviewLabs.SunnyPlayerPrefs.GetInt(TOTAL_KILL_KEY);
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(BEFORE_TOTAL_KILL_KEY, total, false);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(BEFORE_TOTAL_KILL_KEY, total, false);
     }
     #endregion
 
@@ -1040,7 +1040,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// 保存进入装备界面时的装备倍率
     /// </summary>
     public void SaveLastEntryEquipmentMultiplier(float Multiplier) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(LAST_ENTRY_EQUIPMENTUI_ALLEQUIPMULTIPLIER, Mathf.RoundToInt(Multiplier * 100), true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(LAST_ENTRY_EQUIPMENTUI_ALLEQUIPMULTIPLIER, Mathf.RoundToInt(Multiplier * 100), true);
     }
     /// <summary>
     /// 获取上一次进入装备界面的装备倍率，但是不包括道具装备
@@ -1058,7 +1058,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// 保存进入武器界面时的武器倍率
     /// </summary>
     public void SaveLastEntryWeaponWeaponMultiplier(float _WeaponMultiplier) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(LAST_ENTRY_WEAPONUI_ALLWEAPONMULTIPLIER, Mathf.RoundToInt(_WeaponMultiplier * 100), true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(LAST_ENTRY_WEAPONUI_ALLWEAPONMULTIPLIER, Mathf.RoundToInt(_WeaponMultiplier * 100), true);
     }
     /// <summary>
     /// 获取上一次进入武器界面的武器倍率，但是不包括道具加成
@@ -1077,7 +1077,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// 保存进入角色或者升级界面的时候的人物倍率
     /// </summary>
     public void SaveLastEntryRolePageMultiplier(float Multiplier) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(LAST_ENTRY_ROLEUI_ROLEMULTIPLIER, Mathf.RoundToInt(Multiplier * 100), true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(LAST_ENTRY_ROLEUI_ROLEMULTIPLIER, Mathf.RoundToInt(Multiplier * 100), true);
     }
     /// <summary>
     /// 获取进入角色界面之后刷新过得人物倍率
@@ -1225,7 +1225,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// 重复点击开始按钮的时候不重新刷新广告，优化体验
     /// </summary>
     public void SetADisFinshWatch(bool _isfinish, bool _isflush = true) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(AD_NOT_FINISHWATCH_KEY, _isfinish, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(AD_NOT_FINISHWATCH_KEY, _isfinish, true);
     }
     public bool GetADisFinshWatch() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(AD_NOT_FINISHWATCH_KEY)) {
@@ -1235,27 +1235,27 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void saveBeforeNorMalMaxLevel(int _MaxTravel) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_Before_Level_Max_Normal, _MaxTravel, false);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(Key_Before_Level_Max_Normal, _MaxTravel, false);
     }
     public int GetBeforeNorMalMaxLevel() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(Key_Before_Level_Max_Normal)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_Before_Level_Max_Normal, 1, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(Key_Before_Level_Max_Normal, 1, false);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(Key_Before_Level_Max_Normal);
     }
 
     public void saveDieLevel(int _Travel) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_Die_Level_Normal, _Travel, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(Key_Die_Level_Normal, _Travel, true);
     }
     public int GetDieLevel() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(Key_Die_Level_Normal)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_Die_Level_Normal, 0, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(Key_Die_Level_Normal, 0, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(Key_Die_Level_Normal);
     }
 
     public void saveDieLevelName(string _Name) {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_Player_Die_Level_Name, _Name, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_Player_Die_Level_Name, _Name, true);
     }
     public string GetDieLevelName() {
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(Key_Player_Die_Level_Name)) {
@@ -1270,20 +1270,20 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(AGREE_GAME_PRIVACY_POLICY_KEY);
     }
     public void SetAgreeGamePrivayPolicy(bool _isAgree) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(AGREE_GAME_PRIVACY_POLICY_KEY, _isAgree, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(AGREE_GAME_PRIVACY_POLICY_KEY, _isAgree, true);
     }
     public void SaveLoadingTipsNumber(int _numb) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(LOGDING_TIPS_NUMBER_KEY, _numb, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(LOGDING_TIPS_NUMBER_KEY, _numb, true);
     }
     public int GetLoadingTipsNumber() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(LOGDING_TIPS_NUMBER_KEY)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(LOGDING_TIPS_NUMBER_KEY, 0, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(LOGDING_TIPS_NUMBER_KEY, 0, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(LOGDING_TIPS_NUMBER_KEY);
     }
     public void SaveFirstGreenWeapon(int _weaponid) {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(FIRST_GREENWEAPON)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(FIRST_GREENWEAPON, _weaponid, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(FIRST_GREENWEAPON, _weaponid, true);
         }
     }
     public int GetFirstGreenWeaponID() {
@@ -1341,13 +1341,13 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
     public void SetNeedShowGuideTimes(int times) {
         if (GetMaxTravel() < UNLOCK_HUGEMONSTER_TRAVEL) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(NEED_SHOW_GUIDE_TIMES_KEY, times, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(NEED_SHOW_GUIDE_TIMES_KEY, times, true);
         } else {
             PreviewLabs.SunnyPlayerPrefs.DeleteKey(NEED_SHOW_GUIDE_TIMES_KEY, true);
         }
     }
     public void DeletNeedShowGuideTimes(int times) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(NEED_SHOW_GUIDE_TIMES_KEY, times, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(NEED_SHOW_GUIDE_TIMES_KEY, times, true);
     }
     /// <summary>
     /// 是否需要弹出教学
@@ -1365,7 +1365,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return false;
     }
     public void AddHaveShowGuideTimes() {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(HAVE_SHOWED_GUIDE_TIMES_KEY, GetHaveShowedGuideTimes() + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(HAVE_SHOWED_GUIDE_TIMES_KEY, GetHaveShowedGuideTimes() + 1, true);
     }
     private string HAVE_SHOWED_GUIDE_TIMES_KEY = "HAVE_SHOWED_GUIDE_TIMES_KEY";
     private int GetHaveShowedGuideTimes() {
@@ -1401,7 +1401,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(CAN_START_PARTY);
     }
     public void SetCanStartParty(bool canStart) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(CAN_START_PARTY, canStart, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(CAN_START_PARTY, canStart, true);
     }
     public void DeletCanStartPartyKey() {
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(CAN_START_PARTY)) {
@@ -1434,7 +1434,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// 增加巨兽教学的游玩次数
     /// </summary>
     public void AddPlayHugeGuideTimes() {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(PLAY_HUGEGUIDE_TIMES, GetPlayHugeGuideTimes() + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(PLAY_HUGEGUIDE_TIMES, GetPlayHugeGuideTimes() + 1, true);
     }
     private int GetPlayHugeGuideTimes() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(PLAY_HUGEGUIDE_TIMES)) {
@@ -1449,11 +1449,11 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return false;
     }
     public void AddPlayAoeGuideTime() {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(PLAY_AOEGUIDE_TIMES, GetPlayAoeGuideTimes() + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(PLAY_AOEGUIDE_TIMES, GetPlayAoeGuideTimes() + 1, true);
     }
 
     public void AddPlayFMFYZBGuideTimes() {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(PLAY_FMFYZB_TIMES, GetPlayFMFYZBGuideTimes() + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(PLAY_FMFYZB_TIMES, GetPlayFMFYZBGuideTimes() + 1, true);
     }
     private int GetPlayFMFYZBGuideTimes() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(PLAY_FMFYZB_TIMES)) {
@@ -1486,26 +1486,26 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(SHOW_HUGEGUIDE_SKIP);
     }
     public void SetCanShowHugeGuideSkipBth(bool _CanSkip) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(SHOW_HUGEGUIDE_SKIP, _CanSkip, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(SHOW_HUGEGUIDE_SKIP, _CanSkip, true);
     }
     public bool CanShowFMFYZBGuideSkipBth() {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(SHOW_FMFYZB_SKIP);
     }
     public void SetCanShowFMFYZBGuideSkipBth(bool _CanSkip) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(SHOW_FMFYZB_SKIP, _CanSkip, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(SHOW_FMFYZB_SKIP, _CanSkip, true);
     }
     public bool CanShowAoeGuideSkipBth() {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(SHOW_AOEGUIDE_SKIP);
     }
     public void SetCanShowAoeGuideSkipBth(bool _CanSkip) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(SHOW_AOEGUIDE_SKIP, _CanSkip, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(SHOW_AOEGUIDE_SKIP, _CanSkip, true);
     }
 
     public void SetLastNotGetFreeCoinTimes(int times) {
         if (times == 0) {
             SetCanGetLastNotFreeCoin(false);
         }
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(LAST_NOT_GET_FREECOIN_TIMES, times, false);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(LAST_NOT_GET_FREECOIN_TIMES, times, false);
     }
     public int GetLastNotGetFreeCoinTimes() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(LAST_NOT_GET_FREECOIN_TIMES)) {
@@ -1519,7 +1519,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetCanGetLastNotFreeCoin(bool _CanSkip) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(CAN_GET_LASTFREECOIN, _CanSkip, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(CAN_GET_LASTFREECOIN, _CanSkip, true);
     }
     public bool GetCanGetLastNotFreeCoin() {
         if (GameGate.CloseLastDayFreeCoin) {
@@ -1531,7 +1531,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(CAN_GET_LASTFREECOIN);
     }
     public void SetDoubleRewardGOTTime(long _Ticks) {
-        PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(GET_DOUBLEREWARD_TIMEPOINT, _Ticks, true);
+        PreviewLabs.SunnyPlayerPrefs.SetLong(GET_DOUBLEREWARD_TIMEPOINT, _Ticks, true);
     }
     public long GetDoubleRewardGOTTime() {
         return PreviewLabs.SunnyPlayerPrefs.GetLong(GET_DOUBLEREWARD_TIMEPOINT);
@@ -1547,14 +1547,14 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetTryClothTime(string clothname, long _Ticks) {
-        PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(TRY_CLOUTH_TIMEPOINT_ + clothname, _Ticks, true);
+        PreviewLabs.SunnyPlayerPrefs.SetLong(TRY_CLOUTH_TIMEPOINT_ + clothname, _Ticks, true);
     }
     public long GetTryClothTime(string clothname) {
         return PreviewLabs.SunnyPlayerPrefs.GetLong(TRY_CLOUTH_TIMEPOINT_ + clothname);
     }
 
     public void SetFirstGetDailyDiamondOneDayTime(long _Ticks) {
-        PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(GET_DAILYDIAMOND_TIME, _Ticks, true);
+        PreviewLabs.SunnyPlayerPrefs.SetLong(GET_DAILYDIAMOND_TIME, _Ticks, true);
     }
     public long GetFirstGetDailyDiamondOneDayTime() {
         return PreviewLabs.SunnyPlayerPrefs.GetLong(GET_DAILYDIAMOND_TIME);
@@ -1574,7 +1574,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetTryEventAddtionTime(string Eventclothname, long _Ticks) {
-        PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(TRY_EVENTADDTION_TIMEPOINT_ + Eventclothname, _Ticks, true);
+        PreviewLabs.SunnyPlayerPrefs.SetLong(TRY_EVENTADDTION_TIMEPOINT_ + Eventclothname, _Ticks, true);
     }
     public long GetTryEventAddtionTime(string Eventclothname) {
         return PreviewLabs.SunnyPlayerPrefs.GetLong(TRY_EVENTADDTION_TIMEPOINT_ + Eventclothname);
@@ -1602,17 +1602,17 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
 
     public void addLanMaWeiGaiLv(int addGaiLv) {
         int newGaiLv = GetLanMaWeiGaiLv() + addGaiLv;
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(GET_LANMAWEI_GAILV, newGaiLv, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(GET_LANMAWEI_GAILV, newGaiLv, true);
     }
     public int GetLanMaWeiGaiLv() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(GET_LANMAWEI_GAILV)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(GET_LANMAWEI_GAILV, 10, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(GET_LANMAWEI_GAILV, 10, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(GET_LANMAWEI_GAILV);
     }
     public void addLanMaWeiGetTimes() {
         int newTime = GetLanMaWeiGetTimes();
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(GET_LANMAWEI_TIMES, newTime + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(GET_LANMAWEI_TIMES, newTime + 1, true);
         FlurryStatisticsGame.LOVE_GETTIMES(GetLanMaWeiGetTimes());
     }
     int GetLanMaWeiGetTimes() {
@@ -1621,7 +1621,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
 
     public void addWushiDaoMaxLianxuTimes(int _maxTimes) {
         if (_maxTimes > GetWushiDaoMaxTimes()) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(GET_WUSHIDAO_LIANXUMAX_TIMES, _maxTimes, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(GET_WUSHIDAO_LIANXUMAX_TIMES, _maxTimes, true);
             FlurryStatisticsGame.WuShiDao_GETTIMES(GetWushiDaoMaxTimes());
         }
     }
@@ -1631,7 +1631,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
 
     public void addPiKaMaxLianxuTimes(int _maxTimes) {
         if (_maxTimes > GetPikaMaxTimes()) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(GET_PIKA_LIANXUMAX_TIMES, _maxTimes, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(GET_PIKA_LIANXUMAX_TIMES, _maxTimes, true);
             FlurryStatisticsGame.PiKa_GETTIMES(GetPikaMaxTimes());
         }
     }
@@ -1642,7 +1642,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     private int NeedShowHugeGuideDieTimes = 1;
     public void addPlayerDieByHMTimes(int times) {
         if (GetPlayerDieByHMTimes() < NeedShowHugeGuideDieTimes) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(PLAYER_DIE_BYHM_TIMES, GetPlayerDieByHMTimes() + times, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(PLAYER_DIE_BYHM_TIMES, GetPlayerDieByHMTimes() + times, true);
         }
     }
     int GetPlayerDieByHMTimes() {
@@ -1661,11 +1661,11 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         if (gmTime.IsAfterLastTime(LOGIN_TOTAL_DAYS)) {
             int total = GetLogInTotalDays();
             total = total + 1;
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(LOGIN_TOTAL_DAYS, total, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(LOGIN_TOTAL_DAYS, total, true);
             gmTime.SetLastDateTime(LOGIN_TOTAL_DAYS, true);
             int HPtotal = GetHaoPingLoginTotalDays();
             HPtotal = HPtotal + 1;
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(HAOPING_LOGIN_TOTAL_DAYS, HPtotal, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(HAOPING_LOGIN_TOTAL_DAYS, HPtotal, true);
         }
     }
 
@@ -1682,11 +1682,11 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
             total = total + 1;
         }
 
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(LOGIN_TOTAL_PREDAYS, total, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(LOGIN_TOTAL_PREDAYS, total, true);
     }
     public int GetLogInTotalDays() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(LOGIN_TOTAL_DAYS)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(LOGIN_TOTAL_DAYS, 0, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(LOGIN_TOTAL_DAYS, 0, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(LOGIN_TOTAL_DAYS);
     }
@@ -1694,25 +1694,25 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     public int GetHaoPingLoginTotalDays() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(HAOPING_LOGIN_TOTAL_DAYS)) {
             int total = GetLogInTotalDays();
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(HAOPING_LOGIN_TOTAL_DAYS, total, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(HAOPING_LOGIN_TOTAL_DAYS, total, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(HAOPING_LOGIN_TOTAL_DAYS);
 
     }
     public void ClearHaoPingLoginTotalDays() {
 
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(HAOPING_LOGIN_TOTAL_DAYS, 0, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(HAOPING_LOGIN_TOTAL_DAYS, 0, true);
 
     }
     public void GMfuncAddLogInTotalDays(int Days) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(LOGIN_TOTAL_DAYS, GetLogInTotalDays() + Days, true);
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(HAOPING_LOGIN_TOTAL_DAYS, GetHaoPingLoginTotalDays() + Days, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(LOGIN_TOTAL_DAYS, GetLogInTotalDays() + Days, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(HAOPING_LOGIN_TOTAL_DAYS, GetHaoPingLoginTotalDays() + Days, true);
         JinxServiceFactory.SharedJinxServiceFactory().GetCurRenWuJianTingManager().AddLogInDays(FaLaoHuHang.JiaFaLao(Days));
     }
 
     private static string Weapon_HomeTips_Guide_ = GMKeys.K_W_HT_G_;
     public void SetWeapLevelHaveHomeGuide(int _level, bool _isGuide) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(Weapon_HomeTips_Guide_ + _level.ToString(), _isGuide, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(Weapon_HomeTips_Guide_ + _level.ToString(), _isGuide, true);
     }
     public bool GetWeapLevelHaveHomeGuide(int _Level) {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(Weapon_HomeTips_Guide_ + _Level.ToString());
@@ -1721,7 +1721,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     private static string Player_Gender = GMKeys.K_P_SEX;
     public void SetPlayerGender(JinxGender _curSex) {
         string sexName = _curSex.ToString();
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Player_Gender, sexName, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Player_Gender, sexName, true);
     }
 
     public JinxGender GetRealGenderFromString(string _JinxGenderName) {
@@ -1801,7 +1801,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     public bool GetIsChangeGender() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(JINX_GENDER_CHANGE_KEY_NEW)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_GENDER_CHANGE_KEY_NEW, false, true);
+            PreviewLabs.SunnyPlayerPrefs.SetBool(JINX_GENDER_CHANGE_KEY_NEW, false, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetBool(JINX_GENDER_CHANGE_KEY_NEW);
     }
@@ -1809,7 +1809,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// 处理性别修改弹出框后设置记录性别选择
     /// </summary>
     public void SetIsChangeGender(bool isChange) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_GENDER_CHANGE_KEY_NEW, isChange, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(JINX_GENDER_CHANGE_KEY_NEW, isChange, true);
     }
 
 
@@ -1825,7 +1825,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(WeiBoTips);
     }
     public void SetFollowUsTipsIsClicked(bool IsChange) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(WeiBoTips, IsChange, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(WeiBoTips, IsChange, true);
     }
 
 
@@ -1839,7 +1839,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return false;
     }
     public void SetIsChangeGenderandName(bool IsShow) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_CHANGE_GENDER_AND_NAME, IsShow, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(IS_CHANGE_GENDER_AND_NAME, IsShow, true);
     }
 
     private static string PLAY_TIMES_AT_MAXTRAVEL_ = GMKeys.K_GPT_PT;
@@ -1860,7 +1860,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void RestATMaxTravlPlayTimes(int Travel) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(PLAY_TIMES_AT_MAXTRAVEL_ + Travel.ToString(),
+        PreviewLabs.SunnyPlayerPrefs.SetInt(PLAY_TIMES_AT_MAXTRAVEL_ + Travel.ToString(),
                 GotSPTimes, true);
         return;
     }
@@ -1869,7 +1869,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     public void AddPlayOneTimesATMaxTravl(int Travel) {
         int times = GetATMaxTravlPlayTimes(Travel) + 1;
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(PLAY_TIMES_AT_MAXTRAVEL_ + Travel.ToString(),
+        PreviewLabs.SunnyPlayerPrefs.SetInt(PLAY_TIMES_AT_MAXTRAVEL_ + Travel.ToString(),
                 times, true);
         return;
     }
@@ -1885,11 +1885,11 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     /// </summary>
     public void SaveWatchADItemTimes(string ItemName, int times) {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(WATCH_AD_ITEM + ItemName)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(WATCH_AD_ITEM + ItemName, times, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(WATCH_AD_ITEM + ItemName, times, true);
             return;
         }
         int newtimes = GetWatchADItemTimes(ItemName) + times;
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(WATCH_AD_ITEM + ItemName, newtimes, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(WATCH_AD_ITEM + ItemName, newtimes, true);
     }
     public void DeletWatchADItemTimes(string ItemName) {
         PreviewLabs.SunnyPlayerPrefs.DeleteKey(WATCH_AD_ITEM + ItemName, true);
@@ -1911,7 +1911,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetPandaItemState(string key, bool _isWoin) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(key, _isWoin, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(key, _isWoin, true);
     }
     public bool GetPandaItemState(string key) {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(key);
@@ -1933,15 +1933,15 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetInt(JOIN_EVENT_NEW_TIMES);
     }
     public void AddJoinEventNewTimes() {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(JOIN_EVENT_NEW_TIMES, GetJoinEventNewTimes() + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(JOIN_EVENT_NEW_TIMES, GetJoinEventNewTimes() + 1, true);
     }
     public void AddJoinEventTimesInGMBtn(int Times) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(JOIN_EVENT_NEW_TIMES, GetJoinEventNewTimes() + Times, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(JOIN_EVENT_NEW_TIMES, GetJoinEventNewTimes() + Times, true);
     }
 
     public void addWatchADLeijiTimes(int times) {
         int addedTimes = GetWatchADLeijiTimes() + times;
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(WATCH_AD_LEIJI_TIMES,
+        PreviewLabs.SunnyPlayerPrefs.SetInt(WATCH_AD_LEIJI_TIMES,
                 addedTimes, true);
     }
     /// <summary>
@@ -1978,7 +1978,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     public void SetHistoryBestMultiplier(int _Multiplier) {
         if (_Multiplier > GetHistoryBestMultiplier()) {
             updataMultiplierForAdjust(_Multiplier, GetHistoryBestMultiplier());
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(HISTORY_BEST_Multiplier, _Multiplier, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(HISTORY_BEST_Multiplier, _Multiplier, true);
             SGGameCenter.ShareSingleTon.ReportProgress(AchievementType.ScoreMultiplier);
         }
     }
@@ -2025,10 +2025,10 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetInt(SPECIAL_LEVEL_MODE);
     }
     public void SetIsOpenSpecialLevelMapNomber(int Nomber) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(SPECIAL_LEVEL_MODE, Nomber, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(SPECIAL_LEVEL_MODE, Nomber, true);
     }
     public void SetBannerIsShownInHome(string _BannerID, bool _isShown) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_SHOWN_SALEBANNEER + _BannerID, _isShown, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(IS_SHOWN_SALEBANNEER + _BannerID, _isShown, true);
         JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().SetHomeShowItemIsPush(_BannerID);
     }
     public bool GetBannerIsShownInHome(string _BannerID) {
@@ -2064,7 +2064,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return false;
     }
     public void SetSaleShownInHomeTimes() {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(SHOW_SALEITEM_TIMES, GetSaleShownInHomeTimes() + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(SHOW_SALEITEM_TIMES, GetSaleShownInHomeTimes() + 1, true);
     }
     int GetSaleShownInHomeTimes() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(SHOW_SALEITEM_TIMES)) {
@@ -2080,13 +2080,13 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
     public void SetPlayTimesFromShowmSale(int times = 1) {
         if (times == 0) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(GET_PUSH_SALEITEM_PLAYED_TIMES, 0, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(GET_PUSH_SALEITEM_PLAYED_TIMES, 0, true);
         } else {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(GET_PUSH_SALEITEM_PLAYED_TIMES, PlayTimesFromShowmSale() + times, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(GET_PUSH_SALEITEM_PLAYED_TIMES, PlayTimesFromShowmSale() + times, true);
         }
     }
     public void SetSaleFristBuy() {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(BUY_SALEITEM_FIRST, true, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(BUY_SALEITEM_FIRST, true, true);
     }
     public bool GetSaleisFristBuy() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(BUY_SALEITEM_FIRST)) {
@@ -2102,7 +2102,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return IsPaid;
     }
     public void SetPlayerIsPayRealMoney(bool IsPaid) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(PLAYER_IS_PAY, IsPaid, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(PLAYER_IS_PAY, IsPaid, true);
     }
 
     //实名认证
@@ -2110,7 +2110,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     private int OneOrderLimiteMoney = 5000;
 
     public void SetAccountIsRealName(bool isRealName) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(ACOUNT_IS_REALNAME, isRealName, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(ACOUNT_IS_REALNAME, isRealName, true);
     }
 
     public bool GetAccountIsRealName() {
@@ -2124,7 +2124,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         if ((GetNotAdultMonthPayCount() + Moneyfen) >= LimiteMoney) {
             gmTime.SetLastDateTime(PAY_COUNT_MONTH, true);
         }
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(PAY_COUNT_MONTH, GetNotAdultMonthPayCount() + Moneyfen, canFlush);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(PAY_COUNT_MONTH, GetNotAdultMonthPayCount() + Moneyfen, canFlush);
     }
     int GetNotAdultMonthPayCount() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(PAY_COUNT_MONTH)) {
@@ -2138,7 +2138,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         DateTime now = DateTime.Now;
         DateTime paycountdate = gmTime.GetLastDateTime(PAY_COUNT_MONTH);
         if (now.Month > paycountdate.Month || now.Year > paycountdate.Year) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(PAY_COUNT_MONTH, 0, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(PAY_COUNT_MONTH, 0, true);
         }
         return GetNotAdultMonthPayCount() <= LimiteMoney;
 
@@ -2147,7 +2147,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         DateTime now = DateTime.Now;
         DateTime paycountdate = gmTime.GetLastDateTime(PAY_COUNT_MONTH);
         if (now.Month > paycountdate.Month || now.Year > paycountdate.Year) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(PAY_COUNT_MONTH, 0, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(PAY_COUNT_MONTH, 0, true);
         }
         long left = monthLimitFen - GetNotAdultMonthPayCount();
         return left >= priceFen;
@@ -2155,7 +2155,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
     public void SetAccountIsAdult(bool isAdult) {
         if (GetAccountIsAdult()) return;
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(ACOUNT_IS_ADULT, isAdult, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(ACOUNT_IS_ADULT, isAdult, true);
     }
 
     public bool GetAccountIsAdult() {
@@ -2173,7 +2173,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetRealNameUserPrivateID(string privateID) {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(USER_PRIVATE_ID, privateID, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(USER_PRIVATE_ID, privateID, true);
     }
 
     public bool GetUpGradeWeaponFlurryNextStep() {
@@ -2185,7 +2185,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetUpGradeWeaponFlurryNextStep(bool isUpDate) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(UPDATE_FLU_UPWNEXTSTEP, isUpDate, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(UPDATE_FLU_UPWNEXTSTEP, isUpDate, true);
     }
 
     public bool GetUpGradeWeaponStartGameUpDataFlurry() {
@@ -2197,11 +2197,11 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetUpGradeWeaponStartGameUpDataFlurry(bool isUpDate) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(UPDATE_FLU_UPWSTARTGAME, isUpDate, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(UPDATE_FLU_UPWSTARTGAME, isUpDate, true);
     }
 
     public void SetisFirstEntryCloth(bool isEntry) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_FIRST_ENTRYCLOTH, isEntry, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(IS_FIRST_ENTRYCLOTH, isEntry, true);
     }
     public bool GetisEntryCloth() {
         bool result = false;
@@ -2212,7 +2212,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetCompelteFreeCoinStartGame(bool isStart) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(COMPLETE_FREECOIN_STARTGAME, isStart, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(COMPLETE_FREECOIN_STARTGAME, isStart, true);
     }
     public bool GetCompelteFreeCoinStartGame() {
         bool result = false;
@@ -2223,7 +2223,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetISFirstTimeStartGame(bool isStart) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRSTTIME_STARTGAME, isStart, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(FIRSTTIME_STARTGAME, isStart, true);
     }
     public bool GetisFirstTimeStartGame() {
         bool result = false;
@@ -2234,7 +2234,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetISFirstTimeClickChooseGame(bool isStart) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRSTTIME_CLICK_CHOOSEGAME, isStart, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(FIRSTTIME_CLICK_CHOOSEGAME, isStart, true);
     }
     public bool GetisFirstTimeClickChooseGame() {
         bool result = false;
@@ -2245,7 +2245,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetISFirstClickTravelButton(bool isStart) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRSTTIME_CLICK_NORMALGAME, isStart, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(FIRSTTIME_CLICK_NORMALGAME, isStart, true);
     }
     public bool GetISFirstClickTravelButton() {
         bool result = false;
@@ -2256,7 +2256,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetISFirstTimeClickEasyTravelGame(bool isStart) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(FIRSTTIME_CLICK_EasyTraleGAME, isStart, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(FIRSTTIME_CLICK_EasyTraleGAME, isStart, true);
     }
     public bool GettISFirstTimeClickEasyTravelGame() {
         bool result = false;
@@ -2267,7 +2267,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetISSecondTimeStartGame(bool isStart) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(SECONDTIME_STARTGAME, isStart, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(SECONDTIME_STARTGAME, isStart, true);
     }
     public bool GetisSecondTimeStartGame() {
         bool result = false;
@@ -2278,7 +2278,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetISSecondTimeClickChooseGame(bool isStart) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(SECONDTIME_CLICK_CHOOSEGAME, isStart, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(SECONDTIME_CLICK_CHOOSEGAME, isStart, true);
     }
     public bool GetisSecondTimeClickChooseGame() {
         bool result = false;
@@ -2288,7 +2288,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return result;
     }
     public void SetISNeedClickChooseGame(bool isNeedClick) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(NEED_CLICK_CHOOSEGAME, isNeedClick, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(NEED_CLICK_CHOOSEGAME, isNeedClick, true);
     }
     public bool GetisNeedClickChooseGame() {
         bool result = false;
@@ -2299,7 +2299,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetISFollowUS(bool follow) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_FOLLOW_US_NEW, follow, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(IS_FOLLOW_US_NEW, follow, true);
     }
     public bool GetISFollowUS() {
         bool result = false;
@@ -2325,11 +2325,11 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetInt(WATCH_LEIJIAD_TOTALTIMES);
     }
     public void AddWatchJiLiADTotalTimes(int Times) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(WATCH_LEIJIAD_TOTALTIMES, GetWatchJiLiADTotalTimes() + Times, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(WATCH_LEIJIAD_TOTALTIMES, GetWatchJiLiADTotalTimes() + Times, true);
     }
 
     public void SetisNewSignInMode(bool isNew) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_NEW_SIGNIN, isNew, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(IS_NEW_SIGNIN, isNew, true);
     }
 
     public bool GetisNeedShowBuyWeapon() {
@@ -2339,7 +2339,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(GUIDE_BUY_WEAPON);
     }
     public void SetisNeedShowBuyWeapon(bool isNeed) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(GUIDE_BUY_WEAPON, isNeed, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(GUIDE_BUY_WEAPON, isNeed, true);
     }
 
     public bool isNeedShowCompleteGuideTapToplay() {
@@ -2349,7 +2349,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(COMPELETGUIDE_TAPTOPLAY);
     }
     public void SetCompleteGuideNeedTapToPlay(bool isNeed) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(COMPELETGUIDE_TAPTOPLAY, isNeed, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(COMPELETGUIDE_TAPTOPLAY, isNeed, true);
     }
 
     public bool isYYHaoinfo(ItemTag _ItemTag, string HaoInfoID, bool normalItemIsOwn = false) {
@@ -2513,7 +2513,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetAttState(bool isShowAtt) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(ShowATT_Status, isShowAtt, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(ShowATT_Status, isShowAtt, true);
     }
 
     public bool GetAttState() {
@@ -2539,13 +2539,13 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         SetTodayPlayTotalTime(GetTodayPlayTotalTime() + value);
     }
     private void SetTodayPlayTotalTime(int value) {
-        PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(TodayTotalPlayTime, value, true);
+        PreviewLabs.SunnyPlayerPrefs.SetLong(TodayTotalPlayTime, value, true);
     }
     public bool IsSetSignBrireRelAccount() {
         return PreviewLabs.SunnyPlayerPrefs.HasKey(IsSignBrireRelAccount) && PreviewLabs.SunnyPlayerPrefs.GetBool(IsSignBrireRelAccount);
     }
     public void SetIsSetSignBrireRelAccount(bool isSet) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(IsSignBrireRelAccount, isSet, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(IsSignBrireRelAccount, isSet, true);
     }
 
     private void AddADCoinYanZheng(int Count, bool needFlush) {
@@ -2563,7 +2563,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
 
 
     private void SetGuangGaoBiCount(int count, bool needFlush) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(GuangGaoBiCount, count, needFlush);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(GuangGaoBiCount, count, needFlush);
     }
     public int GetOwnGuangGaoBiCount() {
         int coinpp = GetOwnGuangGaoBiCountPlayPref();
@@ -2608,7 +2608,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
             PreviewLabs.SunnyPlayerPrefs.DeleteKey(SAVEDATA_TIME_KEY, true);
         }
         DateTime JinkNowTime = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
-        PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(SAVEDATA_TIME_KEY_NEW, JinkNowTime.Ticks, true);
+        PreviewLabs.SunnyPlayerPrefs.SetLong(SAVEDATA_TIME_KEY_NEW, JinkNowTime.Ticks, true);
     }
     public bool GetUseSexyMode() {
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(UseBigBar)) {
@@ -2617,7 +2617,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return true;
     }
     public void SetUseSexyMode(bool use) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(UseBigBar, use, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(UseBigBar, use, true);
     }
     public int GetMeiMaoTypeIndex() {
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(MeiMaoIndex)) {
@@ -2626,7 +2626,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return 1;
     }
     public void SetMeiMaoTypeIndex(int index) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(MeiMaoIndex, index, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(MeiMaoIndex, index, true);
     }
 
     public bool isNeedShowZhunXin() {
@@ -2638,7 +2638,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     public int GetShiZiZhunXinAlpha() {
         if (PreviewLabs.SunnyPlayerPrefs.HasKey("K_UZB")) {
             int a = PreviewLabs.SunnyPlayerPrefs.GetBool("K_UZB") ? 10 : 0;
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(UseZhunXin, a, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(UseZhunXin, a, true);
             PreviewLabs.SunnyPlayerPrefs.DeleteKey("K_UZB", true);
             return a;
         }
@@ -2649,7 +2649,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetInt(UseZhunXin);
     }
     public void SetShiZiZhunXinAlpha(int keDu) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(UseZhunXin, keDu, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(UseZhunXin, keDu, true);
     }
 
 
@@ -2661,7 +2661,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetBool(Key_CompleteEasyTravel);
     }
     public void SetIsCompleteEasyTravel(bool isComplete) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_CompleteEasyTravel, isComplete, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(Key_CompleteEasyTravel, isComplete, true);
     }
 
 
@@ -2672,7 +2672,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         DateTime startTime;
         void SetHuGanSaleNowStart() {
             startTime = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
-            PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(Key_LastHuGanSaleShowTime, startTime.Ticks, true);
+            PreviewLabs.SunnyPlayerPrefs.SetLong(Key_LastHuGanSaleShowTime, startTime.Ticks, true);
         }
 
 
@@ -2703,7 +2703,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         }
         DateTime JinkNowTime = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
 
-        PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(Key_LastHuGanSaleShowTime, JinkNowTime.Ticks, true);
+        PreviewLabs.SunnyPlayerPrefs.SetLong(Key_LastHuGanSaleShowTime, JinkNowTime.Ticks, true);
     }
     public bool isHasHuGanEndTimeKey() {
         return PreviewLabs.SunnyPlayerPrefs.HasKey(Key_LastHuGanSaleShowTime);
@@ -2714,7 +2714,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         DateTime startTime;
         void SetAlphaSaleNowStart() {
             startTime = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
-            PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(Key_LastAlphaSaleShowTime, startTime.Ticks, true);
+            PreviewLabs.SunnyPlayerPrefs.SetLong(Key_LastAlphaSaleShowTime, startTime.Ticks, true);
         }
 
 
@@ -2745,7 +2745,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         }
         DateTime JinkNowTime = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
 
-        PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(Key_LastAlphaSaleShowTime, JinkNowTime.Ticks, true);
+        PreviewLabs.SunnyPlayerPrefs.SetLong(Key_LastAlphaSaleShowTime, JinkNowTime.Ticks, true);
     }
     public bool isHasAlphaEndTimeKey() {
         return PreviewLabs.SunnyPlayerPrefs.HasKey(Key_LastAlphaSaleShowTime);
@@ -2773,7 +2773,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     //比赛
     public void AddStartBattleTimes() {
         int startTimes = GetStartBattleTimes();
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(STARTBATTLE_TIMES, startTimes + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(STARTBATTLE_TIMES, startTimes + 1, true);
         AddTodayStartBattleTimes(this.StartGameWay);
     }
     public int GetStartBattleTimes() {
@@ -2785,7 +2785,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
     public void SetTuiType(TuiType tuiType) {
         SingleTon<UIDataGlobe>.ShareSingleTon.BindTuiType.Value = tuiType;
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(UseTuiType, tuiType.ToString(), true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(UseTuiType, tuiType.ToString(), true);
     }
     public TuiType GetTuiType() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(UseTuiType)) {
@@ -2799,7 +2799,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return !PreviewLabs.SunnyPlayerPrefs.HasKey(K_ZB_HRP);
     }
     public void SetNeedShowHairRedPoint() {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(K_ZB_HRP, 0, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(K_ZB_HRP, 0, true);
     }
 
     private static string USER_SKIPTIMESCOUNT_ONEDAY = GMKeys.K_USTC_OD;
@@ -2811,13 +2811,13 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetInt(USER_SKIPTIMESCOUNT_ONEDAY);
     }
     public void SetUserSkipFreeCoinDaoJiShiTimes(int times) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_SKIPTIMESCOUNT_ONEDAY, times, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(USER_SKIPTIMESCOUNT_ONEDAY, times, true);
     }
     private string Key_TodayGetCoinCount = GMKeys.K_CB_TG;
     public string GetTodayCoinBattleGetCoinCount() {
         if (gmTime.IsAfterLastTime(Key_TodayGetCoinCount)) {
             string zero = FaLaoHuHang.JiaFaLao(0);
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_TodayGetCoinCount, zero, true);
+            PreviewLabs.SunnyPlayerPrefs.SetString(Key_TodayGetCoinCount, zero, true);
             gmTime.SetLastDateTime(Key_TodayGetCoinCount, true);
             return zero;
         } else {
@@ -2831,13 +2831,13 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     public void AddTodayCoinBattleGetCoinCount(string sum) {
         int oldCount = FaLaoHuHang.JieFaLaoZheng(GetTodayCoinBattleGetCoinCount());
         int addCount = FaLaoHuHang.JieFaLaoZheng(sum);
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_TodayGetCoinCount, FaLaoHuHang.JiaFaLao(oldCount + addCount), true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_TodayGetCoinCount, FaLaoHuHang.JiaFaLao(oldCount + addCount), true);
     }
     private string Key_TodayStartBattleTimes = GMKeys.K_CB_SGT;
     public int GetTodayStartBattleTimes(GAMEPLAYMODE mode) {
         string key = Key_TodayStartBattleTimes + mode.ToString();
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(key) || gmTime.IsAfterLastTime(key)) {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, 0, true);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key, 0, true);
             gmTime.SetLastDateTime(key, true);
             return 0;
         } else {
@@ -2845,7 +2845,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         }
     }
     void AddTodayStartBattleTimes(GAMEPLAYMODE mode) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_TodayStartBattleTimes + mode.ToString(), GetTodayStartBattleTimes(mode) + 1, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(Key_TodayStartBattleTimes + mode.ToString(), GetTodayStartBattleTimes(mode) + 1, true);
     }
     private string DailyMaxCoinBattle = "";
     public string GetDailyCoinBattleMaxGetCoinCount() {
@@ -2862,7 +2862,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return FaLaoHuHang.JiaFaLao(350824);
     }
     public void SetIsGotNewbieAdCoin() {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_IsGotNewbieAdCoin, FaLaoHuHang.JiaFaLao(8888), true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_IsGotNewbieAdCoin, FaLaoHuHang.JiaFaLao(8888), true);
     }
 
     private ICunQianGuanConfig curBattleCunQianGuanConfig;
@@ -2898,7 +2898,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
     public void SetLastShareGiftDate() {
         DateTime nowTime = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_LastShareGiftDate, FaLaoHuHang.JiaFaLao(nowTime.Date.Ticks), true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_LastShareGiftDate, FaLaoHuHang.JiaFaLao(nowTime.Date.Ticks), true);
     }
 
     string Key_ShareLeiJiDays = GMKeys.K_S_LJD;
@@ -2917,7 +2917,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         int now = FaLaoHuHang.JieFaLaoZheng(GetCurLeiJiShareDays());
         int limit = FaLaoHuHang.JieFaLaoZheng(GetNeedMaxLeiJiDay());
         if (now < limit) {
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_ShareLeiJiDays, FaLaoHuHang.JiaFaLao(now + 1), true);
+            PreviewLabs.SunnyPlayerPrefs.SetString(Key_ShareLeiJiDays, FaLaoHuHang.JiaFaLao(now + 1), true);
         }
     }
     string Key_isShowLeiJiReward = GMKeys.K_S_ISLJR;
@@ -2925,7 +2925,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.HasKey(Key_isShowLeiJiReward) && PreviewLabs.SunnyPlayerPrefs.GetBool(Key_isShowLeiJiReward);
     }
     public void SetisShowLeiJiReward() {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_isShowLeiJiReward, true, false);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(Key_isShowLeiJiReward, true, false);
     }
     string Key_isSeeShare = GMKeys.K_S_ISS;
     public string GetLastSeeShareWindowDate() {
@@ -2938,7 +2938,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
     public void SetLastSeeShareWindowDate() {
         DateTime nowTime = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_isSeeShare, FaLaoHuHang.JiaFaLao(nowTime.Date.Ticks), true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_isSeeShare, FaLaoHuHang.JiaFaLao(nowTime.Date.Ticks), true);
     }
 
 
@@ -2954,7 +2954,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     string Key_RefreshEverydatWatchADTimes = GMKeys.K_AD_REWT;
     public void SetLastRefreshEveryDayWatchADDate() {
         DateTime nowTime = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_RefreshEverydatWatchADTimes, FaLaoHuHang.JiaFaLao(nowTime.Date.Ticks), true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_RefreshEverydatWatchADTimes, FaLaoHuHang.JiaFaLao(nowTime.Date.Ticks), true);
 
     }
     public string GetCanWatchADToday() {
@@ -2971,7 +2971,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         SetToadWatchADTimes(FaLaoHuHang.JiaFaLao(times + 1));
     }
     public void SetToadWatchADTimes(string TimesMi) {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_EveryWatchADS, TimesMi, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_EveryWatchADS, TimesMi, true);
     }
     string GetTodyWatchADTimes() {
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(Key_EveryWatchADS)) {
@@ -2991,7 +2991,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetGameControlXiGuan(bool isLeftControl) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(GameControlXiGuan, isLeftControl, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(GameControlXiGuan, isLeftControl, true);
         SettingDataBinder.ChangeGameControlXiGuanState(isLeftControl);
     }
     string Key_CurPopupTapGaoQianTag = "K_TP_CUT";
@@ -3002,7 +3002,7 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
         return PreviewLabs.SunnyPlayerPrefs.GetString(Key_CurPopupTapGaoQianTag);
     }
     public void SetCurPopupTapGaoQianTag(string tag) {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_CurPopupTapGaoQianTag, tag, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_CurPopupTapGaoQianTag, tag, true);
     }
 
 
@@ -3033,6 +3033,6 @@ public class GameStatisticsServiceImpl : GameStatisticsService {
     }
 
     public void SetDarkOrLightMode(UIColorType colorType) {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DarkOrLightMode_New, colorType.ToString(), true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_DarkOrLightMode_New, colorType.ToString(), true);
     }
 }

@@ -412,7 +412,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
         string JZKEY = GetJianZhuKey(jianZhuType);
         if (!string.IsNullOrEmpty(JZKEY))
         {
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JZKEY, LevelMi, needFlush);
+            SunnyPlayerPrefs.SetString(JZKEY, LevelMi, needFlush);
         }
     }
     public string GetJianZhuLevel(JianZhuType jianZhuType)
@@ -420,7 +420,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
         string JZKEY = GetJianZhuKey(jianZhuType);
         if (!SunnyPlayerPrefs.HasKey(JZKEY))
         {
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JZKEY, FaLaoHuHang.JiaFaLao("1"), true);
+            SunnyPlayerPrefs.SetString(JZKEY, FaLaoHuHang.JiaFaLao("1"), true);
         }
         return SunnyPlayerPrefs.GetString(JZKEY);
     }
@@ -555,7 +555,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
         string JZKEy = GetJianZhuLvUpIsCompleteKey(NeedShengJiJianZhu);
         if (!string.IsNullOrEmpty(JZKEy))
         {
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JZKEy, isCJiaMstr,needFlush);
+            SunnyPlayerPrefs.SetString(JZKEy, isCJiaMstr,needFlush);
         }
     }
 
@@ -564,7 +564,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
         string JZKEy = GetJianZhuLvUpIsCompleteKey(jianZhuType);
         if (!SunnyPlayerPrefs.HasKey(JZKEy))
         {
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JZKEy, FaLaoHuHang.JiaFaLao("238"), true);
+            SunnyPlayerPrefs.SetString(JZKEy, FaLaoHuHang.JiaFaLao("238"), true);
         }
         return SunnyPlayerPrefs.GetString(JZKEy);
     }
@@ -946,7 +946,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
         {
             mTimeService.SetLastDateTime(Key_DiamondChongDianTimes,true);
             string FaLaoTimes = FaLaoHuHang.JiaFaLao(0);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DiamondChongDianTimes, FaLaoTimes,true);
+            SunnyPlayerPrefs.SetString(Key_DiamondChongDianTimes, FaLaoTimes,true);
             return FaLaoTimes;
         } 
         else
@@ -958,7 +958,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
     public void AddCurDiamondChongDianTimes()
     {
         int oldnumber = FaLaoHuHang.JieFaLaoZheng(GetCurDiamondChongDianTimes());
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DiamondChongDianTimes, FaLaoHuHang.JiaFaLao(oldnumber + 1),true);
+        SunnyPlayerPrefs.SetString(Key_DiamondChongDianTimes, FaLaoHuHang.JiaFaLao(oldnumber + 1),true);
     }
     #endregion
 
@@ -1028,7 +1028,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     public void SetIsShowShenXianTipWindow(bool needFlush)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(ShengXianTime, 0,needFlush);
+        SunnyPlayerPrefs.SetInt(ShengXianTime, 0,needFlush);
     }
 
     public void UseShenXianTenModeOpenTimes(bool needFlush)
@@ -1049,7 +1049,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     private void SetShenXianTenModeOpenTimes(string timesMi,bool needFlush)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(ShengXianTenModeOpenTimes, timesMi,needFlush);
+        SunnyPlayerPrefs.SetString(ShengXianTenModeOpenTimes, timesMi,needFlush);
     }
 
     public void RefreshShenXianTenModeEndTime(bool needFlush)
@@ -1192,7 +1192,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
     public void SetYiDuiHuanJiangLi(int ID, bool needFlush)
     {
         string KEY = Key_YiDuiHuan + ID.ToString();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(KEY, FaLaoHuHang.JiaFaLao(6666),needFlush);
+        SunnyPlayerPrefs.SetString(KEY, FaLaoHuHang.JiaFaLao(6666),needFlush);
     }
 
     public string YiChuDuiHuanTimes(int ID)
@@ -1210,7 +1210,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
         int curvalue = FaLaoHuHang.JieFaLaoZheng(YiChuDuiHuanTimes(ID));
         int Plusvalue = FaLaoHuHang.JieFaLaoZheng(AddTimes);
         string KEY = Key_YiChuDuiHuanTimes + ID.ToString();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(KEY, FaLaoHuHang.JiaFaLao(curvalue + Plusvalue),true);
+        SunnyPlayerPrefs.SetString(KEY, FaLaoHuHang.JiaFaLao(curvalue + Plusvalue),true);
     }
 
 
@@ -1592,7 +1592,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     public void SetIsBuyCunQianGuan(string isBuy)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_IsBuyCunQianGuan, isBuy, true);
+        SunnyPlayerPrefs.SetString(Key_IsBuyCunQianGuan, isBuy, true);
     }
 
     public string GetCunQianCount()
@@ -1611,7 +1611,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     public void SetCunQianCount(string count)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_IsBuyCunQianCount, count, true);
+        SunnyPlayerPrefs.SetString(Key_IsBuyCunQianCount, count, true);
     }
     #endregion
 
@@ -1629,7 +1629,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
     public void SetGouMaiCiShu(int id, string ciShu, bool needFlush = false)
     {
         string SalesKey = Key_SaleGouMaiCiShu + id.ToString();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(SalesKey, ciShu, needFlush);
+        SunnyPlayerPrefs.SetString(SalesKey, ciShu, needFlush);
     }
 
     public string GetJinRiCanGouMai(int id)
@@ -1682,7 +1682,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
         {
             DateTime NowTime = new DateTime(FaLaoHuHang.JieFaLaoChang(mCurSvTime));
 
-            SunnyPlayerPrefs.PaiDaXingChangZheng(Key_XianShiSaleDaoJiShi, NowTime.AddMilliseconds(180000).Ticks, false);//三分钟错差值
+            SunnyPlayerPrefs.SetLong(Key_XianShiSaleDaoJiShi, NowTime.AddMilliseconds(180000).Ticks, false);//三分钟错差值
             SetXianShiSaleIsOpen(1, true, true);
             return true;
         }
@@ -1691,7 +1691,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
             if (GetXianShiSaleStartDay(2, out StartDay) && PassDay >= StartDay && !GetXianShiSaleIsOpen(2))
             {
                 DateTime NowTime = new DateTime(FaLaoHuHang.JieFaLaoChang(mCurSvTime));
-                SunnyPlayerPrefs.PaiDaXingChangZheng(Key_XianShiSaleDaoJiShi, NowTime.AddMilliseconds(180000).Ticks, false);//三分钟错差值
+                SunnyPlayerPrefs.SetLong(Key_XianShiSaleDaoJiShi, NowTime.AddMilliseconds(180000).Ticks, false);//三分钟错差值
                 SetXianShiSaleIsOpen(2, true, true);
                 return true;
             }
@@ -1721,7 +1721,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
     public void AddTimeLimitSaleEndTime(long haoMiao, bool needFlush)
     {
         DateTime endTime = new DateTime(SunnyPlayerPrefs.GetLong(Key_XianShiSaleDaoJiShi));
-        SunnyPlayerPrefs.PaiDaXingChangZheng(Key_XianShiSaleDaoJiShi, endTime.AddMilliseconds(haoMiao).Ticks,needFlush);
+        SunnyPlayerPrefs.SetLong(Key_XianShiSaleDaoJiShi, endTime.AddMilliseconds(haoMiao).Ticks,needFlush);
     }
 
     public bool AllShuangBeiHuoBiIsBuy()
@@ -1776,7 +1776,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
     {
         if (!SunnyPlayerPrefs.HasKey(key_XianShiSaleStartDay + id.ToString()))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_XianShiSaleStartDay + id.ToString(), day, needSave);
+            SunnyPlayerPrefs.SetInt(key_XianShiSaleStartDay + id.ToString(), day, needSave);
         }
     }
 
@@ -1797,7 +1797,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     private void SetXianShiSaleIsOpen(int id,bool isOpen, bool needSave)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(key_XianShiSaleOpenTimes + id.ToString(), isOpen, needSave);
+        SunnyPlayerPrefs.SetBool(key_XianShiSaleOpenTimes + id.ToString(), isOpen, needSave);
     }
 
     private bool GetXianShiSaleIsOpen(int id)
@@ -1811,7 +1811,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
         if (GetisAfterDayByLastData(Key_AdTimes))
         {
             SetLastTime(Key_AdTimes, false);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_AdTimes, MaxAdTimes,true);
+            SunnyPlayerPrefs.SetString(Key_AdTimes, MaxAdTimes,true);
             return MaxAdTimes;
         }
         else
@@ -1827,7 +1827,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
     public void AddJinRiShengYuAdTimes(bool needFlush)
     {
         int Times = FaLaoHuHang.JieFaLaoZheng(GetJinRiShengYuAdTimes()) - 1;
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_AdTimes, FaLaoHuHang.JiaFaLao(Times),needFlush);
+        SunnyPlayerPrefs.SetString(Key_AdTimes, FaLaoHuHang.JiaFaLao(Times),needFlush);
         FlurryStatisticsGame.GongChang_WatchAd(GetJinRiShengYuAdTimes());
     }
 
@@ -1912,7 +1912,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     public void SetIsBuyTouZi()
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_CanTouZi, FaLaoHuHang.JiaFaLao(7777),true);
+        SunnyPlayerPrefs.SetString(Key_CanTouZi, FaLaoHuHang.JiaFaLao(7777),true);
     }
     public string GetTouZiDaoJiShi()
     {
@@ -1931,7 +1931,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
         if (!SunnyPlayerPrefs.HasKey(Key_TouZiDaoJiShi))
         {
             DateTime NowTIme = new DateTime(FaLaoHuHang.JieFaLaoChang(mCurSvTime));
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_TouZiDaoJiShi, FaLaoHuHang.JiaFaLao(NowTIme.AddDays(1).Ticks), true);
+            SunnyPlayerPrefs.SetString(Key_TouZiDaoJiShi, FaLaoHuHang.JiaFaLao(NowTIme.AddDays(1).Ticks), true);
         }
     }
 
@@ -2068,7 +2068,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     public void SetTodayIsGotFreeYuanShi(string isGot, bool needFlush)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(TodayIsGotFreeYuanShi, isGot,needFlush);
+        SunnyPlayerPrefs.SetString(TodayIsGotFreeYuanShi, isGot,needFlush);
     }
 
     public DateTime GetFreeYuanShiNextDate()
@@ -2099,7 +2099,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     public void SetLastBattleGetHuoBiCount(string countMi, bool needSave)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_LastBattleAddCount, countMi, needSave);
+        SunnyPlayerPrefs.SetString(Key_LastBattleAddCount, countMi, needSave);
     }
 
     private string LastBattleSpecialRewardIsGet
@@ -2141,7 +2141,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
     }
     public void SetIsGetLastBattleSpecialReward()
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(LastBattleSpecialRewardIsGet, FaLaoHuHang.JiaFaLao("a588"), true);
+        SunnyPlayerPrefs.SetString(LastBattleSpecialRewardIsGet, FaLaoHuHang.JiaFaLao("a588"), true);
     }
 
     public string HuoBiGoodsId
@@ -2488,7 +2488,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     public void SetToDayEtraBCState(string ShiFoKai)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(BattleBiExtraZhuangTai, ShiFoKai, true);
+        SunnyPlayerPrefs.SetString(BattleBiExtraZhuangTai, ShiFoKai, true);
         if (FaLaoHuHang.JieFaLaoZheng(ShiFoKai) == 1111)
         {
             FlurryStatisticsGame.GongChang_AdJiaCang();
@@ -2570,12 +2570,12 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
     //电量的相关操作
     public void SetCurDianLiang(string ADB, bool needFlush)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(DianChiBi, ADB, needFlush);
+        SunnyPlayerPrefs.SetString(DianChiBi, ADB, needFlush);
     }
 
     public void SetCurDianLiangINT(int Dian)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(DianChiBiINT, Dian, true);
+        SunnyPlayerPrefs.SetInt(DianChiBiINT, Dian, true);
     }
 
     //每次充电的上限判断
@@ -2641,7 +2641,7 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
 
     private void SetHuoDongBiCount(string Key, string JiaMCoin, bool needFlush)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key, JiaMCoin, needFlush);
+        SunnyPlayerPrefs.SetString(Key, JiaMCoin, needFlush);
     }
 
     private string GetHuoDongBiCount(string Key)

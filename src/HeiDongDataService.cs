@@ -39,7 +39,7 @@ public class HeiDongDataService
         }
         
         var hdKey = FaLaoHuHang.JiaFaLao("K_HD_CC" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(hdKey,countMi,flushNow);
+        SunnyPlayerPrefs.SetString(hdKey,countMi,flushNow);
     }
 
     public static void DeleteHeiDongCoinCount()
@@ -89,7 +89,7 @@ public class HeiDongDataService
         }
         
         var hdKey = FaLaoHuHang.JiaFaLao("K_HD_ECC" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(hdKey,countMi,flushNow);
+        SunnyPlayerPrefs.SetString(hdKey,countMi,flushNow);
     }
 
     //兑換
@@ -137,7 +137,7 @@ public class HeiDongDataService
         
         var hdKey = FaLaoHuHang.JiaFaLao("K_HD_GHDB" + userId);
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(hdKey,isGotMi,flushNow);
+        SunnyPlayerPrefs.SetString(hdKey,isGotMi,flushNow);
     }
     
     
@@ -186,7 +186,7 @@ public class HeiDongDataService
         }
 
         var hdKey = FaLaoHuHang.JiaFaLao("K_HD_HDSDI" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(hdKey, countMi, flushNow);
+        SunnyPlayerPrefs.SetString(hdKey, countMi, flushNow);
     }
 
     public static void DeleteMarketSignedIndex()
@@ -233,7 +233,7 @@ public class HeiDongDataService
         }
 
         var hdKey = FaLaoHuHang.JiaFaLao("K_HD_HDSLT" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(hdKey, dateMi, flushNow);
+        SunnyPlayerPrefs.SetString(hdKey, dateMi, flushNow);
     }
 
     public static void DeleteLastMarketSignRiQi()
@@ -257,7 +257,7 @@ public class HeiDongDataService
 
     public static void SetIsSkipKaiJiangAnima(bool isSkip)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(IsSkipKaiJiangAnima,isSkip,true);
+        SunnyPlayerPrefs.SetBool(IsSkipKaiJiangAnima,isSkip,true);
     }
 
     /*是否打开概率提升UP*/
@@ -268,7 +268,7 @@ public class HeiDongDataService
 
     public static void SetIsOpenGaiLvUp(bool isSkip)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(IsOpenGaiLvUp,isSkip,true);
+        SunnyPlayerPrefs.SetBool(IsOpenGaiLvUp,isSkip,true);
     }
     
     //保底的key
@@ -301,7 +301,7 @@ public class HeiDongDataService
         }
         
         var jewelKey = FaLaoHuHang.JiaFaLao("K_HD_BD" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(jewelKey, countMi, flushNow);
+        SunnyPlayerPrefs.SetString(jewelKey, countMi, flushNow);
     }
 
     public static void DeleteHeiDongBaoDiValue()
@@ -412,7 +412,7 @@ public class HeiDongDataService
         }
         
         var jewelKey = FaLaoHuHang.JiaFaLao("K_HD_BUT" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(jewelKey, configIdMi, flushNow);
+        SunnyPlayerPrefs.SetString(jewelKey, configIdMi, flushNow);
     }
 
     public static void DeleteHeiDongLastGaiLvUpTarget()
@@ -458,7 +458,7 @@ public class HeiDongDataService
             return;
         }
         var lastChouKey = FaLaoHuHang.JiaFaLao("K_HD_SNUR" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(lastChouKey,timesMi,flushNow);
+        SunnyPlayerPrefs.SetString(lastChouKey,timesMi,flushNow);
     }
     
     public static void DeleteHeiDongSSNotUpRewardTimes()
@@ -485,7 +485,7 @@ public class HeiDongDataService
         if (!SunnyPlayerPrefs.HasKey(key) || timeService.IsAfterLastTime(key))
         {
             timeService.SetLastDateTime(key,true);
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(ChouJiangTotalTimes,0,false);
+            SunnyPlayerPrefs.SetInt(ChouJiangTotalTimes,0,false);
             return 0;
         }
 
@@ -494,7 +494,7 @@ public class HeiDongDataService
 
     public static void SetHeiDongDailyChouJiangTotalTimes(int times, bool flushNow)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(ChouJiangTotalTimes,times,flushNow);
+        SunnyPlayerPrefs.SetInt(ChouJiangTotalTimes,times,flushNow);
     }
 
     public static void DeleteHeiDongDailyChouJiangTotalTimes()
@@ -524,7 +524,7 @@ public class HeiDongDataService
 
     public static void SetHeiDongChouJiangTotalTimes(HeiDongOpenType openType,int times, bool flushNow)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(ChouJiangTotalTimes+ openType.ToString(),times,flushNow);
+        SunnyPlayerPrefs.SetInt(ChouJiangTotalTimes+ openType.ToString(),times,flushNow);
     }
 
     public static void DeleteHeiDongChouJiangTotalTimes(HeiDongOpenType openType)
@@ -574,7 +574,7 @@ public class HeiDongDataService
         }
 
         deUserId = FaLaoHuHang.JiaFaLao($"{chouTimes}{userId}");
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(jewelKey,deUserId, flushNow);
+        SunnyPlayerPrefs.SetString(jewelKey,deUserId, flushNow);
     }
 
     public static void DeleteHeiDongLastGetSongBaoDiToNowValue()
@@ -643,7 +643,7 @@ public class HeiDongDataService
             listMi = listMi + ";" + SongTimeMi;
         }
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(listKey, listMi, flushNow);
+        SunnyPlayerPrefs.SetString(listKey, listMi, flushNow);
     }
 
     public static void RemoveBaoDiSongMi(int index, bool flushNow)
@@ -674,7 +674,7 @@ public class HeiDongDataService
         }
 
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(listKey, listMi, flushNow);
+        SunnyPlayerPrefs.SetString(listKey, listMi, flushNow);
     }
 
 
@@ -733,7 +733,7 @@ public class HeiDongDataService
         }
 
         deUserId = FaLaoHuHang.JiaFaLao($"{chouTimes}{userId}");
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(jewelKey,deUserId, flushNow);
+        SunnyPlayerPrefs.SetString(jewelKey,deUserId, flushNow);
     }
 
     public static void DeleteHeiDongLastGetSongBaoDiEveryOneToNowValue()
@@ -785,7 +785,7 @@ public class HeiDongDataService
         
         var jewelKey = FaLaoHuHang.JiaFaLao("K_HD_LGSSCS" + userId);
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(jewelKey,pinJieMi, flushNow);
+        SunnyPlayerPrefs.SetString(jewelKey,pinJieMi, flushNow);
     }
     
     //当前长期保底的需求次数
@@ -828,7 +828,7 @@ public class HeiDongDataService
         }
 
         deUserId = FaLaoHuHang.JiaFaLao($"{chouTimes}{userId}");
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(jewelKey,deUserId, flushNow);
+        SunnyPlayerPrefs.SetString(jewelKey,deUserId, flushNow);
     }
 
     //随机一个type和需求次数
@@ -873,7 +873,7 @@ public class HeiDongDataService
 
     public static void SetHeiDongCanShowHomeGuide(bool canShow, bool flushNow)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(HeiDongCanShowHomeGuide,canShow,flushNow);
+        SunnyPlayerPrefs.SetBool(HeiDongCanShowHomeGuide,canShow,flushNow);
     }
 
     public static void DeleteHeiDongCanShowHomeGuide()
@@ -891,7 +891,7 @@ public class HeiDongDataService
 
     public static void SetHeiDongCanShowEquipGuide(bool canShow, bool flushNow)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(HeiDongCanShowEquipGuide,canShow,flushNow);
+        SunnyPlayerPrefs.SetBool(HeiDongCanShowEquipGuide,canShow,flushNow);
     }
 
     public static void DeleteHeiDongCanShowEquipGuide()
@@ -906,7 +906,7 @@ public class HeiDongDataService
 
     public static void SetCurUpIndex(int index)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(ChouJiangUpIndex,index,true);
+        SunnyPlayerPrefs.SetInt(ChouJiangUpIndex,index,true);
     }
 
 
@@ -971,7 +971,7 @@ public class HeiDongDataService
             return;
         }
         var jewelKey = FaLaoHuHang.JiaFaLao("K_HD_NCXBT_" + saleID + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(jewelKey,countMi,flushNow);
+        SunnyPlayerPrefs.SetString(jewelKey,countMi,flushNow);
     }
 
     public static void DeleteCuXiaoNewGouMaiCiShu(int saleID)
@@ -1002,7 +1002,7 @@ public class HeiDongDataService
 
     public static void SetCuXiaoTotalGouMaiCiShu(int saleID, int count, bool flushNow)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_CuXiaoTotalGouMaiTimes+ saleID.ToString(),count,flushNow);
+        SunnyPlayerPrefs.SetInt(Key_CuXiaoTotalGouMaiTimes+ saleID.ToString(),count,flushNow);
     }
 
     public static void DeleteCuXiaoTotalGouMaiCiShu(int saleID)
@@ -1042,7 +1042,7 @@ public class HeiDongDataService
             return;
         }
         var lastChouKey = FaLaoHuHang.JiaFaLao($"K_HD_LGMCXRQ_{saleID}"+ userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(lastChouKey,countMi,flushNow);
+        SunnyPlayerPrefs.SetString(lastChouKey,countMi,flushNow);
     }
     
     public static void DeleteLastGouMaiCuXiaoRiQi(int saleID)
@@ -1089,7 +1089,7 @@ public class HeiDongDataService
             return;
         }
         var lastChouKey = FaLaoHuHang.JiaFaLao("K_HD_SCXL_" + saleID + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(lastChouKey,tickMi,flushNow);
+        SunnyPlayerPrefs.SetString(lastChouKey,tickMi,flushNow);
     }
     
     public static void DeleteSpecialSaleStartTime(string saleID)
@@ -1134,7 +1134,7 @@ public class HeiDongDataService
             return;
         }
         var lastChouKey = FaLaoHuHang.JiaFaLao("K_HD_LFCST_" + saleID + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(lastChouKey,tickMi,flushNow);
+        SunnyPlayerPrefs.SetString(lastChouKey,tickMi,flushNow);
     }
     
     public static void DeleteSpecialSaleCanStartTime(string saleID)
@@ -1179,7 +1179,7 @@ public class HeiDongDataService
             return;
         }
         var lastChouKey = FaLaoHuHang.JiaFaLao("K_HD_LFCSTT_" + saleID + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(lastChouKey,tickMi,flushNow);
+        SunnyPlayerPrefs.SetString(lastChouKey,tickMi,flushNow);
     }
     
     public static void DeleteSpecialSaleStartTimes(string saleID)
@@ -1212,7 +1212,7 @@ public class HeiDongDataService
     
     public static void SetNextAutoPopupLimitSaleDate(long tick, bool flushNow)
     {
-        SunnyPlayerPrefs.PaiDaXingChangZheng(Key_CanAutoPopupLimitSaleWindow, tick, flushNow);
+        SunnyPlayerPrefs.SetLong(Key_CanAutoPopupLimitSaleWindow, tick, flushNow);
     }
     
     public static void DeleteNextAutoPopupLimitSaleDate()
@@ -1251,7 +1251,7 @@ public class HeiDongDataService
         }
         
         var listKey = FaLaoHuHang.JiaFaLao("K_HD_ECL" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(listKey, listMi, flushNow);
+        SunnyPlayerPrefs.SetString(listKey, listMi, flushNow);
     }
     
     public static void DeleteHeiDongExchangeList()
@@ -1297,7 +1297,7 @@ public class HeiDongDataService
         }
 
         var key = FaLaoHuHang.JiaFaLao("K_HD_ECLST" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, tickMi, flushNow);
+        SunnyPlayerPrefs.SetString(key, tickMi, flushNow);
     }
     
     public static void DeleteHeiDongLastAutoRefreshExchangeListDate()
@@ -1342,7 +1342,7 @@ public class HeiDongDataService
         }
         
         var listKey = FaLaoHuHang.JiaFaLao("K_HD_IEL" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(listKey, listMi, flushNow);
+        SunnyPlayerPrefs.SetString(listKey, listMi, flushNow);
     }
     
     public static void DeleteHeiDongExchangedList()
@@ -1388,7 +1388,7 @@ public class HeiDongDataService
         }
 
         var key = FaLaoHuHang.JiaFaLao("K_HD_ELRT" + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, countMi, flushNow);
+        SunnyPlayerPrefs.SetString(key, countMi, flushNow);
     }
 
     public static void DeleteRefreshExchangeListTimes()

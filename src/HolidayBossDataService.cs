@@ -85,7 +85,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
     /// <param name="tick"></param>
     public void SetTimeLimitSaleEndTime(long tick)
     {
-        SunnyPlayerPrefs.PaiDaXingChangZheng(Key_TimeLimitSaleStartTime, tick);
+        SunnyPlayerPrefs.SetLong(Key_TimeLimitSaleStartTime, tick);
     }
 
     /// <summary>
@@ -142,7 +142,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
 
     public void SetTotalTimeLimitSalePopupTimes(int times)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_TotalTimeLimitSalePopupTimes, times);
+        SunnyPlayerPrefs.SetInt(Key_TotalTimeLimitSalePopupTimes, times);
     }
     //----------------计时活动结束----------------------    
 
@@ -375,7 +375,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
 
         int addHp = FaLaoHuHang.JieFaLaoZheng(SHJM);
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_CurAttackedBossHp, FaLaoHuHang.JiaFaLao(curHp + addHp));
+        SunnyPlayerPrefs.SetString(Key_CurAttackedBossHp, FaLaoHuHang.JiaFaLao(curHp + addHp));
     }
 
     /// <summary>
@@ -383,7 +383,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
     /// </summary>
     public void LingHai()
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_CurAttackedBossHp, FaLaoHuHang.JiaFaLao(0));
+        SunnyPlayerPrefs.SetString(Key_CurAttackedBossHp, FaLaoHuHang.JiaFaLao(0));
     }
 
     /// <summary>
@@ -409,7 +409,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
     /// <param name="shaC"></param>
     public void GaoSha(string shaC)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_CurKillBossCount, shaC);
+        SunnyPlayerPrefs.SetString(Key_CurKillBossCount, shaC);
     }
 
     /// <summary>
@@ -434,7 +434,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
     public void GaoT(string toolID, string GaoDianHuo)
     {
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_CurToolCount + toolID, GaoDianHuo);
+        SunnyPlayerPrefs.SetString(Key_CurToolCount + toolID, GaoDianHuo);
     }
 
 
@@ -455,7 +455,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
 
     public void GaoCC(string GaoDianHuo)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_CurBuyBoxCurrencyCount, GaoDianHuo);
+        SunnyPlayerPrefs.SetString(Key_CurBuyBoxCurrencyCount, GaoDianHuo);
 
     }
 
@@ -522,7 +522,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
     {
         string key = Key_BuySaleCount + SaleId.ToString();
 
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, times);
+        SunnyPlayerPrefs.SetInt(key, times);
     }
 
 
@@ -595,7 +595,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
     public void SetTimeLimitSaleIsBuy(int SaleId, bool isBuy)
     {
         string key = Key_IsBuyLimitSale + SaleId.ToString();
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(key, isBuy);
+        SunnyPlayerPrefs.SetBool(key, isBuy);
 
     }
 
@@ -625,7 +625,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
     {
         string key = Key_IsGotJinDuReward + id.ToString();
 
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(key, isGot);
+        SunnyPlayerPrefs.SetBool(key, isGot);
     }
 
     public void DeleteJinDuRewardIsGot(int id)
@@ -645,7 +645,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
 
     public void SetIsBuyCunQianGuan(bool isBuy)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsBuyCunQianGuan, isBuy);
+        SunnyPlayerPrefs.SetBool(Key_IsBuyCunQianGuan, isBuy);
     }
 
     public void DeleteIsBuyCunQianGuan()
@@ -681,7 +681,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
 
     public void SetYiTouZi(bool isTouZi)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_YiTouZi, isTouZi);
+        SunnyPlayerPrefs.SetBool(Key_YiTouZi, isTouZi);
     }
 
     public void DeleteYiTouZi()
@@ -703,7 +703,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
     {
         if (!SunnyPlayerPrefs.HasKey(Key_TouZiStartTime))
         {
-            SunnyPlayerPrefs.PaiDaXingChangZheng(Key_TouZiStartTime, tick);
+            SunnyPlayerPrefs.SetLong(Key_TouZiStartTime, tick);
         }
 
     }
@@ -737,7 +737,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
     /// <param name="value">64,66</param>
     public void SetSkipBossListString(string value)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_SkipBossLevel, value);
+        SunnyPlayerPrefs.SetString(Key_SkipBossLevel, value);
     }
 
     /// <summary>
@@ -758,7 +758,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
 
     public void GaoLC(string GaoDianHuo)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_LuckyChestCount, GaoDianHuo);
+        SunnyPlayerPrefs.SetString(Key_LuckyChestCount, GaoDianHuo);
 
     }
 
@@ -809,7 +809,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
 
     public void SetJinRiShengYuAdTimes(string times)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_AdTimes, times);
+        SunnyPlayerPrefs.SetString(Key_AdTimes, times);
 
     }
 
@@ -849,7 +849,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
     public void SetCJJDT(int Cisu)
     {
         
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_JoinTimes,Cisu);
+        SunnyPlayerPrefs.SetInt(Key_JoinTimes,Cisu);
         JinxHttpClien.SharedJinxHttpClien().SaveUserData();
         
     }
@@ -893,7 +893,7 @@ public class HolidayBossDataService : BrireRel.SingleTon<HolidayBossDataService>
 
     public void SetWatchADAddCJJoinTimes(int times)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_ADAddJoinTimes, times);
+        SunnyPlayerPrefs.SetInt(Key_ADAddJoinTimes, times);
     }
 
     public void DeleteWatchADAddCJJoinTimes()

@@ -825,7 +825,7 @@ public static class HolidaySaleDataService
 
     public static void SetHolidaySaleIsBuy(string SaleID, bool isBuy)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsBuySale + SaleID, isBuy);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(Key_IsBuySale + SaleID, isBuy);
     }
 
     public static bool HolidaySaleIsBuyHasKey(string SaleID)
@@ -867,7 +867,7 @@ public static class HolidaySaleDataService
 
     public static void SetHolidayLeiChongIsGot(string id, string isGot)
     {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_IsGotLeiChong + id, isGot);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_IsGotLeiChong + id, isGot);
     }
 
     public static string GetHolidayLeiChongJinDu(string id)
@@ -887,7 +887,7 @@ public static class HolidaySaleDataService
     public static void SetHolidayLeiChongJinDu(string id, string jinDu, bool needFlush)
     {
         Debug.Log("id===" + id + ",===jinDu===" + jinDu);
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_LeiChongJinDu + id, jinDu, needFlush);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_LeiChongJinDu + id, jinDu, needFlush);
     }
 
     public static DateTime GetSpecialOldSaleStartTime()
@@ -912,7 +912,7 @@ public static class HolidaySaleDataService
 
     public static void SetSpecialOldSaleIndex(int index)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_SpecialOldSaleStartTime, index);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(Key_SpecialOldSaleStartTime, index);
     }
 
     public static int GetSpecialOldSaleIndex()

@@ -31,7 +31,7 @@ public class HolidaySignDataService
         }
         set
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_TotalJiFen, value);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key_TotalJiFen, value);
         }
     }
 
@@ -52,7 +52,7 @@ public class HolidaySignDataService
         }
         set
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_SignDayIndex, value);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key_SignDayIndex, value);
         }
     }
 
@@ -73,7 +73,7 @@ public class HolidaySignDataService
         }
         set
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_NormalSignDayIndex, value);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key_NormalSignDayIndex, value);
         }
     }
 
@@ -94,7 +94,7 @@ public class HolidaySignDataService
         }
         set
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_BigSignDayIndex, value);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key_BigSignDayIndex, value);
         }
     }
 
@@ -287,7 +287,7 @@ public class HolidaySignDataService
             {
                 recordText = "-1";
             }
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key_OnChangeRewardDayIndex, recordText);
+            PreviewLabs.SunnyPlayerPrefs.SetString(key_OnChangeRewardDayIndex, recordText);
         }
         else
         {
@@ -337,7 +337,7 @@ public class HolidaySignDataService
     {
         if (GetIsAllStart())
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_TotalJiFen, GetTotalJiFen() + sum, canFlush);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key_TotalJiFen, GetTotalJiFen() + sum, canFlush);
         }
     }
 

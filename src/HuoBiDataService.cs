@@ -32,13 +32,13 @@ public class HuoBiDataService
 
 		if (count < 0)
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_COSTCOIN, GetUserTotalCostCoin() + -count, flush);
+			SunnyPlayerPrefs.SetInt(USER_TOTAL_COSTCOIN, GetUserTotalCostCoin() + -count, flush);
 
 			if (count + GetMailCoinCount() < 0)
 			{
 				int mailDecreaseCount = count + GetMailCoinCount();
 				AddMailCoinCountPrefs(-GetMailCoinCount(), false);
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_COIN_KEY, GetNomarlCoin() + mailDecreaseCount, flush);
+				SunnyPlayerPrefs.SetInt(TOTAL_COIN_KEY, GetNomarlCoin() + mailDecreaseCount, flush);
 			} else {
 				AddMailCoinCountPrefs(count, false);
 			}
@@ -47,8 +47,8 @@ public class HuoBiDataService
 		}
 		else
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_GETCOIN, GetUserTotalGetCoin() + count, flush);
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_COIN_KEY, (GetNomarlCoin() + count), flush);
+			SunnyPlayerPrefs.SetInt(USER_TOTAL_GETCOIN, GetUserTotalGetCoin() + count, flush);
+			SunnyPlayerPrefs.SetInt(TOTAL_COIN_KEY, (GetNomarlCoin() + count), flush);
 			mRenWuJianTingManager.AddGetCoinCount(haoDuo);
 		}
 		AddCoinYanZheng(count, false);
@@ -104,7 +104,7 @@ public class HuoBiDataService
 				//扣除整型邮件的钱
 				AddMailCoinCountPrefs(-GetMailCoinCount());
 				//扣除正常字段的钱
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_COIN_KEY, GetNomarlCoin() + mailDecreaseCount);
+				SunnyPlayerPrefs.SetInt(TOTAL_COIN_KEY, GetNomarlCoin() + mailDecreaseCount);
 			} else {
 				AddMailCoinCountPrefs(YanZhengOfDValue);
 			}
@@ -119,7 +119,7 @@ public class HuoBiDataService
 	{
 		if (!SunnyPlayerPrefs.HasKey(USER_TOTAL_GETCOIN))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_GETCOIN, GetCoinCount());
+			SunnyPlayerPrefs.SetInt(USER_TOTAL_GETCOIN, GetCoinCount());
 		}
 
 		return SunnyPlayerPrefs.GetInt(USER_TOTAL_GETCOIN);
@@ -129,7 +129,7 @@ public class HuoBiDataService
 	{
 		if (!SunnyPlayerPrefs.HasKey(USER_TOTAL_COSTCOIN))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_COSTCOIN, 0);
+			SunnyPlayerPrefs.SetInt(USER_TOTAL_COSTCOIN, 0);
 		}
 		
 		return SunnyPlayerPrefs.GetInt(USER_TOTAL_COSTCOIN);
@@ -137,7 +137,7 @@ public class HuoBiDataService
 
 	public void ClearCoin()
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_COIN_KEY, 0);
+		SunnyPlayerPrefs.SetInt(TOTAL_COIN_KEY, 0);
 	}
 
 	private void SetCoinYanZheng(int Count, bool flush = true)
@@ -171,7 +171,7 @@ public class HuoBiDataService
 	{
 		if (!SunnyPlayerPrefs.HasKey(TOTAL_COIN_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_COIN_KEY, 0);
+			SunnyPlayerPrefs.SetInt(TOTAL_COIN_KEY, 0);
 
 			return 0;
 		}
@@ -190,7 +190,7 @@ public class HuoBiDataService
 
 	private void AddMailCoinCountPrefs(int delta, bool flush = true)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(JinxMailCoin, GetMailCoinCount() + delta,flush);
+		SunnyPlayerPrefs.SetInt(JinxMailCoin, GetMailCoinCount() + delta,flush);
 	}
 
 
@@ -200,13 +200,13 @@ public class HuoBiDataService
 
 		if (jiami < 0)
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_GEM_COST, GetUserTotalCostDiamond() + -jiami, flush);
+			SunnyPlayerPrefs.SetInt(USER_TOTAL_GEM_COST, GetUserTotalCostDiamond() + -jiami, flush);
 
 			int MailDiamond = GetMailDiamondCount ();
 			if (jiami + MailDiamond < 0) {
 				int mailDecreaseCount = jiami + MailDiamond;
 				AddMailDiaPrefs(-MailDiamond, flush);
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_DIAMOND_KEY, GetNormalDiamondCount() + mailDecreaseCount, flush);
+				SunnyPlayerPrefs.SetInt(TOTAL_DIAMOND_KEY, GetNormalDiamondCount() + mailDecreaseCount, flush);
 			} else {
 				AddMailDiaPrefs(jiami, flush);
 			}
@@ -216,8 +216,8 @@ public class HuoBiDataService
 		}
 		else
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_GEM_GET, GetUserTotalGetDiamond() + jiami, flush);
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_DIAMOND_KEY, SunnyPlayerPrefs.GetInt(TOTAL_DIAMOND_KEY) + jiami, flush);
+			SunnyPlayerPrefs.SetInt(USER_TOTAL_GEM_GET, GetUserTotalGetDiamond() + jiami, flush);
+			SunnyPlayerPrefs.SetInt(TOTAL_DIAMOND_KEY, SunnyPlayerPrefs.GetInt(TOTAL_DIAMOND_KEY) + jiami, flush);
 
 			if (isPlayAudio)
 			{
@@ -261,7 +261,7 @@ public class HuoBiDataService
 				//扣除整型邮件的钱
 				AddMailDiaPrefs(-GetMailDiamondCount());
 				//扣除正常字段的钱
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_DIAMOND_KEY, GetNormalDiamondCount() + mailDecreaseCount);
+				SunnyPlayerPrefs.SetInt(TOTAL_DIAMOND_KEY, GetNormalDiamondCount() + mailDecreaseCount);
 			} else {
 				AddMailDiaPrefs(YanZhengOfDValue);
 			}
@@ -277,7 +277,7 @@ public class HuoBiDataService
 	{
 		if (!SunnyPlayerPrefs.HasKey(USER_TOTAL_GEM_COST))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_GEM_COST, 0);
+			SunnyPlayerPrefs.SetInt(USER_TOTAL_GEM_COST, 0);
 		}
 
 		return SunnyPlayerPrefs.GetInt(USER_TOTAL_GEM_COST);
@@ -287,7 +287,7 @@ public class HuoBiDataService
 	{
 		if (!SunnyPlayerPrefs.HasKey(USER_TOTAL_GEM_GET))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_TOTAL_GEM_GET, GetDiamondCount());
+			SunnyPlayerPrefs.SetInt(USER_TOTAL_GEM_GET, GetDiamondCount());
 		}
 
 		return SunnyPlayerPrefs.GetInt(USER_TOTAL_GEM_GET);
@@ -313,13 +313,13 @@ public class HuoBiDataService
 
 	public void ClearDiamond()
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_DIAMOND_KEY, 0);
+		SunnyPlayerPrefs.SetInt(TOTAL_DIAMOND_KEY, 0);
 	}
 
 
 	private void AddMailDiaPrefs(int delta, bool flush = true)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(JinxMailDiamond, GetMailDiamondCount() + delta, flush);
+		SunnyPlayerPrefs.SetInt(JinxMailDiamond, GetMailDiamondCount() + delta, flush);
 	}
 
 	private int GetMailDiamondCount()
@@ -361,7 +361,7 @@ public class HuoBiDataService
 	{
 		if (!SunnyPlayerPrefs.HasKey(TOTAL_DIAMOND_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_DIAMOND_KEY, 0);
+			SunnyPlayerPrefs.SetInt(TOTAL_DIAMOND_KEY, 0);
 		}
 
 		return SunnyPlayerPrefs.GetInt(TOTAL_DIAMOND_KEY);
@@ -371,7 +371,7 @@ public class HuoBiDataService
 	{
 		if (!SunnyPlayerPrefs.HasKey(TOTAL_HUANHUACARD_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_HUANHUACARD_KEY, 0);
+			SunnyPlayerPrefs.SetInt(TOTAL_HUANHUACARD_KEY, 0);
 		}
 		
 		return SunnyPlayerPrefs.GetInt(TOTAL_HUANHUACARD_KEY);
@@ -380,7 +380,7 @@ public class HuoBiDataService
 	public void AddHuanHuaCardCount(int delta)
 	{
 		int curCount = GetHuanHuaCardCount() + delta;
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_HUANHUACARD_KEY, curCount);
+		SunnyPlayerPrefs.SetInt(TOTAL_HUANHUACARD_KEY, curCount);
 
 		//保存数据调用
 		JinxHttpClien.SharedJinxHttpClien().SaveUserData(false, false);
@@ -406,7 +406,7 @@ public class HuoBiDataService
 		
 		int TargetP = nowCount + addCountInt;
 		
-		SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_VIPJiFen, FaLaoHuHang.JiaFaLao(TargetP));
+		SunnyPlayerPrefs.SetString(Key_VIPJiFen, FaLaoHuHang.JiaFaLao(TargetP));
 	}
 
 	private static BindableProperty<int> mDiamondCountUiBindData = new BindableProperty<int>();

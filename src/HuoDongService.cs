@@ -23,8 +23,8 @@ public class HuoDongService  {
         if (!name.Equals(curEventName))
         {
             curHuoDong.ClearEvent();
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(eventNameKey, name, true);
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(restartSalesKey, true, true);
+            SunnyPlayerPrefs.SetString(eventNameKey, name, true);
+            SunnyPlayerPrefs.SetBool(restartSalesKey, true, true);
             RestartHeiDongMarketSignDayIndex();
         }
 
@@ -42,7 +42,7 @@ public class HuoDongService  {
             RestartHolidaySale();
             RefreshHeiDongLimitFishCanStartTime();
             RestartMakeUpSale();
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(restartSalesKey, false, true);
+            SunnyPlayerPrefs.SetBool(restartSalesKey, false, true);
         }
     }
 

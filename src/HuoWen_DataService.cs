@@ -58,7 +58,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
         if (SunnyPlayerPrefs.HasKey("K_HW_BI_5"))
         {
             string value = FaLaoHuHang.JiaFaLao(GanSiNiGeSB.DecrypToInt(SunnyPlayerPrefs.GetString("K_HW_BI_5")));
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(YouChouJiangBi, value, true);
+            SunnyPlayerPrefs.SetString(YouChouJiangBi, value, true);
 
             SunnyPlayerPrefs.DeleteKey("K_HW_BI_5", true);
 
@@ -79,12 +79,12 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     {
         int oldHuoWenbi = FaLaoHuHang.JieFaLaoZheng(NaChouJiangBi());
         int zengjiabi = FaLaoHuHang.JieFaLaoZheng(GaoDianHuo);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(YouChouJiangBi, FaLaoHuHang.JiaFaLao( oldHuoWenbi + zengjiabi), true);
+        SunnyPlayerPrefs.SetString(YouChouJiangBi, FaLaoHuHang.JiaFaLao( oldHuoWenbi + zengjiabi), true);
         FlurryStatisticsGame.HuoWenBi_Totle_Get(zengjiabi, ClassName, FunName);
     }
     public void ClearHuoWenBi()
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(YouChouJiangBi, FaLaoHuHang.JiaFaLao(0), true);
+        SunnyPlayerPrefs.SetString(YouChouJiangBi, FaLaoHuHang.JiaFaLao(0), true);
     }
     public void ShanChouJiangBi()
     {
@@ -147,7 +147,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     public void SetInventory(string KeyInventory, int inventory)
     {
         string v = SecretKeyFactory.AESEnCode(inventory.ToString());
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_HuoWen_Inventory + KeyInventory, v, true);
+        SunnyPlayerPrefs.SetString(Key_HuoWen_Inventory + KeyInventory, v, true);
     }
     /// <summary>
     /// 删除道具库存
@@ -170,7 +170,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     }
     public void SetChouCount(int count)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_ChouCount, count, true);
+        SunnyPlayerPrefs.SetInt(key_ChouCount, count, true);
     }
     public void DeleteChouCount()
     {
@@ -193,7 +193,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// <param name="value"></param>
     public void SetChouFinish(bool value)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_HuoWen_ChouFinish, value, true);
+        SunnyPlayerPrefs.SetBool(Key_HuoWen_ChouFinish, value, true);
     }
     public void DeleteChouFinish()
     {
@@ -221,7 +221,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// <param name="times"></param>
     public void SetBuySaleTimes(int SaleId, int times)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key_BuySaleTimes + SaleId, GanSiNiGeSB.Encryp(times), true); 
+        SunnyPlayerPrefs.SetString(key_BuySaleTimes + SaleId, GanSiNiGeSB.Encryp(times), true); 
     }
     /// <summary>
     /// 删除购买次数
@@ -252,7 +252,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// <param name="isBuy"></param>
     public void SetSaleIsBuy(int SaleId, bool isBuy)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_SaleIsBuy + SaleId, isBuy, true);
+        SunnyPlayerPrefs.SetBool(Key_SaleIsBuy + SaleId, isBuy, true);
     }
     #endregion
 
@@ -317,7 +317,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// <param name="ticks"></param>
     public void SetTimeLimitSaleEndTimeTick(long ticks)
     {
-        SunnyPlayerPrefs.PaiDaXingChangZheng(Key_TimeLimitSaleStartTime, ticks, true);        
+        SunnyPlayerPrefs.SetLong(Key_TimeLimitSaleStartTime, ticks, true);        
     }
     /// <summary>
     /// 删除道具限时售卖
@@ -350,7 +350,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// </summary>
     public void SetDuiHuanTimes(int ConfigID, int times)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_DuiHuanTimes + ConfigID, times, true);
+        SunnyPlayerPrefs.SetInt(Key_DuiHuanTimes + ConfigID, times, true);
     }
     /// <summary>
     /// 删除兑换次数
@@ -386,7 +386,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     }
     public void SetTouZiEndTime(long ticks)
     {
-        SunnyPlayerPrefs.PaiDaXingChangZheng(Key_TouZiEndTime, ticks, true);
+        SunnyPlayerPrefs.SetLong(Key_TouZiEndTime, ticks, true);
     }
     public void DeleteTouZiEndTime()
     {
@@ -411,7 +411,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// </summary>
     public void SetYiLingQuTouZi(bool yiLingQu)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsBuyTouZi, yiLingQu, true);
+        SunnyPlayerPrefs.SetBool(Key_IsBuyTouZi, yiLingQu, true);
     }
     public void DeleteYiLingQuTouZi()
     {
@@ -431,7 +431,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     }
     public void SetIsBuyCunQianGuan(bool isBuy)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsBuyCunQianGuan, isBuy, true);
+        SunnyPlayerPrefs.SetBool(Key_IsBuyCunQianGuan, isBuy, true);
     }
 
     public void DeleteIsBuyCunQianGuan()
@@ -457,7 +457,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     }
     public void SetCunQianCount(int count)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_CunQianCount, count, true);
+        SunnyPlayerPrefs.SetInt(Key_CunQianCount, count, true);
     }
     public void DeleteCunQianCount()
     {
@@ -482,7 +482,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// </summary>
     public void SetIsBuyLuckGift(bool isBuy)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsBuyLuckGift, isBuy, true);
+        SunnyPlayerPrefs.SetBool(Key_IsBuyLuckGift, isBuy, true);
     }
     public void DeleteIsBuyLuckGift()
     {
@@ -511,7 +511,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// <returns></returns>
     public void SetCurChouItemKeyInventoryList(string value)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_ItemList, value, true);
+        SunnyPlayerPrefs.SetString(Key_ItemList, value, true);
     }
     public void DeleteCurChouItemKeyInventoryList()
     {
@@ -527,7 +527,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// <param name="Cisu"></param>
     public void SetCJJDT(int Cisu)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_JoinTimes, Cisu, true);
+        SunnyPlayerPrefs.SetInt(Key_JoinTimes, Cisu, true);
         JinxHttpClien.SharedJinxHttpClien().SaveUserData(false, false, null);
     }
 
@@ -582,7 +582,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
     /// <returns></returns>
     public void SetWatchADAddCJJoinTimes(int times)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_ADAddJoinTimes, times, true);
+        SunnyPlayerPrefs.SetInt(Key_ADAddJoinTimes, times, true);
     }
 
     /// <summary>
@@ -615,7 +615,7 @@ public class HuoWen_DataService : SingleTon<HuoWen_DataService>
 
     public void SetIsFinishAdWindow(bool isFinish)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_AdWindow, isFinish, true);
+        SunnyPlayerPrefs.SetBool(Key_AdWindow, isFinish, true);
     } 
 
     public void DeleteIsFinishAdWindow()

@@ -26,7 +26,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
     {
         if (!SunnyPlayerPrefs.HasKey(_key_IsTry) || GetisAfterDayByLastData(_key_IsTry))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(_key_IsTry, false);
+            SunnyPlayerPrefs.SetBool(_key_IsTry, false);
             SetLastDateTime(_key_IsTry);
         }
 
@@ -38,7 +38,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
     /// </summary>
     public void SetIsTryClothToday()
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(_key_IsTry, true);
+        SunnyPlayerPrefs.SetBool(_key_IsTry, true);
     }
     #endregion
 
@@ -165,7 +165,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao(kk + userId), JiaMiC, needSave);
+        SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao(kk + userId), JiaMiC, needSave);
     }
 
     string GetMi1Data(string kk, bool needSave = false)
@@ -346,7 +346,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
     /// <param name="ID"></param>
     public void SetYiDuiHuanJiangLi(int ID)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_YiDuiHuan + ID.ToString(), FaLaoHuHang.JiaFaLao(6666), true);
+        SunnyPlayerPrefs.SetString(Key_YiDuiHuan + ID.ToString(), FaLaoHuHang.JiaFaLao(6666), true);
     }
     /// <summary>
     /// 获取玩家奖励的兑换结果
@@ -370,7 +370,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
     /// <param name="times"></param>
     public void SetYiChuDuiHuanTimes(int id, string times)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_YiChuDuiHuanTimes + id.ToString(), times, true);
+        SunnyPlayerPrefs.SetString(Key_YiChuDuiHuanTimes + id.ToString(), times, true);
     }
 
     public void ClearDuiHuanData(int ID)
@@ -839,7 +839,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
     }
     public void SetIsBuyCunQianGuan(string isBuy)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key_IsBuyCunQianGuan, isBuy, true);
+        SunnyPlayerPrefs.SetString(key_IsBuyCunQianGuan, isBuy, true);
     }
     //获取存钱罐储存货币数
     public string GetCunQianCount()
@@ -856,7 +856,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
 
     public void SetCunQianCount(string count)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key_CunQianGuanCoinCount, count, true);
+        SunnyPlayerPrefs.SetString(key_CunQianGuanCoinCount, count, true);
     }
     //获取限时促销的购买次数
     public string GetGouMaiCiShu(int id)
@@ -873,7 +873,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
     public void SetGouMaiCiShu(int id, string ciShu)
     {
         string key = key_SaleGouMaiCiShu_ + id.ToString(); ;
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, ciShu, true);
+        SunnyPlayerPrefs.SetString(key, ciShu, true);
     }
     //判断限时促销的商品今日是否还可购买 false无法购买 true 因为购买了R+1天后 重置了 可以购买
     public string CanJinRiGouMaiMeiRiSale(int id)
@@ -907,7 +907,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
     {
         var curDateTime = new DateTime(FaLaoHuHang.JieFaLaoChang(mCurSvTime));
         var lastTiem = curDateTime.AddHours(LimiteSaleChiXuHours).Ticks;
-        SunnyPlayerPrefs.PaiDaXingChangZheng(key_XianShiSaleDaoJiShi, lastTiem, true);
+        SunnyPlayerPrefs.SetLong(key_XianShiSaleDaoJiShi, lastTiem, true);
     }
     //获取限时促销倒计时
     public long GetXianShiCuXiaoEndTimes()
@@ -961,7 +961,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
 
     public void SetJinRiShengYuAdTimes(string JiMI)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key_AdTimes, JiMI, true);
+        SunnyPlayerPrefs.SetString(key_AdTimes, JiMI, true);
     }
 
     //返回看广告次数下次刷新的时间
@@ -985,7 +985,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
     //设置玩家已经购买逛街年
     public void SetIsBuyTouZi()
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key_CanTouZi, FaLaoHuHang.JiaFaLao(7777), true);
+        SunnyPlayerPrefs.SetString(key_CanTouZi, FaLaoHuHang.JiaFaLao(7777), true);
     }
     #endregion
 
@@ -1008,7 +1008,7 @@ public class JXDGDataService: SingleTon<JXDGDataService>
             var qishiData = new DateTime(FaLaoHuHang.JieFaLaoChang(mCurSvTime));
 
             //用户首次充值钱起始倒计时
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key_TouZiDaoJiShi, FaLaoHuHang.JiaFaLao(qishiData.AddDays(1).Ticks), true);
+            SunnyPlayerPrefs.SetString(key_TouZiDaoJiShi, FaLaoHuHang.JiaFaLao(qishiData.AddDays(1).Ticks), true);
         }
     }
     #endregion

@@ -829,7 +829,7 @@ public class JinXHomePageRankUIManager : MonoBehaviour
 
             if (rewardInfo != "")
             {
-                SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(RANKING_REWARD_LIST, rewardInfo, true);
+                SunnyPlayerPrefs.SetString(RANKING_REWARD_LIST, rewardInfo, true);
             }
         }
     }   

@@ -964,7 +964,7 @@ public class JinXHomeUiController : MonoBehaviour
 
                 Debug.Log("ex" + ex);
             }
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FlurryStatisticsGame.Flurry_Icon, headIconString, true);
+            PreviewLabs.SunnyPlayerPrefs.SetString(FlurryStatisticsGame.Flurry_Icon, headIconString, true);
         }
         SettingBtnControl.CheckIconNewRedPoint();
         this.UserIcon = headIconString;
@@ -2053,7 +2053,7 @@ public class JinXHomeUiController : MonoBehaviour
     {
         if (!SunnyPlayerPrefs.HasKey(GMKeys.K_CP_GBS))
         {
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_CP_GBS, FaLaoHuHang.JiaFaLao(7777), true);
+            SunnyPlayerPrefs.SetString(GMKeys.K_CP_GBS, FaLaoHuHang.JiaFaLao(7777), true);
             if (shanZhiDataService.GetShanZhiData(16).IsGetALL)
             {
                 mRoleService.GetDefaultCharacter().IsGameOver3timeRewardNoAD = true;
@@ -2508,7 +2508,7 @@ public class JinXHomeUiController : MonoBehaviour
         SetOwnerAnyPartSetZB(76, "a615");
         SetOwnerItemSetZB();
         SetOwnerPose(15);
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(chestPlayingUIManager.GIVE_REWARD_LIST, needOpenedChest, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(chestPlayingUIManager.GIVE_REWARD_LIST, needOpenedChest, true);
 
         void SetOwnWeaponZB()
         {

@@ -358,11 +358,11 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     {
         if (LevelNumb > GetMaxPingGanDailyTaskNub())
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_LAODNGTASK_LEVEL, 0, true);
+            SunnyPlayerPrefs.SetInt(CUR_LAODNGTASK_LEVEL, 0, true);
         }
         else
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_LAODNGTASK_LEVEL, LevelNumb, true);
+            SunnyPlayerPrefs.SetInt(CUR_LAODNGTASK_LEVEL, LevelNumb, true);
         }
     }
 
@@ -378,11 +378,11 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     {
         if (LevelNumb > GetMaxQuWeiDailyTaskNub())
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_QUWEITASK_LEVEL, 0, true);
+            SunnyPlayerPrefs.SetInt(CUR_QUWEITASK_LEVEL, 0, true);
         }
         else
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_QUWEITASK_LEVEL, LevelNumb, true);
+            SunnyPlayerPrefs.SetInt(CUR_QUWEITASK_LEVEL, LevelNumb, true);
         }
     }
 
@@ -396,7 +396,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     }
     public void SetCurQuWeiJindu(int jindu)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_QUWEITASK_JINDU,jindu, false);
+        SunnyPlayerPrefs.SetInt(CUR_QUWEITASK_JINDU,jindu, false);
     }
     public int GetCurPingGanJindu()
     {
@@ -408,7 +408,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     }
     public void SetCurPingGanJindu(int jindu)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_LAODNGTASK_JINDU,jindu, false);
+        SunnyPlayerPrefs.SetInt(CUR_LAODNGTASK_JINDU,jindu, false);
     }
 
     public bool ISGetToadyPingGanReward()
@@ -421,7 +421,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     }
     public void SetISGetToadyPingGanReward(bool ISGet)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_GET_TODAY_PINGGAN_REWARD, ISGet, true);
+        SunnyPlayerPrefs.SetBool(IS_GET_TODAY_PINGGAN_REWARD, ISGet, true);
     }
     public bool ISGetToadyQuWeiReward()
     {
@@ -433,7 +433,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     }
     public void SetISGetToadyQuWeiReward(bool ISGet)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_GET_TODAY_QUWEI_REWARD, ISGet, true);
+        SunnyPlayerPrefs.SetBool(IS_GET_TODAY_QUWEI_REWARD, ISGet, true);
     }
     public void AddRenWuJinDu(RenWuTargetType targetType, string addCount)
     {

@@ -228,7 +228,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
     {
         if (resultAmount > 0)
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(JINX_EVENT_LOCAL_RESULT_KEY + eventId.ToString(), resultAmount,true);
+            SunnyPlayerPrefs.SetInt(JINX_EVENT_LOCAL_RESULT_KEY + eventId.ToString(), resultAmount,true);
         }
     }
     //玩家参加活动取得的历史最高分  
@@ -255,7 +255,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
     //缓存玩家自己的排名 
     private void SetEventRank(int selfRank, int eventId,bool canflush = false)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(JINX_EVENT_SELF_RANK_KEY + eventId.ToString(), selfRank, canflush);
+        SunnyPlayerPrefs.SetInt(JINX_EVENT_SELF_RANK_KEY + eventId.ToString(), selfRank, canflush);
     }
     //获取本机缓存的玩家排名
     public int GeEventRank(int eventId)
@@ -370,7 +370,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
     //设置活动是否结束后下载过排名
     private void SetDownLoadEventRankStatusAfterEventFinished(int eventId, bool _bool)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_DOWNLOAD_EVENT_RANK_STATUS_AFTER_FINISHED_KEY + eventId.ToString(), _bool,false);
+        SunnyPlayerPrefs.SetBool(JINX_DOWNLOAD_EVENT_RANK_STATUS_AFTER_FINISHED_KEY + eventId.ToString(), _bool,false);
     }
     //判断活动是否结束后下载过排名
     public bool GetDownLoadEventRankStatusAfterEventFinished(int eventId)
@@ -1394,7 +1394,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
 
     public void SetAddtionEquipJihuo(bool _isjihuo, string _EventEquip)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_EVENT_ADDTION_EQUIP_JIHUO_KEY + _EventEquip, _isjihuo, false);
+        SunnyPlayerPrefs.SetBool(JINX_EVENT_ADDTION_EQUIP_JIHUO_KEY + _EventEquip, _isjihuo, false);
     }
     public bool GetAddtionEquipIsJihuo(string _EventEquip)
     {
@@ -1739,7 +1739,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
     }
     public void SetIsSawEventNewToday(bool IsSaw)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(IsSawEventNewToday, IsSaw,true);
+        SunnyPlayerPrefs.SetBool(IsSawEventNewToday, IsSaw,true);
         if (IsSaw)
         {
             SetSawEventNewTime();
@@ -1788,7 +1788,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
     public void SetIsSawUnlockTeXiao(int EventId)
     {
         string key = IsSawUnlockTeXiao + GetEventTypeStr(EventId);
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(key, true,true);
+        SunnyPlayerPrefs.SetBool(key, true,true);
     }
     private string GetEventTypeStr(int EventId)
     {

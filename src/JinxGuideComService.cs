@@ -140,7 +140,7 @@ public static class JinxGuideComService
     {
         
         GuideStep = step;
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(ChooseRoleGuideStep,step, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(ChooseRoleGuideStep,step, true);
     }
 
 

@@ -977,7 +977,7 @@ SunnyPlayerPrefs.DeEscapeNonSeperators(strItem[1], cStr)));
         JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserService().DeleteUserPlayerprefsOpenKey();
         JinxServiceFactory.SharedJinxServiceFactory().GetNewbieGuideService().SetGuideIndex(-1);
 
-        SunnyPlayerPrefs.HaiMianBaoBaoBool("FIRST_DELETE_ALL_KEY", true, true);
+        SunnyPlayerPrefs.SetBool("FIRST_DELETE_ALL_KEY", true, true);
 
         JinxEventServiceImpl.ClearsharedInstance();
         JinxGuideComService.RestGuideStep();

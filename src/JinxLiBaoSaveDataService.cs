@@ -44,7 +44,7 @@ public class JinxLiBaoSaveDataService
                     SunnyPlayerPrefs.DeleteKey($"{AutoShowSaleTimes}{node.LiBaoID}", true);
                     node = node.Next;
                 }
-                SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_XIANSHISHOW_ID_KEY, curLiBaoID, true);
+                SunnyPlayerPrefs.SetInt(CUR_XIANSHISHOW_ID_KEY, curLiBaoID, true);
             }
         }
     }
@@ -94,7 +94,7 @@ public class JinxLiBaoSaveDataService
 
     private void SetCurPushLiBaoID(int HomePageLibaoID)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_XIANSHISHOW_ID_KEY, HomePageLibaoID, true);
+        SunnyPlayerPrefs.SetInt(CUR_XIANSHISHOW_ID_KEY, HomePageLibaoID, true);
     }
 
     public JinxHomeShowLiBaoData SetToNextCanPushLiBao()
@@ -135,7 +135,7 @@ public class JinxLiBaoSaveDataService
 
     public void SetSaleXianshiIsShow(string SaleID, bool isShow)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(SHOW_SALE_XIANSHI_KEY_ + SaleID, isShow, true);
+        SunnyPlayerPrefs.SetBool(SHOW_SALE_XIANSHI_KEY_ + SaleID, isShow, true);
     }
 
     public bool GetSaleXianshiIsShow(string SaleID)
@@ -165,7 +165,7 @@ public class JinxLiBaoSaveDataService
 
     public void SetSaleEndTime(string SaleID, long _Ticks)
     {
-        SunnyPlayerPrefs.PaiDaXingChangZheng(BUY_SALE_ENDTIME_KEY_ + SaleID, _Ticks, true);
+        SunnyPlayerPrefs.SetLong(BUY_SALE_ENDTIME_KEY_ + SaleID, _Ticks, true);
     }
 
     public void DeletSaleEndTimeKey(string SaleID)
@@ -302,6 +302,6 @@ public class JinxLiBaoSaveDataService
         int popupTimes = GetHomeLiBaoAutoPopupTimes(liBaoId);
         popupTimes++;
         string key = $"{AutoShowSaleTimes}{liBaoId}";
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, popupTimes, true);
+        SunnyPlayerPrefs.SetInt(key, popupTimes, true);
     }
 }

@@ -318,7 +318,7 @@ public class JinxMessageServiceImpl : MonoBehaviour, JinxMessageService
     {
         if (!SunnyPlayerPrefs.HasKey(JINX_MESSAGE_IS_READ + msg_type.ToString()))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_MESSAGE_IS_READ + msg_type.ToString(), false, true);
+            SunnyPlayerPrefs.SetBool(JINX_MESSAGE_IS_READ + msg_type.ToString(), false, true);
         }
 
         return SunnyPlayerPrefs.GetBool(JINX_MESSAGE_IS_READ + msg_type.ToString());
@@ -326,7 +326,7 @@ public class JinxMessageServiceImpl : MonoBehaviour, JinxMessageService
 
     public void SetJinxMessageIsRead(int msg_type)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_MESSAGE_IS_READ + msg_type.ToString(), true, true);
+        SunnyPlayerPrefs.SetBool(JINX_MESSAGE_IS_READ + msg_type.ToString(), true, true);
     }
 
     public string GetJinxRewardMessageIsGetAll(int msg_type)
@@ -356,7 +356,7 @@ public class JinxMessageServiceImpl : MonoBehaviour, JinxMessageService
         }
 
         var strValue = FaLaoHuHang.JiaFaLao($"{(isTakeAll ? 0 : 1)}{playerId}");
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(saveKey, strValue, true);
+        SunnyPlayerPrefs.SetString(saveKey, strValue, true);
         return strValue;
     }
 
@@ -372,7 +372,7 @@ public class JinxMessageServiceImpl : MonoBehaviour, JinxMessageService
 
         string saveKey = FaLaoHuHang.JiaFaLao($"{JINX_REWARD_MESSAGE_IS_GET_ALL_NEW}{msg_type}{playerId}");
         var strV = FaLaoHuHang.JiaFaLao($"{0}" + playerId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(saveKey, strV, true);
+        SunnyPlayerPrefs.SetString(saveKey, strV, true);
     }
 
     public bool GetJinxMessageIsDownload()
@@ -380,7 +380,7 @@ public class JinxMessageServiceImpl : MonoBehaviour, JinxMessageService
         //firtSeting
         if (!SunnyPlayerPrefs.HasKey(JINX_MESSAGE_IS_DOWNLOAD))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_MESSAGE_IS_DOWNLOAD, false, true);
+            SunnyPlayerPrefs.SetBool(JINX_MESSAGE_IS_DOWNLOAD, false, true);
         }
 
         return SunnyPlayerPrefs.GetBool(JINX_MESSAGE_IS_DOWNLOAD);
@@ -388,7 +388,7 @@ public class JinxMessageServiceImpl : MonoBehaviour, JinxMessageService
 
     public void SetJinxMessageIsPostPrompt(bool _ISPOST)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_REWARD_MESSAGE_IS_POSTPROMPT, _ISPOST, false);
+        SunnyPlayerPrefs.SetBool(JINX_REWARD_MESSAGE_IS_POSTPROMPT, _ISPOST, false);
     }
 
     public bool GetJinxMessageIsPostPrompt()
@@ -398,7 +398,7 @@ public class JinxMessageServiceImpl : MonoBehaviour, JinxMessageService
 
     public void SetJinxMessageIsDownload(bool boolean)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_MESSAGE_IS_DOWNLOAD, boolean, true);
+        SunnyPlayerPrefs.SetBool(JINX_MESSAGE_IS_DOWNLOAD, boolean, true);
     }
 
     public void GetAllMsgInfoList(bool IsNeedPost = false)

@@ -16,6 +16,6 @@ public class JinxPlayerServiceImpl : JinxPlayerService
 
     public void SetDefaultCharacterID(int id)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(CHARACTER_ID_KEY, id, true);
+        SunnyPlayerPrefs.SetInt(CHARACTER_ID_KEY, id, true);
     }
 }

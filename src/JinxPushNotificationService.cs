@@ -327,7 +327,7 @@ public class JinxPushNotificationService : MonoBehaviour {
 		CheckWuShiSalePush();
 		CheckDorisLoveEveryDayPush();
 		CheckSkinPush();
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_DORIS_LOVE_IS_PUSH_KEY, true, true);
+		SunnyPlayerPrefs.SetBool(JINX_DORIS_LOVE_IS_PUSH_KEY, true, true);
 	}
 
 	private void SevenDayPush()
@@ -525,7 +525,7 @@ public class JinxPushNotificationService : MonoBehaviour {
 	{
 		if (!SunnyPlayerPrefs.HasKey(JINX_LAST_LEAVE_TIME))
 		{
-			SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JINX_LAST_LEAVE_TIME, UnbiasedTime.Instance.Now().ToString(cultureInfo), false);
+			SunnyPlayerPrefs.SetString(JINX_LAST_LEAVE_TIME, UnbiasedTime.Instance.Now().ToString(cultureInfo), false);
 		}
 		return SunnyPlayerPrefs.GetString(JINX_LAST_LEAVE_TIME);
 	}
@@ -533,7 +533,7 @@ public class JinxPushNotificationService : MonoBehaviour {
 	private void SetLastLevaeTime()
 	{
 
-		SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JINX_LAST_LEAVE_TIME, UnbiasedTime.Instance.Now().ToString(cultureInfo), true);
+		SunnyPlayerPrefs.SetString(JINX_LAST_LEAVE_TIME, UnbiasedTime.Instance.Now().ToString(cultureInfo), true);
 	}
 
 	public void SetCanSendPushRequist(bool _canSend = true) 
@@ -775,10 +775,10 @@ public class JinxPushNotificationService : MonoBehaviour {
     	string DateArr;
     	if (!SunnyPlayerPrefs.HasKey(Day_Date)) {
     		DateArr= now.AddDays(-2).Day +","+ now.AddDays(-1).Day +"," + now.Day;
-    		SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Day_Date, DateArr, false);
-    		SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_BeforeYesterday, 0, false);
-    		SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_Yesterday, 0, false);
-    		SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_Today, 0, false);
+    		SunnyPlayerPrefs.SetString(Day_Date, DateArr, false);
+    		SunnyPlayerPrefs.SetInt(Day_BeforeYesterday, 0, false);
+    		SunnyPlayerPrefs.SetInt(Day_Yesterday, 0, false);
+    		SunnyPlayerPrefs.SetInt(Day_Today, 0, false);
     	}
     	DateArr = SunnyPlayerPrefs.GetString(Day_Date);
     	string[] DateArray = DateArr.Split(',');
@@ -786,30 +786,30 @@ public class JinxPushNotificationService : MonoBehaviour {
     		if (int.Parse(DateArray[1]) == now.AddDays(-2).Day) {
     			DateArray[0] = DateArray[1];
     			DateArray[1] = DateArray[2];
-    			SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_BeforeYesterday, SunnyPlayerPrefs.GetInt(Day_Yesterday), false);
-    			SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_Yesterday, SunnyPlayerPrefs.GetInt(Day_Today), false);
+    			SunnyPlayerPrefs.SetInt(Day_BeforeYesterday, SunnyPlayerPrefs.GetInt(Day_Yesterday), false);
+    			SunnyPlayerPrefs.SetInt(Day_Yesterday, SunnyPlayerPrefs.GetInt(Day_Today), false);
     		} else {
     			DateArray[0] = now.AddDays(-2).Day +"";
-    			SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_BeforeYesterday, 0, false);
+    			SunnyPlayerPrefs.SetInt(Day_BeforeYesterday, 0, false);
     		}
     		if (int.Parse(DateArray[2]) == now.AddDays(-1).Day) {
     			DateArray[1] = DateArray[2];
-    			SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_Yesterday, SunnyPlayerPrefs.GetInt(Day_Today), false);
+    			SunnyPlayerPrefs.SetInt(Day_Yesterday, SunnyPlayerPrefs.GetInt(Day_Today), false);
     		} else {
     			DateArray[1] = now.AddDays(-1).Day +"";
-    			SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_Yesterday, 0, false);
+    			SunnyPlayerPrefs.SetInt(Day_Yesterday, 0, false);
     		}
     		DateArray[2] = now.Day +"";
-    		SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_Today, 0, false);
+    		SunnyPlayerPrefs.SetInt(Day_Today, 0, false);
     	}
     	DateArr = string.Join(",", DateArray);
-    	SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Day_Date, DateArr, false);
+    	SunnyPlayerPrefs.SetString(Day_Date, DateArr, false);
     	SunnyPlayerPrefs.Flush();
     }
     public void AddTodayPlayCount() {
     	int tmpInt = SunnyPlayerPrefs.GetInt(Day_Today);
     	tmpInt ++;
-    	SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_Today, tmpInt, true);
+    	SunnyPlayerPrefs.SetInt(Day_Today, tmpInt, true);
     	CheckGamecount();
     }
     int normalGameCount = 0;
@@ -831,9 +831,9 @@ public class JinxPushNotificationService : MonoBehaviour {
 
     public void ResetCondition()
     {
-    	SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_BeforeYesterday, 0, false);
-    	SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_Yesterday, 0, false);
-    	SunnyPlayerPrefs.HaiMianBaoBaoZShu(Day_Today, 0, false);
+    	SunnyPlayerPrefs.SetInt(Day_BeforeYesterday, 0, false);
+    	SunnyPlayerPrefs.SetInt(Day_Yesterday, 0, false);
+    	SunnyPlayerPrefs.SetInt(Day_Today, 0, false);
     	SunnyPlayerPrefs.Flush();
     }
     

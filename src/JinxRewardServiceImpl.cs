@@ -456,7 +456,7 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(key)) {
             index = PreviewLabs.SunnyPlayerPrefs.GetInt(key);
         } else {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, index, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key, index, false);
         }
 
         var chestGroupCount = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetChestProbability()[chestId].Count;
@@ -469,7 +469,7 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
         if (nextIndex >= chestGroupCount) {
             nextIndex = 1;
         }
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, nextIndex, false);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(key, nextIndex, false);
         
         return index;
     }
@@ -496,16 +496,16 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(key)) {
             index = PreviewLabs.SunnyPlayerPrefs.GetInt(key);
         } else {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, index, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key, index, false);
         }
 
         var chestGroupCount = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetChestProbability()[chestId].Count;
 
         if (index >= chestGroupCount && index % chestGroupCount == 0) {
             index++;
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, index + 1, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key, index + 1, false);
         } else {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key, index + 1, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(key, index + 1, false);
         }
 
         // return the next chest set number
@@ -539,12 +539,12 @@ public class JinxRewardServiceImpl : MonoBehaviour, JinxRewardService {
     }
 
     public void RecordErrorModelName(string errorModelName,string chestId="-1") {
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(ERROR_MODEL_NAME_KEY, errorModelName+","+chestId, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(ERROR_MODEL_NAME_KEY, errorModelName+","+chestId, true);
     }
 
     public string GetRecordErrorModelName() {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(ERROR_MODEL_NAME_KEY)) {
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(ERROR_MODEL_NAME_KEY, "error", true);
+            PreviewLabs.SunnyPlayerPrefs.SetString(ERROR_MODEL_NAME_KEY, "error", true);
         }
 
         return PreviewLabs.SunnyPlayerPrefs.GetString(ERROR_MODEL_NAME_KEY);

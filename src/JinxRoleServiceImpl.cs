@@ -70,7 +70,7 @@ public class JinxRoleServiceImpl : RoleService {
             characterDetailDatas = new Dictionary<string, RoleDetailData>();
         }
         if (!SunnyPlayerPrefs.HasKey(CHARACTER_DEFAULT_ID)) {
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(CHARACTER_DEFAULT_ID, "c000", false);
+            SunnyPlayerPrefs.SetString(CHARACTER_DEFAULT_ID, "c000", false);
         }
         this.defaultCharacterId = SunnyPlayerPrefs.GetString(CHARACTER_DEFAULT_ID);
         if (SunnyPlayerPrefs.HasKey(CHARACTER_DATA_KEY)) {
@@ -90,7 +90,7 @@ public class JinxRoleServiceImpl : RoleService {
                 datas[index++] = keyValue.Value;
             }
             var json = JsonConvert.SerializeObject(datas);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(CHARACTER_DATA_KEY, json, false);
+            SunnyPlayerPrefs.SetString(CHARACTER_DATA_KEY, json, false);
         }
         chestIdList.Clear();
     }
@@ -108,7 +108,7 @@ public class JinxRoleServiceImpl : RoleService {
 
     //设置礼包购买状态
     public void SetMarketSaleisOwn(string _id, bool _isown) {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(MARKET_SALE_ID + _id, _isown, true);
+        SunnyPlayerPrefs.SetBool(MARKET_SALE_ID + _id, _isown, true);
     }
 
     //获取礼包老方法，检测本地数据
@@ -286,16 +286,16 @@ public class JinxRoleServiceImpl : RoleService {
     }
     
     public void SetNeedAddGrade(int needAddGrade) {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(CHARACTER_DATA_NEED_ADD_GRADE, needAddGrade, true);
+        SunnyPlayerPrefs.SetInt(CHARACTER_DATA_NEED_ADD_GRADE, needAddGrade, true);
     }
 
     public void SetNeedAddExp(int needAddExp) {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(CHARACTER_DATA_NEED_ADD_EXP, needAddExp, true);
+        SunnyPlayerPrefs.SetInt(CHARACTER_DATA_NEED_ADD_EXP, needAddExp, true);
     }
 
     public void ReduceNeedAddExp(int needReduceExp) {
         int nowNeedAddExp = SunnyPlayerPrefs.GetInt(CHARACTER_DATA_NEED_ADD_EXP);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(CHARACTER_DATA_NEED_ADD_EXP, nowNeedAddExp - needReduceExp, true);
+        SunnyPlayerPrefs.SetInt(CHARACTER_DATA_NEED_ADD_EXP, nowNeedAddExp - needReduceExp, true);
     }
 
     public void AddNeedOpenChest(string chestId) {
@@ -309,11 +309,11 @@ public class JinxRoleServiceImpl : RoleService {
             }
         }
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(CHARACTER_DATA_NOT_OPENED_CHEST, chestIds, true);
+        SunnyPlayerPrefs.SetString(CHARACTER_DATA_NOT_OPENED_CHEST, chestIds, true);
     }
 
     public void ClearNeedOpenChest() {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(CHARACTER_DATA_NOT_OPENED_CHEST, "", true);
+        SunnyPlayerPrefs.SetString(CHARACTER_DATA_NOT_OPENED_CHEST, "", true);
         if (this.chestNotOpened != null) {
             this.chestNotOpened.Clear();
         }
@@ -393,13 +393,13 @@ public class JinxRoleServiceImpl : RoleService {
 
     public void SetDefaultCharacter(string characterId) {
         defaultCharacterId = characterId;
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(CHARACTER_DEFAULT_ID, characterId, false);
+        SunnyPlayerPrefs.SetString(CHARACTER_DEFAULT_ID, characterId, false);
     }
 
     public string GetdefaultCharacterId() {
         if (string.IsNullOrEmpty(this.defaultCharacterId)) {
             if (!SunnyPlayerPrefs.HasKey(CHARACTER_DEFAULT_ID)) {
-                SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(CHARACTER_DEFAULT_ID, "c000", false);
+                SunnyPlayerPrefs.SetString(CHARACTER_DEFAULT_ID, "c000", false);
             }
             defaultCharacterId = SunnyPlayerPrefs.GetString(CHARACTER_DEFAULT_ID);
         }
@@ -728,7 +728,7 @@ public class JinxRoleServiceImpl : RoleService {
             allData[index++] = keyValue.Value;
         }
         var json = JsonConvert.SerializeObject(allData);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(CHARACTER_DATA_KEY, json, flushNow);
+        SunnyPlayerPrefs.SetString(CHARACTER_DATA_KEY, json, flushNow);
     }
 
     public int GetMaxLevel() {

@@ -127,7 +127,7 @@ public class JinxServerTimeServiceImpl : MonoBehaviour, JinxServerTimeService
 		if (!SunnyPlayerPrefs.HasKey(GMKeys.K_T_SU))
 		{
 			DateTime dateTime = new DateTime(FaLaoHuHang.JieFaLaoChang(this.GetCurSvDateTime()));
-			SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_T_SU, dateTime.ToString("yyyy-MM-dd HH:mm:ss", JinxServerTimeServiceImpl.cultureInfo), true);
+			SunnyPlayerPrefs.SetString(GMKeys.K_T_SU, dateTime.ToString("yyyy-MM-dd HH:mm:ss", JinxServerTimeServiceImpl.cultureInfo), true);
 		}
 	}
 
@@ -180,7 +180,7 @@ public class JinxServerTimeServiceImpl : MonoBehaviour, JinxServerTimeService
 		{
 			if (isNotInterNet)
 			{
-				SunnyPlayerPrefs.PaiDaXingChangZheng(this.KEY_RANKREFRESHTIME, 0L, true);
+				SunnyPlayerPrefs.SetLong(this.KEY_RANKREFRESHTIME, 0L, true);
 			}
 			else if (_times != 0L)
 			{
@@ -193,14 +193,14 @@ public class JinxServerTimeServiceImpl : MonoBehaviour, JinxServerTimeService
 				}
 				if (flag)
 				{
-					SunnyPlayerPrefs.PaiDaXingChangZheng(this.KEY_RANKREFRESHTIME, _times, true);
+					SunnyPlayerPrefs.SetLong(this.KEY_RANKREFRESHTIME, _times, true);
                     JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().SetAWeekMaxScore(FaLaoHuHang.JiaFaLao(0L));
                 }
 			}
 		}
 		catch (Exception)
 		{
-			SunnyPlayerPrefs.PaiDaXingChangZheng(this.KEY_RANKREFRESHTIME, _times, true);
+			SunnyPlayerPrefs.SetLong(this.KEY_RANKREFRESHTIME, _times, true);
 		}
 	}
 
@@ -278,7 +278,7 @@ public class JinxServerTimeServiceImpl : MonoBehaviour, JinxServerTimeService
 	{
 		if (!SunnyPlayerPrefs.HasKey(GMKeys.K_T_SU))
 		{
-			SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_T_SU, new DateTime(FaLaoHuHang.JieFaLaoChang(this.GetCurSvDateTime())).ToString("yyyy-MM-dd HH:mm:ss", JinxServerTimeServiceImpl.cultureInfo), true);
+			SunnyPlayerPrefs.SetString(GMKeys.K_T_SU, new DateTime(FaLaoHuHang.JieFaLaoChang(this.GetCurSvDateTime())).ToString("yyyy-MM-dd HH:mm:ss", JinxServerTimeServiceImpl.cultureInfo), true);
 		}
 		return SunnyPlayerPrefs.GetString(GMKeys.K_T_SU);
 	}
@@ -313,10 +313,10 @@ public class JinxServerTimeServiceImpl : MonoBehaviour, JinxServerTimeService
 		if (battleTimes < 0)
 		{
 			DateTime dateTime = new DateTime(FaLaoHuHang.JieFaLaoChang(this.GetCurSvDateTime()));
-			SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_T_SU, dateTime.AddDays(-1.0).ToString("yyyy-MM-dd HH:mm:ss", JinxServerTimeServiceImpl.cultureInfo), true);
+			SunnyPlayerPrefs.SetString(GMKeys.K_T_SU, dateTime.AddDays(-1.0).ToString("yyyy-MM-dd HH:mm:ss", JinxServerTimeServiceImpl.cultureInfo), true);
 			battleTimes = this.TotalGameTimes();
 		}
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(GMKeys.K_F_T_SB, battleTimes, flush);
+		SunnyPlayerPrefs.SetInt(GMKeys.K_F_T_SB, battleTimes, flush);
 	}
 
 	public int GetBattleTimes()

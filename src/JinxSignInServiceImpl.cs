@@ -178,7 +178,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 	{
 		if (!SunnyPlayerPrefs.HasKey(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY, 0, false);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY, 0, false);
 		}
 		return SunnyPlayerPrefs.GetInt(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY);
 	}
@@ -194,7 +194,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 		{
 			sevenDaysModePrizeGroup = 0;
 		}
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY, sevenDaysModePrizeGroup, false);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY, sevenDaysModePrizeGroup, false);
 	}
 
 	public bool GetSevenDaysModeTodayIsCanSignIn()
@@ -220,7 +220,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 	{
 		if (!SunnyPlayerPrefs.HasKey(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, 1, false);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, 1, false);
 		}
 		return SunnyPlayerPrefs.GetInt(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY);
 	}
@@ -229,12 +229,12 @@ public class JinxSignInServiceImpl : JinxSignInService
 	{
 		int sevenDaysModeSignInTotalDays = GetSevenDaysModeSignInTotalDays();
 		sevenDaysModeSignInTotalDays++;
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, sevenDaysModeSignInTotalDays, false);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, sevenDaysModeSignInTotalDays, false);
 	}
 
 	private void ResetSevenDaysModeSignInTotalDays()
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, 1, false);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, 1, false);
 	}
 
 	private void CollectSevenDaysModeSignPrize()
@@ -252,7 +252,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 
 	private void ResetSignInRecordOfThisMonth()
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_MONTH_RECORD_KEY, 0, false);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_MONTH_RECORD_KEY, 0, false);
 	}
 
 	private void SetTodaySignInToRecordOfThisMonth()
@@ -260,14 +260,14 @@ public class JinxSignInServiceImpl : JinxSignInService
 		int todayDate = GetTodayDate();
 		int signInRecordOfThisMonth = GetSignInRecordOfThisMonth();
 		signInRecordOfThisMonth |= 1 << todayDate - 1;
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_MONTH_RECORD_KEY, signInRecordOfThisMonth, false);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_MONTH_RECORD_KEY, signInRecordOfThisMonth, false);
 	}
 
 	private int GetSignInRecordOfThisMonth()
 	{
 		if (!SunnyPlayerPrefs.HasKey(SIGN_IN_MONTH_RECORD_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_MONTH_RECORD_KEY, 0, false);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_MONTH_RECORD_KEY, 0, false);
 		}
 		return SunnyPlayerPrefs.GetInt(SIGN_IN_MONTH_RECORD_KEY);
 	}
@@ -282,7 +282,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 	{
 		if (!SunnyPlayerPrefs.HasKey(SIGN_IN_TOTAL_DAY_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_TOTAL_DAY_KEY, 0, true);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_TOTAL_DAY_KEY, 0, true);
 		}
 		return SunnyPlayerPrefs.GetInt(SIGN_IN_TOTAL_DAY_KEY);
 	}
@@ -319,7 +319,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 		if (GetMonthModeTodayIsCanSignIn())
 		{
 			int signInTotalDay = GetSignInTotalDay();
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_TOTAL_DAY_KEY, signInTotalDay + 1, true);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_TOTAL_DAY_KEY, signInTotalDay + 1, true);
 			SetTodaySignInToRecordOfThisMonth();
 			CollectMonthlyModeSignPrize();
 			timeService.UseDailyAmountCountOffSet(SIGN_IN_IS_COMPLETE_KEY);
@@ -331,13 +331,13 @@ public class JinxSignInServiceImpl : JinxSignInService
 		DateTime dateTime = UnbiasedTime.Instance.Now();
 		if (!SunnyPlayerPrefs.HasKey(SIGN_IN_MONTH_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_MONTH_KEY, dateTime.Month, true);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_MONTH_KEY, dateTime.Month, true);
 		}
 		if (SunnyPlayerPrefs.GetInt(SIGN_IN_MONTH_KEY) != dateTime.Month)
 		{
 			ResetSignInRecordOfThisMonth();
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_MONTH_KEY, dateTime.Month, true);
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_TOTAL_DAY_KEY, 0, true);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_MONTH_KEY, dateTime.Month, true);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_TOTAL_DAY_KEY, 0, true);
 		}
 	}
 
@@ -350,7 +350,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 	public void AddNewSignInTotalDays()
 	{
 		int newSignInTotalDays = GetNewSignInTotalDays();
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_TOTAL_DAY_NEW_KEY, newSignInTotalDays + 1, true);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_TOTAL_DAY_NEW_KEY, newSignInTotalDays + 1, true);
 	}
 
 	public int GetNewSignInTotalDays()
@@ -372,11 +372,11 @@ public class JinxSignInServiceImpl : JinxSignInService
 		}
 		if (gmTime.DistanceDayLastTime(daysKey) <= 1)
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, GetLianxuSigninDays(WeaponID) + 1, true);
+			SunnyPlayerPrefs.SetInt(daysKey, GetLianxuSigninDays(WeaponID) + 1, true);
 		}
 		else
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, 1, true);
+			SunnyPlayerPrefs.SetInt(daysKey, 1, true);
 		}
 		gmTime.SetLastDateTime(daysKey, true);
 	}
@@ -390,7 +390,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 		}
 		if (gmTime.DistanceDayLastTime(daysKey) > 1)
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, 0, true);
+			SunnyPlayerPrefs.SetInt(daysKey, 0, true);
 		}
 		return SunnyPlayerPrefs.GetInt(daysKey);
 	}
@@ -402,11 +402,11 @@ public class JinxSignInServiceImpl : JinxSignInService
 		{
 			if (gmTime.DistanceDayLastTime(daysKey) <= 1)
 			{
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, GetLianXuLogInDays() + 1, true);
+				SunnyPlayerPrefs.SetInt(daysKey, GetLianXuLogInDays() + 1, true);
 			}
 			else
 			{
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(daysKey, 1, true);
+				SunnyPlayerPrefs.SetInt(daysKey, 1, true);
 			}
 			if (GetLianXuLogInDays() > GetHistoryBestLianxuLoginDay())
 			{
@@ -430,7 +430,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 
 	private void SetHistoryBestLianxuLoginDay(int days)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(LIANXU_LOGIN_HISTORY_BEST_DAY, days, true);
+		SunnyPlayerPrefs.SetInt(LIANXU_LOGIN_HISTORY_BEST_DAY, days, true);
 	}
 
 	private int GetHistoryBestLianxuLoginDay()

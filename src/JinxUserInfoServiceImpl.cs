@@ -332,12 +332,12 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetCooldown(string TimeType, string time)
     {
-		SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(TimeType, time, false);
+		SunnyPlayerPrefs.SetString(TimeType, time, false);
     }
 
 	private void CheckFirstRun() {
 		if (!SunnyPlayerPrefs.HasKey(FIRST_RUN_KEY)) {
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu (FIRST_RUN_KEY, 0, false);
+			SunnyPlayerPrefs.SetInt (FIRST_RUN_KEY, 0, false);
 			//执行第一次
 			gmTime.RegisterDailyAmountOffSet(JinxSignInServiceImpl.SIGN_IN_SEVEN_DAYS_MODE_CURRENT_DAY_IS_COMPLETE_KEY, 1, 2);//默认是2开始
 			gmTime.RegisterDailyAmountOffSet(JinxSignInServiceImpl.SIGN_IN_IS_COMPLETE_KEY, 1, 2);//默认是2开始
@@ -368,7 +368,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
     {
 		if (!SunnyPlayerPrefs.HasKey(TOTAL_REBIRTHITEM_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_REBIRTHITEM_KEY, 0, true);
+			SunnyPlayerPrefs.SetInt(TOTAL_REBIRTHITEM_KEY, 0, true);
 			JinxHttpClien.SharedJinxHttpClien().SaveUserData();
 		}
 
@@ -377,7 +377,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void AddRebirthItemCount(int delta)
     {
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_REBIRTHITEM_KEY, SunnyPlayerPrefs.GetInt(TOTAL_REBIRTHITEM_KEY) + delta, true);
+		SunnyPlayerPrefs.SetInt(TOTAL_REBIRTHITEM_KEY, SunnyPlayerPrefs.GetInt(TOTAL_REBIRTHITEM_KEY) + delta, true);
 		if (delta > 0)
 		{
 			FlurryStatisticsGame.RebirthItem_Get(delta);
@@ -401,7 +401,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	}
 	public void SetCoinSaleIsBuy(string _CoinSaleID, bool _isBuy)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_COIN_SALE_GIFT_BUY_NEW + _CoinSaleID, _isBuy, true);
+		SunnyPlayerPrefs.SetBool(JINX_COIN_SALE_GIFT_BUY_NEW + _CoinSaleID, _isBuy, true);
 	}
 
 	public bool GetJinxGemSaleIsBuy(string _CoinSaleID)
@@ -414,7 +414,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	}
 	public void SetGemSaleIsBuy(string _CoinSaleID, bool _isBuy)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_GEM_SALE_GIFT_BUY_NEW + _CoinSaleID, _isBuy, true);
+		SunnyPlayerPrefs.SetBool(JINX_GEM_SALE_GIFT_BUY_NEW + _CoinSaleID, _isBuy, true);
 	}
 
 	public float GetBgmRatioValue()
@@ -434,7 +434,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 			if (!historyData)
 				defaultRatio = 0;
 
-			SunnyPlayerPrefs.PaiDaXingFuD(JINX_BGM_RATIO_KEY, defaultRatio, true);
+			SunnyPlayerPrefs.SetFloat(JINX_BGM_RATIO_KEY, defaultRatio, true);
 
 			return defaultRatio;
 		}
@@ -446,7 +446,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetBgmRatioValue(float ratio, bool refreshNow = true)
 	{
-		SunnyPlayerPrefs.PaiDaXingFuD(JINX_BGM_RATIO_KEY, ratio, refreshNow);
+		SunnyPlayerPrefs.SetFloat(JINX_BGM_RATIO_KEY, ratio, refreshNow);
 		
 		SettingDataBinder.ChangeBgmRatio(ratio);
 
@@ -470,7 +470,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 			if (!historyData)
 				defaultRatio = 0;
 			
-			SunnyPlayerPrefs.PaiDaXingFuD(JINX_AUDIO_EFFECT_RATIO_KEY, defaultRatio, true);
+			SunnyPlayerPrefs.SetFloat(JINX_AUDIO_EFFECT_RATIO_KEY, defaultRatio, true);
 
 			return defaultRatio;
 		}
@@ -482,7 +482,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetAudioEffectRatioValue(float ratio, bool refreshNow = true)
 	{
-		SunnyPlayerPrefs.PaiDaXingFuD(JINX_AUDIO_EFFECT_RATIO_KEY, ratio, refreshNow);	
+		SunnyPlayerPrefs.SetFloat(JINX_AUDIO_EFFECT_RATIO_KEY, ratio, refreshNow);	
 
 		SettingDataBinder.ChangeSoundRatio(ratio);
 		
@@ -493,7 +493,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	{
 		if(!SunnyPlayerPrefs.HasKey(JINX_USER_ID_KEY))
 		{
-			SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JINX_USER_ID_KEY, "-1", false);
+			SunnyPlayerPrefs.SetString(JINX_USER_ID_KEY, "-1", false);
 		}
 
 		return SunnyPlayerPrefs.GetString(JINX_USER_ID_KEY);
@@ -501,14 +501,14 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetJinxUserId(string userId)
 	{
-		SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JINX_USER_ID_KEY, userId);
+		SunnyPlayerPrefs.SetString(JINX_USER_ID_KEY, userId);
 	}
 
 	public string GetJinxUserInfo()
 	{
 		if(!SunnyPlayerPrefs.HasKey(JINX_USER_INFO_KEY))
 		{
-			SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JINX_USER_INFO_KEY, "", false);
+			SunnyPlayerPrefs.SetString(JINX_USER_INFO_KEY, "", false);
 		}
 
 		return SunnyPlayerPrefs.GetString(JINX_USER_INFO_KEY);
@@ -516,7 +516,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetJinxUserInfo(string userInfo)
 	{
-		SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JINX_USER_INFO_KEY, userInfo, true);
+		SunnyPlayerPrefs.SetString(JINX_USER_INFO_KEY, userInfo, true);
 	}
 
 	public void DeletJinxUserDataId()
@@ -528,13 +528,13 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	{
 		if (!SunnyPlayerPrefs.HasKey(JINX_NICK_NAME_CHANGE_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_NICK_NAME_CHANGE_KEY, false, true);
+			SunnyPlayerPrefs.SetBool(JINX_NICK_NAME_CHANGE_KEY, false, true);
 		}
 		return SunnyPlayerPrefs.GetBool(JINX_NICK_NAME_CHANGE_KEY);
 	}
 	public void SetNickNameIsChange(bool isChange)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_NICK_NAME_CHANGE_KEY, isChange, true);
+		SunnyPlayerPrefs.SetBool(JINX_NICK_NAME_CHANGE_KEY, isChange, true);
 	}
 
 	//累加用户充值RMB的总数
@@ -545,7 +545,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 			AddRechargeAmount4AdCoin( Money / 100);
         }
 
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(JINX_TOTAL_USE_MONEY_KEY, SunnyPlayerPrefs.GetInt(JINX_TOTAL_USE_MONEY_KEY) + Money, canFlush);
+		SunnyPlayerPrefs.SetInt(JINX_TOTAL_USE_MONEY_KEY, SunnyPlayerPrefs.GetInt(JINX_TOTAL_USE_MONEY_KEY) + Money, canFlush);
 	}
 
 	public int GetUserChongzhi()
@@ -578,14 +578,14 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 		int strength = SunnyPlayerPrefs.GetInt(TOTAL_STRENGTH_KEY);
 
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_STRENGTH_KEY, strength + delta, type);
+        SunnyPlayerPrefs.SetInt(TOTAL_STRENGTH_KEY, strength + delta, type);
 	}
 
 	private void CheckAndInitializeStrength()
 	{
 		if(!SunnyPlayerPrefs.HasKey(TOTAL_STRENGTH_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_STRENGTH_KEY, 5, true);
+			SunnyPlayerPrefs.SetInt(TOTAL_STRENGTH_KEY, 5, true);
 		}
 	}
 
@@ -597,7 +597,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	{
 		if (!SunnyPlayerPrefs.HasKey(FREE_STRENGTH_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoBool(FREE_STRENGTH_KEY, false, true);
+			SunnyPlayerPrefs.SetBool(FREE_STRENGTH_KEY, false, true);
 		}
 		return SunnyPlayerPrefs.GetBool(FREE_STRENGTH_KEY);
 	}
@@ -608,7 +608,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	/// <param name="value"></param>
 	public void SetFreeState(bool value)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(FREE_STRENGTH_KEY, value, true);
+		SunnyPlayerPrefs.SetBool(FREE_STRENGTH_KEY, value, true);
 	}
 
 	private int GetHaveMaxTimeCount(string _KEY,int StartNum)
@@ -624,11 +624,11 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	{
 		if (num >= MaxNum)
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(_KEY, MaxNum, true);
+			SunnyPlayerPrefs.SetInt(_KEY, MaxNum, true);
 		}
 		else
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(_KEY, num, true);
+			SunnyPlayerPrefs.SetInt(_KEY, num, true);
 		}
 	}
 
@@ -662,9 +662,9 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
     {
 		if (!SunnyPlayerPrefs.HasKey(JINX_EVENT_GOLD_JOINTICK_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(JINX_EVENT_GOLD_JOINTICK_KEY, 0, true);
+			SunnyPlayerPrefs.SetInt(JINX_EVENT_GOLD_JOINTICK_KEY, 0, true);
 		}
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(JINX_EVENT_GOLD_JOINTICK_KEY, num, true);
+		SunnyPlayerPrefs.SetInt(JINX_EVENT_GOLD_JOINTICK_KEY, num, true);
 
 
 	}
@@ -739,7 +739,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	public void SetSalePushID(string _value)
 	{
 		SunnyPlayerPrefs.DeleteKey(SALE_PUSH_MARKETSALE_ID_KEY);
-		SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(SALE_PUSH_MARKETSALE_ID_KEY_NEW, _value);
+		SunnyPlayerPrefs.SetString(SALE_PUSH_MARKETSALE_ID_KEY_NEW, _value);
 		SetLastSalePushID(_value);
 		SetSaleIsShowInHome(false);
 	}
@@ -757,7 +757,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	private void SetLastSalePushID(string _value)
 	{
 		SunnyPlayerPrefs.DeleteKey(SALE_LAST_PUSH_MARKETSALE_ID_KEY);
-		SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(SALE_LAST_PUSH_MARKETSALE_ID_KEY_NEW, _value);
+		SunnyPlayerPrefs.SetString(SALE_LAST_PUSH_MARKETSALE_ID_KEY_NEW, _value);
 	}
 
 	public long GetSaleFinshTime()
@@ -771,7 +771,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetSaleFinshTime(long _value)
 	{
-		SunnyPlayerPrefs.PaiDaXingChangZheng(SALE_FINISH_TIME_POINT_KEY, _value);
+		SunnyPlayerPrefs.SetLong(SALE_FINISH_TIME_POINT_KEY, _value);
 	}
 
 
@@ -786,7 +786,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetSaleRefreshTime(long _value)
 	{
-		SunnyPlayerPrefs.PaiDaXingChangZheng(SALE_REFRESH_TIME_POINT_KEY, _value);
+		SunnyPlayerPrefs.SetLong(SALE_REFRESH_TIME_POINT_KEY, _value);
 	}
 
 	public void RestSaleRfreshtime()
@@ -822,11 +822,11 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetSaleIsShowInHome(bool _isShow)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(SALE_SHOW_INHOME_TODAY, _isShow);
+		SunnyPlayerPrefs.SetBool(SALE_SHOW_INHOME_TODAY, _isShow);
 	}
 	public void SetWushiDaoIsShowInHome(bool _isShow)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(WUSHIDAO_SALE_ISSHOW, _isShow);
+		SunnyPlayerPrefs.SetBool(WUSHIDAO_SALE_ISSHOW, _isShow);
 	}
 
 	public bool GettWushiDaoIsShowInHome()
@@ -836,7 +836,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetSaleCoinIsShowInHome(bool _isShow)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(SALE_COIN_SHOW_INHOME, _isShow);
+		SunnyPlayerPrefs.SetBool(SALE_COIN_SHOW_INHOME, _isShow);
 	}
 
 	public bool GettSaleCoinIsShowInHome()
@@ -890,7 +890,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetisSeeCoinSale(bool _isShow)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(SALE_COIN_IS_SEED, _isShow);
+		SunnyPlayerPrefs.SetBool(SALE_COIN_IS_SEED, _isShow);
 	}
 
 	public bool GetisNotUpScroe()
@@ -899,7 +899,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	}
 	public void SetisNotUpScroee(bool _isShow)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(NOT_UPDATEWUJIN_SCROE_KEY, _isShow);
+		SunnyPlayerPrefs.SetBool(NOT_UPDATEWUJIN_SCROE_KEY, _isShow);
 	}
 
 	#endregion
@@ -921,7 +921,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetIsSeedMarketCoinPageToday(bool IsSeed)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(MARKETCOINPAGE_ISSEED, IsSeed);
+		SunnyPlayerPrefs.SetBool(MARKETCOINPAGE_ISSEED, IsSeed);
 		if (IsSeed)
         {
 			SetSeeMarketCoinPageTime();
@@ -972,7 +972,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void SetUserHaveVipCard(bool Have)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(USER_HAVE_YUEKA_, Have);
+		SunnyPlayerPrefs.SetBool(USER_HAVE_YUEKA_, Have);
 	}
 
 	public int GetUserBuyYueKaTimes()
@@ -986,7 +986,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void AddUserBuyYueKaTimes()
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_BUY_YUEKA_TIMES_, GetUserBuyYueKaTimes()+1);
+		SunnyPlayerPrefs.SetInt(USER_BUY_YUEKA_TIMES_, GetUserBuyYueKaTimes()+1);
 	}
 
 	public int YueKaAddTickCount()
@@ -1011,7 +1011,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void AddFreeCoinsTripleCardCount(int count)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(FREECOINS_TRIPLE_CARD, GetFreeCoinsTripleCardCount() + count);
+		SunnyPlayerPrefs.SetInt(FREECOINS_TRIPLE_CARD, GetFreeCoinsTripleCardCount() + count);
 	}
 
 	void SetBuyYueKaDaysTime()
@@ -1062,12 +1062,12 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	/// <param name="Count"></param>
 	public void AddUserCoffeeCount(int Count)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_HAVE_COFFEECOUNT, GetUserHaveCoffeeCount() + Count);
+		SunnyPlayerPrefs.SetInt(USER_HAVE_COFFEECOUNT, GetUserHaveCoffeeCount() + Count);
 	}
 
 	public void CleanUserGotCoffee()
     {
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_HAVE_COFFEECOUNT, 0);
+		SunnyPlayerPrefs.SetInt(USER_HAVE_COFFEECOUNT, 0);
 	}
 
 	public int GetUserCompleteDailyMissionCount()
@@ -1081,7 +1081,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	public void AddUserCompleteDailyMissionCount()
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_DAILYMISSION_COMPLETECOUNT, GetUserCompleteDailyMissionCount() + 1);
+		SunnyPlayerPrefs.SetInt(USER_DAILYMISSION_COMPLETECOUNT, GetUserCompleteDailyMissionCount() + 1);
 	}
 	public int GetUserPayTimes()
 	{
@@ -1099,7 +1099,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	public void AddUserPayTimes(int times)
 	{
 		int UPTimer = GetUserPayTimes() + times;
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(USER_PAYTIMES, UPTimer);
+		SunnyPlayerPrefs.SetInt(USER_PAYTIMES, UPTimer);
 	}
 
 	#region AD
@@ -1116,7 +1116,7 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 
 	private void SetRechargeAmount4AdCoin(int amount)
     {
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(TotalRechargeAmount4AdCoin, amount);
+		SunnyPlayerPrefs.SetInt(TotalRechargeAmount4AdCoin, amount);
 	}
 
 	public void AddRechargeAmount4AdCoin(int amount)

@@ -37,7 +37,7 @@ public class JinxUserService : IJinxUserService
         if (!SunnyPlayerPrefs.HasKey(JINX_USER_RANDOM_OPEN_ID))
         {
             string userOpenID = UnityEngine.Random.Range(1, 1073741824).ToString();
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(JINX_USER_RANDOM_OPEN_ID, userOpenID, true);
+            SunnyPlayerPrefs.SetString(JINX_USER_RANDOM_OPEN_ID, userOpenID, true);
             SunnyPlayerPrefs.Flush();
             return userOpenID;
         }

@@ -31,7 +31,7 @@ public static class LeaderboardCardDataService
         }
 
         string k = QiaoGeNiuBi.BoJiBan("K_LBC_IO_" + uniqueId + uderid);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(k, isOwn, isFlush);
+        SunnyPlayerPrefs.SetString(k, isOwn, isFlush);
     }
     public static void DelIsOwnCard(string uniqueId, bool isFlush)
     {
@@ -72,7 +72,7 @@ public static class LeaderboardCardDataService
         }
 
         string k = QiaoGeNiuBi.BoJiBan("K_LBC_OU" + uderid);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(k, uniqueId, isFlush);
+        SunnyPlayerPrefs.SetString(k, uniqueId, isFlush);
     }
     public static void DelCurUsedCardId(bool isFlush) {
         string uderid = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
@@ -98,7 +98,7 @@ public static class LeaderboardCardDataService
     public static void SetIsNewCardList(string list, bool isFlush)
     {
         string k = GMKeys.K_LBC_IN_;
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(k, list, isFlush);
+        SunnyPlayerPrefs.SetString(k, list, isFlush);
     }
     public static void DelIsNewCardList(bool isFlush) {
         string k = GMKeys.K_LBC_IN_;

@@ -23,7 +23,7 @@ public class LeiLiDailyRenWuCunDataService : BrireRel.SingleTon<LeiLiDailyRenWuC
         if (timeService.IsAfterLastTime(Key_DailyRenWuList))
         {
             timeService.SetLastDateTime(Key_DailyRenWuList);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DailyRenWuList, "");
+            SunnyPlayerPrefs.SetString(Key_DailyRenWuList, "");
             return "";
         }
         else
@@ -43,7 +43,7 @@ public class LeiLiDailyRenWuCunDataService : BrireRel.SingleTon<LeiLiDailyRenWuC
 
     public void SetDailyRenWuList(string list)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DailyRenWuList, list);
+        SunnyPlayerPrefs.SetString(Key_DailyRenWuList, list);
     }
 
     public bool GetDailyRenWuIsAfterLastTime()

@@ -24,7 +24,7 @@ public class LeiLiHuiZhangInfoCunDataService
     /// </summary>
     public void SetHuiZhangIsDone(int uniqueID, string isDone, int Level, string className,string FunName, bool isFresh = false)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_IsDone + uniqueID.ToString(), isDone, isFresh);
+        SunnyPlayerPrefs.SetString(Key_IsDone + uniqueID.ToString(), isDone, isFresh);
         int level = IntTool.Parse(FaLaoHuHang.JieFaLaoZi(GetHuiZhangIsDone(uniqueID)).Replace("_4567", "").Replace($"{uniqueID}_", ""));
         FlurryStatisticsGame.LeiLi_LevelUp(className, FunName, level, Level);
     }
@@ -53,7 +53,7 @@ public class LeiLiHuiZhangInfoCunDataService
     /// </summary>
     public void SetCurExp(string exp, bool refresh)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_CurExp, exp, refresh);
+        SunnyPlayerPrefs.SetString(Key_CurExp, exp, refresh);
     }
 
     /// <summary>
@@ -83,7 +83,7 @@ public class LeiLiHuiZhangInfoCunDataService
     /// <param name="TM"></param>
     public void SetGetWeekRewardDate(string TM)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_GetWeekRewardDate, TM, true);
+        SunnyPlayerPrefs.SetString(Key_GetWeekRewardDate, TM, true);
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ public class LeiLiHuiZhangInfoCunDataService
     /// </summary>
     public void SetCurGetRewardXuHaoID(string XuHaoMi)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_CurGetRewardXuHao,XuHaoMi,true);
+        SunnyPlayerPrefs.SetString(Key_CurGetRewardXuHao,XuHaoMi,true);
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ public class LeiLiHuiZhangRenWuCunDataService : SingleTon<LeiLiHuiZhangRenWuCunD
     public void SetRenWuJinDu(int renWuId, LeiLiRenWuType renWuType, string jinDu)
     {
         string renWuJinDuKey = Key_MissionJinDu + renWuId.ToString()+ renWuType.ToString();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(renWuJinDuKey, jinDu, false);
+        SunnyPlayerPrefs.SetString(renWuJinDuKey, jinDu, false);
     }
     public bool GetHasRenWuJinDu(int renWuId, LeiLiRenWuType renWuType)
     {
@@ -51,7 +51,7 @@ public class LeiLiHuiZhangRenWuCunDataService : SingleTon<LeiLiHuiZhangRenWuCunD
     public void SetCompleteRenWuGotExpList(LeiLiRenWuType renWuType, string list)
     {
         string completeRenWuKey = Key_RenWuCompleteList + renWuType.ToString() ;
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(completeRenWuKey, list, true);
+        SunnyPlayerPrefs.SetString(completeRenWuKey, list, true);
     }
     public void DeleteisCompleteRenWuGotExpList(LeiLiRenWuType renWuType)
     {

@@ -53,7 +53,7 @@ public class LuFeiDataService : SingleTon<LuFeiDataService>
             if (!("," + skinchildstring).Contains("," + SkinChildid + ","))
             {
                 skinchildstring = skinchildstring + SkinChildid + ",";
-                SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(OwnSkinChild_Memory, skinchildstring, isFlush);
+                SunnyPlayerPrefs.SetString(OwnSkinChild_Memory, skinchildstring, isFlush);
             }
         }
         else
@@ -63,7 +63,7 @@ public class LuFeiDataService : SingleTon<LuFeiDataService>
                 if (("," + skinchildstring).Contains("," + SkinChildid + ","))
                 {
                     skinchildstring = ("," + skinchildstring).Replace("," + SkinChildid + ",", ",").Substring(1);
-                    SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(OwnSkinChild_Memory, skinchildstring, isFlush);
+                    SunnyPlayerPrefs.SetString(OwnSkinChild_Memory, skinchildstring, isFlush);
                 }
             }
         }
@@ -84,7 +84,7 @@ public class LuFeiDataService : SingleTon<LuFeiDataService>
     public void SetDetailPreferenceBySkinGoodsId(string SkinGoodListID, params string[] details)
     {
         string key = Key_FaceDetail_DressUpPreference + SkinGoodListID;
-        SunnyPlayerPrefs.SheZhiPaiDaXingZZu(key, details);
+        SunnyPlayerPrefs.SetStringArray(key, details);
     }
 
     /// <summary>
@@ -116,6 +116,6 @@ public class LuFeiDataService : SingleTon<LuFeiDataService>
     public void Save_DressUpIsNew(string goodListID, bool isNew, bool isFlush = true)
     {
         string key = "K_FD_RP" + goodListID;
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(key, isNew, isFlush);
+        SunnyPlayerPrefs.SetBool(key, isNew, isFlush);
     }
 }

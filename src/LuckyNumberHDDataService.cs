@@ -42,7 +42,7 @@ public class LuckyNumberHDDataService : SingleTon<LuckyNumberHDDataService>
         string key = BelsaRo.BoJiBan("K_LN_JRN" + uid);
 
         string value = FaLaoHuHang.JiaFaLao(RandomEx.ForLoopNext(1, 40));
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, value);
+        PreviewLabs.SunnyPlayerPrefs.SetString(key, value);
         return value;
     }
 
@@ -59,7 +59,7 @@ public class LuckyNumberHDDataService : SingleTon<LuckyNumberHDDataService>
         {
             timeService.SetLastDateTime(key);
             string value = FaLaoHuHang.JiaFaLao(3);
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, value);
+            PreviewLabs.SunnyPlayerPrefs.SetString(key, value);
             return value;
         }
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(key))
@@ -82,7 +82,7 @@ public class LuckyNumberHDDataService : SingleTon<LuckyNumberHDDataService>
             return;
         }
         string key = BelsaRo.BoJiBan("K_LN_LT" + uid);
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, times);
+        PreviewLabs.SunnyPlayerPrefs.SetString(key, times);
     }
 
     public string GetIsActiveEvent()

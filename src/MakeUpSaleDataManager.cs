@@ -23,7 +23,7 @@ public class MakeUpSaleDataManager
 
     public void SetSaleIsGot(int saleId, bool needFlush)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_SaleIsGot + saleId, true, needFlush);
+        SunnyPlayerPrefs.SetBool(Key_SaleIsGot + saleId, true, needFlush);
     }
 
     public bool GetSaleIsGot(int saleId)
@@ -112,7 +112,7 @@ public class MakeUpSaleDataManager
                 .GetLuFeiDetailIsOwn(saleConfig.RewardConfigs[i].MakeUpId));
         }
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_SaleChangeState + saleConfig.SaleID
+        SunnyPlayerPrefs.SetString(Key_SaleChangeState + saleConfig.SaleID
             , JsonConvert.SerializeObject(list), false);
     }
 

@@ -164,12 +164,12 @@ public class NewbieGuideService : INewbieGuideService
 		if (!SunnyPlayerPrefs.HasKey(IS_OCCUR_GUIDE_KEY + guideIndex.ToString())){
 			if(guideIndex == 0){
 				if(JinxServiceFactory.SharedJinxServiceFactory().isGuideIntroduction){
-					SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_OCCUR_GUIDE_KEY + guideIndex.ToString(), false, false);
+					SunnyPlayerPrefs.SetBool(IS_OCCUR_GUIDE_KEY + guideIndex.ToString(), false, false);
 				}else{
-					SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_OCCUR_GUIDE_KEY + guideIndex.ToString(), true, false);
+					SunnyPlayerPrefs.SetBool(IS_OCCUR_GUIDE_KEY + guideIndex.ToString(), true, false);
 				}
 			}else{
-				SunnyPlayerPrefs.HaiMianBaoBaoBool (IS_OCCUR_GUIDE_KEY + guideIndex.ToString (), false, false);
+				SunnyPlayerPrefs.SetBool (IS_OCCUR_GUIDE_KEY + guideIndex.ToString (), false, false);
 			}
 
 			
@@ -179,12 +179,12 @@ public class NewbieGuideService : INewbieGuideService
 
 	public void BanGuideOccurrence (int guideIndex, bool flush = true)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool (IS_OCCUR_GUIDE_KEY + guideIndex.ToString (), true, flush);
+		SunnyPlayerPrefs.SetBool (IS_OCCUR_GUIDE_KEY + guideIndex.ToString (), true, flush);
 	}
 
 	public void activateGuideOccurrence(int guideIndex, bool flush = true)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_OCCUR_GUIDE_KEY + guideIndex.ToString(), false, flush);
+		SunnyPlayerPrefs.SetBool(IS_OCCUR_GUIDE_KEY + guideIndex.ToString(), false, flush);
 	}
 
 	public List<string> GetRecycleList ()
@@ -199,7 +199,7 @@ public class NewbieGuideService : INewbieGuideService
 	{
 		if (!SunnyPlayerPrefs.HasKey (RECYCLE_LIST_KEY)) {
 			string recycleListString = index.ToString ();
-			SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan (RECYCLE_LIST_KEY, recycleListString, true);
+			SunnyPlayerPrefs.SetString (RECYCLE_LIST_KEY, recycleListString, true);
 		} else {
 			List<string> recycleList = GetRecycleList ();
 			if (!recycleList.Contains (index.ToString ())) {
@@ -208,7 +208,7 @@ public class NewbieGuideService : INewbieGuideService
 				}
 				recycleList.Add (index.ToString ());
 				string recycleListString = String.Join (",", recycleList.ToArray ());
-				SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan (RECYCLE_LIST_KEY, recycleListString, true);
+				SunnyPlayerPrefs.SetString (RECYCLE_LIST_KEY, recycleListString, true);
 			}
 		}
 	}
@@ -220,7 +220,7 @@ public class NewbieGuideService : INewbieGuideService
 			if (recycleList.Contains (index.ToString ())) {
 				recycleList.Remove (index.ToString ());
 				string recycleListString = String.Join (",", recycleList.ToArray ());
-				SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan (RECYCLE_LIST_KEY, recycleListString, true);
+				SunnyPlayerPrefs.SetString (RECYCLE_LIST_KEY, recycleListString, true);
 			}
 
 		}
@@ -274,7 +274,7 @@ public class NewbieGuideService : INewbieGuideService
 
 	public void SetGuideIndex (int index)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu (GUIDE_INDEX_KEY, index, false);
+		SunnyPlayerPrefs.SetInt (GUIDE_INDEX_KEY, index, false);
 		//set first index
 		if(index == 0){
 			isStartFormGuide = true;
@@ -289,7 +289,7 @@ public class NewbieGuideService : INewbieGuideService
 
 	public void SetGuideStep (int step)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu (GUIDE_STEP_KEY, step, false);
+		SunnyPlayerPrefs.SetInt (GUIDE_STEP_KEY, step, false);
 		if (GetGuideIndex () != -1 && GetGuideStepData ().HasConversation) {
 			conversationIndex = 0;
 		} else {

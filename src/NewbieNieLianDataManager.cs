@@ -26,6 +26,6 @@ public class NewbieNieLianDataManager
 
     public void SetIsCompleteNewbieNieLian(bool isComplete)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(IsCompleteNewbieNieLian, isComplete, true);
+        SunnyPlayerPrefs.SetBool(IsCompleteNewbieNieLian, isComplete, true);
     }
 }

@@ -35,7 +35,7 @@ public class NurseShopDataService
         int _InitCount = 0;
         if (SunnyPlayerPrefs.HasKey(NurseShopDataService.NURSE_CHEST_COUNTS))
             _InitCount = SunnyPlayerPrefs.GetInt(NurseShopDataService.NURSE_CHEST_COUNTS);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.NURSE_CHEST_COUNTS, _InitCount + _xuwh, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_CHEST_COUNTS, _InitCount + _xuwh, true);
     }
 
     public void AddTotalNurseChestCount(string xuwh)
@@ -49,7 +49,7 @@ public class NurseShopDataService
         int _InitCount = 0;
         if (SunnyPlayerPrefs.HasKey(NurseShopDataService.NURSE_CHEST_TOTALCOUNTS))
             _InitCount = SunnyPlayerPrefs.GetInt(NurseShopDataService.NURSE_CHEST_TOTALCOUNTS);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.NURSE_CHEST_TOTALCOUNTS, _InitCount + _xuwh, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_CHEST_TOTALCOUNTS, _InitCount + _xuwh, true);
     }
 
     public void AddNurseSaleChestCount(string xuwh)
@@ -58,7 +58,7 @@ public class NurseShopDataService
         int _InitCount = 0;
         if (SunnyPlayerPrefs.HasKey(NurseShopDataService.NURSE_SALE_CHEST_COUNTS))
             _InitCount = SunnyPlayerPrefs.GetInt(NurseShopDataService.NURSE_SALE_CHEST_COUNTS);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.NURSE_SALE_CHEST_COUNTS, _InitCount + _xuwh, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_SALE_CHEST_COUNTS, _InitCount + _xuwh, true);
     }
 
     public string GetNurseChestCount()
@@ -107,7 +107,7 @@ public class NurseShopDataService
                 if (SunnyPlayerPrefs.HasKey(NurseShopDataService.TODAY_GET_NURSE_JIN_COUNTS))
                     _Temp += SunnyPlayerPrefs.GetInt(NurseShopDataService.TODAY_GET_NURSE_JIN_COUNTS);
 
-                SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.TODAY_GET_NURSE_JIN_COUNTS, _Temp, true);
+                SunnyPlayerPrefs.SetInt(NurseShopDataService.TODAY_GET_NURSE_JIN_COUNTS, _Temp, true);
             }
         }
 
@@ -159,7 +159,7 @@ public class NurseShopDataService
             int _InitTodayGetCount = 0;
             if (gmTime.IsAfterLastTime(TODAY_GET_NURSE_JIN_COUNTS))
             {
-                SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.TODAY_GET_NURSE_JIN_COUNTS, _InitTodayGetCount,
+                SunnyPlayerPrefs.SetInt(NurseShopDataService.TODAY_GET_NURSE_JIN_COUNTS, _InitTodayGetCount,
                     true);
                 gmTime.SetLastDateTime(NurseShopDataService.TODAY_GET_NURSE_JIN_COUNTS, true);
             }
@@ -223,7 +223,7 @@ public class NurseShopDataService
         int _InitCount = 0;
         if (SunnyPlayerPrefs.HasKey(Key))
             _InitCount = SunnyPlayerPrefs.GetInt(Key);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key, _InitCount + _xuwh, true);
+        SunnyPlayerPrefs.SetInt(Key, _InitCount + _xuwh, true);
     }
 
     private string GetNurseEventSpecilKeyCount(string Key)
@@ -253,7 +253,7 @@ public class NurseShopDataService
 
     private void AddJoinNurseEventDay()
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(JOIN_NURSE_EVENT_DAYS, GetJoinNurseEventDay() + 1, true);
+        SunnyPlayerPrefs.SetInt(JOIN_NURSE_EVENT_DAYS, GetJoinNurseEventDay() + 1, true);
     }
 
     private void SetHaveMaxTimeCount(string _KEY, string olu, string wuj)
@@ -263,11 +263,11 @@ public class NurseShopDataService
 
         if (_kuaK >= _OLU)
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(_KEY, _OLU, true);
+            SunnyPlayerPrefs.SetInt(_KEY, _OLU, true);
             return;
         }
 
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(_KEY, _kuaK, true);
+        SunnyPlayerPrefs.SetInt(_KEY, _kuaK, true);
     }
 
     private string GetHaveMaxTimeCount(string _KEY, string StartNum)
@@ -322,20 +322,20 @@ public class NurseShopDataService
 
     public void SetOpenHuShiNotGoldCount(string count)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_OpenHuShiNotGoldCount, count, false);
+        SunnyPlayerPrefs.SetString(Key_OpenHuShiNotGoldCount, count, false);
     }
 
     #endregion
     
     public void ClearData()
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.NURSE_LANYAO_COUNTS, 0, true);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.NURSE_HONGYAO_COUNTS, 0, true);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.NURSE_JINYAO_COUNTS, 0, true);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.NURSE_LANHONGYAO_COUNTS, 0, true);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.NURSE_CHEST_COUNTS, 0, true);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(NurseShopDataService.NURSE_SALE_CHEST_COUNTS, 0, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_LANYAO_COUNTS, 0, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_HONGYAO_COUNTS, 0, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_JINYAO_COUNTS, 0, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_LANHONGYAO_COUNTS, 0, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_CHEST_COUNTS, 0, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_SALE_CHEST_COUNTS, 0, true);
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_OpenHuShiNotGoldCount, FaLaoHuHang.JiaFaLao(0), true);
+        SunnyPlayerPrefs.SetString(Key_OpenHuShiNotGoldCount, FaLaoHuHang.JiaFaLao(0), true);
     }
 }

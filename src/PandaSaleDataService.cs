@@ -33,7 +33,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
             //结束后开启新一轮
             string result=MileZaNiuBi.BoJiBan(userId + 2);
             timeService.SetLastDateTime(lastKey);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(lastKey, result);
+            SunnyPlayerPrefs.SetString(lastKey, result);
             return result;
         }
         else
@@ -57,7 +57,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
         {
             lTimes = MileZaNiuBi.LianHuaQingWenstr(lTimes).Replace(userId, "");
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key,  MileZaNiuBi.BoJiBan(string.Format("{0}{1}", userId, IntTool.Parse(lTimes) - 1)));
+        SunnyPlayerPrefs.SetString(key,  MileZaNiuBi.BoJiBan(string.Format("{0}{1}", userId, IntTool.Parse(lTimes) - 1)));
 	}
     public void DelectPandaXianGouTimes()
     {
@@ -87,7 +87,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
             //结束后开启新一轮
             string result = MileZaNiuBi.BoJiBan(userId + 2);
             timeService.SetLastDateTime(lastKey);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(lastKey, result);
+            SunnyPlayerPrefs.SetString(lastKey, result);
             return result;
         }
         else
@@ -111,7 +111,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
         {
             lTimes = MileZaNiuBi.LianHuaQingWenstr(lTimes).Replace(userId, "");
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, MileZaNiuBi.BoJiBan(string.Format("{0}{1}", userId, IntTool.Parse(lTimes) - 1)));
+        SunnyPlayerPrefs.SetString(key, MileZaNiuBi.BoJiBan(string.Format("{0}{1}", userId, IntTool.Parse(lTimes) - 1)));
     }
     public void DelectBunnyXianGouTimes()
     {
@@ -151,7 +151,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
         int Cai = UnityEngine.Random.Range(0, 65535);
         string result = MileZaNiuBi.BoJiBan(string.Format("{0}{1}", userId, Cai));
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, result);
+        SunnyPlayerPrefs.SetString(key, result);
         return result;
     }
     public void DelectPandaJiFenMiYao()
@@ -190,7 +190,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
         int Cai = UnityEngine.Random.Range(0, 65535);
         string result = MileZaNiuBi.BoJiBan(string.Format("{0}{1}", userId, Cai));
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, result);
+        SunnyPlayerPrefs.SetString(key, result);
         return result;
     }
     public void DelectBunnyJiFenMiYao()
@@ -220,7 +220,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
             miYao = SetCurPandaJiFenMiYao();
 
             string defalut = MileZaNiuBi.BoJiBan(string.Format("{0}{1}", miYao, 0));
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, defalut);
+            SunnyPlayerPrefs.SetString(key, defalut);
             return defalut;
         }
 
@@ -244,14 +244,14 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
             string myMiYaoNew=SetCurPandaJiFenMiYao();
 
             string result = MileZaNiuBi.BoJiBan(string.Format("{0}{1}", myMiYaoNew, (my + add)));
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, result);
+            SunnyPlayerPrefs.SetString(key, result);
         }
         catch (Exception)
         {
             string myMiYaoNew = SetCurPandaJiFenMiYao();
 
             string result = MileZaNiuBi.BoJiBan(string.Format("{0}{1}", myMiYaoNew, (0)));
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, result);
+            SunnyPlayerPrefs.SetString(key, result);
         }
 	}
     public void DelectPandaJiFen()
@@ -281,7 +281,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
             miYao = SetCurBunnyJiFenMiYao();
 
             string defalut = MileZaNiuBi.BoJiBan(string.Format("{0}{1}", miYao, 0));
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, defalut);
+            SunnyPlayerPrefs.SetString(key, defalut);
             return defalut;
         }
 
@@ -305,14 +305,14 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
             string myMiYaoNew = SetCurBunnyJiFenMiYao();
 
             string result = MileZaNiuBi.BoJiBan(string.Format("{0}{1}", myMiYaoNew, (my + add)));
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, result);
+            SunnyPlayerPrefs.SetString(key, result);
         }
         catch (Exception)
         {
             string myMiYaoNew = SetCurBunnyJiFenMiYao();
 
             string result = MileZaNiuBi.BoJiBan(string.Format("{0}{1}", myMiYaoNew, (0)));
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, result);
+            SunnyPlayerPrefs.SetString(key, result);
         }
     }
     public void DelectBunnyJiFen()
@@ -356,7 +356,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
             return ;
         }
         string userTittle= FaLaoHuHang.JieFaLaoZi(data.Id).Replace(userId, "");
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(MileZaNiuBi.BoJiBan("K_PS_ZS" + userTittle + userId)
+        SunnyPlayerPrefs.SetString(MileZaNiuBi.BoJiBan("K_PS_ZS" + userTittle + userId)
             ,MileZaNiuBi.BoJiBan(string.Format("{0}{1}",-1, userId)));
     }
     public void DelectPandaSongIsGot(PandaSongData data)
@@ -400,7 +400,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
             return;
         }
         string userTittle = FaLaoHuHang.JieFaLaoZi(data.Id).Replace(userId, "");
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(MileZaNiuBi.BoJiBan("K_BS_ZS" + userTittle + userId)
+        SunnyPlayerPrefs.SetString(MileZaNiuBi.BoJiBan("K_BS_ZS" + userTittle + userId)
             , MileZaNiuBi.BoJiBan(string.Format("{0}{1}", -1, userId)));
     }
     public void DelectBunnySongIsGot(PandaSongData data)
@@ -429,7 +429,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
         if (!SunnyPlayerPrefs.HasKey(key))
         {
             string defalut = FaLaoHuHang.JiaFaLao(0);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, defalut,false);
+            SunnyPlayerPrefs.SetString(key, defalut,false);
             return defalut;
         }
         else
@@ -445,7 +445,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao(string.Format("K_PS_LSB{0}{1}", saleId, userId))
+        SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao(string.Format("K_PS_LSB{0}{1}", saleId, userId))
             , timesMi, needSave);
     }
     #endregion
@@ -464,7 +464,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
         if (!SunnyPlayerPrefs.HasKey(key))
         {
             string defalut = FaLaoHuHang.JiaFaLao(0);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, defalut, false);
+            SunnyPlayerPrefs.SetString(key, defalut, false);
             return defalut;
         }
         else
@@ -480,7 +480,7 @@ public class PandaSaleDataService:SingleTon<PandaSaleDataService>
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao("K_PS_ET" + userId)
+        SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao("K_PS_ET" + userId)
             , tickMi, needSave);
     }
     #endregion

@@ -138,7 +138,7 @@ public class PreGameDownAsset : MonoBehaviour
         Debug.Log("DownAssetBundleComplete===？" + isSuccess);
         if (isSuccess)
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(GMKeys.K_HASD, true, true);
+            PreviewLabs.SunnyPlayerPrefs.SetBool(GMKeys.K_HASD, true, true);
             ReadWriteSupport.WriteTextToNative(ReadWriteSupport.textLocalPath, "versionInfoMd5" + ".txt", AssetBundelPool.GetBytesWithName("versionInfoMd5"));
             LoadAssetBundle();
         }

@@ -101,7 +101,7 @@ public class QiaoYeBiManager
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(QiaoGeNiuBi.BoJiBan("K_RM_DHB" + UnicId), QiaoYEbC, needFresh);
+        SunnyPlayerPrefs.SetString(QiaoGeNiuBi.BoJiBan("K_RM_DHB" + UnicId), QiaoYEbC, needFresh);
     }
 
     private string SetCurMiYAO(bool needFresh = true)
@@ -115,7 +115,7 @@ public class QiaoYeBiManager
         string mxkey = QiaoGeNiuBi.BoJiBan("K_DHB_MY" + UnicId);
         int rdint = UnityEngine.Random.Range(0, 65535);
         string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(mxkey, mxvalue, needFresh);
+        SunnyPlayerPrefs.SetString(mxkey, mxvalue, needFresh);
         return mxvalue;
     }
 
@@ -179,7 +179,7 @@ public class QiaoYeBiManager
         string mxkey = QiaoGeNiuBi.BoJiBan("K_DHBC_MY" + UnicId);
         int rdint = UnityEngine.Random.Range(0, 65535);
         string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(mxkey, mxvalue, needFresh);
+        SunnyPlayerPrefs.SetString(mxkey, mxvalue, needFresh);
         return mxvalue;
     }
 
@@ -226,7 +226,7 @@ public class QiaoYeBiManager
         string mxkey = QiaoGeNiuBi.BoJiBan("K_DHBC_CX" + UnicId);
         int rdint = UnityEngine.Random.Range(0, 65535);
         string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(mxkey, mxvalue, needFresh);
+        SunnyPlayerPrefs.SetString(mxkey, mxvalue, needFresh);
         return mxvalue;
     }
 
@@ -340,7 +340,7 @@ public class QiaoYeBiManager
         string mxkey = QiaoGeNiuBi.BoJiBan("K_DHBC_LC" + UnicId);
         int rdint = UnityEngine.Random.Range(0, 65535);
         string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(mxkey, mxvalue, needFresh);
+        SunnyPlayerPrefs.SetString(mxkey, mxvalue, needFresh);
         return mxvalue;
     }
     public string GetDianQuanLeiChongConfigMiYao()
@@ -366,7 +366,7 @@ public class QiaoYeBiManager
         string mxkey = QiaoGeNiuBi.BoJiBan("K_RM_DHBJFMY" + UnicId);
         int rdint = UnityEngine.Random.Range(0, 65535);
         string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(mxkey, mxvalue, needFresh);
+        SunnyPlayerPrefs.SetString(mxkey, mxvalue, needFresh);
         return mxvalue;
     }
     public string GetDianQuanLeiChongMiYao()
@@ -416,7 +416,7 @@ public class QiaoYeBiManager
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(QiaoGeNiuBi.BoJiBan("K_RM_DHBJF" + UnicId), QiaoYEbC, needFresh);
+        SunnyPlayerPrefs.SetString(QiaoGeNiuBi.BoJiBan("K_RM_DHBJF" + UnicId), QiaoYEbC, needFresh);
     }
 
     public string GetDianQuanLeiChongC()
@@ -453,7 +453,7 @@ public class QiaoYeBiManager
         string mxkey = QiaoGeNiuBi.BoJiBan("K_RM_DHBJFFMY" + UnicId);
         int rdint = UnityEngine.Random.Range(0, 65535);
         string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(mxkey, mxvalue, needFresh);
+        SunnyPlayerPrefs.SetString(mxkey, mxvalue, needFresh);
         return mxvalue;
     }
     public string GetJiSuanRewardDianQuanLeiChongMiYao()
@@ -500,7 +500,7 @@ public class QiaoYeBiManager
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(QiaoGeNiuBi.BoJiBan("K_RM_DHBJFF" + UnicId), QiaoYEbC, needFresh);
+        SunnyPlayerPrefs.SetString(QiaoGeNiuBi.BoJiBan("K_RM_DHBJFF" + UnicId), QiaoYEbC, needFresh);
     }
 
     public string GetJiSuanRewardDianQuanLeiChongC()
@@ -552,7 +552,7 @@ public class QiaoYeBiManager
         string miya = SetLeiChongIsGotMiYao();
         string miyaoriginal = GetDianQuanLeiChongConfigMiYao();
         string LeiChongTarget = QiaoGeNiuBi.LianHuaQingWenstr(curQiaoYeLeiChongData.Value.TargetJinDu).Replace(miyaoriginal, "");
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, QiaoGeNiuBi.BoJiBan( LeiChongTarget + miya));
+        SunnyPlayerPrefs.SetString(key, QiaoGeNiuBi.BoJiBan( LeiChongTarget + miya));
         curQiaoYeLeiChongData = curQiaoYeLeiChongData.Next;
     }
     public string GetLeiChongIsGotMiYao()
@@ -582,7 +582,7 @@ public class QiaoYeBiManager
         string mxkey = QiaoGeNiuBi.BoJiBan("K_RM_DHBJFIGMY" + UnicId);
         int rdint = UnityEngine.Random.Range(0, 65535);
         string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(mxkey, mxvalue, false);
+        SunnyPlayerPrefs.SetString(mxkey, mxvalue, false);
         return mxvalue;
     }
     public string GetJinLiLeiChongYiLingQuTarget()
@@ -613,7 +613,7 @@ public class QiaoYeBiManager
         string miya = SetJinLiLeiChongIsGotMiYao();
         string miyaoriginal = GetDianQuanLeiChongConfigMiYao();
         string LeiChongTarget = QiaoGeNiuBi.LianHuaQingWenstr(leiChongData.TargetJinDu).Replace(miyaoriginal, "");
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, QiaoGeNiuBi.BoJiBan(LeiChongTarget + miya));
+        SunnyPlayerPrefs.SetString(key, QiaoGeNiuBi.BoJiBan(LeiChongTarget + miya));
     }
     public string GetJinLiLeiChongIsGotMiYao()
     {
@@ -641,7 +641,7 @@ public class QiaoYeBiManager
         string mxkey = QiaoGeNiuBi.BoJiBan("K_RM_DHBJFJLIGMY" + UnicId);
         int rdint = UnityEngine.Random.Range(0, 65535);
         string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(mxkey, mxvalue, false);
+        SunnyPlayerPrefs.SetString(mxkey, mxvalue, false);
         return mxvalue;
     }
 
@@ -658,7 +658,7 @@ public class QiaoYeBiManager
         string leichongKey = QiaoGeNiuBi.BoJiBan("K_RM_XSDHBJFIG" + leichongIdJiemi + UnicId);
         string miyaValue = SetXianShiLeiChongIsGotMiYao(data.LeiChongId);
         string TargetJinDu = QiaoGeNiuBi.LianHuaQingWenstr(data.TargetJinDu).Replace(miyaKey, "");
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(leichongKey, QiaoGeNiuBi.BoJiBan(TargetJinDu + miyaValue));
+        SunnyPlayerPrefs.SetString(leichongKey, QiaoGeNiuBi.BoJiBan(TargetJinDu + miyaValue));
     }
 
     private void ClearXianShiLeiChongYiLingQu(QiaoYeLeiChongData data)
@@ -673,7 +673,7 @@ public class QiaoYeBiManager
         string leichongIdJiemi = QiaoGeNiuBi.LianHuaQingWenstr(data.LeiChongId).Replace(miyaKey, "");
         string leichongKey = QiaoGeNiuBi.BoJiBan("K_RM_XSDHBJFIG" + leichongIdJiemi + UnicId);
         string miyaValue = SetXianShiLeiChongIsGotMiYao(data.LeiChongId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(leichongKey, QiaoGeNiuBi.BoJiBan(0 + miyaValue));
+        SunnyPlayerPrefs.SetString(leichongKey, QiaoGeNiuBi.BoJiBan(0 + miyaValue));
     }
 
     public string GetXianShiLeiChongYiLingQuTarget(string leiChongIdMi)
@@ -707,7 +707,7 @@ public class QiaoYeBiManager
         string leichongKey = QiaoGeNiuBi.BoJiBan("K_RM_XSDHBJFIGMY" + leichongIdJiemi + UnicId);
         int rdint = UnityEngine.Random.Range(0, 65535);
         string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(leichongKey, mxvalue, false);
+        SunnyPlayerPrefs.SetString(leichongKey, mxvalue, false);
         return mxvalue;
     }
     public string GetXianShiLeiChongIsGotMiYao(string leiChongIdMi)
@@ -725,7 +725,7 @@ public class QiaoYeBiManager
         {
             int rdint = UnityEngine.Random.Range(0, 65535);
             string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(leichongKey, mxvalue, false);
+            SunnyPlayerPrefs.SetString(leichongKey, mxvalue, false);
             return mxvalue;
         }
         return SunnyPlayerPrefs.GetString(leichongKey);
@@ -743,7 +743,7 @@ public class QiaoYeBiManager
         string mxkey = QiaoGeNiuBi.BoJiBan("K_RM_XSDHBJFFMY" + UnicId);
         int rdint = UnityEngine.Random.Range(0, 65535);
         string mxvalue = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", UnicId, rdint));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(mxkey, mxvalue, needFresh);
+        SunnyPlayerPrefs.SetString(mxkey, mxvalue, needFresh);
         return mxvalue;
     }
     public string GetXianShiLeiChongJinDuMiYao()
@@ -788,7 +788,7 @@ public class QiaoYeBiManager
 
         string mx = SetXianShiLeiChongJinDuMiYao(true);
         string tmpc = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", mx, CurNum + jiFen));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, tmpc, needFresh);
+        SunnyPlayerPrefs.SetString(key, tmpc, needFresh);
 
         mCurXianShiLeiChongJinDu.Value = CurNum + jiFen;
     }
@@ -831,7 +831,7 @@ public class QiaoYeBiManager
             //set and get
             var mxMi = GetXianShiLeiChongJinDuMiYao();
             string tmpc = QiaoGeNiuBi.BoJiBan(string.Format("{0}{1}", mxMi, 0));
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, tmpc);
+            SunnyPlayerPrefs.SetString(key, tmpc);
             mCurXianShiLeiChongJinDu.Value = 0;
             return tmpc;
         }
@@ -865,7 +865,7 @@ public class QiaoYeBiManager
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(QiaoGeNiuBi.BoJiBan("K_RM_CXSLCN" + UnicId), $"{EventName};{endTime}");
+        SunnyPlayerPrefs.SetString(QiaoGeNiuBi.BoJiBan("K_RM_CXSLCN" + UnicId), $"{EventName};{endTime}");
     }
 
     public QiaoYeXianShiLeiChongBaseData GetCurXianShiLeiChongBaseData()

@@ -65,14 +65,14 @@ public class RechargeService
         {
             needAdd = PreviewLabs.SunnyPlayerPrefs.GetInt(key_RechargeTotalAmount);
         }
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_RechargeTotalAmount, needAdd + amount, canFlush);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(key_RechargeTotalAmount, needAdd + amount, canFlush);
 
         needAdd = 0;
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(Key_SingleRechargeTotalAmount))
         {
             needAdd = PreviewLabs.SunnyPlayerPrefs.GetInt(Key_SingleRechargeTotalAmount);
         }
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_SingleRechargeTotalAmount, needAdd + amount, canFlush);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(Key_SingleRechargeTotalAmount, needAdd + amount, canFlush);
     }
 
     /// <summary>
@@ -109,7 +109,7 @@ public class RechargeService
         }
         if (!evName.Equals(evNameInLoc))
         {
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key_RET, evName, true);
+            PreviewLabs.SunnyPlayerPrefs.SetString(key_RET, evName, true);
             PreviewLabs.SunnyPlayerPrefs.ChangeKey(key_RechargeTotalAmount, key_RechargeTotalAmount_Old);
             PreviewLabs.SunnyPlayerPrefs.ChangeKey(key_CurRechargeEventTypeGot, key_CurRechargeEventTypeGot_Old);
             PreviewLabs.SunnyPlayerPrefs.ChangeKey(key_FirstRechargeRewardIsGot, key_FirstRechargeRewardIsGot_Old);
@@ -195,7 +195,7 @@ public class RechargeService
             }
             listRewards.Append(";");
         }
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key_CurRechargeEventTypeGot, listRewards.ToString(), true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(key_CurRechargeEventTypeGot, listRewards.ToString(), true);
     }
 
     /// <summary>
@@ -344,7 +344,7 @@ public class RechargeService
     /// </summary>
     public void SetIsGetFirstRechargeReward(bool isGet)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(key_FirstRechargeRewardIsGot, isGet, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(key_FirstRechargeRewardIsGot, isGet, true);
     }
 
     //==============钻石充值礼包操作===============================
@@ -391,7 +391,7 @@ public class RechargeService
 
     public void SetIsGetDuLiLeiChong(bool isGet)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_SingleRechargeRewardIsGot, isGet, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(Key_SingleRechargeRewardIsGot, isGet, true);
     }
 
     /// <summary>

@@ -40,7 +40,7 @@ public class SSQDDataService
     /// </summary>
     public void NongJinTianTS(string ja, bool needFlush)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_DQQDTianShu, ja, needFlush);
+        SunnyPlayerPrefs.SetString(Key_DQQDTianShu, ja, needFlush);
     }
 
     public void DeleteCurSignedDayIndex()
@@ -66,7 +66,7 @@ public class SSQDDataService
     /// </summary>
     public void NongJinTianYiQD(string isSigned, bool needFlush)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_JinTianYiQD, isSigned, needFlush);
+        SunnyPlayerPrefs.SetString(Key_JinTianYiQD, isSigned, needFlush);
     }
 
     public void DeleteTodayIsSigned()
@@ -110,7 +110,7 @@ public class SSQDDataService
 
     public void NongJinTianYiCZ(string CZM, bool canFlush)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_JinTianYiCZ, CZM, canFlush);
+        SunnyPlayerPrefs.SetString(Key_JinTianYiCZ, CZM, canFlush);
     }
 
     public void DeleTodayIsRecharged()

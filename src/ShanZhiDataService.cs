@@ -34,7 +34,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
             return;
         }
         var userOwnValue = FaLaoHuHang.JiaFaLao(part.UniqueId + UserID + own_cheat.ToString());
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao("GMKeys.K_E2Y4Z6_ " + part.UniqueId), userOwnValue, canFlash);
+        PreviewLabs.SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao("GMKeys.K_E2Y4Z6_ " + part.UniqueId), userOwnValue, canFlash);
     }
 
 
@@ -70,14 +70,14 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
             Debug.Log("作弊了：" + part.UniqueId);
             FlurryStatisticsGame.RewriteEquipOwner(part.UniqueId);
             var zuobiMi = FaLaoHuHang.JiaFaLao("zuobi");
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(YanKeyJiaMiNew, zuobiMi, false);
+            PreviewLabs.SunnyPlayerPrefs.SetString(YanKeyJiaMiNew, zuobiMi, false);
             GameGate.sharedInstance.ShowYouCHEATme("XiuTaoZhuang");
             isOwn = false;
         }
 
         void SetZhuanBeiYanZhengZhuantai() {
             var useOwnPartValueMi = FaLaoHuHang.JiaFaLao(part.UniqueId + UserID + OwnerTemp.ToString());
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(YanKeyJiaMiNew, useOwnPartValueMi, false);
+            PreviewLabs.SunnyPlayerPrefs.SetString(YanKeyJiaMiNew, useOwnPartValueMi, false);
         }
 
 
@@ -147,7 +147,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
             var istrry_key = FX_IS_TRY_KET + part.UniqueId;
             if (PreviewLabs.SunnyPlayerPrefs.HasKey(istrry_key) | isTry)
             {
-                PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(FX_IS_TRY_KET + part.UniqueId, isTry, true);
+                PreviewLabs.SunnyPlayerPrefs.SetBool(FX_IS_TRY_KET + part.UniqueId, isTry, true);
             }
         }
         else
@@ -155,7 +155,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
             var istrry_key = EQUIPMENT_PART_ISTRY_KEY + part.UniqueId;
             if (PreviewLabs.SunnyPlayerPrefs.HasKey(istrry_key) | isTry)
             {
-                PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(istrry_key, isTry, isFlush);
+                PreviewLabs.SunnyPlayerPrefs.SetBool(istrry_key, isTry, isFlush);
             }
         }
     }
@@ -204,7 +204,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
         {
             newKey = IS_NEW_EQUIPMENT_PART_KEY + part.UniqueId;
         }
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(newKey, isNew, flushNow);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(newKey, isNew, flushNow);
     }
 
 
@@ -257,7 +257,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(QiaoGeNiuBi.BoJiBan("K_SZ_SPC" + partId + UserID), count, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(QiaoGeNiuBi.BoJiBan("K_SZ_SPC" + partId + UserID), count, true);
     }
 
 
@@ -283,7 +283,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
     /// </summary>
     /// <param name="EquipmentID"></param>
     public void SetGuideChooseDefalutEquipment(int EquipmentID) {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(Choose_DefaulequipmentId, EquipmentID, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(Choose_DefaulequipmentId, EquipmentID, true);
     }
 
 
@@ -343,7 +343,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
         //已改变值的
         if (!string.IsNullOrEmpty(ownFlag))
         {
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(localPoseKey, ownFlag, true);
+            PreviewLabs.SunnyPlayerPrefs.SetString(localPoseKey, ownFlag, true);
         }
         else
         {
@@ -381,7 +381,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
         {
             return;
         }
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan("K_SZOP_" + zitaiPartid, isOwnMi, _canFlash);
+        PreviewLabs.SunnyPlayerPrefs.SetString("K_SZOP_" + zitaiPartid, isOwnMi, _canFlash);
     }
 
 
@@ -424,7 +424,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
         }
         string zitaiPartid = FaLaoHuHang.JieFaLaoZi(ziTaiIdMi).Replace(UserID, "");
         string keySip = "K_SZOPSPC_" + zitaiPartid;
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(keySip, ownCountMi,_canFlash);
+        PreviewLabs.SunnyPlayerPrefs.SetString(keySip, ownCountMi,_canFlash);
     }
 
 
@@ -478,7 +478,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao(string.Format("K_SZCP_{0}_{1}", characterId, UserID)), ziTaiIdMi, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao(string.Format("K_SZCP_{0}_{1}", characterId, UserID)), ziTaiIdMi, true);
     }
 
 
@@ -503,7 +503,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
     {
         if (GetIsNewPose(ziTaiId) != isNew)
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_PoseIsNew + ziTaiId, isNew, _canFlash);
+            PreviewLabs.SunnyPlayerPrefs.SetBool(Key_PoseIsNew + ziTaiId, isNew, _canFlash);
         }
     }
 
@@ -530,7 +530,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao("K_SZICP" + UserID), miValue, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao("K_SZICP" + UserID), miValue, true);
     }
 
 
@@ -543,7 +543,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
         string key = OWN_KEY + "e88888_10";
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(key))
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(key, false, true);
+            PreviewLabs.SunnyPlayerPrefs.SetBool(key, false, true);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetBool(key);
     }
@@ -591,7 +591,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
         {
             partTypeKey = PART + (int)partType + "_" + characterId;
         }
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(partTypeKey, partId, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(partTypeKey, partId, true);
     }
 
     /// <summary>
@@ -611,7 +611,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
     public void SetYuSheValue(int index, string value, bool needFlush = true)
     {
         string key = Key_ShanZhiYuShe + index.ToString();
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, value, needFlush);
+        PreviewLabs.SunnyPlayerPrefs.SetString(key, value, needFlush);
     }
 
     /// <summary>
@@ -648,7 +648,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
             Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(QiaoGeNiuBi.BoJiBan("K_SZ_P" + part.UniqueId + UserID), QiaoGeNiuBi.BoJiBan(UserID + "7777"), true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(QiaoGeNiuBi.BoJiBan("K_SZ_P" + part.UniqueId + UserID), QiaoGeNiuBi.BoJiBan(UserID + "7777"), true);
     }
 
     /// <summary>
@@ -671,7 +671,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
     /// <param name="usePlus"></param>
     public void SetIsUseShanZhiPlus(IPartData part, bool usePlus)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(key_UsePlus + part, usePlus, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(key_UsePlus + part, usePlus, true);
     }
 
 
@@ -702,7 +702,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
     /// <param name="characterId"></param>
     public void SetNeedShowSpecialBoneGobj(string partId, bool show, int characterId)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(string.Format("{0}_c{1:000}_{2}", Key_NeedShowSpecialBone, characterId, partId), show, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(string.Format("{0}_c{1:000}_{2}", Key_NeedShowSpecialBone, characterId, partId), show, true);
     }
 
     /// <summary>
@@ -723,7 +723,7 @@ public class ShanZhiDataService : SingleTon<ShanZhiDataService>
     /// <param name="characterId"></param>
     public void SetNeedShowSiWa(string partId, bool show, int characterId)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(string.Format("{0}_c{1:000}_{2}", Key_NeedShowSiWa, characterId, partId), show, true);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(string.Format("{0}_c{1:000}_{2}", Key_NeedShowSiWa, characterId, partId), show, true);
     }
 
 

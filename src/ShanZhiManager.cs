@@ -330,7 +330,7 @@ public class ShanZhiManager {
             mDicShanZhiPartDatasByPartId.Add(partData.UniqueId, partData);
         }
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_SEYZ, FaLaoHuHang.JiaFaLao(RandomEx.ForLoopNext(0, 7777)), true);
+        SunnyPlayerPrefs.SetString(GMKeys.K_SEYZ, FaLaoHuHang.JiaFaLao(RandomEx.ForLoopNext(0, 7777)), true);
     }
 
     // 发型套装部件配置分解
@@ -390,7 +390,7 @@ public class ShanZhiManager {
             }
         }
 
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_SHYZ, FaLaoHuHang.JiaFaLao(RandomEx.ForLoopNext(0, 7777)), true);
+        SunnyPlayerPrefs.SetString(GMKeys.K_SHYZ, FaLaoHuHang.JiaFaLao(RandomEx.ForLoopNext(0, 7777)), true);
     }
 
     // 服装排序

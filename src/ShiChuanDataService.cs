@@ -91,7 +91,7 @@ public class ShiChuanDataService
 
     private void SetCurShiYongID(int ConfigID)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(CuShiYongID, ConfigID, true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(CuShiYongID, ConfigID, true);
     }
 
     public int GetCurShiYongID()

@@ -576,7 +576,7 @@ public class TaskService : MonoBehaviour, ITaskService
     }
     public void SetTaskProgressCurrentCount(int id, int count)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(TASK_PROGRESS_KEY + id,count,false);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(TASK_PROGRESS_KEY + id,count,false);
     }
 
     /**
@@ -605,10 +605,10 @@ public class TaskService : MonoBehaviour, ITaskService
             return;
         if (_flash)
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(isCompleted, boolnumber, false);
+            PreviewLabs.SunnyPlayerPrefs.SetBool(isCompleted, boolnumber, false);
         }
         else
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(isCompleted, boolnumber, false);
+            PreviewLabs.SunnyPlayerPrefs.SetBool(isCompleted, boolnumber, false);
     }
     public void DeleteTaskIsComplete(int id)
     {
@@ -639,7 +639,7 @@ public class TaskService : MonoBehaviour, ITaskService
     */
     public void SetTaskIsGetReward(int id, bool boolnumber)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(TASK_IS_GET_REWARD_KEY + id, boolnumber, false);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(TASK_IS_GET_REWARD_KEY + id, boolnumber, false);
     }
     public void DeleteTaskIsGetReward(int id)
     {
@@ -833,7 +833,7 @@ public class TaskService : MonoBehaviour, ITaskService
                 DeleteTaskIsGetReward(_MyList[i]);
             }
             string arrayJson = LitJson.JsonMapper.ToJson(_MyList);
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(DAILY_TASK_LIST_KEY, arrayJson, false);
+            PreviewLabs.SunnyPlayerPrefs.SetString(DAILY_TASK_LIST_KEY, arrayJson, false);
             BuildCurrentActiveTasks();
         }
 
@@ -847,7 +847,7 @@ public class TaskService : MonoBehaviour, ITaskService
     {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(DAILY_TASK_REFRESH_COUNT_KEY))
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(DAILY_TASK_REFRESH_COUNT_KEY, 0, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(DAILY_TASK_REFRESH_COUNT_KEY, 0, false);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(DAILY_TASK_REFRESH_COUNT_KEY);
     }
@@ -857,7 +857,7 @@ public class TaskService : MonoBehaviour, ITaskService
     */
     private void SetDailyTaskRefreshCount(int detal)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(DAILY_TASK_REFRESH_COUNT_KEY, detal, false);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(DAILY_TASK_REFRESH_COUNT_KEY, detal, false);
     }
     public int GetDailyTaskCompleteTimes()
     {
@@ -893,11 +893,11 @@ public class TaskService : MonoBehaviour, ITaskService
         if (count >= currectDailyJinxTask.targetCount)
         {
             SetTaskIsComplete(taskID, true);
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyTaskProgressKey, currectDailyJinxTask.targetCount, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(dailyTaskProgressKey, currectDailyJinxTask.targetCount, false);
         }
         else
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyTaskProgressKey, count, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(dailyTaskProgressKey, count, false);
         }
     }
     /**用于设置每日任务进度（仅当已有记录时）
@@ -910,7 +910,7 @@ public class TaskService : MonoBehaviour, ITaskService
         string dailyTaskProgressKey = DAILY_TASK_PROGRESS_KEY_S + taskID;
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(dailyTaskProgressKey))
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyTaskProgressKey, _Count, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(dailyTaskProgressKey, _Count, false);
             
         }
     }
@@ -926,7 +926,7 @@ public class TaskService : MonoBehaviour, ITaskService
         string dailyTaskProgressKey = DAILY_TASK_PROGRESS_KEY_S + taskID;
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(dailyTaskProgressKey))
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyTaskProgressKey, 0, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(dailyTaskProgressKey, 0, false);
             return 0;
         }
         else
@@ -1064,13 +1064,13 @@ public class TaskService : MonoBehaviour, ITaskService
     {
         if (!PreviewLabs.SunnyPlayerPrefs.HasKey(MAIN_TASK_STEP_KEY))
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(MAIN_TASK_STEP_KEY, 0, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(MAIN_TASK_STEP_KEY, 0, false);
         }
         return PreviewLabs.SunnyPlayerPrefs.GetInt(MAIN_TASK_STEP_KEY);
     }
     public void SetMainTasksStep(int detal)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(MAIN_TASK_STEP_KEY, detal,true);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(MAIN_TASK_STEP_KEY, detal,true);
     }
     public int GetTargetMainTaskStepById(int taskId)
     {

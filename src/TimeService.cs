@@ -66,17 +66,17 @@ public class TimeService : ITimeService
     /// </summary>
     public void RegisterCountDown(string key, int duration, int offsetSeconds = 0)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(countDownKey + key, duration, false);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(countLastTime + key,
+        SunnyPlayerPrefs.SetInt(countDownKey + key, duration, false);
+        SunnyPlayerPrefs.SetString(countLastTime + key,
                   UnbiasedTime.Instance.Now().AddSeconds(offsetSeconds).ToString(JinxServerTimeServiceImpl.cultureInfo), false);
     }
 
     public void RegisterDailyAmountOffSet(string key, int count, int offSetTime)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyTotalOffSetCount + key, count, false);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyAmountOffSetKey + key, count, false);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyOffSetTime + key, offSetTime, false);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyOffSetLastTime + key, int.Parse(UnbiasedTime.Instance.Now().ToString("dd", JinxServerTimeServiceImpl.cultureInfo)), false);
+        SunnyPlayerPrefs.SetInt(dailyTotalOffSetCount + key, count, false);
+        SunnyPlayerPrefs.SetInt(dailyAmountOffSetKey + key, count, false);
+        SunnyPlayerPrefs.SetInt(dailyOffSetTime + key, offSetTime, false);
+        SunnyPlayerPrefs.SetInt(dailyOffSetLastTime + key, int.Parse(UnbiasedTime.Instance.Now().ToString("dd", JinxServerTimeServiceImpl.cultureInfo)), false);
     }
 
 
@@ -106,7 +106,7 @@ public class TimeService : ITimeService
     public void SetLastDateTime(string key, bool needSave = true)
     {
         DateTime time = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(dailyLastTime + key, time.ToString("yyyy-MM-dd", JinxServerTimeServiceImpl.cultureInfo), needSave);
+        SunnyPlayerPrefs.SetString(dailyLastTime + key, time.ToString("yyyy-MM-dd", JinxServerTimeServiceImpl.cultureInfo), needSave);
     }
 
     public void ChangeLastDateTime(string original, string target)
@@ -128,7 +128,7 @@ public class TimeService : ITimeService
                 onSet();
             }
             DateTime time = new DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime())).AddDays(offDays);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(dailyLastTime + key, time.ToString("yyyy-MM-dd", JinxServerTimeServiceImpl.cultureInfo), true);// when set the lastTime ,need set ture to save ;
+            SunnyPlayerPrefs.SetString(dailyLastTime + key, time.ToString("yyyy-MM-dd", JinxServerTimeServiceImpl.cultureInfo), true);// when set the lastTime ,need set ture to save ;
         }
     }
 
@@ -216,8 +216,8 @@ public class TimeService : ITimeService
             temp = SunnyPlayerPrefs.GetInt(dailyTotalOffSetCount + key);
         }
         temp--;
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyAmountOffSetKey + key, temp, false);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyOffSetLastTime + key, day, false);
+        SunnyPlayerPrefs.SetInt(dailyAmountOffSetKey + key, temp, false);
+        SunnyPlayerPrefs.SetInt(dailyOffSetLastTime + key, day, false);
         SetLastDateTime(key, true);
     }
 
@@ -229,7 +229,7 @@ public class TimeService : ITimeService
     {
         string TIMEFORM = "yyyy-MM-dd HH:mm:ss";
         string last = UnbiasedTime.Instance.Now().ToString(TIMEFORM, JinxServerTimeServiceImpl.cultureInfo);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(countLastTime + key, last, false);
+        SunnyPlayerPrefs.SetString(countLastTime + key, last, false);
     }
 
     public int GetCountDownAmount(string key)
@@ -250,13 +250,13 @@ public class TimeService : ITimeService
     {
         if (!SunnyPlayerPrefs.HasKey(countDownKey + key))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(countDownKey + key, coolDown, true);
+            SunnyPlayerPrefs.SetInt(countDownKey + key, coolDown, true);
         }
         if (!SunnyPlayerPrefs.HasKey(countLastTime + key))
         {
             string TIMEFORM = "yyyy-MM-dd HH:mm:ss";
             string last = UnbiasedTime.Instance.Now().ToString(TIMEFORM, JinxServerTimeServiceImpl.cultureInfo);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(countLastTime + key, last, true);
+            SunnyPlayerPrefs.SetString(countLastTime + key, last, true);
         }
     }
     public int GetDailyAmount(string key)
@@ -274,7 +274,7 @@ public class TimeService : ITimeService
         }
         else
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyAmountKey + key, SunnyPlayerPrefs.GetInt(dailyTotalCount + key), false);
+            SunnyPlayerPrefs.SetInt(dailyAmountKey + key, SunnyPlayerPrefs.GetInt(dailyTotalCount + key), false);
             return SunnyPlayerPrefs.GetInt(dailyTotalCount + key);
         }
     }
@@ -300,7 +300,7 @@ public class TimeService : ITimeService
         }
         else
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(dailyAmountOffSetKey + key, SunnyPlayerPrefs.GetInt(dailyTotalOffSetCount + key), false);
+            SunnyPlayerPrefs.SetInt(dailyAmountOffSetKey + key, SunnyPlayerPrefs.GetInt(dailyTotalOffSetCount + key), false);
             return SunnyPlayerPrefs.GetInt(dailyAmountOffSetKey + key);
         }
     }
@@ -330,11 +330,11 @@ public class TimeService : ITimeService
 
         if (!SunnyPlayerPrefs.HasKey(countDownKey + key))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(countDownKey + key, coolDown, true);
+            SunnyPlayerPrefs.SetInt(countDownKey + key, coolDown, true);
         }
         if (!SunnyPlayerPrefs.HasKey(countLastTime + key))
         {
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(countLastTime + key, "1970-01-01 00:00:00", true);
+            SunnyPlayerPrefs.SetString(countLastTime + key, "1970-01-01 00:00:00", true);
         }
         int strengthMaxCountDown = coolDown;
         string value = SunnyPlayerPrefs.GetString(countLastTime + key);
@@ -346,7 +346,7 @@ public class TimeService : ITimeService
         catch (Exception ex)
         {
             Debug.Log("ex===" + ex);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(countLastTime + key, "1970-01-01 00:00:00", true);
+            SunnyPlayerPrefs.SetString(countLastTime + key, "1970-01-01 00:00:00", true);
             value = SunnyPlayerPrefs.GetString(countLastTime + key);
             dt = Convert.ToDateTime(value, JinxServerTimeServiceImpl.cultureInfo);
         }
@@ -367,7 +367,7 @@ public class TimeService : ITimeService
 
             string TIMEFORM = "yyyy-MM-dd HH:mm:ss";
             string last = dt.ToString(TIMEFORM, JinxServerTimeServiceImpl.cultureInfo);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(countLastTime + key, last, true);
+            SunnyPlayerPrefs.SetString(countLastTime + key, last, true);
         }
 
         return cdTimes;
@@ -408,7 +408,7 @@ public class TimeService : ITimeService
 
         string TIMEFORM = "yyyy-MM-dd HH:mm:ss";
         string last = dt.AddSeconds(cooldown).ToString(TIMEFORM, JinxServerTimeServiceImpl.cultureInfo);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(countLastTime + key, last, true);
+        SunnyPlayerPrefs.SetString(countLastTime + key, last, true);
     }
 
     public void UseAbsoluteCount(string key, int maxCount, int coolDown, int useCount = 1)
@@ -426,7 +426,7 @@ public class TimeService : ITimeService
     /// </summary>
     public void SetBuyCurRemain(string key, int curRemain)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(BUY_REMAIN_NUM + key, curRemain, false);
+        SunnyPlayerPrefs.SetInt(BUY_REMAIN_NUM + key, curRemain, false);
     }
 
     /// <summary>
@@ -480,7 +480,7 @@ public class TimeService : ITimeService
 
     public void SetStartTime(string key, string JiaMiStartTIMES, bool needFlush)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(StartTime + key, JiaMiStartTIMES, needFlush);
+        SunnyPlayerPrefs.SetString(StartTime + key, JiaMiStartTIMES, needFlush);
     }
 
 
@@ -570,7 +570,7 @@ public class TimeService : ITimeService
     #region 记录结束时间
     public void SetEndTime(string key, string MiTics, bool needFlush)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(EndTime + key, MiTics, needFlush);
+        SunnyPlayerPrefs.SetString(EndTime + key, MiTics, needFlush);
     }
 
 

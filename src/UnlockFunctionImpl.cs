@@ -193,7 +193,7 @@ public class UnlockFunctionImpl :UnlockFunctionService
         }
         if (PreviewLabs.SunnyPlayerPrefs.HasKey(FUNCTION_OPEN_ID + id) == false)
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(FUNCTION_OPEN_ID + id, 0, false);
+            PreviewLabs.SunnyPlayerPrefs.SetInt(FUNCTION_OPEN_ID + id, 0, false);
         }
         if (PreviewLabs.SunnyPlayerPrefs.GetInt(FUNCTION_OPEN_ID + id) != 0)
         {
@@ -218,7 +218,7 @@ public class UnlockFunctionImpl :UnlockFunctionService
         {
 			AddPreloadLevel(functionId, false);
 		}
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(FUNCTION_OPEN_ID + functionId, 1,false);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(FUNCTION_OPEN_ID + functionId, 1,false);
     }
 
 
@@ -388,7 +388,7 @@ public class UnlockFunctionImpl :UnlockFunctionService
 
     private void SetBeforeLevelMapPrefs(string LevelMapname,bool isSaveLongTime)
     {
-       PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(BEFORE_LEVEL_MAP_LEVEL, LevelMapname, isSaveLongTime);
+       PreviewLabs.SunnyPlayerPrefs.SetString(BEFORE_LEVEL_MAP_LEVEL, LevelMapname, isSaveLongTime);
     }
     private string GetBeforeLevelMapPrefs()
     {

@@ -10,7 +10,7 @@ public static class UserIconDataService
 
 	public static void SetEntryChangeUseIcon(bool value)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_USER_ICON_ISENTRYCHANGERUSERICON_KEY, value);
+		SunnyPlayerPrefs.SetBool(JINX_USER_ICON_ISENTRYCHANGERUSERICON_KEY, value);
 		SunnyPlayerPrefs.Flush();
 	}
 
@@ -31,7 +31,7 @@ public static class UserIconDataService
 
 	public static void SetUserIconIsOwn(string id, bool _isOwn, bool _canFlash = true)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_USER_ICON_KEY + id, _isOwn, _canFlash);
+		SunnyPlayerPrefs.SetBool(JINX_USER_ICON_KEY + id, _isOwn, _canFlash);
 	}
 
 	public static bool GetUserIconisNew(string id)
@@ -42,6 +42,6 @@ public static class UserIconDataService
 
 	public static void SetUserIconisNew(string id, bool value, bool _canFlash = true)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_USER_ICON_ISNEW_KEY + id, value, _canFlash);
+		SunnyPlayerPrefs.SetBool(JINX_USER_ICON_ISNEW_KEY + id, value, _canFlash);
 	}
 }

@@ -35,7 +35,7 @@ public static class UserReturnEventDataService
 
 	public static void SetActiveTimes(int times)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_SignActiveTimes, times);
+		SunnyPlayerPrefs.SetInt(Key_SignActiveTimes, times);
 	}
 
 	public static void StartSignEventDaoJiShi()
@@ -65,7 +65,7 @@ public static class UserReturnEventDataService
 
 	public static void SetSignDayIndex(int index)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_SignDayIndex, index);
+		SunnyPlayerPrefs.SetInt(Key_SignDayIndex, index);
 	}
 
 	public static void DeleteSignDayIndex()
@@ -100,6 +100,6 @@ public static class UserReturnEventDataService
 
 	public static void Set7DayRewardIndex(int index)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_7DayRewardIndex, index);
+		SunnyPlayerPrefs.SetInt(Key_7DayRewardIndex, index);
 	}
 }

@@ -48,7 +48,7 @@ public class WeaponOptionalSaleManager : BrireRel.SingleTon<WeaponOptionalSaleMa
     public void AddBuyTimes()
     {
         int times = GetBuyTimes();
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(Key_BuyTimes, times+1);
+        SunnyPlayerPrefs.SetInt(Key_BuyTimes, times+1);
     }
 
     public DateTime GetEndTime()

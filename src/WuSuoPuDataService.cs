@@ -119,7 +119,7 @@ public class WuSuoPuDataService
 
     public static void SetIsShowFeverGuide(bool isShow, bool refreshData)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsShowFeverGuide, isShow, refreshData);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(Key_IsShowFeverGuide, isShow, refreshData);
     }
 
     public static void DeleteIsShowFeverGuide(bool refreshData)
@@ -186,7 +186,7 @@ public class WuSuoPuDataService
             UnityEngine.Debug.LogError("代码错误UDERID为空无法加密");
             return;
         }
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao(kk + curjinx), JiaMiC, needSave);
+        PreviewLabs.SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao(kk + curjinx), JiaMiC, needSave);
     }
     static string GetMi1Data(string kk, bool needSave, string defVal = "")
     {
@@ -256,7 +256,7 @@ public class WuSuoPuDataService
 
     public static void SetIsFinishDuiHuan(bool isFinish, bool needSaveData)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_FinishDuiHuan, isFinish, needSaveData);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(Key_FinishDuiHuan, isFinish, needSaveData);
     }
 
 
@@ -875,7 +875,7 @@ public class WuSuoPuDataService
 
     public static void SetXianShiCuXiaoLastTime(long tick, bool needSave)
     {
-        PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(key_XianShiSaleLastTime, tick, needSave);
+        PreviewLabs.SunnyPlayerPrefs.SetLong(key_XianShiSaleLastTime, tick, needSave);
     }
 
     public static long GetXianShiCuXiaoLastTime()
@@ -890,7 +890,7 @@ public class WuSuoPuDataService
 
     public static void SetXianShiSaleStartDay(int id, int day, bool needSave)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_XianShiSaleStartDay + id.ToString(), day, needSave);
+        PreviewLabs.SunnyPlayerPrefs.SetInt(key_XianShiSaleStartDay + id.ToString(), day, needSave);
     }
 
     public static int GetXianShiSaleStartDay(int id)
@@ -900,7 +900,7 @@ public class WuSuoPuDataService
 
     public static void SetXianShiSaleIsOpen(int id, bool isOpen, bool needSave)
     {
-        PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(key_XianShiSaleOpenTimes + id.ToString(), isOpen, needSave);
+        PreviewLabs.SunnyPlayerPrefs.SetBool(key_XianShiSaleOpenTimes + id.ToString(), isOpen, needSave);
     }
 
     public static bool GetXianShiSaleIsOpen(int id)

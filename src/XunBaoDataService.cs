@@ -132,7 +132,7 @@ public static class XunBaoDataService
         }
         //把键名进行加密
         string KeyJiaMi = FaLaoHuHang.JiaFaLao(kk + userId);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(KeyJiaMi, JiaMiC, needSave);
+        SunnyPlayerPrefs.SetString(KeyJiaMi, JiaMiC, needSave);
     }
 
     private static string GetMi1Data(string kk, bool needSave = true)
@@ -212,7 +212,7 @@ public static class XunBaoDataService
     }
     public static void SetIsFinishDuiHuan(bool isFinish, bool needSaveData)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_FinishDuiHuan, isFinish, needSaveData);
+        SunnyPlayerPrefs.SetBool(Key_FinishDuiHuan, isFinish, needSaveData);
     }
 
     public static void DeleteIsFinishDuiHuan(bool needSave)
@@ -411,7 +411,7 @@ public static class XunBaoDataService
     }
     public static void SetIsRefreshEnterFever(bool isRfresh)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsRefreshEnterFever, isRfresh, true);
+        SunnyPlayerPrefs.SetBool(Key_IsRefreshEnterFever, isRfresh, true);
     }
     public static void DeleteIsRefreshEnterFever()
     {
@@ -707,7 +707,7 @@ public static class XunBaoDataService
     }
     public static void SetXianShiCuXiaoLastTime(long tick, bool needSave)
     {
-        PreviewLabs.SunnyPlayerPrefs.PaiDaXingChangZheng(key_XianShiSaleLastTime, tick, needSave);
+        PreviewLabs.SunnyPlayerPrefs.SetLong(key_XianShiSaleLastTime, tick, needSave);
     }
     public static long GetXianShiCuXiaoLastTime()
     {
@@ -720,7 +720,7 @@ public static class XunBaoDataService
     private static string key_XianShiSaleStartDay = GMKeys.K_XB_LSST_;
     public static void SetXianShiSaleStartDay(int id, int day, bool needSave)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_XianShiSaleStartDay + id, day, needSave);
+        SunnyPlayerPrefs.SetInt(key_XianShiSaleStartDay + id, day, needSave);
     }
     public static int GetXianShiSaleStartDay(int id)
     {
@@ -731,7 +731,7 @@ public static class XunBaoDataService
     private static string key_XianShiSaleOpenTimes = GMKeys.K_XB_LSOT_;
     public static void SetXianShiSaleIsOpen(int id, bool isOpen, bool needSave)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(key_XianShiSaleOpenTimes + id, isOpen, needSave);
+        SunnyPlayerPrefs.SetBool(key_XianShiSaleOpenTimes + id, isOpen, needSave);
     }
     public static bool GetXianShiSaleIsOpen(int id)
     {

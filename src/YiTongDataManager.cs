@@ -24,7 +24,7 @@ public class YiTongDataManager
     }
     public void SetActiveStatus(bool status)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsActive, status);
+        SunnyPlayerPrefs.SetBool(Key_IsActive, status);
         isActiveYiTong.Value = status;
     }
 
@@ -39,7 +39,7 @@ public class YiTongDataManager
     public void ChangeOpenStatus()
     {
         var resultStatus = !IsOpen();
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(Key_IsOpen, resultStatus);
+        SunnyPlayerPrefs.SetBool(Key_IsOpen, resultStatus);
         isOpenYiTong.Value = resultStatus;
     }
 

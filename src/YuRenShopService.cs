@@ -126,7 +126,7 @@ public class YuRenShopService : BrireRel.SingleTon<YuRenShopService> {
     var local = GetYuRenChouJiangCount();
     if (int.MaxValue - local > 0) {
       local++;
-      PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(YUREN_CHOUJIANG_COUNT_KEY, local, needFlush);
+      PreviewLabs.SunnyPlayerPrefs.SetInt(YUREN_CHOUJIANG_COUNT_KEY, local, needFlush);
     }
   }
   
@@ -139,7 +139,7 @@ public class YuRenShopService : BrireRel.SingleTon<YuRenShopService> {
   }
 
   public void SetYuRenLianXuXiaoJiangCount(int Times, bool needFlush = true) {
-    PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(YUREN_CHOUJIANG_LIANXUZENGJIA_KEY, Times, needFlush);
+    PreviewLabs.SunnyPlayerPrefs.SetInt(YUREN_CHOUJIANG_LIANXUZENGJIA_KEY, Times, needFlush);
   }
   
   
@@ -150,7 +150,7 @@ public class YuRenShopService : BrireRel.SingleTon<YuRenShopService> {
       // 数据迁移处理
       if (PreviewLabs.SunnyPlayerPrefs.HasKey(GMKeys.K_TOT_YR_C)) {
         var old = FaLaoHuHang.JiaFaLao(PreviewLabs.SunnyPlayerPrefs.GetInt(GMKeys.K_TOT_YR_C));
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_OwnYuRenCount, old, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(Key_OwnYuRenCount, old, true);
         PreviewLabs.SunnyPlayerPrefs.DeleteKey(GMKeys.K_TOT_YR_C, true);
         return old;
       } else {
@@ -163,7 +163,7 @@ public class YuRenShopService : BrireRel.SingleTon<YuRenShopService> {
     int numDelta = FaLaoHuHang.JieFaLaoZheng(delta);
     int nowNum = FaLaoHuHang.JieFaLaoZheng(GetYuRenCoinCount());
     
-    PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(Key_OwnYuRenCount, FaLaoHuHang.JiaFaLao(numDelta + nowNum), flushNow);
+    PreviewLabs.SunnyPlayerPrefs.SetString(Key_OwnYuRenCount, FaLaoHuHang.JiaFaLao(numDelta + nowNum), flushNow);
     
     if (isPlayAudio) {
       JinxServiceFactory.SharedJinxServiceFactory().GetAudioService().PlaytAudio("SFX_GetDiamond", 1, false);
@@ -194,13 +194,13 @@ public class YuRenShopService : BrireRel.SingleTon<YuRenShopService> {
     }
 
     var delta = FaLaoHuHang.JieFaLaoZheng(jiami);
-    PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_Can_Get_YuRenChest_num, local + delta, true);
+    PreviewLabs.SunnyPlayerPrefs.SetInt(key_Can_Get_YuRenChest_num, local + delta, true);
   }
 
   public bool CheckCanGetYuRenChestTimes() {
     var distanceDay = gmTime.DistanceDayLastTime(GET_YUREN_FREECHEST_TIME_KEY);
     if (distanceDay >= 1) {
-      PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoZShu(key_Can_Get_YuRenChest_num, FaLaoHuHang.JieFaLaoZheng(YuRenMaxGetTimes), true);
+      PreviewLabs.SunnyPlayerPrefs.SetInt(key_Can_Get_YuRenChest_num, FaLaoHuHang.JieFaLaoZheng(YuRenMaxGetTimes), true);
       gmTime.SetLastDateTime(GET_YUREN_FREECHEST_TIME_KEY, true);
       return true;
     }
@@ -237,7 +237,7 @@ public class YuRenShopService : BrireRel.SingleTon<YuRenShopService> {
   }
 
   public void SetOwnMarketDuiHuanInfoInPrefs(string MarketDuiHuanID, bool isOwn, bool isFlush = true) {
-    PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(MARKET_DUIHUAN_OWN_KEY + MarketDuiHuanID, isOwn, isFlush);
+    PreviewLabs.SunnyPlayerPrefs.SetBool(MARKET_DUIHUAN_OWN_KEY + MarketDuiHuanID, isOwn, isFlush);
   }
 
   #endregion

@@ -36,7 +36,7 @@ public class YueKaDataService : SingleTon<YueKaDataService>
         }
 
         var keyMi = ("K_YK_ID" + udid).BoJiBan();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(keyMi, yueKaIdJaiMi); //这个配置是手动写的 在外部用混淆配置做的混淆
+        SunnyPlayerPrefs.SetString(keyMi, yueKaIdJaiMi); //这个配置是手动写的 在外部用混淆配置做的混淆
     }
 
     public string GetCurYiGouMaiYueKaIdMiYao()
@@ -63,7 +63,7 @@ public class YueKaDataService : SingleTon<YueKaDataService>
         var keyMiYao = ("K_YK_IDMY" + udid).BoJiBan();
         var rndNumber = UnityEngine.Random.Range(ushort.MinValue, ushort.MaxValue);
         var miYao = (udid + rndNumber).BoJiBan();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(keyMiYao, miYao, needFresh);
+        SunnyPlayerPrefs.SetString(keyMiYao, miYao, needFresh);
         return miYao;
     }
 
@@ -85,7 +85,7 @@ public class YueKaDataService : SingleTon<YueKaDataService>
         {
             var mi2 = SetCurLingQuTimesMiYao();
             var idMiyao1 = (mi2 + 0).BoJiBan();
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(keyMi, idMiyao1); //这个配置是手动写的 在外部用混淆配置做的混淆
+            SunnyPlayerPrefs.SetString(keyMi, idMiyao1); //这个配置是手动写的 在外部用混淆配置做的混淆
             return idMiyao1;
         }
 
@@ -103,7 +103,7 @@ public class YueKaDataService : SingleTon<YueKaDataService>
         }
 
         var keyMi = ("K_YK_YLQ" + udid).BoJiBan();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(keyMi, timesJiaMi); //这个配置是手动写的 在外部用混淆配置做的混淆
+        SunnyPlayerPrefs.SetString(keyMi, timesJiaMi); //这个配置是手动写的 在外部用混淆配置做的混淆
     }
 
     public string GetCurLingQuTimesMiYao()
@@ -130,7 +130,7 @@ public class YueKaDataService : SingleTon<YueKaDataService>
         var keyMiYao = ("K_YK_YLQMY" + udid).BoJiBan();
         var rndNumber = UnityEngine.Random.Range(ushort.MinValue, ushort.MaxValue);
         var miYao = (udid + rndNumber).BoJiBan();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(keyMiYao, miYao, needFresh);
+        SunnyPlayerPrefs.SetString(keyMiYao, miYao, needFresh);
         return miYao;
     }
 
@@ -163,7 +163,7 @@ public class YueKaDataService : SingleTon<YueKaDataService>
         }
 
         var keyMi = ("K_YK_LD" + udid).BoJiBan();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(keyMi, tickJiaMi); //这个配置是手动写的 在外部用混淆配置做的混淆
+        SunnyPlayerPrefs.SetString(keyMi, tickJiaMi); //这个配置是手动写的 在外部用混淆配置做的混淆
     }
 
     public string GetCurGouMaiYueKaDateMiYao()
@@ -190,7 +190,7 @@ public class YueKaDataService : SingleTon<YueKaDataService>
         var keyMiYao = ("K_YK_LDMY" + udid).BoJiBan();
         var rndNumber = UnityEngine.Random.Range(ushort.MinValue, ushort.MaxValue);
         var miYao = (udid + rndNumber).BoJiBan();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(keyMiYao, miYao, needFresh);
+        SunnyPlayerPrefs.SetString(keyMiYao, miYao, needFresh);
         return miYao;
     }
 
@@ -223,7 +223,7 @@ public class YueKaDataService : SingleTon<YueKaDataService>
         }
 
         var keyMi = ("K_YK_GMC" + yueKaId + udid).BoJiBan();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(keyMi, times); //这个配置是手动写的 在外部用混淆配置做的混淆
+        SunnyPlayerPrefs.SetString(keyMi, times); //这个配置是手动写的 在外部用混淆配置做的混淆
     }
 
     #endregion
@@ -268,7 +268,7 @@ public class YueKaDataService : SingleTon<YueKaDataService>
 
     public void SetNeedShowNextBtnRedPoint(YueKaState yueKaState, bool need)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(GMKeys.K_YK_NBRP_ + yueKaState.ToString(),
+        SunnyPlayerPrefs.SetBool(GMKeys.K_YK_NBRP_ + yueKaState.ToString(),
             need, true);
     }
 

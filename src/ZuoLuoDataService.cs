@@ -14,7 +14,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
         string YanZhengKey = GMKeys.KW_ + 99999.ToString();
         if (!SunnyPlayerPrefs.HasKey(YanZhengKey))
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(YanZhengKey, false);
+            SunnyPlayerPrefs.SetBool(YanZhengKey, false);
         }
 
         return SunnyPlayerPrefs.GetBool(YanZhengKey);
@@ -26,7 +26,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
     /// <param name="zuoLuoId"></param>
     public void SetDefaultZuoLuo(string zuoLuoId)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_ZL_DEF, zuoLuoId);
+        SunnyPlayerPrefs.SetString(GMKeys.K_ZL_DEF, zuoLuoId);
     }
 
     public string GetDefaultZuoLuoIdInPref()
@@ -40,7 +40,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
         {
             string id = FaLaoHuHang.JiaFaLao(SunnyPlayerPrefs.GetInt(GMKeys.K_W_DEF_ID));
             SunnyPlayerPrefs.DeleteKey(GMKeys.K_W_DEF_ID);
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_ZL_DEF, id);
+            SunnyPlayerPrefs.SetString(GMKeys.K_ZL_DEF, id);
 
             return id;
         }
@@ -50,7 +50,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
 
     public void SetDefaultBaiDaoGuang(string name)
     {
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_B_DD, name);
+        SunnyPlayerPrefs.SetString(GMKeys.K_B_DD, name);
     }
 
     public string GetDefaultBaiDaoGuang()
@@ -95,7 +95,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
         void SetWeanPonYanZhengZhuantai()
         {
             var JiaMing = FaLaoHuHang.JiaFaLao($"{weaponId}{UserID}{OwnerTemp.ToString()}");
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(YanKeyJiaMiNew, JiaMing, isFlush);
+            SunnyPlayerPrefs.SetString(YanKeyJiaMiNew, JiaMing, isFlush);
         }
 
         string weaponKeyTemp = GMKeys.K_HB_WPY + weaponId.ToString();
@@ -174,7 +174,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
         {
             if (SunnyPlayerPrefs.HasKey(weaponKey) | isOnwer)
             {
-                SunnyPlayerPrefs.HaiMianBaoBaoBool(weaponKey, isOnwer, isFlush);
+                SunnyPlayerPrefs.SetBool(weaponKey, isOnwer, isFlush);
             }
 
             var UserID = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
@@ -184,7 +184,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
                 return;
             }
             var JiaMing = FaLaoHuHang.JiaFaLao($"{bainhao}{UserID}{isOnwer.ToString()}");
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FaLaoHuHang.JiaFaLao(YanKeyJiaMiNew), JiaMing, isFlush);
+            SunnyPlayerPrefs.SetString(FaLaoHuHang.JiaFaLao(YanKeyJiaMiNew), JiaMing, isFlush);
         }
     }
 
@@ -194,7 +194,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
         string YanZhengKey = GMKeys.KW_IST_ + bianhao.ToString();
         if (SunnyPlayerPrefs.HasKey(YanZhengKey) | isShiYong)
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(YanZhengKey, isShiYong, isFlush);
+            SunnyPlayerPrefs.SetBool(YanZhengKey, isShiYong, isFlush);
         }
     }
 
@@ -225,7 +225,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
     public void SetWeaponHuanHuaInfoInPrefs(int zuoID, bool isHuanHua, bool isFlush = true)
     {
         string YanZhengKey = GMKeys.KW_IH_ + zuoID.ToString();
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(YanZhengKey, isHuanHua, isFlush);
+        SunnyPlayerPrefs.SetBool(YanZhengKey, isHuanHua, isFlush);
     }
 
     public int GetWeaponLevelInPrefs(int weaponId)
@@ -242,7 +242,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
     {
         string YanZhengKey = GMKeys.KW_L_ + BianHao.ToString();
         var jieMiMeiLi = FaLaoHuHang.JieFaLaoZheng(meiLi);
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(YanZhengKey, jieMiMeiLi, canflush);
+        SunnyPlayerPrefs.SetInt(YanZhengKey, jieMiMeiLi, canflush);
         SetWQJiYanZheng(BianHao, jieMiMeiLi, canflush);
     }
 
@@ -286,7 +286,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
     public void SetZuoLuoIsNewInPrefs(int weaponId, bool isNew, bool isFlush = true)
     {
         string YanZhengKey = GMKeys.KW_IN_ + weaponId.ToString();
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(YanZhengKey, isNew, isFlush);
+        SunnyPlayerPrefs.SetBool(YanZhengKey, isNew, isFlush);
     }
 
     /// <summary>
@@ -335,7 +335,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
 
         var daoGuangId = FaLaoHuHang.JieFaLaoZi(daoGuangIdMi).Replace(UserID, "");
         string key = "K_ZL_IWDG_" + daoGuangId;
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, isOwnMi);
+        SunnyPlayerPrefs.SetString(key, isOwnMi);
     }
 
     /// <summary>
@@ -376,7 +376,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
         }
 
         string key = FaLaoHuHang.JiaFaLao($"K_ZL_DDG_{characterId}_{UserID}");
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(key, daoGuangIdMi);
+        SunnyPlayerPrefs.SetString(key, daoGuangIdMi);
     }
 
     /// <summary>
@@ -400,7 +400,7 @@ public class ZuoLuoDataService : SingleTon<ZuoLuoDataService>
         if (GetIsNewDaoGuang(daoGuangId) != isNew)
         {
             var key = Key_DaoGuangIsNew + daoGuangId;
-            SunnyPlayerPrefs.HaiMianBaoBaoBool(key, isNew);
+            SunnyPlayerPrefs.SetBool(key, isNew);
         }
     }
 }

@@ -1054,8 +1054,8 @@ public class ZuoLuoManager
         }
 
         //重刷一次数据校验
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_SREY, FaLaoHuHang.JiaFaLao(RandomEx.ForLoopNext(0, 7777)), true);
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_ZL_ODGC, FaLaoHuHang.JiaFaLao(RandomEx.ForLoopNext(0, 7777)), true);
+        SunnyPlayerPrefs.SetString(GMKeys.K_SREY, FaLaoHuHang.JiaFaLao(RandomEx.ForLoopNext(0, 7777)), true);
+        SunnyPlayerPrefs.SetString(GMKeys.K_ZL_ODGC, FaLaoHuHang.JiaFaLao(RandomEx.ForLoopNext(0, 7777)), true);
     }
 
     /// <summary>

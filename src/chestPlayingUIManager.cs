@@ -337,7 +337,7 @@ public class chestPlayingUIManager : MonoBehaviour
 				}
 			}
 			
-			PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan (GIVE_REWARD_LIST, strValue, true);
+			PreviewLabs.SunnyPlayerPrefs.SetString (GIVE_REWARD_LIST, strValue, true);
 		}
 
 		private void RemoveRewardListData(string RewardStr)
@@ -384,7 +384,7 @@ public class chestPlayingUIManager : MonoBehaviour
 				}
 			}
 			
-			PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan (OPEN_CHEST_LIST, strValue, true);
+			PreviewLabs.SunnyPlayerPrefs.SetString (OPEN_CHEST_LIST, strValue, true);
 		}
 
 		private void RemoveOpenedChest(string chestNameId)
@@ -419,7 +419,7 @@ public class chestPlayingUIManager : MonoBehaviour
 		private void RemoveAllChest(){
 			if (PreviewLabs.SunnyPlayerPrefs.HasKey(OPEN_CHEST_LIST))
 			{
-				PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan (OPEN_CHEST_LIST, "", true);
+				PreviewLabs.SunnyPlayerPrefs.SetString (OPEN_CHEST_LIST, "", true);
 			}
 		}
 	
@@ -2856,7 +2856,7 @@ public class chestPlayingUIManager : MonoBehaviour
 
 		private void SetCurRewardGetWay (GetRewardWay way)
 		{
-			PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(REWARD_GET_WAY, way.ToString(), false);
+			PreviewLabs.SunnyPlayerPrefs.SetString(REWARD_GET_WAY, way.ToString(), false);
 		}
 
 		private GetRewardWay GetCurRewardGetWay()

@@ -15,7 +15,7 @@ public class CoreServicesTests
         using var home = TestGame.Home(() =>
         {
             coins = JinxServiceFactory.SharedJinxServiceFactory().GetHuoBiDataService().GetCoinCount();
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(GMKeys.K_TOT_COIN, coins + 999999);
+            SunnyPlayerPrefs.SetInt(GMKeys.K_TOT_COIN, coins + 999999);
         });
         Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<ZuoBiWindows>() != null, 120));
         Assert.True(PageWiring.Get<GameObject>(UnityEngine.Object.FindObjectOfType<ZuoBiWindows>(), "GobjZuoBiView").activeSelf);

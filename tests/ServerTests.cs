@@ -61,7 +61,7 @@ public class ServerTests
         AccountWindowTests.SignUp("player01", "secret1");
         TestGame.TakeRewards();
         string accountId = userInfo.GetJinxUserId();
-        SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan("SERVER_TEST_KEY", "saved progress", true);
+        SunnyPlayerPrefs.SetString("SERVER_TEST_KEY", "saved progress", true);
 
         SettingUiController settings = UnityEngine.Object.FindObjectOfType<SettingUiController>();
         PageWiring.Tap(settings, "AccountControl");

@@ -155,7 +155,7 @@ namespace JinxServiceImpl
         public void AddPregameToolCount(JINX_TOOL_TYPE toolType, int deltaCount)
         {
             int count = SunnyPlayerPrefs.GetInt(TOTAL_TOOL_KEY + toolType.ToString());
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_TOOL_KEY + toolType.ToString(), count + deltaCount, true);
+            SunnyPlayerPrefs.SetInt(TOTAL_TOOL_KEY + toolType.ToString(), count + deltaCount, true);
         }
 
         public void AddPregameToolCountWithToolId(string toolId, int deltaCount, bool flushNow = true)
@@ -166,7 +166,7 @@ namespace JinxServiceImpl
 			
             JINX_TOOL_TYPE jinxToolType = ConvertToolIdToToolType(toolId);
             int count = SunnyPlayerPrefs.GetInt(TOTAL_TOOL_KEY + jinxToolType.ToString());
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(TOTAL_TOOL_KEY + jinxToolType.ToString(), count + deltaCount, flushNow);
+            SunnyPlayerPrefs.SetInt(TOTAL_TOOL_KEY + jinxToolType.ToString(), count + deltaCount, flushNow);
         }
 
         public PreGameTool GetToolData(JINX_TOOL_TYPE toolType)

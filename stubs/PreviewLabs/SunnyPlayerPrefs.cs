@@ -87,13 +87,11 @@ namespace PreviewLabs
         }
 
         public static void SetInt(string key, int value, bool flush = false) => Set(key, value, flush);
-        public static void HaiMianBaoBaoZShu(string key, int value, bool flush = false) => Set(key, value, flush);
         public static void SetString(string key, string value, bool flush = false) => Set(key, value ?? "", flush);
-        public static void SheZhiPaiDaXingZFChuan(string key, string value, bool flush = false) => Set(key, value ?? "", flush);
-        public static void HaiMianBaoBaoBool(string key, bool pTrue, bool IsSave = false) => Set(key, pTrue, IsSave);
-        public static void PaiDaXingChangZheng(string key, long value, bool flush = false) => Set(key, value, flush);
-        public static void PaiDaXingFuD(string key, float value, bool flush = false) => Set(key, value, flush);
-        public static void SheZhiPaiDaXingZZu(string key, params string[] value) => Set(key, value ?? new string[0], false);
+        public static void SetBool(string key, bool pTrue, bool IsSave = false) => Set(key, pTrue, IsSave);
+        public static void SetLong(string key, long value, bool flush = false) => Set(key, value, flush);
+        public static void SetFloat(string key, float value, bool flush = false) => Set(key, value, flush);
+        public static void SetStringArray(string key, params string[] value) => Set(key, value ?? new string[0], false);
 
         public static string GetString(string key, string defaultValue = "")
         {
