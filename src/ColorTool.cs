@@ -6,11 +6,11 @@ public static class ColorTool
     {
         if ((rgbColor.b > rgbColor.g) && (rgbColor.b > rgbColor.r))
         {
-            RGBToHSVHelper((float)4, rgbColor.b, rgbColor.r, rgbColor.g, out h, out s, out v);
+            RGBToHSVHelper(4f, rgbColor.b, rgbColor.r, rgbColor.g, out h, out s, out v);
         }
         else if (rgbColor.g > rgbColor.r)
         {
-            RGBToHSVHelper((float)2, rgbColor.g, rgbColor.b, rgbColor.r, out h, out s, out v);
+            RGBToHSVHelper(2f, rgbColor.g, rgbColor.b, rgbColor.r, out h, out s, out v);
         }
         else
         {
@@ -21,7 +21,7 @@ public static class ColorTool
     private static void RGBToHSVHelper(float offset, float dominantcolor, float colorone, float colortwo, out float h, out float s, out float v)
     {
         v = dominantcolor;
-        if (v != (float)0)
+        if (v != 0f)
         {
             float minColor;
             if (colorone > colortwo)
@@ -33,39 +33,39 @@ public static class ColorTool
                 minColor = colorone;
             }
             float delta = v - minColor;
-            if (delta != (float)0)
+            if (delta != 0f)
             {
                 s = delta / v;
                 h = offset + ((colorone - colortwo) / delta);
             }
             else
             {
-                s = (float)0;
+                s = 0f;
                 h = offset + (colorone - colortwo);
             }
             h = h / 6f;
-            if (h < (float)0)
+            if (h < 0f)
             {
                 h = h + 1f;
             }
         }
         else
         {
-            s = (float)0;
-            h = (float)0;
+            s = 0f;
+            h = 0f;
         }
     }
 
     public static Color HSVToRGB(float H, float S, float V, bool hdr)
     {
         Color white = Color.white;
-        if (S == (float)0)
+        if (S == 0f)
         {
             white.r = V;
             white.g = V;
             white.b = V;
         }
-        else if (V == (float)0)
+        else if (V == 0f)
         {
             white.r = 0f;
             white.g = 0f;
@@ -73,9 +73,9 @@ public static class ColorTool
         }
         else
         {
-            white.r = (float)0;
-            white.g = (float)0;
-            white.b = (float)0;
+            white.r = 0f;
+            white.g = 0f;
+            white.b = 0f;
 
             float scaledHue = H * 6f;
 
