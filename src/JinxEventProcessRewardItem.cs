@@ -31,7 +31,7 @@ public class JinxEventProcessRewardItem : ItemBar
        
         if (_isComplete)
         {
-            Color32 _labcolor = new Color32((byte)255,(byte)227,(byte)0,(byte)255);
+            Color32 _labcolor = new Color32(255,227,0,255);
             SetMainIntro(JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("COMPLETE"), _labcolor);
             SetFront(LabMainIntro);
         }

@@ -210,8 +210,8 @@ public class JinxNurseDuiHuanItem : MonoBehaviour {
 
     void SetYaoWanBg(UISprite _NeedSetSpr, bool isEnough)
     {
-        Color NoenoughColor = new Color32((byte)98, (byte)144, (byte)255, 128);
-        Color EnoughColor = new Color32((byte)255, (byte)108, (byte)169, 255);
+        Color NoenoughColor = new Color32(98, 144, 255, 128);
+        Color EnoughColor = new Color32(255, 108, 169, 255);
 
         Color UseColor = NoenoughColor;
         if (isEnough)
