@@ -69,7 +69,7 @@ namespace LitJson
                     foreach (var member in Members)
                     {
                         writer.WritePropertyName(member.Key);
-                        if (member.Value == null) writer.Write((string)null);
+                        if (member.Value == null) writer.Write(null);
                         else member.Value.Write(writer);
                     }
                     writer.WriteObjectEnd();
@@ -78,7 +78,7 @@ namespace LitJson
                     writer.WriteArrayStart();
                     foreach (JsonData item in Items)
                     {
-                        if (item == null) writer.Write((string)null);
+                        if (item == null) writer.Write(null);
                         else item.Write(writer);
                     }
                     writer.WriteArrayEnd();

@@ -125,7 +125,7 @@ namespace LitJson
             if (value is int || value is long ? IsNumber(value_type) : value is double && (value_type == typeof(float) || value_type == typeof(decimal)))
                 return Convert.ChangeType(value, value_type, CultureInfo.InvariantCulture);
             if (value is string str && (value_type == typeof(char) && str.Length == 1 || value_type == typeof(DateTime)))
-                return value_type == typeof(char) ? (object)str[0] : DateTime.Parse(str, DateTimeFormatInfo.InvariantInfo);
+                return value_type == typeof(char) ? str[0] : DateTime.Parse(str, DateTimeFormatInfo.InvariantInfo);
             throw new InvalidCastException("Can't assign value '" + value + "' (type " + value.GetType() + ") to type " + inst_type);
         }
 
@@ -137,7 +137,7 @@ namespace LitJson
                 throw new InvalidOperationException("Max allowed object depth reached while trying to export from type " + obj.GetType());
             switch (obj)
             {
-                case null: writer.Write((string)null); return;
+                case null: writer.Write(null); return;
                 case JsonData data: data.Write(writer); return;
                 case string str: writer.Write(str); return;
                 case double number: writer.Write(number); return;

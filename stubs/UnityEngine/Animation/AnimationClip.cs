@@ -48,7 +48,7 @@ namespace UnityEngine
             {
                 MethodInfo m = EngineLoop.FindMethod(mb.GetType(), e.functionName, 1);
                 Type p = m?.GetParameters()[0].ParameterType;
-                object arg = p == typeof(string) ? e.stringParameter : p == typeof(float) ? e.floatParameter : (object)e;
+                object arg = p == typeof(string) ? e.stringParameter : p == typeof(float) ? e.floatParameter : e;
                 received |= EngineLoop.CallWithArgs(mb, e.functionName, m != null ? new[] { arg } : null);
             }
             if (!received) Debug.LogError("AnimationEvent '" + e.functionName + "' on animation '" + go.name + "' has no receiver! Are you missing a component?");
