@@ -176,13 +176,13 @@ public class JinxMarketYuRen : MonoBehaviour
     private void StartGuide()
     {
         isInGuide = true;
-        int heeyhWelcomeStep = ElmeTiaNeiHan.GetXiaoBaiSte(ElmeTiaXiaoBaiModule.YuRenMarket);
-        if (heeyhWelcomeStep < 1)
+        int guideStep = ElmeTiaNeiHan.GetXiaoBaiSte(ElmeTiaXiaoBaiModule.YuRenMarket);
+        if (guideStep < 1)
         {
-            heeyhWelcomeStep = 1;
+            guideStep = 1;
         }
         
-        ShowGuideWindow(heeyhWelcomeStep);
+        ShowGuideWindow(guideStep);
     }
 
     private void ShowGuideStep2()
