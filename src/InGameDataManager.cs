@@ -1122,10 +1122,10 @@ public class InGameDataManager : MonoBehaviour {
 		if (playerScript.feverModeManager.isInFever||playerScript.isInResult) {
 			return;
 		}
-		bool leader =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
-		bool leaderr =  FaLaoHuHang.JieFaLaoZheng(Player.sharedPlayer().GetIsTianShengXiaFang()) == 1121;
-		bool leaderrr = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-		if (!canAttackPlayer|| leader  || leaderr || leaderrr) {
+		bool isAOTNiuBi =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
+		bool isInTianShengXiaFang =  FaLaoHuHang.JieFaLaoZheng(Player.sharedPlayer().GetIsTianShengXiaFang()) == 1121;
+		bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+		if (!canAttackPlayer|| isAOTNiuBi  || isInTianShengXiaFang || isHuge) {
 			return;
 		}
 		canAttackPlayer = false;
@@ -1216,10 +1216,10 @@ public class InGameDataManager : MonoBehaviour {
 			return;
 		}
 
-		bool leader =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
-		bool leaderr =  FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
-		bool leaderrr = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-		if (!canAttackPlayer|| leader  || leaderr || leaderrr) {
+		bool isAOTNiuBi =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
+		bool isInTianShengXiaFang =  FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
+		bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+		if (!canAttackPlayer|| isAOTNiuBi  || isInTianShengXiaFang || isHuge) {
 			return;
 		}
 		
@@ -3032,10 +3032,10 @@ public class InGameDataManager : MonoBehaviour {
 		if (playerScript.feverModeManager.isInFever||playerScript.isInResult) {
 			return;
 		}
-		bool leader =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
-		bool leaderr =  FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
-		bool leaderrr = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-		if (!canAttackPlayer|| leader  || leaderr || leaderrr) {
+		bool isAOTNiuBi =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
+		bool isInTianShengXiaFang =  FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
+		bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+		if (!canAttackPlayer|| isAOTNiuBi  || isInTianShengXiaFang || isHuge) {
 			return;
 		}
 		canAttackPlayer = false;
