@@ -60,12 +60,12 @@ public class HeiDongMarketSignUIViewModel : ViewModeBase<HeiDongMarketSignUIView
                 JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopupByLocalKey("HeiDongCoinCantQianDao");
                 break;
             case SignState.KeQianDao:
-                JinxReward rewaasd = new JinxReward
+                JinxReward reward = new JinxReward
                 {
                     rewardType = "CJHeiDongBi",
                     rewardCount = mRewardCountCache
                 };
-                chestPlayingUIManager.chestPlayingUIManagerInstance.ShowChestUIPageNotSaveReward(rewaasd,
+                chestPlayingUIManager.chestPlayingUIManagerInstance.ShowChestUIPageNotSaveReward(reward,
                     OnGetRewardSuccess, GetRewardWay.Normal);
                 break;
             case SignState.TimeOut:
