@@ -493,16 +493,16 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     private ZuoLuoData GetCurrentUnlockDailyMissionWeapon()
     {
         var coffeDatas = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetDailyCoffeZuoLuoDatas();
-        List<ZuoLuoData> ddd = coffeDatas.ToList(x => x.Value);
-        for (int i = 0; i < ddd.Count; i++)
+        List<ZuoLuoData> zuoLuoDatas = coffeDatas.ToList(x => x.Value);
+        for (int i = 0; i < zuoLuoDatas.Count; i++)
         {
-            if (ddd[i].IsOwn.JieFaLaoZi().Equals(ddd[i].UniqueId+"_8888"))
+            if (zuoLuoDatas[i].IsOwn.JieFaLaoZi().Equals(zuoLuoDatas[i].UniqueId+"_8888"))
             {
                 continue;
             }
             else
             {
-                return ddd[i];
+                return zuoLuoDatas[i];
             }
         }
         return null;
