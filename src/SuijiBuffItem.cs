@@ -73,9 +73,9 @@ public class SuijiBuffItem : MonoBehaviour
         }
         _CurBuffTool.BuffType = _mySuijiBuffTool.BuffType;
         _CurBuffTool.AddCount = _mySuijiBuffTool.AddCount;
-        bool bbbb = _mySuijiBuffTool.AddCount > 0;
-        GobjUp.SetActive(bbbb);
-        GobjDown.SetActive(!bbbb);
+        bool isUp = _mySuijiBuffTool.AddCount > 0;
+        GobjUp.SetActive(isUp);
+        GobjDown.SetActive(!isUp);
         EnterTriggerFun = _EnterTriggerFun;
     }
 
