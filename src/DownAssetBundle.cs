@@ -64,9 +64,9 @@ public class DownAssetBundle : MonoBehaviour
 			} 
 			else 
 			{
-                var abc = download.bytes;
-                var offset = abc.Length;
-                ReadWriteSupport.WriteAssetbundleToNative(ReadWriteSupport.asseBundleLocalPath + "bundle/", downPathListInfo[i], abc, offset);
+                var bytes = download.bytes;
+                var offset = bytes.Length;
+                ReadWriteSupport.WriteAssetbundleToNative(ReadWriteSupport.asseBundleLocalPath + "bundle/", downPathListInfo[i], bytes, offset);
                 downedPathListInfo.Add(ReadWriteSupport.serviceAddres + downPathListInfo[i]);
                 for (int j = 0; j < nowBundleInfoList.Count; j++)
                 {
