@@ -135,9 +135,9 @@ public class BytesLevelDataImpl : LevelMapDataService
 
             for (int i = 0; i < datas.childsIndedices.Count; i++)
             {
-                ChildIndicesData babyss = new ChildIndicesData();
-                babyss.index = datas.childsIndedices[i].index;
-                ss.levelChildindicesList.Add(babyss);
+                ChildIndicesData childIndicesData = new ChildIndicesData();
+                childIndicesData.index = datas.childsIndedices[i].index;
+                ss.levelChildindicesList.Add(childIndicesData);
             }
             ss.levelNodeList = new List<LevelNode>();
             for (int i = 0; i < datas.childsDada.Count; i++)
