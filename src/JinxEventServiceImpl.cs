@@ -1133,8 +1133,8 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
                 JObject retJsonObject = JObject.Parse(str);
                 if (str.IndexOf("code") != -1)
                 {
-                        string co15de = retJsonObject["code"].ToObject<string>();
-                    if ("false".Equals(co15de))
+                        string code = retJsonObject["code"].ToObject<string>();
+                    if ("false".Equals(code))
                     {
                         this._GetUserselefCallBack(false);
                         return;
