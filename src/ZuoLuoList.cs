@@ -84,14 +84,14 @@ public class ZuoLuoList : ZBListBase<int, ZuoLuoItemUIViewModel, ZuoLuoRow>
     public override void RefreshWrapIndex()
     {
         var targetPartCount = AllDatas.Count - 1;
-        var l_ww = -(targetPartCount / 4);
+        var minIndex = -(targetPartCount / 4);
         if (isOpenList) {
-            l_ww--;
+            minIndex--;
         } else if (targetPartCount % 4 > 1) {
-            l_ww--;
+            minIndex--;
         }
 
-        listWrap.minIndex = l_ww;
+        listWrap.minIndex = minIndex;
         listWrap.maxIndex = 0;
         MaxtargetPosY = WeapListStartHeigh + listWrap.itemSize * -listWrap.minIndex - springPanel.transform.GetComponent<UIPanel>().baseClipRegion.w;
     }
