@@ -29,19 +29,19 @@ public class NurseShopDataService
     }
     #region 对护士统计
 
-    public void AddNurseChestCount(string xuwh)
+    public void AddNurseChestCount(string count)
     {
-        int _xuwh = FaLaoHuHang.JieFaLaoZheng(xuwh);
+        int _Count = FaLaoHuHang.JieFaLaoZheng(count);
         int _InitCount = 0;
         if (SunnyPlayerPrefs.HasKey(NurseShopDataService.NURSE_CHEST_COUNTS))
             _InitCount = SunnyPlayerPrefs.GetInt(NurseShopDataService.NURSE_CHEST_COUNTS);
-        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_CHEST_COUNTS, _InitCount + _xuwh, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_CHEST_COUNTS, _InitCount + _Count, true);
     }
 
-    public void AddTotalNurseChestCount(string xuwh)
+    public void AddTotalNurseChestCount(string count)
     {
-        int _xuwh = FaLaoHuHang.JieFaLaoZheng(xuwh);
-        if(_xuwh <= 0)
+        int _Count = FaLaoHuHang.JieFaLaoZheng(count);
+        if(_Count <= 0)
         {
             return;
         }
@@ -49,16 +49,16 @@ public class NurseShopDataService
         int _InitCount = 0;
         if (SunnyPlayerPrefs.HasKey(NurseShopDataService.NURSE_CHEST_TOTALCOUNTS))
             _InitCount = SunnyPlayerPrefs.GetInt(NurseShopDataService.NURSE_CHEST_TOTALCOUNTS);
-        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_CHEST_TOTALCOUNTS, _InitCount + _xuwh, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_CHEST_TOTALCOUNTS, _InitCount + _Count, true);
     }
 
-    public void AddNurseSaleChestCount(string xuwh)
+    public void AddNurseSaleChestCount(string count)
     {
-        int _xuwh = FaLaoHuHang.JieFaLaoZheng(xuwh);
+        int _Count = FaLaoHuHang.JieFaLaoZheng(count);
         int _InitCount = 0;
         if (SunnyPlayerPrefs.HasKey(NurseShopDataService.NURSE_SALE_CHEST_COUNTS))
             _InitCount = SunnyPlayerPrefs.GetInt(NurseShopDataService.NURSE_SALE_CHEST_COUNTS);
-        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_SALE_CHEST_COUNTS, _InitCount + _xuwh, true);
+        SunnyPlayerPrefs.SetInt(NurseShopDataService.NURSE_SALE_CHEST_COUNTS, _InitCount + _Count, true);
     }
 
     public string GetNurseChestCount()
@@ -76,9 +76,9 @@ public class NurseShopDataService
         return GetNurseEventSpecilKeyCount(NURSE_SALE_CHEST_COUNTS);
     }
 
-    public void AddNurseLanYaoCount(string xuwh)
+    public void AddNurseLanYaoCount(string count)
     {
-        AddNurseEventSpecilKeyCount(NurseShopDataService.NURSE_LANYAO_COUNTS, xuwh);
+        AddNurseEventSpecilKeyCount(NurseShopDataService.NURSE_LANYAO_COUNTS, count);
     }
 
     public string GetNurseLanYaoCount()
@@ -86,9 +86,9 @@ public class NurseShopDataService
         return GetNurseEventSpecilKeyCount(NurseShopDataService.NURSE_LANYAO_COUNTS);
     }
 
-    public void AddNurseHongYaoCount(string xuwh)
+    public void AddNurseHongYaoCount(string count)
     {
-        AddNurseEventSpecilKeyCount(NurseShopDataService.NURSE_HONGYAO_COUNTS, xuwh);
+        AddNurseEventSpecilKeyCount(NurseShopDataService.NURSE_HONGYAO_COUNTS, count);
     }
 
     public string GetNurseHongYaoCount()
@@ -96,14 +96,14 @@ public class NurseShopDataService
         return GetNurseEventSpecilKeyCount(NurseShopDataService.NURSE_HONGYAO_COUNTS);
     }
 
-    public void AddNurseJinYaoCount(string xuwh)
+    public void AddNurseJinYaoCount(string count)
     {
         if (NeedMaxJinYaoLimit)
         {
-            int _xuwh = FaLaoHuHang.JieFaLaoZheng(xuwh);
-            if (_xuwh > 0)
+            int _Count = FaLaoHuHang.JieFaLaoZheng(count);
+            if (_Count > 0)
             {
-                int _Temp = _xuwh;
+                int _Temp = _Count;
                 if (SunnyPlayerPrefs.HasKey(NurseShopDataService.TODAY_GET_NURSE_JIN_COUNTS))
                     _Temp += SunnyPlayerPrefs.GetInt(NurseShopDataService.TODAY_GET_NURSE_JIN_COUNTS);
 
@@ -111,7 +111,7 @@ public class NurseShopDataService
             }
         }
 
-        AddNurseEventSpecilKeyCount(NurseShopDataService.NURSE_JINYAO_COUNTS, xuwh);
+        AddNurseEventSpecilKeyCount(NurseShopDataService.NURSE_JINYAO_COUNTS, count);
     }
 
     public string GetNurseJinYaoCount()
@@ -119,9 +119,9 @@ public class NurseShopDataService
         return GetNurseEventSpecilKeyCount(NurseShopDataService.NURSE_JINYAO_COUNTS);
     }
 
-    public void AddNurseLanHongYaoCount(string xuwh)
+    public void AddNurseLanHongYaoCount(string count)
     {
-        AddNurseEventSpecilKeyCount(NurseShopDataService.NURSE_LANHONGYAO_COUNTS, xuwh);
+        AddNurseEventSpecilKeyCount(NurseShopDataService.NURSE_LANHONGYAO_COUNTS, count);
     }
 
     public string GetNurseLanHongCount()
@@ -217,13 +217,13 @@ public class NurseShopDataService
         return false;
     }
 
-    private void AddNurseEventSpecilKeyCount(string Key, string xuwh)
+    private void AddNurseEventSpecilKeyCount(string Key, string count)
     {
-        int _xuwh = FaLaoHuHang.JieFaLaoZheng(xuwh);
+        int _Count = FaLaoHuHang.JieFaLaoZheng(count);
         int _InitCount = 0;
         if (SunnyPlayerPrefs.HasKey(Key))
             _InitCount = SunnyPlayerPrefs.GetInt(Key);
-        SunnyPlayerPrefs.SetInt(Key, _InitCount + _xuwh, true);
+        SunnyPlayerPrefs.SetInt(Key, _InitCount + _Count, true);
     }
 
     private string GetNurseEventSpecilKeyCount(string Key)
@@ -256,18 +256,18 @@ public class NurseShopDataService
         SunnyPlayerPrefs.SetInt(JOIN_NURSE_EVENT_DAYS, GetJoinNurseEventDay() + 1, true);
     }
 
-    private void SetHaveMaxTimeCount(string _KEY, string olu, string wuj)
+    private void SetHaveMaxTimeCount(string _KEY, string MaxNum, string num)
     {
-        int _kuaK = FaLaoHuHang.JieFaLaoZheng(wuj);
-        int _OLU = FaLaoHuHang.JieFaLaoZheng(olu);
+        int _Num = FaLaoHuHang.JieFaLaoZheng(num);
+        int _MaxNum = FaLaoHuHang.JieFaLaoZheng(MaxNum);
 
-        if (_kuaK >= _OLU)
+        if (_Num >= _MaxNum)
         {
-            SunnyPlayerPrefs.SetInt(_KEY, _OLU, true);
+            SunnyPlayerPrefs.SetInt(_KEY, _MaxNum, true);
             return;
         }
 
-        SunnyPlayerPrefs.SetInt(_KEY, _kuaK, true);
+        SunnyPlayerPrefs.SetInt(_KEY, _Num, true);
     }
 
     private string GetHaveMaxTimeCount(string _KEY, string StartNum)
