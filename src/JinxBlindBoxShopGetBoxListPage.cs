@@ -121,13 +121,13 @@ public class JinxBlindBoxShopGetBoxListPage : MonoBehaviour
     /// 从外面打开箱子进到此页面
     /// </summary>
     /// <param name="BoxName">箱子名字</param>
-    /// <param name="Wthiw">红蓝水晶</param>
+    /// <param name="BoxCount">红蓝水晶</param>
     /// <param name="NeedOpenInShow">需要直接打开所有箱子（购买款式）还是选择打开箱子（广告款式）</param>
     /// <param name="ClosePageCallBack">关闭此页面回调</param>
     /// <param name="isGuide">是否新手阶段</param>
-    public void InitPageFromSalePage(string BoxName, string Wthiw, bool NeedOpenInShow, Action ClosePageCallBack, bool isGuide, bool isPop = false)
+    public void InitPageFromSalePage(string BoxName, string BoxCount, bool NeedOpenInShow, Action ClosePageCallBack, bool isGuide, bool isPop = false)
     {
-        int boxCount = FaLaoHuHang.JieFaLaoZheng(Wthiw);
+        int boxCount = FaLaoHuHang.JieFaLaoZheng(BoxCount);
         string UserId = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
         if(string.IsNullOrEmpty(UserId) || "-1".Equals(UserId))
         {
