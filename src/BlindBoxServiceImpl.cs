@@ -1073,9 +1073,9 @@ public class BlindBoxServiceImpl
         return count;
     }
 
-    public void ZengJiBieHeMaoTai(string wokfeefj, string GaoDianHuo, string WoDeMingZi, string NiDeMingzi, bool fUserData = true)
+    public void ZengJiBieHeMaoTai(string JiaMiLevel, string GaoDianHuo, string WoDeMingZi, string NiDeMingzi, bool fUserData = true)
     {
-        string BlindBoxLevel = FaLaoHuHang.JieFaLaoZi(wokfeefj);
+        string BlindBoxLevel = FaLaoHuHang.JieFaLaoZi(JiaMiLevel);
         string UserID = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
         if (string.IsNullOrEmpty(UserID) || "-1".Equals(UserID))
         {
