@@ -1183,8 +1183,8 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 	public string GetCurRenLeiLevel(string JiaMiShiShiJianHaoMiao)
 	{
 		int userchongzhi=GetUserChongzhi();
-		CountryLevel levelrdms= UserLocation.CountryLevel;
-		if (levelrdms== CountryLevel.Unknown)
+		CountryLevel countryLevel= UserLocation.CountryLevel;
+		if (countryLevel== CountryLevel.Unknown)
         {
             if (userchongzhi > 3000)
             {
@@ -1206,11 +1206,11 @@ public class JinxUserInfoServiceImpl : MonoBehaviour, JinxUserInfoService
 			{
 				return FaLaoHuHang.JiaFaLao(string.Format("{0}|{1}", CountryLevel.A,JiaMiShiShiJianHaoMiao));
 			}
-			else if (levelrdms == CountryLevel.A)
+			else if (countryLevel == CountryLevel.A)
 			{
 				return FaLaoHuHang.JiaFaLao(string.Format("{0}|{1}", CountryLevel.A,JiaMiShiShiJianHaoMiao));
 			}
-			else if (levelrdms == CountryLevel.B)
+			else if (countryLevel == CountryLevel.B)
 			{
 				if (userchongzhi > 600)
 				{
