@@ -28,10 +28,10 @@ public class LevelModeMiddleCheckPoint : MonoBehaviour
         {
             ingamedatamanager.AddSmallLevelNumb();
             curPlay.SetIsInCheckPoint(true);
-            int randomInttt = MathTool.GetBuChongFuNumber(ingamedatamanager.GetListYiJinRandoNumber(), 20, 1);
-            mAudioService.PlayYuYin("c000_VO_Checkpoint" + randomInttt);
+            int voiceIndex = MathTool.GetBuChongFuNumber(ingamedatamanager.GetListYiJinRandoNumber(), 20, 1);
+            mAudioService.PlayYuYin("c000_VO_Checkpoint" + voiceIndex);
             ingamedatamanager.ClearListYiJinRandoNumber();
-            ingamedatamanager.AddListYiJinRandoNumber(randomInttt);
+            ingamedatamanager.AddListYiJinRandoNumber(voiceIndex);
             GetLvPrefanbName();
 
         }

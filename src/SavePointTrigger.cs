@@ -63,9 +63,9 @@ public class SavePointTrigger : MonoBehaviour
             if (JinxServiceFactory.SharedJinxServiceFactory().GetLevelManager().GetLastLevel() != "lv_Tutorial_01" &&
                 JinxServiceFactory.SharedJinxServiceFactory().GetLevelManager().GetCurrentLevel() != "lv_Tutorial_01")
             {
-                int randomInttt = (ingamedatamanager.temporarySavePointDataManager.GetDifficultLevelForMonsterAndLevelShow() - 1) % 21;
-                mAudioService.PlayYuYin("c000_VO_Checkpoint" + randomInttt);
-                ingamedatamanager.AddListYiJinRandoNumber(randomInttt);
+                int voiceIndex = (ingamedatamanager.temporarySavePointDataManager.GetDifficultLevelForMonsterAndLevelShow() - 1) % 21;
+                mAudioService.PlayYuYin("c000_VO_Checkpoint" + voiceIndex);
+                ingamedatamanager.AddListYiJinRandoNumber(voiceIndex);
             }
             if (!ingamedatamanager.IsUIHide)
             {
