@@ -2123,9 +2123,9 @@ public class InGameDataManager : MonoBehaviour {
 		}else{
 			comboScoreMultiple = 1f;
 		}
-		float combonuberrr = comboScoreMultiple + basicScoreMultiple;
+		float totalScoreMultiple = comboScoreMultiple + basicScoreMultiple;
 		
-		GameBattleManager.instance.SetFenShuJiaChengValue (combonuberrr);
+		GameBattleManager.instance.SetFenShuJiaChengValue (totalScoreMultiple);
 
 		if (!IsUIHide) {
 			GameBattleManager.instance.GameComboInfoUIShow(comboAmount);
@@ -2180,9 +2180,9 @@ public class InGameDataManager : MonoBehaviour {
 	public void RefreshTotalScoreMultiple()
 	{
 		
-		float combonuberrr = comboScoreMultiple + basicScoreMultiple;
+		float totalScoreMultiple = comboScoreMultiple + basicScoreMultiple;
 		
-		GameBattleManager.instance.SetFenShuJiaChengValue (combonuberrr);
+		GameBattleManager.instance.SetFenShuJiaChengValue (totalScoreMultiple);
 	}
 
 	public void AddBasicScoreMultiple(float extraNum)
