@@ -39,10 +39,10 @@ public class MonsterAttackTrigger : MonoBehaviour
             return;
         }
         bool num = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
-        bool boll = FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
-        bool boll2 = FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
-        bool boll3 = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-        if (boll || !playerScript.alive || playerScript.fallDie || playerScript.crashDie || playerScript.rebirthManager.isRebirthing || playerScript.basicMovement.isDiveDown || playerScript.rayCastManager.beCrashObj_1 == base.transform.parent.parent.gameObject || playerScript.rayCastManager.beCrashObj_2 == base.transform.parent.parent.gameObject || boll2 || boll3 || ToolManager.sharedToolManager.inShield)
+        bool isAOTNiuBi = FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
+        bool isInTianShengXiaFang = FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
+        bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+        if (isAOTNiuBi || !playerScript.alive || playerScript.fallDie || playerScript.crashDie || playerScript.rebirthManager.isRebirthing || playerScript.basicMovement.isDiveDown || playerScript.rayCastManager.beCrashObj_1 == base.transform.parent.parent.gameObject || playerScript.rayCastManager.beCrashObj_2 == base.transform.parent.parent.gameObject || isInTianShengXiaFang || isHuge || ToolManager.sharedToolManager.inShield)
         {
             return;
         }
