@@ -496,11 +496,11 @@ public class ElephontDataManager
     }
     public DateTime GetEndTime()
     {
-        DateTime cuu = new DateTime(FaLaoHuHang.JieFaLaoChang(mCurSvTime));
+        DateTime curTime = new DateTime(FaLaoHuHang.JieFaLaoChang(mCurSvTime));
 
         if (!IsActiveEvent())
         {
-            return cuu;
+            return curTime;
         }
 
         return ElephontDataService.GetActiveTime().AddDays(configService.GetBaseConfig().ChiXuDays);
