@@ -18,10 +18,10 @@ public class DunPaiAttatcTrigger : MonoBehaviour
 		
 		if (other.gameObject.name == "PlayerNoumenon") {
 			//player相关
-			bool addbooled = FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
+			bool isAOTNiuBi = FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
 			bool tianshengxiafang = FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
 			bool hugeStateBool = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-			if ((addbooled || !playerScript.alive || playerScript.fallDie || playerScript.crashDie || playerScript.rebirthManager.isRebirthing || playerScript.basicMovement.isDiveDown || playerScript.rayCastManager.beCrashObj_1 == transform.parent.parent.gameObject || playerScript.rayCastManager.beCrashObj_2 == transform.parent.parent.gameObject) || tianshengxiafang || hugeStateBool || ToolManager.sharedToolManager.inShield) {
+			if ((isAOTNiuBi || !playerScript.alive || playerScript.fallDie || playerScript.crashDie || playerScript.rebirthManager.isRebirthing || playerScript.basicMovement.isDiveDown || playerScript.rayCastManager.beCrashObj_1 == transform.parent.parent.gameObject || playerScript.rayCastManager.beCrashObj_2 == transform.parent.parent.gameObject) || tianshengxiafang || hugeStateBool || ToolManager.sharedToolManager.inShield) {
 				return;
 			}
 			//非feverState

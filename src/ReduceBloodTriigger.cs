@@ -7,10 +7,10 @@ public class ReduceBloodTriigger : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         if (other.name == "PlayerNoumenon" && !Player.sharedPlayer().rebirthManager.isRebirthing) {
-            bool addbooled = FaLaoHuHang.JieFaLaoZheng(Player.sharedPlayer().AOTNiuBi) == 4399;
+            bool isAOTNiuBi = FaLaoHuHang.JieFaLaoZheng(Player.sharedPlayer().AOTNiuBi) == 4399;
 			bool tianshengxiafang = FaLaoHuHang.JieFaLaoZheng(Player.sharedPlayer().GetIsTianShengXiaFang()) == 1121;
 			bool hugeStateBool = FaLaoHuHang.JieFaLaoZheng(Player.sharedPlayer().GetPlayisHugeState()) == 8686;
-			if ((addbooled || !Player.sharedPlayer().alive || Player.sharedPlayer().fallDie || Player.sharedPlayer().crashDie || Player.sharedPlayer().rebirthManager.isRebirthing) || tianshengxiafang || hugeStateBool || ToolManager.sharedToolManager.inShield) {
+			if ((isAOTNiuBi || !Player.sharedPlayer().alive || Player.sharedPlayer().fallDie || Player.sharedPlayer().crashDie || Player.sharedPlayer().rebirthManager.isRebirthing) || tianshengxiafang || hugeStateBool || ToolManager.sharedToolManager.inShield) {
 				return;
 			}
 			Player.sharedPlayer().ingamedatamanager.BeiDaLePe(false, FaLaoHuHang.JiaFaLao(-1));
