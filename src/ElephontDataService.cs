@@ -152,12 +152,12 @@ public static class ElephontDataService
             return "";
         }
 
-        string ioifGaoDianHuo = FaLaoHuHang.JiaFaLao($"{Key_ItemIndexList}{userId}");
-        if (!SunnyPlayerPrefs.HasKey(ioifGaoDianHuo))
+        string prefsKey = FaLaoHuHang.JiaFaLao($"{Key_ItemIndexList}{userId}");
+        if (!SunnyPlayerPrefs.HasKey(prefsKey))
         {
             return "";
         }
-        return SunnyPlayerPrefs.GetString(ioifGaoDianHuo);
+        return SunnyPlayerPrefs.GetString(prefsKey);
     }
 
     public static void DeleteItemIndexList(bool needSaveData = true)
@@ -190,12 +190,12 @@ public static class ElephontDataService
             return "";
         }
 
-        string ioifGaoDianHuo = FaLaoHuHang.JiaFaLao($"{Key_OpenedIndexList}{userId}");
-        if (!SunnyPlayerPrefs.HasKey(ioifGaoDianHuo))
+        string prefsKey = FaLaoHuHang.JiaFaLao($"{Key_OpenedIndexList}{userId}");
+        if (!SunnyPlayerPrefs.HasKey(prefsKey))
         {
             return "";
         }
-        return SunnyPlayerPrefs.GetString(ioifGaoDianHuo);
+        return SunnyPlayerPrefs.GetString(prefsKey);
     }
     public static void DeleteOpenedIndexList(bool needSaveData = true)
     {
@@ -324,14 +324,14 @@ public static class ElephontDataService
             return "";
         }
 
-        string ioifGaoDianHuo = FaLaoHuHang.JiaFaLao($"{kk}{userId}");
-        if (!SunnyPlayerPrefs.HasKey(ioifGaoDianHuo))
+        string prefsKey = FaLaoHuHang.JiaFaLao($"{kk}{userId}");
+        if (!SunnyPlayerPrefs.HasKey(prefsKey))
         {
             string zeroL = FaLaoHuHang.JiaFaLao(0);
             SetMi1Data(kk, zeroL, needSave);
             return zeroL;
         }
-        return SunnyPlayerPrefs.GetString(ioifGaoDianHuo);
+        return SunnyPlayerPrefs.GetString(prefsKey);
     }
 
     static bool HasMkEY(string kk)
