@@ -2636,8 +2636,8 @@ public class JinXHomeUiController : MonoBehaviour
 
             string poseString = string.Format("Pose_e{0:D2}", shanZhiId);
             var pose24 = FaLaoHuHang.JiaFaLao(poseString + userId);
-            string cpgpose = FaLaoHuHang.JieFaLaoZi(shanZhiDataService.IsGotShanZhiPose(pose24));
-            if (!cpgpose.Replace(userId, "").Equals(poseString) && !TEMP.ContainsKey(poseString))
+            string gotPose = FaLaoHuHang.JieFaLaoZi(shanZhiDataService.IsGotShanZhiPose(pose24));
+            if (!gotPose.Replace(userId, "").Equals(poseString) && !TEMP.ContainsKey(poseString))
             {
                 needOpenedChest += (string.IsNullOrEmpty(needOpenedChest) ? "" : "/") + poseString + ",1";
             }
