@@ -748,13 +748,13 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
                 string StartTimes;
                 if (GetShengChanStartTime(out StartTimes))
                 {
-                    long Startt = FaLaoHuHang.JieFaLaoChang(StartTimes);
+                    long StartTicks = FaLaoHuHang.JieFaLaoChang(StartTimes);
                     if (haveNormalFevertimes)
                     {
                         long FevertimesTicks = FaLaoHuHang.JieFaLaoChang(endtime);
-                        if (FevertimesTicks > Startt)
+                        if (FevertimesTicks > StartTicks)
                         {
-                            normalTimes = FevertimesTicks - Startt;
+                            normalTimes = FevertimesTicks - StartTicks;
                             if (normalTimes > NormalPassTimes)
                             {
                                 normalTimes = NormalPassTimes;
@@ -764,9 +764,9 @@ public class GongChangHDDataService : IHuoDongService, IHuoDongHomeRuKou, ILimit
                             if (GetShenXianTenModeEndTimeMi(out endtimeT))
                             {
                                 long endTimes = FaLaoHuHang.JieFaLaoChang(endtimeT);
-                                if (endTimes > Startt)
+                                if (endTimes > StartTicks)
                                 {
-                                    EtClickTimes = endTimes - Startt;
+                                    EtClickTimes = endTimes - StartTicks;
                                     if (EtClickTimes > NormalPassTimes)
                                     {
                                         EtClickTimes = NormalPassTimes;
