@@ -190,11 +190,11 @@ public class DailyMissionPageController : MonoBehaviour
     }
 
     int TweenHaveCoffee;
-    void SetChangeSlider(int Neeed)
+    void SetChangeSlider(int needCount)
     {
         TweenHaveCoffee = UserHaveCoffeeCount;
-        CoffeeChangeSlider.value = (float)UserHaveCoffeeCount / (float)Neeed;
-        LabChangeSlider.SetTextEx(UserHaveCoffeeCount.ToString() + " / " + Neeed.ToString());
+        CoffeeChangeSlider.value = (float)UserHaveCoffeeCount / (float)needCount;
+        LabChangeSlider.SetTextEx(UserHaveCoffeeCount.ToString() + " / " + needCount.ToString());
     }
     void SetWeaponName(string WeaponName)
     {
