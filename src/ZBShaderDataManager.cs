@@ -251,16 +251,16 @@ public class ZBShaderDataManager : MonoBehaviour
 
     private void SetAnimaitonState(bool isHide)
     {
-        Animation[] anms = gameObject.GetComponentsInChildren<Animation>();
+        Animation[] anims = gameObject.GetComponentsInChildren<Animation>();
         if (isHide)
         {
             if (gameObject.GetComponent<Animation>())
             {
                 gameObject.GetComponent<Animation>().enabled = false;
             }
-            for (int i = 0; i < anms.Length; i++)
+            for (int i = 0; i < anims.Length; i++)
             {
-                anms[i].enabled = false;
+                anims[i].enabled = false;
             }
         }
         else
@@ -269,21 +269,21 @@ public class ZBShaderDataManager : MonoBehaviour
             {
                 gameObject.GetComponent<Animation>().enabled = true;
             }
-            for (int i = 0; i < anms.Length; i++)
+            for (int i = 0; i < anims.Length; i++)
             {
-                anms[i].enabled = true;
+                anims[i].enabled = true;
             }
         }
-        Animator[] anmos = gameObject.GetComponentsInChildren<Animator>();
+        Animator[] animators = gameObject.GetComponentsInChildren<Animator>();
         if (isHide)
         {
             if (gameObject.GetComponent<Animator>())
             {
                 gameObject.GetComponent<Animator>().enabled = false;
             }
-            for (int i = 0; i < anmos.Length; i++)
+            for (int i = 0; i < animators.Length; i++)
             {
-                anmos[i].enabled = false;
+                animators[i].enabled = false;
             }
         }
         else
@@ -292,9 +292,9 @@ public class ZBShaderDataManager : MonoBehaviour
             {
                 gameObject.GetComponent<Animator>().enabled = true;
             }
-            for (int i = 0; i < anmos.Length; i++)
+            for (int i = 0; i < animators.Length; i++)
             {
-                anmos[i].enabled = true;
+                animators[i].enabled = true;
             }
         }
     }
