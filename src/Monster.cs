@@ -1431,8 +1431,8 @@ public class Monster : MonoBehaviour
 
     public virtual void AttactedByShield()
     {
-        bool flag = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-        if ((ToolScripts.inShield || flag) && Vector3.Distance(playerScript.transform.position, modelContainer.transform.position) < JinxServiceFactory.SharedJinxServiceFactory().GetToolService().GetInGameToolRange(JINX_TOOL_TYPE.SHIELD))
+        bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+        if ((ToolScripts.inShield || isHuge) && Vector3.Distance(playerScript.transform.position, modelContainer.transform.position) < JinxServiceFactory.SharedJinxServiceFactory().GetToolService().GetInGameToolRange(JINX_TOOL_TYPE.SHIELD))
         {
             onKillMonsterKPIChange(5);
             if (mosterState != MonsterState.DIEBACK && playerScript.rayCastManager.beCrashObj_1 != gameObject && playerScript.rayCastManager.beCrashObj_2 != gameObject)
@@ -1951,8 +1951,8 @@ public class Monster : MonoBehaviour
 
     public virtual void MonsterBackMove(bool isNeedJump, MonsterState state, bool isMonster = false, bool isfromPlayer = false, bool isBombAttack = false, bool isThiefMonster = false, bool isBeAttacked = false, bool isSpecialMonster = false)
     {
-        bool flag = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-        if ((ToolScripts.inShield || flag) && state != MonsterState.DIEBACK && state != MonsterState.SCAREBACK)
+        bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+        if ((ToolScripts.inShield || isHuge) && state != MonsterState.DIEBACK && state != MonsterState.SCAREBACK)
         {
             state = MonsterState.DIEBACK;
         }

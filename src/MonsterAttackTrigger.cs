@@ -38,7 +38,7 @@ public class MonsterAttackTrigger : MonoBehaviour
         {
             return;
         }
-        bool num = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
+        bool sameLane = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
         bool isAOTNiuBi = FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
         bool isInTianShengXiaFang = FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
         bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
@@ -46,7 +46,7 @@ public class MonsterAttackTrigger : MonoBehaviour
         {
             return;
         }
-        if (monster.isSpecialMonster && (monster.GetMonsterXingxiang() == MonsterXingXiangType.GoodSnowMan || monster.GetMonsterXingxiang() == MonsterXingXiangType.Xiong) && !num)
+        if (monster.isSpecialMonster && (monster.GetMonsterXingxiang() == MonsterXingXiangType.GoodSnowMan || monster.GetMonsterXingxiang() == MonsterXingXiangType.Xiong) && !sameLane)
         {
             return;
         }
@@ -66,7 +66,7 @@ public class MonsterAttackTrigger : MonoBehaviour
                 SetMonsterByWuDiAttack();
                 return;
             }
-            if (monster.GetComponent<ShieldMonster>() != null && !monster.GetComponent<ShieldMonster>().isBreakShield && !num)
+            if (monster.GetComponent<ShieldMonster>() != null && !monster.GetComponent<ShieldMonster>().isBreakShield && !sameLane)
             {
                 PlayerBeShildMonsterAttacked();
             }
