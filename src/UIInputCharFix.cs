@@ -213,11 +213,11 @@ public class UIInputCharFix : MonoBehaviour
 
 
         string currentDisplayInputValue = uIInput.value;
-        string haveSpecialChar = HasSpecialChar(currentDisplayInputValue);
-        if (!string.IsNullOrEmpty(haveSpecialChar))
+        string specialChars = GetSpecialChars(currentDisplayInputValue);
+        if (!string.IsNullOrEmpty(specialChars))
         {
 
-            var strTips = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("NickName_CheckSpecialCharTips") + haveSpecialChar;
+            var strTips = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage("NickName_CheckSpecialCharTips") + specialChars;
             JinxCommonPopup.jinxCommonPopupInstance.ShowSimplePopup(strTips);
             Debug.LogWarning(strTips);
 
@@ -238,7 +238,7 @@ public class UIInputCharFix : MonoBehaviour
     /// <summary>
     /// 检查是否含有特定的特殊字符
     /// </summary>
-    public string HasSpecialChar(string _text)
+    public string GetSpecialChars(string _text)
     {
         //fix Unicode Literal
         string unicodeText = Utf16ToUtf8(_text);
