@@ -1576,14 +1576,14 @@ public class GameBattleManager : MonoBehaviour
                     vwTip = gobj.AddComponent<VwDialogs4BattleTipSecond>();
                 }
                 vwTip.exceCallDestroy = HideWaitTimeUi;
-                isShowWaittTimeFalseShow();
+                ShowOrHideVwTip();
             });
         }
         else
         {
-            isShowWaittTimeFalseShow();
+            ShowOrHideVwTip();
         }
-        void isShowWaittTimeFalseShow()
+        void ShowOrHideVwTip()
         {
             if(isShow) {
                 vwTip.HideVwDialogs4BattleTipSecond();
