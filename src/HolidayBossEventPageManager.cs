@@ -88,7 +88,7 @@ public class HolidayBossEventPageManager : BrireRel.ViewBase,IHuoDongManager
     {
         RecycleDiaoLuoReward();
         RefreshNewYearCoinCountLab(false);
-        rewardUiMode.CanRefreshQuanFuKillCountNow();
+        rewardUiMode.AllowRefreshQuanFuKillCountNow();
     }
     enum PageType
     {

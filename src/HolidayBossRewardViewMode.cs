@@ -577,7 +577,7 @@ public class HolidayBossRewardViewMode : HolidayBossPageViewModeBase<HolidayBoss
 		});
 	}
 
-	public void CanRefreshQuanFuKillCountNow()
+	public void AllowRefreshQuanFuKillCountNow()
 	{
 		if (!mCanRefreshQuanFuCount)
 		{
