@@ -755,7 +755,7 @@ public class Player : MonoBehaviour
 				}
 				else if (basicMovement.isJumping || basicMovement.isClimbing || basicMovement.isDiveDown)//正在执行跳跃，正在执行爬墙操作，正在执行潜水
 				{
-					if (m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > isJumpingHeigthCheak)
+					if (m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > jumpingHeightThreshold)
 					{
 						JumpLeftLaserDetection();//跳跃鼠标激光的位置检测
 					}
@@ -843,7 +843,7 @@ public class Player : MonoBehaviour
 				}
 				else if (basicMovement.isJumping || basicMovement.isClimbing || basicMovement.isDiveDown)
 				{
-					if (m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > isJumpingHeigthCheak)
+					if (m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > jumpingHeightThreshold)
 					{
 						JumpRightLaserDetection();
 					}
@@ -961,7 +961,7 @@ public class Player : MonoBehaviour
 				StopDelayDecline();
 				JumpLaserDetection();
 			}
-			else if (!isMiddle && m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > isJumpingHeigthCheak)
+			else if (!isMiddle && m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > jumpingHeightThreshold)
 			{
 				AirJumpLaserDetection();
 			}
@@ -4243,7 +4243,7 @@ public class Player : MonoBehaviour
     float dtBeginSample = 200;
     float dtTotalSample = 200;
 
-    float isJumpingHeigthCheak = 1f;
+    float jumpingHeightThreshold = 1f;
 
     float invincibleTotalTime = 5f;
 
