@@ -543,13 +543,13 @@ public class ZBDetailUIViewModel : ZBDetailUIViewModelBase<ZBDetailUIView, IPart
             mUIView.ShowTryButton(!(curData.ShanZhiId == -1));
         }
 
-        void ShowSuiPian()
+        void HideJinDuWhenNotOwned()
         {
             xinPianJinDu.HideView();
             suiPianJinDu.HideView();
         }
 
-        void ShowXinPian()
+        void HideJinDuWhenOwned()
         {
             xinPianJinDu.HideView();
             suiPianJinDu.HideView();
@@ -559,12 +559,12 @@ public class ZBDetailUIViewModel : ZBDetailUIViewModelBase<ZBDetailUIView, IPart
         if (curData.IsOwnForSort)
         {
             ShowOwnStatus();
-            ShowXinPian();
+            HideJinDuWhenOwned();
         }
         else
         {
             ShowNotOwnStatus();
-            ShowSuiPian();
+            HideJinDuWhenNotOwned();
         }
     }
 
