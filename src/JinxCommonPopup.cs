@@ -293,7 +293,7 @@ public class JinxCommonPopup : MonoBehaviour
 		if (!RankShowPlayerInfo)
 		{
 			RankShowPlayerInfo = await transform.AddChildEx<JinxRankShowPlayerInfo>("UI/Home/Home_PlayerInfo");
-			RankShowPlayerInfo.HideUI(false);
+			RankShowPlayerInfo.ShowUI(false);
 		}
 		await RankShowPlayerInfo.ShowPlayerInfoPage(_isSelf, data, onCloseWindow, onBuyYueKaSuccess);
 		JuhuaHide();
@@ -306,7 +306,7 @@ public class JinxCommonPopup : MonoBehaviour
 		if (!RankShowPlayerInfo)
 		{
 			RankShowPlayerInfo = await transform.AddChildEx<JinxRankShowPlayerInfo>("UI/Home/Home_PlayerInfo");
-			RankShowPlayerInfo.HideUI(false);
+			RankShowPlayerInfo.ShowUI(false);
 		}
 		await RankShowPlayerInfo.ShowPlayerInfoPage(info, _isSelf, onCloseWindow, onBuyYueKaSuccess);
 		JuhuaHide();
@@ -319,7 +319,7 @@ public class JinxCommonPopup : MonoBehaviour
 		if (!RankShowPlayerInfo)
 		{
 			RankShowPlayerInfo = await transform.AddChildEx<JinxRankShowPlayerInfo>("UI/Home/Home_PlayerInfo");
-			RankShowPlayerInfo.HideUI(false);
+			RankShowPlayerInfo.ShowUI(false);
 		}
 		await RankShowPlayerInfo.ShowPlayerInfoPage(Player, _isSelf, onCloseWindow, onBuyYueKaSuccess);
 		JuhuaHide();

@@ -85,7 +85,7 @@ public class JinxRankShowPlayerInfo : MonoBehaviour
 
             await RefreshAllDataData(WhereShare);
 
-            HideUI(true);
+            ShowUI(true);
             SetRankPlayerInfoReturnBtn();
         }
     }
@@ -199,7 +199,7 @@ public class JinxRankShowPlayerInfo : MonoBehaviour
 
         roleModel?.GetComponent<ModelNodeAttrs>().FinishQianZhiDongHua();
 
-        HideUI(false);
+        ShowUI(false);
 
         CharacterControlVec3.ResetCurTuiType();
         SingleTon<UIDataGlobe>.ShareSingleTon.BindTuiType.Value = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetTuiType();
@@ -207,7 +207,7 @@ public class JinxRankShowPlayerInfo : MonoBehaviour
         MeiMaoControll.ResetMeiMaoIndex();
     }
 
-    public void HideUI(bool NeedShow)
+    public void ShowUI(bool NeedShow)
     {
         WinPapa.SetActiveEx(NeedShow);
     }
