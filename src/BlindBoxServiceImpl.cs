@@ -496,7 +496,7 @@ public class BlindBoxServiceImpl
             data.Index = int.Parse(temp[index++]);
             data.RewardLevel = GetBlindBoxLevelFormString(temp[index++]);
             string rewardType = temp[index++];
-            int num = int.Parse(temp[index++]);
+            int rewardCount = int.Parse(temp[index++]);
             data.DuiHuanProbability = FaLaoHuHang.JiaFaLao(temp[index++]);
             data.DuiHuanCostIntegral = FaLaoHuHang.JiaFaLao(temp[index++]);
             string modelIcon = temp[index++];
@@ -504,7 +504,7 @@ public class BlindBoxServiceImpl
             data.reward = new JinxReward()
             {
                 rewardType = rewardType,
-                rewardCount = num
+                rewardCount = rewardCount
             };
 
             data.RewardModelName = modelIcon;
@@ -1073,9 +1073,9 @@ public class BlindBoxServiceImpl
         return count;
     }
 
-    public void ZengJiBieHeMaoTai(string wokfeefj, string GaoDianHuo, string WoDeMingZi, string NiDeMingzi, bool fUserData = true)
+    public void ZengJiBieHeMaoTai(string JiaMiLevel, string GaoDianHuo, string WoDeMingZi, string NiDeMingzi, bool fUserData = true)
     {
-        string BlindBoxLevel = FaLaoHuHang.JieFaLaoZi(wokfeefj);
+        string BlindBoxLevel = FaLaoHuHang.JieFaLaoZi(JiaMiLevel);
         string UserID = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService().GetJinxUserId();
         if (string.IsNullOrEmpty(UserID) || "-1".Equals(UserID))
         {
@@ -1201,21 +1201,18 @@ public class BlindBoxServiceImpl
         string RandomBoxReturnTureBoxName()
         {
             int Index = RandomEx.ForLoopNext(0, BoxProbabilityGruop().Count);
-            string addBox = BoxProbabilityGruop()[Index];
-            return addBox;
+            return BoxProbabilityGruop()[Index];
         }
 
 		string RandomBoxReturnTureBoxName2()
         {
             int Index = RandomEx.ForLoopNext(0, BoxProbabilityGruop2().Count);
-            string addBox = BoxProbabilityGruop2()[Index];
-            return addBox;
+            return BoxProbabilityGruop2()[Index];
         }
         string RandomBoxReturnTureBoxNameNoSBox()
         {
             int Index = RandomEx.ForLoopNext(0, GetNoSBoxBoxProbabilityGruop().Count);
-            string addBox = GetNoSBoxBoxProbabilityGruop()[Index];
-            return addBox;
+            return GetNoSBoxBoxProbabilityGruop()[Index];
         }
 
         if (BoxName.EndsWith("5"))

@@ -364,10 +364,10 @@ public class FreeCoinWindowViewModel : ViewModeBase<FreeCoinWindowView>
 
     private void UpdateTimeStr()
     {
-        System.DateTime dateTime = new System.DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
-        System.DateTime dateTime1 = new System.DateTime(FaLaoHuHang.JieFaLaoChang(FreeCoinHomeButtonViewModel.nextDateTick));
+        System.DateTime serverNow = new System.DateTime(FaLaoHuHang.JieFaLaoChang(JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime()));
+        System.DateTime nextFreeCoinTime = new System.DateTime(FaLaoHuHang.JieFaLaoChang(FreeCoinHomeButtonViewModel.nextDateTick));
 
-        System.TimeSpan timeSpan = dateTime1 - dateTime;
+        System.TimeSpan timeSpan = nextFreeCoinTime - serverNow;
         int sec = (int)timeSpan.TotalSeconds;
 
         if (sec <= 0)
@@ -612,14 +612,14 @@ public class FreeCoinWindowViewModel : ViewModeBase<FreeCoinWindowView>
             {
                 StartCoroutine(WatchAdGetFreeCoin(() =>
                 {
-                    buy(false);
-                }, buz));
+                    GetFreeCoinAfterAd(false);
+                }, IgnoreMessage));
             },
             () =>
             {
                 FlurryWatchAd(0, true, false);
-                buy(true);
-            }, buz, true, () =>
+                GetFreeCoinAfterAd(true);
+            }, IgnoreMessage, true, () =>
             {
                 ShowView(true);
             });
@@ -670,14 +670,14 @@ public class FreeCoinWindowViewModel : ViewModeBase<FreeCoinWindowView>
     #endregion
 
     //看广告后获得金币
-    void buy(bool ifAdCoin)
+    void GetFreeCoinAfterAd(bool ifAdCoin)
     {
         FlurryWatchAd(1, ifAdCoin, false);
         GetFreeCoin(FaLaoHuHang.JiaFaLao(3));
 
         FlurryStatisticsGame.WatchAD_FreeCoin(true);
     }
-    internal static void buz(string Message)
+    internal static void IgnoreMessage(string Message)
     {
     }
 }

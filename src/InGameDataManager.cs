@@ -1122,10 +1122,10 @@ public class InGameDataManager : MonoBehaviour {
 		if (playerScript.feverModeManager.isInFever||playerScript.isInResult) {
 			return;
 		}
-		bool leader =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
-		bool leaderr =  FaLaoHuHang.JieFaLaoZheng(Player.sharedPlayer().GetIsTianShengXiaFang()) == 1121;
-		bool leaderrr = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-		if (!canAttackPlayer|| leader  || leaderr || leaderrr) {
+		bool isAOTNiuBi =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
+		bool isInTianShengXiaFang =  FaLaoHuHang.JieFaLaoZheng(Player.sharedPlayer().GetIsTianShengXiaFang()) == 1121;
+		bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+		if (!canAttackPlayer|| isAOTNiuBi  || isInTianShengXiaFang || isHuge) {
 			return;
 		}
 		canAttackPlayer = false;
@@ -1216,10 +1216,10 @@ public class InGameDataManager : MonoBehaviour {
 			return;
 		}
 
-		bool leader =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
-		bool leaderr =  FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
-		bool leaderrr = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-		if (!canAttackPlayer|| leader  || leaderr || leaderrr) {
+		bool isAOTNiuBi =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
+		bool isInTianShengXiaFang =  FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
+		bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+		if (!canAttackPlayer|| isAOTNiuBi  || isInTianShengXiaFang || isHuge) {
 			return;
 		}
 		
@@ -1923,10 +1923,8 @@ public class InGameDataManager : MonoBehaviour {
 	// add score by attact monster
 	public void AddScore(int Score,bool isPefect = false)
 	{
-		int tempScore = Score;
-
 		GameAddScroeData myScoreData = new GameAddScroeData();
-		myScoreData.AddScroe = tempScore;
+		myScoreData.AddScroe = Score;
 		myScoreData.IsPerfect = isPefect;
 		myScoreData.CurScroeType = ScoreType.Score;
 
@@ -2125,9 +2123,9 @@ public class InGameDataManager : MonoBehaviour {
 		}else{
 			comboScoreMultiple = 1f;
 		}
-		float combonuberrr = comboScoreMultiple + basicScoreMultiple;
+		float totalScoreMultiple = comboScoreMultiple + basicScoreMultiple;
 		
-		GameBattleManager.instance.SetFenShuJiaChengValue (combonuberrr);
+		GameBattleManager.instance.SetFenShuJiaChengValue (totalScoreMultiple);
 
 		if (!IsUIHide) {
 			GameBattleManager.instance.GameComboInfoUIShow(comboAmount);
@@ -2182,9 +2180,9 @@ public class InGameDataManager : MonoBehaviour {
 	public void RefreshTotalScoreMultiple()
 	{
 		
-		float combonuberrr = comboScoreMultiple + basicScoreMultiple;
+		float totalScoreMultiple = comboScoreMultiple + basicScoreMultiple;
 		
-		GameBattleManager.instance.SetFenShuJiaChengValue (combonuberrr);
+		GameBattleManager.instance.SetFenShuJiaChengValue (totalScoreMultiple);
 	}
 
 	public void AddBasicScoreMultiple(float extraNum)
@@ -2214,8 +2212,7 @@ public class InGameDataManager : MonoBehaviour {
 
 	private int GetNowEnergyTransformToScoreCount()
 	{
-		int temScroe =  45*9;
-		return temScroe;
+		return 45*9;
 	}
 
 	public void AddNowEnergyTransformToScoreCount()
@@ -3035,10 +3032,10 @@ public class InGameDataManager : MonoBehaviour {
 		if (playerScript.feverModeManager.isInFever||playerScript.isInResult) {
 			return;
 		}
-		bool leader =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
-		bool leaderr =  FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
-		bool leaderrr = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-		if (!canAttackPlayer|| leader  || leaderr || leaderrr) {
+		bool isAOTNiuBi =  FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
+		bool isInTianShengXiaFang =  FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
+		bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+		if (!canAttackPlayer|| isAOTNiuBi  || isInTianShengXiaFang || isHuge) {
 			return;
 		}
 		canAttackPlayer = false;

@@ -146,10 +146,8 @@ public class JinXHomePageRankUIManager : MonoBehaviour
         {
             JinxCommonPopup.JuhuaShow();
 
-            var prefab = await ViewBaseEx.AddChildEx<JinXRankingUIController>(transform,
+            homePageRankUI = await ViewBaseEx.AddChildEx<JinXRankingUIController>(transform,
                 "UI/HomePageRankUI");
-
-            homePageRankUI = prefab;
             homePageRankUI.SetTryGetRankBthFun(TryGetRankListAgain);
             homePageRankUI.SetClickShowLeaderboardCardPageCallback(ClickShowLeaderboardCardPage);
             JinxServiceFactory.SharedJinxServiceFactory().GetLeaderboardCardDataManager().RegisterHaveNewCard(homePageRankUI.ShowGobjRedPoint, -1, true);
@@ -236,8 +234,7 @@ public class JinXHomePageRankUIManager : MonoBehaviour
         {
             return;
         }
-        string str = GetScroeDuanwei(CurDuanwei);
-        homePageRankUI.SetLabDuanwei(str);
+        homePageRankUI.SetLabDuanwei(GetScroeDuanwei(CurDuanwei));
     }
 
     private void JinxRankingUIShow()
@@ -832,7 +829,7 @@ public class JinXHomePageRankUIManager : MonoBehaviour
 
             if (rewardInfo != "")
             {
-                SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(RANKING_REWARD_LIST, rewardInfo, true);
+                SunnyPlayerPrefs.SetString(RANKING_REWARD_LIST, rewardInfo, true);
             }
         }
     }   

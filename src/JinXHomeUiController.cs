@@ -964,7 +964,7 @@ public class JinXHomeUiController : MonoBehaviour
 
                 Debug.Log("ex" + ex);
             }
-            PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(FlurryStatisticsGame.Flurry_Icon, headIconString, true);
+            PreviewLabs.SunnyPlayerPrefs.SetString(FlurryStatisticsGame.Flurry_Icon, headIconString, true);
         }
         SettingBtnControl.CheckIconNewRedPoint();
         this.UserIcon = headIconString;
@@ -2053,7 +2053,7 @@ public class JinXHomeUiController : MonoBehaviour
     {
         if (!SunnyPlayerPrefs.HasKey(GMKeys.K_CP_GBS))
         {
-            SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(GMKeys.K_CP_GBS, FaLaoHuHang.JiaFaLao(7777), true);
+            SunnyPlayerPrefs.SetString(GMKeys.K_CP_GBS, FaLaoHuHang.JiaFaLao(7777), true);
             if (shanZhiDataService.GetShanZhiData(16).IsGetALL)
             {
                 mRoleService.GetDefaultCharacter().IsGameOver3timeRewardNoAD = true;
@@ -2508,7 +2508,7 @@ public class JinXHomeUiController : MonoBehaviour
         SetOwnerAnyPartSetZB(76, "a615");
         SetOwnerItemSetZB();
         SetOwnerPose(15);
-        PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(chestPlayingUIManager.GIVE_REWARD_LIST, needOpenedChest, true);
+        PreviewLabs.SunnyPlayerPrefs.SetString(chestPlayingUIManager.GIVE_REWARD_LIST, needOpenedChest, true);
 
         void SetOwnWeaponZB()
         {
@@ -2636,8 +2636,8 @@ public class JinXHomeUiController : MonoBehaviour
 
             string poseString = string.Format("Pose_e{0:D2}", shanZhiId);
             var pose24 = FaLaoHuHang.JiaFaLao(poseString + userId);
-            string cpgpose = FaLaoHuHang.JieFaLaoZi(shanZhiDataService.IsGotShanZhiPose(pose24));
-            if (!cpgpose.Replace(userId, "").Equals(poseString) && !TEMP.ContainsKey(poseString))
+            string gotPose = FaLaoHuHang.JieFaLaoZi(shanZhiDataService.IsGotShanZhiPose(pose24));
+            if (!gotPose.Replace(userId, "").Equals(poseString) && !TEMP.ContainsKey(poseString))
             {
                 needOpenedChest += (string.IsNullOrEmpty(needOpenedChest) ? "" : "/") + poseString + ",1";
             }
@@ -3195,8 +3195,7 @@ public class JinXHomeUiController : MonoBehaviour
             if (heiDongPage == null)
             {
                 var path = JinxServiceFactory.SharedJinxServiceFactory().GetHeiDongDataManager().GetPrefabPath();
-                var uiView = await ViewBaseEx.AddChildEx<HeiDongEventManager>(HomeWinPaPa, path);
-                heiDongPage = uiView;
+                heiDongPage = await ViewBaseEx.AddChildEx<HeiDongEventManager>(HomeWinPaPa, path);
             }
             await heiDongPage.ShowEvent(OnHideHeiDongPage);
 

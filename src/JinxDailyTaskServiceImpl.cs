@@ -358,11 +358,11 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     {
         if (LevelNumb > GetMaxPingGanDailyTaskNub())
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_LAODNGTASK_LEVEL, 0, true);
+            SunnyPlayerPrefs.SetInt(CUR_LAODNGTASK_LEVEL, 0, true);
         }
         else
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_LAODNGTASK_LEVEL, LevelNumb, true);
+            SunnyPlayerPrefs.SetInt(CUR_LAODNGTASK_LEVEL, LevelNumb, true);
         }
     }
 
@@ -378,11 +378,11 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     {
         if (LevelNumb > GetMaxQuWeiDailyTaskNub())
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_QUWEITASK_LEVEL, 0, true);
+            SunnyPlayerPrefs.SetInt(CUR_QUWEITASK_LEVEL, 0, true);
         }
         else
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_QUWEITASK_LEVEL, LevelNumb, true);
+            SunnyPlayerPrefs.SetInt(CUR_QUWEITASK_LEVEL, LevelNumb, true);
         }
     }
 
@@ -396,7 +396,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     }
     public void SetCurQuWeiJindu(int jindu)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_QUWEITASK_JINDU,jindu, false);
+        SunnyPlayerPrefs.SetInt(CUR_QUWEITASK_JINDU,jindu, false);
     }
     public int GetCurPingGanJindu()
     {
@@ -408,7 +408,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     }
     public void SetCurPingGanJindu(int jindu)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(CUR_LAODNGTASK_JINDU,jindu, false);
+        SunnyPlayerPrefs.SetInt(CUR_LAODNGTASK_JINDU,jindu, false);
     }
 
     public bool ISGetToadyPingGanReward()
@@ -421,7 +421,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     }
     public void SetISGetToadyPingGanReward(bool ISGet)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_GET_TODAY_PINGGAN_REWARD, ISGet, true);
+        SunnyPlayerPrefs.SetBool(IS_GET_TODAY_PINGGAN_REWARD, ISGet, true);
     }
     public bool ISGetToadyQuWeiReward()
     {
@@ -433,7 +433,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     }
     public void SetISGetToadyQuWeiReward(bool ISGet)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(IS_GET_TODAY_QUWEI_REWARD, ISGet, true);
+        SunnyPlayerPrefs.SetBool(IS_GET_TODAY_QUWEI_REWARD, ISGet, true);
     }
     public void AddRenWuJinDu(RenWuTargetType targetType, string addCount)
     {
@@ -470,7 +470,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
         var curCoutNub = maxCount.JieFaLaoZheng();
         if (toadyQuweiTask.DailyTaskType == targetType)
         {
-            if ((int)toadyQuweiTask.JiShuType == 0)
+            if (toadyQuweiTask.JiShuType == RenWuCollectType.Max)
             {
                 if (curCoutNub>GetCurQuWeiJindu())
                 {
@@ -480,7 +480,7 @@ public class JinxDailyTaskServiceImpl : IRenWuService
         }
         if (toadyPingGanTask.DailyTaskType == targetType)
         {
-            if ((int)toadyPingGanTask.JiShuType == 0)
+            if (toadyPingGanTask.JiShuType == RenWuCollectType.Max)
             {
                 if (curCoutNub>GetCurPingGanJindu())
                 {
@@ -493,16 +493,16 @@ public class JinxDailyTaskServiceImpl : IRenWuService
     private ZuoLuoData GetCurrentUnlockDailyMissionWeapon()
     {
         var coffeDatas = JinxServiceFactory.SharedJinxServiceFactory().GetZuoLuoDataService().GetDailyCoffeZuoLuoDatas();
-        List<ZuoLuoData> ddd = coffeDatas.ToList(x => x.Value);
-        for (int i = 0; i < ddd.Count; i++)
+        List<ZuoLuoData> zuoLuoDatas = coffeDatas.ToList(x => x.Value);
+        for (int i = 0; i < zuoLuoDatas.Count; i++)
         {
-            if (ddd[i].IsOwn.JieFaLaoZi().Equals(ddd[i].UniqueId+"_8888"))
+            if (zuoLuoDatas[i].IsOwn.JieFaLaoZi().Equals(zuoLuoDatas[i].UniqueId+"_8888"))
             {
                 continue;
             }
             else
             {
-                return ddd[i];
+                return zuoLuoDatas[i];
             }
         }
         return null;

@@ -89,8 +89,7 @@ public class JinxEventRankPageController : MonoBehaviour
         if (EventPanel == null)
         {
             JinxCommonPopup.JuhuaShow();
-            var eventPanel = await PanelGuazai.transform.AddChildEx("UI/EventPanel");
-            EventPanel = eventPanel;
+            EventPanel = await PanelGuazai.transform.AddChildEx("UI/EventPanel");
             JinxCommonPopup.JuhuaHide();
         }
     }
@@ -390,8 +389,7 @@ public class JinxEventRankPageController : MonoBehaviour
                 [trueindex - 1];
         if (resultInfo != null)
         {
-            var parent = go;
-            var childGo = parent.transform.GetChild(0).gameObject;
+            var childGo = go.transform.GetChild(0).gameObject;
             RefreshEventRankItem(trueindex, resultInfo, childGo);
         }
         else

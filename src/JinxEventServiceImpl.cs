@@ -228,7 +228,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
     {
         if (resultAmount > 0)
         {
-            SunnyPlayerPrefs.HaiMianBaoBaoZShu(JINX_EVENT_LOCAL_RESULT_KEY + eventId.ToString(), resultAmount,true);
+            SunnyPlayerPrefs.SetInt(JINX_EVENT_LOCAL_RESULT_KEY + eventId.ToString(), resultAmount,true);
         }
     }
     //玩家参加活动取得的历史最高分  
@@ -255,7 +255,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
     //缓存玩家自己的排名 
     private void SetEventRank(int selfRank, int eventId,bool canflush = false)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoZShu(JINX_EVENT_SELF_RANK_KEY + eventId.ToString(), selfRank, canflush);
+        SunnyPlayerPrefs.SetInt(JINX_EVENT_SELF_RANK_KEY + eventId.ToString(), selfRank, canflush);
     }
     //获取本机缓存的玩家排名
     public int GeEventRank(int eventId)
@@ -370,7 +370,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
     //设置活动是否结束后下载过排名
     private void SetDownLoadEventRankStatusAfterEventFinished(int eventId, bool _bool)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_DOWNLOAD_EVENT_RANK_STATUS_AFTER_FINISHED_KEY + eventId.ToString(), _bool,false);
+        SunnyPlayerPrefs.SetBool(JINX_DOWNLOAD_EVENT_RANK_STATUS_AFTER_FINISHED_KEY + eventId.ToString(), _bool,false);
     }
     //判断活动是否结束后下载过排名
     public bool GetDownLoadEventRankStatusAfterEventFinished(int eventId)
@@ -736,8 +736,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
                                     }
                                     if (jobjD!=null && jobjD["event_id"] != null)
                                     {
-                                        int tempEventId = int.Parse(jobjD["event_id"].ToObject<string>());
-                                        CleanEventResultHistoryAmountKEY(tempEventId);
+                                        CleanEventResultHistoryAmountKEY(int.Parse(jobjD["event_id"].ToObject<string>()));
                                     }
                                 }
                                 GetUserJoinedEvtResults(userIdNow1, callBack);
@@ -796,9 +795,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
             if (EventResultString != "")
             {
                 JObject jobjD = JObject.Parse(EventResultString);
-                int TempEventID = int.Parse(jobjD["event_id"].ToObject<string>());
-
-                CheckEventResult(TempEventID, userIdNow, CheckEventResultCallBack,callback,isNeedNew);
+                CheckEventResult(int.Parse(jobjD["event_id"].ToObject<string>()), userIdNow, CheckEventResultCallBack,callback,isNeedNew);
             }
             else
             {
@@ -976,9 +973,7 @@ public class JinxEventServiceImpl : MonoBehaviour, JinxEventService
 
         private string _RndHeadRob()
         {
-        String thisICON = JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().GetUserIconList().GetRandomItem().IconName;
-           
-        return thisICON  ;
+        return JinxServiceFactory.SharedJinxServiceFactory().GetUserIconDataService().GetUserIconList().GetRandomItem().IconName;
         }
 
     
@@ -1138,8 +1133,8 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
                 JObject retJsonObject = JObject.Parse(str);
                 if (str.IndexOf("code") != -1)
                 {
-                        string co15de = retJsonObject["code"].ToObject<string>();
-                    if ("false".Equals(co15de))
+                        string code = retJsonObject["code"].ToObject<string>();
+                    if ("false".Equals(code))
                     {
                         this._GetUserselefCallBack(false);
                         return;
@@ -1273,7 +1268,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
                 Reward reward = new Reward();
                 reward.rewardType = dataReward[k]["rewardType"].ToObject<string>();
                 reward.rewardCount = dataReward[k]["rewardCount"].ToObject<int>();
-                (task.rewards as ICollection<Reward>).Add(reward);
+                task.rewards.Add(reward);
             }
             tasksFormat.Add(task);
 
@@ -1304,7 +1299,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
                 EventReward eventReward = new EventReward();
                 eventReward.rewardType = dataReward[k]["rewardType"].ToObject<string>();
                 eventReward.rewardCount = dataReward[k]["rewardCount"].ToObject<int>();
-                (eventTask.rewards as ICollection<EventReward>).Add(eventReward);
+                eventTask.rewards.Add(eventReward);
 
             }
             eventTask.desc = data[j]["desc"].ToObject<string>();
@@ -1399,7 +1394,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
 
     public void SetAddtionEquipJihuo(bool _isjihuo, string _EventEquip)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(JINX_EVENT_ADDTION_EQUIP_JIHUO_KEY + _EventEquip, _isjihuo, false);
+        SunnyPlayerPrefs.SetBool(JINX_EVENT_ADDTION_EQUIP_JIHUO_KEY + _EventEquip, _isjihuo, false);
     }
     public bool GetAddtionEquipIsJihuo(string _EventEquip)
     {
@@ -1744,7 +1739,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
     }
     public void SetIsSawEventNewToday(bool IsSaw)
     {
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(IsSawEventNewToday, IsSaw,true);
+        SunnyPlayerPrefs.SetBool(IsSawEventNewToday, IsSaw,true);
         if (IsSaw)
         {
             SetSawEventNewTime();
@@ -1793,7 +1788,7 @@ private void GetUserEventRankListCallBack(string result, bool status, int event_
     public void SetIsSawUnlockTeXiao(int EventId)
     {
         string key = IsSawUnlockTeXiao + GetEventTypeStr(EventId);
-        SunnyPlayerPrefs.HaiMianBaoBaoBool(key, true,true);
+        SunnyPlayerPrefs.SetBool(key, true,true);
     }
     private string GetEventTypeStr(int EventId)
     {

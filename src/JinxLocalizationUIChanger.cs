@@ -77,15 +77,15 @@ public static class JinxLocalizationUIExtensions
 		{
 			return;
 		}
-		JinxLocalizationUIShow component = targetLab.GetComponent<JinxLocalizationUIShow>();
-		if (component != null)
+		JinxLocalizationUIShow localizationShow = targetLab.GetComponent<JinxLocalizationUIShow>();
+		if (localizationShow != null)
 		{
-			component.KEY = targetKey;
+			localizationShow.KEY = targetKey;
 		}
-		UILabelSuiJiStringToTarget component2 = targetLab.GetComponent<UILabelSuiJiStringToTarget>();
-		if (component2 != null)
+		UILabelSuiJiStringToTarget suiJiString = targetLab.GetComponent<UILabelSuiJiStringToTarget>();
+		if (suiJiString != null)
 		{
-			component2.SetTargetString(targetKey);
+			suiJiString.SetTargetString(targetKey);
 		}
 		targetLab.text = JinxServiceFactory.SharedJinxServiceFactory().GetQuaviRiaDataService().GetLanguage(targetKey);
 	}
@@ -150,8 +150,7 @@ public class JinxLocalizationUIShow : MonoBehaviour
 
 	private void GetFrontSize()
 	{
-		string text = JinxLocalizationUIShow._sysLanguage();
-		switch (text)
+		switch (JinxLocalizationUIShow._sysLanguage())
 		{
 		case "English":
 			this.FrontSize = this.EnglishFrontSize;
@@ -219,26 +218,25 @@ public class JinxLocalizationUIShow : MonoBehaviour
 
 	private void GetFrontName()
 	{
-		bool flag = base.GetComponent<UILabel>().trueTypeFont.name.StartsWith("Normal");
-		string text = JinxLocalizationUIShow._sysLanguage();
-		switch (text)
+		bool isNormalFont = base.GetComponent<UILabel>().trueTypeFont.name.StartsWith("Normal");
+		switch (JinxLocalizationUIShow._sysLanguage())
 		{
 		case "Chinese":
 		case "Chines":
 		case "def_cn":
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalCN : ObjectHolder.Holder.commChinese);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalCN : ObjectHolder.Holder.commChinese);
 			return;
 		case "ChineseTraditional":
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalHK : ObjectHolder.Holder.commonChineseTraditional);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalHK : ObjectHolder.Holder.commonChineseTraditional);
 			return;
 		case "Korean":
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalKR : ObjectHolder.Holder.commKorea);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalKR : ObjectHolder.Holder.commKorea);
 			return;
 		case "Japanese":
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalJP : ObjectHolder.Holder.commJapanese);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalJP : ObjectHolder.Holder.commJapanese);
 			return;
 		case "Arabic":
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalAR : ObjectHolder.Holder.commArabic);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalAR : ObjectHolder.Holder.commArabic);
 			return;
 		case "Vietnamese":
 			if (this.isQiangZhiXiTi)
@@ -246,7 +244,7 @@ public class JinxLocalizationUIShow : MonoBehaviour
 				this.FrontName = ObjectHolder.Holder.commNormalVN;
 				return;
 			}
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalVN : ObjectHolder.Holder.commVietnamese);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalVN : ObjectHolder.Holder.commVietnamese);
 			return;
 		default:
 			if (this.isQiangZhiXiTi)
@@ -254,7 +252,7 @@ public class JinxLocalizationUIShow : MonoBehaviour
 				this.FrontName = ObjectHolder.Holder.commNormalEnglish;
 				return;
 			}
-			this.FrontName = (flag ? ObjectHolder.Holder.commNormalEnglish : ObjectHolder.Holder.commEnglish);
+			this.FrontName = (isNormalFont ? ObjectHolder.Holder.commNormalEnglish : ObjectHolder.Holder.commEnglish);
 			return;
 		}
 	}
@@ -266,8 +264,7 @@ public class JinxLocalizationUIShow : MonoBehaviour
 
 	public static void SetFrontName(UILabel _lab)
 	{
-		string text = JinxLocalizationUIShow._sysLanguage();
-		switch (text)
+		switch (JinxLocalizationUIShow._sysLanguage())
 		{
 		case "Chinese":
 		case "ChineseSimplified":

@@ -100,17 +100,17 @@ public class JinxSignInServiceImpl : JinxSignInService
 	{
 		allSignInPrize = new List<SignInPrize>();
 		string[] array = JinxServiceFactory.SharedJinxServiceFactory().GetDownLoadServer().Load("SignInList", true).Split('\n');
-		int num = 0;
+		int tableEnd = 0;
 		for (int i = 0; i < array.Length; i++)
 		{
 			if (array[i].Length == 0)
 			{
-				num = ((i + 1 < array.Length) ? (i + 1) : array.Length);
+				tableEnd = ((i + 1 < array.Length) ? (i + 1) : array.Length);
 				break;
 			}
-			num = array.Length;
+			tableEnd = array.Length;
 		}
-		for (int j = 1; j < num; j++)
+		for (int j = 1; j < tableEnd; j++)
 		{
 			SignInPrize signInPrize = new SignInPrize();
 			if (array[j].Trim().Length == 0)
@@ -118,14 +118,14 @@ public class JinxSignInServiceImpl : JinxSignInService
 				break;
 			}
 			char[] separator = new char[2] { '\t', ' ' };
-			string[] array2 = array[j].Split(separator);
-			array2 = DeleteStringBlank.DeleteBlank(array2);
-			string text = array2[0];
-			signInPrize.prizeTypeNumber = text;
-			int num2 = int.Parse(array2[1]);
-			signInPrize.count = num2;
-			signInPrize.WatchADRewardType = array2[2];
-			signInPrize.WatchADRewardCount = int.Parse(array2[3]);
+			string[] fields = array[j].Split(separator);
+			fields = DeleteStringBlank.DeleteBlank(fields);
+			string prizeType = fields[0];
+			signInPrize.prizeTypeNumber = prizeType;
+			int prizeCount = int.Parse(fields[1]);
+			signInPrize.count = prizeCount;
+			signInPrize.WatchADRewardType = fields[2];
+			signInPrize.WatchADRewardCount = int.Parse(fields[3]);
 			allSignInPrize.Add(signInPrize);
 		}
 	}
@@ -178,7 +178,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 	{
 		if (!SunnyPlayerPrefs.HasKey(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY, 0, false);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY, 0, false);
 		}
 		return SunnyPlayerPrefs.GetInt(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY);
 	}
@@ -194,7 +194,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 		{
 			sevenDaysModePrizeGroup = 0;
 		}
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY, sevenDaysModePrizeGroup, false);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_SEVEN_DAYS_MODE_PRIZE_GROUP_KEY, sevenDaysModePrizeGroup, false);
 	}
 
 	public bool GetSevenDaysModeTodayIsCanSignIn()
@@ -203,12 +203,12 @@ public class JinxSignInServiceImpl : JinxSignInService
 		{
 			return false;
 		}
-		bool flag = timeService.GetDailyAmountOffSet(SIGN_IN_SEVEN_DAYS_MODE_CURRENT_DAY_IS_COMPLETE_KEY) > 0;
-		if (flag)
+		bool canSignIn = timeService.GetDailyAmountOffSet(SIGN_IN_SEVEN_DAYS_MODE_CURRENT_DAY_IS_COMPLETE_KEY) > 0;
+		if (canSignIn)
 		{
-			flag = timeService.IsAfterLastTime(SIGN_IN_SEVEN_DAYS_MODE_CURRENT_DAY_IS_COMPLETE_KEY);
+			canSignIn = timeService.IsAfterLastTime(SIGN_IN_SEVEN_DAYS_MODE_CURRENT_DAY_IS_COMPLETE_KEY);
 		}
-		return flag;
+		return canSignIn;
 	}
 
 	private bool GetSevenDayIsCanReset()
@@ -220,7 +220,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 	{
 		if (!SunnyPlayerPrefs.HasKey(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, 1, false);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, 1, false);
 		}
 		return SunnyPlayerPrefs.GetInt(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY);
 	}
@@ -229,12 +229,12 @@ public class JinxSignInServiceImpl : JinxSignInService
 	{
 		int sevenDaysModeSignInTotalDays = GetSevenDaysModeSignInTotalDays();
 		sevenDaysModeSignInTotalDays++;
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, sevenDaysModeSignInTotalDays, false);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, sevenDaysModeSignInTotalDays, false);
 	}
 
 	private void ResetSevenDaysModeSignInTotalDays()
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, 1, false);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_SEVEN_DAYS_MODE_COMPLETE_TOTAL_DAYS_KEY, 1, false);
 	}
 
 	private void CollectSevenDaysModeSignPrize()
@@ -252,7 +252,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 
 	private void ResetSignInRecordOfThisMonth()
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_MONTH_RECORD_KEY, 0, false);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_MONTH_RECORD_KEY, 0, false);
 	}
 
 	private void SetTodaySignInToRecordOfThisMonth()
@@ -260,14 +260,14 @@ public class JinxSignInServiceImpl : JinxSignInService
 		int todayDate = GetTodayDate();
 		int signInRecordOfThisMonth = GetSignInRecordOfThisMonth();
 		signInRecordOfThisMonth |= 1 << todayDate - 1;
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_MONTH_RECORD_KEY, signInRecordOfThisMonth, false);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_MONTH_RECORD_KEY, signInRecordOfThisMonth, false);
 	}
 
 	private int GetSignInRecordOfThisMonth()
 	{
 		if (!SunnyPlayerPrefs.HasKey(SIGN_IN_MONTH_RECORD_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_MONTH_RECORD_KEY, 0, false);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_MONTH_RECORD_KEY, 0, false);
 		}
 		return SunnyPlayerPrefs.GetInt(SIGN_IN_MONTH_RECORD_KEY);
 	}
@@ -282,7 +282,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 	{
 		if (!SunnyPlayerPrefs.HasKey(SIGN_IN_TOTAL_DAY_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_TOTAL_DAY_KEY, 0, true);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_TOTAL_DAY_KEY, 0, true);
 		}
 		return SunnyPlayerPrefs.GetInt(SIGN_IN_TOTAL_DAY_KEY);
 	}
@@ -301,9 +301,9 @@ public class JinxSignInServiceImpl : JinxSignInService
 	public bool GetMonthModeTargetDayIsSignIn(int targetDay)
 	{
 		int signInRecordOfThisMonth = GetSignInRecordOfThisMonth();
-		int num = 1 & (signInRecordOfThisMonth >> targetDay - 1);
+		int daySignedBit = 1 & (signInRecordOfThisMonth >> targetDay - 1);
 		bool result = false;
-		if (num == 0)
+		if (daySignedBit == 0)
 		{
 			result = false;
 		}
@@ -319,7 +319,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 		if (GetMonthModeTodayIsCanSignIn())
 		{
 			int signInTotalDay = GetSignInTotalDay();
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_TOTAL_DAY_KEY, signInTotalDay + 1, true);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_TOTAL_DAY_KEY, signInTotalDay + 1, true);
 			SetTodaySignInToRecordOfThisMonth();
 			CollectMonthlyModeSignPrize();
 			timeService.UseDailyAmountCountOffSet(SIGN_IN_IS_COMPLETE_KEY);
@@ -331,13 +331,13 @@ public class JinxSignInServiceImpl : JinxSignInService
 		DateTime dateTime = UnbiasedTime.Instance.Now();
 		if (!SunnyPlayerPrefs.HasKey(SIGN_IN_MONTH_KEY))
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_MONTH_KEY, dateTime.Month, true);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_MONTH_KEY, dateTime.Month, true);
 		}
 		if (SunnyPlayerPrefs.GetInt(SIGN_IN_MONTH_KEY) != dateTime.Month)
 		{
 			ResetSignInRecordOfThisMonth();
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_MONTH_KEY, dateTime.Month, true);
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_TOTAL_DAY_KEY, 0, true);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_MONTH_KEY, dateTime.Month, true);
+			SunnyPlayerPrefs.SetInt(SIGN_IN_TOTAL_DAY_KEY, 0, true);
 		}
 	}
 
@@ -350,7 +350,7 @@ public class JinxSignInServiceImpl : JinxSignInService
 	public void AddNewSignInTotalDays()
 	{
 		int newSignInTotalDays = GetNewSignInTotalDays();
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(SIGN_IN_TOTAL_DAY_NEW_KEY, newSignInTotalDays + 1, true);
+		SunnyPlayerPrefs.SetInt(SIGN_IN_TOTAL_DAY_NEW_KEY, newSignInTotalDays + 1, true);
 	}
 
 	public int GetNewSignInTotalDays()
@@ -365,74 +365,72 @@ public class JinxSignInServiceImpl : JinxSignInService
 
 	public void AddLianxuSigninDays(int WeaponID)
 	{
-		string text = LIANXU_SIGNIN_TOTAL_DAY;
+		string daysKey = LIANXU_SIGNIN_TOTAL_DAY;
 		if (WeaponID != 3)
 		{
-			text = LIANXU_SIGNIN_TOTAL_DAY + WeaponID.ToString();
+			daysKey = LIANXU_SIGNIN_TOTAL_DAY + WeaponID.ToString();
 		}
-		if (gmTime.DistanceDayLastTime(text) <= 1)
+		if (gmTime.DistanceDayLastTime(daysKey) <= 1)
 		{
-			int num = GetLianxuSigninDays(WeaponID) + 1;
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(text, num, true);
+			SunnyPlayerPrefs.SetInt(daysKey, GetLianxuSigninDays(WeaponID) + 1, true);
 		}
 		else
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(text, 1, true);
+			SunnyPlayerPrefs.SetInt(daysKey, 1, true);
 		}
-		gmTime.SetLastDateTime(text, true);
+		gmTime.SetLastDateTime(daysKey, true);
 	}
 
 	public int GetLianxuSigninDays(int WeaponID)
 	{
-		string text = LIANXU_SIGNIN_TOTAL_DAY;
+		string daysKey = LIANXU_SIGNIN_TOTAL_DAY;
 		if (WeaponID != 3)
 		{
-			text = LIANXU_SIGNIN_TOTAL_DAY + WeaponID.ToString();
+			daysKey = LIANXU_SIGNIN_TOTAL_DAY + WeaponID.ToString();
 		}
-		if (gmTime.DistanceDayLastTime(text) > 1)
+		if (gmTime.DistanceDayLastTime(daysKey) > 1)
 		{
-			SunnyPlayerPrefs.HaiMianBaoBaoZShu(text, 0, true);
+			SunnyPlayerPrefs.SetInt(daysKey, 0, true);
 		}
-		return SunnyPlayerPrefs.GetInt(text);
+		return SunnyPlayerPrefs.GetInt(daysKey);
 	}
 
 	public void AddLianXuLogInDays()
 	{
-		string text = LIANXU_LOGIN_TOTAL_DAY;
-		if (gmTime.IsAfterLastTime(text))
+		string daysKey = LIANXU_LOGIN_TOTAL_DAY;
+		if (gmTime.IsAfterLastTime(daysKey))
 		{
-			if (gmTime.DistanceDayLastTime(text) <= 1)
+			if (gmTime.DistanceDayLastTime(daysKey) <= 1)
 			{
-				int num = GetLianXuLogInDays() + 1;
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(text, num, true);
+				SunnyPlayerPrefs.SetInt(daysKey, GetLianXuLogInDays() + 1, true);
 			}
 			else
 			{
-				SunnyPlayerPrefs.HaiMianBaoBaoZShu(text, 1, true);
+				SunnyPlayerPrefs.SetInt(daysKey, 1, true);
 			}
 			if (GetLianXuLogInDays() > GetHistoryBestLianxuLoginDay())
 			{
 				SetHistoryBestLianxuLoginDay(GetLianXuLogInDays());
 				updataLianXuLOGInForAdjust(GetLianXuLogInDays(), GetHistoryBestLianxuLoginDay());
 			}
-			gmTime.SetLastDateTime(text, true);
+			gmTime.SetLastDateTime(daysKey, true);
 			mRenWuJianTingManager.AddLogInDays(FaLaoHuHang.JiaFaLao(1));
 		}
 	}
 
 	private int GetLianXuLogInDays()
 	{
-		string text = LIANXU_LOGIN_TOTAL_DAY;
-		if (!SunnyPlayerPrefs.HasKey(text))
+		string daysKey = LIANXU_LOGIN_TOTAL_DAY;
+		if (!SunnyPlayerPrefs.HasKey(daysKey))
 		{
 			return 1;
 		}
-		return SunnyPlayerPrefs.GetInt(text);
+		return SunnyPlayerPrefs.GetInt(daysKey);
 	}
 
 	private void SetHistoryBestLianxuLoginDay(int days)
 	{
-		SunnyPlayerPrefs.HaiMianBaoBaoZShu(LIANXU_LOGIN_HISTORY_BEST_DAY, days, true);
+		SunnyPlayerPrefs.SetInt(LIANXU_LOGIN_HISTORY_BEST_DAY, days, true);
 	}
 
 	private int GetHistoryBestLianxuLoginDay()

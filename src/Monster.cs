@@ -616,8 +616,8 @@ public class Monster : MonoBehaviour
             {
                 if (MonsterbasicMovement.specialRoadPool != null && MonsterbasicMovement.specialRoadPool.Count > 0)
                 {
-                    string name = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
-                    if (name.Contains("w1") || name.StartsWith("LM_RThin_Cube"))
+                    string roadName = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
+                    if (roadName.Contains("w1") || roadName.StartsWith("LM_RThin_Cube"))
                     {
                         isSpecialMonster = false;
                         return;
@@ -639,8 +639,8 @@ public class Monster : MonoBehaviour
                 {
                     if (RandomEx.ForLoopNext(0, 100) > 50)
                     {
-                        string name = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
-                        if (name.Contains("w1") || name.StartsWith("LM_RThin_Cube"))
+                        string roadName = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
+                        if (roadName.Contains("w1") || roadName.StartsWith("LM_RThin_Cube"))
                         {
                             isSpecialMonster = false;
                             return;
@@ -651,8 +651,8 @@ public class Monster : MonoBehaviour
                     }
                     else
                     {
-                        string name2 = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
-                        if (name2.Contains("w1") || name2.StartsWith("LM_RThin_Cube"))
+                        string roadName = MonsterbasicMovement.specialRoadPool[0].GetComponent<BoxCollider>().gameObject.transform.parent.name;
+                        if (roadName.Contains("w1") || roadName.StartsWith("LM_RThin_Cube"))
                         {
                             isSpecialMonster = false;
                         }
@@ -822,18 +822,18 @@ public class Monster : MonoBehaviour
         }
         monsterRunVelcity = offSet + playerSpeed;
         monsterRunTotalTime = monsterRunTime;
-        int num = UnityEngine.Random.Range(1, 6);
+        int advanceIndex = UnityEngine.Random.Range(1, 6);
         if (advanceDistance == 10f)
         {
-            monsterAnimationController.SetAdvanceIndex(num);
+            monsterAnimationController.SetAdvanceIndex(advanceIndex);
         }
         else if (advanceDistance == 20f)
         {
-            monsterAnimationController.SetAdvanceIndex(num);
+            monsterAnimationController.SetAdvanceIndex(advanceIndex);
         }
         else if (advanceDistance == 30f)
         {
-            monsterAnimationController.SetAdvanceIndex(num);
+            monsterAnimationController.SetAdvanceIndex(advanceIndex);
         }
         int index;
         if (name.StartsWith("E_N_N"))
@@ -1075,8 +1075,8 @@ public class Monster : MonoBehaviour
 
     private void JinxRebirthAoe(Notification notif)
     {
-        float num = (float)notif.data["aoeLength"];
-        if (Mathf.Abs(modelContainer.transform.position.z - playerScript.transform.position.z) < num)
+        float aoeLength = (float)notif.data["aoeLength"];
+        if (Mathf.Abs(modelContainer.transform.position.z - playerScript.transform.position.z) < aoeLength)
         {
             SetIsPerfectAttack(true);
             SetBackDirection(modelContainer.transform.position - playerScript.transform.position);
@@ -1397,7 +1397,7 @@ public class Monster : MonoBehaviour
 
     public void ChangeToPerfectShader()
     {
-        if (!((UnityEngine.Object)gameObject).name.StartsWith("E_N_N"))
+        if (!gameObject.name.StartsWith("E_N_N"))
         {
             return;
         }
@@ -1408,14 +1408,13 @@ public class Monster : MonoBehaviour
         Material material = centralPivotModel.transform.GetChild(1).GetChild(0).GetComponent<Renderer>().material;
         if ((bool)material)
         {
-            Vector4 value = new Vector4(1f, 0f, 0f, 1f);
-            material.SetVector("_OutlineColor", value);
+            material.SetVector("_OutlineColor", new Vector4(1f, 0f, 0f, 1f));
         }
     }
 
     public void ChangeToNormalShader()
     {
-        if (!((UnityEngine.Object)gameObject).name.StartsWith("E_N_N"))
+        if (!gameObject.name.StartsWith("E_N_N"))
         {
             return;
         }
@@ -1426,15 +1425,14 @@ public class Monster : MonoBehaviour
         Material material = centralPivotModel.transform.GetChild(1).GetChild(0).GetComponent<Renderer>().material;
         if ((bool)material)
         {
-            Vector4 value = new Vector4(0f, 0f, 0f, 1f);
-            material.SetVector("_OutlineColor", value);
+            material.SetVector("_OutlineColor", new Vector4(0f, 0f, 0f, 1f));
         }
     }
 
     public virtual void AttactedByShield()
     {
-        bool flag = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-        if ((ToolScripts.inShield || flag) && Vector3.Distance(playerScript.transform.position, modelContainer.transform.position) < JinxServiceFactory.SharedJinxServiceFactory().GetToolService().GetInGameToolRange(JINX_TOOL_TYPE.SHIELD))
+        bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+        if ((ToolScripts.inShield || isHuge) && Vector3.Distance(playerScript.transform.position, modelContainer.transform.position) < JinxServiceFactory.SharedJinxServiceFactory().GetToolService().GetInGameToolRange(JINX_TOOL_TYPE.SHIELD))
         {
             onKillMonsterKPIChange(5);
             if (mosterState != MonsterState.DIEBACK && playerScript.rayCastManager.beCrashObj_1 != gameObject && playerScript.rayCastManager.beCrashObj_2 != gameObject)
@@ -1464,8 +1462,8 @@ public class Monster : MonoBehaviour
     private void JinxGetCanElectricMontser()
     {
         float inGameToolRange = JinxServiceFactory.SharedJinxServiceFactory().GetToolService().GetInGameToolRange(JINX_TOOL_TYPE.ELECTRIC_KNIFE);
-        float num = Vector3.Distance(ToolScripts.jinxElectricKnief.originMontser.GetPosition(), modelContainer.transform.position);
-        if (num <= inGameToolRange && m_trsfSelf.position.z >= ToolScripts.jinxElectricKnief.originMontser.transform.position.z && mosterState != MonsterState.DIEBACK && num > 0f && modelContainer.transform.localPosition.y - playerScript.transform.localPosition.y > electricRangYDownLenght && modelContainer.transform.localPosition.y - playerScript.transform.localPosition.y < electricRangYUpLength)
+        float distanceToOrigin = Vector3.Distance(ToolScripts.jinxElectricKnief.originMontser.GetPosition(), modelContainer.transform.position);
+        if (distanceToOrigin <= inGameToolRange && m_trsfSelf.position.z >= ToolScripts.jinxElectricKnief.originMontser.transform.position.z && mosterState != MonsterState.DIEBACK && distanceToOrigin > 0f && modelContainer.transform.localPosition.y - playerScript.transform.localPosition.y > electricRangYDownLenght && modelContainer.transform.localPosition.y - playerScript.transform.localPosition.y < electricRangYUpLength)
         {
             ToolScripts.jinxElectricKnief.AddAttackedMontser(this);
         }
@@ -1611,8 +1609,7 @@ public class Monster : MonoBehaviour
         MonsterAttackMonsterTrigger.enabled = false;
         MonsterbasicMovement.StartMove(monsterRunVelcity, false);
         monsterRunTotalTime = 0f;
-        int num = UnityEngine.Random.Range(2, 6);
-        monsterRunTime = num;
+        monsterRunTime = UnityEngine.Random.Range(2, 6);
         if (isRightNow)
         {
             mosterState = MonsterState.SCARERUN;
@@ -1954,8 +1951,8 @@ public class Monster : MonoBehaviour
 
     public virtual void MonsterBackMove(bool isNeedJump, MonsterState state, bool isMonster = false, bool isfromPlayer = false, bool isBombAttack = false, bool isThiefMonster = false, bool isBeAttacked = false, bool isSpecialMonster = false)
     {
-        bool flag = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-        if ((ToolScripts.inShield || flag) && state != MonsterState.DIEBACK && state != MonsterState.SCAREBACK)
+        bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+        if ((ToolScripts.inShield || isHuge) && state != MonsterState.DIEBACK && state != MonsterState.SCAREBACK)
         {
             state = MonsterState.DIEBACK;
         }
@@ -2346,19 +2343,19 @@ public class Monster : MonoBehaviour
 
     public virtual void CheckPlayAttackAnimationDistance()
     {
-        bool flag = false;
+        bool onPlayerLayer = false;
         if (playerScript.feverModeManager.isInFever)
         {
             if (base.transform.position.y > 3000f)
             {
-                flag = true;
+                onPlayerLayer = true;
             }
         }
         else if (base.transform.position.y < 3000f)
         {
-            flag = true;
+            onPlayerLayer = true;
         }
-        if (distanceWithPlayer <= playAttackAnimationDistance && mosterState == MonsterState.WARNING && playerScript.ingamedatamanager.getBlood() > 0 && flag && (playerScript.isControl || NewbieGuideServiceScripts.GetGuideIndex() != -1) && playAttackAnimationDistance > 0f && !playerScript.fallDie && !playerScript.crashDie)
+        if (distanceWithPlayer <= playAttackAnimationDistance && mosterState == MonsterState.WARNING && playerScript.ingamedatamanager.getBlood() > 0 && onPlayerLayer && (playerScript.isControl || NewbieGuideServiceScripts.GetGuideIndex() != -1) && playAttackAnimationDistance > 0f && !playerScript.fallDie && !playerScript.crashDie)
         {
             ChangeStatusToAttacking();
         }
@@ -2447,17 +2444,17 @@ public class Monster : MonoBehaviour
 
     private int JianShiJianBeiShu()
     {
-        int num = playerScript.ingamedatamanager.GetAttackBeerTimes() - 2;
-        if (num >= 4)
+        int extraBeerTimes = playerScript.ingamedatamanager.GetAttackBeerTimes() - 2;
+        if (extraBeerTimes >= 4)
         {
             return 3;
         }
-        if (num < 0)
+        if (extraBeerTimes < 0)
         {
             return 0;
         }
-        num %= 4;
-        return num;
+        extraBeerTimes %= 4;
+        return extraBeerTimes;
     }
 
     public virtual float GetMonsterTotalBlood()
@@ -2476,7 +2473,7 @@ public class Monster : MonoBehaviour
         {
             monsterLifeBar.ReturnLifeBar();
         }
-        if (((UnityEngine.Object)m_trsfSelf).name.StartsWith("E_F"))
+        if (m_trsfSelf.name.StartsWith("E_F"))
         {
             m_trsfSelf.position = new Vector3(100f, 100f, -200 - UnityEngine.Random.Range(1, 20) * 5);
         }
@@ -2521,8 +2518,8 @@ public class Monster : MonoBehaviour
     {
         if (playerScript.transform.parent.position.y < 3000f)
         {
-            int num = UnityEngine.Random.Range(1, 5);
-            mAudioService.PlayYuYin("VO_Enemy_warning" + num, 0.6f);
+            int voiceIndex = UnityEngine.Random.Range(1, 5);
+            mAudioService.PlayYuYin("VO_Enemy_warning" + voiceIndex, 0.6f);
         }
     }
 
@@ -2922,24 +2919,24 @@ public class Monster : MonoBehaviour
             }
             if (CurPlayMode == GAMEPLAYMODE.EASYTTRAVEL)
             {
-                int num = CurrectGameLevel / 2;
-                if (num <= 0)
+                int blood = CurrectGameLevel / 2;
+                if (blood <= 0)
                 {
-                    num = 1;
+                    blood = 1;
                 }
                 else
                 {
-                    num += CurrectGameLevel % 2;
+                    blood += CurrectGameLevel % 2;
                 }
                 if (MonsterName.StartsWith("E_N_H") && monsterParameter[MonsterName].haveBloodOffset == 0f)
                 {
-                    num = monsterParameter[MonsterName].monsterBlood;
+                    blood = monsterParameter[MonsterName].monsterBlood;
                 }
                 if (MonsterName.StartsWith("E_N_S") || MonsterName.StartsWith("E_N_T"))
                 {
-                    num += 3;
+                    blood += 3;
                 }
-                return num;
+                return blood;
             }
             if (CurPlayMode == GAMEPLAYMODE.CHUNJIE || CurPlayMode == GAMEPLAYMODE.CHUNJIE_LAST)
             {
@@ -2987,10 +2984,10 @@ public class Monster : MonoBehaviour
 
     public bool CanAddBlood()
     {
-        int num = 100;
-        int num2 = (int)((float)JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter().XiXueOneBloodGailv / 100f * (float)num);
-        int num3 = UnityEngine.Random.Range(0, num);
-        if (num3 <= num2 && num3 > 0)
+        int rollRange = 100;
+        int threshold = (int)((float)JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter().XiXueOneBloodGailv / 100f * (float)rollRange);
+        int roll = UnityEngine.Random.Range(0, rollRange);
+        if (roll <= threshold && roll > 0)
         {
             return true;
         }
@@ -3007,33 +3004,33 @@ public class Monster : MonoBehaviour
         {
             return false;
         }
-        int num = 5;
-        int num2 = FaLaoHuHang.JieFaLaoZheng(nurseService.GetTotalGetNurseChestCount());
-        int num3 = 900 - num2;
-        if (num3 <= 0)
+        int maxChestsPerRun = 5;
+        int totalChests = FaLaoHuHang.JieFaLaoZheng(nurseService.GetTotalGetNurseChestCount());
+        int chestsLeft = 900 - totalChests;
+        if (chestsLeft <= 0)
         {
             return false;
         }
-        int num4 = FaLaoHuHang.JieFaLaoZheng(playerScript.ingamedatamanager.temporarySavePointDataManager.GetCurrentTrophyData().HushiChestCount);
-        if (num4 >= num3)
+        int runChests = FaLaoHuHang.JieFaLaoZheng(playerScript.ingamedatamanager.temporarySavePointDataManager.GetCurrentTrophyData().HushiChestCount);
+        if (runChests >= chestsLeft)
         {
             return false;
         }
-        if (num4 >= num)
+        if (runChests >= maxChestsPerRun)
         {
             return false;
         }
-        int num5 = CurrectGameLevel;
-        int num6 = (int)(-0.12f * (float)num5 * (float)num5 + 2.4f * (float)num5 + 10f);
-        if (num6 <= 10)
+        int level = CurrectGameLevel;
+        int chance = (int)(-0.12f * (float)level * (float)level + 2.4f * (float)level + 10f);
+        if (chance <= 10)
         {
-            num6 = 10;
+            chance = 10;
         }
         if (nurseService.GetIsGaiLvUp())
         {
-            num6 = (int)(((float)num6 + JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter().AddGetNurseBoxGailvBuff * 15f) * (1f + (float)GameGate.sharedInstance.NurseUpGaiLv * 0.1f));
+            chance = (int)(((float)chance + JinxServiceFactory.SharedJinxServiceFactory().GetJinxRoleService().GetDefaultCharacter().AddGetNurseBoxGailvBuff * 15f) * (1f + (float)GameGate.sharedInstance.NurseUpGaiLv * 0.1f));
         }
-        if (UnityEngine.Random.Range(0, 1000) <= num6)
+        if (UnityEngine.Random.Range(0, 1000) <= chance)
         {
             return true;
         }
@@ -3064,13 +3061,13 @@ public class Monster : MonoBehaviour
         }
         if(result)
         {
-            int num = CurrectGameLevel;
-            int num2 = (int)(-0.12f * (float)num * (float)num + 2.4f * (float)num + 15f);
-            if (num2 <= 25)
+            int level = CurrectGameLevel;
+            int chance = (int)(-0.12f * (float)level * (float)level + 2.4f * (float)level + 15f);
+            if (chance <= 25)
             {
-                num2 = 25;
+                chance = 25;
             }
-            if (UnityEngine.Random.Range(0, 1200) <= num2)
+            if (UnityEngine.Random.Range(0, 1200) <= chance)
             {
                 return true;
             }
@@ -3115,23 +3112,23 @@ public class Monster : MonoBehaviour
 
     private int GetJianTime()
     {
-        int num = 5 + (int)(1f * (float)JianShiJianBeiShu());
-        ToolManager.sharedToolManager.AddCJBattleT(-num, false);
-        return -num;
+        int seconds = 5 + (int)(1f * (float)JianShiJianBeiShu());
+        ToolManager.sharedToolManager.AddCJBattleT(-seconds, false);
+        return -seconds;
     }
 
     private int GetAddTime()
     {
-        int num = 2;
-        ToolManager.sharedToolManager.AddCJBattleT(num, false);
-        return num;
+        int seconds = 2;
+        ToolManager.sharedToolManager.AddCJBattleT(seconds, false);
+        return seconds;
     }
 
     private int GetHuoBi()
     {
-        int num = UnityEngine.Random.Range(10, 30);
-        Player.sharedPlayer().ingamedatamanager.GetHuodongBi(num, true);
-        return num;
+        int huoBiCount = UnityEngine.Random.Range(10, 30);
+        Player.sharedPlayer().ingamedatamanager.GetHuodongBi(huoBiCount, true);
+        return huoBiCount;
     }
 
     public MonsterXingXiangType GetMonsterXingxiang()

@@ -38,15 +38,15 @@ public class MonsterAttackTrigger : MonoBehaviour
         {
             return;
         }
-        bool num = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
-        bool boll = FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
-        bool boll2 = FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
-        bool boll3 = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
-        if (boll || !playerScript.alive || playerScript.fallDie || playerScript.crashDie || playerScript.rebirthManager.isRebirthing || playerScript.basicMovement.isDiveDown || playerScript.rayCastManager.beCrashObj_1 == base.transform.parent.parent.gameObject || playerScript.rayCastManager.beCrashObj_2 == base.transform.parent.parent.gameObject || boll2 || boll3 || ToolManager.sharedToolManager.inShield)
+        bool sameLane = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
+        bool isAOTNiuBi = FaLaoHuHang.JieFaLaoZheng(playerScript.AOTNiuBi) == 4399;
+        bool isInTianShengXiaFang = FaLaoHuHang.JieFaLaoZheng(playerScript.GetIsTianShengXiaFang()) == 1121;
+        bool isHuge = FaLaoHuHang.JieFaLaoZheng(playerScript.GetPlayisHugeState()) == 8686;
+        if (isAOTNiuBi || !playerScript.alive || playerScript.fallDie || playerScript.crashDie || playerScript.rebirthManager.isRebirthing || playerScript.basicMovement.isDiveDown || playerScript.rayCastManager.beCrashObj_1 == base.transform.parent.parent.gameObject || playerScript.rayCastManager.beCrashObj_2 == base.transform.parent.parent.gameObject || isInTianShengXiaFang || isHuge || ToolManager.sharedToolManager.inShield)
         {
             return;
         }
-        if (monster.isSpecialMonster && (monster.GetMonsterXingxiang() == MonsterXingXiangType.GoodSnowMan || monster.GetMonsterXingxiang() == MonsterXingXiangType.Xiong) && !num)
+        if (monster.isSpecialMonster && (monster.GetMonsterXingxiang() == MonsterXingXiangType.GoodSnowMan || monster.GetMonsterXingxiang() == MonsterXingXiangType.Xiong) && !sameLane)
         {
             return;
         }
@@ -66,7 +66,7 @@ public class MonsterAttackTrigger : MonoBehaviour
                 SetMonsterByWuDiAttack();
                 return;
             }
-            if (monster.GetComponent<ShieldMonster>() != null && !monster.GetComponent<ShieldMonster>().isBreakShield && !num)
+            if (monster.GetComponent<ShieldMonster>() != null && !monster.GetComponent<ShieldMonster>().isBreakShield && !sameLane)
             {
                 PlayerBeShildMonsterAttacked();
             }
@@ -84,10 +84,10 @@ public class MonsterAttackTrigger : MonoBehaviour
 
     private void CantrolPlayerBlood()
     {
-        bool flag = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
+        bool sameLane = monster.basicLeftRigthMovement.GetNowRoadIndex() == playerScript.basicLeftRigthMovement.GetNowRoadIndex();
         if (monster.GetType().ToString() == "SpecialMonster" || monster.GetType().ToString() == "ThiefMonster")
         {
-            if (flag)
+            if (sameLane)
             {
                 SubPlayerBlood();
             }
@@ -139,14 +139,14 @@ public class MonsterAttackTrigger : MonoBehaviour
         }
         if (monster.GetType().ToString() != "SpecialMonster")
         {
-            bool flag = monster.GetType().ToString() == "ThiefMonster";
+            bool isThief = monster.GetType().ToString() == "ThiefMonster";
             if (monster.monsterBlood > 0f)
             {
-                monster.MonsterBackMove(true, MonsterState.BEATTACKBACK, true, true, false, flag, true, false);
+                monster.MonsterBackMove(true, MonsterState.BEATTACKBACK, true, true, false, isThief, true, false);
             }
             else
             {
-                monster.MonsterBackMove(true, MonsterState.DIEBACK, true, true, false, flag, true, false);
+                monster.MonsterBackMove(true, MonsterState.DIEBACK, true, true, false, isThief, true, false);
             }
         }
     }

@@ -221,7 +221,7 @@ public class Player : MonoBehaviour
     {
         get
         {
-            if ((int)DarkLightTool.mColorType.Value != 0)
+            if (DarkLightTool.mColorType.Value != UIColorType.Dark)
             {
                 return true;
             }
@@ -755,7 +755,7 @@ public class Player : MonoBehaviour
 				}
 				else if (basicMovement.isJumping || basicMovement.isClimbing || basicMovement.isDiveDown)//正在执行跳跃，正在执行爬墙操作，正在执行潜水
 				{
-					if (m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > isJumpingHeigthCheak)
+					if (m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > jumpingHeightThreshold)
 					{
 						JumpLeftLaserDetection();//跳跃鼠标激光的位置检测
 					}
@@ -843,7 +843,7 @@ public class Player : MonoBehaviour
 				}
 				else if (basicMovement.isJumping || basicMovement.isClimbing || basicMovement.isDiveDown)
 				{
-					if (m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > isJumpingHeigthCheak)
+					if (m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > jumpingHeightThreshold)
 					{
 						JumpRightLaserDetection();
 					}
@@ -961,7 +961,7 @@ public class Player : MonoBehaviour
 				StopDelayDecline();
 				JumpLaserDetection();
 			}
-			else if (!isMiddle && m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > isJumpingHeigthCheak)
+			else if (!isMiddle && m_trsfSelf.localPosition.y - basicMovement.GetCurrentGroundLevel() > jumpingHeightThreshold)
 			{
 				AirJumpLaserDetection();
 			}
@@ -1047,7 +1047,7 @@ public class Player : MonoBehaviour
 			
 			//怪物在空中
 			bool attackAir = AttackAir(toTargetTime);
-			if(crashObjLevel < ((MonoBehaviour)basicMovement).transform.localPosition.y && !attackAir && crashObjLevel > 0)
+			if(crashObjLevel < basicMovement.transform.localPosition.y && !attackAir && crashObjLevel > 0)
 			{
                 PlayJump(-(m_trsfSelf.localPosition.y - crashObjLevel), toTargetTime);
 			}
@@ -1061,38 +1061,38 @@ public class Player : MonoBehaviour
 			basicMovement.StopClimb(false, true, true, false);
 		}
 		
-		float result = -1;
-		float result2 = -1;
-        float result3 = -1;
+		float distance = -1;
+		float jumpingDistance = -1;
+        float groundDistance = -1;
 		float toTargetTime;
 		//如果能攻击，将根据轨道位置切换后的位置判断，如果有怪物则攻击,将会往当前轨道的动，会摇晃
-		result = rayCastManager.MoveLeftRayCastCheck();
-        if (rayCastManager.GetMonsterIsInGround() && result > rayCastManager.GetNormalMonsterLength())
+		distance = rayCastManager.MoveLeftRayCastCheck();
+        if (rayCastManager.GetMonsterIsInGround() && distance > rayCastManager.GetNormalMonsterLength())
         {
-            result = -1;
+            distance = -1;
         }
 
-        if (result != -1)
+        if (distance != -1)
 		{
-			toTargetTime = result/AttackMonsterSpeed();
+			toTargetTime = distance/AttackMonsterSpeed();
 		}
 		else//不能攻击，根据当前轨道往右轨道判断，如果有怪物则攻击,将会往当前轨道右延长线的动，不会摇晃
 		{
-			result2 = rayCastManager.MoveLeftRayCastCheck(true);
-			toTargetTime = result2/AttackMonsterSpeed();
-            if (rayCastManager.GetMonsterIsInGround() && result2 > rayCastManager.GetNormalMonsterLength())
+			jumpingDistance = rayCastManager.MoveLeftRayCastCheck(true);
+			toTargetTime = jumpingDistance/AttackMonsterSpeed();
+            if (rayCastManager.GetMonsterIsInGround() && jumpingDistance > rayCastManager.GetNormalMonsterLength())
             {
-                result2 = -1;
+                jumpingDistance = -1;
             }
             
-            if (result2 == -1)
+            if (jumpingDistance == -1)
             {
-                result3 = rayCastManager.MoveLeftRayCastCheck(false, true);
-                toTargetTime = result3 / AttackMonsterSpeed();
+                groundDistance = rayCastManager.MoveLeftRayCastCheck(false, true);
+                toTargetTime = groundDistance / AttackMonsterSpeed();
             }
 		}
 		
-		if (result == -1 && result2 == -1 && result3 == -1)
+		if (distance == -1 && jumpingDistance == -1 && groundDistance == -1)
 		{
 			playerAttackStatus = PlayerAttackStatus.NOT_ATTACK;
 			turnLeft();
@@ -1105,7 +1105,7 @@ public class Player : MonoBehaviour
 		rayCastManager.TrySetisPerfect(false);
 		//获取怪物离地面的距离
 		float crashObjLevel = rayCastManager.GetCrashobjGroundLevel();
-		float crashObjDis = crashObjLevel - ((MonoBehaviour)basicMovement).transform.localPosition.y;
+		float crashObjDis = crashObjLevel - basicMovement.transform.localPosition.y;
 		if (toTargetTime - 0.08f > leftRightTime)
 		{
 			turnLeft(toTargetTime, true);
@@ -1137,39 +1137,39 @@ public class Player : MonoBehaviour
 		{
 			basicMovement.StopClimb(false, true, true, false);
 		}
-		float result = -1;
-		float result2 = -1;
-        float result3 = -1;
+		float distance = -1;
+		float jumpingDistance = -1;
+        float groundDistance = -1;
 		float toTargetTime;
 		//如果能攻击，将根据轨道位置切换后的位置判断，如果有怪物则攻击,将会往当前轨道的动，会摇晃
-		result = rayCastManager.MoveRightRayCastCheck();
-        if (rayCastManager.GetMonsterIsInGround() && result > rayCastManager.GetNormalMonsterLength())
+		distance = rayCastManager.MoveRightRayCastCheck();
+        if (rayCastManager.GetMonsterIsInGround() && distance > rayCastManager.GetNormalMonsterLength())
         {
-            result = -1;
+            distance = -1;
         }
 
-        if (result != -1)
+        if (distance != -1)
 		{
-			toTargetTime = result/AttackMonsterSpeed();
+			toTargetTime = distance/AttackMonsterSpeed();
 		}
 		else//不能攻击，根据当前轨道往右轨道判断，如果有怪物则攻击,将会往当前轨道右延长线的动，不会摇晃
 		{
-            result2 = rayCastManager.MoveRightRayCastCheck(true);
-			toTargetTime = result2/AttackMonsterSpeed();
+            jumpingDistance = rayCastManager.MoveRightRayCastCheck(true);
+			toTargetTime = jumpingDistance/AttackMonsterSpeed();
 
-            if (rayCastManager.GetMonsterIsInGround() && result2 > rayCastManager.GetNormalMonsterLength())
+            if (rayCastManager.GetMonsterIsInGround() && jumpingDistance > rayCastManager.GetNormalMonsterLength())
             {
-                result2 = -1;
+                jumpingDistance = -1;
             }
 
-			if (result2 == -1)
+			if (jumpingDistance == -1)
             {
-                result3 = rayCastManager.MoveRightRayCastCheck(false, true);
-                toTargetTime = result3 / AttackMonsterSpeed();
+                groundDistance = rayCastManager.MoveRightRayCastCheck(false, true);
+                toTargetTime = groundDistance / AttackMonsterSpeed();
             }
 		}
 		
-		if (result == -1 && result2 == -1 && result3 == -1)
+		if (distance == -1 && jumpingDistance == -1 && groundDistance == -1)
 		{
 			playerAttackStatus = PlayerAttackStatus.NOT_ATTACK;
 			turnRight();
@@ -1182,7 +1182,7 @@ public class Player : MonoBehaviour
 		rayCastManager.TrySetisPerfect(false);
 		//获取怪物离地面的距离
 		float crashObjLevel = rayCastManager.GetCrashobjGroundLevel();
-		float crashObjDis = crashObjLevel - ((MonoBehaviour)basicMovement).transform.localPosition.y;
+		float crashObjDis = crashObjLevel - basicMovement.transform.localPosition.y;
 		if (toTargetTime - 0.08f > leftRightTime)
 		{
 			turnRight(toTargetTime, true);
@@ -1309,7 +1309,7 @@ public class Player : MonoBehaviour
         playerAttackStatus = PlayerAttackStatus.JUMP_ATTACK;
 
         float crashObjLevel = rayCastManager.GetCrashobjGroundLevel();
-        float crashObjDis = crashObjLevel - ((MonoBehaviour)basicMovement).transform.localPosition.y;
+        float crashObjDis = crashObjLevel - basicMovement.transform.localPosition.y;
         
         if(time > 0.1f)
         {
@@ -1370,7 +1370,7 @@ public class Player : MonoBehaviour
 			rayCastManager.TrySetisPerfect(false);
 			//获取怪物离地面的距离
 			float crashObjLevel = rayCastManager.GetCrashobjGroundLevel();
-			float crashObjDis = crashObjLevel - ((MonoBehaviour)basicMovement).transform.localPosition.y;
+			float crashObjDis = crashObjLevel - basicMovement.transform.localPosition.y;
 			
 			rayCastManager.jumpAttackType = JumpAttackType.MIDDLE;
             if (result > 0.1f)
@@ -1582,7 +1582,7 @@ public class Player : MonoBehaviour
 		{
 			//获取怪物离地面的距离
 			float crashObjLevel = rayCastManager.GetCrashobjGroundLevel();
-			float attackHeight = crashObjLevel - ((MonoBehaviour)basicMovement).transform.localPosition.y;
+			float attackHeight = crashObjLevel - basicMovement.transform.localPosition.y;
             PlayJump(attackHeight, toTargetTime);
 			return true;
 		}
@@ -2825,7 +2825,7 @@ public class Player : MonoBehaviour
 
 		basicLeftRigthMovement.StopLeftRigthMovement();
         playerGroundLevel = basicMovement.GetCurrentGroundLevel();
-        playerGroundLevelHeigth = ((MonoBehaviour)basicMovement).transform.localPosition.y;
+        playerGroundLevelHeigth = basicMovement.transform.localPosition.y;
         enterFeverZPosition = m_trsfSelf.parent.position.z;
         basicMovement.SetNowSpecialRoadPath(null);
 		
@@ -4243,7 +4243,7 @@ public class Player : MonoBehaviour
     float dtBeginSample = 200;
     float dtTotalSample = 200;
 
-    float isJumpingHeigthCheak = 1f;
+    float jumpingHeightThreshold = 1f;
 
     float invincibleTotalTime = 5f;
 

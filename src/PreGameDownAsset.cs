@@ -61,8 +61,7 @@ public class PreGameDownAsset : MonoBehaviour
         Destroy(gameObject.GetComponent<DownLoadTxtFile>());
         if (isSuccessed == true)
         {
-            string text = AssetBundelPool.GetTxtFileWithName("versionInfoMd5");
-            nowBundleInfoList = GetBundleInfo(text);
+            nowBundleInfoList = GetBundleInfo(AssetBundelPool.GetTxtFileWithName("versionInfoMd5"));
 
             //nowBundleInfoList 与  oldBundleInfoList 比较
             needDownLoadList = new List<string>();
@@ -139,7 +138,7 @@ public class PreGameDownAsset : MonoBehaviour
         Debug.Log("DownAssetBundleComplete===？" + isSuccess);
         if (isSuccess)
         {
-            PreviewLabs.SunnyPlayerPrefs.HaiMianBaoBaoBool(GMKeys.K_HASD, true, true);
+            PreviewLabs.SunnyPlayerPrefs.SetBool(GMKeys.K_HASD, true, true);
             ReadWriteSupport.WriteTextToNative(ReadWriteSupport.textLocalPath, "versionInfoMd5" + ".txt", AssetBundelPool.GetBytesWithName("versionInfoMd5"));
             LoadAssetBundle();
         }

@@ -251,16 +251,16 @@ public class ZBShaderDataManager : MonoBehaviour
 
     private void SetAnimaitonState(bool isHide)
     {
-        Animation[] anms = gameObject.GetComponentsInChildren<Animation>();
+        Animation[] anims = gameObject.GetComponentsInChildren<Animation>();
         if (isHide)
         {
             if (gameObject.GetComponent<Animation>())
             {
                 gameObject.GetComponent<Animation>().enabled = false;
             }
-            for (int i = 0; i < anms.Length; i++)
+            for (int i = 0; i < anims.Length; i++)
             {
-                anms[i].enabled = false;
+                anims[i].enabled = false;
             }
         }
         else
@@ -269,21 +269,21 @@ public class ZBShaderDataManager : MonoBehaviour
             {
                 gameObject.GetComponent<Animation>().enabled = true;
             }
-            for (int i = 0; i < anms.Length; i++)
+            for (int i = 0; i < anims.Length; i++)
             {
-                anms[i].enabled = true;
+                anims[i].enabled = true;
             }
         }
-        Animator[] anmos = gameObject.GetComponentsInChildren<Animator>();
+        Animator[] animators = gameObject.GetComponentsInChildren<Animator>();
         if (isHide)
         {
             if (gameObject.GetComponent<Animator>())
             {
                 gameObject.GetComponent<Animator>().enabled = false;
             }
-            for (int i = 0; i < anmos.Length; i++)
+            for (int i = 0; i < animators.Length; i++)
             {
-                anmos[i].enabled = false;
+                animators[i].enabled = false;
             }
         }
         else
@@ -292,73 +292,73 @@ public class ZBShaderDataManager : MonoBehaviour
             {
                 gameObject.GetComponent<Animator>().enabled = true;
             }
-            for (int i = 0; i < anmos.Length; i++)
+            for (int i = 0; i < animators.Length; i++)
             {
-                anmos[i].enabled = true;
+                animators[i].enabled = true;
             }
         }
     }
     private void SetTweenState(bool isHide)
     {
-        var objs = gameObject.GetComponentsInChildren<TweenMaterialMainTexST>();
+        var textureTweens = gameObject.GetComponentsInChildren<TweenMaterialMainTexST>();
         if (isHide)
         {
-            for (int i = 0; i < objs.Length; i++)
+            for (int i = 0; i < textureTweens.Length; i++)
             {
-                objs[i].enabled = false;
+                textureTweens[i].enabled = false;
             }
         }
         else
         {
-            for (int i = 0; i < objs.Length; i++)
+            for (int i = 0; i < textureTweens.Length; i++)
             {
-                objs[i].enabled = true;
+                textureTweens[i].enabled = true;
             }
         }
 
-        var objs1 = gameObject.GetComponentsInChildren<TweenPosition>();
+        var positionTweens = gameObject.GetComponentsInChildren<TweenPosition>();
         if (isHide)
         {
-            for (int i = 0; i < objs1.Length; i++)
+            for (int i = 0; i < positionTweens.Length; i++)
             {
-                objs1[i].enabled = false;
+                positionTweens[i].enabled = false;
             }
         }
         else
         {
-            for (int i = 0; i < objs1.Length; i++)
+            for (int i = 0; i < positionTweens.Length; i++)
             {
-                objs1[i].enabled = true;
+                positionTweens[i].enabled = true;
             }
         }
-        var objs2 = gameObject.GetComponentsInChildren<TweenPosRandom>();
+        var randomPositionTweens = gameObject.GetComponentsInChildren<TweenPosRandom>();
         if (isHide)
         {
-            for (int i = 0; i < objs2.Length; i++)
+            for (int i = 0; i < randomPositionTweens.Length; i++)
             {
-                objs2[i].enabled = false;
+                randomPositionTweens[i].enabled = false;
             }
         }
         else
         {
-            for (int i = 0; i < objs2.Length; i++)
+            for (int i = 0; i < randomPositionTweens.Length; i++)
             {
-                objs2[i].enabled = true;
+                randomPositionTweens[i].enabled = true;
             }
         }
-        var objs3 = gameObject.GetComponentsInChildren<TweenRotation>();
+        var rotationTweens = gameObject.GetComponentsInChildren<TweenRotation>();
         if (isHide)
         {
-            for (int i = 0; i < objs3.Length; i++)
+            for (int i = 0; i < rotationTweens.Length; i++)
             {
-                objs3[i].enabled = false;
+                rotationTweens[i].enabled = false;
             }
         }
         else
         {
-            for (int i = 0; i < objs3.Length; i++)
+            for (int i = 0; i < rotationTweens.Length; i++)
             {
-                objs3[i].enabled = true;
+                rotationTweens[i].enabled = true;
             }
         }
     }

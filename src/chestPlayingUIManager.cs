@@ -337,7 +337,7 @@ public class chestPlayingUIManager : MonoBehaviour
 				}
 			}
 			
-			PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan (GIVE_REWARD_LIST, strValue, true);
+			PreviewLabs.SunnyPlayerPrefs.SetString (GIVE_REWARD_LIST, strValue, true);
 		}
 
 		private void RemoveRewardListData(string RewardStr)
@@ -384,7 +384,7 @@ public class chestPlayingUIManager : MonoBehaviour
 				}
 			}
 			
-			PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan (OPEN_CHEST_LIST, strValue, true);
+			PreviewLabs.SunnyPlayerPrefs.SetString (OPEN_CHEST_LIST, strValue, true);
 		}
 
 		private void RemoveOpenedChest(string chestNameId)
@@ -419,7 +419,7 @@ public class chestPlayingUIManager : MonoBehaviour
 		private void RemoveAllChest(){
 			if (PreviewLabs.SunnyPlayerPrefs.HasKey(OPEN_CHEST_LIST))
 			{
-				PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan (OPEN_CHEST_LIST, "", true);
+				PreviewLabs.SunnyPlayerPrefs.SetString (OPEN_CHEST_LIST, "", true);
 			}
 		}
 	
@@ -460,7 +460,7 @@ public class chestPlayingUIManager : MonoBehaviour
 			}
 		
 			if (this.NeedShowChestCountLab) {
-				this.mUiController.SetChestCountLab ("x " + IntTool.ToStringEX ((int)ChestList.Count));
+				this.mUiController.SetChestCountLab ("x " + IntTool.ToStringEX (ChestList.Count));
 			}
 
 			await ShowRemainingTreasureChest (chest_name, ChestList.Count);
@@ -1494,7 +1494,7 @@ public class chestPlayingUIManager : MonoBehaviour
 				
 				float topMult = curzuoluodata.UITopFenShuJiaCheng;
 
-				this.mUiController.SetScMultiLab ("+" + IntTool.ToStringEX ((int)Convert.ToInt32(topMult*100)) + "%");
+				this.mUiController.SetScMultiLab ("+" + IntTool.ToStringEX (Convert.ToInt32(topMult*100)) + "%");
 			
 				this.mUiController.SetATKLab (string.Format ("[ffffff]{0}[-][c0c0c0FF] / {1}[-]", curzuoluodata.UIChuShiMeiLi, curzuoluodata.UITopMeiLi));
 				
@@ -2795,13 +2795,13 @@ public class chestPlayingUIManager : MonoBehaviour
 	
 		private void ShowJiShuLab ()
 		{
-			mUiController.SetLianKaiJiShu (IntTool.ToStringEX ((int)duplicateResultRewardList.Count));
+			mUiController.SetLianKaiJiShu (IntTool.ToStringEX (duplicateResultRewardList.Count));
 		}
 	
 		private void ShowUnlockJiShuLab ()
 		{
 			if (UnlockRewardlist.Count > 0) {
-				mUiController.SetUnlockJiShu ("x " + IntTool.ToStringEX ((int)UnlockRewardlist.Count));
+				mUiController.SetUnlockJiShu ("x " + IntTool.ToStringEX (UnlockRewardlist.Count));
 			} else {
 				
 				mUiController.SetUnlockJiShu ("");
@@ -2856,7 +2856,7 @@ public class chestPlayingUIManager : MonoBehaviour
 
 		private void SetCurRewardGetWay (GetRewardWay way)
 		{
-			PreviewLabs.SunnyPlayerPrefs.SheZhiPaiDaXingZFChuan(REWARD_GET_WAY, way.ToString(), false);
+			PreviewLabs.SunnyPlayerPrefs.SetString(REWARD_GET_WAY, way.ToString(), false);
 		}
 
 		private GetRewardWay GetCurRewardGetWay()

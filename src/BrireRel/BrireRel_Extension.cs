@@ -191,8 +191,7 @@ namespace BrireRel
         public static DateTime TryParse2DateTimeEx(this String target)
         {
             DateTime outResult;
-            bool result = DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult);
-            if (result)
+            if (DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult))
             {
                 return outResult;
             }
@@ -204,8 +203,7 @@ namespace BrireRel
         public static DateTime? Parse2DateTimeEx(this String target)
         {
             DateTime outResult;
-            bool result = DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult);
-            if (result)
+            if (DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult))
             {
                 return outResult;
             }
@@ -217,8 +215,7 @@ namespace BrireRel
         public static bool TryParse2DateTimeEx(this String target, out DateTime? dateTime)
         {
             DateTime outResult;
-            bool result = DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult);
-            if (result)
+            if (DateTime.TryParse(target,JinxServerTimeServiceImpl.cultureInfo, DateTimeStyles.None, out outResult))
             {
                 dateTime = outResult;
                 return true;
@@ -233,14 +230,12 @@ namespace BrireRel
         public static TweenerCore<float, float, FloatOptions> TweenVolume(this AudioSource target, float startValue, float endValue, float duration)
         {
             target.volume = startValue;
-            var tween = DOTween.To(() => target.volume, x => target.volume = x, endValue, duration);
-            return tween;
+            return DOTween.To(() => target.volume, x => target.volume = x, endValue, duration);
         }
 
         public static TweenerCore<float, float, FloatOptions> TweenToVolume(this AudioSource target, float endValue, float duration)
         {
-            var tween = DOTween.To(() => target.volume, x => target.volume = x, endValue, duration);
-            return tween;
+            return DOTween.To(() => target.volume, x => target.volume = x, endValue, duration);
         }
 
         public static IntPtr ObjectToIntPtr(object target)
