@@ -1235,9 +1235,8 @@ public class RayCastManager : MonoBehaviour
             beCrashObj_1 = null;
         }
 
-        float rayLift = flyMonsterHeigthDisPlayerCanAttack;
         rayJumpingClicleUp.origin = playerScript.transform.position +
-            playerScript.transform.up.normalized * rayLift;
+            playerScript.transform.up.normalized * flyMonsterHeigthDisPlayerCanAttack;
         rayJumpingClicleUp.direction = playerScript.transform.forward.normalized;
         if (Physics.Raycast(rayJumpingClicleUp, out hitInfo, rayCastLength, 1 << 21))
         {
