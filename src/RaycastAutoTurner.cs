@@ -47,9 +47,11 @@ public class RaycastAutoTurner : MonoBehaviour
         rayMidJump.origin = rayMidStright.origin + Player.sharedPlayer().transform.up * (Player.sharedPlayer().swimUpHeight) * 0.7f;
         rayMidSlip.origin = rayMidStright.origin + Player.sharedPlayer().transform.up * Player.sharedPlayer().swimDownHeight;
 
+        rayLeftStright.origin = rayMidStright.origin + Player.sharedPlayer().transform.right * Player.WIDTH_LEFT;
         rayLeftJump.origin = rayLeftStright.origin + Player.sharedPlayer().transform.up * (Player.sharedPlayer().swimUpHeight) * 0.7f;
         rayLeftSlip.origin = rayLeftStright.origin + Player.sharedPlayer().transform.up * Player.sharedPlayer().swimDownHeight;
 
+        rayRightStright.origin = rayMidStright.origin + Player.sharedPlayer().transform.right * Player.WIDTH_RIGHT;
         rayRightJump.origin = rayRightStright.origin + Player.sharedPlayer().transform.up * (Player.sharedPlayer().swimUpHeight);
         rayRightSlip.origin = rayRightStright.origin + Player.sharedPlayer().transform.up * Player.sharedPlayer().swimDownHeight;
 
