@@ -41,7 +41,6 @@ public class JianTouBoxMonster : Monster {
 
     public override void AfterReset() {
         base.AfterReset();
-        SetSuiJiFangXiang();
         if (monsterLifeBar != null) {
             monsterLifeBar.ReturnLifeBar();
         }
@@ -51,6 +50,7 @@ public class JianTouBoxMonster : Monster {
 
         LeftRay.origin = transform.TransformPoint(gameObject.GetComponent<PathAwareObjectChildForMonster>().GetBornLocalPosition());
         LeftRay.direction = Vector3.left.normalized;
+        SetSuiJiFangXiang();
 
 
 

@@ -3242,11 +3242,11 @@ public class Monster : MonoBehaviour
                 ObjectPool.DefaultObjectPool.GetObjectFromPool("BaseE_N_C", delegate (GameObject temp)
                 {
                     temp.transform.parent = trsfRootMonster;
-                    temp.GetComponent<JianTouBoxMonster>().Reset();
                     gameObject.GetComponent<PathAwareObjectChildForMonster>().GetBornLocalPosition();
                     temp.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z);
                     temp.transform.localScale = Vector3.one;
                     temp.transform.localEulerAngles = Vector3.zero;
+                    temp.GetComponent<JianTouBoxMonster>().Reset();
                     MonsterDie(true);
                 });
             }
