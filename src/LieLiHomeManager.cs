@@ -53,12 +53,12 @@ public class LieLiHomeManager : MonoBehaviour
 
     public void ShowHomePage (bool needPlayAnimation)
     {
+        gameObject.SetActive (true);
         if (needPlayAnimation)
         {
             jinChangAnimation.Play ("HuiZhangIN");
         }
         huiZhangManager.InitExpJinDu ();
-        gameObject.SetActive (true);
     }
 
     private void OnStartHuiZhangInDongHua ()
