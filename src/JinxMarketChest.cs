@@ -5,7 +5,7 @@ using UnityEngine;
 public class JinxMarketChest : MonoBehaviour
 {
     Transform gridContainer;
-    UILabel timeText;
+    [SerializeField] UILabel timeText;
 
     public static string CD_CHEST_0_KEY
     {
