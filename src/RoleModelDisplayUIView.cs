@@ -41,9 +41,16 @@ public class RoleModelDisplayUIView : ViewBase
     }
 
     private GameObject iconPre;
+    private int iconLoadCount;
     public async void SetIconSprite(string PrePath, bool needControlLayer = false,LayerEnum needControlLayerType = LayerEnum.Default)
     {
+        int loadCount = ++iconLoadCount;
         var pre = await ObjectPool.DefaultObjectPool.GetObjectFromPool(PrePath, null, null);
+        if (loadCount != iconLoadCount)
+        {
+            ObjectPool.DefaultObjectPool.returnObjectToPool(pre);
+            return;
+        }
         pre.transform.parent = SprIcon.transform;
         pre.SetActive(false);
         pre.transform.localPosition = Vector3.zero;

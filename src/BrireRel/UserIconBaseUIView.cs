@@ -12,6 +12,7 @@ namespace BrireRel
         [SerializeField]
         private Transform iconPrePaPa;
         GameObject iconPre;
+        int iconLoadCount;
 
         public void SetPaPaPos(Vector3 pos)
         {
@@ -29,7 +30,13 @@ namespace BrireRel
                 }
             }
             #endregion
+            int loadCount = ++iconLoadCount;
             var loadIcon = await LoadNewIconPrefab(PrePath, needControlLayer, needControlLayerType);
+            if (loadCount != iconLoadCount)
+            {
+                ObjectPool.DefaultObjectPool.returnObjectToPool(loadIcon);
+                return;
+            }
             CheckNeedReturnIconPrefab();
             iconPre = loadIcon;
         }
