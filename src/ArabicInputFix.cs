@@ -21,8 +21,8 @@ public class ArabicInputFix : MonoBehaviour
                     textStore = BackspaceText(textStore);
                 }
                 InputLabel.value = ArabicSupport.ArabicFixer.Fix(textStore, false, false);
+                BackpasceIsFinish = true;
             }
-            BackpasceIsFinish = true;
         }
     }
 

@@ -418,6 +418,36 @@ public class AccountWindowTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
+    // A Latin name typed and erased with backspace, then an Arabic one: the field shapes the Arabic name for display
+    // (the fixer's right-to-left forms) as it does for a name typed at once, and that name goes to the server.
+    [Fact]
+    public void AnArabicNameTypedAfterErasingALatinOneIsShapedAndSent()
+    {
+        using var home = TestGame.Home();
+        var userInfo = JinxServiceFactory.SharedJinxServiceFactory().GetJinxUserInfoService();
+        SettingUiController settings = SettingsTests.OpenSettings();
+        PageWiring.Tap(PageWiring.Get<SettingUserInfoManager>(settings, "userInfoManager"), "ChangeNickName");
+        var window = PageWiring.Get<ChangeNickNameWindow>(settings, "ChangeNickNameWindow");
+        var input = PageWiring.Get<UIInput>(window, "newUsernameLabel");
+        EngineLoop.Frame();
+        input.value = "M";
+        Input.SetKey(KeyCode.Backspace, true);
+        EngineLoop.Frame();
+        input.value = "";
+        Input.SetKey(KeyCode.Backspace, false);
+        EngineLoop.Frame();
+        input.value += "\u0645";   // meem
+        EngineLoop.Frame();
+        input.value += "\u064A";   // yeh: "May"
+        EngineLoop.Frame();
+        string shown = ArabicSupport.ArabicFixer.Fix("\u0645\u064A");
+        Assert.Equal(shown, input.value);
+        PageWiring.Tap(window, "ConfirmNewNickName");
+        Assert.True(TestGame.Wait(() => userInfo.GetNickNameIsChange()));
+        Assert.Contains("\"nickName\":\"" + Core.Kernel.Cipher.Base64Ex.Encode(shown) + "\"", userInfo.GetJinxUserInfo());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
     // The settings' sign-up (or log-in) button, its form filled and sent.
     internal static SignUpAndLogInWindowControl SignUp(string name, string password, bool logIn = false)
     {
