@@ -28,14 +28,14 @@ public class UIInputCharFix : MonoBehaviour
     /// <summary>
     /// http://jrgraphix.net/r/Unicode/2000-27FF
     /// </summary>
-    private const string Regex特殊符号集合3 = "\u2000 -\u206F";
+    private const string Regex特殊符号集合3 = "\u2000-\u206F";
 
     private const string 一般标点符号_GeneralPunctuation = "\u2000 -\u206F";
 
     /// <summary>
     /// http://jrgraphix.net/r/Unicode/2000-27FF
     /// </summary>
-    private const string Regex特殊符号集合4 = "⁰ -⯿";
+    private const string Regex特殊符号集合4 = "⁰-⯿";
 
     private const string 上标和下标_SuperscriptsAndSubscripts = "⁰-\u209F";
 
@@ -232,7 +232,7 @@ public class UIInputCharFix : MonoBehaviour
 
 
 
-    private string Regex特殊符号_Text = "";
+    private string Regex特殊符号_Text = "[" + Regex特殊符号集合1 + Regex特殊符号集合2 + Regex特殊符号集合3 + Regex特殊符号集合4 + Regex特殊符号集合5 + Regex特殊符号集合6 + Regex特殊符号集合7 + Regex特殊符号集合8 + Regex特殊符号集合9 + Regex特殊符号集合10 + Regex特殊符号集合11 + Regex特殊符号集合12 + Regex特殊符号集合13 + Regex特殊符号集合14 + Regex特殊符号集合15 + Regex特殊符号集合16 + Regex特殊符号集合17 + "]";
 
 
     /// <summary>
