@@ -74,6 +74,7 @@ public class XunBaoDuiHuanItemUIViewModel : HuoDongDuiHuanItemUIViewModel<XunBao
     public void OnCloseEvent()
     {
         UnregisterDuiHuanBiCountEvent();
+        Next = null;
     }
 
     private void OnChangeDuiHuanBiCount(long count)
