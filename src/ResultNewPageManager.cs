@@ -901,7 +901,6 @@ public class ResultNewPageManager : MonoBehaviour
     }
     private void RetryGame()
     {
-        mRenWuJianTingManager.AddJoinGameTimes(CurPlayMode, FaLaoHuHang.JiaFaLao(1));
         string Method = "ShowSwitchSceneLoadingCover";
         StopCoroutine(Method);
         StartCoroutine(Method);

@@ -177,6 +177,30 @@ public class RunTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
+    // The result page's retry starts the run again; each run counts once toward today's task (normal travel runs).
+    [Fact]
+    public void TheResultPagesRetryStartsTheRunAgainAndCountsItOnceTowardTodaysTask()
+    {
+        using var home = TestGame.Home();
+        JinxDailyTaskServiceImpl daily = TheRun.Factory.GetJinxDailyTaskService();
+        Assert.Equal(RenWuTargetType.JoinNormalTravel, daily.GetTodayPingGanTask().DailyTaskType);
+        TheRun.Start();
+        Assert.Equal(1, daily.GetCurPingGanJindu());
+        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
+        EngineLoop.Frames(5);
+        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
+            | System.Reflection.BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);   // the pause page's quit
+        ResultNewPageModel result = TheRun.Result(300);
+        PageWiring.Tap(result, "SkipLiuCheng");
+        Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<UIGrid>(result.GetComponent<ResultNewPage>(), "ButtonParent").gameObject.activeSelf, 900));
+        PageWiring.Tap(result, "ClickRetry");
+        Assert.True(EngineLoop.RunUntil(() => Object.FindObjectOfType<ResultNewPageModel>() == null, 300));
+        Player runner = null;
+        Assert.True(EngineLoop.RunUntil(() => (runner = Player.sharedPlayer()) && runner.isControl && TheRun.OnGround(runner), 1200));
+        Assert.Equal(2, daily.GetCurPingGanJindu());
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
     // The movement strategy of the level's monsters keeps a standing one in place, lets a fleeing one move, and
     // lets one fallen to its death fall on.
     [Fact]
