@@ -22,7 +22,7 @@ public class LittleWallSide : MonoBehaviour
             playerScript = Player.sharedPlayer();
         }
         // 处于弹射状态时，不影响运动
-        if (playerScript.shouldNotBounce == false)
+        if (other.gameObject.name == "PlayerNoumenon" && playerScript.shouldNotBounce == false)
         {
             playerScript.moveBackLeftRight(this.gameObject);
         }
