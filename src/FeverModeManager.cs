@@ -154,11 +154,11 @@ public class FeverModeManager : MonoBehaviour
         {
             foreach(var o1 in lastRollHits)
             {
-                for (int i = 0; i < rollHits.Length; i++)
+                for (int i = 0; i < rollHits.Length || i == 0; i++)
                 {
-                    if (rollHits[i].collider != o1.collider)
+                    if (rollHits.Length == 0 || rollHits[i].collider != o1.collider)
                     {
-                        if (i == rollHits.Length-1)
+                        if (i >= rollHits.Length-1)
                         {
                             if (o1.collider.transform.parent != null)
                             {
