@@ -49,11 +49,11 @@ public class VwFabs4TriggerGuidTips : MonoBehaviour
 		{
 			return;
 		}
-		isComing = true;
 		if (playerScript.ingamedatamanager.temporarySavePointDataManager.GetDifficultLevelForMonsterAndLevelShow() >= 2 && JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetStartGameMode() != GAMEPLAYMODE.EASYTTRAVEL)
 		{
 			return;
 		}
+		isComing = true;
 		if (isUseMianBanContralTips && ContralTips == GuideContralTips.Up && playerScript.basicMovement.isJumping && isUseMianBanContralTips)
 		{
 			UpdataForFlurry(ContralTips.ToString());
