@@ -24,7 +24,7 @@ public class CodeTQianDaoItemUIViewModel : ViewModeBase<CodeTQianDaoItemUIView>
 	public bool InitItem(int days)
 	{
 		mDays.Value = days;
-		mCount.Value = days == 8 ? 1 : CodeTQianDaoService.ShareSingleTon.GetRewardCount(days);
+		mCount.Value = days == 5 ? 1 : CodeTQianDaoService.ShareSingleTon.GetRewardCount(days);
 
 		int midDay = CodeTQianDaoService.ShareSingleTon.GetToDayIndex();
 		if(days < midDay)
