@@ -74,7 +74,7 @@ public static class ElmeTiaNeiHan
     private static string GuideHeiDong = GMKeys.K_G_HD;
     private static string GuideHeiDongDuiHuan = GMKeys.K_G_HDDH;
     private static string GuideHeiDongChouJiang = GMKeys.K_G_HDCJ;
-    private static string GuideHeiDongEquip = GMKeys.K_BG_RKLB;
+    private static string GuideHeiDongEquip = GMKeys.K_G_HDE;
 
     private static string GuideWuSuoPuEvent = GMKeys.K_BG_WSPE;
 
