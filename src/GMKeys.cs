@@ -433,7 +433,7 @@ public class GMKeys : GMKeysOld
     public static string K_LJAD_T = "K_LJAD_T";
     public static string K_S_IC_ = "K_S_IC_";
     public static string K_S_OC = "K_S_LC";
-    public static string K_S_GC = "K_S_LC";
+    public static string K_S_GC = "K_S_GC";
     public static string K_S_CC = "K_S_CC";
     public static string K_S_FT = "K_S_FT";
     public static string K_S_FC = "K_S_FC";
