@@ -730,7 +730,7 @@ public class GMKeys : GMKeysOld
     public static string K_BG_XBE = "K_BG_XBE";
     public static string K_G_HD = "K_G_HD";
     public static string K_G_HDDH = "K_G_HDDH";
-    public static string K_G_HDCJ = "K_G_HDDH";
+    public static string K_G_HDCJ = "K_G_HDCJ";
     public static string K_G_HDE = "K_G_HDE";
     public static string K_BG_WSPE = "K_BG_WSPE";
     public static string K_BG_RKLB = "K_BG_RKLB";
