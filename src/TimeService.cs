@@ -76,7 +76,7 @@ public class TimeService : ITimeService
         SunnyPlayerPrefs.SetInt(dailyTotalOffSetCount + key, count, false);
         SunnyPlayerPrefs.SetInt(dailyAmountOffSetKey + key, count, false);
         SunnyPlayerPrefs.SetInt(dailyOffSetTime + key, offSetTime, false);
-        SunnyPlayerPrefs.SetInt(dailyOffSetLastTime + key, int.Parse(UnbiasedTime.Instance.Now().ToString("dd", JinxServerTimeServiceImpl.cultureInfo)), false);
+        SunnyPlayerPrefs.SetInt(dailyOffSetLastTime + key, int.Parse(UnbiasedTime.Instance.Now().ToString("yyyyMMdd", JinxServerTimeServiceImpl.cultureInfo)), false);
     }
 
 
@@ -204,7 +204,7 @@ public class TimeService : ITimeService
         int lastDay = SunnyPlayerPrefs.GetInt(dailyOffSetLastTime + key);
         int day;
         DateTime now = UnbiasedTime.Instance.Now().AddHours(-SunnyPlayerPrefs.GetInt(dailyOffSetTime + key));
-        if ((day = int.Parse(now.ToString("dd", JinxServerTimeServiceImpl.cultureInfo))) == lastDay)
+        if ((day = int.Parse(now.ToString("yyyyMMdd", JinxServerTimeServiceImpl.cultureInfo))) == lastDay || day % 100 == lastDay)
         {
             if (temp <= 0)
             {
@@ -293,8 +293,8 @@ public class TimeService : ITimeService
         int lastDay = SunnyPlayerPrefs.GetInt(dailyOffSetLastTime + key);
 
         DateTime now = UnbiasedTime.Instance.Now().AddHours(-SunnyPlayerPrefs.GetInt(dailyOffSetTime + key));
-        int day = int.Parse(now.ToString("dd", JinxServerTimeServiceImpl.cultureInfo));
-        if (day == lastDay)
+        int day = int.Parse(now.ToString("yyyyMMdd", JinxServerTimeServiceImpl.cultureInfo));
+        if (day == lastDay || day % 100 == lastDay)//older saves hold the day of the month only
         {
             return temp;
         }
@@ -307,7 +307,7 @@ public class TimeService : ITimeService
 
     public int GetLastDailyToNowTime(string key)
     {
-        int lastDay = SunnyPlayerPrefs.GetInt(dailyOffSetLastTime + key);
+        int lastDay = SunnyPlayerPrefs.GetInt(dailyOffSetLastTime + key) % 100;
         int day;
         int days;
         DateTime now = UnbiasedTime.Instance.Now().AddHours(-SunnyPlayerPrefs.GetInt(dailyOffSetTime + key));
