@@ -98,7 +98,7 @@ public class TimeService : ITimeService
 
     int GetLastDay(string key)
     {
-        return GetLastDateTime(key).Day;
+        return int.Parse(GetLastDateTime(key).ToString("yyyyMMdd", JinxServerTimeServiceImpl.cultureInfo));
     }
     /// <summary>
     /// 设置最后时间
@@ -268,7 +268,7 @@ public class TimeService : ITimeService
         int temp = SunnyPlayerPrefs.GetInt(dailyAmountKey + key);
         int lastDay = GetLastDay(key);
         int day;
-        if ((day = int.Parse(UnbiasedTime.Instance.Now().ToString("dd", JinxServerTimeServiceImpl.cultureInfo))) == lastDay)
+        if ((day = int.Parse(UnbiasedTime.Instance.Now().ToString("yyyyMMdd", JinxServerTimeServiceImpl.cultureInfo))) == lastDay)
         {
             return temp;
         }
