@@ -398,6 +398,7 @@ public class JinxEventRewardPageController : MonoBehaviour
 
                     TaskIndex = j + 1;
 
+                    int rwded = _eventResult.progress_rwded;
                     _eventResult.SaveRwdedProgress(j + 1);
                     //保存领取奖励进度
                     ChecekjinxEventInfo = _jinxEventInfo;
@@ -406,6 +407,7 @@ public class JinxEventRewardPageController : MonoBehaviour
                     List<JinxEventInfo> list = jinxEventInfoList;
                     _jinxEventService.UpLoadEventProcess(_eventResult, (ok) =>
                     {
+                        if (!ok) _eventResult.progress_rwded = rwded;   // not saved: the step is still to reward
                         jinxEventInfoList = list; EventListIndex = listIndex; ChecekjinxEventInfo = _jinxEventInfo; TaskIndex = taskIndex;
                         SaveProcessCallBack(ok);
                     });

@@ -84,6 +84,48 @@ public class JinxEventTests
         Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
     }
 
+    // The landmark's prize with the game's servers out of reach: the event's page, opened from the ranking, finds the
+    // landmark reached, its upload fails and the no-network window shows; nothing is paid and the landmark stays unpaid,
+    // so the next check offers it again.
+    [Fact]
+    public void ALandmarkWhosePrizeUploadFailsIsNeitherPaidNorMarkedPaid()
+    {
+        using var home = TestGame.Home(onServer: () => JinxServerStandIn.AddEvent(SocialJobs.Event(201, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(2))));
+        var factory = JinxServiceFactory.SharedJinxServiceFactory();
+        JinxEventService events = factory.GetJinxEventService();
+        PageWiring.Tap(OpenEvents().GetComponent<JinxEventPanelController>(), "ClickToEventDetailPage");
+        Assert.True(TestGame.Wait(() => !MyButton.isFreeze));
+        PageWiring.Tap(Object.FindObjectOfType<JinxEventDetailPageController>(), "StartEventMactch");
+        Assert.True(TestGame.Wait(() => SceneManager.GetActiveScene().name == "SC_Game"));
+        Player runner = null;   // the event's run, as above
+        Assert.True(EngineLoop.RunUntil(() => (runner = Player.sharedPlayer()) && runner.isControl && TheRun.OnGround(runner), 1200));
+        TheRun.Swipe(300, 0);
+        Assert.True(EngineLoop.RunUntil(() => !runner.alive, 900));
+        RebirthPauseEventViewModel revive = null;
+        Assert.True(EngineLoop.RunUntil(() => (revive = Object.FindObjectOfType<RebirthPauseEventViewModel>()) != null
+            && !PageWiring.Get<bool>(revive.GetComponent<BrireRel.ViewBase>(), "mIsHidden"), 300));
+        ResultNewPageModel result = TheRun.Result(900);
+        int sent = factory.GetGameStatisticsService().GetCurrentRoundScore();
+        Assert.True(TestGame.Wait(() => events.GetPlayerEventUserRankInfoById(201).result == sent));
+        TheRun.GoHome(result);
+        JinxEventRankPageController rank = null;
+        Assert.True(TestGame.Wait(() => (rank = Object.FindObjectOfType<JinxEventRankPageController>()) != null
+            && rank.transform.Find("container/List").gameObject.activeInHierarchy && events.GetEventUserRankInfoById(201)[0].result > 0
+            && !events.GetEventModeStatus()));
+
+        var rewards = PageWiring.Get<JinxEventRewardPageController>(JinxCommonPopup.jinxCommonPopupInstance, "jinxEventRewardPageController");
+        int coins = factory.GetHuoBiDataService().GetCoinCount();
+        JinxServerStandIn.Stop();   // the network drops
+        PageWiring.Tap(rank, "CloseEventRankPage");   // the event's page: the landmark reached, its upload fails
+        Assert.True(TestGame.Wait(() => !MyButton.isFreeze && Object.FindObjectsOfType<WindowManagerBase>().Any(window =>
+            window.GetType() == typeof(WindowManagerBase) && PageWiring.Get<GameObject>(window, "gobjWindow").activeSelf)),
+            string.Join("\n", home.Exceptions));   // UI/Home/Pop_NoWifi
+        Assert.False(rewards.container.activeSelf);
+        Assert.Equal(coins, factory.GetHuoBiDataService().GetCoinCount());
+        Assert.False(events.GetPlayerEventUserRankInfoById(201).IsRwdedProgress(1));   // still to pay at the next check
+        Assert.True(home.Exceptions.Count == 0, string.Join("\n", home.Exceptions));
+    }
+
     // The home's event button: the event pages' list, whose guide talks the first time, and its panel of event 201.
     static GameObject OpenEvents()
     {
