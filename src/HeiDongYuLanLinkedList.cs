@@ -106,7 +106,7 @@ public class HeiDongYuLanLinkedList<T> where T : IHeiDongYuLanConfig
         {
             var curTick = JinxServerTimeServiceImpl.SharedJinxServerTimeService.GetCurSvDateTime2().Ticks;
             var start = node;
-            while (!node.CheckCanShow(curTick))
+            while (!node.CheckCanShow(curTick) || node.PinJie != pinJie)
             {
                 node = node.Next;
                 if (node == start)
