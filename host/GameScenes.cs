@@ -103,12 +103,12 @@ public static class GameScenes
         foreach (HolidayRuKouBtn entry in home.GetComponentsInChildren<HolidayRuKouBtn>(true))
             entry.HideDaoJiShi();
         // The announcement window (GongGaoWindow.ShowGongGao) with its banners (scene content: two, each
-        // shown until its date, one of them ended), the share window's loader (ShareWindowManagerController) and the UI
+        // shown until its date, the first of them ended), the share window's loader (ShareWindowManagerController) and the UI
         // root whose camera frames a photo (JinxRootController)
         GameObject announcements = Scene<GongGaoWindow>();
         GameObject window = Set(announcements.GetComponent<GongGaoWindow>(), "gobjWindow", Child("gobjWindow", announcements));
         var banners = new List<GongGaoConfig>();
-        foreach (var (id, year) in new[] { ("GongGao1", 2099), ("GongGao2", 2020) })
+        foreach (var (id, year) in new[] { ("GongGao2", 2020), ("GongGao1", 2099) })
         {
             var banner = Child(id, window).AddComponent<GongGaoConfig>();
             Set(banner, "m_Id", id);

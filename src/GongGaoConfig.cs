@@ -25,7 +25,7 @@ public class GongGaoConfig : MonoBehaviour
     public void ShowGongGao(bool show)
     {
         gameObject.SetActive(show);
-        if (show && IsNew())
+        if (show && IsNew() && gameObject.activeInHierarchy)
         {
             BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon.NewGongGaoCount.Value--;
             BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon.ReadIds.Add(m_Id);

@@ -316,15 +316,19 @@ public class ChatRoomTests
 }
 
 // The announcements (GongGao): the home scene's announcement window holds two banners, each shown until its date,
-// one of them ended. The arrival pops the window up while a banner is new (the host closes it); the home's announcement
-// button opens it again on the one banner still running, read (its id kept on the device), with nothing new; there is no
-// other banner to page to, and the window's close returns home.
+// the first of them ended: the window, hidden, turns to the other, which stays new until the arrival pops the window up
+// (the host closes it); the home's announcement button opens it again on the one banner still running, read (its id
+// kept on the device), with nothing new; there is no other banner to page to, and the window's close returns home.
 public class AnnouncementTests
 {
     [Fact]
     public void TheHomesAnnouncementButtonOpensTheWindowWithNothingNewAndItCloses()
     {
-        using var home = TestGame.Home(() => Assert.Equal(1, BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon.NewGongGaoCount.Value));
+        using var home = TestGame.Home(() =>
+        {
+            Assert.Equal(1, BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon.NewGongGaoCount.Value);
+            Assert.Empty(BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon.ReadIds);   // not shown yet: unread
+        });
         var data = BrireRel.SingleTon<GongGaoDataManager>.ShareSingleTon;
         Assert.Equal(new[] { "GongGao1" }, data.ReadIds);   // shown on arrival: read
         Assert.Equal("GongGao1", System.IO.File.ReadAllText(GongGaoDataManager.GongGaoReadIdsFileName));
