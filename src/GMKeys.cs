@@ -433,7 +433,7 @@ public class GMKeys : GMKeysOld
     public static string K_LJAD_T = "K_LJAD_T";
     public static string K_S_IC_ = "K_S_IC_";
     public static string K_S_OC = "K_S_LC";
-    public static string K_S_GC = "K_S_LC";
+    public static string K_S_GC = "K_S_GC";
     public static string K_S_CC = "K_S_CC";
     public static string K_S_FT = "K_S_FT";
     public static string K_S_FC = "K_S_FC";
@@ -730,7 +730,8 @@ public class GMKeys : GMKeysOld
     public static string K_BG_XBE = "K_BG_XBE";
     public static string K_G_HD = "K_G_HD";
     public static string K_G_HDDH = "K_G_HDDH";
-    public static string K_G_HDCJ = "K_G_HDDH";
+    public static string K_G_HDCJ = "K_G_HDCJ";
+    public static string K_G_HDE = "K_G_HDE";
     public static string K_BG_WSPE = "K_BG_WSPE";
     public static string K_BG_RKLB = "K_BG_RKLB";
     public static string K_G_YT = "K_G_YT";
