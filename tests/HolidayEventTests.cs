@@ -212,11 +212,7 @@ public class HuoWenEventTests
         for (int i = 0; i < 2; i++)   // the day's other two, left from the run's pause page (a played one lasts up to a minute)
         {
             StartRun();
-            PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
-            EngineLoop.Frames(5);
-            typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
-                | System.Reflection.BindingFlags.NonPublic).Invoke(UnityEngine.Object.FindObjectOfType<RebirthPauseTimeViewModel>(), null);
-            TheRun.GoHome(TheRun.Result(300));
+            TheRun.GoHome(TheRun.Quit<RebirthPauseTimeViewModel>());
         }
         PageWiring.Tap(EventTest.Window<HomePageHuoDongButton>(), "DoClick");
         PageWiring.Tap(EventTest.Window<HuoWenTiliWatchADPopupWindow>(), "ClickADBtn");   // no ad fills: no run

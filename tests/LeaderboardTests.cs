@@ -13,11 +13,7 @@ public class LeaderboardTests
     {
         Player runner = TheRun.Start();
         Assert.True(EngineLoop.RunUntil(() => runner.ingamedatamanager.GetCurrentRoundScore() > 3001, 7200));
-        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
-        EngineLoop.Frames(5);
-        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
-            | System.Reflection.BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);   // the pause page's quit
-        ResultNewPageModel result = TheRun.Result(300);
+        ResultNewPageModel result = TheRun.Quit<RebirthPauseTravelViewModel>();
         int score = JinxServiceFactory.SharedJinxServiceFactory().GetGameStatisticsService().GetCurrentRoundScore();
         TheRun.GoHome(result);
         return score;

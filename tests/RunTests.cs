@@ -46,6 +46,16 @@ static class TheRun
         EngineLoop.Frames(60);
     }
 
+    // The run's pause button, then the pause page's quit (TPause: the mode's pause page); frames until the result page shows.
+    public static ResultNewPageModel Quit<TPause>() where TPause : RebirthPauseBaseViewModel
+    {
+        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
+        EngineLoop.Frames(5);
+        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
+            | System.Reflection.BindingFlags.NonPublic).Invoke(UnityEngine.Object.FindObjectOfType<TPause>(), null);
+        return Result(300);
+    }
+
     // Frames until the run's result page shows.
     public static ResultNewPageModel Result(int frames = 1800)
     {
@@ -164,11 +174,7 @@ public class RunTests
     {
         using var home = TestGame.Home();
         TheRun.Start();
-        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
-        EngineLoop.Frames(5);
-        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
-            | System.Reflection.BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);   // the pause page's quit
-        ResultNewPageModel result = TheRun.Result(300);
+        ResultNewPageModel result = TheRun.Quit<RebirthPauseTravelViewModel>();
         PageWiring.Tap(result, "SkipLiuCheng");
         Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<UIGrid>(result.GetComponent<ResultNewPage>(), "ButtonParent").gameObject.activeSelf, 900),
             string.Join("\n", home.Exceptions));
@@ -186,11 +192,7 @@ public class RunTests
         Assert.Equal(RenWuTargetType.JoinNormalTravel, daily.GetTodayPingGanTask().DailyTaskType);
         TheRun.Start();
         Assert.Equal(1, daily.GetCurPingGanJindu());
-        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
-        EngineLoop.Frames(5);
-        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
-            | System.Reflection.BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);   // the pause page's quit
-        ResultNewPageModel result = TheRun.Result(300);
+        ResultNewPageModel result = TheRun.Quit<RebirthPauseTravelViewModel>();
         PageWiring.Tap(result, "SkipLiuCheng");
         Assert.True(EngineLoop.RunUntil(() => PageWiring.Get<UIGrid>(result.GetComponent<ResultNewPage>(), "ButtonParent").gameObject.activeSelf, 900));
         PageWiring.Tap(result, "ClickRetry");

@@ -520,11 +520,7 @@ public class HomePopupTests
         for (int run = 0; run < 4; run++)   // four runs from the home page, each quit from the pause page, back by the result page
         {
             TheRun.Start();
-            PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
-            EngineLoop.Frames(5);
-            typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
-                | System.Reflection.BindingFlags.NonPublic).Invoke(UnityEngine.Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);
-            TheRun.GoHome(TheRun.Result(300));
+            TheRun.GoHome(TheRun.Quit<RebirthPauseTravelViewModel>());
         }
         var grade = JinxPushNotificationService.SharedJinxPushNotificationService;
         // a rating prompt shown over 30 days ago: only CheckCanSendGradePopups sets this, on an SS weapon, an easy-travel gift,
@@ -561,11 +557,7 @@ public class HomePopupTests
         {
             TheRun.Start();
             EngineLoop.Frames(5);
-            PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
-            EngineLoop.Frames(5);
-            typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
-                | System.Reflection.BindingFlags.NonPublic).Invoke(UnityEngine.Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);
-            TheRun.GoHome(TheRun.Result(300));
+            TheRun.GoHome(TheRun.Quit<RebirthPauseTravelViewModel>());
             if (run > 0) continue;
             JinXRankingUIController ranking = null;   // the run's score to upload: the weekly ranking covers the home
             Assert.True(EngineLoop.RunUntil(() => (ranking = UnityEngine.Object.FindObjectOfType<JinXRankingUIController>()) != null, 600));

@@ -38,11 +38,7 @@ public class StartTests
         Player runner = TheRun.Start();
         Assert.True(MgrLoadScene.instance.IsGame);
         Assert.False(homePage);
-        PageWiring.Tap(PageWiring.Get<GamePauseBthViewModel>(GameBattleManager.instance, "_curgamePauseBthVM"), "PauseFun");
-        EngineLoop.Frames(5);
-        typeof(RebirthPauseBaseViewModel).GetMethod("ClickQuitBattleGame", System.Reflection.BindingFlags.Instance
-            | System.Reflection.BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<RebirthPauseTravelViewModel>(), null);   // the pause page's quit
-        TheRun.GoHome(TheRun.Result(300));
+        TheRun.GoHome(TheRun.Quit<RebirthPauseTravelViewModel>());
         Assert.True(MgrLoadScene.instance.IsHome);
         Assert.False(runner);
         Assert.True(JinXHomeUiController.ShareInstance);
